@@ -1,0 +1,59 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Navigation;
+using Net.Tortevik.PRINORA.Context.Model.Job;
+using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo;
+using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.BackupOption;
+using Net.Tortevik.SQLBackupAndFTP.Control.Job.JobSettingsDetail.Ext;
+using Net.Tortevik.SQLBackupAndFTP.Form.BackupAdvancedOption;
+
+namespace Net.Tortevik.SQLBackupAndFTP.Control.Job.JobSettingsDetail.PhpMyAdmin
+{
+    /// <summary>
+    /// Логика взаимодействия для PhpMyAdminOptionControl.xaml
+    /// </summary>
+    public partial class PhpMyAdminOptionControl : UserControl
+    {
+        public PhpMyAdminOptionControl()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Opens phpMyAdmin advanced options on a clone so Cancel discards the edits.
+        /// </summary>
+        private void MoreSettingsOnClick(object sender, RequestNavigateEventArgs e)
+        {
+            JobInfoModel info = (this.DataContext as BackupJobSettingsModel)?.JobInfo;
+            // Throws when there is no job or no options; a different options type fails the cast
+            // instead.
+            var cloneOption =
+                ((PhpMyAdminBackupOptionsModel) info?.BackupOptions ??
+                 throw new InvalidOperationException("Backup options is null")).Clone() as
+                PhpMyAdminBackupOptionsModel;
+            var window = new PhpMySqlAdvancedOptionsWindow()
+            {
+                DataContext = cloneOption,
+                Owner = Window.GetWindow(this)
+            };
+
+            //если изменить опции нажали ок, то применяем настройки
+            if (window.ShowDialog().GetValueOrDefault())
+            {
+                // Only OK swaps the edited clone in as the job's backup options.
+                info.BackupOptions = cloneOption;
+            }
+        }
+
+        /// <summary>
+        /// Credential setup for the job is left to AuthorizationExt, with this control as owner.
+        /// </summary>
+        private void SysCredentialsButton_OnClick(object sender, RoutedEventArgs e)
+        {
+            var job = this.DataContext as BackupJobSettingsModel;
+
+            AuthorizationExt.SetupJobAuthorization(job, this);
+        }
+    }
+}

@@ -1,0 +1,540 @@
+using ZalvaLio.API.TeltaRex;
+using LormeVan.BusinesLogic;
+using LormeVan.BusinesLogic.Managers;
+using LormeVan.TeltaRex;
+using LormeVan.TeltaRex.DialogForms;
+using LormeVan.TeltaRex.PaymentForm;
+using LormeVan.Modules.FrontOffice;
+using LormeVan.Resources;
+using LormeVan.UI;
+using LormeVan.UI.Components;
+using TeltaRexGeneratorForm.Forms;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+
+namespace LormeVan.TeltaRex.FrontOffice
+{
+	public partial class FShopStatic : TeltaRexFormFront
+	{
+
+		private void MdBeerTap_ClickSpecial(object sender, EventArgs e)
+		{
+
+			// Each tap control carries its BeerTap in Tag, so this handler is only valid for
+			// controls built that way.
+			var beerTap = (BeerTap)((Control)sender).Tag;
+			if (string.IsNullOrWhiteSpace(beerTap.Mark))
+			{
+				MessageFront.Show("Не подключена кега к [" + beerTap.DisplayName + "].", "", "", "Понятно", "");
+				return;
+			}
+			// Zero or a negative count is treated as expired. The user may override it, and that
+			// choice is written to the application log.
+			if (beerTap.ExpirationDateCount <= 0)
+			{
+				bool flag = !MessageFront.ShowBool((string.Format("Закончился срок годности [{0:dd.MM.yy}] у кеги на [{1}]. Желаете всё равно добавить?", beerTap.ExpirationDate, beerTap.DisplayName)), "", Lang.Добавить, "", "Отмена");
+				if (flag)
+				{
+					return;
+				}
+				ApplicationLog.Add("Подтверждено добавление [{0}] с истёкшим [{1:dd.MM.yy}] сроком годности.", new object[]
+				{
+					beerTap.GoodName,
+					beerTap.ExpirationDate
+				});
+			}
+			// In sale mode a tap can start a new order when none is open. Registration and
+			// purchase need an existing order. Write-off always checks the status, without
+			// requiring an order.
+			switch (CurrentSettings_v2.FrontMode)
+			{
+				case EFrontMode.Продажа:
+					{
+						bool flag2 = opData.Order != null;
+						if (flag2)
+						{
+							bool flag3 = !CheckOrderStatus(true);
+							if (flag3)
+							{
+								return;
+							}
+						}
+						break;
+					}
+				case EFrontMode.Регистрация:
+				case EFrontMode.Покупка:
+					{
+						bool flag4 = opData.Order == null;
+						if (flag4)
+						{
+							return;
+						}
+						bool flag5 = !CheckOrderStatus(true);
+						if (flag5)
+						{
+							return;
+						}
+						break;
+					}
+				case EFrontMode.Списание:
+					{
+						bool flag6 = !CheckOrderStatus(false);
+						if (flag6)
+						{
+							return;
+						}
+						break;
+					}
+			}
+			// The good is cloned so that the quantity entered for this line does not change the
+			// tap's shared Good instance.
+			Item item = new Item((Good_v3)beerTap.Good.Clone());
+			bool flag7 = !EnterQuantity(item, tbSearch.Text);
+			if (flag7)
+			{
+				return;
+			}
+			item.BeerTap = beerTap;
+			SelectGood_v2(item, "", true);
+		}
+
+		private void btnNewOrderWithoutDelivery_Click(object sender, EventArgs e)
+		{
+			NewOrder(EOrder.БезДоставки);
+		}
+
+		private void StartTimerStatus()
+		{
+			if (!CurrentSettings_v2.IsCheckServices)
+			{
+				tlpTopInfo.ColumnStyles[7].Width = 0;
+				return;
+			}
+			lblCheckService.Visible = true;
+			tCheckServices = new System.Threading.Timer(state =>
+			{
+				CheckServices();
+			}, null, TimeSpan.Zero, TimeSpan.FromSeconds(30));
+		}
+
+		/// <summary>
+		/// Runs on a thread-pool timer thread every 30 s.
+		/// FiscalCloudProvider.IsFiscalDataProcessing acts as a busy flag, so a tick that starts
+		/// while a check is still running skips its turn instead of overlapping it.
+		/// </summary>
+		private async void CheckServices()
+		{
+			if (IsDisposed || (FiscalCloudProvider.IsFiscalDataProcessing == true))
+				return;
+			FiscalCloudProvider.IsFiscalDataProcessing = true;
+
+			// The flag is cleared only in the finally of the connected branch. After a tick that
+			// takes the offline branch it stays true, so every later tick returns at the first
+			// check.
+			var internetConnected = SafeConnectionSocket.TryConnectToInternetHost("www.yandex.ru", port: 443);
+			if (internetConnected)
+			{
+				// выделенный сервер активен → проверяем ФСП
+				try
+				{
+					bool value = await FspService.CheckConnectionFsp();
+					SafeInvoke(tlpTopInfo, () =>
+					{
+						tlpTopInfo.BackColor =
+							value ? Color.DarkGreen : Color.FromArgb(48, 48, 48);
+					});
+
+					var result = await FspService.CheckConnectionFn();
+                    
+					// The label text always comes from the fiscal-drive check. The fiscal status
+					// only picks the colour: orange when it reports success, red otherwise.
+					if (result.State )
+					{
+						var message = await FspController.CheckFiscalStatus();
+						SafeInvoke(lblCheckService, () =>
+						{
+							lblCheckService.Text = result.Message;
+							lblCheckService.ForeColor = message.State ? Color.DarkOrange : Color.Red;
+						});
+					}
+					else
+					{
+						SafeInvoke(lblCheckService, () =>
+						{
+							lblCheckService.Text = result.Message;
+							lblCheckService.ForeColor = Color.Red;
+						});
+					}
+				}
+				catch (ObjectDisposedException) { return; }
+				catch (InvalidOperationException) { return; }
+				catch (Exception ex)
+				{
+					AppLogs.MessageLog(ex, "", ELogStatus.Ошибка);
+				}
+				finally
+				{
+					FiscalCloudProvider.IsFiscalDataProcessing = false;
+				}
+			}
+			else
+			{
+				// ✅ выделенный сервер недоступен → fallback: проверка DNS + локальной сети
+				bool hasDns = SafeConnectionSocket.HasInternetToHost("ya.ru");
+				bool hasNetwork = SafeConnectionSocket.HasLocalNetworkConnectivity();
+				// The bar turns green if either the DNS lookup or the local-network check
+				// succeeds. The label below tests DNS first, so a DNS failure is the message shown
+				// even when the network is up.
+				bool hasValue = hasDns || hasNetwork;
+							
+				SafeInvoke(tlpTopInfo, () =>
+				{
+					tlpTopInfo.BackColor = hasValue ? Color.DarkGreen: Color.FromArgb(48, 48, 48);
+				});
+
+				if (hasDns == false)
+				{
+					SafeInvoke(lblCheckService, () =>
+					{
+						lblCheckService.Text = "🌍 DNS-сервер вашего интернет-провайдера сейчас недоступен.";
+						lblCheckService.ForeColor = Color.Red;
+					});
+				}
+				else if (hasNetwork == false)
+				{
+					SafeInvoke(lblCheckService, () =>
+					{
+						lblCheckService.Text = "🌐 Текущий интернет-провайдер сейчас недоступен.";
+						lblCheckService.ForeColor = Color.Red;
+					});
+				}
+				else
+				{
+					SafeInvoke(lblCheckService, () =>
+					{
+						lblCheckService.Text = "📶 Интернет-соединение стабильно.";
+						lblCheckService.ForeColor = Color.Chartreuse;
+					});
+
+					// This probe runs only when both DNS and the local network are up. Its result
+					// overwrites the "stable" text set just above.
+					var result = await ConnectionManager.CheckConnectionWithRetryAsync("https://api.orangedata.ru:12003/api/documents", "PING");
+
+					SafeInvoke(lblCheckService, () =>
+					{
+						lblCheckService.Text = result.Message;
+						lblCheckService.ForeColor = result.State ? Color.DarkOrange : Color.Red;
+					});
+				}
+			}
+		}
+
+		/// <summary>
+		/// Runs the action on the control's UI thread, or directly if already on it. It does
+		/// nothing when the handle isn't created yet or the control is disposing. Invoke blocks the
+		/// calling thread until the action finishes.
+		/// </summary>
+		private void SafeInvoke(Control control, Action action)
+		{
+			try
+			{
+				// A background tick can fire before the form's handle exists or after it closes.
+				// Without these checks Invoke would throw.
+				if (control != null && control.IsHandleCreated && !control.IsDisposed && !control.Disposing)
+				{
+					if (control.InvokeRequired)
+					{
+						control.Invoke(action);
+					}
+					else
+					{
+						action();
+					}
+				}
+			}
+			catch (ObjectDisposedException)
+			{
+				// Контрол был уничтожен — ничего не делаем
+			}
+			catch (InvalidOperationException)
+			{
+				// Поток уже завершён — тоже безопасно игнорировать
+			}
+		}
+
+		private void lblCheckService_Click(object sender, EventArgs e)
+		{
+			using (var form = new FCheckServices())
+			{
+				form.ShowDialog(this);
+			}
+		}
+
+		private void SearchNewMessage()
+		{
+			Task.Run(GetNewMessage);
+		}
+
+		/// <summary>
+		/// Polls every 10 s until the form is disposed. A failed request or parse is logged and the
+		/// loop carries on, so one bad response never stops polling.
+		/// </summary>
+		private async Task GetNewMessage()
+		{
+			while (!this.IsDisposed)
+			{
+				try
+				{
+					var response = await NotificationsService.GetNotifications().ConfigureAwait(false);
+
+					if (!string.IsNullOrWhiteSpace(response))
+					{
+						await ProcessRequestNewNotifications(response).ConfigureAwait(false);
+					}
+				}
+				catch (Exception ex)
+				{
+					AppLogs.MessageLog(ex, "", ELogStatus.Ошибка);
+				}
+
+				try
+				{
+					await Task.Delay(10000).ConfigureAwait(false);
+				}
+				catch (Exception ex)
+				{
+					AppLogs.MessageLog(ex, "", ELogStatus.Ошибка);
+				}
+			}
+		}
+
+		private void SearchNewOrderPrint()
+		{
+			Task.Run(GetNewOrderPrint);
+		}
+
+		private async Task GetNewOrderPrint()
+		{
+			while (!this.IsDisposed)
+			{
+				try
+				{
+					var response = await NotificationsService.GetDataPrint().ConfigureAwait(false);
+
+					if (!string.IsNullOrWhiteSpace(response))
+					{
+						await ProcessRequestNewPrint(response).ConfigureAwait(false);
+					}
+				}
+				catch (Exception ex)
+				{
+					AppLogs.MessageLog(ex, "", ELogStatus.Ошибка);
+				}
+
+				try
+				{
+					await Task.Delay(10000).ConfigureAwait(false);
+				}
+				catch (Exception ex)
+				{
+					AppLogs.MessageLog(ex, "", ELogStatus.Ошибка);
+				}
+			}
+		}
+
+		private async Task ProcessRequestNewNotifications(string context)
+		{
+			// A body that isn't a JSON list of notifications throws here and is logged by the
+			// polling loop. A literal "null" gives a null list, which is handled below.
+			var messages = JsonConvert.DeserializeObject<List<NotificationModel>>(context);
+
+			// Every non-empty response is logged with the error status before any checks,
+			// including responses that hold no items.
+			SafeInvoke(this, () => AppLogs.MessageLog(string.Format("{0} - {1}\r\n", DateTime.Now, context), ELogStatus.Ошибка, false));
+			
+			if (messages == null || !messages.Any())
+			{
+				return;
+			}
+
+			foreach (var message in messages)
+			{
+				if (message != null)
+				{
+					await AppendToMessage(message);
+				}
+			}
+		}
+
+		private async Task ProcessRequestNewPrint(string context)
+		{
+			var prints = JsonConvert.DeserializeObject<List<PrintModel>>(context);
+
+			SafeInvoke(this, () => AppLogs.MessageLog(string.Format("{0} - {1}\r\n", DateTime.Now, context), ELogStatus.Ошибка, false));
+			
+			if (prints == null || !prints.Any())
+			{
+				return;
+			}
+
+			foreach (var message in prints)
+			{
+				if (message != null)
+				{
+					await AppendToPrint(message);
+				}
+			}
+		}
+
+		private void ShowNotification(object msg)
+		{
+			var notify = new TeltaRexNotification();
+			notify.ShowNotification((dynamic)msg);
+		}
+
+		/// <summary>
+		/// Adds the message to the shared list and updates the badge with the total count. The
+		/// popup is shown only when IsShowNewMessage is set.
+		/// </summary>
+		private Task AppendToMessage(NotificationModel message)
+		{
+			if (message == null)
+			{
+				return Task.CompletedTask;
+			}
+
+			CurrentSettings_v2.NewMessages.Add(message);
+
+			SafeInvoke(this, () =>
+			{
+				btnNotifications.Text = string.Format("{0}", CurrentSettings_v2.NewMessages.Count);
+				btnNotifications.ImageAlign = ContentAlignment.TopCenter;
+				btnNotifications.TextAlign = ContentAlignment.BottomCenter;
+				btnNotifications.BackColor = Color.DarkOrange;
+			});
+
+			if (CurrentSettings_v2.IsShowNewMessage)
+			{
+				SafeInvoke(this, () =>
+				{
+					ShowNotification(message);
+				});
+
+				SafeInvoke(this, () =>
+				{
+					Focus();
+				});
+			}
+
+			return Task.CompletedTask;
+		}
+
+		private async Task AppendToPrint(PrintModel message)
+		{
+			if (message == null)
+			{
+				AppLogs.MessageLog(new Exception("PrintModel is null"), "Ошибка печати", ELogStatus.Ошибка);
+				return;
+			}
+
+			// The work is posted to the UI thread as an async lambda. AppendToPrint returns before
+			// printing finishes, and errors are only logged inside the lambda.
+			Action action = async () =>
+			{
+				try
+				{
+					var receipt = new ReceiptDetail(message.WorkPlaceId ?? "", "Печать")
+					{
+						ReceiptId = message.ReceiptId,
+						Comment = ""
+					};
+
+					// Only print requests addressed to this workplace's Id are printed. All others
+					// are dropped without a trace.
+					if (Utilities.CurrentPlaceOfWork.Id == message.WorkPlaceId)
+					{
+						await ProcessOrder(receipt).ConfigureAwait(false);
+					}
+				}
+				catch (Exception ex)
+				{
+					AppLogs.MessageLog(ex, "Ошибка при обработке чека", ELogStatus.Ошибка);
+				}
+			};
+
+			// Если мы не на UI-потоке
+			if (InvokeRequired)
+				BeginInvoke(action);
+			else
+				action();
+		}
+
+		private async Task ProcessOrder(ReceiptDetail ord)
+		{
+			// Remote print requests are always passed with the Отмена printing reason.
+			await CheckFastPrint(ord, EPrintingReason.Отмена);
+		}
+
+		private void btnNotifications_Click(object sender, EventArgs e)
+		{
+			Point point;
+			FormPosition(out point, out int _, out int _);
+			GetDarkPanel();
+			using (var form = new FSelectButton(CurrentSettings_v2.NewMessages, 99, EBlockingTable.КнопкаПоДействию, ""))
+			{
+				form.ShowDialog(this);
+
+				// The dialog may remove messages from the list, so the badge is rebuilt from the
+				// count left after it closes.
+				if (CurrentSettings_v2.NewMessages.Count == 0)
+				{
+					btnNotifications.Text = string.Empty;
+					btnNotifications.ImageAlign = ContentAlignment.MiddleCenter;
+					btnNotifications.BackColor = Color.FromArgb(64, 64, 64);
+				}
+                else
+                {
+					btnNotifications.Text = string.Format("{0}", CurrentSettings_v2.NewMessages.Count);
+					btnNotifications.ImageAlign = ContentAlignment.TopCenter;
+					btnNotifications.TextAlign = ContentAlignment.BottomCenter;
+					btnNotifications.BackColor = Color.DarkOrange;
+				}
+
+				HideDarkPanel();
+			}
+		}
+
+		private void dgvOperation_Enter(object sender, EventArgs e)
+		{
+			try
+			{
+				if (tbSearch.Visible)
+				{
+					tbSearch.Select();
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+	}
+}

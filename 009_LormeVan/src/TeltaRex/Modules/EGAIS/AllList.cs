@@ -1,0 +1,9 @@
+namespace LormeVan.TeltaRex.Modules.EGAIS
+{
+    /// <summary>
+    /// Has no members yet.
+    /// </summary>
+    class AllList
+    {
+    }
+}

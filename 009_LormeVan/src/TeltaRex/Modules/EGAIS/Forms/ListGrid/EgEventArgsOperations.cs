@@ -1,0 +1,17 @@
+using LormeVan.TeltaRex.Constants;
+
+namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
+{
+    /// <summary>
+    /// Carries only a status number and is immutable after construction.
+    /// </summary>
+    public class EgEventArgsOperations
+	{
+		public int StatusInt { get; }
+
+		public EgEventArgsOperations(int statusInt)
+		{
+			StatusInt = statusInt;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+namespace LormeVan.BusinesLogic
+{
+    /// <summary>
+    /// One grid column: Name identifies it, Checked shows it, DisplayIndex orders it.
+    /// </summary>
+    public class DictMenu
+    {
+        public string Name { get; set; }
+        public bool Checked { get; set; }
+        //Порядок колонок
+        public int DisplayIndex { get; set; }
+        /// <summary>
+        /// A null Width leaves the column at the grid's own width.
+        /// </summary>
+        public int? Width { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType.Destination
+{
+    /// <summary>
+    /// Adds no fields to the base; only MetaKey sets it apart.
+    /// </summary>
+    public class GoogleDriveDestinationConfiguration : DestinationConfigurationBase
+    {
+        public const string MetaKey = "GoogleDrive";
+    }
+}

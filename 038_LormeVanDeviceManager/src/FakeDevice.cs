@@ -1,0 +1,149 @@
+using LormeVan.BusinesLogic;
+using System;
+
+namespace LormeVan.DeviceManager
+{
+    public class FakeDevice : IFiscalPrint, IDisposable
+    {
+        private TemplateReceipt Template;
+        private Scripts.DataTemplate data;
+        private bool IsOpenMsgBox { get; set; }
+        public FakeDevice(Scripts.DataTemplate data, TemplateReceipt Template)
+        {
+            this.Template = Template;
+            this.data = data;
+            // Message boxes are shown only if data.Response was null or empty when the device was
+            // created. Later writes to Response do not change this flag.
+            IsOpenMsgBox = string.IsNullOrEmpty(data.Response);
+        }
+
+        public bool Sale(EPrintTypeCode TypePrint)
+        {
+            // Non-fiscal receipts always go through the operator dialog, labelled sale or refund.
+            if (TypePrint == EPrintTypeCode.Fiscal)
+                return Sale();
+            else
+                return CheckCode("Не фискальный чек (продажа)");
+        }
+
+        public bool RefundSale(EPrintTypeCode TypePrint)
+        {
+            if (TypePrint == EPrintTypeCode.Fiscal)
+                return RefundSale();
+            else
+                return CheckCode("Не фискальный чек (возврат)");
+        }
+
+        private bool RefundSale()
+        {
+            return true;
+        }
+
+        bool CheckCode(string currentAction)
+        {
+            using (DorroTra.FP.FakeDevice.FFakeCodes fCods = new DorroTra.FP.FakeDevice.FFakeCodes(currentAction))
+            {
+                fCods.ShowDialog();
+
+                // Code 0 is success, codes 1 to 3 are the simulated failures, and any other value
+                // falls through to the generic print error.
+                int code = fCods.resultCode;
+
+                switch (code)
+                {
+                    case 0:
+                        return true;
+                    case 1:
+                        // Every failure branch stores the logged text in data.Response, so the
+                        // caller can read why the operation returned false.
+                        data.Response = AppLogs.MessageLog("Фиктивный. Нет связи с устройством.", ELogStatus.Error, IsOpenMsgBox);
+                        return false;
+                    case 2:
+                        // This opens a second dialog through ReportZ, so the operator picks the Z
+                        // report outcome separately. Even when the Z report succeeds, the method
+                        // still returns false and the original operation has to be repeated.
+                        data.Response = AppLogs.MessageLog("Фиктивный. Смена превысила 24 часа. Будет предпринята попытка снятия Z отчета.",ELogStatus.Error, false);
+
+                        if (!ReportZ())
+                        {
+                            data.Response = AppLogs.MessageLog("Фиктивный. Смена превысила 24 часа. Не удалось выпонить закрытие смены.", ELogStatus.Error, IsOpenMsgBox);
+                            return false;
+                        }
+
+                        data.Response = AppLogs.MessageLog("Фиктивный. Выполнено закрытие смены. Повторите операцию.", ELogStatus.Error, IsOpenMsgBox);
+                        return false;
+                    case 3:
+                        data.Response = AppLogs.MessageLog("Фиктивный. Не достаточно денег в кассе для выплаты!", ELogStatus.Error, IsOpenMsgBox);
+                        return false;
+                    default:
+                        data.Response = AppLogs.MessageLog("Фиктивный. Не удалось выполнить печать чека.", ELogStatus.Error, IsOpenMsgBox);
+                        return false;
+                }
+            }
+        }
+
+        bool Sale()
+        {
+            return CheckCode("Продажа.");
+        }
+        public void OpenDrawer()
+        {
+            AppLogs.MessageLog("Повелитель, где-то в паралельной вселенной открылся денежный ящик!", ELogStatus.Error, IsOpenMsgBox);
+        }
+        public bool MoneyInOut()
+        {
+            return CheckCode("Внесение/выплата");
+        }
+        public bool ReportX()
+        {
+            // The success message is logged only after the dialog returns code 0, and it never
+            // opens a message box.
+            if (!CheckCode("X отчёт"))
+                return false;
+              else   
+              AppLogs.MessageLog("Фиктивный. X отчет снят успешно.", ELogStatus.Normal, false);
+
+            return true;
+        }
+        public bool ReportZ()
+        {
+            if (!CheckCode("Z отчёт"))
+
+                return false;
+            else
+                AppLogs.MessageLog("Фиктивный. Z отчет снят успешно.", ELogStatus.Normal, false);
+
+            return true;
+        }
+        #region disposed
+
+        private bool disposed = false;
+
+        ~FakeDevice()
+        {
+            Dispose(false);
+        }
+
+        public void Dispose()
+        { 
+            Dispose(true);
+            GC.SuppressFinalize(this); 
+        }
+        /// <summary>
+        /// Nothing here holds resources, so this only records that disposal has happened.
+        /// </summary>
+        protected virtual void Dispose(bool disposing)
+        {
+            if (!disposed)
+            {
+                if (disposing)
+                {
+
+                }
+                disposed = true;
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,185 @@
+using System;
+using System.IO.Ports;
+using System.Windows.Forms;
+using LormeVan.BusinesLogic;
+using LormeVan.BusinesLogic.Data;
+using LormeVan.BusinesLogic.Fiscal;
+using LormeVan.BusinesLogic.Helpers;
+using LormeVan.DAL;
+using LormeVan.Resources;
+using LormeVan.Scripts;
+
+namespace LormeVan.DeviceManager
+{
+    public partial class R2Electro : FiscalPrintBase
+    {
+        public override bool PrintExpense()
+        {
+            // oda marks that item registration has started; odb marks that the receipt closed and
+            // was checked.
+            var oda = false;
+            var odb = false;
+            try
+            {
+                if (!ConnectionOpen(EPrintTypeCode.Fiscal))
+                {
+                    return false;
+                }
+
+                // Clears any document left open on the register so the new receipt starts from a
+                // clean state.
+                CheckOpenDocument();
+                if (!CheckError(EventType.Standart))
+                {
+                    return false;
+                }
+                
+                //открываем смену
+                FNOpenSession();
+
+                //проверяем статус кассы на готовность принятия команд
+                ResultCode = FPC.FNGetStatus();
+                if (!CheckError(EventType.Standart))
+                {
+                    return false;
+                }
+
+                // From here on a receipt may be open on the register, so any failure must cancel
+                // it in finally.
+                oda = true;
+
+                if (_context.Data.opData.PrintItems.Count > 0)
+                {
+                    foreach (var item in _context.Data.GetReceiptPrintItems(true))
+                    {
+                        methodsFiscal.FillDataRow(item, _context.Data);
+
+                        FPC.Password = DEFAULT_PASSWORD;
+                        FPC.CheckType = 3;
+                        FPC.Quantity = Convert.ToDouble(item.Quantity);
+                        // The unit of measure is sent only for format 1.2; otherwise it is cleared
+                        // so a value from the previous item does not carry over.
+                        if (ffdVersion == "1.2")
+                        {
+                            FPC.MeasureUnit = item.MeasureUnit;
+                        }
+                        else
+                        {
+                            FPC.MeasureUnit = null;
+                        }
+                        FPC.Price = Convert.ToDouble(item.PriceOut);
+                        FPC.StringForPrinting = item.PrintName;
+                        FPC.Tax1 = GetVatGroup(item.VatGroupCode);
+                        FPC.PaymentItemSign = item.FPID;
+                        FPC.PaymentTypeSign = MethodsFiscalPrint.GetPaymentTypeSign(
+                            _context.Data.opData.Payments,
+                            _context.Data.opData,
+                            item.Good.TypeID == 8);
+                        //открываем продажу
+                        ResultCode = FPC.FNOperation();
+                        if (!CheckError(EventType.Standart))
+                        {
+                            return false;
+                        }
+
+                        // Cleared so the item name is not carried into later commands.
+                        FPC.StringForPrinting = "";
+                    }
+                }
+
+                //регистрируем операторов в чеке, для печати в панель покупателя
+                SetOperator();
+
+                if (!SetPartnerInfo())
+                {
+                    return false;
+                }
+
+                //закрываем чек
+                var pays = new double[16];
+                foreach (var pm in _context.Data.opData.Payments)
+                {
+                    // Zero amounts are skipped, so their slot stays 0.0 and is sent as no payment
+                    // of that type.
+                    if (pm.PaySum == 0) { continue; }
+
+                    //2015-03-09 дробим оплату2 для R2Electro в соответствии с новыми правилами, до этого была ошибка
+                    switch (pm.PayType)
+                    {
+                        case ECodeTypePay.Cash:
+                            // Each case assigns rather than adds, so two payments of types sharing
+                            // a slot keep only the last amount.
+                            pays[0] = Convert.ToDouble(pm.PaySum);
+                            break;
+                        case ECodeTypePay.Credit:
+                        // Credit and credentials share slot 1 (Summ2).
+                        case ECodeTypePay.Сredentials:
+                            pays[1] = Convert.ToDouble(pm.PaySum);
+                            break;
+                        case ECodeTypePay.Цертификат:
+                        case ECodeTypePay.СпособОплаты5:
+                        case ECodeTypePay.СпособОплаты6:
+                            // Certificate and methods 5 and 6 share slot 13 (Summ14); method 7
+                            // goes to slot 14 (Summ15).
+                            pays[13] = Convert.ToDouble(pm.PaySum);
+                            break;
+                        case ECodeTypePay.СпособОплаты7:
+                            pays[14] = Convert.ToDouble(pm.PaySum);
+                            break;
+                    }
+                }
+
+                // Summ1..Summ16 map to pays[0]..pays[15] in order; unmapped slots are sent as
+                // zero.
+                FPC.Summ1 = pays[0];
+                FPC.Summ2 = pays[1];
+                FPC.Summ3 = pays[2];
+                FPC.Summ4 = pays[3];
+                FPC.Summ5 = pays[4];
+                FPC.Summ6 = pays[5];
+                FPC.Summ7 = pays[6];
+                FPC.Summ8 = pays[7];
+                FPC.Summ9 = pays[8];
+                FPC.Summ10 = pays[9];
+                FPC.Summ11 = pays[10];
+                FPC.Summ12 = pays[11];
+                FPC.Summ13 = pays[12];
+                FPC.Summ14 = pays[13];
+                FPC.Summ15 = pays[14];
+                FPC.Summ16 = pays[15];
+                CheckPrint();
+                FPC.TaxType = GetTaxSystem();
+                ResultCode = FPC.FNCloseCheckEx();
+                if (!CheckError(EventType.Standart))
+                {
+                    return false;
+                }
+
+                // The number is read right after the close succeeds, before the final print check.
+                _context.Data.ReceiptNumber = FPC.DocumentNumber;
+                // A failed print check after closing still returns false, but odb stays false, so
+                // finally calls CancelCheck.
+                if (!CheckPrint())
+                {
+                    return false;
+                }
+
+                odb = true;
+                AppLogs.MessageLog(string.Format(Lang.ЧекРаспечатанУспешноДокументЗакрыт, _context.Device.Name, _context.Data.ReceiptNumber));
+                return true;
+            }
+            catch (Exception ex)
+            {
+                AppLogs.MessageLog(ex, "Method [R2Electro.PrintExpense]");
+                return false;
+            }
+            finally
+            {
+                // Cancel only when a receipt may be open (oda) and was not finished (odb); an
+                // early return or exception before the status check leaves nothing to cancel.
+                if (!odb && oda) { FPC.CancelCheck(); }
+                CloseConnection();
+            }
+        }
+    }
+}

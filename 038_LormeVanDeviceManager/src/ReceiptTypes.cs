@@ -1,0 +1,37 @@
+namespace LormeVan.DeviceManager
+{
+    /// <summary>
+    /// The members take the implicit values 0, 1 and 2 in declaration order. Reordering them
+    /// changes any stored or cast numeric value.
+    /// </summary>
+    internal enum EPartTemplate
+    {
+        Header,
+        Details,
+        Footer
+    }
+
+    /// <summary>
+    /// The numbers are set explicitly, so casting to int yields 1227 and 1228. Renaming a member is
+    /// harmless, but changing a number changes what is written out.
+    /// </summary>
+    public enum EReceiptProperty
+    {
+        PartnerName = 1227,
+        PartnerIdentity = 1228
+    }
+
+    /// <summary>
+    /// The values are explicit and 3 is skipped. A new member must not reuse an existing number,
+    /// and code that iterates or casts must not assume a contiguous range.
+    /// </summary>
+    internal enum EReceiptType
+    {
+        Fiscal = 1,
+        Service = 2,
+        MoneyIn = 4,
+        MoneyOut = 5,
+        ReportZ = 6,
+        ReportX = 7
+    }
+}
