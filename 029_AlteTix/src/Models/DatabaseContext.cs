@@ -32,5 +32,13 @@ namespace AlteTix.Models
             modelBuilder.Entity<object>().HasNoKey();
         }
 
+        /// <summary>
+        /// Quantities, prices and sums are float columns in the LormeVan database.
+        /// </summary>
+        protected override void ConfigureConventions(ModelConfigurationBuilder configurationBuilder)
+        {
+            configurationBuilder.Properties<decimal>().HaveColumnType("float").HaveConversion<double>();
+        }
+
     }
 }

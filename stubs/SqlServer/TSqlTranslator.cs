@@ -1,0 +1,645 @@
+// Stands in for Microsoft SQL Server: rewrites T-SQL statements into the SQL that SQLite takes (TOP, ISNULL,
+// GETDATE, SCOPE_IDENTITY, CAST/CONVERT, [names], N'' strings, dbo./database prefixes, sys.* and
+// INFORMATION_SCHEMA views, OUTPUT INSERTED, OFFSET/FETCH, table hints).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace SqlServerStandIn
+{
+    public class Translation
+    {
+        public string Sql;
+        public HashSet<string> Vars = new HashSet<string>();
+        public List<SqlType> Hints = new List<SqlType>();
+        public List<string> Assign;
+        public HashSet<string> Attach = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+        public bool NeedsDatabases;
+        public ushort Cmd;
+    }
+
+    public class Translator
+    {
+        public const string NowLocal = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
+        public const string NowUtc = "strftime('%Y-%m-%d %H:%M:%f','now')";
+
+        private static readonly HashSet<string> TableHints = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "NOLOCK", "READUNCOMMITTED", "UPDLOCK", "ROWLOCK", "HOLDLOCK", "NOWAIT", "TABLOCK", "TABLOCKX", "PAGLOCK",
+            "XLOCK", "READPAST", "INDEX", "SERIALIZABLE", "REPEATABLEREAD", "READCOMMITTED", "READCOMMITTEDLOCK", "FORCESEEK"
+        };
+
+        private static readonly Dictionary<string, string> Renamed = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            ["ISNULL"] = "IFNULL", ["SUBSTRING"] = "substr", ["LEN"] = "__len", ["DATALENGTH"] = "__datalength",
+            ["CHARINDEX"] = "__charindex", ["LEFT"] = "__left", ["RIGHT"] = "__right", ["NEWID"] = "__newid",
+            ["SERVERPROPERTY"] = "__serverproperty", ["COUNT_BIG"] = "COUNT", ["CEILING"] = "__ceiling", ["FLOOR"] = "__floor",
+            ["POWER"] = "__power", ["SQRT"] = "__sqrt", ["ISNUMERIC"] = "__isnumeric", ["STR"] = "__str", ["FORMAT"] = "__format",
+            ["REPLICATE"] = "__replicate", ["SPACE"] = "__space", ["STUFF"] = "__stuff", ["REVERSE"] = "__reverse",
+            ["CONCAT"] = "__concat", ["STRING_AGG"] = "group_concat", ["NCHAR"] = "char", ["CHAR"] = "char", ["ASCII"] = "unicode",
+            ["UNICODE"] = "unicode", ["EOMONTH"] = "__eomonth", ["DATEFROMPARTS"] = "__datefromparts", ["IIF"] = "iif",
+            ["PATINDEX"] = "__patindex", ["QUOTENAME"] = "__quotename",
+        };
+
+        private readonly Engine engine;
+        private Translation tr;
+        private List<Tok> t;
+
+        public Translator(Engine engine) { this.engine = engine; }
+
+        public Translation Statement(List<Tok> toks)
+        {
+            tr = new Translation();
+            t = new List<Tok>(toks);
+            string head = t[0].Up;
+            tr.Cmd = head switch { "SELECT" => (ushort)0xC1, "INSERT" => (ushort)0xC3, "DELETE" => (ushort)0xC4, "UPDATE" => (ushort)0xC5, "WITH" => (ushort)0xC1, _ => (ushort)0 };
+            string prefix = "";
+            if (head == "SELECT")
+            {
+                AnalyzeSelectList();
+                // SELECT ... INTO new_table FROM ... becomes CREATE TABLE new_table AS SELECT ...
+                int into = FindDepth0(1, "INTO");
+                if (into > 0 && into + 1 < t.Count && tr.Assign == null)
+                {
+                    int end = into + 2;
+                    while (end + 1 < t.Count && t[end].IsOp(".")) end += 2;
+                    prefix = "CREATE TABLE " + Seq(t, into + 1, end) + " AS ";
+                    t.RemoveRange(into, end - into);
+                    tr.Cmd = 0xC3;
+                    tr.Hints.Clear();
+                }
+            }
+            if (head == "INSERT" && t.Count > 1 && !t[1].Is("INTO"))
+                t.Insert(1, new Tok { Kind = TK.Word, Text = "INTO", Value = "INTO" });
+            if (head == "DELETE" && t.Count > 1 && !t[1].Is("FROM"))
+                t.Insert(1, new Tok { Kind = TK.Word, Text = "FROM", Value = "FROM" });
+            if (head == "INSERT")
+            {
+                // INSERT INTO t (cols) (SELECT ...): SQLite takes the SELECT without the parentheses.
+                int open = t.FindIndex(x => x.IsOp("("));
+                if (open > 0 && open + 1 < t.Count)
+                {
+                    int close = Match(t, open);
+                    int next = close + 1;
+                    if (!t[open + 1].Is("SELECT") && next < t.Count && t[next].IsOp("(") && next + 1 < t.Count && t[next + 1].Is("SELECT") && Match(t, next) == t.Count - 1)
+                    {
+                        t.RemoveAt(t.Count - 1);
+                        t.RemoveAt(next);
+                    }
+                }
+            }
+            if (head == "DELETE" && t.Count > 3 && t[1].Is("FROM") && t[2].IsName && t[3].Is("FROM"))
+            {
+                // DELETE alias FROM table alias JOIN ...: SQLite deletes by rowid from the joined rows.
+                string alias = t[2].Value;
+                string table = null;
+                for (int k = 4; k + 1 < t.Count; k++)
+                {
+                    int a = t[k + 1].Is("AS") ? k + 2 : k + 1;
+                    if (t[k].IsName && a < t.Count && t[a].IsName && string.Equals(t[a].Value, alias, StringComparison.OrdinalIgnoreCase))
+                    {
+                        table = Seq(t, k, k + 1);
+                        break;
+                    }
+                }
+                if (table != null)
+                {
+                    string rest = Seq(t, 4, t.Count);
+                    tr.Sql = $"DELETE FROM {table} WHERE rowid IN (SELECT {Quote(alias)}.rowid FROM {rest})";
+                    return tr;
+                }
+            }
+            string returning = null;
+            if (head == "INSERT" || head == "UPDATE" || head == "DELETE")
+                returning = TakeOutput();
+            tr.Sql = prefix + Seq(t, 0, t.Count) + (returning != null ? " RETURNING " + returning : "");
+            return tr;
+        }
+
+        public Translation Expression(List<Tok> toks, int from = 0, int to = -1)
+        {
+            tr = new Translation();
+            t = toks;
+            tr.Sql = Seq(toks, from, to < 0 ? toks.Count : to);
+            return tr;
+        }
+
+        private int FindDepth0(int from, string word)
+        {
+            int depth = 0;
+            for (int i = from; i < t.Count; i++)
+            {
+                if (t[i].IsOp("(")) depth++;
+                else if (t[i].IsOp(")")) depth--;
+                else if (depth == 0 && t[i].Is(word)) return i;
+            }
+            return -1;
+        }
+
+        /// <summary>Finds the select list's items: type hints (CAST, CONVERT, COUNT, SCOPE_IDENTITY, variables) and @var = assignments.</summary>
+        private void AnalyzeSelectList()
+        {
+            int i = 1;
+            if (i < t.Count && (t[i].Is("DISTINCT") || t[i].Is("ALL"))) i++;
+            if (i < t.Count && t[i].Is("TOP"))
+            {
+                i++;
+                if (i < t.Count && t[i].IsOp("(")) i = Match(t, i) + 1; else i++;
+                if (i < t.Count && t[i].Is("PERCENT")) i++;
+                if (i + 1 < t.Count && t[i].Is("WITH") && t[i + 1].Is("TIES")) i += 2;
+            }
+            var items = new List<(int A, int B)>();
+            int start = i, depth = 0;
+            for (; i <= t.Count; i++)
+            {
+                if (i == t.Count || (depth == 0 && (t[i].IsOp(",") || t[i].Is("FROM") || t[i].Is("INTO") || t[i].Is("WHERE") || t[i].Is("GROUP") || t[i].Is("ORDER") || t[i].Is("UNION") || t[i].Is("HAVING") || t[i].Is("EXCEPT") || t[i].Is("INTERSECT") || t[i].Is("OPTION"))))
+                {
+                    items.Add((start, i));
+                    if (i == t.Count || !t[i].IsOp(",")) break;
+                    start = i + 1;
+                    continue;
+                }
+                if (t[i].IsOp("(")) depth++;
+                if (t[i].IsOp(")")) depth--;
+            }
+            bool star = false;
+            var assign = new List<string>();
+            var remove = new List<int>();
+            foreach (var (a, b) in items)
+            {
+                if (b - a >= 3 && t[a].Kind == TK.Var && t[a + 1].IsOp("="))
+                {
+                    assign.Add(t[a].Value.ToLowerInvariant());
+                    remove.Add(a);
+                    tr.Hints.Add(null);
+                    continue;
+                }
+                if (b - a >= 1 && (t[b - 1].IsOp("*"))) star = true;
+                tr.Hints.Add(star ? null : Hint(a, b));
+            }
+            if (assign.Count > 0)
+            {
+                tr.Assign = assign;
+                for (int k = remove.Count - 1; k >= 0; k--)
+                    t.RemoveRange(remove[k], 2);
+            }
+        }
+
+        private SqlType Hint(int a, int b)
+        {
+            if (b <= a) return null;
+            Tok f = t[a];
+            string u = f.Up;
+            if (f.Kind == TK.Var && (b - a == 1 || (b - a >= 2 && (t[a + 1].Is("AS") || t[a + 1].IsName))))
+                return engine.VariableType(f.Value);
+            if (f.Kind == TK.SysVar && (f.Value.Equals("@@IDENTITY", StringComparison.OrdinalIgnoreCase)))
+                return SqlType.Of("decimal", precision: 38, scale: 0);
+            if (f.Kind == TK.SysVar && (f.Value.Equals("@@VERSION", StringComparison.OrdinalIgnoreCase) || f.Value.Equals("@@SERVERNAME", StringComparison.OrdinalIgnoreCase)))
+                return SqlType.Of("nvarchar", 300);
+            if (u == "CASE")
+            {
+                // CASE ... THEN CAST(1 AS bit) ELSE CAST(0 AS bit) END: the type of its first CAST branch.
+                int level = 0;
+                for (int k = a + 1; k < b; k++)
+                {
+                    if (t[k].Is("CASE")) level++;
+                    else if (t[k].Is("END")) { if (level == 0) break; level--; }
+                    else if (level == 0 && (t[k].Is("THEN") || t[k].Is("ELSE")) && k + 2 < b && t[k + 2].IsOp("("))
+                    {
+                        int close2 = Match(t, k + 2);
+                        SqlType branch = Hint(k + 1, close2 + 1);
+                        if (branch != null) return branch;
+                    }
+                }
+                return null;
+            }
+            if (u == null || a + 1 >= b || !t[a + 1].IsOp("(")) return null;
+            int close = Match(t, a + 1);
+            if (close + 1 < b && !(t[close + 1].Is("AS") || t[close + 1].IsName)) return null;
+            switch (u)
+            {
+                case "SCOPE_IDENTITY": case "IDENT_CURRENT": return SqlType.Of("decimal", precision: 38, scale: 0);
+                case "COUNT": case "OBJECT_ID": case "DB_ID": case "LEN": case "CHARINDEX": case "DATEDIFF": case "DATEPART": case "YEAR": case "MONTH": case "DAY": case "DATALENGTH": case "COL_LENGTH":
+                    return SqlType.Of("int");
+                case "COUNT_BIG": return SqlType.Of("bigint");
+                case "GETDATE": case "GETUTCDATE": case "DATEADD": return SqlType.Of("datetime");
+                case "SYSDATETIME": case "SYSUTCDATETIME": return SqlType.Of("datetime2", scale: 7);
+                case "NEWID": return SqlType.Of("uniqueidentifier");
+                case "SERVERPROPERTY": case "DB_NAME": case "OBJECT_NAME": return SqlType.Of("nvarchar", 128);
+                case "CONVERT": case "TRY_CONVERT":
+                    {
+                        var p = new Parser("", t, a + 2);
+                        return p.ReadType(out _);
+                    }
+                case "CAST": case "TRY_CAST":
+                    {
+                        int depth = 0;
+                        for (int k = a + 2; k < close; k++)
+                        {
+                            if (t[k].IsOp("(")) depth++;
+                            else if (t[k].IsOp(")")) depth--;
+                            else if (depth == 0 && t[k].Is("AS"))
+                                return new Parser("", t, k + 1).ReadType(out _);
+                        }
+                        return null;
+                    }
+                case "ISNULL": case "COALESCE":
+                    {
+                        int depth = 0;
+                        for (int k = a + 2; k < close; k++)
+                        {
+                            if (t[k].IsOp("(")) depth++;
+                            else if (t[k].IsOp(")")) depth--;
+                            else if (depth == 0 && t[k].IsOp(",")) return Hint(a + 2, k);
+                        }
+                        return null;
+                    }
+            }
+            return null;
+        }
+
+        /// <summary>Takes an OUTPUT INSERTED.x, DELETED.y clause out of INSERT/UPDATE/DELETE and gives it as a RETURNING list.</summary>
+        private string TakeOutput()
+        {
+            int o = FindDepth0(1, "OUTPUT");
+            if (o < 0) return null;
+            int end = o + 1, depth = 0;
+            while (end < t.Count)
+            {
+                if (t[end].IsOp("(")) depth++;
+                if (t[end].IsOp(")")) depth--;
+                if (depth == 0 && (t[end].Is("VALUES") || t[end].Is("SELECT") || t[end].Is("FROM") || t[end].Is("WHERE") || t[end].Is("DEFAULT") || t[end].Is("INTO"))) break;
+                end++;
+            }
+            if (end < t.Count && t[end].Is("INTO"))
+                throw new TSqlException(50000, "OUTPUT ... INTO is not supported by this SQL Server stand-in.");
+            var items = new List<Tok>();
+            for (int i = o + 1; i < end; i++)
+            {
+                if ((t[i].Is("INSERTED") || t[i].Is("DELETED")) && i + 1 < end && t[i + 1].IsOp("."))
+                {
+                    i++;
+                    continue;
+                }
+                items.Add(t[i]);
+            }
+            t.RemoveRange(o, end - o);
+            return Seq(items, 0, items.Count);
+        }
+
+        public static int Match(List<Tok> toks, int open)
+        {
+            int depth = 0;
+            for (int i = open; i < toks.Count; i++)
+            {
+                if (toks[i].IsOp("(")) depth++;
+                else if (toks[i].IsOp(")")) { depth--; if (depth == 0) return i; }
+            }
+            throw new TSqlException(102, "Incorrect syntax near '('.", 15);
+        }
+
+        private List<(int A, int B)> Args(List<Tok> tk, int open, int close)
+        {
+            var args = new List<(int, int)>();
+            int depth = 0, start = open + 1;
+            for (int i = open + 1; i < close; i++)
+            {
+                if (tk[i].IsOp("(")) depth++;
+                else if (tk[i].IsOp(")")) depth--;
+                else if (depth == 0 && tk[i].IsOp(",")) { args.Add((start, i)); start = i + 1; }
+            }
+            if (close > open + 1) args.Add((start, close));
+            return args;
+        }
+
+        public static string Quote(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
+        public static string Literal(string s) => s == null ? "NULL" : "'" + s.Replace("'", "''") + "'";
+
+        /// <summary>Translates tokens [a, b) as one query level: TOP and OFFSET/FETCH become LIMIT at its end.</summary>
+        public string Seq(List<Tok> tk, int a, int b)
+        {
+            var sb = new StringBuilder();
+            string limit = null, offset = null;
+            bool lastText = false;
+            void Emit(string s) { if (sb.Length > 0) sb.Append(' '); sb.Append(s); }
+            int i = a;
+            while (i < b)
+            {
+                Tok x = tk[i];
+                bool wasText = lastText;
+                lastText = false;
+                switch (x.Kind)
+                {
+                    case TK.String:
+                        Emit(Literal(x.Value));
+                        lastText = true;
+                        i++;
+                        continue;
+                    case TK.Number:
+                        Emit(x.Text);
+                        i++;
+                        continue;
+                    case TK.Hex:
+                        Emit(x.Value.Length == 0 ? "X''" : "X'" + (x.Value.Length % 2 == 1 ? "0" : "") + x.Value + "'");
+                        i++;
+                        continue;
+                    case TK.Var:
+                        {
+                            string v = x.Value.ToLowerInvariant();
+                            tr.Vars.Add(v);
+                            Emit(v);
+                            i++;
+                            continue;
+                        }
+                    case TK.SysVar:
+                        Emit(SysVar(x.Value));
+                        i++;
+                        continue;
+                    case TK.Semi:
+                        i++;
+                        continue;
+                    case TK.Op:
+                        if (x.Text == "(")
+                        {
+                            int close = Match(tk, i);
+                            if (i + 1 < close && TableHints.Contains(tk[i + 1].Value ?? "") && (tk[i + 1].Kind == TK.Word))
+                            {
+                                i = close + 1;
+                                continue;
+                            }
+                            Emit("(" + Seq(tk, i + 1, close) + ")");
+                            lastText = wasText;
+                            i = close + 1;
+                            continue;
+                        }
+                        if (x.Text == "+")
+                        {
+                            bool nextText = i + 1 < b && (tk[i + 1].Kind == TK.String || TextCast(tk, i + 1));
+                            if (!wasText && i > a && tk[i - 1].Is("END"))
+                            {
+                                // CASE ... THEN 'x' ... END + ...: a CASE that gives text
+                                int k = i - 2, level = 0;
+                                for (; k >= a; k--)
+                                {
+                                    if (tk[k].Is("END")) level++;
+                                    else if (tk[k].Is("CASE")) { if (level == 0) break; level--; }
+                                    else if (level == 0 && tk[k].Kind == TK.String && (tk[k - 1].Is("THEN") || tk[k - 1].Is("ELSE"))) { wasText = true; break; }
+                                }
+                            }
+                            Emit(wasText || nextText ? "||" : "+");
+                            i++;
+                            continue;
+                        }
+                        if (x.Text == "!<") { Emit(">="); i++; continue; }
+                        if (x.Text == "!>") { Emit("<="); i++; continue; }
+                        Emit(x.Text);
+                        i++;
+                        continue;
+                }
+                // Words and [quoted] names
+                string u = x.Kind == TK.Word ? x.Up : null;
+                if (u != null && i + 1 < b && tk[i + 1].IsOp("(") && !(i + 2 < b && TableHints.Contains(tk[i + 2].Value ?? "") && tk[i + 2].Kind == TK.Word) && IsFunctionPosition(tk, i))
+                {
+                    int close = Match(tk, i + 1);
+                    Emit(Function(tk, i, close, out lastText));
+                    i = close + 1;
+                    continue;
+                }
+                if (u == "SELECT")
+                {
+                    Emit("SELECT");
+                    i++;
+                    if (i < b && (tk[i].Is("DISTINCT") || tk[i].Is("ALL"))) { Emit(tk[i].Up); i++; }
+                    if (i < b && tk[i].Is("TOP"))
+                    {
+                        i++;
+                        if (tk[i].IsOp("(")) { int close = Match(tk, i); limit = Seq(tk, i + 1, close); i = close + 1; }
+                        else { limit = Seq(tk, i, i + 1); i++; }
+                        if (i < b && tk[i].Is("PERCENT")) i++;
+                        if (i + 1 < b && tk[i].Is("WITH") && tk[i + 1].Is("TIES")) i += 2;
+                    }
+                    continue;
+                }
+                if (u == "WITH" && i + 1 < b && tk[i + 1].IsOp("(") && i + 2 < b && TableHints.Contains(tk[i + 2].Value ?? ""))
+                {
+                    i = Match(tk, i + 1) + 1;
+                    continue;
+                }
+                if (u == "OFFSET" && i + 1 < b)
+                {
+                    int k = i + 1;
+                    while (k < b && !tk[k].Is("ROWS") && !tk[k].Is("ROW")) k++;
+                    if (k < b)
+                    {
+                        offset = Seq(tk, i + 1, k);
+                        i = k + 1;
+                        if (i < b && tk[i].Is("FETCH"))
+                        {
+                            int m = i + 2;
+                            int n = m;
+                            while (n < b && !tk[n].Is("ROWS") && !tk[n].Is("ROW")) n++;
+                            limit = Seq(tk, m, n);
+                            i = n + 1;
+                            if (i < b && tk[i].Is("ONLY")) i++;
+                        }
+                        continue;
+                    }
+                }
+                if (u == "COLLATE" && i + 1 < b)
+                {
+                    string c = tk[i + 1].Value;
+                    Emit(c.IndexOf("_CS_", StringComparison.OrdinalIgnoreCase) >= 0 || c.EndsWith("_BIN", StringComparison.OrdinalIgnoreCase) || c.EndsWith("_BIN2", StringComparison.OrdinalIgnoreCase) ? "COLLATE BINARY" : "COLLATE NOCASE");
+                    i += 2;
+                    continue;
+                }
+                if (u == "CURRENT_TIMESTAMP") { Emit(NowLocal); i++; continue; }
+                if (u == "OPTION" && i + 1 < b && tk[i + 1].IsOp("(")) { i = Match(tk, i + 1) + 1; continue; }
+                // Multi-part names: db.dbo.table, dbo.table, sys.objects, alias.column, alias.*
+                var parts = new List<Tok> { x };
+                int j = i + 1;
+                while (j + 1 < b + 1 && j < b && tk[j].IsOp("."))
+                {
+                    if (j + 1 < b && (tk[j + 1].IsName)) { parts.Add(tk[j + 1]); j += 2; }
+                    else if (j + 1 < b && tk[j + 1].IsOp(".")) { parts.Add(null); j += 1; }
+                    else if (j + 1 < b && tk[j + 1].IsOp("*")) { parts.Add(new Tok { Kind = TK.Op, Text = "*", Value = "*" }); j += 2; break; }
+                    else break;
+                }
+                Emit(Name(parts));
+                i = j;
+            }
+            if (limit != null) Emit("LIMIT " + limit);
+            else if (offset != null) Emit("LIMIT -1");
+            if (offset != null) Emit("OFFSET " + offset);
+            return sb.ToString();
+        }
+
+        private static bool IsFunctionPosition(List<Tok> tk, int i)
+        {
+            // A name followed by ( is a function unless it is a table or column list: INSERT INTO t (...), CREATE TABLE t (...), REFERENCES t(...), ON t(...)
+            if (i == 0) return true;
+            Tok prev = tk[i - 1];
+            string pu = prev.Up;
+            if (pu == "INTO" || pu == "TABLE" || pu == "REFERENCES" || pu == "ON" || pu == "INDEX" || pu == "VIEW") return false;
+            if (prev.IsOp(".")) return false;
+            return true;
+        }
+
+        private bool TextCast(List<Tok> tk, int i)
+        {
+            if (!(tk[i].Is("CAST") || tk[i].Is("CONVERT")) || i + 1 >= tk.Count || !tk[i + 1].IsOp("(")) return false;
+            int close = Match(tk, i + 1);
+            for (int k = i + 2; k < close; k++)
+                if (tk[k].Is("NVARCHAR") || tk[k].Is("VARCHAR") || tk[k].Is("NCHAR") || tk[k].Is("CHAR")) return true;
+            return false;
+        }
+
+        private string SysVar(string name)
+        {
+            switch (name.ToUpperInvariant())
+            {
+                case "@@IDENTITY": return "last_insert_rowid()";
+                case "@@VERSION": return Literal(Server.Version);
+                case "@@SERVERNAME": return "'LOCALHOST'";
+                case "@@SPID": return engine.Spid.ToString();
+                case "@@LANGID": return "0";
+                case "@@LANGUAGE": return "'us_english'";
+                case "@@DATEFIRST": return "7";
+                case "@@MAX_PRECISION": return "38";
+                case "@@ROWCOUNT": tr.Vars.Add("@__rowcount"); return "@__rowcount";
+                case "@@ERROR": tr.Vars.Add("@__error"); return "@__error";
+                case "@@TRANCOUNT": tr.Vars.Add("@__trancount"); return "@__trancount";
+                case "@@FETCH_STATUS": return "-1";
+                default: throw new TSqlException(137, $"Must declare the scalar variable \"{name}\".", 15);
+            }
+        }
+
+        /// <summary>Resolves a multi-part name to its SQLite form.</summary>
+        private string Name(List<Tok> parts)
+        {
+            if (parts.Count == 1)
+            {
+                Tok x = parts[0];
+                if (x.Kind == TK.Word)
+                {
+                    string v = x.Value;
+                    if (v.StartsWith("#")) return "temp." + Quote(v);
+                    string lower = v.ToLowerInvariant();
+                    if (lower == "sysindexes" || lower == "sysobjects" || lower == "syscolumns" || lower == "sysdatabases" || lower == "syscomments")
+                    {
+                        if (lower == "sysdatabases") tr.NeedsDatabases = true;
+                        return "sys_" + lower;
+                    }
+                    return v;
+                }
+                return x.Value.StartsWith("#") ? "temp." + Quote(x.Value) : Quote(x.Value);
+            }
+            string first = parts[0]?.Value ?? "";
+            // schema.object
+            if (parts.Count == 2)
+            {
+                if (first.Equals("sys", StringComparison.OrdinalIgnoreCase)) return SysView(parts[1].Value);
+                if (first.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase)) return "INFORMATION_SCHEMA_" + parts[1].Value.ToUpperInvariant();
+                if (first.Equals("dbo", StringComparison.OrdinalIgnoreCase)) return Name(parts.GetRange(1, 1));
+                return Part(parts[0]) + "." + Part(parts[1]);
+            }
+            if (parts.Count == 3)
+            {
+                string schema = parts[1]?.Value ?? "dbo";
+                if (schema.Equals("sys", StringComparison.OrdinalIgnoreCase)) return SysView(parts[2].Value);
+                if (schema.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase)) return "INFORMATION_SCHEMA_" + parts[2].Value.ToUpperInvariant();
+                if (schema.Equals("dbo", StringComparison.OrdinalIgnoreCase))
+                {
+                    if (first.Equals(engine.Database, StringComparison.OrdinalIgnoreCase)) return Name(parts.GetRange(2, 1));
+                    tr.Attach.Add(first);
+                    return Quote(engine.AttachName(first)) + "." + Part(parts[2]);
+                }
+                // alias/table.column with a leading schema: dbo.t.col
+                if (first.Equals("dbo", StringComparison.OrdinalIgnoreCase)) return Part(parts[1]) + "." + Part(parts[2]);
+                return string.Join(".", parts.Select(Part));
+            }
+            // db.dbo.table.column
+            return Part(parts[parts.Count - 2]) + "." + Part(parts[parts.Count - 1]);
+        }
+
+        private string SysView(string name)
+        {
+            string lower = name.ToLowerInvariant();
+            if (lower == "databases" || lower == "sysdatabases") tr.NeedsDatabases = true;
+            return "sys_" + lower;
+        }
+
+        private static string Part(Tok x) => x == null ? "" : x.Kind == TK.Op ? x.Text : x.Kind == TK.Quoted ? Quote(x.Value) : x.Value;
+
+        private string Function(List<Tok> tk, int i, int close, out bool isText)
+        {
+            string u = tk[i].Up;
+            var args = Args(tk, i + 1, close);
+            string Arg(int k) => Seq(tk, args[k].A, args[k].B);
+            isText = false;
+            switch (u)
+            {
+                case "GETDATE": case "SYSDATETIME": return NowLocal;
+                case "GETUTCDATE": case "SYSUTCDATETIME": return NowUtc;
+                case "SCOPE_IDENTITY": return "last_insert_rowid()";
+                case "IDENT_CURRENT": return $"(SELECT seq FROM main.sqlite_sequence WHERE name = __objname({Arg(0)}) COLLATE NOCASE)";
+                case "OBJECT_ID": return $"(SELECT object_id FROM sys_objects WHERE name = __objname({Arg(0)}))";
+                case "OBJECT_NAME": return $"(SELECT name FROM sys_objects WHERE object_id = ({Arg(0)}))";
+                case "DB_ID":
+                    tr.NeedsDatabases = true;
+                    return $"(SELECT database_id FROM sys_databases WHERE name = {(args.Count == 0 ? Literal(engine.Database) : "__objname(" + Arg(0) + ")")})";
+                case "DB_NAME":
+                    if (args.Count == 0) { isText = true; return Literal(engine.Database); }
+                    tr.NeedsDatabases = true;
+                    return $"(SELECT name FROM sys_databases WHERE database_id = ({Arg(0)}))";
+                case "COL_LENGTH":
+                    return $"(SELECT __col_length(type) FROM pragma_table_info(__objname({Arg(0)})) WHERE name = ({Arg(1)}) COLLATE NOCASE)";
+                case "CAST": case "TRY_CAST":
+                    {
+                        int depth = 0;
+                        for (int k = i + 2; k < close; k++)
+                        {
+                            if (tk[k].IsOp("(")) depth++;
+                            else if (tk[k].IsOp(")")) depth--;
+                            else if (depth == 0 && tk[k].Is("AS"))
+                            {
+                                new Parser("", tk, k + 1).ReadType(out string typeText);
+                                isText = SqlType.Parse(typeText)?.IsText == true;
+                                return $"{(u == "CAST" ? "__convert" : "__try_convert")}({Literal(typeText)}, {Seq(tk, i + 2, k)}, NULL)";
+                            }
+                        }
+                        throw new TSqlException(102, "Incorrect syntax near 'CAST'.", 15);
+                    }
+                case "CONVERT": case "TRY_CONVERT":
+                    {
+                        var parser = new Parser("", tk, args[0].A);
+                        parser.ReadType(out string typeText);
+                        isText = SqlType.Parse(typeText)?.IsText == true;
+                        return $"{(u == "CONVERT" ? "__convert" : "__try_convert")}({Literal(typeText)}, {Arg(1)}, {(args.Count > 2 ? Arg(2) : "NULL")})";
+                    }
+                case "DATEADD": case "DATEDIFF": case "DATEPART": case "DATENAME":
+                    {
+                        string part = Literal(tk[args[0].A].Value.ToLowerInvariant());
+                        var rest = args.Skip(1).Select(a => Seq(tk, a.A, a.B));
+                        return $"__{u.ToLowerInvariant()}({part}, {string.Join(", ", rest)})";
+                    }
+                case "YEAR": case "MONTH": case "DAY":
+                    return $"__datepart({Literal(u.ToLowerInvariant())}, {Arg(0)})";
+                case "USER_NAME": case "SUSER_SNAME": case "SUSER_NAME": case "CURRENT_USER": case "SYSTEM_USER":
+                    isText = true;
+                    return Literal(engine.Login);
+                case "HOST_NAME": isText = true; return Literal(engine.HostName);
+                case "APP_NAME": isText = true; return Literal(engine.AppName);
+                case "ERROR_MESSAGE": case "ERROR_NUMBER": case "ERROR_SEVERITY": case "ERROR_STATE": case "ERROR_LINE": case "ERROR_PROCEDURE":
+                    {
+                        string v = "@__" + u.ToLowerInvariant();
+                        tr.Vars.Add(v);
+                        return v;
+                    }
+            }
+            string name = Renamed.TryGetValue(u, out string r) ? r : tk[i].Value;
+            isText = u == "LEFT" || u == "RIGHT" || u == "SUBSTRING" || u == "REPLACE" || u == "LTRIM" || u == "RTRIM" || u == "UPPER" || u == "LOWER" || u == "CONCAT" || u == "FORMAT" || u == "STR";
+            return name + "(" + Seq(tk, i + 2, close) + ")";
+        }
+    }
+}
