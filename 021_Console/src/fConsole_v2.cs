@@ -33,7 +33,7 @@ namespace Console
         private readonly TextQuery textQuery = new TextQuery();
         private readonly ExecuteQuery exq = new ExecuteQuery();
         private string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TeltaRex\\LormeVan\\Console";
-        private string fileConfig = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TeltaRex\\LormeVan\\" + ConsoleOptions.AppName;
+        private string fileConfig = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\MiDays\\LormeVan\\" + ConsoleOptions.AppName;
         private bool isClose = false;
         private string[] args = null;
         public string openFile;
@@ -382,9 +382,9 @@ namespace Console
                 }
                 tsslCurRow.Text = string.Empty;
 
-                // Colons in the timestamp are replaced because they are not allowed in Windows
-                // file names; the name then sorts as recent history by write time.
-                string pathfile = path + "\\" + DateTime.Now.ToString().Replace(":", "_") + ".midc";
+                // Colons and the slashes of some cultures' dates are replaced because they are not
+                // allowed in file names; the name then sorts as recent history by write time.
+                string pathfile = path + "\\" + DateTime.Now.ToString().Replace(":", "_").Replace("/", ".") + ".midc";
                 File.WriteAllText(pathfile, query);
                 Krypton.Ribbon.KryptonRibbonRecentDoc k = new KryptonRibbonRecentDoc();
                 k.Text = Path.GetFileName(pathfile);
@@ -954,19 +954,12 @@ namespace Console
         /// <returns>string.</returns>
         public static string ReadAppSettings(string File, string key)
         {
-            Configuration executeableConfig = ConfigurationManager.OpenMappedExeConfiguration
-                                              (new ExeConfigurationFileMap { ExeConfigFilename = File }, ConfigurationUserLevel.None);
             try
             {
-                KeyValueConfigurationCollection confCollection = executeableConfig.AppSettings.Settings;
+                // LormeVan keeps its settings as a JSON list of Name/Value pairs (App.json).
+                List<Settings> confCollection = JsonConvert.DeserializeObject<List<Settings>>(System.IO.File.ReadAllText(File));
                 // A missing key gives null, and so do read errors through the catch below.
-                if (confCollection[key] == null)
-                {
-                    return null;
-                }
-
-                return confCollection[key].Value;
-
+                return confCollection.FirstOrDefault(x => x.Name == key)?.Value;
             }
             catch
             {
@@ -1083,7 +1076,7 @@ namespace Console
                             // The config file name is the lower-cased argument plus ".json";
                             // "-App1" gives "app1.json".
                             ConsoleOptions.AppName = app + ".json";
-                            fileConfig = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TeltaRex\\LormeVan\\" + ConsoleOptions.AppName;
+                            fileConfig = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\MiDays\\LormeVan\\" + ConsoleOptions.AppName;
                         }
                         else
                         {
@@ -1201,7 +1194,7 @@ namespace Console
         /// <param name="e">EventArgs.</param>
         private void btnSettApp_Click(object sender, EventArgs e)
         {
-            string file = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TeltaRex\\LormeVan\\" + ConsoleOptions.AppName;
+            string file = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\MiDays\\LormeVan\\" + ConsoleOptions.AppName;
             if (!File.Exists(file))
             {
                 return;
@@ -1634,13 +1627,9 @@ namespace Console
 
         private static string[] GetAllKeys(string file)
         {
-            var map = new ExeConfigurationFileMap();
-
             try
             {
-                map.ExeConfigFilename = file;
-                var configuration = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
-                return configuration.AppSettings.Settings.AllKeys;
+                return JsonConvert.DeserializeObject<List<Settings>>(File.ReadAllText(file)).Select(x => x.Name).ToArray();
             }
             catch
             {
@@ -1656,7 +1645,7 @@ namespace Console
         /// <param name="e">EventArgs.</param>
         private void kcmiReadConfig_Click(object sender, EventArgs e)
         {
-            string[] keys = GetAllKeys(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TeltaRex\\LormeVan\\" + ConsoleOptions.AppName);
+            string[] keys = GetAllKeys(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\MiDays\\LormeVan\\" + ConsoleOptions.AppName);
             if (kwMain.ActiveCell == kwcOptions)
             {
                 kwMain.ActiveCell = kwcQuery;
@@ -1727,7 +1716,7 @@ namespace Console
         /// </summary>
         private DataTable GetConfg()
         {
-            string app = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TeltaRex\\LormeVan\\" + ConsoleOptions.AppName;
+            string app = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\MiDays\\LormeVan\\" + ConsoleOptions.AppName;
             DataTable dt = new DataTable();
             dt.Columns.Add("Имя параметра");
             dt.Columns.Add("Значение");

@@ -386,7 +386,7 @@ namespace Krypton.Ribbon
 
         /// <summary>The ribbon keeps its own height, whatever size the form gives it.</summary>
         protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified) =>
-            base.SetBoundsCore(x, y, width, 150, specified);
+            base.SetBoundsCore(x, y, width, 132, specified);
 
         public void BeginInit() { }
 

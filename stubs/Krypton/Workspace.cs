@@ -125,6 +125,12 @@ namespace Krypton.Workspace
             base.RemoveItem(index);
             owner.WorkspaceControl?.CellRemoved(cell);
         }
+
+        protected override void ClearItems()
+        {
+            while (Count > 0)
+                RemoveItem(Count - 1);
+        }
     }
 
     /// <summary>Cells of pages laid out by the root sequence; one cell is the active one.</summary>

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Console;
+using Xunit;
+
+namespace Console.Tests
+{
+    /// <summary>
+    /// Runs against the SQL Server stand-in that .ci/run starts; SQL_STANDIN names its connection string.
+    /// </summary>
+    public class ConsoleTests
+    {
+        private static string CreateDatabase(string name, string script)
+        {
+            var master = new SqlConnectionStringBuilder(Environment.GetEnvironmentVariable("SQL_STANDIN"));
+            using (var connection = new SqlConnection(master.ConnectionString))
+            {
+                connection.Open();
+                new SqlCommand($"IF DB_ID('{name}') IS NOT NULL DROP DATABASE [{name}]; CREATE DATABASE [{name}]", connection).ExecuteNonQuery();
+            }
+            master.InitialCatalog = name;
+            using (var connection = new SqlConnection(master.ConnectionString))
+            {
+                connection.Open();
+                new SqlCommand(script, connection).ExecuteNonQuery();
+            }
+            return master.ConnectionString;
+        }
+
+        private static IEnumerable<T> Descendants<T>(Control control) where T : Control =>
+            control.Controls.Cast<Control>().SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(Descendants<T>(c)));
+
+        private static Control ResultCell(fConsole_v2 form)
+        {
+            Control query = form.GetFctb(true);
+            while (!(query is fQuery))
+                query = query.Parent;
+            return query.Controls["kryptonWorkspace1"].Controls["kryptonWorkspaceCell2"];
+        }
+
+        private static void Run(fConsole_v2 form, string sql)
+        {
+            form.GetFctb(true).Text = sql;
+            typeof(fConsole_v2).GetMethod("RunQuery", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { false });
+        }
+
+        [Fact]
+        public void Typed_query_shows_its_rows_and_a_bad_one_its_error()
+        {
+            string cs = CreateDatabase("ConsoleQuery", "CREATE TABLE Goods (ID int, Name nvarchar(50)); INSERT INTO Goods VALUES (1, N'Tea'); INSERT INTO Goods VALUES (2, N'Milk')");
+            using (var form = new fConsole_v2(new string[0]))
+            {
+                form.Show();
+                ConsoleOptions.ConnectionString = cs;
+
+                Run(form, "SELECT Name FROM Goods ORDER BY ID");
+                var grid = Descendants<DataGridView>(ResultCell(form)).Single();
+                var rows = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => r["Name"]).ToArray();
+                Assert.Equal(new object[] { "Tea", "Milk" }, rows);
+
+                Run(form, "SELEC Name FROM Goods");
+                var message = ResultCell(form).Controls.Cast<Control>().SelectMany(Descendants<TextBox>).Single(t => t.Name == "krtbMessage");
+                Assert.Contains("Msg", message.Text);
+                Assert.Empty(Descendants<DataGridView>(ResultCell(form)));
+            }
+        }
+
+        [Fact]
+        public void Backup_script_names_the_database()
+        {
+            ConsoleOptions.DataBaseName = "Shop]1";
+            string script = new TextQuery().TxtBackupDB();
+            Assert.Contains("BACKUP DATABASE [Shop]]1] TO  DISK = @PF", script);
+            Assert.Contains("Set @File = 'Shop]1.bak'", script);
+        }
+
+        [Fact]
+        public void Repair_moves_goods_of_missing_groups_and_logs_it()
+        {
+            ConsoleOptions.ConnectionString = CreateDatabase("ConsoleRepair",
+                "CREATE TABLE GoodsGroups (ID int); INSERT INTO GoodsGroups VALUES (5);" +
+                "CREATE TABLE Goods (ID int, GroupID int); INSERT INTO Goods VALUES (2, 5); INSERT INTO Goods VALUES (3, 9);" +
+                "CREATE TABLE ApplicationLog (ID int IDENTITY(1,1), Message nvarchar(200), UserID int, UserRealtime datetime, MessageSource nvarchar(50))");
+            fConsole_v2.isBackUp = false;
+
+            using (var repair = new fRepairDatabase("cmsGoodNoGroup"))
+                repair.Run();
+
+            var exq = new ExecuteQuery();
+            Assert.Equal(5, Convert.ToInt32(exq.QueryScalar("SELECT GroupID FROM Goods WHERE ID = 2")));
+            Assert.Equal(-1, Convert.ToInt32(exq.QueryScalar("SELECT GroupID FROM Goods WHERE ID = 3")));
+            Assert.Equal("TeltaRex Console", exq.QueryScalar("SELECT MessageSource FROM ApplicationLog"));
+        }
+    }
+}
