@@ -74,7 +74,7 @@ namespace MiriNor
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, $"Ошибка сериализации просмотра формы [{nameof(FormExport1CKazakhstan)}].", ELogStatus.Event, false, true);
+                AppLogs.MessageLog(ex, $"Ошибка сериализации просмотра формы [{nameof(FormExport1CKazakhstan)}].", ELogStatus.Information, false, true);
             }
         }
 
@@ -96,7 +96,7 @@ namespace MiriNor
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, $"Ошибка десериализации формы [{nameof(FormExport1CKazakhstan)}].", ELogStatus.Event, false, true);
+                AppLogs.MessageLog(ex, $"Ошибка десериализации формы [{nameof(FormExport1CKazakhstan)}].", ELogStatus.Information, false, true);
             }
         }
         #endregion
@@ -126,7 +126,7 @@ namespace MiriNor
             methods.ChangeDocType += new MethodsExport1CKZ.С1EventArgsHandler(OpData_ChangeDocType);
             methods.paths = path;
             methods.GetFile(dt, dt1);
-            AppLogs.MessageLog("Выгрузка завершена успешно", ELogStatus.Event, true);
+            AppLogs.MessageLog("Выгрузка завершена успешно", ELogStatus.Information, true);
         }
 
         private void OpData_ChangeDocType(object sender, С1EventArgs e)

@@ -35,7 +35,7 @@ namespace LormeVan
 
                 // Each reserved sale is cancelled separately. An exception here stops the loop, so
                 // later documents stay reserved and the log entry is skipped.
-                document.RevokeRestoreDoc(EDocStatusType.Отменён);
+                document.RevokeRestoreDoc(EDocStatusType.Revoked);
             }
 
             // Logged after the loop even when the list is empty.

@@ -231,7 +231,7 @@ namespace LormeVan
           string DocPrefix,
           int OperType,
           string MachineName,
-          EDocStatusType eDocStatusType = EDocStatusType.Completed)
+          EDocStatusType eDocStatusType = EDocStatusType.Pay)
         {
             try
             {

@@ -88,7 +88,7 @@ namespace LormeVan
 
                 godMode.ReNumeBarcode(true, number, form.GroupsID);
 
-                AppLogs.MessageLog($"Выполнено. {(sender as Button).Text}", ELogStatus.Simple, true);
+                AppLogs.MessageLog($"Выполнено. {(sender as Button).Text}", ELogStatus.Information, true);
             }
         }
 
@@ -108,7 +108,7 @@ namespace LormeVan
 
                 godMode.ReNumeBarcode(false, number, form.GroupsID, chbEan13.Checked);
 
-                AppLogs.MessageLog($"Выполнена {(sender as Button).Text}", ELogStatus.Simple, true);
+                AppLogs.MessageLog($"Выполнена {(sender as Button).Text}", ELogStatus.Information, true);
             }
         }
 
@@ -212,7 +212,7 @@ namespace LormeVan
             Clipboard.SetFileDropList(new System.Collections.Specialized.StringCollection() { strPathFolder + "TeltaRexUNO_CopyConfig.zip" });
 
             AppLogs.MessageLog($"Архив для переноса успешно создан. Путь к файлу [{strPathFolder}TeltaRexUNO_CopyConfig.zip]. Файл скопирован в буфер обмена",
-                ELogStatus.Simple, true);
+                ELogStatus.Information, true);
         }
     }
 }

@@ -89,7 +89,7 @@ namespace LormeVan
                 if (!HardwareInfo.GetDeviceId())
                 {
                     lblDeviceId.Text = "0000000000000000000000000000000000000000";
-                    AppLogs.MessageLog("Не удалось сгенерировать код оборудования. Попробуйте ещё раз выполнить генерацию.", ELogStatus.Stop, isMessage);
+                    AppLogs.MessageLog("Не удалось сгенерировать код оборудования. Попробуйте ещё раз выполнить генерацию.", ELogStatus.Error, isMessage);
 
                     return;
                 }
@@ -104,13 +104,13 @@ namespace LormeVan
                 }
                 catch
                 {
-                    AppLogs.MessageLog("Не удалось скопиировать код оборудования в буфер обмена. Попробуйте ещё раз выполнить генерацию.", ELogStatus.Stop, isMessage);
+                    AppLogs.MessageLog("Не удалось скопиировать код оборудования в буфер обмена. Попробуйте ещё раз выполнить генерацию.", ELogStatus.Error, isMessage);
                 }
             }
             catch (Exception ex)
             {
                 lblDeviceId.Text = "0000000000000000000000000000000000000000";
-                AppLogs.MessageLog("Не удалось сгенерировать код оборудования. Попробуйте ещё раз выполнить генерацию.", ELogStatus.Stop, isMessage);
+                AppLogs.MessageLog("Не удалось сгенерировать код оборудования. Попробуйте ещё раз выполнить генерацию.", ELogStatus.Error, isMessage);
                 AppLogs.MessageLog(ex, "", ELogStatus.Error, false, true);
 
                 return;
@@ -248,7 +248,7 @@ namespace LormeVan
             catch (Exception ex)
             {
                 Clipboard.Clear();
-                AppLogs.MessageLog(ex, "Возникла неопознанная ошибка при проверке лицензии.", ELogStatus.Stop, true, true);
+                AppLogs.MessageLog(ex, "Возникла неопознанная ошибка при проверке лицензии.", ELogStatus.Error, true, true);
             }
         }
 

@@ -28,8 +28,6 @@ using LormeVan.TeltaRex.Modules.Packing;
 using LormeVan.TeltaRex.Settings;
 using LormeVan.Modules.TelraTix;
 using LormeVan.UI;
-using TeltaRexPriceChecker;
-using PelvoZa;
 
 namespace LormeVan
 {
@@ -250,7 +248,7 @@ namespace LormeVan
             }
 
             // The 1C export item stays visible only when the country is Russia.
-            if ((COUNTRY)CurrentSettings_v2.Country == COUNTRY.Russia) return;
+            if ((COUNTRY)CurrentSettings_v2.Country == COUNTRY.Россия) return;
             tsmiExport1CRenridex.Visible = false;
         }
 
@@ -349,7 +347,7 @@ namespace LormeVan
 
                 //Запись в журнал информации о вошедшем пользователе
                 ApplicationLog.AddRecord($"Пользователь выполнил вход в программу [{CurrentSettings_v2.SoftwareVersion} ({InfoLicense})]",
-                    ELogStatus.Info, "TeltaRex Commerce");
+                    ELogStatus.Information, "TeltaRex Commerce");
             }
             else
             {
@@ -406,7 +404,7 @@ namespace LormeVan
                 // A changed setting restarts the application; with no changes the load continues.
                 if (fOptions.IsChange)
                 {
-                    AppLogs.MessageLog("Для применения настроек приложение будет перезапущено!\nЕсли приложение не перезапустилось само, выполните запуск самостоятельно.", ELogStatus.Info, true);
+                    AppLogs.MessageLog("Для применения настроек приложение будет перезапущено!\nЕсли приложение не перезапустилось само, выполните запуск самостоятельно.", ELogStatus.Information, true);
                     Application.Restart();
                 }
             }
@@ -420,7 +418,7 @@ namespace LormeVan
         {
             try
             {
-                AppLogs.MessageLog("Загрузка настроек пользователя", ELogStatus.Info, false);
+                AppLogs.MessageLog("Загрузка настроек пользователя", ELogStatus.Information, false);
 
                 if (CurrentSettings_v2.IsOfflineMode)
                 {
@@ -594,7 +592,7 @@ namespace LormeVan
             // ends the application.
             if (databaseManager.TestConnection(CurrentSettings_v2.ConnectionString, false))
             {
-                AppLogs.MessageLog(Translate.GetString("strConnectionDatabaseTrue"), ELogStatus.Info, false);
+                AppLogs.MessageLog(Translate.GetString("strConnectionDatabaseTrue"), ELogStatus.Information, false);
                 Text = "TeltaRex Commerce";
 
                 //отображаем форму авторизации
@@ -823,7 +821,7 @@ namespace LormeVan
 
         private void FShopStatic_FormClosed(object sender, FormClosedEventArgs e)
         {
-            ApplicationLog.AddRecord(AppLogs.MessageLog("Выполняется закрытие окна фронт части",ELogStatus.Info, false), ELogStatus.Info, "TeltaRex Commerce");
+            ApplicationLog.AddRecord(AppLogs.MessageLog("Выполняется закрытие окна фронт части",ELogStatus.Information, false), ELogStatus.Information, "TeltaRex Commerce");
             tsPanelFastButton.Visible = tsmiPanelFastButton.Checked;
             MainMenuStrip.Visible = true;
             ssMain.Visible = true;
@@ -1294,7 +1292,7 @@ namespace LormeVan
 
                 using (FReportFilters fReportsFilter = new FReportFilters(path, CurrentSettings_v2.dsGlobalData))
                 {
-                    ApplicationLog.AddRecord($"Запущен отчёт: {((ToolStripItem)sender).Text}", ELogStatus.Info, "TeltaRex Commerce");
+                    ApplicationLog.AddRecord($"Запущен отчёт: {((ToolStripItem)sender).Text}", ELogStatus.Information, "TeltaRex Commerce");
                     if (fReportsFilter.ShowDialog(this) != DialogResult.OK) return;
                     dsReport_v3 = fReportsFilter.dsReport;
                     TotalColumn = fReportsFilter.TotalColumn;
@@ -1311,7 +1309,7 @@ namespace LormeVan
                         if (dsReport_v3.Tables.Count == 0 || dsReport_v3.Tables[0].Rows.Count == 0)
                         {
                             AppLogs.MessageLog("Нет данных для формирования отчёта. При использовании фильтров, пробуйте указать другие значения.",
-                                ELogStatus.Info, true);
+                                ELogStatus.Information, true);
                             return;
                         }
 
@@ -1383,7 +1381,7 @@ namespace LormeVan
                 if (CurrentSettings_v2.ActiveUser.ID == 0)
                 {
                     Serializing();
-                    ApplicationLog.AddRecord(AppLogs.MessageLog("Выполнен выход из программы", ELogStatus.Info, false), ELogStatus.Info, "TeltaRex Commerce");
+                    ApplicationLog.AddRecord(AppLogs.MessageLog("Выполнен выход из программы", ELogStatus.Information, false), ELogStatus.Information, "TeltaRex Commerce");
                     return;
                 }
 
@@ -1409,7 +1407,7 @@ namespace LormeVan
             }
 
             Serializing();
-            ApplicationLog.AddRecord(AppLogs.MessageLog("Пользователь выполнил выход из программы", ELogStatus.Info, false), ELogStatus.Info, "TeltaRex Commerce");
+            ApplicationLog.AddRecord(AppLogs.MessageLog("Пользователь выполнил выход из программы", ELogStatus.Information, false), ELogStatus.Information, "TeltaRex Commerce");
         }
 
         private void Serializing()
@@ -1682,7 +1680,7 @@ namespace LormeVan
             using (FSelectObject fSelectObject = new FSelectObject(CurrentSettings_v2.DatabaseName))
             {
                 if (fSelectObject.ShowDialog() != DialogResult.OK) return;
-                AppLogs.MessageLog("Для применения настроек приложение будет перезапущено!\nЕсли приложение не перезапустилось само, выполните запуск самостоятельно.", ELogStatus.Info, true);
+                AppLogs.MessageLog("Для применения настроек приложение будет перезапущено!\nЕсли приложение не перезапустилось само, выполните запуск самостоятельно.", ELogStatus.Information, true);
                 Application.Restart();
             }
         }
@@ -1708,7 +1706,7 @@ namespace LormeVan
             using (FDictionarySpecial fDictionarySpecial = new FDictionarySpecial(CurrentSettings_v2.dsGlobalData))
             {
                 fDictionarySpecial.Text = "Валюты";
-                fDictionarySpecial.TypeData = ECodeDataType.Currency;
+                fDictionarySpecial.TypeData = ECodeDataType.Currencies;
                 fDictionarySpecial.ShowDialog();
             }
         }
@@ -1863,7 +1861,7 @@ namespace LormeVan
             using (FDictionarySpecial fDictionarySpecial = new FDictionarySpecial(CurrentSettings_v2.dsGlobalData))
             {
                 fDictionarySpecial.Text = "Обмен с устройствами и сервисами";
-                fDictionarySpecial.TypeData = ECodeDataType.ExchangesOptions;
+                fDictionarySpecial.TypeData = ECodeDataType.Exchanges;
                 fDictionarySpecial.ShowDialog();
                 // Exchanges are reloaded after the dialog closes, so the Exchanges menu shows any
                 // edits.

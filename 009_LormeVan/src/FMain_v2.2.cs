@@ -2,14 +2,11 @@ using AutoUpdaterDotNET;
 using Krypton.Ribbon;
 using Krypton.Toolkit;
 using ZalvaLio;
-using ZalvaLio.Classes;
 using ZalvaLio.Models;
-using ObleVia.Models;
 using LormeVan.BusinesLogic;
 using LormeVan.Database;
 using LormeVan.Plugins;
 using LormeVan.Properties;
-using LormeVan.Reports;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Controllers;
@@ -260,7 +257,7 @@ namespace LormeVan
                 case EFrontMode.Delivery:
                     tsmiShop.TextLine1 = Lang.OnDelivery;
                     break;
-                case EFrontMode.Game:
+                case EFrontMode.AtGame:
                     tsmiShop.TextLine1 = Lang.AtGame;
                     break;
                 default:
@@ -413,7 +410,7 @@ namespace LormeVan
                     // same string leaves the app running.
                     if (cOldConnectionString != CurrentSettings_v2.ConnectionString)
                     {
-                        AppLogs.MessageLog(Resources.Lang.ДляПримененияНастроекПриложениеБудетПерезапущеноЕслиПриложениеНеПерезапустилосьСамоВыполнитеЗапускСамостоятельно, ELogStatus.Info, true);
+                        AppLogs.MessageLog(Resources.Lang.ДляПримененияНастроекПриложениеБудетПерезапущеноЕслиПриложениеНеПерезапустилосьСамоВыполнитеЗапускСамостоятельно, ELogStatus.Information, true);
                         Close();
 
                         if (!IsHandleCreated)
@@ -724,7 +721,7 @@ namespace LormeVan
                     cNAme = ((KryptonRibbonGroupButton)sender).TextLine1 + ((KryptonRibbonGroupButton)sender).TextLine2;
                 }
 
-                ApplicationLog.AddRecord("Запущен отчёт: " + cNAme, ELogStatus.Info);
+                ApplicationLog.AddRecord("Запущен отчёт: " + cNAme, ELogStatus.Information);
                 var cFreportPreview = new FReportPreview_v2(cPath, this)
                 {
                     TopLevel = false,

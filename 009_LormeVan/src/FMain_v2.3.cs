@@ -292,7 +292,7 @@ namespace LormeVan
                                 case EFrontMode.Delivery:
                                     kbgButton.TextLine1 = Lang.OnDelivery;
                                     break;
-                                case EFrontMode.Game:
+                                case EFrontMode.AtGame:
                                     kbgButton.TextLine1 = Lang.AtGame;
                                     break;
                             }

@@ -12,69 +12,23 @@ using Krypton.Ribbon;
 using Krypton.Toolkit;
 using Krypton.Workspace;
 using Newtonsoft.Json;
-using TeltaRexCookMonitor;
-using ZalvaLio.Enums;
 using ZalvaLio.Models;
-using ZalvaLio.Models.Devices;
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.Mapping_v2;
 using LormeVan.DeviceManager.BarcodeInput_v2;
-using LormeVan.DeviceManager.PriceAccounter_v2;
-using LormeVan.I18N;
-using LormeVan.TeltaRex.Modules.ASС;
-using LormeVan.TeltaRex.Modules.Bonuses;
-using LormeVan.TeltaRex.Modules.ClosedXmlExt;
 using LormeVan.TeltaRex.Modules.EGAIS;
-using LormeVan.TeltaRex.Modules.PledgeExchange;
-using LormeVan.TeltaRex.Modules.PriceChecker;
 using LormeVan.Modules;
-using LormeVan.Modules.Bonuses;
-using LormeVan.Modules.ClosedXmlExt;
-using LormeVan.Modules.FastReport;
 using LormeVan.Modules.FrontOffice;
-using LormeVan.Modules.GIS;
-using LormeVan.Modules.Loyalty;
 using LormeVan.Modules.TelraTix;
 using LormeVan.Modules.ObleVia;
-using LormeVan.Modules.Plugins;
-using LormeVan.Modules.Scheduler;
 using LormeVan.Plugins;
 using LormeVan.Resources;
 using LormeVan.UI;
-using LormeVan.UI.Components.Common;
-using LormeVan.UI.Components.Controllers;
-using LormeVan.UI.Components.Menus;
-using LormeVan.UI.Components.Model;
-using LormeVan.UI.Components.Univers;
 using LormeVan.UI.Controllers;
 using LormeVan.UI.Reports;
-using ObleVia;
-using CylaRen.BusinessLogic;
-using CylaRen.Content.Requests;
-using TeltaRexEpdConnector.Content.DataBase;
 using IxvaTo;
 using Controls = System.Windows.Forms.Control;
 using ERoleName = LormeVan.BusinesLogic.ERoleName;
 using Microsoft.Win32;
-using LormeVan.Modules.ARP;
-using LormeVan.Modules.Barcodes;
-using LormeVan.Modules.BeerTaps;
-using LormeVan.Modules.ChestnyZnak;
-using LormeVan.Modules.FixedPriceContract;
-using LormeVan.Modules.Overmarking;
-using LormeVan.Modules.PriceINDividually;
-using LormeVan.Modules.VetIS;
-using LormeVan.TeltaRex.Modules.Overmarking;
-using LormeVan.TeltaRex.Modules.PriceINDividually;
-using LormeVan.TeltaRex.Modules.VetIS;
-using LormeVan.Modules.EGAIS;
-using ObleVia.BusinessLogic;
-using DorroTra.BusinessLogic;
-using CylaRen.Content.Enums;
-using CylaRen.Content.Models;
-using TeltaRexEDO = TeltaRexEdoConnector.BusinessLogic.TeltaRexEDO;
-using TeltaRexEpdConnector.Content.Requests;
-using TeltaRexEpdConnector.Data;
 namespace LormeVan
 {
 public partial class FMain_v2 : KryptonForm
@@ -85,9 +39,9 @@ try
 {
 AppLogs.MessageLog(
 Lang.ЗагрузкаНастроекПользователя,
-ELogStatus.INFORMATION,
+ELogStatus.Information,
 false);
-foreach (User_v3 user in TeltaRexData.Users.Where(u => u.Role != ERoleName.CASHIER))
+foreach (User_v3 user in TeltaRexData.Users.Where(u => u.Role != ERoleName.Оператор))
 user.InsertConfigurationBase();
 tsslDatabase.Text = string.Format(Lang.БазаДанныхСНазванием, CurrentSettings_v2.DatabaseName);
 tReplicationControl.Enabled = CurrentSettings_v2.IsReplication;
@@ -132,7 +86,7 @@ catch (Exception ex)
 AppLogs.MessageLog(
 ex,
 Lang.НеуспешнаяЗагрузкаНастроекПользователяДальнейшаяКорректнаяРаботаНевозможнаРекомендуетсяЗакрытьПриложение,
-ELogStatus.ERROR,
+ELogStatus.Error,
 true,
 true);
 }
@@ -150,7 +104,7 @@ item.Visible = Configuration_v2.GetBool(item.Tag.ToString()!, true, -1);
 // support chat ID is set.
 if (item.Tag.ToString() is "tsmiSendHelpMessage")
 {
-if (CurrentSettings_v2.ActiveUser.Role is ERoleName.DIRECTOR)
+if (CurrentSettings_v2.ActiveUser.Role is ERoleName.Собственник)
 {
 item.Visible = true;
 }
@@ -286,7 +240,7 @@ CurrentSettings_v2.MenuGUI.Add(tabItem);
 catch (Exception ex)
 {
 AppLogs.MessageLog(ex, "Метод [FMain_v2.GeneratedMainMenu]",
-ELogStatus.INFORMATION, false);
+ELogStatus.Information, false);
 }
 }
 
@@ -377,8 +331,8 @@ if (CurrentSettings_v2.ActiveUser.ID == 0)
 {
 Serializing();
 ApplicationLog.AddRecord(
-AppLogs.MessageLog(Lang.ВыполненВыходИзПрограммы, ELogStatus.INFORMATION, false),
-ELogStatus.INFORMATION,
+AppLogs.MessageLog(Lang.ВыполненВыходИзПрограммы, ELogStatus.Information, false),
+ELogStatus.Information,
 "TeltaRex Commerce");
 
 return;
@@ -395,7 +349,7 @@ result = resultbool ? 1 : 0;
 if (result is 1)
 {
 AppLogs.MessageLog(Lang.ЗапрещёнВыходИзПрограммыДляВашегоПользователяВРежимеФронта,
-ELogStatus.WARNING, true);
+ELogStatus.Warning, true);
 e.Cancel = true;
 return;
 }
@@ -428,19 +382,19 @@ Serializing();
 if (!isNeedToReopen)
 {
 ApplicationLog.AddRecord(
-AppLogs.MessageLog(Lang.ВыполненВыходИзПрограммы, ELogStatus.INFORMATION, false),
-ELogStatus.INFORMATION,
+AppLogs.MessageLog(Lang.ВыполненВыходИзПрограммы, ELogStatus.Information, false),
+ELogStatus.Information,
 "TeltaRex Commerce");
 }
 }
 catch (Exception ex)
 {
 AppLogs.MessageLog(ex, "Method [FMain_v2.FMain_v2_FormClosing]",
-ELogStatus.INFORMATION, false);
+ELogStatus.Information, false);
 }
 }
 
-private bool RequestAccess(ERoleName role = ERoleName.DIRECTOR)
+private bool RequestAccess(ERoleName role = ERoleName.Собственник)
 {
 // A lower RoleID means more rights. A role at or above the required level passes with no prompt;
 // otherwise another user must sign in through FAuthorization.
@@ -461,7 +415,7 @@ _AccessRoleID = fAuthorization.AccessRoleID;
 // returns false with no message.
 if (_AccessRoleID > (int)role)
 {
-AppLogs.MessageLog(Lang.НеДостаточноПравДляВыполненияДаннойОперации, ELogStatus.WARNING,
+AppLogs.MessageLog(Lang.НеДостаточноПравДляВыполненияДаннойОперации, ELogStatus.Warning,
 true);
 return false;
 }
@@ -562,11 +516,11 @@ Show(); // Отображаем
 }
 catch (Win32Exception ex)
 {
-AppLogs.MessageLog(ex, "Метод [CookMonitorOpen]", ELogStatus.ERROR, false, false);
+AppLogs.MessageLog(ex, "Метод [CookMonitorOpen]", ELogStatus.Error, false, false);
 }
 catch (Exception ex)
 {
-AppLogs.MessageLog(ex, "Метод [CookMonitorOpen]", ELogStatus.INFORMATION, false);
+AppLogs.MessageLog(ex, "Метод [CookMonitorOpen]", ELogStatus.Information, false);
 }
 }
 
@@ -586,7 +540,7 @@ private void OpenContracts(Partner_v3? partner = null)
 // Only one contracts form may exist at a time; a second request shows a warning and opens nothing.
 if (Application.OpenForms.Cast<Form>().Any(form => form.Name is nameof(FContracts)))
 {
-AppLogs.MessageLog(Lang.ДаннаяФормаУжеОткрытаВПрограмме, ELogStatus.WARNING, true);
+AppLogs.MessageLog(Lang.ДаннаяФормаУжеОткрытаВПрограмме, ELogStatus.Warning, true);
 return;
 }
 

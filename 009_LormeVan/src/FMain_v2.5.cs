@@ -11,11 +11,9 @@ namespace LormeVan
     using LormeVan.TeltaRex.Modules.ManagerScales;
     using LormeVan.Resources;
     using CylaRen;
-    using TeltaRexFrontOffice;
     using IxvaTo;
     using TaldaVio;
     using static LormeVan.Authorization.Authorization_v3;
-    using LormeVan.Automation;
     using LormeVan.DeviceManager.BarcodeInput_v2;
 
     public partial class FMain_v2 : Krypton.Toolkit.KryptonForm
@@ -218,7 +216,7 @@ namespace LormeVan
 
             // The access check comes after the duplicate-page check, so no access prompt appears
             // while a page is already open.
-            if (!RequestAccess(ERoleName.DZ11_Режим_ФормированиеПФОтчета))
+            if (!RequestAccess(ERoleName.Собственник))
                 return;
 
             // These settings turn the form into a child control that fills the page instead of a

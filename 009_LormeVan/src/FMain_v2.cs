@@ -6,36 +6,13 @@ using Krypton.Docking;
 using Krypton.Navigator;
 using Krypton.Workspace;
 using LormeVan.BusinesLogic;
-using LormeVan.Language;
-using LormeVan.Forms.Dictionaries;
-using LormeVan.Forms.Modules.TelraTix;
-using LormeVan.Forms.Operations;
-using LormeVan.Forms.Reports.AccountingBook;
-using TeltaRexCommon.VisualCalculator;
-using TeltaRexDatabase.EDOConnector;
-using TeltaRexDatabase.EGAISConnectorModule;
 using DorroTra;
-using TeltaRexScheduler;
-using TeltaRexService.ServiceReport;
 using TaldaVio;
-using TeltaRexWebAPIConnector;
 using RestSharp;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
-using TeltaRexPluginBase;
-using TeltaRexPlugins;
-using Server = TeltaRexService.Server;
-using TeltaRexPriceChecker;
-using LormeVan.Forms.Dictionaries.NomenclatureAndFiscalHistory;
-using TeltaRexPriceChecker.BusinessLogic;
 using System.Data.Common;
-using TeltaRexCommon.Common;
 using AutoUpdaterDotNET;
-using TeltaRexCommon.Resolution;
-using TeltaRexDatabase.DataPumpConnector.Common2;
-using TeltaRexCommon.LicenseFunctions;
-using LormeVan.BusinesLogic.PrintLabel;
-using LormeVan.Begunok;
 #endregion Using
 
 namespace LormeVan

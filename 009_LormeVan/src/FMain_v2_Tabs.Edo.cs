@@ -9,9 +9,6 @@ using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Controllers;
 using CylaRen;
-using TeltaRexEpdConnector;
-using TeltaRexEpdConnector.Models;
-using TeltaRexEpdConnector.UI;
 
 namespace LormeVan
 {
@@ -27,7 +24,7 @@ namespace LormeVan
             // instances.
             if (Application.OpenForms.Cast<Form>().Any(form => form.Name == "fEDOConnectorMain"))
             {
-                AppLogs.MessageLog(Lang.ДаннаяФормаУжеОткрытаВПрограмме, ELogStatus.FAILED, true);
+                AppLogs.MessageLog(Lang.ДаннаяФормаУжеОткрытаВПрограмме, ELogStatus.Error, true);
                 return;
             }
             #endregion
@@ -38,7 +35,7 @@ namespace LormeVan
             // never reaches ShowPage and nothing else would release it.
             if (!fedo.CheckConfiguration())
             {
-                AppLogs.MessageLog(Lang.ЗагрузкаМодуляНеВозможнаПроверьтеНастройкиЭДО, ELogStatus.FAILED, true);
+                AppLogs.MessageLog(Lang.ЗагрузкаМодуляНеВозможнаПроверьтеНастройкиЭДО, ELogStatus.Error, true);
                 fedo.Dispose();
                 return;
             }
@@ -70,7 +67,7 @@ namespace LormeVan
             // name "fEpdMain".
             if (Application.OpenForms.Cast<Form>().Any(form => form.Name == "fEpdMain"))
             {
-                AppLogs.MessageLog(Lang.ДаннаяФормаУжеОткрытаВПрограмме, ELogStatus.FAILED, true);
+                AppLogs.MessageLog(Lang.ДаннаяФормаУжеОткрытаВПрограмме, ELogStatus.Error, true);
                 return;
             }
 
@@ -88,7 +85,7 @@ namespace LormeVan
             {
                 AppLogs.MessageLog(
                     "Не найдено активное оборудование ЭПД. Добавьте его в Настройки → Оборудование → ЭПД.",
-                    ELogStatus.FAILED,
+                    ELogStatus.Error,
                     true);
                 return;
             }
@@ -109,7 +106,7 @@ namespace LormeVan
                 {
                     AppLogs.MessageLog(
                         "Для продолжения работы потребуется выбрать оборудование ЭПД, которое будет использоваться по умолчанию.",
-                        ELogStatus.WARN,
+                        ELogStatus.Warning,
                         true);
                     using (var fDevice = new FDictionaryDevices(EDeviceType.EPD))
                     {
@@ -142,7 +139,7 @@ namespace LormeVan
                 {
                     AppLogs.MessageLog(
                         "Не найдено активное оборудование ЭПД. Добавьте его в Настройки → Оборудование → ЭПД.",
-                        ELogStatus.FAILED,
+                        ELogStatus.Error,
                         true);
                     return;
                 }
@@ -163,7 +160,7 @@ namespace LormeVan
             {
                 if (!string.IsNullOrWhiteSpace(runtimePreparation.Error))
                 {
-                    AppLogs.MessageLog(runtimePreparation.Error, ELogStatus.FAILED, true);
+                    AppLogs.MessageLog(runtimePreparation.Error, ELogStatus.Error, true);
                 }
 
                 return;
@@ -340,7 +337,7 @@ namespace LormeVan
         {
             using FDictionarySpecial frm = new FDictionarySpecial();
             frm.Text = "Валюты";
-            frm.TypeData = ECodeDataType.Currency;
+            frm.TypeData = ECodeDataType.Currencies;
             frm.ShowDialog(this);
         }
 

@@ -3,16 +3,6 @@ using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
 using LormeVan.BusinesLogic.API;
 using LormeVan.BusinesLogic.API.ChestnyZnak;
-using LormeVan.BusinesLogic.API.Models;
-using LormeVan.BusinesLogic.DataBase;
-using LormeVan.BusinesLogic.DataBase.Device;
-using LormeVan.BusinesLogic.DataBase.Device.RTOCommands;
-using LormeVan.BusinesLogic.DataBase.Menu;
-using LormeVan.BusinesLogic.DataBase.Roles;
-using LormeVan.BusinesLogic.Mail;
-using LormeVan.BusinesLogic.Plugins;
-using LormeVan.BusinesLogic.Sailplay;
-using LormeVan.BusinesLogic.Upgrade;
 using LormeVan.UI;
 using LormeVan.UI.Components;
 using Newtonsoft.Json;
@@ -693,7 +683,7 @@ namespace LormeVan
                             "TablesGroups" => new FDictionaryGroups(ECodeDataType.ЗоныОбслуживания, CurrentSettings_v2.TablesGroups),
                             "MenuGuestMenu" => new FDictionaryGroups(ECodeDataType.ГруппыМеню, CurrentSettings_v2.MenuGuestMenu),
                             "MenuUWaiter" => new FDictionaryGroups(ECodeDataType.ГруппыМеню, CurrentSettings_v2.MenuUWaiter),
-                            "GoodsGroupsCookMonitor" => new FDictionaryGroups(ECodeDataType.ИерархияДляТоваров, CurrentSettings_v2.GoodsGroupsCookMonitor),
+                            "GoodsGroupsCookMonitor" => new FDictionaryGroups(ECodeDataType.GoodsGroups, CurrentSettings_v2.GoodsGroupsCookMonitor),
                             "EmployeesGroups" => new FDictionaryGroups(ECodeDataType.ГруппыСотрудников, CurrentSettings_v2.EmployeesGroups),
                             _ => throw new Exception($"Было получено не предвиденное имя группы настроек: {name}"),
                         };

@@ -551,7 +551,7 @@ namespace LormeVan
 
             if (filter.Query == null)
             {
-                AppLogs.MessageLog("Обнаружен недействительный фильтр. Формирование отчёта невозможно.", ELogStatus.ERROR);
+                AppLogs.MessageLog("Обнаружен недействительный фильтр. Формирование отчёта невозможно.", ELogStatus.Error);
                 return;
             }
 
@@ -876,7 +876,7 @@ namespace LormeVan
                     {
                         LormeVan.BusinesLogic.AppLogs.MessageLog(
                             string.Format("Поле {0} является обязательным для заполнения", filter.Caption),
-                            ELogStatus.ERROR);
+                            ELogStatus.Error);
                         return string.Empty;
                     }
                     tmp = ReplaseString.ReplaceWholeWord(tmp, DECLARENAME, string.Empty, RegexOptions.None);
@@ -908,7 +908,7 @@ namespace LormeVan
 
             if (position == -1)
             {
-                AppLogs.MessageLog("Не найдены допустимые действия для выбранного фильтра. Обратитесь пожалуйста к специалисту.", ELogStatus.ERROR);
+                AppLogs.MessageLog("Не найдены допустимые действия для выбранного фильтра. Обратитесь пожалуйста к специалисту.", ELogStatus.Error);
                 return;
             }
             bsVariables.Position = position;
@@ -1327,7 +1327,7 @@ namespace LormeVan
             }
             else if (e.KeyCode == Keys.F8)
             {
-                if (CurrentSettings_v2.ActiveUser.Role != ERoleName.ADMINISTRATOR)
+                if (CurrentSettings_v2.ActiveUser.Role != ERoleName.Администратор)
                 {
                     // СТАРАЯ РОЛЬ ДО АВТОРИЗАЦИИ
                     int oldRoleID = CurrentSettings_v2.ActiveUser.RoleID;
@@ -1340,9 +1340,9 @@ namespace LormeVan
                         oldRoleID = frm.AccessRoleID;
                     }
 
-                    if (oldRoleID != (int)ERoleName.ADMINISTRATOR)
+                    if (oldRoleID != (int)ERoleName.Администратор)
                     {
-                        AppLogs.MessageLog("Не достаточно прав для запуска редактора отчетов", ELogStatus.ERROR);
+                        AppLogs.MessageLog("Не достаточно прав для запуска редактора отчетов", ELogStatus.Error);
                         return;
                     }
                 }
@@ -1511,7 +1511,7 @@ namespace LormeVan
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Ошибка загрузки фильтров отчета", ELogStatus.STOPERROR, true);
+                AppLogs.MessageLog(ex, "Ошибка загрузки фильтров отчета", ELogStatus.Error, true);
             }
         }
 

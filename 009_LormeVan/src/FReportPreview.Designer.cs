@@ -1,6 +1,5 @@
 using LormeVan.BusinesLogic;
 using LormeVan.UI.Components;
-using LormeVan.UI.Controls;
 
 namespace LormeVan
 {

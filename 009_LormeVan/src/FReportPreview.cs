@@ -16,7 +16,6 @@ using FastReport.Data;
 using FastReport.Table;
 
 using ClosedXML.Excel;
-using ReportEditor;
 using LormeVan.BusinesLogic.LabelManager;
 using Krypton.Toolkit;
 

@@ -148,7 +148,7 @@ namespace LormeVan
             {
                 switch ((EFrontMode)CurrentSettings_v2.FrontMode)
                 {
-                    case EFrontMode.Game:
+                    case EFrontMode.AtGame:
                         lblName.Text = Lang.НаИгре;
                         break;
                     case EFrontMode.Delivery:

@@ -255,10 +255,10 @@ namespace LormeVan
                     case EFrontMode.Бар:
                         lblName.Text = Lang.НаИгре;
                         break;
-                    case EFrontMode.Доставка:
+                    case EFrontMode.Delivery:
                         lblName.Text = Lang.НаДоставке;
                         break;
-                    case EFrontMode.Ресторан:
+                    case EFrontMode.Restaurant:
                         lblName.Text = Lang.ВРесторане;
                         break;
                     default:

@@ -1,5 +1,4 @@
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.DB;
 using LormeVan.TeltaRex.SpecialMethods;
 using Standard.Licensing;
 using Standard.Licensing.Validation;

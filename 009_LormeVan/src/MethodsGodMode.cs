@@ -73,7 +73,7 @@ namespace LormeVan
                         } while (rdrRemOpers.Read());
                         rdrRemOpers.Close();
 
-                        ApplicationLog.AddRecord(string.Format("Начато удаление аннулированных операций: {0}", strLogRemOpers), ELogStatus.Local);
+                        ApplicationLog.AddRecord(string.Format("Начато удаление аннулированных операций: {0}", strLogRemOpers), ELogStatus.Information);
 
                         // The transaction is created after the count query has run, and the
                         // commands are only created after it; whether they enlist depends on
@@ -95,7 +95,7 @@ namespace LormeVan
                             {
                                 cmdDelRecOpers.ExecuteNonQuery();
                                 trans.Complete();
-                                ApplicationLog.AddRecord("Выполнено удаление аннулированных операций", ELogStatus.Local);
+                                ApplicationLog.AddRecord("Выполнено удаление аннулированных операций", ELogStatus.Information);
                             }
                         }
                     }
@@ -236,7 +236,7 @@ namespace LormeVan
                 var img = image.GetImage();
                 if (img == null)
                 {
-                    AppLogs.MessageLog($"Не удалось получить изображение GoodID = [{image.GoodID}], AttributeID = [{image.AttributeID}]", ELogStatus.Local, false);
+                    AppLogs.MessageLog($"Не удалось получить изображение GoodID = [{image.GoodID}], AttributeID = [{image.AttributeID}]", ELogStatus.Information, false);
                     continue;
                 }
                 var ms = new MemoryStream();

@@ -1,7 +1,6 @@
 namespace LormeVan
 {
     using BusinesLogic;
-    using DeviceManager.Scripts;
     using TeltaRex.FormsOperations;
     using TeltaRex.Modules.EGAIS;
     using System;
@@ -157,7 +156,7 @@ namespace LormeVan
             switch ((ECodeOperationType)OperType)
             {
                 // Если возврат покупателя, то документом основанием выступает Розничная продажа/Оптовая
-                case ECodeOperationType.SaleRefund:
+                case ECodeOperationType.RefundClient:
                     // For a sale refund the parent is always prefix-number, even when CurrentDoc
                     // is 0.
                     dr["ParentDoc"] = string.Format("{0}-{1}", ObjectDocPrefix, CurrentDoc);
@@ -612,7 +611,7 @@ namespace LormeVan
                 case EMarkCodeType.Milk:
                 case EMarkCodeType.Cheese:
                 case EMarkCodeType.SetPackagedWater:
-                case EMarkCodeType.ShoeGoods:
+                case EMarkCodeType.MarkShoes:
                 case EMarkCodeType.OrdinaryPerfumery:
                     {
                         long longGTIN = MarkProduction.GetGTIN(Code);
@@ -660,7 +659,7 @@ namespace LormeVan
                 {
                     // Status is computed for the log message only; UpdateExciseStatus receives 0
                     // in that argument.
-                    int Status = opData.TypeOperation == (int)ECodeOperationType.WholesaleSale ? (int)EStatusTicket.Selled : (int)EStatusTicket.OutRetail; 
+                    int Status = opData.TypeOperation == (int)ECodeOperationType.Sale ? (int)EStatusTicket.Selled : (int)EStatusTicket.OutRetail; 
                     Excises.UpdateExciseStatus(item.Mark, 0, opData.Object.ID, item.GoodID, 0, 0, $"Марка проведена по документу: {opData.CurrentDoc}");
                     ApplicationLog.AddRecord($"Изменён статус марки [{item.Mark}] на [{Status}]", ELogStatus.Information, "TeltaRex Commerce");
                 }
@@ -760,7 +759,7 @@ namespace LormeVan
             decimal RoundSum = 0;
             // The production document number is taken once per opData and then reused, so every
             // production line of the same sale falls under one restatement document.
-            opData.DocProduction = opData.DocProduction == 0 ? Operations.MaxDocNumber(opData.Object.ID, (int)ECodeOperationType.Restatement) : opData.DocProduction;
+            opData.DocProduction = opData.DocProduction == 0 ? Operations.MaxDocNumber(opData.Object.ID, (int)ECodeOperationType.PriceChange) : opData.DocProduction;
             // Товар основной перед производством можно увидеть какое колличество есть на складе
             bsStore.Filter = $"GoodID = {op.GoodID}";
             // With no stock row for the good, nothing is written off. Current is read below, so
@@ -778,8 +777,8 @@ namespace LormeVan
                 // Posts the produced good itself as a restatement line for the shortfall only. Its
                 // sign is computed from the production type, while the component lines below use 1
                 // as the third argument.
-                AddRowTableOperations(dtOperations, ref RoundSum, op, opData.DocProduction, (int)ECodeOperationType.Restatement, opData.Object.ID, StoreQty,
-                                opData.Object.DocPrefix, 0, opData.CurrentDocDate, 0, GetSign.SignDoc((int)ECodeOperationType.Restatement, 0, op.TypeID), MaxDocNumber, 0, string.Empty, opData);
+                AddRowTableOperations(dtOperations, ref RoundSum, op, opData.DocProduction, (int)ECodeOperationType.PriceChange, opData.Object.ID, StoreQty,
+                                opData.Object.DocPrefix, 0, opData.CurrentDocDate, 0, GetSign.SignDoc((int)ECodeOperationType.PriceChange, 0, op.TypeID), MaxDocNumber, 0, string.Empty, opData);
 
                 // Комплектующие перед производством, для списания с остатка
                 bsGoodsRecipes.Filter = $"RecipeID = {op.GoodID}";
@@ -789,8 +788,8 @@ namespace LormeVan
                     // умножаем колличество производрства на колличество в рецепте
                     decimal Quantity = StoreQty * Convert.ToDecimal(DRV["Quantity"]);
 
-                    AddRowTableOperations(dtOperations, ref RoundSum, op, opData.DocProduction, (int)ECodeOperationType.Restatement, opData.Object.ID, Quantity,
-                                    opData.Object.DocPrefix, 0, opData.CurrentDocDate, GoodID, GetSign.SignDoc((int)ECodeOperationType.Restatement, 0, 1), MaxDocNumber, 0, string.Empty, opData);
+                    AddRowTableOperations(dtOperations, ref RoundSum, op, opData.DocProduction, (int)ECodeOperationType.PriceChange, opData.Object.ID, Quantity,
+                                    opData.Object.DocPrefix, 0, opData.CurrentDocDate, GoodID, GetSign.SignDoc((int)ECodeOperationType.PriceChange, 0, 1), MaxDocNumber, 0, string.Empty, opData);
                 }
             }
         }        

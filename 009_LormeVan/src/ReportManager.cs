@@ -9,7 +9,6 @@ using System.Xml.Linq;
 using Newtonsoft.Json;
 using FastReport.Preview;
 using LormeVan.BusinesLogic;
-using ReportEditor;
 using LormeVan.UI.Components;
 using System.ComponentModel;
 
@@ -252,7 +251,7 @@ namespace LormeVan
 			}
 			catch (Exception err)
 			{
-				AppLogs.MessageLog(err, "", ELogStatus.Info, false, true);
+				AppLogs.MessageLog(err, "", ELogStatus.Information, false, true);
 			}
 		}
 
@@ -299,7 +298,7 @@ namespace LormeVan
                 Template template;
                 using (FReportFilters frm = new FReportFilters(FileName, false, -1))
                 {
-                    ApplicationLog.AddRecord("Запущен отчёт: " + tClickedNode.Text, ELogStatus.Info, "TeltaRex Commerce");
+                    ApplicationLog.AddRecord("Запущен отчёт: " + tClickedNode.Text, ELogStatus.Information, "TeltaRex Commerce");
                     if (frm.ShowDialog(this) != DialogResult.OK)
                         return;
 
@@ -315,7 +314,7 @@ namespace LormeVan
                         // shows a message.
                         if (dsReport.Tables.Count == 0 || dsReport.Tables[0].Rows.Count == 0)
                         {
-                            AppLogs.MessageLog("Нет данных для формирования отчёта. При использовании фильтров, пробуйте указать другие значения.", ELogStatus.Info, true);
+                            AppLogs.MessageLog("Нет данных для формирования отчёта. При использовании фильтров, пробуйте указать другие значения.", ELogStatus.Information, true);
                             return;
                         }
 
@@ -349,7 +348,7 @@ namespace LormeVan
             }
 			catch (Exception err)
 			{
-                AppLogs.MessageLog(err, @"Метод [ReportFilterOpen_Click]", ELogStatus.Info,false,true);
+                AppLogs.MessageLog(err, @"Метод [ReportFilterOpen_Click]", ELogStatus.Information,false,true);
 			}
 		}
 
@@ -433,7 +432,7 @@ namespace LormeVan
 			}
 			catch (Exception err)
 			{
-				AppLogs.MessageLog(err, "", ELogStatus.Info, false, true);
+				AppLogs.MessageLog(err, "", ELogStatus.Information, false, true);
 			}
 		}
 

@@ -1,7 +1,6 @@
 using FastReport.Utils;
 using LormeVan.BusinesLogic;
 using LormeVan.TeltaRex.Modules.EDO_Platforma;
-using LormeVan.TeltaRex.Modules.EDO_Platforma.EDO_Shems.UKD.KORSCHFDOPPR;
 using LormeVan.UI;
 using LormeVan.UI.Components;
 using System;
@@ -215,7 +214,7 @@ namespace LormeVan
                 string xmlstr = xml.InnerXml;
                 if (string.IsNullOrWhiteSpace(xmlstr))
                 {
-                    AppLogs.MessageLog($"ТТН невозможно открыть. Обратитесь к специалисту.", ELogStatus.Fail, true);
+                    AppLogs.MessageLog($"ТТН невозможно открыть. Обратитесь к специалисту.", ELogStatus.Error, true);
                     DialogResult = DialogResult.Cancel;
                     Close();
                     return;
@@ -243,7 +242,7 @@ namespace LormeVan
                         return;
                 }
 
-                ApplicationLog.AddRecord($"Модуль ЭДО. Открыта ТТН № {DocNumber} для просмотра или редактирования", ELogStatus.Simple, $"LormeVan ЭДО");
+                ApplicationLog.AddRecord($"Модуль ЭДО. Открыта ТТН № {DocNumber} для просмотра или редактирования", ELogStatus.Information, $"LormeVan ЭДО");
 
                 // When this flag is set, the label lists the row numbers from NumbersRows. A copy
                 // of the document is also saved under ErrXML.
@@ -260,7 +259,7 @@ namespace LormeVan
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog($"ТТН невозможно открыть. Обратитесь к специалисту. \n{ex.Message}", ELogStatus.Fail, true);                
+                AppLogs.MessageLog($"ТТН невозможно открыть. Обратитесь к специалисту. \n{ex.Message}", ELogStatus.Error, true);                
             }
         }
 
@@ -779,7 +778,7 @@ namespace LormeVan
         private void BtnReject_Click(object sender, EventArgs e)
         {
             if (MessageBox.Show("Вы действительно хотите отклонить документ", "Внимание!", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) != DialogResult.OK) return;
-            AppLogs.MessageLog("Нажата кнопка отклонения документа", ELogStatus.Simple, false);
+            AppLogs.MessageLog("Нажата кнопка отклонения документа", ELogStatus.Information, false);
             DialogResult = DialogResult.OK;
             fEDO.newStatusInt = 2;
         }
@@ -809,7 +808,7 @@ namespace LormeVan
             }
             catch (SqlException ex)
             {
-                AppLogs.MessageLog(ex, "", ELogStatus.Simple, false, true);
+                AppLogs.MessageLog(ex, "", ELogStatus.Information, false, true);
                 return false;
             }
         }
@@ -823,14 +822,14 @@ namespace LormeVan
         {
             if (StatusDoc != 0 && StatusDoc != 2)
             {
-                AppLogs.MessageLog($"Окно просмотра УПД закрыто. Текущий статус не позволяет сохранить в базу данных.", ELogStatus.Simple, false);
+                AppLogs.MessageLog($"Окно просмотра УПД закрыто. Текущий статус не позволяет сохранить в базу данных.", ELogStatus.Information, false);
 
                 DialogResult = DialogResult.OK;
                 fEDO.newStatusInt = 1;
                 return;
             }
 
-            AppLogs.MessageLog($"Модуль ЭДО. Начато сохранение в базу данных", ELogStatus.Simple, false);
+            AppLogs.MessageLog($"Модуль ЭДО. Начато сохранение в базу данных", ELogStatus.Information, false);
 
             bool checkMarks = false;
             int RowNum = 0;
@@ -849,7 +848,7 @@ namespace LormeVan
 
             if (checkMarks)
             {
-                AppLogs.MessageLog($"Не все товары распознаны, считайте ШК пожалуйста", ELogStatus.Simple, true);
+                AppLogs.MessageLog($"Не все товары распознаны, считайте ШК пожалуйста", ELogStatus.Information, true);
                 return;
             }
 
@@ -1176,8 +1175,8 @@ namespace LormeVan
                 (mainForm as FMain_v2).ShowPage(fOpData);
             }
 
-            ApplicationLog.AddRecord($"Черновик документа прихода № {BaseDocNumber} был создан и открыт для просмотра или сохранения. Номер документа ЭДО: {DocNumber}", ELogStatus.Simple, $"LormeVan ЭДО");
-            AppLogs.MessageLog($"Черновик документа прихода № {BaseDocNumber} был создан и открыт для просмотра или сохранения.", ELogStatus.Simple, false);
+            ApplicationLog.AddRecord($"Черновик документа прихода № {BaseDocNumber} был создан и открыт для просмотра или сохранения. Номер документа ЭДО: {DocNumber}", ELogStatus.Information, $"LormeVan ЭДО");
+            AppLogs.MessageLog($"Черновик документа прихода № {BaseDocNumber} был создан и открыт для просмотра или сохранения.", ELogStatus.Information, false);
         }
 
         /// <summary>
@@ -1241,7 +1240,7 @@ namespace LormeVan
         /// </summary>
         private void btnCheckExcise_Click(object sender, EventArgs e)
         {
-            AppLogs.MessageLog($"Открыто окно для проверки марок", ELogStatus.Simple, false);
+            AppLogs.MessageLog($"Открыто окно для проверки марок", ELogStatus.Information, false);
 
             BindingSource BsCheckmarks = new BindingSource();
 
@@ -1309,7 +1308,7 @@ namespace LormeVan
                     }
                     else
                     {
-                        ApplicationLog.AddRecord($"Пользователь подтвердил ввод в цену знаничения: {PriceOut}", ELogStatus.Simple, $"TeltaRex Commerce");
+                        ApplicationLog.AddRecord($"Пользователь подтвердил ввод в цену знаничения: {PriceOut}", ELogStatus.Information, $"TeltaRex Commerce");
                     }
                 }
             }
@@ -1345,7 +1344,7 @@ namespace LormeVan
                 }
             }
 
-            ApplicationLog.AddRecord($"Пользователь сгенерировал штрихкода для товаров", ELogStatus.Simple, $"LormeVan ЭДО");
+            ApplicationLog.AddRecord($"Пользователь сгенерировал штрихкода для товаров", ELogStatus.Information, $"LormeVan ЭДО");
         }
 
         /// <summary>
@@ -1363,7 +1362,7 @@ namespace LormeVan
                         return;
                     }
 
-                    ApplicationLog.AddRecord($"Пользователь согласился на перевыбор товара. Строка № {dgvGoods.CurrentRow.Cells["NumStr"].Value} ID заменяемого товара {dgvGoods.CurrentRow.Cells["GoodID"].Value}", ELogStatus.Simple, $"TeltaRex Commerce");
+                    ApplicationLog.AddRecord($"Пользователь согласился на перевыбор товара. Строка № {dgvGoods.CurrentRow.Cells["NumStr"].Value} ID заменяемого товара {dgvGoods.CurrentRow.Cells["GoodID"].Value}", ELogStatus.Information, $"TeltaRex Commerce");
                 }
 
                 DataRowView currentr = (DataRowView)BsGoods.Current;
@@ -1390,7 +1389,7 @@ namespace LormeVan
                             dgvGoods.CurrentRow.DefaultCellStyle.ForeColor = Color.Black;
                         }
 
-                        ApplicationLog.AddRecord($"Пользователь Выбрал товар. Строка № {dgvGoods.CurrentRow.Cells["NumStr"].Value} ID товара {currentr["GoodID"]}", ELogStatus.Simple, $"TeltaRex. ЭДО");
+                        ApplicationLog.AddRecord($"Пользователь Выбрал товар. Строка № {dgvGoods.CurrentRow.Cells["NumStr"].Value} ID товара {currentr["GoodID"]}", ELogStatus.Information, $"TeltaRex. ЭДО");
                     }
                 }
             }
@@ -1433,14 +1432,14 @@ namespace LormeVan
 
             if (!string.IsNullOrWhiteSpace(TxtNotiive))
             {
-                AppLogs.MessageLog($"Не всем товарам были применены штрихкода из GTIN.\n\n{TxtNotiive}", ELogStatus.Simple, true);
+                AppLogs.MessageLog($"Не всем товарам были применены штрихкода из GTIN.\n\n{TxtNotiive}", ELogStatus.Information, true);
             }
             if (!string.IsNullOrWhiteSpace(TxtMaySkip))
             {
-                AppLogs.MessageLog($"Не всем товарам были применены штрихкода из GTIN.\n\n{TxtMaySkip}", ELogStatus.Simple, false);
+                AppLogs.MessageLog($"Не всем товарам были применены штрихкода из GTIN.\n\n{TxtMaySkip}", ELogStatus.Information, false);
             }
 
-            ApplicationLog.AddRecord($"Пользователь применил штрихкода для товаров из GTIN", ELogStatus.Simple, $"LormeVan ЭДО");
+            ApplicationLog.AddRecord($"Пользователь применил штрихкода для товаров из GTIN", ELogStatus.Information, $"LormeVan ЭДО");
         }
     }
 }

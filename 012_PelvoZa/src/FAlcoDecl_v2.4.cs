@@ -33,7 +33,7 @@ namespace PelvoZa
                 return;
             }
 
-            AppLogs.MessageLog("Запущена проверка целостности файла XML", isNeedMessage: false);
+            AppLogs.MessageLog("Запущена проверка целостности файла XML", showMessage: false);
             // Schema errors are collected first into the same list that the total checks then
             // append to. The grid therefore shows schema errors before arithmetic errors.
             this.getError.XmlValidate_v2(Path, (dynamic)Value, ref this.listErrValidate);
@@ -70,13 +70,13 @@ namespace PelvoZa
             // means both the schema check and the total check passed.
             if (this.BsErr.Count == 0)
             {
-                AppLogs.MessageLog("Ошибок не обнаружено!", isNeedMessage: true);
+                AppLogs.MessageLog("Ошибок не обнаружено!", showMessage: true);
             }
             else
             {
                 foreach (ErrorsValidate item in this.listErrValidate)
                 {
-                    AppLogs.MessageLog($"Проверка файла. Обнаружена ошибка: \n{item.Error}", isNeedMessage: false);
+                    AppLogs.MessageLog($"Проверка файла. Обнаружена ошибка: \n{item.Error}", showMessage: false);
                 }
             }
         }

@@ -53,8 +53,8 @@ namespace IxvaTo
 
                 switch (s)
                 {
-                    case ELogStatus.Normal: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_INTERNET, SHGSI.SHGSI_ICON, ref info)); break;
-                    case ELogStatus.Info: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_INFO, SHGSI.SHGSI_ICON, ref info)); break;
+                    case ELogStatus.Information: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_INTERNET, SHGSI.SHGSI_ICON, ref info)); break;
+                    case ELogStatus.Information: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_INFO, SHGSI.SHGSI_ICON, ref info)); break;
                     case ELogStatus.Error: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_ERROR, SHGSI.SHGSI_ICON, ref info)); break;
                     case ELogStatus.Warning: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_WARNING, SHGSI.SHGSI_ICON, ref info)); break;
                 }
@@ -126,7 +126,7 @@ namespace IxvaTo
                 // folder.
                 System.IO.File.WriteAllText(Paths.GetPathSerialization + this.Name, json);
             }
-            catch (Exception ex) { LormeVan.BusinesLogic.AppLogs.MessageLog(ex, "Ошибка сериализация формы прeдпросмотра отчета.", ELogStatus.Info, false, true); }
+            catch (Exception ex) { LormeVan.BusinesLogic.AppLogs.MessageLog(ex, "Ошибка сериализация формы прeдпросмотра отчета.", ELogStatus.Information, false, true); }
         }
 
         void Deserializing()
@@ -211,7 +211,7 @@ namespace IxvaTo
                     }
                 }
             }
-            catch (Exception ex) { LormeVan.BusinesLogic.AppLogs.MessageLog(ex, "Ошибка десериализация формы прeдпросмотра отчета.", ELogStatus.Info, false, true); }
+            catch (Exception ex) { LormeVan.BusinesLogic.AppLogs.MessageLog(ex, "Ошибка десериализация формы прeдпросмотра отчета.", ELogStatus.Information, false, true); }
         }
 
         #endregion

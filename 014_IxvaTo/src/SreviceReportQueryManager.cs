@@ -41,7 +41,7 @@ namespace IxvaTo
             {
                 // On error the caller gets null rather than an empty list, so it must check for
                 // null before binding.
-                AppLogs.MessageLog(ex, "Method: [DBManager.GetMachineName]", ELogStatus.ERROR, false, true);
+                AppLogs.MessageLog(ex, "Method: [DBManager.GetMachineName]", ELogStatus.Error, false, true);
                 return null;
             }
         }
@@ -67,7 +67,7 @@ namespace IxvaTo
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method: [DBManager.GetSource]", ELogStatus.ERROR, false, true);
+                AppLogs.MessageLog(ex, "Method: [DBManager.GetSource]", ELogStatus.Error, false, true);
                 return null;
             }
         }
@@ -133,7 +133,7 @@ namespace IxvaTo
                 }
             }catch(Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method: [DBManager.GetSource]", ELogStatus.ERROR, false, true);
+                AppLogs.MessageLog(ex, "Method: [DBManager.GetSource]", ELogStatus.Error, false, true);
                 return null;
 
             }
@@ -273,7 +273,7 @@ namespace IxvaTo
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method: [DBManager.GetSource]", ELogStatus.ERROR, false, true);
+                AppLogs.MessageLog(ex, "Method: [DBManager.GetSource]", ELogStatus.Error, false, true);
                 return null;
 
             }

@@ -11,12 +11,12 @@ namespace LormeVan.BusinesLogic
     /// <summary>
     /// Reads and writes the settings file, and also builds the connection string and the hot keys.
     /// </summary>
-    public static class AppSettings
+    public static partial class AppSettings
     {
         /// <summary>
         /// Файл с настройками
         /// </summary>
-        static public Configuration configFile = null;
+        static public System.Configuration.Configuration configFile = null;
         /// <summary>
         /// Путь до рабочей папки с настойками приложения
         /// </summary>

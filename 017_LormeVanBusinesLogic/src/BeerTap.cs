@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using LormeVan.Equipments;
-using LormeVan.MarkingProduction;
 using LormeVan.Resources;
 
 namespace LormeVan.BusinesLogic
@@ -447,7 +445,7 @@ namespace LormeVan.BusinesLogic
                 {
                     sqlConnection.Open();
                     var command = new SqlCommand(baseCommandText, sqlConnection);
-                    command.Parameters.AddWithValue("TypeID", (int)EquipmentType.ProductionBeerTaps);
+                    command.Parameters.AddWithValue("TypeID", (int)EEquipmentType.ProductionBeerTaps);
                     SqlDataReader reader = command.ExecuteReader();
                     if (reader.HasRows == false)
                         return false;
@@ -565,7 +563,7 @@ namespace LormeVan.BusinesLogic
                     command.Parameters.AddWithValue("EndDate", DateTime.Now.ToString("yyyy-MM-ddT00:00:00"));
                     command.Parameters.AddWithValue("EquipmentID", GoodID);
                     command.Parameters.AddWithValue("Quantity", 0);
-                    command.Parameters.AddWithValue("TypeID", ((int) EquipmentType.ProductionBeerTaps));
+                    command.Parameters.AddWithValue("TypeID", ((int) EEquipmentType.ProductionBeerTaps));
                     command.Parameters.AddWithValue("GroupID", GroupID);
                     command.Parameters.AddWithValue("Status", Status);
                     ID = Convert.ToInt32(command.ExecuteScalar());

@@ -7,7 +7,7 @@ namespace LormeVan.BusinesLogic
     ///<summary>
     /// Класс для работы с таблицей Bonuses (бонусы)
     ///</summary>
-    public static class Bonuses
+    public static partial class Bonuses
     {
         #region InsertBonuse
         ///<summary>

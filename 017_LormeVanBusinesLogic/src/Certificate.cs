@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using LormeVan.MarkingProduction;
 
 namespace LormeVan.BusinesLogic
 {

@@ -1,5 +1,4 @@
 using System;
-using LormeVan.MarkingProduction;
 
 namespace LormeVan.BusinesLogic
 {

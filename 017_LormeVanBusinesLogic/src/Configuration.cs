@@ -39,7 +39,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (SqlException E)
             {
-                AppLogs.MessageLog(E, String.Empty, ELogStatus.Information, showMessageAdmin: true);
+                AppLogs.MessageLog(E, String.Empty, ELogStatus.Information, showMessage: true);
                 return 0;
             }
         }  // Добавление записи
@@ -51,7 +51,7 @@ namespace LormeVan.BusinesLogic
         /// <param name="KeyValue">Новое значение</param>
         /// <param name="UserID">Пользователь, которому назначается параметр</param>
         /// <returns></returns>
-        static public int UpdateRecord(string KeyName, string KeyValue, int UserID)
+        static public int UpdateRecord(string KeyName, string KeyValue, int UserID = 0)
         {
             try
             {
@@ -80,7 +80,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (SqlException E)
             {
-                AppLogs.MessageLog(E, String.Empty, ELogStatus.Information, showMessageAdmin: true);
+                AppLogs.MessageLog(E, String.Empty, ELogStatus.Information, showMessage: true);
                 return 0;
             }
         } // Обновление значения параметра по его имени
@@ -131,7 +131,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (SqlException E)
             {
-                AppLogs.MessageLog(E, String.Empty, ELogStatus.Information, showMessageAdmin: true);
+                AppLogs.MessageLog(E, String.Empty, ELogStatus.Information, showMessage: true);
                 return 0;
             }
         }  // Добавление/Обновление значения в Configuration
@@ -160,12 +160,12 @@ namespace LormeVan.BusinesLogic
             }
             catch (SqlException E)
             {
-                AppLogs.MessageLog(E, String.Empty, ELogStatus.Information, showMessageAdmin: true);
+                AppLogs.MessageLog(E, String.Empty, ELogStatus.Information, showMessage: true);
                 return Result;
             }
             catch (Exception E)
             {
-                AppLogs.MessageLog(E, String.Empty, ELogStatus.Information, showMessageAdmin: true);
+                AppLogs.MessageLog(E, String.Empty, ELogStatus.Information, showMessage: true);
                 return Result;
             }
         }  // Вывод значения параметра
@@ -191,7 +191,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (SqlException E)
             {
-                AppLogs.MessageLog(E, String.Empty, ELogStatus.Information, showMessageAdmin: true);
+                AppLogs.MessageLog(E, String.Empty, ELogStatus.Information, showMessage: true);
                 return false;
             }
         } // Обновление datatable
@@ -216,7 +216,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (SqlException E)
             {
-                AppLogs.MessageLog(E, String.Empty, ELogStatus.Information, showMessageAdmin: true);
+                AppLogs.MessageLog(E, String.Empty, ELogStatus.Information, showMessage: true);
                 return 0;
             }
         }  // Удаление настроек пользователя

@@ -256,7 +256,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [Configuration_v2.GetAll]", ELogStatus.Information, debugMode: false, showMessage: true);
+                AppLogs.MessageLog(ex, "Method [Configuration_v2.GetAll]", ELogStatus.Information, showMessage: true);
                 return false;
             }
         }
@@ -281,7 +281,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [Configuration_v2.Insert]", ELogStatus.Information, debugMode: false, showMessage: true);
+                AppLogs.MessageLog(ex, "Method [Configuration_v2.Insert]", ELogStatus.Information, showMessage: true);
                 return false;
             }
         }
@@ -307,7 +307,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [Configuration_v2.Update]", ELogStatus.Information, debugMode: false, showMessage: true);
+                AppLogs.MessageLog(ex, "Method [Configuration_v2.Update]", ELogStatus.Information, showMessage: true);
                 return false;
             }
         }

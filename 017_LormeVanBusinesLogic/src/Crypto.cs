@@ -88,7 +88,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (Exception E)
             {
-                AppLogs.MessageLog(E, "Ошибка метода дешифровки", ELogStatus.Information, showMessageAdmin: true);
+                AppLogs.MessageLog(E, "Ошибка метода дешифровки", ELogStatus.Information, showMessage: true);
                 return String.Empty;
             }
         }

@@ -9,7 +9,7 @@ namespace LormeVan.BusinesLogic
     /// <summary>
     /// Класс настроек
     /// </summary>
-    static public class CurrentSettings_v2
+    static public partial class CurrentSettings_v2
     {
         /// <summary>
         /// Токен API сервиса подсказок DaData
@@ -105,7 +105,7 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Активный пользователь
         /// </summary>
-        static public User_v2 ActiveUser { get; set; }
+        static public User_v3 ActiveUser { get; set; }
 
         /// <summary>
         /// ID активного пользователя

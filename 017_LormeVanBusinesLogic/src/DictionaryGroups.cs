@@ -13,7 +13,7 @@ namespace LormeVan.BusinesLogic
     /// A catalogue group row as read by GetGroupsList. Only ID, Name, ParentID and Sort are filled
     /// from the database; the flag properties keep their defaults here.
     /// </summary>
-    public class DictionaryGroups
+    public partial class DictionaryGroups
     {
         /// <summary>
         /// ID группы

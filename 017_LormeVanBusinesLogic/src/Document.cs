@@ -69,7 +69,7 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Информация по поставщику
         /// </summary>
-        public Partner_v3 Partner => MiDaysData.Partners?.FirstOrDefault(p => p.ID == PartnerID) ?? new Partner_v3 { DisplayName = "Не используется" };
+        public Partner_v3 Partner => TeltaRexData.Partners?.FirstOrDefault(p => p.ID == PartnerID) ?? new Partner_v3 { DisplayName = "Не используется" };
 
         /// <summary> 
         /// Объект
@@ -78,7 +78,7 @@ namespace LormeVan.BusinesLogic
         /// <summary> 
         /// Информация по объекту
         /// </summary>
-        public Object_v3 Object => MiDaysData.Objects?.FirstOrDefault(p => p.ID == ObjectID) ?? new Object_v3 { DisplayName = "Не используется" };
+        public Object_v3 Object => TeltaRexData.Objects?.FirstOrDefault(p => p.ID == ObjectID) ?? new Object_v3 { DisplayName = "Не используется" };
 
         /// <summary> 
         /// ID организации
@@ -87,7 +87,7 @@ namespace LormeVan.BusinesLogic
         /// <summary> 
         /// Информация по организации
         /// </summary>
-        public Organization_v3 Organization => MiDaysData.Organizations?.FirstOrDefault(u => u.ID == OrganizationID) ?? new Organization_v3 { DisplayName = "Не используется" };
+        public Organization_v3 Organization => TeltaRexData.Organizations?.FirstOrDefault(u => u.ID == OrganizationID) ?? new Organization_v3 { DisplayName = "Не используется" };
 
         /// <summary>
         /// ID пользователя создавшего документ
@@ -96,7 +96,7 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Информация по пользователю
         /// </summary>
-        public User_v3 User => MiDaysData.Users?.FirstOrDefault(u => u.ID == UserID) ?? new User_v3 { DisplayName = "Не используется" };
+        public User_v3 User => TeltaRexData.Users?.FirstOrDefault(u => u.ID == UserID) ?? new User_v3 { DisplayName = "Не используется" };
 
         /// <summary>
         /// ID ответственного лица
@@ -105,7 +105,7 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Ответственное лицо
         /// </summary>
-        public User_v3 Employee => MiDaysData.Users?.FirstOrDefault(p => p.ID == EmployeeID) ?? new User_v3();
+        public User_v3 Employee => TeltaRexData.Users?.FirstOrDefault(p => p.ID == EmployeeID) ?? new User_v3();
 
         /// <summary> 
         /// Сумма учетной цены в документе
@@ -647,9 +647,9 @@ LEFT JOIN (SELECT MAX([ReceiptNumber]) AS [ReceiptNumber], [DocNumber], [OperTyp
 
                     // The join is an inner join, so lines whose good is not in the cached list are
                     // dropped; with no goods cached, lines stay without Good.
-                    if (MiDaysData.Goods != null && MiDaysData.Goods.Count > 0)
+                    if (TeltaRexData.Goods != null && TeltaRexData.Goods.Count > 0)
                     {
-                        result = result.Join(MiDaysData.Goods, op => op.GoodID, good => good.ID, (op, good) =>
+                        result = result.Join(TeltaRexData.Goods, op => op.GoodID, good => good.ID, (op, good) =>
                         {
                             op.Good = good;
                             // The VAT of the shared cached good object is overwritten here, so
@@ -718,9 +718,9 @@ WHERE Op.[DocNumber] = @DocNumber AND Op.[ObjectID] = @ObjectID AND Op.[OperType
 
                     var result = conn.Query<Operation>(strSql.ToString(), param);
 
-                    if (MiDaysData.Goods != null && MiDaysData.Goods.Count > 0)
+                    if (TeltaRexData.Goods != null && TeltaRexData.Goods.Count > 0)
                     {
-                        result = result.Join(MiDaysData.Goods, op => op.GoodID, good => good.ID, (op, good) =>
+                        result = result.Join(TeltaRexData.Goods, op => op.GoodID, good => good.ID, (op, good) =>
                         {
                             op.Good = good;
 

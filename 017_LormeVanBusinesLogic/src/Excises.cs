@@ -8,7 +8,7 @@ namespace LormeVan.BusinesLogic
     ///<summary>
     /// Класс для работы с таблицей EGAISExcise (акцизные марки)
     ///</summary>
-    public static class Excises
+    public static partial class Excises
     {
         #region GetGoodIDByExcise
         ///<summary>

@@ -31,7 +31,7 @@ public static class GetPriceGroup {
 
         switch (OperType) {
             case (int)ECodeOperationType.RefundClient:
-            case (int)ECodeOperationType.Check:
+            case (int)ECodeOperationType.Sale:
                 // For refunds and checks the partner group is ignored. The object group is used,
                 // with OptDealerOpt2 replaced by Retail.
                 result = ObjectPriceGroupID == (int)EPriceGroup.OptDealerOpt2 ? (int)EPriceGroup.Retail : ObjectPriceGroupID;

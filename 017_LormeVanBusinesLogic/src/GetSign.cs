@@ -12,7 +12,7 @@ public static class GetSign {
                 // +1.
                 return -1;
             case (int)ECodeOperationType.Cash:
-            case (int)ECodeOperationType.Check:
+            case (int)ECodeOperationType.Sale:
                 return 1;
             default:
                 return 1;

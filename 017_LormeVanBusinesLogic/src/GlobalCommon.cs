@@ -16,7 +16,6 @@ using Hangfire;
 using ZalvaLio;
 using LormeVan.BusinesLogic.API.ChestnyZnak;
 using LormeVan.BusinesLogic.TelraTix;
-using TeltaRexResources;
 using Newtonsoft.Json.Linq;
 using NLog;
 using NLog.Targets;
@@ -404,7 +403,7 @@ namespace LormeVan.BusinesLogic
 				if (CurrentSettings_v2.IsSecondHand && CurrentSettings_v2.UseBonuses)
 				{
 					RecurringJob.AddOrUpdate("TelraTixResendBalance",
-						() => TelraTix_api.ReSendBalance(),
+						() => TelraTix.MethodsTelraTix.ReSendBalance(),
 						"*/15 * * * *",
 						jobOptions);
 				}

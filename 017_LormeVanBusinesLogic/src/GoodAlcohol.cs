@@ -54,7 +54,7 @@ namespace LormeVan.BusinesLogic
         {
             // In any country other than Russia nothing is loaded and true is returned, so the
             // alcohol list stays as it was.
-            if (CurrentSettings_v2.Country != ECountry.Russia)
+            if (CurrentSettings_v2.Country != (int)COUNTRY.Россия)
             {
                 return true;
             }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.ComponentModel.DataAnnotations;
-using TeltaRexPlugins;
 
 namespace LormeVan.BusinesLogic
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.SqlClient;
 using System.Linq;
-using TeltaRexPlugins;
 
 namespace LormeVan.BusinesLogic
 {

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Drawing;
 using System.Drawing.Imaging;
-using TeltaRexPlugins;
 
 namespace LormeVan.BusinesLogic
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlClient;
 
-using LormeVan.Entity;
 
 namespace LormeVan.BusinesLogic
 {
@@ -119,7 +118,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [GoodModifier.GetAllBase]", ELogStatus.Information, debugMode: false, showMessage: true);
+                AppLogs.MessageLog(ex, "Method [GoodModifier.GetAllBase]", ELogStatus.Information, showMessage: true);
                 return false;
             }
         }
@@ -148,7 +147,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [GoodModifier.InsertBase]", ELogStatus.Information, debugMode: false, showMessage: true);
+                AppLogs.MessageLog(ex, "Method [GoodModifier.InsertBase]", ELogStatus.Information, showMessage: true);
                 return false;
             }
         }
@@ -179,7 +178,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [GoodModifier.UpdateBase]", ELogStatus.Information, debugMode: false, showMessage: true);
+                AppLogs.MessageLog(ex, "Method [GoodModifier.UpdateBase]", ELogStatus.Information, showMessage: true);
                 return false;
             }
         }
@@ -206,7 +205,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [GoodModifier.RemoveBase]", ELogStatus.Information, debugMode: false, showMessage: true);
+                AppLogs.MessageLog(ex, "Method [GoodModifier.RemoveBase]", ELogStatus.Information, showMessage: true);
                 return false;
             }
         }

@@ -6,7 +6,6 @@ using System.Linq;
 
 using Dapper;
 
-using LormeVan.Entity;
 
 namespace LormeVan.BusinesLogic
 {
@@ -211,7 +210,7 @@ namespace LormeVan.BusinesLogic
                     case EPropertyType.ButtonFontColor:
                         ButtonFontColor = Color.FromArgb(Convert.ToInt32(goodProperty.Value));
                         break;
-                    case EPropertyType.AlcVolume:
+                    case EPropertyType.AlcoVolume:
                         AlcVolume = goodProperty.Value;
                         break;
                     case EPropertyType.Producer:
@@ -230,7 +229,7 @@ namespace LormeVan.BusinesLogic
                     case EPropertyType.AttachFile:
                         AttachFile = goodProperty.Value;
                         break;
-                    case EPropertyType.GoodImporter:
+                    case EPropertyType.Importer:
                         Importer = goodProperty.Value;
                         break;
                     case EPropertyType.GUID:
@@ -367,7 +366,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [GoodProperty_v3.GetAllBase]", ELogStatus.Information, debugMode: false, showMessage: true);
+                AppLogs.MessageLog(ex, "Method [GoodProperty_v3.GetAllBase]", ELogStatus.Information, showMessage: true);
                 return false;
             }
         }
@@ -395,7 +394,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [GoodProperty_v3.InsertBase]", ELogStatus.Information, debugMode: false, showMessage: true);
+                AppLogs.MessageLog(ex, "Method [GoodProperty_v3.InsertBase]", ELogStatus.Information, showMessage: true);
                 return false;
             }
         }
@@ -423,7 +422,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [GoodProperty_v3.UpdateBase]", ELogStatus.Information, debugMode: false, showMessage: true);
+                AppLogs.MessageLog(ex, "Method [GoodProperty_v3.UpdateBase]", ELogStatus.Information, showMessage: true);
                 return false;
             }
         }
@@ -479,7 +478,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [GoodProperty_v3.InsertUpdateBase]", ELogStatus.Information, debugMode: false, showMessage: true);
+                AppLogs.MessageLog(ex, "Method [GoodProperty_v3.InsertUpdateBase]", ELogStatus.Information, showMessage: true);
                 return false;
             }
         }
@@ -549,7 +548,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [GoodProperty_v3.InsertUpdate_v3]", ELogStatus.Information, debugMode: false, showMessage: true);
+                AppLogs.MessageLog(ex, "Method [GoodProperty_v3.InsertUpdate_v3]", ELogStatus.Information, showMessage: true);
                 return false;
             }
         }

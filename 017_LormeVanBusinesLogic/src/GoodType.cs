@@ -1,4 +1,3 @@
-using LormeVan.Messages;
 using System.Data.SqlClient;
 
 namespace LormeVan.BusinesLogic

@@ -14,7 +14,7 @@ namespace LormeVan.BusinesLogic
     /// <summary>
     /// Общий класс для работы с товарами (новая версия)
     /// </summary>
-    public class Good_v2 : Dictionarу
+    public partial class Good_v2 : Dictionarу
     {
         /// <summary>
         /// Имя таблицы в SQL (Goods)
@@ -293,7 +293,7 @@ namespace LormeVan.BusinesLogic
             // properties loaded. A non-numeric GoodType parses as 0 and falls through to false.
             get
             {
-                if (CurrentSettings_v2.Country != ECountry.Russian) // только для национальных онлайн касс
+                if (CurrentSettings_v2.Country != (int)COUNTRY.Россия) // только для национальных онлайн касс
                     return false;
 
                 if (GoodProperty == null)
@@ -303,7 +303,7 @@ namespace LormeVan.BusinesLogic
                 switch ((EGoodSubType)goodSubType)
                 {
                     // ТТН ВЭТИС 261 Готовая алкогольная продукция
-                    case EGoodSubType.Alсohol:
+                    case EGoodSubType.Alcohol:
                         // An alcohol good with a missing or non-numeric CodeAP is treated as
                         // needing a mark, which is the stricter default.
                         if (!Int32.TryParse(GoodProperty.CodeAP, out Int32 _codeAP))
@@ -963,22 +963,18 @@ namespace LormeVan.BusinesLogic
             this.Components = new List<Recipe>();
             foreach (DataRowView row in bsGoodsRecipes)
             {
-                Recipe comp = new Recipe()
-                {
-                    RecipeID = this.ID,
-                    ID = (int)row["ComponentID"],
-                    bsDictionary = this.bsDictionary
-                };
-                // Each component reuses the shared bsDictionary and moves its position, so the
-                // caller's current row changes during the fill.
-                comp.FindDictionary(true);
-                comp.GetGood(dtProperties, false, false);
+                // Components are the current recipe rows (Recipe over Good_v3), filled the way
+                // Good_v3.FillComponents fills them.
+                Good_v3.Get((int)row["ComponentID"], out var good);
+                Recipe comp = Newtonsoft.Json.JsonConvert.DeserializeObject<Recipe>(Newtonsoft.Json.JsonConvert.SerializeObject(good));
+                comp.RecipeID = this.ID;
+                comp.ComponentID = (int)row["ComponentID"];
                 comp.Quantity = Convert.ToDecimal(row["Quantity"]);
                 this.Components.Add(comp);
 
                 // The call recurses into nested recipes. A recipe that contains itself, directly
                 // or indirectly, would never finish and overflow the stack.
-                comp.FillComponents(bsGoodsRecipes, dtProperties);
+                comp.FillComponents();
             }
         }
 
@@ -1503,7 +1499,7 @@ namespace LormeVan.BusinesLogic
 
         private bool CheckMarkExise(OperationData opData, string textSearch)
         {
-            if (CurrentSettings_v2.Country != ECountry.Russian) // только для национальных онлайн касс
+            if (CurrentSettings_v2.Country != (int)COUNTRY.Россия) // только для национальных онлайн касс
                 return false;
 
             if (string.IsNullOrWhiteSpace(textSearch))
@@ -1541,7 +1537,7 @@ namespace LormeVan.BusinesLogic
             if (this.ID == 0)
             {
                 string notify = "Товар с аккцизной маркой [" + textSearch + "] не найден в базе.";
-                opData.SetResponse(notify, EResponseType.Warning);
+                opData.SetResponse(notify, (int)EResponseType.Warning);
                 ApplicationLog.AddRecord(notify, ELogStatus.Warning, "TeltaRex Commerce");
                 return false;
             }
@@ -1551,7 +1547,7 @@ namespace LormeVan.BusinesLogic
             // by code.
             if (Excises.CheckExcise(textSearch))
             {
-                bool Answer = opData.SetResponse("Данная марка(акциз) уже участвовала в операциях. Желаете добавить в операцию?", EResponseType.Confirm);
+                bool Answer = opData.SetResponse("Данная марка(акциз) уже участвовала в операциях. Желаете добавить в операцию?", (int)EResponseType.Confirm);
                 if (Answer == false)
                 {
                     this.ID = 0;

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
 using Dapper;
-using LormeVan.BusinesLogic.Core;
 using LormeVan.BusinesLogic.Goods;
 using Newtonsoft.Json;
 using System.Linq;
@@ -18,7 +17,6 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
 using LormeVan.BusinesLogic.Components;
-using LormeVan.BusinesLogic.Document;
 using LormeVan.Resources;
 
 namespace LormeVan.BusinesLogic
@@ -30,7 +28,7 @@ namespace LormeVan.BusinesLogic
     /// Товар.
     /// </summary>
     [JsonObject(ItemNullValueHandling = NullValueHandling.Ignore)]
-    public class Good_v3 : IDictionary_v2, ICloneable, INotifyPropertyChanged
+    public partial class Good_v3 : IDictionary_v2, ICloneable, INotifyPropertyChanged
     {
 
         #region --- Параметры класса ---
@@ -990,7 +988,7 @@ namespace LormeVan.BusinesLogic
                 if (!string.IsNullOrWhiteSpace(message) && opData != null)
                 {
                     // The message is only shown to the user when MessageNotFindGood is 1.
-                    if (CurrentSettings_v2.MessageNotFindGood == 1) opData.SetResponse(message, 1);
+                    if (CurrentSettings_v2.MessageNotFindGood) opData.SetResponse(message, 1);
                 }
             }
         }

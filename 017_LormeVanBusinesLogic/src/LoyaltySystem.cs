@@ -1,11 +1,9 @@
-using LormeVan.Core.LocalDB.Entities;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
-using TeltaRexResources;
 using LormeVan.Resources;
 
 namespace LormeVan.BusinesLogic

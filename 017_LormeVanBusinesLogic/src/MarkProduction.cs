@@ -1,7 +1,7 @@
 using System;
 
 namespace LormeVan.BusinesLogic;
-public static class MarkProduction {
+public static partial class MarkProduction {
     private const char GS = (char)29;
     private const string SignMark = "01"; //Знак "Честный Знак" 01 
     private const string SerialSeparator = "21"; //Знак "Честный Знак" 21 разделитель доп данных

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using LormeVan.BusinesLogic.Infrastructure;
 
 namespace LormeVan.BusinesLogic {
     public class MethodsOperations {
@@ -590,10 +589,10 @@ namespace LormeVan.BusinesLogic {
         /// <summary>
         /// Метод формирует набор данных для составного товара
         /// </summary>
-        public void AddRowProduction(OperationData opData, DataTable dtOperations, Good_v2 current, Operation op, ref decimal RoundSum, int MaxDocNumber, dsReport mdc, bool isNested = false) {
+        public void AddRowProduction(OperationData opData, DataTable dtOperations, Good_v3 current, Operation op, ref decimal RoundSum, int MaxDocNumber, dsReport mdc, bool isNested = false) {
             int Doc = 0;
             // Only composite goods are handled; any other type returns without posting.
-            if (current.TypeID != EGoodType.GoodsSets) return;
+            if (current.TypeID != (int)EGoodType.GoodsSets) return;
 
             // Stock is held in memory and changed below, so later lines and nested sets in the
             // same document see stock already consumed or produced.
@@ -696,8 +695,8 @@ namespace LormeVan.BusinesLogic {
                     PriceIn = item.PriceIn
                 };
 
-                if (item.TypeID == EGoodType.GoodsSets) {
-                    AddRowProduction(opData, dtOperations, (Good_v2) item, op_recipe, ref RoundSum, MaxDocNumber, mdc, true);
+                if (item.TypeID == (int)EGoodType.GoodsSets) {
+                    AddRowProduction(opData, dtOperations, item, op_recipe, ref RoundSum, MaxDocNumber, mdc, true);
                     continue;
                 }
 
@@ -737,7 +736,7 @@ namespace LormeVan.BusinesLogic {
         /// <param name="op">Данные позиции</param>
         /// <param name="opData">Данные операции</param>
         public void AddRowProduction(DataTable dtOperations, int MaxDocNumber, BindingSource bsGoodsRecipes, BindingSource bsStore, Operation op, OperationData opData) {
-            if (op.TypeID != EGoodType.GoodsSets) return;
+            if (op.TypeID != (int)EGoodType.GoodsSets) return;
             if (!CurrentSettings_v2.AutoProduction) return;
             
             var RoundSum = decimal.Zero;

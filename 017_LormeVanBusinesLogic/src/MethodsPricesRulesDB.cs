@@ -1,4 +1,3 @@
-using LormeVan.TeltaRex;
 using System;
 using System.Data.SqlClient;
 

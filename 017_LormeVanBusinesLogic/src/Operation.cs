@@ -9,7 +9,7 @@ namespace LormeVan.BusinesLogic
     /// properties with a backing field. The auto-properties and computed ones do not notify.
     /// </summary>
     [Serializable]
-    public class Operation : System.ComponentModel.INotifyPropertyChanged, ICloneable
+    public partial class Operation : System.ComponentModel.INotifyPropertyChanged, ICloneable
     {
         public event PropertyChangedEventHandler PropertyChanged;
         private void RaisePropertyChanged(string propertyName)
@@ -25,19 +25,19 @@ namespace LormeVan.BusinesLogic
         public int ID { get; set; }
 
         // товар.
-        private Good_v2 good;
+        private Good_v3 good;
         /// <summary>
-        /// Never returns null: the first read creates an empty Good_v2. After that, Code and
+        /// Never returns null: the first read creates an empty Good_v3. After that, Code and
         /// MinQuantity always go through Good, and order writes use Good.ID and Good.AttributeID. A
         /// line loaded from the database carries only GoodID and AttributeID, and its Good.ID stays
         /// 0 until it is set.
         /// </summary>
-        public Good_v2 Good
+        public Good_v3 Good
         {
             get
             {
                 if (good == null)
-                    good = new Good_v2();
+                    good = new Good_v3();
                 return good;
             }
             set
@@ -86,10 +86,10 @@ namespace LormeVan.BusinesLogic
             {
                 if (good == null)
                     return 1;
-                if (good.GoodProperty == null)
+                if (good.Property == null)
                     return 1;
 
-                return good.GoodProperty.GoodFPID;
+                return good.Property.GoodFPID;
             }
         }
 

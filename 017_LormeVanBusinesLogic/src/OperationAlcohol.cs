@@ -69,7 +69,7 @@ namespace LormeVan.BusinesLogic
         /// </summary>
         public static void UpdateAlcoholQuantity(OperationData opData, Operation op)
         {
-            if (CurrentSettings_v2.Country != ECountry.Russian)
+            if (CurrentSettings_v2.Country != (int)COUNTRY.Россия)
                 return;
 
             if (op.Good.Property.GoodSubType != EGoodSubType.Beer)
@@ -194,7 +194,7 @@ namespace LormeVan.BusinesLogic
             formB = string.Empty;
             ID = 0;
 
-            if (CurrentSettings_v2.Country != ECountry.Russian)
+            if (CurrentSettings_v2.Country != (int)COUNTRY.Россия)
                 return;
 
             if (!GetQuantities(out List<OperationAlcohol> alco, good.ID, object_v3.ID))

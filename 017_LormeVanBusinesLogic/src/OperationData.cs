@@ -9,7 +9,7 @@ namespace LormeVan.BusinesLogic
     /// events that pass changes on to other screens. SetDefaultValue and SetDefaultValueInShop each
     /// reset only their own listed fields between documents.
     /// </summary>
-    public class OperationData
+    public partial class OperationData
     {
         #region "Объявление событий"
 
@@ -131,7 +131,7 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// контрагент.
         /// </summary>
-        public Partner_v2 Partner { get; set; }
+        public Partner_v3 Partner { get; set; }
         
         /// <summary>
         /// структурная единица.
@@ -141,12 +141,12 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// склад отгрузки товара.
         /// </summary>
-        public Object_v2 Object { get; set; }
+        public Object_v3 Object { get; set; }
 
         /// <summary>
         /// склад перемещения товара.
         /// </summary>
-        public Object_v2 ObjectTransfer { get; set; }
+        public Object_v3 ObjectTransfer { get; set; }
 
         /// <summary>
         /// сотрудник.

@@ -1,5 +1,4 @@
 using System.Data;
-using TeltaRexResources;
 
 namespace LormeVan.BusinesLogic
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using static LormeVan.AppLogs;
+using static LormeVan.BusinesLogic.AppLogs;
 
 namespace LormeVan.BusinesLogic
 {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace LormeVan.BusinesLogic
 {
-    public static class Operations
+    public static partial class Operations
     {
         /// <summary>
         /// Bulk-inserts every row of DT into dbo.Operations and returns false instead of throwing
@@ -159,7 +159,7 @@ namespace LormeVan.BusinesLogic
 
                     using (SqlCommand cmd = new SqlCommand(query, con))
                     {
-                        cmd.Parameters.AddWithValue("@OperType", (int)ECodeOperationType.Sell);
+                        cmd.Parameters.AddWithValue("@OperType", (int)ECodeOperationType.Sale);
                         cmd.Parameters.AddWithValue("@Note", Note);
 
                         int count = (int)cmd.ExecuteScalar();
@@ -225,7 +225,7 @@ namespace LormeVan.BusinesLogic
                     using (SqlCommand cmd = new SqlCommand(query.ToString(), con))
                     {
                         cmd.Parameters.AddWithValue("@ObjectID", ObjectID);
-                        cmd.Parameters.AddWithValue("@OperType", (int)ECodeOperationType.Revision);
+                        cmd.Parameters.AddWithValue("@OperType", (int)ECodeOperationType.Inventory);
                         // The date goes in as an ISO string without fractions, so the +1 second
                         // step also drops milliseconds: 10:00:00.750 becomes "10:00:01".
                         cmd.Parameters.AddWithValue("@InventoryDate", InventoryDate.AddSeconds(1).ToString("yyyy-MM-ddTHH:mm:ss"));

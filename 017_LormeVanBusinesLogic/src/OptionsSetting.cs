@@ -1,4 +1,3 @@
-using LormeVan.Setting;
 
 namespace LormeVan.BusinesLogic {
     public class OptionsSetting {

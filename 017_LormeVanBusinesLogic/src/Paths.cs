@@ -1,6 +1,3 @@
-using LormeVan.TeltaRex;
-using LormeVan.ReceiptView;
-using LormeVan.Server;
 using System;
 using System.Data.SqlClient;
 using System.IO;
@@ -15,7 +12,7 @@ namespace LormeVan.BusinesLogic
     /// names directly. Each getter creates its folder on first use. A failure to create it is only
     /// logged, and the path is returned anyway.
     /// </summary>
-    public static class Paths
+    public static partial class Paths
     {
 
         public static string PathDataApp

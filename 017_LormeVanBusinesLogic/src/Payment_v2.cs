@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using static LormeVan.AppLogs;
+using static LormeVan.BusinesLogic.AppLogs;
 
 namespace LormeVan.BusinesLogic
 {
   /// <summary>
   /// Builds and writes payment rows in bulk and computes debt over selected documents.
   /// </summary>
-  public class Payment_v2
+  public partial class Payment_v2
   {
     public static void PreparingTablePayments(out DataTable dtPayments)
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using static LormeVan.AppLogs;
+using static LormeVan.BusinesLogic.AppLogs;
 
 namespace LormeVan.BusinesLogic
 {

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Runtime.Serialization.Json;
 using System.Web;
 using System.Windows.Forms;
-using LormeVan.BusinesLogic.Print;
 
 namespace LormeVan.BusinesLogic
 {

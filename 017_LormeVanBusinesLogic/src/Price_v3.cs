@@ -1,4 +1,3 @@
-using LormeVan.Objects;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

@@ -1,5 +1,4 @@
 using CSScriptLibrary;
-using LormeVan.TeltaRex;
 using System;
 using System.Data;
 using System.IO;
@@ -403,7 +402,7 @@ namespace LormeVan.BusinesLogic
             }
             catch (Exception ex)
             {
-                LormeVan.TeltaRex.AppLogs.MessageLog(ex, "Ошибка ценового правила.", ELogStatus.Warning, true, false);
+                LormeVan.BusinesLogic.AppLogs.MessageLog(ex, "Ошибка ценового правила.", ELogStatus.Warning, true, false);
                 return false;
             }
         }

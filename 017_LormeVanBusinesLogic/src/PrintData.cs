@@ -7,9 +7,7 @@ using System.Data;
 using Newtonsoft.Json;
 using FastReport;
 using FastReport.Data;
-using LormeVan.Core.LocalDB.Entities;
 using Dapper;
-using TeltaRexResources;
 using LormeVan.Resources;
 
 namespace LormeVan.BusinesLogic

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.IO;
 using System.Xml.Serialization;
-using LormeVan.TeltaRex;
-using LormeVan.ReceiptView;
 using System.Xml;
 
 namespace LormeVan.BusinesLogic {

@@ -1,4 +1,3 @@
-using TeltaRexResources;
 using System;
 using System.Data.SqlClient;
 

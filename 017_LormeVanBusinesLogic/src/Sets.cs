@@ -1,4 +1,3 @@
-using TeltaRexResources;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -95,7 +94,7 @@ namespace LormeVan.BusinesLogic
             Name = string.IsNullOrWhiteSpace(Name) ? Good.DisplayName : Name;
             // The document number is taken before the transaction opens, so two concurrent Add
             // calls can receive the same number.
-            DocNumber = Operations.MaxDocNumber(Object.ID, ECodeOperationType.Cutting);
+            DocNumber = Operations.MaxDocNumber(Object.ID, (int)ECodeOperationType.Cutting);
 
             using (TransactionScope scope = TransactionBuilder.CreateReadUncommitted())
             {
@@ -161,7 +160,7 @@ namespace LormeVan.BusinesLogic
         {
             var data = new OperationData
             {
-                TypeOperation = ECodeOperationType.Cutting,
+                TypeOperation = (int)ECodeOperationType.Cutting,
                 DocPrefix = Object.DocPrefix,
                 Object = Object,
                 Partner = new Partner_v3(),

@@ -1,5 +1,3 @@
-using TeltaRexPlugins.UI;
-using TeltaRexResources;
 using System;
 using System.Data.SqlClient;
 

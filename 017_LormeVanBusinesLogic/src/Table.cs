@@ -12,7 +12,7 @@ namespace LormeVan.BusinesLogic
     /// <summary>
     /// A dining table record, stored in the [Tables] table.
     /// </summary>
-    public class Table : Dictionarу
+    public partial class Table : Dictionarу
     {
         #region <Атрибыты класа>
         /// <summary>

@@ -43,7 +43,7 @@ namespace LormeVan.BusinesLogic
             try
             {
                 // Outside Russia the number is accepted without any check.
-                if (CurrentSettings_v2.Country != COUNTRY.Россия) return true;
+                if (CurrentSettings_v2.Country != (int)COUNTRY.Россия) return true;
 
                 long n;
                 // A value too long for long also fails here. The length checks below need at most

@@ -287,7 +287,7 @@ namespace LormeVan
                 return;
             }
 
-            AddRecord($"Пользователь удалил задачу: {currentScheduler.Name}", ELogStatus.Message, "TeltaRex Commerce");
+            AddRecord($"Пользователь удалил задачу: {currentScheduler.Name}", ELogStatus.Information, "TeltaRex Commerce");
             this.bsScheduler.Remove(currentScheduler);
         }
         private void cScheduler_ItemDatesChanged(object sender, CalendarItemEventArgs e)
@@ -304,7 +304,7 @@ namespace LormeVan
             };
 
             if (scheduler.UpdateTaskDate() == false) return;
-            AddRecord($"Пользователь изменил расписание задачи: {scheduler.Name}", ELogStatus.Message, "TeltaRex Commerce");
+            AddRecord($"Пользователь изменил расписание задачи: {scheduler.Name}", ELogStatus.Information, "TeltaRex Commerce");
         }
 
         private void FScheduler_FormClosing(object sender, FormClosingEventArgs e) => Serializing();
@@ -316,7 +316,7 @@ namespace LormeVan
 
             Scheduler scheduler = new Scheduler { ID = CT_ID, Name = e.Item.Text };
             if (scheduler.UpdateTaskName() == false) return;
-            AddRecord($"Пользователь изменил имя задачи на: {scheduler.Name}", ELogStatus.Message, "TeltaRex Commerce");
+            AddRecord($"Пользователь изменил имя задачи на: {scheduler.Name}", ELogStatus.Information, "TeltaRex Commerce");
         }
 
 
@@ -468,7 +468,7 @@ namespace LormeVan
             if (scheduler.UpdateTaskStatusType() == false) return;
             this.cScheduler.Items.Remove(citem);
 
-            AddRecord($"Пользователь удалил задачу: {scheduler.Name}", ELogStatus.Message, "TeltaRex Commerce");
+            AddRecord($"Пользователь удалил задачу: {scheduler.Name}", ELogStatus.Information, "TeltaRex Commerce");
             this.bsScheduler.Remove(scheduler);
         }
         private void ChangeTaskType_Click(object sender, EventArgs e)
@@ -488,7 +488,7 @@ namespace LormeVan
             if (scheduler.UpdateTaskStatusType() == false) return;
 
             CheckTask(scheduler, citem);
-            AddRecord($"Пользователь изменил тип задачи: {scheduler.Name} на {menuItem.Text}", ELogStatus.Message, "TeltaRex Commerce");
+            AddRecord($"Пользователь изменил тип задачи: {scheduler.Name} на {menuItem.Text}", ELogStatus.Information, "TeltaRex Commerce");
             this.cScheduler.Refresh();
         }
 

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using TeltaRexUI.Panels;
 using WindowsFormsCalendar;
 
 namespace LormeVan

@@ -21,7 +21,7 @@ namespace LormeVan.Modules.TelraTix
             {
                 if (string.IsNullOrWhiteSpace(tbDokList.Text))
                 {
-                    AppLogs.MessageLog("Не введены номера документов. Продолжение невозможно", ELogStatus.Warning_02, true);
+                    AppLogs.MessageLog("Не введены номера документов. Продолжение невозможно", ELogStatus.Warning, true);
                     return;
                 }
 
@@ -50,7 +50,7 @@ namespace LormeVan.Modules.TelraTix
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method: [FDocumentEdit.btnLoadDok_Click]", ELogStatus.Error_01, false, true);
+                AppLogs.MessageLog(ex, "Method: [FDocumentEdit.btnLoadDok_Click]", ELogStatus.Error, false, true);
             }
         }
 
@@ -100,7 +100,7 @@ namespace LormeVan.Modules.TelraTix
             }
             catch (SqlException ex)
             {
-                AppLogs.MessageLog(ex, "", ELogStatus.Error_01, false, true);
+                AppLogs.MessageLog(ex, "", ELogStatus.Error, false, true);
                 // On a SQL error the rows read so far are returned after logging, so the caller
                 // may get a partial or empty list.
                 return groupingList;
@@ -135,7 +135,7 @@ namespace LormeVan.Modules.TelraTix
             }
             catch (SqlException ex)
             {
-                AppLogs.MessageLog(ex, "", ELogStatus.Error_01, false, true);
+                AppLogs.MessageLog(ex, "", ELogStatus.Error, false, true);
                 return dictionaryDoc;
             }
         }
@@ -159,13 +159,13 @@ namespace LormeVan.Modules.TelraTix
                         command.Parameters.AddWithValue("NewGrouping", newGrouping);
                         command.Parameters.AddWithValue("OldGrouping", item);
                         command.ExecuteNonQuery();
-                        ApplicationLog.AddRecord($"Произведена замена номера цикла в документах прихода № [{docNumbers}], Старый номер [{item}], Новый номер [{newGrouping}]", ELogStatus.Verbose);
+                        ApplicationLog.AddRecord($"Произведена замена номера цикла в документах прихода № [{docNumbers}], Старый номер [{item}], Новый номер [{newGrouping}]", ELogStatus.Debug);
                     }
                 }
             }
             catch (SqlException ex)
             {
-                AppLogs.MessageLog(ex, "", ELogStatus.Error_01, false, true);
+                AppLogs.MessageLog(ex, "", ELogStatus.Error, false, true);
             }
         }
 
@@ -182,12 +182,12 @@ namespace LormeVan.Modules.TelraTix
                     command.CommandText = $"Update GoodsAttributes set ExpirationDate = @dtExp where ID in (select attributeid from operations where docnumber in ({AddDocNumberParameters(command, docNumbers)})  and opertype = 1)";
                     command.Parameters.AddWithValue("dtExp", dtExp);
                     command.ExecuteNonQuery();
-                    ApplicationLog.AddRecord($"Произведена замена даты выкладки в документах прихода № [{docNumbers}]", ELogStatus.Verbose);
+                    ApplicationLog.AddRecord($"Произведена замена даты выкладки в документах прихода № [{docNumbers}]", ELogStatus.Debug);
                 }
             }
             catch (SqlException ex)
             {
-                AppLogs.MessageLog(ex, "", ELogStatus.Error_01, false, true);
+                AppLogs.MessageLog(ex, "", ELogStatus.Error, false, true);
             }
         }
 
@@ -200,22 +200,22 @@ namespace LormeVan.Modules.TelraTix
 
                 if (listGrouping == null)
                 {
-                    AppLogs.MessageLog("Документы не были подгружены. Продолжение невозможно", ELogStatus.Warning_02, true);
+                    AppLogs.MessageLog("Документы не были подгружены. Продолжение невозможно", ELogStatus.Warning, true);
                     return;
                 }
 
-                ApplicationLog.AddRecord("Пользователь запустил операцию изменения номера цикла", ELogStatus.Verbose);
+                ApplicationLog.AddRecord("Пользователь запустил операцию изменения номера цикла", ELogStatus.Debug);
 
                 // Typing lets only digits, comma and backspace through, but pasted text skips
                 // KeyPress. Dots are turned into commas here so they still split the numbers.
                 UpdateDok(tbDokList.Text.Replace('.',','), listGrouping, tbNewGrouping.Text);
                 string message = "Изменение номера цикла завершено";
-                ApplicationLog.AddRecord(message, ELogStatus.Verbose);
-                AppLogs.MessageLog(message, ELogStatus.Verbose, true);
+                ApplicationLog.AddRecord(message, ELogStatus.Debug);
+                AppLogs.MessageLog(message, ELogStatus.Debug, true);
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method: [btnGo_Click]", ELogStatus.Error_01, false, true);
+                AppLogs.MessageLog(ex, "Method: [btnGo_Click]", ELogStatus.Error, false, true);
             }
         }
 
@@ -243,21 +243,21 @@ namespace LormeVan.Modules.TelraTix
 
                 if (listGrouping == null)
                 {
-                    AppLogs.MessageLog("Документы не были подгружены. Продолжение невозможно", ELogStatus.Warning_02, true);
+                    AppLogs.MessageLog("Документы не были подгружены. Продолжение невозможно", ELogStatus.Warning, true);
                     return;
                 }
 
-                ApplicationLog.AddRecord("Пользователь запустил операцию изменения даты выкладки", ELogStatus.Verbose);
+                ApplicationLog.AddRecord("Пользователь запустил операцию изменения даты выкладки", ELogStatus.Debug);
 
                 // Only the date part is kept, so the stored value is always at midnight.
                 UpdateExpDate(tbDokList.Text.Replace('.', ','), new DateTime(dtpExpDate.Value.Year, dtpExpDate.Value.Month, dtpExpDate.Value.Day,0,0,0));
                 string message = "Изменение даты выкладки завершено";
-                ApplicationLog.AddRecord(message, ELogStatus.Verbose);
-                AppLogs.MessageLog(message, ELogStatus.Verbose, true);
+                ApplicationLog.AddRecord(message, ELogStatus.Debug);
+                AppLogs.MessageLog(message, ELogStatus.Debug, true);
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method: [btnExpDate_Click]", ELogStatus.Error_01, false, true);
+                AppLogs.MessageLog(ex, "Method: [btnExpDate_Click]", ELogStatus.Error, false, true);
             }
         }
     }

@@ -29,7 +29,7 @@ namespace LormeVan.Modules.TelraTix
             {
                 if (string.IsNullOrWhiteSpace(tbDokList.Text))
                 {
-                    AppLogs.MessageLog("Не введены номера документов списания. Продолжение невозможно", ELogStatus.NORMAL, true);
+                    AppLogs.MessageLog("Не введены номера документов списания. Продолжение невозможно", ELogStatus.Information, true);
                     return;
                 }
 
@@ -47,7 +47,7 @@ namespace LormeVan.Modules.TelraTix
                 {
                     AppLogs.MessageLog(
                         "Ошибка в написании списка документов или документов не найдено, проверьте еще раз и повторите попытку выгрузки",
-                        ELogStatus.NORMAL, true);
+                        ELogStatus.Information, true);
                     return;
                 }
 
@@ -61,13 +61,13 @@ namespace LormeVan.Modules.TelraTix
                     wb.SaveAs(fileName);
                 }
 
-                AppLogs.MessageLog($"Документ успешно создан по пути: {fileName}", ELogStatus.NORMAL, true);
+                AppLogs.MessageLog($"Документ успешно создан по пути: {fileName}", ELogStatus.Information, true);
             }
             catch (Exception exception)
             {
                 AppLogs.MessageLog("Произошла непредвиденная ошибка, рекомендуется обратиться к специалисту.",
-                    ELogStatus.CRITICAL, true);
-                AppLogs.MessageLog(exception, "Метод [FMHTransfer.btnStart_Click]", ELogStatus.NORMAL, false, true);
+                    ELogStatus.Critical, true);
+                AppLogs.MessageLog(exception, "Метод [FMHTransfer.btnStart_Click]", ELogStatus.Information, false, true);
             }
         }
 
@@ -90,7 +90,7 @@ namespace LormeVan.Modules.TelraTix
             }
             catch (SqlException exception)
             {
-                AppLogs.MessageLog(exception, "MethodName: FMHTransfer.GetGroupID", ELogStatus.CRITICAL, false, true);
+                AppLogs.MessageLog(exception, "MethodName: FMHTransfer.GetGroupID", ELogStatus.Critical, false, true);
                 return 0;
             }
         }
@@ -136,7 +136,7 @@ namespace LormeVan.Modules.TelraTix
             }
             catch (SqlException exception)
             {
-                AppLogs.MessageLog(exception, "MethodName: FMHTransfer.GetGoods", ELogStatus.NORMAL, false, true);
+                AppLogs.MessageLog(exception, "MethodName: FMHTransfer.GetGoods", ELogStatus.Information, false, true);
                 return null;
             }
         }
@@ -152,7 +152,7 @@ namespace LormeVan.Modules.TelraTix
                     return;
                 }
                 if (ofdOpenFile.ShowDialog() != DialogResult.OK) return;
-                ApplicationLog.AddRecord($"Начато перемещение товаров из [{tbTransferCity.Text}]", ELogStatus.NORMAL,
+                ApplicationLog.AddRecord($"Начато перемещение товаров из [{tbTransferCity.Text}]", ELogStatus.Information,
                     "TeltaRex Commerce");
                 FileStream fs = new FileStream(ofdOpenFile.FileName, FileMode.OpenOrCreate, FileAccess.Read);
                 TeltaRexBindingList<TelraTixGood> lst = new TeltaRexBindingList<TelraTixGood>();
@@ -276,14 +276,14 @@ namespace LormeVan.Modules.TelraTix
 
                 var completeText =
                     $"Выполнено перемещение товаров из [{tbTransferCity.Text}]. Приход № [{docdata.BaseDocNumber}] создан.";
-                ApplicationLog.AddRecord(completeText, ELogStatus.NORMAL, "TeltaRex Commerce");
-                AppLogs.MessageLog(completeText, ELogStatus.NORMAL, true);
+                ApplicationLog.AddRecord(completeText, ELogStatus.Information, "TeltaRex Commerce");
+                AppLogs.MessageLog(completeText, ELogStatus.Information, true);
             }
             catch (Exception exception)
             {
                 AppLogs.MessageLog("Произошла непредвиденная ошибка, рекомендуется обратиться к специалисту.",
-                    ELogStatus.NORMAL, true);
-                AppLogs.MessageLog(exception, "Метод [FMHTransfer.btnTransferIn_Click]", ELogStatus.JOURNAL, false, true);
+                    ELogStatus.Information, true);
+                AppLogs.MessageLog(exception, "Метод [FMHTransfer.btnTransferIn_Click]", ELogStatus.Information, false, true);
             }
         }
 

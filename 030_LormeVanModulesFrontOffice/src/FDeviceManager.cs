@@ -134,7 +134,7 @@ namespace LormeVan.Modules.FrontOffice
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            ApplicationLog.AddRecord(Resources.Lang.ЗакрытаПанельУправления, ELogStatus.Инфо, "TeltaRex Commerce");
+            ApplicationLog.AddRecord(Resources.Lang.ЗакрытаПанельУправления, ELogStatus.Information, "TeltaRex Commerce");
             DialogResult = DialogResult.Cancel;
         }
 
@@ -160,7 +160,7 @@ namespace LormeVan.Modules.FrontOffice
 
         private void MessageBoxShow(string Text, Devices_v2 device)
         {
-            AppLogs.MessageLog(Text, ELogStatus.Инфо);
+            AppLogs.MessageLog(Text, ELogStatus.Information);
             FPanelBox f = new FPanelBox(Text, EPanelType.ОжиданиеОтвета, device);
             f.Show(this);
         }
@@ -180,7 +180,7 @@ namespace LormeVan.Modules.FrontOffice
             // When FiscalReportShow is 2, the cashier is asked and the flag becomes false if they
             // decline.
             CurrentSettings_v2.IsFiscalReportPrintResult = true;
-            if (CurrentSettings_v2.FiscalReportShow == 2 && !Front.MessageBoxShow(this, Resources.Lang.ВывестиНаПечатьXОтчёт, EPanelType.ВопросДаНет, ELogStatus.Инфо)) CurrentSettings_v2.IsFiscalReportPrintResult = false;
+            if (CurrentSettings_v2.FiscalReportShow == 2 && !Front.MessageBoxShow(this, Resources.Lang.ВывестиНаПечатьXОтчёт, EPanelType.ВопросДаНет, ELogStatus.Information)) CurrentSettings_v2.IsFiscalReportPrintResult = false;
             
             CheckEvent(device);
             DataTemplate data = new DataTemplate { opData = opData, Response = device.Name + ": " + Resources.Lang.ВыполняетсяПечатьXОтчёта };
@@ -237,10 +237,10 @@ namespace LormeVan.Modules.FrontOffice
 
             // The Z report asks for confirmation before it asks whether to print. A declined
             // confirmation stops the action before any device is touched.
-            if (!Front.MessageBoxShow(this, Resources.Lang.ВыДействительноХотитеСнятьZОтчёт, EPanelType.ВопросДаНет, ELogStatus.Инфо)) return;
+            if (!Front.MessageBoxShow(this, Resources.Lang.ВыДействительноХотитеСнятьZОтчёт, EPanelType.ВопросДаНет, ELogStatus.Information)) return;
             
             CurrentSettings_v2.IsFiscalReportPrintResult = true;
-            if (CurrentSettings_v2.FiscalReportShow == 2 && !Front.MessageBoxShow(this, Resources.Lang.ВывестиНаПечатьZОтчёт, EPanelType.ВопросДаНет, ELogStatus.Инфо)) CurrentSettings_v2.IsFiscalReportPrintResult = false;
+            if (CurrentSettings_v2.FiscalReportShow == 2 && !Front.MessageBoxShow(this, Resources.Lang.ВывестиНаПечатьZОтчёт, EPanelType.ВопросДаНет, ELogStatus.Information)) CurrentSettings_v2.IsFiscalReportPrintResult = false;
             
             Devices_v2 device = (Devices_v2)bsDeviceTemp.Current;
             // The device checks come after the dialogs, so a wrong selection is found only after
@@ -329,7 +329,7 @@ namespace LormeVan.Modules.FrontOffice
         private async void TerminalReportZ()
         {
             if (!Front.CheckAccessClient(this, "AccessReportZ")) return;
-            if (!Front.MessageBoxShow(this, Resources.Lang.ВыДействительноХотитеВыполнитьСверкуПоТерминалу, EPanelType.ВопросДаНет, ELogStatus.Инфо)) return;
+            if (!Front.MessageBoxShow(this, Resources.Lang.ВыДействительноХотитеВыполнитьСверкуПоТерминалу, EPanelType.ВопросДаНет, ELogStatus.Information)) return;
             Devices_v2 device = (Devices_v2)bsDeviceTemp.Current;
             if (device == null || device.GroupID != EDeviceType.ПриёмПлатежей) return;
             CheckEvent(device);
@@ -351,7 +351,7 @@ namespace LormeVan.Modules.FrontOffice
             Devices_v2 fiscalPrint = Devices_v2.AllDevices.FirstOrDefault(d => d.Status && d.GroupID == EDeviceType.Касса);
             if (fiscalPrint == null) return;
             CheckEvent(fiscalPrint);
-            data.Response = AppLogs.MessageLog(Resources.Lang.НачатаПроцедураПечатиСверкиИтоговПоТерминалуНа + fiscalPrint.Name, ELogStatus.Инфо);
+            data.Response = AppLogs.MessageLog(Resources.Lang.НачатаПроцедураПечатиСверкиИтоговПоТерминалуНа + fiscalPrint.Name, ELogStatus.Information);
             MessageBoxShow(data.Response, fiscalPrint);
             // Code 2 is set before printing, and code 1 or 998 is set after it, depending on the
             // result.
@@ -401,7 +401,7 @@ namespace LormeVan.Modules.FrontOffice
             Devices_v2 fiscalPrint = Devices_v2.AllDevices.FirstOrDefault(d => d.Status && d.GroupID == EDeviceType.Касса);
             if (fiscalPrint == null) return;
             CheckEvent(fiscalPrint);
-            data.Response = AppLogs.MessageLog(Resources.Lang.НачатаПроцедураПечатиКраткогоОтчётаПоТерминалуНа + fiscalPrint.Name, ELogStatus.Инфо);
+            data.Response = AppLogs.MessageLog(Resources.Lang.НачатаПроцедураПечатиКраткогоОтчётаПоТерминалуНа + fiscalPrint.Name, ELogStatus.Information);
             MessageBoxShow(data.Response, fiscalPrint);
             fiscalPrint.SetResponse(data.Response, 2);
             if (!await fiscalPrint.PrintServiceDocAsync(data, EReceiptTemplateType.ВнесениеВыплатаСуммы))
@@ -433,7 +433,7 @@ namespace LormeVan.Modules.FrontOffice
             Devices_v2 fiscalPrint = Devices_v2.AllDevices.FirstOrDefault(d => d.Status && d.GroupID == EDeviceType.Касса);
             if (fiscalPrint == null) return;
             CheckEvent(fiscalPrint);
-            data.Response = AppLogs.MessageLog(Resources.Lang.НачатаПроцедураПечатиПолногоОтчётаПоТерминалуНа + fiscalPrint.Name, ELogStatus.Инфо);
+            data.Response = AppLogs.MessageLog(Resources.Lang.НачатаПроцедураПечатиПолногоОтчётаПоТерминалуНа + fiscalPrint.Name, ELogStatus.Information);
             MessageBoxShow(data.Response, fiscalPrint);
             fiscalPrint.SetResponse(data.Response, 2);
             if (!await fiscalPrint.PrintServiceDocAsync(data, EReceiptTemplateType.ВнесениеВыплатаСуммы))

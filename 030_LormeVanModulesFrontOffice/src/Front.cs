@@ -29,7 +29,7 @@ namespace LormeVan.Modules.FrontOffice
         /// <param name="ePanelType">Тип сообщения.</param>
         /// <param name="eLogStatus">Для лога: тип сообщения.</param>
         /// <returns>Bool.</returns>
-        public static bool MessageBoxShow(IWin32Window owner, string text, EPanelType ePanelType = EPanelType.Info, ELogStatus eLogStatus = ELogStatus.INFORMATION)
+        public static bool MessageBoxShow(IWin32Window owner, string text, EPanelType ePanelType = EPanelType.Info, ELogStatus eLogStatus = ELogStatus.Information)
         {
             // The text is logged before the dialog opens, so it is recorded even if the window
             // throws or is never closed.
@@ -56,7 +56,7 @@ namespace LormeVan.Modules.FrontOffice
             if (Configuration_v2.GetBool(nameAccess, false)) return true;
             // This record is written before the login form opens, so every escalation attempt is
             // logged even if it is cancelled later.
-            ApplicationLog.AddRecord(string.Format(Lang.НеДостаточноПравДляВыполненияДаннойОперацииПопыткаЗапросРасширенияПравДоступа, nameAccess), ELogStatus.INFORMATION, "TeltaRex Commerce");
+            ApplicationLog.AddRecord(string.Format(Lang.НеДостаточноПравДляВыполненияДаннойОперацииПопыткаЗапросРасширенияПравДоступа, nameAccess), ELogStatus.Information, "TeltaRex Commerce");
 
             //...Вход пользователя.
             int accessUserID;
@@ -66,7 +66,7 @@ namespace LormeVan.Modules.FrontOffice
             if (!UserLogin(owner, out accessUserID, true))
             {
                 str = Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
-                ApplicationLog.AddRecord(str, ELogStatus.INFORMATION, "TeltaRex Commerce");
+                ApplicationLog.AddRecord(str, ELogStatus.Information, "TeltaRex Commerce");
                 MessageBoxShow(owner, str);
                 return false;
             }
@@ -75,7 +75,7 @@ namespace LormeVan.Modules.FrontOffice
             if (!Configuration_v2.GetBool(nameAccess, false, accessUserID))
             {
                 str = Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
-                ApplicationLog.AddRecord(str, ELogStatus.INFORMATION, "TeltaRex Commerce");
+                ApplicationLog.AddRecord(str, ELogStatus.Information, "TeltaRex Commerce");
                 MessageBoxShow(owner, str);
                 return false;
             }
@@ -87,7 +87,7 @@ namespace LormeVan.Modules.FrontOffice
             if (user == null) return false;
 
             // The approval record names both the right and the user who granted it.
-            ApplicationLog.AddRecord(string.Format(Lang.ОдобреныПраваДляВыполненияОперацииПользователю, nameAccess, user.DisplayName), ELogStatus.INFORMATION, "TeltaRex Commerce");
+            ApplicationLog.AddRecord(string.Format(Lang.ОдобреныПраваДляВыполненияОперацииПользователю, nameAccess, user.DisplayName), ELogStatus.Information, "TeltaRex Commerce");
             return true;
         }
 
@@ -104,7 +104,7 @@ namespace LormeVan.Modules.FrontOffice
             if (Configuration_v2.GetInt(nameAccess, -1) == allowed) return true;
             // This record is written before the login form opens, so every escalation attempt is
             // logged even if it is cancelled later.
-            ApplicationLog.AddRecord(string.Format(Lang.НеДостаточноПравДляВыполненияДаннойОперацииПопыткаЗапросРасширенияПравДоступа, nameAccess), ELogStatus.INFORMATION, "TeltaRex Commerce");
+            ApplicationLog.AddRecord(string.Format(Lang.НеДостаточноПравДляВыполненияДаннойОперацииПопыткаЗапросРасширенияПравДоступа, nameAccess), ELogStatus.Information, "TeltaRex Commerce");
 
             //...Вход пользователя.
             int accessUserID;
@@ -112,7 +112,7 @@ namespace LormeVan.Modules.FrontOffice
             if (!UserLogin(owner, out accessUserID, true))
             {
                 str = Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
-                ApplicationLog.AddRecord(str, ELogStatus.INFORMATION, "TeltaRex Commerce");
+                ApplicationLog.AddRecord(str, ELogStatus.Information, "TeltaRex Commerce");
                 MessageBoxShow(owner, str);
                 return false;
             }
@@ -121,7 +121,7 @@ namespace LormeVan.Modules.FrontOffice
             if (Configuration_v2.GetInt(nameAccess, accessUserID) != allowed)
             {
                 str = Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
-                ApplicationLog.AddRecord(str, ELogStatus.INFORMATION, "TeltaRex Commerce");
+                ApplicationLog.AddRecord(str, ELogStatus.Information, "TeltaRex Commerce");
                 MessageBoxShow(owner, str);
                 return false;
             }
@@ -131,12 +131,12 @@ namespace LormeVan.Modules.FrontOffice
             if (user == null)
             {
                 str = Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
-                ApplicationLog.AddRecord(str, ELogStatus.INFORMATION, "TeltaRex Commerce");
+                ApplicationLog.AddRecord(str, ELogStatus.Information, "TeltaRex Commerce");
                 MessageBoxShow(owner, str);
                 return false;
             }
 
-            ApplicationLog.AddRecord(string.Format(Lang.ОдобреныПраваДляВыполненияОперацииПользователю, nameAccess, user.DisplayName), ELogStatus.INFORMATION, "TeltaRex Commerce");
+            ApplicationLog.AddRecord(string.Format(Lang.ОдобреныПраваДляВыполненияОперацииПользователю, nameAccess, user.DisplayName), ELogStatus.Information, "TeltaRex Commerce");
             return true;
         }
 

@@ -31,7 +31,7 @@ namespace LormeVan.Modules.FrontOffice
         /// <param name="text">Отображаемый текст</param>
         /// <param name="ePanelType">Цветовой тип стиля </param>
         /// <param name="eLogStatus">Тип отображаемого события</param>
-        public static bool MessageBoxShow(IWin32Window owner, string text, EPanelType ePanelType = EPanelType.GreenBlue, ELogStatus eLogStatus = ELogStatus.None)
+        public static bool MessageBoxShow(IWin32Window owner, string text, EPanelType ePanelType = EPanelType.GreenBlue, ELogStatus eLogStatus = ELogStatus.Information)
         {
             // The text is logged before the dialog opens, so it is recorded even if showing the
             // form throws.
@@ -61,14 +61,14 @@ namespace LormeVan.Modules.FrontOffice
             {
                 User_v3 user;
                 int accessUserID;
-                ApplicationLog.AddRecord($"Не достаточно прав для выполнения данной операции [{nameAccess}]. Попытка запрос расширения прав доступа", ELogStatus.None, "TeltaRex Commerce");
+                ApplicationLog.AddRecord($"Не достаточно прав для выполнения данной операции [{nameAccess}]. Попытка запрос расширения прав доступа", ELogStatus.Information, "TeltaRex Commerce");
                 // Вывод формы ввода пользователя
                 if (!UserLogin(owner, out accessUserID, true))
                 {
                     // A cancelled sign-in and a user without the right get the same message, so
                     // the cashier cannot tell the two cases apart.
-                    string message = Translate.GetString("NotAccessUserForOperations", COUNTRY.None);
-                    ApplicationLog.AddRecord(message, ELogStatus.None, "TeltaRex Commerce");
+                    string message = Translate.GetString("NotAccessUserForOperations", COUNTRY.Россия);
+                    ApplicationLog.AddRecord(message, ELogStatus.Information, "TeltaRex Commerce");
                     MessageBoxShow(owner,message);
                     return false;
                 }
@@ -76,8 +76,8 @@ namespace LormeVan.Modules.FrontOffice
                 //Проверка доступности расширенных прав у пользователя
                 if (!mConfig.GetValue(nameAccess, accessUserID))
                 {
-                    string message = Translate.GetString("NotAccessUserForOperations", COUNTRY.None);
-                    ApplicationLog.AddRecord(message, ELogStatus.None, "TeltaRex Commerce");
+                    string message = Translate.GetString("NotAccessUserForOperations", COUNTRY.Россия);
+                    ApplicationLog.AddRecord(message, ELogStatus.Information, "TeltaRex Commerce");
                     MessageBoxShow(owner, message);
                     return false;
                 }
@@ -90,7 +90,7 @@ namespace LormeVan.Modules.FrontOffice
                     if (user == null)
                         return false;
 
-                    ApplicationLog.AddRecord($"Одобрены права для выполнения операции [{nameAccess}] пользователю [{ user.DisplayName }]", ELogStatus.None, "TeltaRex Commerce");
+                    ApplicationLog.AddRecord($"Одобрены права для выполнения операции [{nameAccess}] пользователю [{ user.DisplayName }]", ELogStatus.Information, "TeltaRex Commerce");
 
                     return true;
                 }

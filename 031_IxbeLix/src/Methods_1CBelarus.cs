@@ -207,7 +207,7 @@ namespace IxbeLix
                 // "Готово" message is never sent.
                 if (BsOperationGoodsNotFiscal.Count == 0)
                 {
-                    AppLogs.MessageLog("Операций за период не найдено. В Excel пустой файл", ELogStatus.Report);
+                    AppLogs.MessageLog("Операций за период не найдено. В Excel пустой файл", ELogStatus.Information);
                     System.Diagnostics.Process.Start(Path);
                     // The file name carries the time down to the second, so each run writes a new
                     // workbook. Two runs within the same second would produce the same name.
@@ -308,7 +308,7 @@ namespace IxbeLix
             }
             else
             {
-                AppLogs.MessageLog("Загрузка партнеров невозможна. Файл не существует.", ELogStatus.FileErr);
+                AppLogs.MessageLog("Загрузка партнеров невозможна. Файл не существует.", ELogStatus.Error);
             }
             if (File.Exists(FileGoods))
             {
@@ -317,7 +317,7 @@ namespace IxbeLix
             }
             else
             {
-                AppLogs.MessageLog("Загрузка товаров невозможна. Файл не существует.", ELogStatus.FileErr);
+                AppLogs.MessageLog("Загрузка товаров невозможна. Файл не существует.", ELogStatus.Error);
             }
 
             if (File.Exists(FileOperations))
@@ -326,7 +326,7 @@ namespace IxbeLix
             }
             else
             {
-                AppLogs.MessageLog("Загрузка операций невозможна. Файл не существует.", ELogStatus.FileErr);
+                AppLogs.MessageLog("Загрузка операций невозможна. Файл не существует.", ELogStatus.Error);
             }
             if (File.Exists(FilePayments))
             {
@@ -334,7 +334,7 @@ namespace IxbeLix
             }
             else
             {
-                AppLogs.MessageLog("Загрузка оплат невозможна. Файл не существует.", ELogStatus.FileErr);
+                AppLogs.MessageLog("Загрузка оплат невозможна. Файл не существует.", ELogStatus.Error);
             }
             newTxtLabel("Готово");
         }
@@ -362,17 +362,17 @@ namespace IxbeLix
             foreach (Payment paym in Payment.Payment)
             {
                 newTxtLabel(string.Format("Загрузка информации об оплатах {0} из {1}", i, CountPay));
-                ApplicationLog.AddRecord(string.Format("Запись оплаты Opertype: [{0}] Документ № [{1}]", paym.OperType, paym.Acct), ELogStatus.Report, "Экспорт Импорт 1С");
+                ApplicationLog.AddRecord(string.Format("Запись оплаты Opertype: [{0}] Документ № [{1}]", paym.OperType, paym.Acct), ELogStatus.Information, "Экспорт Импорт 1С");
                 Partner_v3 partn = TeltaRexData.Partners.FirstOrDefault(p => p.Code == paym.Partner_Code);
                 if (partn == null)
                 {
-                    AppLogs.MessageLog("Партнер с кодом " + paym.Partner_Code + " не найден. оплата № " + paym.Acct + " не импортирована или импортирована частично", ELogStatus.Report);
+                    AppLogs.MessageLog("Партнер с кодом " + paym.Partner_Code + " не найден. оплата № " + paym.Acct + " не импортирована или импортирована частично", ELogStatus.Information);
                     continue;
                 }
                 Object_v3 object1 = TeltaRexData.Objects.FirstOrDefault(o => o.Code == paym.Object_Code);
                 if (object1 == null)
                 {
-                    AppLogs.MessageLog("Объект с кодом " + paym.Object_Code + " не найден. Операция № " + paym.Acct + " не импортирована или импортирована частично", ELogStatus.Report);
+                    AppLogs.MessageLog("Объект с кодом " + paym.Object_Code + " не найден. Операция № " + paym.Acct + " не импортирована или импортирована частично", ELogStatus.Information);
                     continue;
                 }
 
@@ -422,20 +422,20 @@ namespace IxbeLix
                 Partner_v3 partn1 = TeltaRexData.Partners.FirstOrDefault(p => p.Code == oper.Partner_Code);
                 if (partn1 == null)
                 {
-                    AppLogs.MessageLog("Партнер с кодом " + oper.Partner_Code + " не найден. Операция № " + oper.Acct + " не импортирована или импортирована частично", ELogStatus.Report);
+                    AppLogs.MessageLog("Партнер с кодом " + oper.Partner_Code + " не найден. Операция № " + oper.Acct + " не импортирована или импортирована частично", ELogStatus.Information);
                     continue;
                 }
                 Object_v3 object1 = TeltaRexData.Objects.FirstOrDefault(o => o.Code == oper.Object_Code);
                 operData.Object = object1;
                 if (object1 == null)
                 {
-                    AppLogs.MessageLog("Объект с кодом " + oper.Object_Code + " не найден. Операция № " + oper.Acct + " не импортирована или импортирована частично", ELogStatus.Report);
+                    AppLogs.MessageLog("Объект с кодом " + oper.Object_Code + " не найден. Операция № " + oper.Acct + " не импортирована или импортирована частично", ELogStatus.Information);
                     continue;
                 }
                 User_v3 user = TeltaRexData.Users.FirstOrDefault(p => p.Code == oper.User_Code);
                 if (partn1 == null)
                 {
-                    AppLogs.MessageLog("Пользователь с кодом " + oper.User_Code + " не найден. Операция № " + oper.Acct + " не импортирована или импортирована частично", ELogStatus.Report);
+                    AppLogs.MessageLog("Пользователь с кодом " + oper.User_Code + " не найден. Операция № " + oper.Acct + " не импортирована или импортирована частично", ELogStatus.Information);
                     continue;
                 }
                 operData.BaseOperType = oper.OperType;
@@ -451,11 +451,11 @@ namespace IxbeLix
                 operData.Partner = partn1;
                 foreach (OperationItem opItem in oper.OperationItems.OperationItem)
                 {
-                    ApplicationLog.AddRecord(string.Format("Запись операции Opertype: [{0}] Документ № [{1}] Товар код: [{2}]", oper.OperType, oper.Acct, opItem.Good_Code), ELogStatus.Report, "Экспорт Импорт 1С");
+                    ApplicationLog.AddRecord(string.Format("Запись операции Opertype: [{0}] Документ № [{1}] Товар код: [{2}]", oper.OperType, oper.Acct, opItem.Good_Code), ELogStatus.Information, "Экспорт Импорт 1С");
                     Good_v3 good = TeltaRexData.Goods.FirstOrDefault(x => x.Code == opItem.Good_Code);
                     if (good == null)
                     {
-                        AppLogs.MessageLog("Товар с кодом " + opItem.Good_Code + " не найден. Операция № " + oper.Acct + " не импортирована или импортирована частично", ELogStatus.Report);
+                        AppLogs.MessageLog("Товар с кодом " + opItem.Good_Code + " не найден. Операция № " + oper.Acct + " не импортирована или импортирована частично", ELogStatus.Information);
                         continue;
                     }
                     Oper.Good = good;
@@ -515,7 +515,7 @@ namespace IxbeLix
             int CountOp = Goodd.good.Count;
 
 
-            listGoodGroup = DictionaryGroups.GetGroupsList(ECodeDataType.Good, 0, "");
+            listGoodGroup = DictionaryGroups.GetGroupsList(ECodeDataType.Goods, 0, "");
             // This first pass replaces each group code with the database ID of the group, creating
             // the group when none with that name exists. A group with an empty code and an unknown
             // name keeps its empty code, and later falls back to group 1.
@@ -526,7 +526,7 @@ namespace IxbeLix
                 {
                     if (!string.IsNullOrWhiteSpace(gg.Group.Code))
                     {
-                        int id = DictionaryGroups.CreateGroup(ECodeDataType.Good, gg.Group.Name, 0);
+                        int id = DictionaryGroups.CreateGroup(ECodeDataType.Goods, gg.Group.Name, 0);
                         gg.Group.Code = id.ToString();
                         listGoodGroup.Add(new DictionaryGroups
                         {
@@ -587,7 +587,7 @@ namespace IxbeLix
                 if (gg1.ID == 0)
                 {
                     gg1.Add("TeltaRex. Экспорт Импорт 1С");
-                    ApplicationLog.AddRecord(string.Format("Добавлен товар ID: [{0}] Имя: [{1}] Код: [{2}]", gg1.ID, gg1.DisplayName, gg1.Code), ELogStatus.Report, "Экспорт Импорт 1С");
+                    ApplicationLog.AddRecord(string.Format("Добавлен товар ID: [{0}] Имя: [{1}] Код: [{2}]", gg1.ID, gg1.DisplayName, gg1.Code), ELogStatus.Information, "Экспорт Импорт 1С");
                     i++;
                     countGoodsIns++;
                     Price_v3.ChangePrice(gg1.ID, G.PriceIn, 1, -1, "", 0);
@@ -611,7 +611,7 @@ namespace IxbeLix
                     Price_v3.ChangePrice(gg1.ID, G.PriceOut2, 2, -1, "", 0);
                     i++;
                     countGoodsUpd++;
-                    ApplicationLog.AddRecord(string.Format("Редакция товара ID: [{0}] Имя: [{1}] Код: [{2}]", gg1.ID, gg1.DisplayName, gg1.Code), ELogStatus.Report, "Экспорт Импорт 1С");
+                    ApplicationLog.AddRecord(string.Format("Редакция товара ID: [{0}] Имя: [{1}] Код: [{2}]", gg1.ID, gg1.DisplayName, gg1.Code), ELogStatus.Information, "Экспорт Импорт 1С");
                 }
             }
         }

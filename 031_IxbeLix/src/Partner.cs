@@ -127,7 +127,7 @@ namespace IxbeLix
                 {
                     // Fetches the whole partner group list on every get and matches on GroupID;
                     // the serializer reads this property once for each partner exported.
-                    var g = DictionaryGroups.GetGroupsList(ECodeDataType.Partner, 0, "").FirstOrDefault(x => x.ID == Partner_V3.GroupID);
+                    var g = DictionaryGroups.GetGroupsList(ECodeDataType.Partners, 0, "").FirstOrDefault(x => x.ID == Partner_V3.GroupID);
                     // An unknown GroupID falls back to the default group instead of null, so
                     // partners with a live record always carry a Group element.
                     return g == null ? new PartnerGroup() : new PartnerGroup() { Code = g.ID.ToString(), Name = g.Name };

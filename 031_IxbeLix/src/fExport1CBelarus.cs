@@ -56,7 +56,7 @@ namespace IxbeLix
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Ошибка сериализации просмотра ТТН.", ELogStatus.ERROR, false, true);
+                AppLogs.MessageLog(ex, "Ошибка сериализации просмотра ТТН.", ELogStatus.Error, false, true);
             }
         }
         //Восстановление параметров
@@ -93,7 +93,7 @@ namespace IxbeLix
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Ошибка десериализации справочника.", ELogStatus.ERROR, false, true);
+                AppLogs.MessageLog(ex, "Ошибка десериализации справочника.", ELogStatus.Error, false, true);
             }
         }
         // запуск экспорта
@@ -111,11 +111,11 @@ namespace IxbeLix
             // Export needs at least one data kind. The non-fiscal flag alone does not count.
             if (!chbGoods.Checked && !chbOperations.Checked && !chbPayments.Checked && !chbPartners.Checked)
             {
-                AppLogs.MessageLog("Не выбраны данные для загрузки. Продолжение невозможно", ELogStatus.ERROR, true);
+                AppLogs.MessageLog("Не выбраны данные для загрузки. Продолжение невозможно", ELogStatus.Error, true);
                 return;
             }
 
-            ApplicationLog.AddRecord("Запуск экспорта данных", ELogStatus.ERROR, "Экспорт Импорт 1С");
+            ApplicationLog.AddRecord("Запуск экспорта данных", ELogStatus.Error, "Экспорт Импорт 1С");
 
             // Progress text from the export arrives through this event and is shown in the status
             // strip.
@@ -140,7 +140,7 @@ namespace IxbeLix
                 $"Партнер(ы): {tbPartnersGroups.Text}, ID: {PartnersID},\n" +
                 $"Операция(и): {tbOperType.Text}, ID: {OperType},\n" +
                 $"Номера документов: {tbDocNumbers.Text}",
-                ELogStatus.ERROR, false);
+                ELogStatus.Error, false);
 
             // Only non-zero counts are listed. If every count is zero, the message shown is empty.
             var sb = new System.Text.StringBuilder();
@@ -160,9 +160,9 @@ namespace IxbeLix
             {
                 sb.AppendLine($"Экспортировано {countOperation} операций");
             }
-            AppLogs.MessageLog(sb.ToString(), ELogStatus.ERROR, true);
+            AppLogs.MessageLog(sb.ToString(), ELogStatus.Error, true);
 
-            ApplicationLog.AddRecord("Экспорт данных завершен.", ELogStatus.ERROR, "Экспорт Импорт 1С");
+            ApplicationLog.AddRecord("Экспорт данных завершен.", ELogStatus.Error, "Экспорт Импорт 1С");
         }
         //выбор партнера
         private void btnPartnersGroups_Click(object sender, EventArgs e)
@@ -274,11 +274,11 @@ namespace IxbeLix
             // The combo box is a DropDownList, so -1 only means no item has been chosen yet.
             if (cbSettImport.SelectedIndex == -1)
             {
-                AppLogs.MessageLog("Не выбраны поля для сравнения товара. Продолжение невозможно", ELogStatus.ERROR, true);
+                AppLogs.MessageLog("Не выбраны поля для сравнения товара. Продолжение невозможно", ELogStatus.Error, true);
                 return;
             }
 
-            ApplicationLog.AddRecord("Запуск импорта данных", ELogStatus.ERROR, "Экспорт Импорт 1С");
+            ApplicationLog.AddRecord("Запуск импорта данных", ELogStatus.Error, "Экспорт Импорт 1С");
 
             bool code = false;
             bool scanCode = false;
@@ -324,9 +324,9 @@ namespace IxbeLix
                 sb.AppendLine($"Импортировано {countOperation} операций");
             }
 
-            AppLogs.MessageLog(sb.ToString(), ELogStatus.ERROR, true);
+            AppLogs.MessageLog(sb.ToString(), ELogStatus.Error, true);
 
-            ApplicationLog.AddRecord("Импорт данных завершен", ELogStatus.ERROR, "Экспорт Импорт 1С");
+            ApplicationLog.AddRecord("Импорт данных завершен", ELogStatus.Error, "Экспорт Импорт 1С");
         }
 
         private void OpData_ChangeRestSum(object sender, ExportEventArgs e)

@@ -42,7 +42,7 @@ namespace LormeVan.UI
             cbObjects.DisplayMember = "DisplayName";
             cbObjects.ValueMember = "ID";
 
-            ApplicationLog.AddRecord("Открыто окно закрытия периода", ELogStatus.Ordinary, "TeltaRex Commerce");
+            ApplicationLog.AddRecord("Открыто окно закрытия периода", ELogStatus.Information, "TeltaRex Commerce");
         }
 
         private void btnOK_Click(object sender, EventArgs e)
@@ -82,7 +82,7 @@ namespace LormeVan.UI
                 // If there are no operations up to the chosen date, nothing is deleted or written.
                 if (operationsForClosePeriod.Count == 0)
                 {
-                    AppLogs.MessageLog("Нет данных по операциям за выбранный период", ELogStatus.Ordinary, true);
+                    AppLogs.MessageLog("Нет данных по операциям за выбранный период", ELogStatus.Information, true);
                     return;
                 }
 
@@ -137,7 +137,7 @@ namespace LormeVan.UI
 
                 // Logged only after the transaction has been completed.
                 ApplicationLog.AddRecord(AppLogs.MessageLog($"Выполнено закрытие периода по объекту [{obj.DisplayName}]({obj.ID}) до даты {dtpOperations.Value.ToShortDateString()}(включительно).",
-                    ELogStatus.Ordinary, true), ELogStatus.Ordinary, "TeltaRex Commerce");
+                    ELogStatus.Information, true), ELogStatus.Information, "TeltaRex Commerce");
 
                 this.DialogResult = DialogResult.OK;
             }
@@ -166,14 +166,14 @@ namespace LormeVan.UI
             }
             else if (e.KeyCode == Keys.Escape)
             {
-                ApplicationLog.AddRecord("Закрыто окно закрытия периода без выполнения действия.", ELogStatus.Ordinary, "TeltaRex Commerce");
+                ApplicationLog.AddRecord("Закрыто окно закрытия периода без выполнения действия.", ELogStatus.Information, "TeltaRex Commerce");
                 this.DialogResult = DialogResult.Cancel;
             }
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            ApplicationLog.AddRecord("Закрыто окно закрытия периода без выполнения действия.", ELogStatus.Ordinary, "TeltaRex Commerce");
+            ApplicationLog.AddRecord("Закрыто окно закрытия периода без выполнения действия.", ELogStatus.Information, "TeltaRex Commerce");
             this.DialogResult = DialogResult.Cancel;
         }
 

@@ -82,7 +82,7 @@ namespace LormeVan.UI
             }
 
             //группы принтеров
-            FillTreeView(tvGroups, DictionaryGroups.GetGroupsList(ECodeDataType.Printer));
+            FillTreeView(tvGroups, DictionaryGroups.GetGroupsList(ECodeDataType.Devices));
 
             // This runs after the model and connection type are set because it reads both of them.
             LoadDeviceOptions();

@@ -144,7 +144,7 @@ namespace LormeVan.UI
             //если страна региона Беларусь
             switch (CurrentSettings_v2.Country)
             {
-                case (int)COUNTRY.Belarus:
+                case (int)COUNTRY.Беларусь:
                     cbTaxSystem.Visible = false;
                     lblTaxSystem.Visible = false;
                     break;
@@ -654,11 +654,11 @@ namespace LormeVan.UI
             //Проверяем корректность адреса
             if (!CheckAddress())
             {
-                AppLogs.MessageLog("Указанный адрес может быть не корректен, для подключения используется маска IP:PORT.\nЕсли вы настраиваете подключение по доменному имени, данное сообщение можно проигнорировать.", ELogStatus.Business, true);
+                AppLogs.MessageLog("Указанный адрес может быть не корректен, для подключения используется маска IP:PORT.\nЕсли вы настраиваете подключение по доменному имени, данное сообщение можно проигнорировать.", ELogStatus.Information, true);
             }
             if (!string.IsNullOrWhiteSpace(tbUniqueCode.Text) && !Validations.IsValidINN(tbUniqueCode.Text, out string message, true))
             {
-                AppLogs.MessageLog(message, ELogStatus.Business, true);
+                AppLogs.MessageLog(message, ELogStatus.Information, true);
                 tcMain.SelectedTab = tpOther;
                 tbUniqueCode.Focus();
                 return;
@@ -682,7 +682,7 @@ namespace LormeVan.UI
                 case EModelDevice.INCOTEX:
                     if (string.IsNullOrEmpty(cbCOMNumber.Text))
                     {
-                        AppLogs.MessageLog("Сохранение не возможно, нет доступных COM портов!", ELogStatus.Business, true);
+                        AppLogs.MessageLog("Сохранение не возможно, нет доступных COM портов!", ELogStatus.Information, true);
                         return;
                     }
                     break;
@@ -693,14 +693,14 @@ namespace LormeVan.UI
                     if (device.ConnectType == 1) break;
                     if (string.IsNullOrEmpty(cbCOMNumber.Text))
                     {
-                        AppLogs.MessageLog("Сохранение не возможно, нет доступных COM портов!", ELogStatus.Business, true);
+                        AppLogs.MessageLog("Сохранение не возможно, нет доступных COM портов!", ELogStatus.Information, true);
                         return;
                     }
                     // The "USB…" pseudo-ports added in the constructor are rejected for models
                     // that only accept a real COM port.
                     if (cbCOMNumber.Text.Contains("USB"))
                     {
-                        AppLogs.MessageLog("Сохранение не возможно, данное устройство не поддерживает соединение по USB!", ELogStatus.Business, true);
+                        AppLogs.MessageLog("Сохранение не возможно, данное устройство не поддерживает соединение по USB!", ELogStatus.Information, true);
                         return;
                     }
                     break;
@@ -710,12 +710,12 @@ namespace LormeVan.UI
                     if (device.ConnectType == 1) break;
                     if (string.IsNullOrEmpty(cbCOMNumber.Text))
                     {
-                        AppLogs.MessageLog("Сохранение не возможно, нет доступных COM портов!", ELogStatus.Business, true);
+                        AppLogs.MessageLog("Сохранение не возможно, нет доступных COM портов!", ELogStatus.Information, true);
                         return;
                     }
                     if (cbCOMNumber.Text.Contains("USB"))
                     {
-                        AppLogs.MessageLog("Сохранение не возможно, данное устройство не поддерживает соединение по USB!", ELogStatus.Business, true);
+                        AppLogs.MessageLog("Сохранение не возможно, данное устройство не поддерживает соединение по USB!", ELogStatus.Information, true);
                         return;
                     }
                     // Only the digits after "COM" are compared. If the text doesn't parse, comport
@@ -725,7 +725,7 @@ namespace LormeVan.UI
                     // For this model, ports above COM8 are refused.
                     if (comport > 8)
                     {
-                        AppLogs.MessageLog("Номер COM порта не должен быть больше 8 для данного типа устройства", ELogStatus.Business, true);
+                        AppLogs.MessageLog("Номер COM порта не должен быть больше 8 для данного типа устройства", ELogStatus.Information, true);
                         return;
                     }
                     break;
@@ -734,12 +734,12 @@ namespace LormeVan.UI
                 default:
                     if (string.IsNullOrEmpty(cbCOMNumber.Text))
                     {
-                        AppLogs.MessageLog("Сохранение не возможно, нет доступных COM портов!", ELogStatus.Business, true);
+                        AppLogs.MessageLog("Сохранение не возможно, нет доступных COM портов!", ELogStatus.Information, true);
                         return;
                     }
                     if (cbCOMNumber.Text.Contains("USB"))
                     {
-                        AppLogs.MessageLog("Сохранение не возможно, данное устройство не поддерживает соединение по USB!", ELogStatus.Business, true);
+                        AppLogs.MessageLog("Сохранение не возможно, данное устройство не поддерживает соединение по USB!", ELogStatus.Information, true);
                         return;
                     }
                     break;
@@ -839,7 +839,7 @@ namespace LormeVan.UI
         {
             if (string.IsNullOrWhiteSpace(tbNameTemplate.Text))
             {
-                AppLogs.MessageLog("Имя шаблона чека обязательно для указания", ELogStatus.Business, true);
+                AppLogs.MessageLog("Имя шаблона чека обязательно для указания", ELogStatus.Information, true);
                 return;
             }
             //Создаем экземпляр объекта шаблона документа проверяем на null
@@ -1429,7 +1429,7 @@ namespace LormeVan.UI
                     // A missing reply or missing device info is treated as no connection.
                     if(common == null || common.DeviceInfo == null)
                     {
-                        AppLogs.MessageLog("Нет связи с устройством", ELogStatus.Business, true);
+                        AppLogs.MessageLog("Нет связи с устройством", ELogStatus.Information, true);
                         return;
                     }
                     lblInfo.Text = $"Модель: {common.DeviceInfo?.ModelName} | Прошивка: {common.DeviceInfo?.FirmwareVersion} | ФФД ККТ: {common.DeviceInfo?.FFDVersion}";
@@ -1442,7 +1442,7 @@ namespace LormeVan.UI
                     common = ATOLDTO10.GetInfo(data);
                     if (common == null || common.DeviceInfo == null)
                     {
-                        AppLogs.MessageLog("Нет связи с устройством", ELogStatus.Business, true);
+                        AppLogs.MessageLog("Нет связи с устройством", ELogStatus.Information, true);
                         return;
                     }
                     lblInfo.Text = $"Модель: {common.DeviceInfo?.ModelName} | Прошивка: {common.DeviceInfo?.FirmwareVersion} | ФФД ККТ: {common.DeviceInfo?.FFDVersion}";
@@ -1453,7 +1453,7 @@ namespace LormeVan.UI
                     common = ShtrihM.GetInfo(device.ID, data);
                     if (common == null || common.DeviceInfo == null)
                     {
-                        AppLogs.MessageLog("Нет связи с устройством", ELogStatus.Business, true);
+                        AppLogs.MessageLog("Нет связи с устройством", ELogStatus.Information, true);
                         return;
                     }
                     lblInfo.Text = $"Модель: {common.DeviceInfo?.ModelName} | Прошивка: {common.DeviceInfo?.FirmwareVersion} | ФФД ККТ: {common.DeviceInfo?.FFDVersion}";
@@ -1465,7 +1465,7 @@ namespace LormeVan.UI
                     common = VikiPrint_v2.GetInfo(device);
                     if (common == null || common.DeviceInfo == null)
                     {
-                        AppLogs.MessageLog("Нет связи с устройством", ELogStatus.Business, true);
+                        AppLogs.MessageLog("Нет связи с устройством", ELogStatus.Information, true);
                         return;
                     }
                     lblInfo.Text = $"Модель: {common.DeviceInfo?.ModelName} | Прошивка: {common.DeviceInfo?.FirmwareVersion} | ФФД ККТ: {common.DeviceInfo?.FFDVersion}";

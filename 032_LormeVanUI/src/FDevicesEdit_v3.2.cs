@@ -433,7 +433,7 @@ namespace LormeVan.UI
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Не удаётся открыть свойства драйвера", showingMessageInConsole: true, needNotification: false);
+                AppLogs.MessageLog(ex, "Не удаётся открыть свойства драйвера", showMessage: true, writeLogFile: false);
                 return;
             }
         }

@@ -10,9 +10,6 @@ using Krypton.Toolkit;
 
 using LormeVan.DeviceManager;
 using LormeVan.BusinesLogic;
-using ZalvaLio.MDFiscalLibrary;
-using static MiDaysCommon.SupportClass;
-using MiDaysResources;
 
 namespace LormeVan.UI
 {
@@ -348,11 +345,11 @@ namespace LormeVan.UI
             COUNTRY country = (COUNTRY)CurrentSettings_v2.Country;
             switch (country)
             {
-                case COUNTRY.Belarus:
+                case COUNTRY.Беларусь:
                 case COUNTRY.Kyrgyzstan:
                 case COUNTRY.Armenia:
-                case COUNTRY.Uzbekistan:
-                case COUNTRY.Russian:
+                case COUNTRY.Узбекистан:
+                case COUNTRY.Россия:
                     // For these countries the tax-system choice is hidden. Its control and label
                     // are hidden together so no orphan label remains.
                     cbTaxSystem.Visible = false;

@@ -101,7 +101,7 @@ namespace LormeVan.UI
         private void FDictionary_Load(object sender, EventArgs e)
         {
             this.Icon = (System.Drawing.Icon)Icon.Clone();
-            this.Text = string.IsNullOrWhiteSpace(specialFilter) ? Translate.GetString(((ECodeDataType)TypeData).ToString(), COUNTRY.Kazakhstan) : "Выбор аналога товара";
+            this.Text = string.IsNullOrWhiteSpace(specialFilter) ? Translate.GetString(((ECodeDataType)TypeData).ToString(), COUNTRY.Казахстан) : "Выбор аналога товара";
 
             // The tree must be filled before any filtering, because FilterBuilder reads the
             // selected node's Tag.
@@ -109,7 +109,7 @@ namespace LormeVan.UI
 
             switch ((ECodeDataType)TypeData)
             {
-                case ECodeDataType.User:
+                case ECodeDataType.Users:
                     //Получаем список пользователей и по нему заполняем dgwDictionary
                     if (TypeChange == 5)
                         bsDictionary.DataSource = dsGlobalData.Tables[((ECodeDataType)TypeData).ToString()];
@@ -123,7 +123,7 @@ namespace LormeVan.UI
 
                     pbPreview.Visible = false;
                     break;
-                case ECodeDataType.Object:
+                case ECodeDataType.Objects:
                     //Получаем список объектов и по нему заполняем dgwDictionary
                     if (TypeChange == 5)
                         bsDictionary.DataSource = dsGlobalData.Tables[((ECodeDataType)TypeData).ToString()];
@@ -137,7 +137,7 @@ namespace LormeVan.UI
 
                     pbPreview.Visible = false;
                     break;
-                case ECodeDataType.Organization:
+                case ECodeDataType.Organizations:
                     if (TypeChange == 5)
                         bsDictionary.DataSource = dsGlobalData.Tables[((ECodeDataType)TypeData).ToString()];
                     else
@@ -150,7 +150,7 @@ namespace LormeVan.UI
 
                     pbPreview.Visible = false;
                     break;
-                case ECodeDataType.Partner:
+                case ECodeDataType.Partners:
                     LockElementMenu((ECodeDataType)TypeData);
 
                     if (TypeChange == 5)
@@ -177,7 +177,7 @@ namespace LormeVan.UI
 
                     tbSearch.Text = DuplicateGoodsFilter;
                     break;
-                case ECodeDataType.Good:
+                case ECodeDataType.Goods:
                     LockElementMenu((ECodeDataType)TypeData);
                     chbHideNotQuantity.Visible = true;
                     chbHideNotQuantity.Checked = IsFilterQuantity;
@@ -191,7 +191,7 @@ namespace LormeVan.UI
                     cbObject.Visible = true;
                     cbObject.ValueMember = "ID";
                     cbObject.DisplayMember = "DisplayName";
-                    bsObjects = new BindingSource { DataSource = dsGlobalData.Tables[ECodeDataType.Object.ToString()] };
+                    bsObjects = new BindingSource { DataSource = dsGlobalData.Tables[ECodeDataType.Objects.ToString()] };
                     // The "Все" row with ID 0 is added to a copy, so the shared objects table
                     // never contains it.
                     DataView dv = ((DataTable)bsObjects.DataSource).Copy().DefaultView;
@@ -353,7 +353,7 @@ namespace LormeVan.UI
                     case "TypeGoodFPID":
                         // The fiscal type column is kept only for Kazakhstan; elsewhere it gets no
                         // menu entries.
-                        if (CurrentSettings_v2.Country != COUNTRY.Kazakhstan)
+                        if (CurrentSettings_v2.Country != COUNTRY.Казахстан)
                             continue;
                         Column.DisplayIndex = 10;
                         Column.Visible = false;
@@ -412,7 +412,7 @@ namespace LormeVan.UI
             // Selecting the root node triggers AfterSelect, which applies the first filter.
             tvDictionary.SelectedNode = tvDictionary.Nodes[0];
 
-            if (TypeData == (int)ECodeDataType.Partner)
+            if (TypeData == (int)ECodeDataType.Partners)
             {
                 // When picking a partner for a sale, clients and producers are unchecked first;
                 // the saved menu state restored below can change that again.
@@ -499,7 +499,7 @@ namespace LormeVan.UI
         /// </summary>
         private void GetGoodImage()
         {
-            if (TypeData != (int)ECodeDataType.Good) return;
+            if (TypeData != (int)ECodeDataType.Goods) return;
             if (!tsmiImagePreview.Checked) return;
 
             DataRowView drvGood = (DataRowView)bsDictionary.Current;
@@ -540,10 +540,10 @@ namespace LormeVan.UI
         {
             switch (codeDataType)
             {
-                case ECodeDataType.Good:
+                case ECodeDataType.Goods:
                     IsChangeDictionary = Convert.ToBoolean(mConfig.GetKeyValue("ChangeGood"));
                     break;
-                case ECodeDataType.Partner:
+                case ECodeDataType.Partners:
                     IsChangeDictionary = Convert.ToBoolean(mConfig.GetKeyValue("ChangePartner"));
                     break;
                 default:
@@ -836,7 +836,7 @@ namespace LormeVan.UI
 
                 // Goods are also found by exact barcode. Matching goods ids are added as "ID IN
                 // (...)" with duplicates skipped, so several barcodes of one good add a single id.
-                if (TypeData == (int)ECodeDataType.Good)
+                if (TypeData == (int)ECodeDataType.Goods)
                 {
                     List<int> listGoodId = new List<int>();
                     // Clears any barcode filter left by a delete so that every barcode is scanned.
@@ -898,11 +898,11 @@ namespace LormeVan.UI
 
                 switch ((ECodeDataType)TypeData)
                 {
-                    case ECodeDataType.Object:
+                    case ECodeDataType.Objects:
                         PriceGroupID = (int)dgwDictionary["PriceGroupID", dgwDictionary.CurrentRow.Index].Value;
                         ObjectDocPrefix = dgwDictionary["DocPrefix", dgwDictionary.CurrentRow.Index].Value.ToString();
                         break;
-                    case ECodeDataType.Partner:
+                    case ECodeDataType.Partners:
                         PriceGroupID = (int)dgwDictionary["PriceGroupID", dgwDictionary.CurrentRow.Index].Value;
                         break;
                 }
@@ -1296,7 +1296,7 @@ namespace LormeVan.UI
 
                 switch ((ECodeDataType)TypeData)
                 {
-                    case ECodeDataType.Partner:
+                    case ECodeDataType.Partners:
                         // The partner type menu items are read by position: the first item is
                         // TypeID 0, the second 1, and so on. Reordering those menu items changes
                         // which types are shown.
@@ -1314,7 +1314,7 @@ namespace LormeVan.UI
                         // rather than showing everything.
                         filter = string.IsNullOrEmpty(partners) ? string.Format("{0} AND TypeID = -1", filter) : string.Format("{0} AND TypeID IN ({1})", filter, partners);
                         break;
-                    case ECodeDataType.Good:
+                    case ECodeDataType.Goods:
                         // In selection mode (TypeChange 5) the operation decides which goods may
                         // be picked: production offers only complex goods, several operations
                         // offer all types, and the rest exclude services.
@@ -1324,9 +1324,9 @@ namespace LormeVan.UI
                             {
                                 case ECodeOperationType.Service:
                                 case ECodeOperationType.WriteOff:
-                                case ECodeOperationType.InputInventory:
+                                case ECodeOperationType.Inventory:
                                     break;
-                                case ECodeOperationType.ProductionProcess:
+                                case ECodeOperationType.Production:
                                     filter = string.Format("{0} AND TypeID = {1}", filter, (int)ECodeTypeGood.Complex);
                                     break;
                                 default:
@@ -1434,7 +1434,7 @@ namespace LormeVan.UI
 
                 switch ((ECodeDataType)TypeData)
                 {
-                    case ECodeDataType.User:
+                    case ECodeDataType.Users:
                         // Each editor receives a copy of the table as CacheData and the live
                         // binding source through which it changes the list.
                         User_v2 user = new User_v2 { GroupID = GroupID, CacheData = ((DataTable)bsDictionary.DataSource).Copy(), bsDictionary = bsDictionary };
@@ -1444,7 +1444,7 @@ namespace LormeVan.UI
                             if (fUsersEdit.ShowDialog() != DialogResult.OK) return;
                         }
                         break;
-                    case ECodeDataType.Object:
+                    case ECodeDataType.Objects:
                         Object_v2 objectDictionary = new Object_v2 { GroupID = GroupID, CacheData = ((DataTable)bsDictionary.DataSource).Copy(), bsDictionary = bsDictionary };
                         using (FObjectsEdit fObjectsEdit = new FObjectsEdit(objectDictionary))
                         {
@@ -1453,7 +1453,7 @@ namespace LormeVan.UI
                             ((DataRowView)bsDictionary.Current)["PriceGroupName"] = PricesGroups.GetPriceGroupName((int)((DataRowView)bsDictionary.Current)["PriceGroupID"], dsGlobalData);
                         }
                         break;
-                    case ECodeDataType.Organization:
+                    case ECodeDataType.Organizations:
                         Organization_v2 organization = new Organization_v2 { GroupID = GroupID, CacheData = ((DataTable)bsDictionary.DataSource).Copy(), bsDictionary = bsDictionary };
                         using (FOrganizationsEdit fOrganizationsEdit = new FOrganizationsEdit(organization))
                         {
@@ -1461,7 +1461,7 @@ namespace LormeVan.UI
                             if (fOrganizationsEdit.ShowDialog() != DialogResult.OK) return;
                         }
                         break;
-                    case ECodeDataType.Partner:
+                    case ECodeDataType.Partners:
                         Partner_v2 partner = new Partner_v2 { GroupID = GroupID, CacheData = ((DataTable)bsDictionary.DataSource).Copy(), bsDictionary = bsDictionary };
                         using (FPartnersEdit fPartnersEdit = new FPartnersEdit(partner))
                         {
@@ -1469,7 +1469,7 @@ namespace LormeVan.UI
                             if (fPartnersEdit.ShowDialog() != DialogResult.OK) return;
                         }
                         break;
-                    case ECodeDataType.Good:
+                    case ECodeDataType.Goods:
                         Good_v2 goodProperties = new Good_v2 { GroupID = GroupID, CacheData = ((DataTable)bsDictionary.DataSource).Copy(), bsDictionary = bsDictionary, ObjectID = ObjectID, PriceGroupID = PriceGroupID };
                         DataTable properties = goodProperties.Properties;
                         goodProperties.GoodProperty = new GoodProperty(goodProperties, properties);
@@ -1531,7 +1531,7 @@ namespace LormeVan.UI
 
                 switch ((ECodeDataType)TypeData)
                 {
-                    case ECodeDataType.User:
+                    case ECodeDataType.Users:
                         User_v2 user = new User_v2 { CacheData = ((DataTable)bsDictionary.DataSource).Copy(), bsDictionary = bsDictionary };
                         user.GetUser();
                         using (FUsersEdit fUsersEdit = new FUsersEdit(user))
@@ -1540,7 +1540,7 @@ namespace LormeVan.UI
                             if (fUsersEdit.ShowDialog() != DialogResult.OK) return;
                         }
                         break;
-                    case ECodeDataType.Object:
+                    case ECodeDataType.Objects:
                         Object_v2 objectDictionary = new Object_v2 { CacheData = ((DataTable)bsDictionary.DataSource).Copy(), bsDictionary = bsDictionary };
                         objectDictionary.GetObject();
                         using (FObjectsEdit fObjectsEdit = new FObjectsEdit(objectDictionary))
@@ -1550,7 +1550,7 @@ namespace LormeVan.UI
                         }
                         drv["PriceGroupName"] = PricesGroups.GetPriceGroupName((int)drv["PriceGroupID"], dsGlobalData);
                         break;
-                    case ECodeDataType.Organization:
+                    case ECodeDataType.Organizations:
                         Organization_v2 organization = new Organization_v2 { CacheData = ((DataTable)bsDictionary.DataSource).Copy(), bsDictionary = bsDictionary };
                         organization.GetOrganization();
                         using (FOrganizationsEdit fOrganizationsEdit = new FOrganizationsEdit(organization))
@@ -1559,7 +1559,7 @@ namespace LormeVan.UI
                             if (fOrganizationsEdit.ShowDialog() != DialogResult.OK) return;
                         }
                         break;
-                    case ECodeDataType.Partner:
+                    case ECodeDataType.Partners:
                         Partner_v2 partner = new Partner_v2 { CacheData = ((DataTable)bsDictionary.DataSource).Copy(), bsDictionary = bsDictionary };
                         partner.GetPartner();
                         using (FPartnersEdit fPartnersEdit = new FPartnersEdit(partner))
@@ -1568,7 +1568,7 @@ namespace LormeVan.UI
                             if (fPartnersEdit.ShowDialog() != DialogResult.OK) return;
                         }
                         break;
-                    case ECodeDataType.Good:
+                    case ECodeDataType.Goods:
                         Good_v2 good = new Good_v2 { bsDictionary = bsDictionary, CacheData = ((DataTable)bsDictionary.DataSource).Copy(), ObjectID = ObjectID, PriceGroupID = PriceGroupID, GoodProperty = new GoodProperty() };
                         good.GetGood();
                         using (FGoodsEdit fGoodsEdit = new FGoodsEdit(good, bsGoodsBarcodes, dsGlobalData))
@@ -1614,7 +1614,7 @@ namespace LormeVan.UI
 
                 switch ((ECodeDataType)TypeData)
                 {
-                    case ECodeDataType.User:
+                    case ECodeDataType.Users:
                         User_v2 user = new User_v2 { CacheData = ((DataTable)bsDictionary.DataSource).Copy(), bsDictionary = bsDictionary };
                         user.GetUser(true);
                         using (FUsersEdit fUsersEdit = new FUsersEdit(user))
@@ -1623,7 +1623,7 @@ namespace LormeVan.UI
                             if (fUsersEdit.ShowDialog() != DialogResult.OK) return;
                         }
                         break;
-                    case ECodeDataType.Object:
+                    case ECodeDataType.Objects:
                         Object_v2 objectDictionary = new Object_v2 { CacheData = ((DataTable)bsDictionary.DataSource).Copy(), bsDictionary = bsDictionary };
                         objectDictionary.GetObject(true);
                         using (FObjectsEdit fObjectsEdit = new FObjectsEdit(objectDictionary))
@@ -1633,7 +1633,7 @@ namespace LormeVan.UI
                             ((DataRowView)bsDictionary.Current)["PriceGroupName"] = PricesGroups.GetPriceGroupName((int)((DataRowView)bsDictionary.Current)["PriceGroupID"], dsGlobalData);
                         }
                         break;
-                    case ECodeDataType.Organization:
+                    case ECodeDataType.Organizations:
                         Organization_v2 organization = new Organization_v2 { CacheData = ((DataTable)bsDictionary.DataSource).Copy(), bsDictionary = bsDictionary };
                         organization.GetOrganization(true);
                         using (FOrganizationsEdit fOrganizationsEdit = new FOrganizationsEdit(organization))
@@ -1642,7 +1642,7 @@ namespace LormeVan.UI
                             if (fOrganizationsEdit.ShowDialog() != DialogResult.OK) return;
                         }
                         break;
-                    case ECodeDataType.Partner:
+                    case ECodeDataType.Partners:
                         Partner_v2 partner = new Partner_v2 { CacheData = ((DataTable)bsDictionary.DataSource).Copy(), bsDictionary = bsDictionary };
                         partner.GetPartner(true);
                         using (FPartnersEdit fPartnersEdit = new FPartnersEdit(partner))
@@ -1651,7 +1651,7 @@ namespace LormeVan.UI
                             if (fPartnersEdit.ShowDialog() != DialogResult.OK) return;
                         }
                         break;
-                    case ECodeDataType.Good:
+                    case ECodeDataType.Goods:
                         Good_v2 goodGet = new Good_v2 { bsDictionary = bsDictionary, GoodProperty = new GoodProperty() };
                         goodGet.GetGood();
                         // Property rows are reset to ID 0 and GoodID 0 so they are saved as new
@@ -1725,7 +1725,7 @@ namespace LormeVan.UI
 
                 switch ((ECodeDataType)TypeData)
                 {
-                    case ECodeDataType.User:
+                    case ECodeDataType.Users:
                         User_v2 user = new User_v2 { ID = (int)((DataRowView)bsDictionary.Current)["ID"], DisplayName = ((DataRowView)bsDictionary.Current)["DisplayName"].ToString(), bsDictionary = bsDictionary };
                         // Record ID 1 is a service entry and is never deleted for users, objects
                         // and organizations.
@@ -1750,7 +1750,7 @@ namespace LormeVan.UI
 
                         BusinesLogic.ApplicationLog.AddRecord($"Пользователь [{user.DisplayName}] удалён!", ELogStatus.Information, "TeltaRex Commerce");
                         break;
-                    case ECodeDataType.Object:
+                    case ECodeDataType.Objects:
                         Object_v2 objectDictionary = new Object_v2 { ID = (int)((DataRowView)bsDictionary.Current)["ID"], DisplayName = ((DataRowView)bsDictionary.Current)["DisplayName"].ToString(), bsDictionary = bsDictionary };
                         if (objectDictionary.ID == 1)
                         {
@@ -1767,7 +1767,7 @@ namespace LormeVan.UI
 
                         BusinesLogic.ApplicationLog.AddRecord($"Объект [{objectDictionary.DisplayName}] удалён!", ELogStatus.Information, "TeltaRex Commerce");
                         break;
-                    case ECodeDataType.Organization:
+                    case ECodeDataType.Organizations:
                         Organization_v2 organization = new Organization_v2 { ID = (int)((DataRowView)bsDictionary.Current)["ID"], DisplayName = ((DataRowView)bsDictionary.Current)["DisplayName"].ToString(), bsDictionary = bsDictionary };
                         if (organization.ID == 1)
                         {
@@ -1784,7 +1784,7 @@ namespace LormeVan.UI
 
                         BusinesLogic.ApplicationLog.AddRecord($"Организация [{organization.DisplayName}] удалена!", ELogStatus.Information, "TeltaRex Commerce");
                         break;
-                    case ECodeDataType.Partner:
+                    case ECodeDataType.Partners:
                         Partner_v2 partner = new Partner_v2 { ID = (int)((DataRowView)bsDictionary.Current)["ID"], DisplayName = ((DataRowView)bsDictionary.Current)["DisplayName"].ToString(), bsDictionary = bsDictionary };
                         if (partner.IsService)
                         {
@@ -1807,7 +1807,7 @@ namespace LormeVan.UI
 
                         BusinesLogic.ApplicationLog.AddRecord($"Партнёр [{partner.DisplayName}] удалён!", ELogStatus.Information, "TeltaRex Commerce");
                         break;
-                    case ECodeDataType.Good:
+                    case ECodeDataType.Goods:
                         Good_v2 good = new Good_v2 { ID = (int)((DataRowView)bsDictionary.Current)["ID"], DisplayName = ((DataRowView)bsDictionary.Current)["DisplayName"].ToString(), bsDictionary = bsDictionary };
                         if (MessageBox.Show("Вы действительно хотите удалить данный товар?", "Внимание", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != System.Windows.Forms.DialogResult.Yes) return;
                         if (!good.RemoveGood())
@@ -1983,19 +1983,19 @@ namespace LormeVan.UI
 
                 switch ((ECodeDataType)TypeData)
                 {
-                    case ECodeDataType.User:
+                    case ECodeDataType.Users:
                         User_v2.GetUsers(dsGlobalData);
                         break;
-                    case ECodeDataType.Object:
+                    case ECodeDataType.Objects:
                         Object_v2.GetObjects(dsGlobalData);
                         break;
-                    case ECodeDataType.Organization:
+                    case ECodeDataType.Organizations:
                         Organization_v2.GetOrganizations(dsGlobalData);
                         break;
-                    case ECodeDataType.Partner:
+                    case ECodeDataType.Partners:
                         Partner_v2.GetPartners(dsGlobalData);
                         break;
-                    case ECodeDataType.Good:
+                    case ECodeDataType.Goods:
                         Good_v2.GetGoods(dsGlobalData, ObjectID, PriceGroupID);
                         break;
                     default:
@@ -2053,17 +2053,17 @@ namespace LormeVan.UI
         {
             switch ((ECodeDataType)TypeData)
             {
-                case ECodeDataType.Partner:
+                case ECodeDataType.Partners:
                     tsmiTypesPartners.Visible = true;
                     break;
-                case ECodeDataType.Good:
+                case ECodeDataType.Goods:
                     tsmiLine.Visible = true;
                     tsmiDictionaries.Visible = IsChangeDictionary;
                     tsmiImagePreview.Visible = true;
                     tsmiLoadGoodsScale.Visible = true;
                     tsmiCalcPrice.Visible = true;
                     break;
-                case ECodeDataType.User:
+                case ECodeDataType.Users:
                     if (CurrentSettings_v2.RoleID <= 3)
                         tsmiUserAccess.Visible = true;
                     break;
@@ -2092,7 +2092,7 @@ namespace LormeVan.UI
             EDictionaryStatus status = (EDictionaryStatus)Convert.ToInt32((sender as ToolStripMenuItem).Tag);
             string Question;
 
-            if (status == EDictionaryStatus.Active)
+            if (status == EDictionaryStatus.Available)
                 Question = "Вы действительно хотите сделать записи доступными?";
             else
                 Question = "Вы действительно хотите скрыть записи?";
@@ -2106,23 +2106,23 @@ namespace LormeVan.UI
 
                 switch ((ECodeDataType)TypeData)
                 {
-                    case ECodeDataType.User:
+                    case ECodeDataType.Users:
                         User_v2 user = new User_v2 { ID = (int)drv["ID"], Status = (int)status };
                         if (!user.UpdateStatus()) continue;
                         break;
-                    case ECodeDataType.Object:
+                    case ECodeDataType.Objects:
                         Object_v2 objectDictionary = new Object_v2 { ID = (int)drv["ID"], Status = (int)status };
                         if (!objectDictionary.UpdateStatus()) continue;
                         break;
-                    case ECodeDataType.Organization:
+                    case ECodeDataType.Organizations:
                         Organization_v2 organization = new Organization_v2 { ID = (int)drv["ID"], Status = (int)status };
                         if (!organization.UpdateStatus()) continue;
                         break;
-                    case ECodeDataType.Partner:
+                    case ECodeDataType.Partners:
                         Partner_v2 partner = new Partner_v2 { ID = (int)drv["ID"], Status = (int)status };
                         if (!partner.UpdateStatus()) continue;
                         break;
-                    case ECodeDataType.Good:
+                    case ECodeDataType.Goods:
                         Good_v2 good = new Good_v2 { ID = (int)drv["ID"], Status = (int)status };
                         if (!good.UpdateStatus()) continue;
                         break;
@@ -2142,7 +2142,7 @@ namespace LormeVan.UI
             using (FDictionarySpecial fDictionarySpecial = new FDictionarySpecial())
             {
                 fDictionarySpecial.Text = "Группы НДС";
-                fDictionarySpecial.TypeData = ECodeDataType.VatGroup;
+                fDictionarySpecial.TypeData = ECodeDataType.VatsGroups;
                 fDictionarySpecial.ShowDialog();
             }
         }
@@ -2166,7 +2166,7 @@ namespace LormeVan.UI
         private void tsmiPricesGroups_Click(object sender, EventArgs e)
         {
             if (!DatabaseManager.TestConnection()) return;
-            using (FDataList fDataList = new FDataList(ECodeDataType.PriceGroup))
+            using (FDataList fDataList = new FDataList(ECodeDataType.PricesGroups))
             {
                 fDataList.ShowDialog();
             }
@@ -2175,7 +2175,7 @@ namespace LormeVan.UI
 
         private void cmsGroups_Opening(object sender, CancelEventArgs e)
         {
-            if (TypeData != (int)ECodeDataType.Good)
+            if (TypeData != (int)ECodeDataType.Goods)
             {
                 tsmiProperiesGroup.Visible = false;
                 tsmiGroupLine2.Visible = false;
@@ -2318,7 +2318,7 @@ namespace LormeVan.UI
                 {
                     // Saved visibility never overrides the country rule or the HideGoodPriceIn
                     // setting.
-                    if ((item.Name == "TypeGoodFPID") && CurrentSettings_v2.Country != COUNTRY.Kazakhstan)
+                    if ((item.Name == "TypeGoodFPID") && CurrentSettings_v2.Country != COUNTRY.Казахстан)
                     {
                         dgwDictionary.Columns[item.Name].Visible = false;
                         continue;
@@ -2654,7 +2654,7 @@ namespace LormeVan.UI
         private void tsmiPropertiesTypes_Click(object sender, EventArgs e)
         {
             if (!DatabaseManager.TestConnection()) return;
-            using (FDataList fDataList = new FDataList(ECodeDataType.TypeProperty))
+            using (FDataList fDataList = new FDataList(ECodeDataType.PropertiesTypes))
             {
                 fDataList.ShowDialog();
             }
@@ -2710,7 +2710,7 @@ namespace LormeVan.UI
                             break;
                     }
 
-                    if ((ECodeDataType)TypeData == ECodeDataType.Good && (int)dgwRow.Cells["TypeID"].Value == (int)ECodeTypeGood.Complex)
+                    if ((ECodeDataType)TypeData == ECodeDataType.Goods && (int)dgwRow.Cells["TypeID"].Value == (int)ECodeTypeGood.Complex)
                     {
                         styleText = styleText == System.Drawing.FontStyle.Bold ? (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline) : System.Drawing.FontStyle.Underline;
                     }

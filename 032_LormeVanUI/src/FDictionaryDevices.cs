@@ -106,7 +106,7 @@ namespace LormeVan.UI
                     // and DialogResult is not set.
                     if(string.IsNullOrWhiteSpace(UTM.GetHash(selectedDevice.IPPort)))
                     {
-                        AppLogs.MessageLog("Выбранный УТМ [" + selectedDevice.Name + "] недоступен.\n\nВозможные причины:\n1. УТМ недоступен по указанному адресу\n2. Проблемы с ключом \n3. Проблемы с сертификатом", ELogStatus.ERROR, false);
+                        AppLogs.MessageLog("Выбранный УТМ [" + selectedDevice.Name + "] недоступен.\n\nВозможные причины:\n1. УТМ недоступен по указанному адресу\n2. Проблемы с ключом \n3. Проблемы с сертификатом", ELogStatus.Error, false);
                         TaskDialog dialog = new TaskDialog
                         {
                             MainIcon = TaskDialogIcon.Warning,
@@ -260,7 +260,7 @@ namespace LormeVan.UI
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return;
             var device = bsDevices.Current as DeviceManager.Devices_v2;
-            AppLogs.MessageLog(string.Format(Lang.УстройствоУдалено, device.Name), ELogStatus.ATTENTION, false);
+            AppLogs.MessageLog(string.Format(Lang.УстройствоУдалено, device.Name), ELogStatus.Warning, false);
             DeviceManager.Devices_v2.AllDevices.Remove(device);
             bsDevices.RemoveCurrent();
 

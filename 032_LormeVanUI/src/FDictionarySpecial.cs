@@ -43,7 +43,7 @@ namespace LormeVan.UI
             // for devices.
             switch (TypeData)
             {
-                case ECodeDataType.Device:
+                case ECodeDataType.Devices:
                     scDictionary.Panel1Collapsed = false;
                     tvDictionary.Nodes.Add("1", "Фискальные регистраторы");
                     tvDictionary.Nodes.Add("2", "Весы");
@@ -52,7 +52,7 @@ namespace LormeVan.UI
                     // Node keys are parsed as integers and cast to EDeviceType when adding or
                     // editing, so each key must equal an enum value. Key "6" is added only for
                     // RUS, and no key "5" is added.
-                    if (CurrentSettings_v2.Country == COUNTRY.RUS) tvDictionary.Nodes.Add("6", "УТМ");
+                    if (CurrentSettings_v2.Country == COUNTRY.Россия) tvDictionary.Nodes.Add("6", "УТМ");
                     tvDictionary.Nodes.Add("7", "Дисплеи покупателя");
                     tvDictionary.Nodes.Add("8", "Другое");
 
@@ -92,7 +92,7 @@ namespace LormeVan.UI
                     // menu item.
                     dgvDictionarySpecial.ReadOnly = true;
                     break;
-                case ECodeDataType.EXCHANGE:
+                case ECodeDataType.Exchanges:
                     bsDSpecial.DataSource = DeviceManager.ExchangeCommon.GetExchanges();
                     dgvDictionarySpecial.DataSource = bsDSpecial;
                     foreach (DataGridViewColumn column in dgvDictionarySpecial.Columns)
@@ -122,7 +122,7 @@ namespace LormeVan.UI
                     scDictionary.Panel1Collapsed = true;
                     dgvDictionarySpecial.ReadOnly = true;
                     break;
-                case ECodeDataType.VATGroup:
+                case ECodeDataType.VatsGroups:
                     scDictionary.Panel1Collapsed = true;
                     bsDSpecial.DataSource = VATGood.GetVATGroups();
                     dgvDictionarySpecial.DataSource = bsDSpecial;
@@ -133,12 +133,12 @@ namespace LormeVan.UI
                     dgvDictionarySpecial.Columns["DisplayName"].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
                     dgvDictionarySpecial.ReadOnly = true;
                     break;
-                case ECodeDataType.PRICE_RULE:
+                case ECodeDataType.PricesRules:
                     scDictionary.Panel1Collapsed = true;
                     MethodsPricesRulesDB.GetRecords(dsGlobalData);
                     // The table is looked up by the enum name, so the loader must use the same
                     // name.
-                    bsDSpecial.DataSource = dsGlobalData.Tables[ECodeDataType.PRICE_RULE.ToString()];
+                    bsDSpecial.DataSource = dsGlobalData.Tables[ECodeDataType.PricesRules.ToString()];
                     dgvDictionarySpecial.DataSource = bsDSpecial;
                     foreach (DataGridViewColumn column in dgvDictionarySpecial.Columns)
                     {
@@ -176,10 +176,10 @@ namespace LormeVan.UI
                     }
                     dgvDictionarySpecial.ReadOnly = true;
                     break;
-                case ECodeDataType.Currency:
+                case ECodeDataType.Currencies:
                     scDictionary.Panel1Collapsed = true;
                     Currency.GetCurrencies(dsGlobalData);
-                    bsDSpecial.DataSource = dsGlobalData.Tables[ECodeDataType.Currency.ToString()];
+                    bsDSpecial.DataSource = dsGlobalData.Tables[ECodeDataType.Currencies.ToString()];
                     dgvDictionarySpecial.DataSource = bsDSpecial;
                     dgvDictionarySpecial.Columns["Code"].HeaderText = "Код";
                     dgvDictionarySpecial.Columns["CodeISO"].HeaderText = "Код ISO";
@@ -339,7 +339,7 @@ namespace LormeVan.UI
             TypesChanges typeChange = TypesChanges.New;
             switch (TypeData)
             {
-                case ECodeDataType.Device:
+                case ECodeDataType.Devices:
                     // The selected node's key becomes the device group, e.g. node "3" gives
                     // (EDeviceType)3. This needs a selected node, which Load sets for the Device
                     // view.
@@ -441,14 +441,14 @@ namespace LormeVan.UI
                             }
                     }
                     break;
-                case ECodeDataType.VATGroup:
+                case ECodeDataType.VatsGroups:
                     using (FVatsGroupsEdit vatsGroupsEdit = new FVatsGroupsEdit(bsDSpecial, TypesChanges.New))
                     {
                         if (vatsGroupsEdit.ShowDialog() != DialogResult.OK)
                             break;
                     }
                     break;
-                case ECodeDataType.PRICE_RULE:
+                case ECodeDataType.PricesRules:
                     using (FPriceRulesEditor priceRuleEditor = new FPriceRulesEditor(dsGlobalData, bsDSpecial, TypesChanges.New))
                     {
                         if (priceRuleEditor.ShowDialog() != DialogResult.OK)
@@ -463,7 +463,7 @@ namespace LormeVan.UI
                         bsDSpecial.EndEdit();
                     }
                     break;
-                case ECodeDataType.Currency:
+                case ECodeDataType.Currencies:
                     // The editor gets a detached copy of the table for lookups. The bound source
                     // is passed separately, which is how the editor reaches the live rows.
                     Currency currency = new Currency() { CacheData = ((DataTable)bsDSpecial.DataSource).Copy(), bsDictionary = bsDSpecial };
@@ -477,7 +477,7 @@ namespace LormeVan.UI
                         }
                     }
                     break;
-                case ECodeDataType.EXCHANGE:
+                case ECodeDataType.Exchanges:
                     ExchangeOptions exchangeOptions = new ExchangeOptions();
                     using (FExchangeEdit exchangeEdit = new FExchangeEdit(exchangeOptions, dsGlobalData, TypesChanges.New))
                     {
@@ -501,7 +501,7 @@ namespace LormeVan.UI
             TypesChanges typeChange = TypesChanges.Edit;
             switch (TypeData)
             {
-                case ECodeDataType.Device:
+                case ECodeDataType.Devices:
                     Devices_v2 device = new Devices_v2(bsDSpecial) { GroupID = (EDeviceType)Convert.ToInt32(tvDictionary.SelectedNode.Name), bsDevices = bsDSpecial };
                     // Loads the current grid row into the device object before the editor opens
                     // it.
@@ -560,13 +560,13 @@ namespace LormeVan.UI
                     }
                     dgvDictionarySpecial.Refresh();
                     break;
-                case ECodeDataType.VATGroup:
+                case ECodeDataType.VatsGroups:
                     using (FVatsGroupsEdit vatsGroupsEdit = new FVatsGroupsEdit(bsDSpecial, typeChange))
                     {
                         vatsGroupsEdit.ShowDialog();
                     }
                     break;
-                case ECodeDataType.PRICE_RULE:
+                case ECodeDataType.PricesRules:
                     using (FPriceRulesEditor priceRuleEditor = new FPriceRulesEditor(dsGlobalData, bsDSpecial, typeChange))
                     {
                         if (priceRuleEditor.ShowDialog() != DialogResult.OK)
@@ -578,7 +578,7 @@ namespace LormeVan.UI
                         bsDSpecial.EndEdit();
                     }
                     break;
-                case ECodeDataType.Currency:
+                case ECodeDataType.Currencies:
                     Currency currency = new Currency() { CacheData = ((DataTable)bsDSpecial.DataSource).Copy(), bsDictionary = bsDSpecial };
                     currency.GetCurrency();
                     using (FCurrenciesEdit currenciesEdit = new FCurrenciesEdit(currency))
@@ -591,7 +591,7 @@ namespace LormeVan.UI
                         }
                     }
                     break;
-                case ECodeDataType.EXCHANGE:
+                case ECodeDataType.Exchanges:
                     ExchangeOptions exchangeOptions = (ExchangeOptions)bsDSpecial.Current;
                     // BeginEdit takes a snapshot so CancelEdit on a cancelled dialog restores the
                     // values the editor changed.
@@ -616,7 +616,7 @@ namespace LormeVan.UI
             if (bsDSpecial.Current == null) return;
             switch (TypeData)
             {
-                case ECodeDataType.Device:
+                case ECodeDataType.Devices:
                     if (MessageBox.Show("Вы действительно хотите удалить данное устройство?", "Внимание",
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
@@ -626,7 +626,7 @@ namespace LormeVan.UI
                         AppLogs.MessageLog("Устройство удалено!", ELogStatus.Information, false);
                     }
                     break;
-                case ECodeDataType.VATGroup:
+                case ECodeDataType.VatsGroups:
                     if (MessageBox.Show("Вы действительно хотите удалить данную группу НДС?", "Внимание",
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
@@ -646,7 +646,7 @@ namespace LormeVan.UI
                         }
                     }
                     break;
-                case ECodeDataType.PRICE_RULE:
+                case ECodeDataType.PricesRules:
                     if(MessageBox.Show("Вы действительно хотите удалить данное ценовое правило?", "Внимание",
                        MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
@@ -660,7 +660,7 @@ namespace LormeVan.UI
                         }
                     }
                     break;
-                case ECodeDataType.Currency:
+                case ECodeDataType.Currencies:
                     Currency currency = new Currency() { ID = (int)((DataRowView)bsDSpecial.Current)["ID"], bsDictionary = bsDSpecial };
                     currency.GetCurrency();
                     // ID 1 marks the base currency, which cannot be removed. The ID is read again
@@ -685,7 +685,7 @@ namespace LormeVan.UI
                         }
                     }
                     break;
-                case ECodeDataType.EXCHANGE:
+                case ECodeDataType.Exchanges:
                     if (bsDSpecial.Current == null) return;                    
                     if (MessageBox.Show("Вы действительно хотите удалить обмен?", "Внимание", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
@@ -767,20 +767,20 @@ namespace LormeVan.UI
         {
             switch (TypeData)
             {
-                case ECodeDataType.Device:
+                case ECodeDataType.Devices:
                     ((DataRowView)bsDSpecial.Current)["Status"] = tsmiStatus.Checked;
                     // Commits the Status change before the table is written back to the shared
                     // device store.
                     bsDSpecial.EndEdit();
                     Devices.GetDevices = (DataTable)bsDSpecial.DataSource;
                     break;
-                case ECodeDataType.PRICE_RULE:
+                case ECodeDataType.PricesRules:
                     // The database update runs first. The row's Status and display text change
                     // only if it succeeds.
                     if(MethodsPricesRulesDB.UpdatePriceRule((int)((DataRowView)bsDSpecial.Current)["ID"], tsmiStatus.Checked))
                     {
                         ((DataRowView)bsDSpecial.Current)["Status"] = tsmiStatus.Checked;
-                        ((DataRowView)bsDSpecial.Current)["StatusName"] = tsmiStatus.Checked == true ? Translate.GetString("Enabled", COUNTRY.RUS) : Translate.GetString("Disabled", COUNTRY.RUS);
+                        ((DataRowView)bsDSpecial.Current)["StatusName"] = tsmiStatus.Checked == true ? Translate.GetString("Enabled", COUNTRY.Россия) : Translate.GetString("Disabled", COUNTRY.Россия);
                         bsDSpecial.EndEdit();
                     }
                     break;
@@ -793,7 +793,7 @@ namespace LormeVan.UI
         {
             // Enabling and disabling applies only to devices and price rules. The item is hidden
             // for every other type.
-            if(TypeData != ECodeDataType.Device && TypeData != ECodeDataType.PRICE_RULE)
+            if(TypeData != ECodeDataType.Devices && TypeData != ECodeDataType.PricesRules)
             {
                 tsmiStatus.Visible = false;
             }
@@ -826,7 +826,7 @@ namespace LormeVan.UI
 
         private void FDictionarySpecial_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if(TypeData == ECodeDataType.Device)
+            if(TypeData == ECodeDataType.Devices)
             {
                 // Device templates are reloaded after the device list may have changed.
                 DeviceTemplate.LoadDeviceTemlate();

@@ -354,7 +354,7 @@ namespace LormeVan.UI
                     TestDisplayQR();
                     break;
                 default:
-                    AppLogs.MessageLog("Странно, но по какой-то причине для этого дисплея мы не реализовали ни тестирования, ни выгрузки. Пожалуйста сообщите нам об этом.", ELogStatus.Info, false);
+                    AppLogs.MessageLog("Странно, но по какой-то причине для этого дисплея мы не реализовали ни тестирования, ни выгрузки. Пожалуйста сообщите нам об этом.", ELogStatus.Information, false);
                     break;
             }
         }

@@ -204,7 +204,7 @@ namespace LormeVan.UI
 
             //Make first as default
             this.cbVideoDevice.SelectedIndex = 0;
-            ApplicationLog.AddRecord(string.Format("Открыты настройки для {0}", this.Text), BusinesLogic.ELogStatus.COMPLETED);
+            ApplicationLog.AddRecord(string.Format("Открыты настройки для {0}", this.Text), BusinesLogic.ELogStatus.Success);
         }
 
         /// <summary>
@@ -236,7 +236,7 @@ namespace LormeVan.UI
         private void chbOptions_Click(object sender, EventArgs e)
         {
             CheckBox chb = (CheckBox)sender;
-            ApplicationLog.AddRecord(string.Format("Изменена настройка [{0}] для {1}", chb.Text, this.Text), BusinesLogic.ELogStatus.COMPLETED);
+            ApplicationLog.AddRecord(string.Format("Изменена настройка [{0}] для {1}", chb.Text, this.Text), BusinesLogic.ELogStatus.Success);
         }
 
         private void btnSave_Click(object sender, EventArgs e)
@@ -283,13 +283,13 @@ namespace LormeVan.UI
             if (Convert.ToBoolean(this.btnGroupColorButton.Tag)) BusinesLogic.DictionaryGroups.UpdateGroupButtonDesign(this.GroupID, 0,
                 this.btnGroupColorButton.ForeColor.ToArgb(), new System.Drawing.FontConverter().ConvertToString(this.btnGroupColorButton.Font));
 
-            ApplicationLog.AddRecord(string.Format("Выполнено сохранение настроек для {0}", this.Text), BusinesLogic.ELogStatus.COMPLETED);
+            ApplicationLog.AddRecord(string.Format("Выполнено сохранение настроек для {0}", this.Text), BusinesLogic.ELogStatus.Success);
             this.DialogResult = DialogResult.OK;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            ApplicationLog.AddRecord(string.Format("Закрыты без изменения настройки для {0}", this.Text), BusinesLogic.ELogStatus.COMPLETED);
+            ApplicationLog.AddRecord(string.Format("Закрыты без изменения настройки для {0}", this.Text), BusinesLogic.ELogStatus.Success);
             this.DialogResult = DialogResult.Cancel;
         }
 
@@ -384,7 +384,7 @@ namespace LormeVan.UI
                             // 256000 bytes is 250 × 1024, the 250 KB limit named in the message.
                             if (file.Length > 256000)
                             {
-                                AppLogs.MessageLog("Размер загружаемого файла не может превышать 250 Кб.", BusinesLogic.ELogStatus.FAULT);
+                                AppLogs.MessageLog("Размер загружаемого файла не может превышать 250 Кб.", BusinesLogic.ELogStatus.Error);
                                 return;
                             }
 
@@ -402,11 +402,11 @@ namespace LormeVan.UI
             }
             catch (IOException ex)
             {
-                AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.COMPLETED);
+                AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.Success);
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.COMPLETED);
+                AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.Success);
             }
         }
 
@@ -466,7 +466,7 @@ namespace LormeVan.UI
                 if (MessageBox.Show("Вы действительно хотите удалить данное изображение?", "Внимание", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     if (BusinesLogic.DictionaryGroups.RemoveGroupImage(this.GroupID))
-                        ApplicationLog.AddRecord("Пользователь удалил изображение для группы товара с ID = " + this.GroupID.ToString(), BusinesLogic.ELogStatus.COMPLETED);
+                        ApplicationLog.AddRecord("Пользователь удалил изображение для группы товара с ID = " + this.GroupID.ToString(), BusinesLogic.ELogStatus.Success);
                     // The picture is cleared locally even if the stored image was not removed;
                     // only the log entry depends on that result.
                     this.pbAdvGood.Image = null;
@@ -475,7 +475,7 @@ namespace LormeVan.UI
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.COMPLETED);
+                AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.Success);
             }
         }
 
@@ -540,7 +540,7 @@ namespace LormeVan.UI
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Метод [tsmiPasteImageBuffer]", BusinesLogic.ELogStatus.ERROR_SQL, false, false);
+                AppLogs.MessageLog(ex, "Метод [tsmiPasteImageBuffer]", BusinesLogic.ELogStatus.Error, false, false);
             }
         }
     }

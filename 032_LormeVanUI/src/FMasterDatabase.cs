@@ -70,9 +70,9 @@ namespace LormeVan.UI
             countries.Add(new ItemSimple((int)Country.Грузия, Lang.Грузия));
             countries.Add(new ItemSimple((int)Country.Казахстан, Lang.Казахстан));
 
-            languages.Add(new ItemSimple((int)LANGUAGE.Bulgarian, LANGUAGE.Bulgarian.ToString()));
-            languages.Add(new ItemSimple((int)LANGUAGE.Georgian, LANGUAGE.Georgian.ToString()));
-            languages.Add(new ItemSimple((int)LANGUAGE.Russian, LANGUAGE.Russian.ToString()));
+            languages.Add(new ItemSimple((int)LANGUAGE.Български, LANGUAGE.Български.ToString()));
+            languages.Add(new ItemSimple((int)LANGUAGE.ქართული, LANGUAGE.ქართული.ToString()));
+            languages.Add(new ItemSimple((int)LANGUAGE.Русский, LANGUAGE.Русский.ToString()));
             languages.Add(new ItemSimple((int)LANGUAGE.English, LANGUAGE.English.ToString()));
 
             cbSelectCountry.DataSource = countries;
@@ -195,7 +195,7 @@ namespace LormeVan.UI
                 chbLocalDB.Checked, tbUser.Text, tbPassword.Text, tbServer.Text, "");
                 if (!databaseManager.TestConnection(connectionString, false, true))
                 {
-                    AppLogs.MessageLog(Lang.НетСоединенияССерверомMSSQL, ELogStatus.UncriticalError);
+                    AppLogs.MessageLog(Lang.НетСоединенияССерверомMSSQL, ELogStatus.Warning);
                     return;
                 }
 
@@ -217,10 +217,10 @@ namespace LormeVan.UI
                 chbLocalDB.Checked, tbUser.Text, tbPassword.Text, tbServer.Text, "");
                 if (!databaseManager.TestConnection(connectionString, false, true))
                 {
-                    AppLogs.MessageLog(Lang.НетСоединенияССерверомMSSQL, ELogStatus.UncriticalError);
+                    AppLogs.MessageLog(Lang.НетСоединенияССерверомMSSQL, ELogStatus.Warning);
                     return;
                 }
-                AppLogs.MessageLog(Lang.СоединениеСMSSQLServerУстановлено, ELogStatus.Info);
+                AppLogs.MessageLog(Lang.СоединениеСMSSQLServerУстановлено, ELogStatus.Information);
                 return;
             }
         }
@@ -236,7 +236,7 @@ namespace LormeVan.UI
                 tbServer.Text, tmpDBName);
             if (!databaseManager.TestConnection(connectionString, false, true))
             {
-                AppLogs.MessageLog(Lang.НетСоединенияССерверомMSSQL, ELogStatus.UncriticalError, false);
+                AppLogs.MessageLog(Lang.НетСоединенияССерверомMSSQL, ELogStatus.Warning, false);
                 return false;
             }
             CurrentSettings_v2.ConnectionString = connectionString;
@@ -349,7 +349,7 @@ namespace LormeVan.UI
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, Lang.ОшибкаВозниклаПриУстановкеСкачанногоФайла, ELogStatus.UncriticalError, true, false);
+                AppLogs.MessageLog(ex, Lang.ОшибкаВозниклаПриУстановкеСкачанногоФайла, ELogStatus.Warning, true, false);
             }
         }
 
@@ -403,7 +403,7 @@ namespace LormeVan.UI
         {
             isDownLoad = true;
             Uri addr = new Uri(url);
-            AppLogs.MessageLog(string.Format(Lang.НачатоСкачиваниеФайла, file), ELogStatus.Info, false);
+            AppLogs.MessageLog(string.Format(Lang.НачатоСкачиваниеФайла, file), ELogStatus.Information, false);
             webClient = new WebClient();
             webClient.DownloadFileAsync(addr, file);
             webClient.DownloadProgressChanged += webClient_DownloadProgressChanged;
@@ -431,7 +431,7 @@ namespace LormeVan.UI
 
             if (!DatabaseManager.CheckWhoseDatabase(dBName, chbAuthWindowUser.Checked, chbLocalDB.Checked, tbUser.Text, tbPassword.Text, tbServer.Text))
             {
-                AppLogs.MessageLog(Lang.ВыбраннаяБазаНеПринадлежитКПрограммнымПродуктамMiDays, ELogStatus.UncriticalError);
+                AppLogs.MessageLog(Lang.ВыбраннаяБазаНеПринадлежитКПрограммнымПродуктамMiDays, ELogStatus.Warning);
                 return;
             }
             CurrentSettings_v2.Country = (int)cbSelectCountry.SelectedValue;
@@ -463,13 +463,13 @@ namespace LormeVan.UI
             //test create DB
             if (string.IsNullOrWhiteSpace(tbNameBase.Text))
             {
-                AppLogs.MessageLog(Lang.НеВведеноИмяБазыДанныхПродолжениеНевозможно, ELogStatus.UncriticalError);
+                AppLogs.MessageLog(Lang.НеВведеноИмяБазыДанныхПродолжениеНевозможно, ELogStatus.Warning);
                 return false;
             }
 
             if (char.IsDigit(tbNameBase.Text[0]))
             {
-                AppLogs.MessageLog(Lang.ПервыйСимволИмениБазыДанныхНеМожетБытьЧисломПродолжениеНевозможно, ELogStatus.UncriticalError);
+                AppLogs.MessageLog(Lang.ПервыйСимволИмениБазыДанныхНеМожетБытьЧисломПродолжениеНевозможно, ELogStatus.Warning);
                 return false;
             }
 
@@ -478,7 +478,7 @@ namespace LormeVan.UI
                         chbLocalDB.Checked, tbUser.Text, tbPassword.Text, tbServer.Text, "");
             if (!databaseManager.TestConnection(connectionString, false, true))
             {
-                AppLogs.MessageLog(Lang.НетСоединенияССерверомMSSQL, ELogStatus.UncriticalError);
+                AppLogs.MessageLog(Lang.НетСоединенияССерверомMSSQL, ELogStatus.Warning);
                 btnSave.Visible = false;
                 return false;
             }
@@ -489,7 +489,7 @@ namespace LormeVan.UI
             //create DB
             if (!databaseManager.CreateDataBase(connectionString, tbNameBase.Text))
             {
-                AppLogs.MessageLog(Lang.НеУспешноеСозданиеБазыДанныхОбратитесьКТехническомуСпециалисту, ELogStatus.UncriticalError);
+                AppLogs.MessageLog(Lang.НеУспешноеСозданиеБазыДанныхОбратитесьКТехническомуСпециалисту, ELogStatus.Warning);
                 btnSave.Visible = false;
                 return false;
             }
@@ -498,7 +498,7 @@ namespace LormeVan.UI
             //create tables
             if (!databaseManager.CreateTables(connectionString, tbNameBase.Text))
             {
-                AppLogs.MessageLog(Lang.НеУспешноеСозданиеБазыДанныхОбратитесьКТехническомуСпециалисту, ELogStatus.UncriticalError);
+                AppLogs.MessageLog(Lang.НеУспешноеСозданиеБазыДанныхОбратитесьКТехническомуСпециалисту, ELogStatus.Warning);
                 btnSave.Visible = false;
                 return false;
             }
@@ -517,7 +517,7 @@ namespace LormeVan.UI
             {
                 return;
             }
-            AppLogs.MessageLog(string.Format(Lang.БазаДанныхУспешноСоздана, dBName), ELogStatus.Info);
+            AppLogs.MessageLog(string.Format(Lang.БазаДанныхУспешноСоздана, dBName), ELogStatus.Information);
             lblInfo.Visible = true;
             chbIsFrontPC.Visible = true;
 
@@ -786,16 +786,16 @@ namespace LormeVan.UI
         {
             switch ((LANGUAGE)((ItemSimple)cbSelectLanguage.SelectedItem).ID)
             {
-                case LANGUAGE.Russian:
+                case LANGUAGE.Русский:
                     Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("ru-RU");
                     break;
-                case LANGUAGE.Bulgarian:
+                case LANGUAGE.Български:
                     Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("bg-BG");
                     break;
                 case LANGUAGE.English:
                     Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
                     break;
-                case LANGUAGE.Georgian:
+                case LANGUAGE.ქართული:
                     Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("ka-GE");
                     break;
             }
@@ -829,7 +829,7 @@ namespace LormeVan.UI
 
             FStepMaster f = new FStepMaster();
             f.ShowDialog();
-            AppLogs.MessageLog(string.Format(Lang.БазаДанныхУспешноСоздана, dBName), ELogStatus.Info);
+            AppLogs.MessageLog(string.Format(Lang.БазаДанныхУспешноСоздана, dBName), ELogStatus.Information);
             btnOK_Click(null, null);
 
         }

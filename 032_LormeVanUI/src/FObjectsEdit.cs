@@ -94,7 +94,7 @@ namespace LormeVan.UI
         {
             if (CheckDataSave() == false)
             {
-                AppLogs.MessageLog("Данные заполнены не верно. Некорректные поля подсвечены красным цветом.", ELogStatus.Warring, true);
+                AppLogs.MessageLog("Данные заполнены не верно. Некорректные поля подсвечены красным цветом.", ELogStatus.Warning, true);
                 // Keeps the dialog open; Save can also be reached from F9, where DialogResult None
                 // has no effect anyway.
                 this.DialogResult = DialogResult.None;
@@ -111,24 +111,24 @@ namespace LormeVan.UI
                     // form so the user can retry.
                     if (ObjectDict.AddObject() == null)
                     {
-                        AppLogs.MessageLog("Создание объекта завершилось не успешно. Возможна проблема с доступом к базе данных.", ELogStatus.Warring, true);
+                        AppLogs.MessageLog("Создание объекта завершилось не успешно. Возможна проблема с доступом к базе данных.", ELogStatus.Warning, true);
                         this.DialogResult = DialogResult.None;
                     }
                     else
                     {
-                        ApplicationLog.AddRecord($"Создан объект [{ObjectDict.DisplayName}]", ELogStatus.Info, "TeltaRex Commerce");
+                        ApplicationLog.AddRecord($"Создан объект [{ObjectDict.DisplayName}]", ELogStatus.Information, "TeltaRex Commerce");
                         this.DialogResult = DialogResult.OK;
                     }
                     break;
                 case TypesChanges.Edit:
                     if (ObjectDict.UpdateObject() == null)
                     {
-                        AppLogs.MessageLog("Обновление данных по организации завершилось не успешно. Возможна проблема с доступом к базе данных.", ELogStatus.Warring, true);
+                        AppLogs.MessageLog("Обновление данных по организации завершилось не успешно. Возможна проблема с доступом к базе данных.", ELogStatus.Warning, true);
                         this.DialogResult = DialogResult.None;
                     }
                     else
                     {
-                        ApplicationLog.AddRecord($"Редакция организации [{ObjectDict.DisplayName}]", ELogStatus.Info, "TeltaRex Commerce");
+                        ApplicationLog.AddRecord($"Редакция организации [{ObjectDict.DisplayName}]", ELogStatus.Information, "TeltaRex Commerce");
                         this.DialogResult = DialogResult.OK;
                     }
                     break;
@@ -482,7 +482,7 @@ namespace LormeVan.UI
             catch (Exception ex)
             {
                 // Write errors are only logged, so closing is never blocked.
-                AppLogs.MessageLog(ex, "Ошибка сериализация формы Организации.", ELogStatus.Info, false, true);
+                AppLogs.MessageLog(ex, "Ошибка сериализация формы Организации.", ELogStatus.Information, false, true);
             }
 
         }
@@ -524,7 +524,7 @@ namespace LormeVan.UI
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Ошибка десериализация формы объекта", ELogStatus.Info, false, true);
+                AppLogs.MessageLog(ex, "Ошибка десериализация формы объекта", ELogStatus.Information, false, true);
             }
         }
 

@@ -83,7 +83,7 @@ namespace LormeVan.UI
             // False means editable. isStatus is returned for any column a type does not list.
             switch ((ECodeOperationType)opData.TypeOperation)
             {
-                case ECodeOperationType.TradeReceiptOnRetail:
+                case ECodeOperationType.Sale:
                 case ECodeOperationType.WaybillOfServices:
                 case ECodeOperationType.LoadBalances:
                     switch (columnName)
@@ -98,7 +98,7 @@ namespace LormeVan.UI
                             return isStatus;
                     }
 
-                case ECodeOperationType.Acceptance:
+                case ECodeOperationType.Purchase:
                     switch (columnName)
                     {
                         case "VatIn":
@@ -111,14 +111,14 @@ namespace LormeVan.UI
                 // Inventory locks every column it is asked about, whatever isStatus is.
                 case ECodeOperationType.Inventory:
                     return true;
-                case ECodeOperationType.ReceiptFromProduction:
-                case ECodeOperationType.ProductionReceiptMaterials:
+                case ECodeOperationType.Production:
+                case ECodeOperationType.Production:
                 // These receipt types unlock every column asked about.
-                case ECodeOperationType.TradeReceiptFromCounterparty:
+                case ECodeOperationType.Purchase:
                     return false;
 
-                case ECodeOperationType.ReceiptOfGoods:
-                case ECodeOperationType.InvoiceForPaymentAnAct:
+                case ECodeOperationType.Purchase:
+                case ECodeOperationType.Invoice:
                     switch (columnName)
                     {
                         case "Discount":
@@ -230,7 +230,7 @@ namespace LormeVan.UI
 
             if (
                 Configuration_v2.GetBool("ChangePrice", false, -1) &&
-                opData.TypeOperation == (int)ECodeOperationType.ReceiptOfGoods &&
+                opData.TypeOperation == (int)ECodeOperationType.Purchase &&
                 ((Operation)bsOperations.Current).GroupID != 0
             )
             {
@@ -293,7 +293,7 @@ namespace LormeVan.UI
                     subTotalHavePriceOut += (op.PriceOut).GetTotalWithDiscount(0, Math.Round(op.RealQuantity, 3), false);
                 }
                 else
-                if (opData.OperType == ECodeOperationType.TradeReceiptOnRetail)
+                if (opData.OperType == ECodeOperationType.Sale)
                 {
                     quantity += op.Quantity;
                     totalVatIn += (op.VatIn).GetTotalWithMargin(0, op.Quantity);
@@ -503,12 +503,12 @@ namespace LormeVan.UI
                     }
                     break;
 
-                case ECodeOperationType.TradeReceiptOnRetail:
-                case ECodeOperationType.ReceiptFromProduction:
-                case ECodeOperationType.Acceptance:
-                case ECodeOperationType.ProductionReceiptMaterials:
-                case ECodeOperationType.ReceiptOfGoodsString:
-                case ECodeOperationType.TradeReceiptFromCounterparty:
+                case ECodeOperationType.Sale:
+                case ECodeOperationType.Production:
+                case ECodeOperationType.Purchase:
+                case ECodeOperationType.Production:
+                case ECodeOperationType.Purchase:
+                case ECodeOperationType.Purchase:
                 case ECodeOperationType.WaybillOfServices:
                     lblTotalNotVat.Text = string.Format(Lang.СуммаЗначение, totalVatIn, opData.Currency.CodeISO);
                     lblTotalVat.Text = string.Format(Lang.НДСЗначение, totalPriceIn - totalVatIn,
@@ -665,7 +665,7 @@ namespace LormeVan.UI
             // Проверка скидки
             else
             if (dgvCurrent.Columns["Discount"].Index == e.ColumnIndex &&
-                     opData.OperType == ECodeOperationType.TradeReceiptOnRetail)
+                     opData.OperType == ECodeOperationType.Sale)
             {
                 if (bsCurrent.Current == null)
                 {

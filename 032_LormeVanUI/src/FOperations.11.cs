@@ -7,13 +7,9 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Krypton.Toolkit;
-using LormeVan.BusinesLogic.Common;
-using LormeVan.BusinesLogic.Extensions;
 using LormeVan.DeviceManager;
 using Newtonsoft.Json;
-using LormeVan.BusinesLogic.Devices;
 using static LormeVan.BusinesLogic.ApplicationLog;
-using LormeVan.BusinesLogic.FiscalOperations;
 using System.IO;
 
 namespace LormeVan.UI
@@ -206,7 +202,7 @@ namespace LormeVan.UI
                                 // offered for fast creation; longer ones are only logged.
                                 if (item.Barcode.Length <= 13)
                                     barcodesIsNotFound.Add(item.Barcode);
-                                AppLogs.MessageLog(string.Format(Resources.Lang.ТоварСШтрихкодомНеБылНайденИДобавлен, item.Barcode), ELogStatus.Info, false);
+                                AppLogs.MessageLog(string.Format(Resources.Lang.ТоварСШтрихкодомНеБылНайденИДобавлен, item.Barcode), ELogStatus.Information, false);
                                 continue;
                             }
                             CalcTotalRow(null, null);
@@ -219,7 +215,7 @@ namespace LormeVan.UI
                             if (!SearchGood_v2(item.Barcode, null, true))
                             {
                                 barcodesIsNotFound.Add(item.Barcode);
-                                AppLogs.MessageLog(string.Format(Resources.Lang.ТоварСШтрихкодомНеБылНайденИДобавлен, item.Barcode), ELogStatus.Info, false);
+                                AppLogs.MessageLog(string.Format(Resources.Lang.ТоварСШтрихкодомНеБылНайденИДобавлен, item.Barcode), ELogStatus.Information, false);
                                 continue;
                             }
                             ((Operation)bsCurrentOperation.Current).Quantity = item.Quantity;
@@ -234,7 +230,7 @@ namespace LormeVan.UI
                             // logged and never offered for creation.
                             if (!SearchGood_v2(item.Code.ToString(), null, true))
                             {
-                                AppLogs.MessageLog(string.Format(Resources.Lang.ТоварСКодом0НеБылНайденИДобавлен, item.Code), ELogStatus.Info, false);
+                                AppLogs.MessageLog(string.Format(Resources.Lang.ТоварСКодом0НеБылНайденИДобавлен, item.Code), ELogStatus.Information, false);
                                 continue;
                             }
                             ((Operation)bsCurrentOperation.Current).Quantity = item.Quantity;
@@ -248,7 +244,7 @@ namespace LormeVan.UI
                 int lastVisibleRow = dgvOperation.Rows.GetLastRow(DataGridViewElementStates.Visible);
                 dgvOperation.CurrentCell = dgvOperation["DisplayName", lastVisibleRow];
 
-                AddRecord(AppLogs.MessageLog("Выполнено заполнение из файла: " + ofdImportFile.FileName, ELogStatus.Info, true), ELogStatus.Info);
+                AddRecord(AppLogs.MessageLog("Выполнено заполнение из файла: " + ofdImportFile.FileName, ELogStatus.Information, true), ELogStatus.Information);
 
                 if (barcodesIsNotFound != null && barcodesIsNotFound.Count > 0)
                 {
@@ -498,7 +494,7 @@ namespace LormeVan.UI
             {
                 // Transfer documents cannot be saved without a target object; the tick is skipped
                 // with a warning.
-                case ECodeOperationType.Перемещение or ECodeOperationType.ВерсийноеПеремещение when opData.ObjectTransfer ==
+                case ECodeOperationType.Transfer or ECodeOperationType.Transfer when opData.ObjectTransfer ==
                                                  null || opData.ObjectTransfer.ID == 0:
                     AppLogs.MessageLog($"{Resources.Lang.НеВыбранОбъектДляПеремещенияАвтосохранениеНевозможно}", ELogStatus.Warning, false);
                     return;
@@ -513,7 +509,7 @@ namespace LormeVan.UI
                 return;
             }
 
-            AddRecord(string.Format(Resources.Lang.ВыполненоАвтоматическоеСохранениеДокументаДляОбъекта, opData.CurrentDoc, opData.OperTypeName, opData.Object.DisplayName), ELogStatus.Info);
+            AddRecord(string.Format(Resources.Lang.ВыполненоАвтоматическоеСохранениеДокументаДляОбъекта, opData.CurrentDoc, opData.OperTypeName, opData.Object.DisplayName), ELogStatus.Information);
 
             // The asterisk in the caption marks a document that was saved by the timer.
             Text = $@"*{opData.OperTypeName} №{opData.CurrentDoc}";
@@ -622,7 +618,7 @@ namespace LormeVan.UI
                 ts.Complete();
             }
             // goodAttribute.ID is read below only after Add has succeeded.
-            AddRecord(string.Format(Resources.Lang.СозданаНоваяХарактеристикаКТоваруС, goodAttribute.Value, currentOp.Good.DisplayName, currentOp.Good.ID), ELogStatus.Info);
+            AddRecord(string.Format(Resources.Lang.СозданаНоваяХарактеристикаКТоваруС, goodAttribute.Value, currentOp.Good.DisplayName, currentOp.Good.ID), ELogStatus.Information);
 
             // Добавим новый атрибут в список
             TeltaRexData.Attributes.Add(goodAttribute);

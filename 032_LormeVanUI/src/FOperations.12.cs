@@ -1,13 +1,5 @@
 using ClosedXML.Excel;
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.API.FNSsend;
-using LormeVan.BusinesLogic.API.Markirovka;
-using LormeVan.Controls.Abstracts;
-using LormeVan.Controls.Enrichers;
-using LormeVan.Controls.Item;
-using LormeVan.Controls.Reports;
-using LormeVan.Controls.Validators;
-using LormeVan.Devices;
 using LormeVan.Resources;
 using Microsoft.SqlServer.Server;
 using Microsoft.Win32;
@@ -174,7 +166,7 @@ namespace LormeVan.UI
             }
             // Marks inventory is switched on only if the excise status update for this object
             // succeeds. On failure the option stays off.
-            if (Excises.UpdateStatusExcises(opData.Object.ID, (int)ECodeOperationType.Check, EStatusExcise.InInventoryProcessing.ToString("d")) == false)
+            if (Excises.UpdateStatusExcises(opData.Object.ID, (int)ECodeOperationType.Sale, EStatusExcise.InInventoryProcessing.ToString("d")) == false)
             {
                 return;
             }
@@ -465,7 +457,7 @@ namespace LormeVan.UI
         private void tsmiFillGoodsWithMinQuantity_Click(object sender, EventArgs e)
         {
             // Moves and orders use the transfer object, the others use the operation's own object.
-            int objectID = opData.OperType == ECodeOperationType.Move || opData.OperType == ECodeOperationType.Order
+            int objectID = opData.OperType == ECodeOperationType.Transfer || opData.OperType == ECodeOperationType.RequestSupplier
                             ? opData.ObjectTransfer.ID
                             : opData.Object.ID;
 
@@ -650,7 +642,7 @@ namespace LormeVan.UI
         private void OpenDictionaryOrganizations()
         {
             // Only the first selected organisation is used.
-            FDictionary dictionary = new FDictionary("", "", false) { TypeData = (int)ECodeDataType.Organization, TypeChange = (int)ECodeDataType.Organization };
+            FDictionary dictionary = new FDictionary("", "", false) { TypeData = (int)ECodeDataType.Organizations, TypeChange = (int)ECodeDataType.Organizations };
 
             if (dictionary.ShowDialog(this) != DialogResult.OK) return;
             if (dictionary.selectedItems == null || dictionary.selectedItems.Count == 0) return;

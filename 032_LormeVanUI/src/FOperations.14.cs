@@ -5,7 +5,6 @@ using LormeVan.DeviceManager;
 using LormeVan.Resources;
 using ClosedXML.Excel;
 using Krypton.Navigator;
-using TeltaRexCommon;
 using Dadata.Model;
 using AForge.Video.DirectShow;
 using Krypton.Toolkit;

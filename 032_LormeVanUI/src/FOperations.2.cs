@@ -1,10 +1,8 @@
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.Protocols;
 using LormeVan.Resources;
 using ClosedXML.Excel;
 using Krypton.Navigator;
 using Krypton.Toolkit;
-using LormeVan.BusinesLogic.Printing;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -31,7 +29,7 @@ namespace LormeVan.UI
 
             switch (this.opData.OperType)
             {
-                case ECodeOperationType.SpecialCosts:
+                case ECodeOperationType.WriteOff:
                     this.flpOptions.Visible = isSpecial;
                     this.chbChangePrice.Visible = isSpecial;
                     // Checked is set even when isSpecial is false. In that case SpecialCosts keeps
@@ -61,9 +59,9 @@ namespace LormeVan.UI
             switch (this.opData.OperType)
             {
                 case ECodeOperationType.Inventory:
-                case ECodeOperationType.TransferGoods:
-                case ECodeOperationType.Productions:
-                case ECodeOperationType.ReturnVending:
+                case ECodeOperationType.Transfer:
+                case ECodeOperationType.Production:
+                case ECodeOperationType.RefundClient:
                     this.chbPartner.Visible = false;
                     // A row is collapsed by giving it zero height rather than hiding its controls,
                     // so the table does not keep the empty space.
@@ -80,17 +78,17 @@ namespace LormeVan.UI
                     this.tlpAdvData.Visible = false;
                     // The lower grid panel stays open only for Productions and TransferGoods.
                     // Inventory and ReturnVending work with the main grid alone.
-                    this.scMain.Panel2Collapsed = (this.opData.OperType != ECodeOperationType.Productions) && (this.opData.OperType != ECodeOperationType.TransferGoods);
+                    this.scMain.Panel2Collapsed = (this.opData.OperType != ECodeOperationType.Production) && (this.opData.OperType != ECodeOperationType.Transfer);
                     // Productions uses row-header selection in the sub grid so single cells can be
                     // selected and edited. TransferGoods selects whole rows.
-                    this.dgvSubOperation.SelectionMode = this.opData.OperType == ECodeOperationType.Productions ? DataGridViewSelectionMode.RowHeaderSelect : DataGridViewSelectionMode.FullRowSelect;
-                    this.khgGridOperations.HeaderVisiblePrimary = this.opData.OperType == ECodeOperationType.Productions || this.opData.OperType == ECodeOperationType.TransferGoods;
-                    this.khgGridSubOperations.HeaderVisiblePrimary = this.opData.OperType == ECodeOperationType.Productions || this.opData.OperType == ECodeOperationType.TransferGoods;
+                    this.dgvSubOperation.SelectionMode = this.opData.OperType == ECodeOperationType.Production ? DataGridViewSelectionMode.RowHeaderSelect : DataGridViewSelectionMode.FullRowSelect;
+                    this.khgGridOperations.HeaderVisiblePrimary = this.opData.OperType == ECodeOperationType.Production || this.opData.OperType == ECodeOperationType.Transfer;
+                    this.khgGridSubOperations.HeaderVisiblePrimary = this.opData.OperType == ECodeOperationType.Production || this.opData.OperType == ECodeOperationType.Transfer;
                     // Headers are visible only for Productions and TransferGoods, so the second
                     // heading in each pair is the TransferGoods one.
-                    this.khgGridOperations.ValuesPrimary.Heading = this.opData.OperType == ECodeOperationType.Productions ? Lang.Составляющие : Lang.RecipesGood;
-                    this.khgGridSubOperations.ValuesPrimary.Heading = this.opData.OperType == ECodeOperationType.Productions ? Lang.Результат : Lang.Ингредиенты;
-                    this.bshgSubOpTotalMargin.Visible = this.opData.OperType == ECodeOperationType.Productions;
+                    this.khgGridOperations.ValuesPrimary.Heading = this.opData.OperType == ECodeOperationType.Production ? Lang.Составляющие : Lang.RecipesGood;
+                    this.khgGridSubOperations.ValuesPrimary.Heading = this.opData.OperType == ECodeOperationType.Production ? Lang.Результат : Lang.Ингредиенты;
+                    this.bshgSubOpTotalMargin.Visible = this.opData.OperType == ECodeOperationType.Production;
                     this.flpOptions.Visible = this.opData.OperType == ECodeOperationType.Inventory;
                     this.bshgGroupsInventory.Visible = this.opData.OperType == ECodeOperationType.Inventory;
                     // With FullInventory off in the configuration, the full-inventory option is
@@ -125,7 +123,7 @@ namespace LormeVan.UI
                     this.ktbTransferObject.Visible = true;
                     break;
 
-                case ECodeOperationType.SpecialCosts:
+                case ECodeOperationType.WriteOff:
                     this.tlpAdvData.RowStyles[0].Height = 0F;
                     this.ktbUser.Visible = false;
                     this.tlpAdvData.RowStyles[1].SizeType = SizeType.Absolute;
@@ -136,7 +134,7 @@ namespace LormeVan.UI
                     this.bshgSelectAttribute.Visible = CurrentSettings_v2.WorkMethod == 1;
                     break;
 
-                case ECodeOperationType.Return:
+                case ECodeOperationType.RefundClient:
                 case ECodeOperationType.Transfer:
                 case ECodeOperationType.Expense:
                     this.tlpCommon.ColumnStyles[1].Width = 0F;
@@ -153,7 +151,7 @@ namespace LormeVan.UI
                     break;
 
                 case ECodeOperationType.Invoice:
-                case ECodeOperationType.Order:
+                case ECodeOperationType.RequestSupplier:
                     this.tsddbPriceGroup.Enabled = true;
                     this.bshgReceiptEmailSMS.Visible = true;
                     this.lblDocInNote.Text = Lang.ИсходящийТТН;
@@ -164,7 +162,7 @@ namespace LormeVan.UI
                     this.kdtpDocInDate.Visible = true;
                     break;
 
-                case ECodeOperationType.Booking:
+                case ECodeOperationType.OrderClient:
                     this.tsddbPriceGroup.Enabled = true;
                     this.lblDocInNote.Visible = false;
                     this.lblDocInDate.Visible = false;
@@ -207,8 +205,8 @@ namespace LormeVan.UI
             // is left untouched, and no separator or Order item is appended on that call.
             if ((object)dgv
                 == (object)this.dgvSubOperation
-               && this.opData.OperType != ECodeOperationType.Productions
-               && this.opData.OperType != ECodeOperationType.TransferGoods)
+               && this.opData.OperType != ECodeOperationType.Production
+               && this.opData.OperType != ECodeOperationType.Transfer)
             {
                 return;
             }
@@ -289,7 +287,7 @@ namespace LormeVan.UI
                         // is excluded from the menu in every grid.
                         if ((object)dgv
                             == (object)this.dgvSubOperation
-                           && this.opData.OperType == ECodeOperationType.Productions)
+                           && this.opData.OperType == ECodeOperationType.Production)
                         {
                             _dataGridViewColumn.Visible = true;
                         }
@@ -317,7 +315,7 @@ namespace LormeVan.UI
                         _dataGridViewColumn.DefaultCellStyle.NullValue = null;
                         _dataGridViewColumn.Width = 70;
                         // ReturnVending hides the quantity column and keeps it out of the menu.
-                        if ((ECodeOperationType)this.opData.TypeOperation == ECodeOperationType.ReturnVending)
+                        if ((ECodeOperationType)this.opData.TypeOperation == ECodeOperationType.RefundClient)
                         {
                             _dataGridViewColumn.Visible = false;
                             continue;
@@ -336,11 +334,11 @@ namespace LormeVan.UI
                         switch ((ECodeOperationType)this.opData.TypeOperation)
                         {
                             case ECodeOperationType.Inventory:
-                            case ECodeOperationType.TransferGoods:
+                            case ECodeOperationType.Transfer:
                             case ECodeOperationType.MoveReturn:
                             case ECodeOperationType.CommitReturn:
-                            case ECodeOperationType.Productions:
-                            case ECodeOperationType.ReturnVending:
+                            case ECodeOperationType.Production:
+                            case ECodeOperationType.RefundClient:
                                 // In the sub grid, RealQuantity is hidden. The break here only
                                 // leaves the inner switch.
                                 if ((object)dgv
@@ -510,7 +508,7 @@ namespace LormeVan.UI
                         _dataGridViewColumn.DefaultCellStyle.Format = "N" + CurrentSettings_v2.NumberOfDecimal;
                         _dataGridViewColumn.DefaultCellStyle.NullValue = null;
                         // The price before the change is shown only for ReturnVending.
-                        if ((ECodeOperationType)this.opData.TypeOperation == ECodeOperationType.ReturnVending)
+                        if ((ECodeOperationType)this.opData.TypeOperation == ECodeOperationType.RefundClient)
                         {
                             _dataGridViewColumn.HeaderText = Lang.ЦенаДоИзменения;
                             _dataGridViewColumn.Visible = true;
@@ -532,15 +530,15 @@ namespace LormeVan.UI
                         switch ((ECodeOperationType)this.opData.TypeOperation)
                         {
                             case ECodeOperationType.Inventory:
-                            case ECodeOperationType.TransferGoods:
+                            case ECodeOperationType.Transfer:
                             case ECodeOperationType.MoveReturn:
                             case ECodeOperationType.CommitReturn:
-                            case ECodeOperationType.Productions:
-                            case ECodeOperationType.ReturnVending:
+                            case ECodeOperationType.Production:
+                            case ECodeOperationType.RefundClient:
                                 _dataGridViewColumn.Visible = false;
                                 continue;
 
-                            case ECodeOperationType.SpecialCosts:
+                            case ECodeOperationType.WriteOff:
                                 _dataGridViewColumn.HeaderText = Lang.НаценкаССимволом;
                                 _dataGridViewColumn.ReadOnly = GetStatusColumnReadOnly(_dataGridViewColumn.Name, !Configuration_v2.GetBool("ChangePrice", false));
                                 break;
@@ -569,7 +567,7 @@ namespace LormeVan.UI
                             // GetStatusColumnReadOnly.
                             switch (this.opData.OperType)
                             {
-                                case ECodeOperationType.SpecialCosts:
+                                case ECodeOperationType.WriteOff:
                                     _dataGridViewColumn.Visible = false;
                                     _dataGridViewColumn.ReadOnly = false;
                                     break;
@@ -693,7 +691,7 @@ namespace LormeVan.UI
                         // The shipped flag needs shipping enabled in CurrentSettings_v2 and an
                         // Invoice or Reserve document. Its editability comes from the separate
                         // ShippedWork key in Configuration_v2.
-                        if ((CurrentSettings_v2.ShippedWork == 0) || (this.opData.OperType != ECodeOperationType.Invoice && this.opData.OperType != ECodeOperationType.Reserve))
+                        if ((CurrentSettings_v2.ShippedWork == 0) || (this.opData.OperType != ECodeOperationType.Invoice && this.opData.OperType != ECodeOperationType.ReserveSale))
                         {
                             _dataGridViewColumn.Visible = false;
                             continue;
@@ -781,7 +779,7 @@ namespace LormeVan.UI
         /// </summary>
         private void PreparingDataCutting()
         {
-            if (this.opData.OperType != ECodeOperationType.Productions)
+            if (this.opData.OperType != ECodeOperationType.Production)
             {
                 return;
             }

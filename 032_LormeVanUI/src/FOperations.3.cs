@@ -3,7 +3,6 @@ using FastColoredTextBoxNS;
 using Krypton.Navigator;
 using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
-using LormeVan.DevicesPD;
 using Microsoft.CSharp.RuntimeBinder;
 using System;
 using System.ComponentModel;
@@ -77,7 +76,7 @@ namespace LormeVan.UI
 			}
 			else
 			{
-				ApplicationLog.AddRecord(Resources.Lang.ОткрытоОкноСозданияОперации + Text, ELogStatus.OPERATION, "TeltaRex Commerce");
+				ApplicationLog.AddRecord(Resources.Lang.ОткрытоОкноСозданияОперации + Text, ELogStatus.Information, "TeltaRex Commerce");
 				bshgSaveApply.ToolTipBody = Resources.Lang.НетДанныхВОперацииИлиКоличестваНулевыеНеВозможноПровестиДокумент;
 				bshgSave.ToolTipBody = Resources.Lang.НетНиОдногоТовараВОперациСохранениеНеВозможно;
 				// LoadDefaultPartner runs first, so LoadDataLockedObject keeps the chosen partner
@@ -96,7 +95,7 @@ namespace LormeVan.UI
 
 		private void LoadDefaultPartner()
 		{
-			if (opData.OperType != ECodeOperationType.OPER_SELL)
+			if (opData.OperType != ECodeOperationType.Sale)
 			{
 				return;
 			}
@@ -210,12 +209,12 @@ namespace LormeVan.UI
 				bsTransfer.Clear();
 				switch (opData.OperType)
 				{
-				case ECodeOperationType.OPER_OUTCOMING_MOV:
+				case ECodeOperationType.Transfer:
 					bsTransfer.DataSource = new Documents().GetDocTransfer(opData.Object.DocPrefix, opData.CurrentDoc, 8);
 					opData.ObjectTransfer = TeltaRexData.Objects.FirstOrDefault((Object_v3 o) => o.ID == (int)((DataRowView)bsTransfer.Current)["ObjectID"]);
 					opData.TypeOperation = 7;
 					break;
-				case ECodeOperationType.OPER_INCOMING_MOV:
+				case ECodeOperationType.TransferIn:
 					bsTransfer.DataSource = new Documents().GetDocTransfer(opData.DocPrefix, opData.CurrentDoc, 7);
 					opData.ObjectTransfer = TeltaRexData.Objects.FirstOrDefault((Object_v3 o) => o.ID == opData.Object.ID);
 					opData.Object = TeltaRexData.Objects.FirstOrDefault((Object_v3 o) => o.ID == (int)((DataRowView)bsTransfer.Current)["ObjectID"]);
@@ -231,8 +230,8 @@ namespace LormeVan.UI
 			}
 			switch (opData.OperType)
 			{
-			case ECodeOperationType.OPER_INCOMING_MOV:
-			case ECodeOperationType.OPER_OUTCOMING_MOV:
+			case ECodeOperationType.TransferIn:
+			case ECodeOperationType.Transfer:
 				opData.ObjectTransfer = ((opData.ObjectTransfer == null) ? new Object_v3() : TeltaRexData.Objects.FirstOrDefault((Object_v3 o) => o.ID == opData.ObjectTransfer.ID));
 				ktbObject.Text = opData.Object.DisplayName;
 				ktbTransferObject.Text = opData.ObjectTransfer.DisplayName;
@@ -253,12 +252,12 @@ namespace LormeVan.UI
 			}
 			// LoadDataLockedObject also loads goods with stock. The next call reloads them with no
 			// store, so the call order decides which set the grid uses.
-			if (opData.OperType == ECodeOperationType.OPER_PRICECHANGE && opData.Object.ID == 0)
+			if (opData.OperType == ECodeOperationType.PriceChange && opData.Object.ID == 0)
 			{
 				LoadDataLockedObject();
 				TeltaRexData.LoadGoods(opData.PriceGroupID, null);
 			}
-			else if (opData.OperType == ECodeOperationType.OPER_STORAGE_MOV)
+			else if (opData.OperType == ECodeOperationType.Transfer)
 			{
 				// Uses opData.CurrentDocDate as it stands on entry. The document's own date is
 				// only read from its rows further down.
@@ -418,7 +417,7 @@ namespace LormeVan.UI
 				opData.CurrentDoc,
 				Text,
 				opData.Object?.DisplayName
-			}), ELogStatus.OPERATION, "TeltaRex Commerce");
+			}), ELogStatus.Information, "TeltaRex Commerce");
 			bsCurrentOperation.EndEdit();
 			dgvOperation.Refresh();
 		}
@@ -488,16 +487,16 @@ namespace LormeVan.UI
 			// BaseOperType is 1. The listed types keep whatever discount SelectGood_v2 set.
 			switch ((ECodeOperationType)opData.TypeOperation)
 			{
-			case ECodeOperationType.OPER_INCOMING:
+			case ECodeOperationType.Purchase:
 				operation.Discount = Convert.ToDecimal(row["Discount"]);
 				operation.PriceFirstSupplier = Convert.ToDecimal(row["PriceFirstSupplier"]);
 				operation.Note = row["Note"].ToString();
 				break;
-			case ECodeOperationType.OPER_STORAGE_MOV:
-			case ECodeOperationType.OPER_RETURN:
-			case ECodeOperationType.OPER_OUTCOMING_MOV:
-			case ECodeOperationType.OPER_CUTTING:
-			case ECodeOperationType.OPER_PRICECHANGE:
+			case ECodeOperationType.Transfer:
+			case ECodeOperationType.RefundClient:
+			case ECodeOperationType.Transfer:
+			case ECodeOperationType.Cutting:
+			case ECodeOperationType.PriceChange:
 				break;
 			default:
 				if (opData.BaseOperType != 1)

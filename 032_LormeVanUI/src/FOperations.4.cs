@@ -7,7 +7,6 @@ using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
 using LormeVan.Resources;
 using LormeVan.UI.Controllers;
-using LormeVan.UI.Helper;
 using Newtonsoft.Json;
 using Ookii.Dialogs.WinForms;
 using System;
@@ -65,7 +64,7 @@ namespace LormeVan.UI
 			{
 				switch ((ECodeTypePay)types.ID)
 				{
-					case ECodeTypePay.PaySBP:
+					case ECodeTypePay.SBP:
 						// SBP is offered only when at least one device is both active and
 						// SBP-capable. The other types depend on config flags that default to
 						// true.
@@ -74,25 +73,25 @@ namespace LormeVan.UI
 							continue;
 						}
 						break;
-					case ECodeTypePay.PayCard:
+					case ECodeTypePay.Card:
 						if (!Configuration_v2.GetBool("PayCard", true, -1))
 						{
 							continue;
 						}
 						break;
-					case ECodeTypePay.PayBank:
+					case ECodeTypePay.Account:
 						if (!Configuration_v2.GetBool("PayBank", true, -1))
 						{
 							continue;
 						}
 						break;
-					case ECodeTypePay.PayAvans:
+					case ECodeTypePay.Prepay:
 						if (!Configuration_v2.GetBool("PayAvans", true, -1))
 						{
 							continue;
 						}
 						break;
-					case ECodeTypePay.PayCredit:
+					case ECodeTypePay.Credit:
 						if (!Configuration_v2.GetBool("PayCredit", true, -1))
 						{
 							continue;
@@ -106,9 +105,9 @@ namespace LormeVan.UI
 						break;
 					// These types are never offered. Types not listed in the switch are always
 					// added.
-					case ECodeTypePay.None:
-					case ECodeTypePay.PayCertificat:
-					case ECodeTypePay.PayBonus:
+					case ECodeTypePay.NotDefined:
+					case ECodeTypePay.Certificate:
+					case ECodeTypePay.Bonus:
 						continue;
 				}
 				// The cast requires payment type IDs to fit in a byte.
@@ -697,7 +696,7 @@ namespace LormeVan.UI
 			{
 				isSelect = true,
 				Text = Lang.ГруппыНДС,
-				TypeData = ECodeDataType.VAT
+				TypeData = ECodeDataType.VatsGroups
 			})
 			{
 				if (fDictionarySpecial.ShowDialog(this) != DialogResult.OK)

@@ -1,10 +1,8 @@
 using FastColoredTextBoxNS;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
-using LormeVan.PaymentSystem;
 using LormeVan.Resources;
 using LormeVan.UI.DialogForms;
-using LormeVan.UI.DialogForms.ManagerKKT;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -50,11 +48,11 @@ namespace LormeVan.UI
                             item.Good.TypeID == (int)EGoodType.Пополнение ||
                             item.Good.TypeID == (int)EGoodType.Активация)
                         {
-                            if (opData.OperType == ECodeOperationType.Приход ||
-                                opData.OperType == ECodeOperationType.ПриходКомпл ||
-                                opData.OperType == ECodeOperationType.Переучёт ||
-                                opData.OperType == ECodeOperationType.Производство ||
-                                opData.OperType == ECodeOperationType.Перемещение ||
+                            if (opData.OperType == ECodeOperationType.Purchase ||
+                                opData.OperType == ECodeOperationType.Purchase ||
+                                opData.OperType == ECodeOperationType.Inventory ||
+                                opData.OperType == ECodeOperationType.Production ||
+                                opData.OperType == ECodeOperationType.Transfer ||
                                 opData.OperType == ECodeOperationType.КорректировкаДвиженийТоваров)
                             {
                                 AppLogs.MessageLog(string.Format(Lang.НайденныйТоварТипНеМожетУчаствоватьВПриходеПереучётеПроизводствеИлиПеремещении,
@@ -86,11 +84,11 @@ namespace LormeVan.UI
                             item.TypeID == (int)EGoodType.Пополнение ||
                             item.TypeID == (int)EGoodType.Активация)
                         {
-                            if (opData.OperType == ECodeOperationType.Приход ||
-                                opData.OperType == ECodeOperationType.ПриходКомпл ||
-                                opData.OperType == ECodeOperationType.Переучёт ||
-                                opData.OperType == ECodeOperationType.Производство ||
-                                opData.OperType == ECodeOperationType.Перемещение ||
+                            if (opData.OperType == ECodeOperationType.Purchase ||
+                                opData.OperType == ECodeOperationType.Purchase ||
+                                opData.OperType == ECodeOperationType.Inventory ||
+                                opData.OperType == ECodeOperationType.Production ||
+                                opData.OperType == ECodeOperationType.Transfer ||
                                 opData.OperType == ECodeOperationType.КорректировкаДвиженийТоваров)
                             {
                                 AppLogs.MessageLog(string.Format(Lang.НайденныйТоварТипНеМожетУчаствоватьВПриходеПереучётеПроизводствеИлиПеремещении,
@@ -338,7 +336,7 @@ namespace LormeVan.UI
         /// </summary>
         private bool SelectAttributeFIFO(int goodId)
         {
-            if (opData.OperType == ECodeOperationType.Приход)
+            if (opData.OperType == ECodeOperationType.Purchase)
                 return false;
 
             if (CurrentSettings_v2.WorkMethod != 1)
@@ -437,7 +435,7 @@ namespace LormeVan.UI
             if (CurrentSettings_v2.WorkMethod == 1 &&
                 bshgSelectAttribute.Checked == Krypton.Toolkit.ButtonCheckState.Checked)
             {
-                if (opData.OperType == ECodeOperationType.Приход || opData.OperType == ECodeOperationType.Переучёт)
+                if (opData.OperType == ECodeOperationType.Purchase || opData.OperType == ECodeOperationType.Inventory)
                 {
                     GoodAttribute_v3 ranAttr = new GoodAttribute_v3()
                     {
@@ -507,7 +505,7 @@ namespace LormeVan.UI
 
             switch (opData.TypeOperation)
             {
-                case (int)ECodeOperationType.Приход:
+                case (int)ECodeOperationType.Purchase:
                     // A receipt passes zero instead of Discount because that field holds the
                     // markup here and must not reduce the totals.
                     op.GoodAnotherTotal = GlobalCommon.GetTotalWithMargin(op.PriceOut, decimal.Zero, op.Quantity);
@@ -516,7 +514,7 @@ namespace LormeVan.UI
                     op.TotalVAT = methodsOperations.CalcVatSum(op.PriceIn, op.VatIn, op.Quantity);
                     break;
 
-                case (int)ECodeOperationType.Перемещение:
+                case (int)ECodeOperationType.Transfer:
                 case (int)ECodeOperationType.КорректировкаДвиженийТоваров:
                     op.GoodAnotherTotal = GlobalCommon.GetTotalWithDiscount(op.PriceOut, op.Discount, op.Quantity);
                     op.GoodVatTotal = GlobalCommon.GetTotalWithDiscount(op.VatIn, op.Discount, op.Quantity);
@@ -524,7 +522,7 @@ namespace LormeVan.UI
                     op.TotalVAT = methodsOperations.CalcVatSum(op.PriceIn, op.VatIn, op.Quantity);
                     break;
 
-                case (int)ECodeOperationType.Переучёт:
+                case (int)ECodeOperationType.Inventory:
                     // RealQuantity is rounded to 3 places before it is compared and before
                     // differences are taken. For example, a count of 10 against 12.0004 on record
                     // gives a difference of -2, so the totals come out negative for a shortage.
@@ -565,9 +563,9 @@ namespace LormeVan.UI
                     }
                     break;
 
-                case (int)ECodeOperationType.Приход_Ранний:
-                case (int)ECodeOperationType.Приход_Ранний2:
-                case (int)ECodeOperationType.ВозвратПоставщику:
+                case (int)ECodeOperationType.Purchase:
+                case (int)ECodeOperationType.Purchase:
+                case (int)ECodeOperationType.RefundSupplier:
                     op.GoodAnotherTotal = GlobalCommon.GetTotalWithDiscount(op.PriceOut, op.Discount, op.Quantity);
                     op.GoodVatTotal = GlobalCommon.GetTotalWithDiscount(op.VatIn, op.Discount, op.Quantity);
                     op.GoodTotal = GlobalCommon.GetTotalWithDiscount(op.PriceIn, op.Discount, op.Quantity);
@@ -592,7 +590,7 @@ namespace LormeVan.UI
                 return;
 
             // This price and markup linkage applies only to receipts.
-            if (opData.OperType == ECodeOperationType.Приход)
+            if (opData.OperType == ECodeOperationType.Purchase)
             {
                 if (current_opers.Discount > 0)
                 {

@@ -3,18 +3,7 @@ using DataGridViewAutoFilter;
 using FastColoredTextBoxNS;
 using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
-using LormeVan.Common.BusinessLogic;
-using LormeVan.Common.BusinessLogic.Base;
-using LormeVan.Common.BusinessLogic.Data;
-using LormeVan.Common.BusinessLogic.Operations;
-using LormeVan.Common.Services;
-using LormeVan.DB;
-using LormeVan.Devices;
 using LormeVan.Resources;
-using LormeVan.UI.Documents;
-using LormeVan.UI.FinancialActivity.Modals;
-using LormeVan.Utils;
-using LormeVan.Utils.Extensions;
 using Newtonsoft.Json;
 using Ookii.Dialogs.WinForms;
 using System;
@@ -157,7 +146,7 @@ namespace LormeVan.UI
                 case ECodeOperationType.WriteOff:
                 case ECodeOperationType.Production:
                 case ECodeOperationType.Cutting:
-                case ECodeOperationType.Assembly:
+                case ECodeOperationType.Production:
                     // These types derive only the in prices from the totals, and only for rows
                     // without a discount.
                     if (dgvOperation["GoodVatTotal", rowInd].ColumnIndex == colInd &&
@@ -283,7 +272,7 @@ namespace LormeVan.UI
                         helper.AddRowInventory(op, op.RealQuantity, opData.Note, true);
                         helper.AddRowInventory(op, op.Quantity, opData.Note, false);
                         break;
-                    case ECodeOperationType.MoveInside:
+                    case ECodeOperationType.Transfer:
                         // An internal move writes one row for the source object and one, flagged
                         // false, for the transfer object.
                         helper.AddRowTransfer(op, opData.Object.ID, opData.Note);
@@ -293,7 +282,7 @@ namespace LormeVan.UI
                         // The total is passed by reference and accumulates across all sale rows.
                         helper.AddRowSale(op, ref total, opData.Note);
                         break;
-                    case ECodeOperationType.ReturnFromClient:
+                    case ECodeOperationType.RefundClient:
                         helper.AddRowRefundClient(op, ref total, opData.Note);
                         break;
                     case ECodeOperationType.Cutting:
@@ -483,7 +472,7 @@ namespace LormeVan.UI
             // object must be set before this point.
             OperationHelper helper = new OperationHelper(dtOperations)
                 .WithParentDoc(opData.BaseOperType, opData.Object.DocPrefix, opData.BaseDocNumber)
-                .Init(opData.OperType, opData, opData.CurrentDoc, EDocStatusType.Posted);
+                .Init(opData.OperType, opData, opData.CurrentDoc, EDocStatusType.Pay);
             //Цикл сохранения данных
             foreach (Operation op in bsOpWithRules)
             {
@@ -606,7 +595,7 @@ namespace LormeVan.UI
                         printData.Operations.Add(op);
                         break;
                     }
-                    case ECodeOperationType.PurchaseReturn:
+                    case ECodeOperationType.RefundSupplier:
                     {
                         if (op.PriceIn != op.PriceInNotEdit)
                         {
@@ -721,7 +710,7 @@ namespace LormeVan.UI
                                          .Quantity += op.Quantity;
                             }
                         } break;
-                    case ECodeOperationType.MoveInside:
+                    case ECodeOperationType.Transfer:
                             //Приход
                         helper.AddRowTransfer(op, opData.Object.ID, opData.Note);
 
@@ -821,7 +810,7 @@ namespace LormeVan.UI
                             printData.Operations.Add(op);
                             break;
 
-                    case ECodeOperationType.ReturnFromClient:
+                    case ECodeOperationType.RefundClient:
                             helper.AddRowRefundClient(op, ref total, opData.Note);
                             printData.Operations.Add(op);
                             break;

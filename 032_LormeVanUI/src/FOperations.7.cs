@@ -1,5 +1,4 @@
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.Phases.Base;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.Scripts;
 using LormeVan.Resources;
@@ -30,13 +29,13 @@ namespace LormeVan.UI
             switch (opData.OperType)
             {
                 //Расходная операция (Продажа и тест.) доп операция [Переоценка на основе дополнительных свойств]
-                case ECodeOperationType.RetailOperation:
+                case ECodeOperationType.Sale:
                     // For retail a hidden checkbox does not block the price change. Only a
                     // visible, unchecked box does.
                     if (!chbChangePrice.Checked && chbChangePrice.Visible) return;
                     break;
                 //Внутреннее перемещение товаров[4] доп операция [Ценообразование на основе дополнительных свойств]
-                case ECodeOperationType.MoveGoodsInternal:
+                case ECodeOperationType.Transfer:
                     if (!chbChangePrice.Checked) return;
                     break;
                 default:
@@ -45,7 +44,7 @@ namespace LormeVan.UI
 
             if (!CurrentSettings_v2.PriceChangeOperation) return;
 
-            var opH = new OperationHelper(dtOperations).Init(ECodeOperationType.PriceChangeOperation, opData, 0)
+            var opH = new OperationHelper(dtOperations).Init(ECodeOperationType.PriceChange, opData, 0)
                 .WithParentDoc(opData.BaseOperType, opData.Object.DocPrefix, docNumer);
 
             foreach (Operation op in bsOpWithRules)
@@ -368,7 +367,7 @@ namespace LormeVan.UI
                 }
             }
 
-            ApplicationLog.AddRecord(string.Format(Lang.ОплаченДокументНаСумму, docNumber, Text, sum), ELogStatus.INFORM, "TeltaRex Commerce");
+            ApplicationLog.AddRecord(string.Format(Lang.ОплаченДокументНаСумму, docNumber, Text, sum), ELogStatus.Information, "TeltaRex Commerce");
             return true;
         }
 
@@ -387,14 +386,14 @@ namespace LormeVan.UI
 
                 switch (opData.OperType)
                 {
-                    case ECodeOperationType.RetailOperation:
+                    case ECodeOperationType.Sale:
                     case ECodeOperationType.Payment:
-                    case ECodeOperationType.ReturnFromReatil:
+                    case ECodeOperationType.RefundClient:
                     case ECodeOperationType.TestPurchasesOperation:
                         if (!SavePayments(maxDocNumber, isRequestDevice))
                             return false;
                         break;
-                    case ECodeOperationType.Incoming:
+                    case ECodeOperationType.Purchase:
 
                         if (!SavePayments(maxDocNumber, isRequestDevice))
                             return false;
@@ -433,7 +432,7 @@ namespace LormeVan.UI
                 // The :d format writes the enum's underlying integer, not its name.
                 Excises.UpdateStatusExcises(opData.Object.ID, (int)EExciseOperationType.ВПути, $"{EStatusExcise.Учтён:d}");
 
-                ApplicationLog.AddRecord(string.Format(Lang.СохраненИПроведёнДокументДляОбъекта, maxDocNumber, Text, opData.Object?.DisplayName), ELogStatus.INFORM, "TeltaRex Commerce");
+                ApplicationLog.AddRecord(string.Format(Lang.СохраненИПроведёнДокументДляОбъекта, maxDocNumber, Text, opData.Object?.DisplayName), ELogStatus.Information, "TeltaRex Commerce");
 
                 ts.Complete();
             }
@@ -455,7 +454,7 @@ namespace LormeVan.UI
             // OperationDataCollection returns 0 when no document number could be obtained.
             if (maxDocNumber == 0)
             {
-                AppLogs.MessageLog(Lang.НеУдалосьПолучитьНомерДокументаДляСохраненияОперации, ELogStatus.ERROR, true);
+                AppLogs.MessageLog(Lang.НеУдалосьПолучитьНомерДокументаДляСохраненияОперации, ELogStatus.Error, true);
                 return false;
             }
 
@@ -463,8 +462,8 @@ namespace LormeVan.UI
             Devices_v2.ReceiptDataCollection(data, opData, maxDocNumber, opData.TotalSum);
 
             bool fiscalPrint = false;
-            if ((opData.TypeOperation == Convert.ToInt32(ECodeOperationType.RetailOperation) ||
-                opData.TypeOperation == Convert.ToInt32(ECodeOperationType.ReturnFromReatil)) & isFiscalPrint)
+            if ((opData.TypeOperation == Convert.ToInt32(ECodeOperationType.Sale) ||
+                opData.TypeOperation == Convert.ToInt32(ECodeOperationType.RefundClient)) & isFiscalPrint)
             {
                 fiscalPrint = true;
                 // A failed fiscal print returns before anything is written, and the entered
@@ -483,8 +482,8 @@ namespace LormeVan.UI
                     }
                     printData.Clear();
 
-                    ApplicationLog.AddRecord(Lang.ВозниклаПроблемаПриПечатиЧека + data.Response, ELogStatus.ERROR, "TeltaRex Commerce");
-                    AppLogs.MessageLog(data.Response + "\n" + Lang.ЧекНеБылРаспечатанОперацияНеЗаписана, ELogStatus.ERROR, true);
+                    ApplicationLog.AddRecord(Lang.ВозниклаПроблемаПриПечатиЧека + data.Response, ELogStatus.Error, "TeltaRex Commerce");
+                    AppLogs.MessageLog(data.Response + "\n" + Lang.ЧекНеБылРаспечатанОперацияНеЗаписана, ELogStatus.Error, true);
 
                     return false;
                 }
@@ -501,7 +500,7 @@ namespace LormeVan.UI
             {
                 dtOperations.Rows.Clear();
                 opData.PrintItems.Clear();
-                AppLogs.MessageLog(Lang.ВозниклаПроблемаССохранениемОперацииВБазуДанных, ELogStatus.ERROR, true);
+                AppLogs.MessageLog(Lang.ВозниклаПроблемаССохранениемОперацииВБазуДанных, ELogStatus.Error, true);
                 return false;
             }
             // The number and prefix are set before PrintDocs so the preview title carries the
@@ -607,7 +606,7 @@ namespace LormeVan.UI
             {
                 // Print errors are only logged, because the document is already saved by the time
                 // printing runs.
-                AppLogs.MessageLog(ex, "Method [FOperations.PrintDocs]", ELogStatus.INFORM, false, true);
+                AppLogs.MessageLog(ex, "Method [FOperations.PrintDocs]", ELogStatus.Information, false, true);
             }
         }
         #endregion
@@ -636,7 +635,7 @@ namespace LormeVan.UI
             {
                 WaitPlease.Close();
                 IsAutoSave = true;
-                AppLogs.MessageLog(Lang.ВозниклаПроблемаССохранениемОперацииВБазуДанных, ELogStatus.ERROR, true);
+                AppLogs.MessageLog(Lang.ВозниклаПроблемаССохранениемОперацииВБазуДанных, ELogStatus.Error, true);
                 isSaveClick = true;
                 return;
             }
@@ -668,12 +667,12 @@ namespace LormeVan.UI
 
             switch (opData.OperType)
             {
-                case ECodeOperationType.TransferObject:
-                case ECodeOperationType.TransferBranchOfficeWarehouse:
+                case ECodeOperationType.Transfer:
+                case ECodeOperationType.Transfer:
                     // Transfers need a target object before a document number is assigned.
                     if (opData.ObjectTransfer == null || opData.ObjectTransfer.ID == 0)
                     {
-                        AppLogs.MessageLog(Lang.НеВыбранОбъектДляПеремещения, ELogStatus.ERROR, true);
+                        AppLogs.MessageLog(Lang.НеВыбранОбъектДляПеремещения, ELogStatus.Error, true);
                         ktbTransferObject.Focus();
                         return false;
                     }
@@ -684,7 +683,7 @@ namespace LormeVan.UI
             opData.CurrentDoc = opData.CurrentDoc == 0 ? Operations.MaxDocNumber(opData.Object.ID, opData.TypeOperation) : opData.CurrentDoc;
             if (opData.CurrentDoc == 0)
             {
-                AppLogs.MessageLog(Lang.НеУдалосьПолучитьНомерДокументаДляСохраненияОперации, ELogStatus.ERROR, true);
+                AppLogs.MessageLog(Lang.НеУдалосьПолучитьНомерДокументаДляСохраненияОперации, ELogStatus.Error, true);
                 return false;
             }
             return SaveOperation();

@@ -23,7 +23,7 @@ namespace LormeVan.UI
             // Only a message; saving still continues in demo mode.
             if (CurrentSettings_v2.DemoLicense >= 2)
             {
-                AppLogs.MessageLog(Resources.Lang.ВыВидитеДанноеСообщениеТакКакИспользуетеДемоПериодБольшеУстановленногоВремениОбратитесьКСпециалистуДляРешенияДанногоВопроса, ELogStatus.Info, true);
+                AppLogs.MessageLog(Resources.Lang.ВыВидитеДанноеСообщениеТакКакИспользуетеДемоПериодБольшеУстановленногоВремениОбратитесьКСпециалистуДляРешенияДанногоВопроса, ELogStatus.Information, true);
             }
 
             if (!DatabaseManager.TestConnection(false, false))
@@ -60,13 +60,13 @@ namespace LormeVan.UI
             switch ((ECodeOperationType)opData.TypeOperation)
             {
                 case ECodeOperationType.IncomeErrorAccount:
-                case ECodeOperationType.Verifying:
+                case ECodeOperationType.Inventory:
                 case ECodeOperationType.Transfer:
-                case ECodeOperationType.Defective:
-                case ECodeOperationType.Defect:
-                case ECodeOperationType.ProductionIn:
-                case ECodeOperationType.InvoicePaymentToFactoring:
-                case ECodeOperationType.PurchasesReturn:
+                case ECodeOperationType.Waste:
+                case ECodeOperationType.Waste:
+                case ECodeOperationType.Production:
+                case ECodeOperationType.Invoice:
+                case ECodeOperationType.RefundSupplier:
                 case ECodeOperationType.OrderExpense:
                     {
                         WaitPlease.ShowAsync(Resources.Lang.СохранениеОперации);
@@ -172,7 +172,7 @@ namespace LormeVan.UI
 
 
             //Если операция сегодняшей датой (пересчет КС от текущей даты)
-            if (opData.TypeOperation == (int)ECodeOperationType.InventoryRevizion)
+            if (opData.TypeOperation == (int)ECodeOperationType.Inventory)
             {
                 // Only for an inventory dated today are quantities reloaded from the database.
                 // RealQuantity then shows current stock. Other dates keep the quantities already
@@ -193,8 +193,8 @@ namespace LormeVan.UI
             switch (opData.OperType)
             {
                 case ECodeOperationType.IncomeErrorAccount:
-                case ECodeOperationType.Verifying:
-                case ECodeOperationType.InventoryRevizion:
+                case ECodeOperationType.Inventory:
+                case ECodeOperationType.Inventory:
                 case ECodeOperationType.OrderExpense:
                     {
                         if (opData.Object == null || opData.Object.ID == 0)
@@ -206,7 +206,7 @@ namespace LormeVan.UI
                         break;
                     }
                 case ECodeOperationType.Transfer:
-                case ECodeOperationType.ProductionOut:
+                case ECodeOperationType.Production:
                     {
                         if (opData.ObjectTransfer == null || opData.ObjectTransfer.ID == 0)
                         {
@@ -260,8 +260,8 @@ namespace LormeVan.UI
                     switch (opData.OperType)
                     {
                         case ECodeOperationType.IncomeErrorAccount:
-                        case ECodeOperationType.Verifying:
-                        case ECodeOperationType.InventoryRevizion:
+                        case ECodeOperationType.Inventory:
+                        case ECodeOperationType.Inventory:
                         case ECodeOperationType.OrderExpense:
                             {
                                 break;
@@ -284,7 +284,7 @@ namespace LormeVan.UI
 
 
                 //Если атрибут не выбран
-                if (op.TypeID == (int)EGoodType.Good)
+                if (op.TypeID == (int)EGoodType.GoodBase)
                 {
                     if (op.AttributeID == 0 || op.AttributeID == -1)
                     {
@@ -356,7 +356,7 @@ namespace LormeVan.UI
                 switch (opData.TypeOperation)
                 {
                     case (int)ECodeOperationType.IncomeErrorAccount:
-                    case (int)ECodeOperationType.InventoryRevizion:
+                    case (int)ECodeOperationType.Inventory:
                         {
 
                             break;
@@ -626,7 +626,7 @@ namespace LormeVan.UI
 
 
             //Если операция - Инвентаризация и включена настройка для приведения состояния акцизов к состоянию 4-Инвентаризация
-            if (opData.OperType == ECodeOperationType.InventoryRevizion && chbMarksInventory.Checked)
+            if (opData.OperType == ECodeOperationType.Inventory && chbMarksInventory.Checked)
             {
                 Excises.UpdateExciseStatus(item.Mark.Value, EStatusExcise.InventoryRevision, opData.Object.ID);
                 ApplicationLog.AddRecord(string.Format(Resources.Lang.ИзмененоСостоянияНаДляМарки, (int)EStatusExcise.InventoryRevision, item.Mark.Value));

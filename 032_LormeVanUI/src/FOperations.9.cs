@@ -45,7 +45,7 @@ namespace LormeVan.UI
 
             switch (opData.OperType)
             {
-                case ECodeOperationType.Manufacture:
+                case ECodeOperationType.Production:
                     {
                         // Only the product grid must hold a recipe. Components added to the sub
                         // grid may be of any type.
@@ -124,7 +124,7 @@ namespace LormeVan.UI
             {
                 MinQuantity.GetMinQuantities(out var lstMinQuantity, op.Good.ID);
                 // For Move and Inventory, the minimum is read for ObjectTransfer, not Object.
-                int tempObjectId = opData.OperType == ECodeOperationType.Move || opData.OperType == ECodeOperationType.Inventory ? opData.ObjectTransfer.ID : opData.Object.ID;
+                int tempObjectId = opData.OperType == ECodeOperationType.Transfer || opData.OperType == ECodeOperationType.Inventory ? opData.ObjectTransfer.ID : opData.Object.ID;
                 MinQuantity itemMinQuantity = lstMinQuantity.FirstOrDefault(q => q.Object.ID == tempObjectId);
                 op.Good.MinQuantity = itemMinQuantity == null ? 0 : itemMinQuantity.Quantity;
             }
@@ -202,7 +202,7 @@ namespace LormeVan.UI
 
             // Shipped and reserve handling applies only to Realization when shipping is not in
             // normal mode.
-            if (isShippedChange && CurrentSettings_v2.ShippedWork != (int)EShippedWork.Normal && opData.OperType == ECodeOperationType.Realization)
+            if (isShippedChange && CurrentSettings_v2.ShippedWork != (int)EShippedWork.Normal && opData.OperType == ECodeOperationType.Sale)
             {
                 bool isShipped = Configuration_v2.GetBool("ShippedWork", true);
                 if (!isShipped)
@@ -233,9 +233,9 @@ namespace LormeVan.UI
             {
                 switch (opData.OperType)
                 {
-                    case ECodeOperationType.Realization:
-                    case ECodeOperationType.Return:
-                    case ECodeOperationType.Order:
+                    case ECodeOperationType.Sale:
+                    case ECodeOperationType.RefundClient:
+                    case ECodeOperationType.RequestSupplier:
                         {
                             var goodModifiers = TeltaRexData.Modifiers.Where(m => m.GoodID == item.Good.ID);
                             // Modifiers are added only for sales, returns and orders.
@@ -275,8 +275,8 @@ namespace LormeVan.UI
 
             switch (opData.OperType)
             {
-                case ECodeOperationType.Receipt:
-                case ECodeOperationType.Realization:
+                case ECodeOperationType.Sale:
+                case ECodeOperationType.Sale:
                     {
                         op.PriceFirstSupplier = Operations.GetPriceFirstSupplier(opData, op);
                         break;
@@ -341,7 +341,7 @@ namespace LormeVan.UI
 
             // Components are loaded on the good for every type, but the grid is filled only for
             // manufacture.
-            if (opData.TypeOperation != (int)ECodeOperationType.Manufacture) return;
+            if (opData.TypeOperation != (int)ECodeOperationType.Production) return;
 
             dgvSubOperation.Enabled = true;
             // After the clear, a match is found only when the recipe lists a component twice. The
@@ -387,7 +387,7 @@ namespace LormeVan.UI
         {
             switch ((ECodeOperationType)opData.TypeOperation)
             {
-                case ECodeOperationType.Receipt:
+                case ECodeOperationType.Sale:
                 case ECodeOperationType.ReceiptOrder:
                     {
                         // Receipt margins ignore the discount.
@@ -527,16 +527,16 @@ namespace LormeVan.UI
             {
                 // Services, discounts and certificates are refused in stock-moving and production
                 // documents.
-                case EGoodType.ServicePay:
+                case EGoodType.GoodService:
                 case EGoodType.Discount:
                 case EGoodType.Certificate:
                     {
                         switch (opData.OperType)
                         {
-                            case ECodeOperationType.Receipt:
+                            case ECodeOperationType.Sale:
                             case ECodeOperationType.Pruffing:
-                            case ECodeOperationType.Manufacture:
-                            case ECodeOperationType.Move:
+                            case ECodeOperationType.Production:
+                            case ECodeOperationType.Transfer:
                             case ECodeOperationType.Inventory:
                             case ECodeOperationType.Cutting:
                                 {
@@ -549,7 +549,7 @@ namespace LormeVan.UI
                     }
             }
 
-            if (opData.OperType == ECodeOperationType.Manufacture && item.Good.TypeID != (int)EGoodType.Recipe)
+            if (opData.OperType == ECodeOperationType.Production && item.Good.TypeID != (int)EGoodType.Recipe)
             {
                 AppLogs.MessageLog(Lang.НайденныйТоварНеЯвляетсяРецептомИНеМожетУчаствоватьВПроизводстве, ELogStatus.Warning, true);
                 return OpenDictionaryGoods(bsOperation, lastSelectedGoodId);

@@ -3,11 +3,9 @@ using DataGridViewAutoFilter;
 using Krypton.Navigator;
 using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
-using LormeVan.Controls;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.Scripts;
 using LormeVan.Resources;
-using LormeVan.UI.FMAF;
 using Ookii.Dialogs.WinForms;
 using System;
 using System.Collections.Generic;
@@ -413,8 +411,8 @@ namespace LormeVan.UI
             // recalculation menu. Other types keep the currency set above.
             switch ((ECodeOperationType)opData.TypeOperation)
             {
-                case ECodeOperationType.Orders:
-                case ECodeOperationType.ChangePriceDoc:
+                case ECodeOperationType.RequestSupplier:
+                case ECodeOperationType.PriceChange:
                 case ECodeOperationType.CostsByCurrency:
                     foreach (DataRowView item in bsCurrencies)
                     {

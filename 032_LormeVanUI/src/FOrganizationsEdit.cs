@@ -61,7 +61,7 @@ namespace LormeVan.UI
         /// </summary>
         private void RegionalOptions()
         {
-            if (CurrentSettings_v2.Country == COUNTRY.Russia)
+            if (CurrentSettings_v2.Country == COUNTRY.Россия)
             {
                  DataTable dt = Good_v2.TaxSystemTypes;
                 // A "no link" row with ID 0 is added so an empty tax regime can still bind. The

@@ -40,7 +40,7 @@ namespace LormeVan.UI
             DbVinResponse vinInfo = DbVin.Get(ktbVIN.Text);
             if (vinInfo == null)
             {
-                AppLogs.MessageLog("Не удалось получить данные.", ELogStatus.WARNING, true);
+                AppLogs.MessageLog("Не удалось получить данные.", ELogStatus.Warning, true);
                 return;
             }
 
@@ -63,7 +63,7 @@ namespace LormeVan.UI
         {
             if (string.IsNullOrWhiteSpace(ktbBrand.Text))
             {
-                AppLogs.MessageLog("Поле марка не заполнено", ELogStatus.WARNING, true);
+                AppLogs.MessageLog("Поле марка не заполнено", ELogStatus.Warning, true);
                 return;
             }
 

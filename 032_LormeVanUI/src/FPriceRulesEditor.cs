@@ -213,7 +213,7 @@ namespace LormeVan.UI
 				
                 switch (codeDataType)
 				{
-					case ECodeDataType.Product:
+					case ECodeDataType.Goods:
                         sbRuleText.AppendLine($"######### Если товар: #########");
                         variableRule.GoodID = new int[drs.Length];
                         for (int i = 0; i < drs.Length; i++)
@@ -223,7 +223,7 @@ namespace LormeVan.UI
                         }
 
                         break;
-					case ECodeDataType.Partner:
+					case ECodeDataType.Partners:
 						sbRuleText.AppendLine($"######### Если партнёр: #########");
                         variableRule.PartnerID = new int[drs.Length];
                         for (int i = 0; i < drs.Length; i++)
@@ -258,7 +258,7 @@ namespace LormeVan.UI
 
 				switch (codeDataType)
 				{
-					case ECodeDataType.Product:
+					case ECodeDataType.Goods:
 						sbRuleText.AppendLine($"######### Кроме товаров: #########");
 						variableRule.GoodException = new int[drs.Length];
 						for (int i = 0; i < drs.Length; i++)
@@ -286,7 +286,7 @@ namespace LormeVan.UI
             string groupsID = string.Empty;
             switch (codeDataType)
             {
-                case ECodeDataType.Product:
+                case ECodeDataType.Goods:
                     if (variable == string.Empty)
                     {
 						if (variableRule.GoodsGroupsID != null)
@@ -298,7 +298,7 @@ namespace LormeVan.UI
                             groupsID = string.Join(",", variableRule.GoodsGroupsException);
                     }
                     break;
-                case ECodeDataType.Partner:
+                case ECodeDataType.Partners:
 					if (variableRule.PartnersGroupsID != null)
                         groupsID = string.Join(",", variableRule.PartnersGroupsID);
                     break;
@@ -316,13 +316,13 @@ namespace LormeVan.UI
 				{
 					switch (codeDataType)
 					{
-						case ECodeDataType.Product:
+						case ECodeDataType.Goods:
 							if (variable == string.Empty)
 								variableRule.GoodsGroupsID = null;
 							else if (variable == "GoodsGroupsException")
 								variableRule.GoodsGroupsException = null;
 							break;
-						case ECodeDataType.Partner:
+						case ECodeDataType.Partners:
 							variableRule.PartnersGroupsID = null;
 							break;
 					}
@@ -332,7 +332,7 @@ namespace LormeVan.UI
 
 				switch (codeDataType)
 				{
-					case ECodeDataType.Product:
+					case ECodeDataType.Goods:
                         if (variable == string.Empty)
 						{
 							sbRuleText.AppendLine($"######### Если группы товаров: #########");
@@ -346,7 +346,7 @@ namespace LormeVan.UI
 							variableRule.GoodsGroupsException = frm.GroupsID.Split(',').Select(int.Parse).ToArray();
 						}
 						break;
-					case ECodeDataType.Partner:
+					case ECodeDataType.Partners:
 						sbRuleText.AppendLine($"######### Если группы партнёров: #########");
 						variableRule.PartnersGroupsID = frm.GroupsID.Split(',').Select(int.Parse).ToArray();
 						break;
@@ -408,7 +408,7 @@ namespace LormeVan.UI
                 case "GoodID":
 					if (e.NewValue == CheckState.Checked)
 					{
-                        if (!SelectDictionaryElement(ECodeDataType.Product))
+                        if (!SelectDictionaryElement(ECodeDataType.Goods))
                             e.NewValue = CheckState.Unchecked;
                     }
 					else
@@ -418,7 +418,7 @@ namespace LormeVan.UI
 				case "GoodException":
 					if (e.NewValue == CheckState.Checked)
 					{
-						if (!SelectDictionaryException(ECodeDataType.Product))
+						if (!SelectDictionaryException(ECodeDataType.Goods))
 							e.NewValue = CheckState.Unchecked;
 					}
 					else
@@ -455,7 +455,7 @@ namespace LormeVan.UI
                 case "PartnerID":
 					if (e.NewValue == CheckState.Checked)
 					{
-						if (!SelectDictionaryElement(ECodeDataType.Partner))
+						if (!SelectDictionaryElement(ECodeDataType.Partners))
 							e.NewValue = CheckState.Unchecked;
 					}
 					else
@@ -765,7 +765,7 @@ namespace LormeVan.UI
 
 				case "AddGood":
 					FDictionary frmDict = new FDictionary(String.Empty, dsGlobalData, null, "");
-					frmDict.TypeData = (int)ECodeDataType.Product;
+					frmDict.TypeData = (int)ECodeDataType.Goods;
 					frmDict.TypeChange = (int)TypesChanges.ChooseRow;
 
 					if (frmDict.ShowDialog() == DialogResult.OK)

@@ -30,7 +30,7 @@ namespace LormeVan.UI
             InitializeComponent();
 
             //задаём заголовок окна
-            lblHeader.Text = selectedDocument.OperType == ECodeOperationType.Income
+            lblHeader.Text = selectedDocument.OperType == ECodeOperationType.Purchase
                 ? $"Чек коррекции прихода №{selectedDocument.ReceiptNumber} от {selectedDocument.CreatedDateTime:dd.MM.yyyy}"
                 : $"Чек коррекции возврата прихода №{selectedDocument.ReceiptNumber} от {selectedDocument.CreatedDateTime:dd.MM.yyyy}";
             
@@ -84,16 +84,16 @@ namespace LormeVan.UI
                     case ECodeTypePay.Card:
                         pay = Configuration_v2.GetBool("PayCard");
                         break;
-                    case ECodeTypePay.NonCash:
+                    case ECodeTypePay.Account:
                         pay = Configuration_v2.GetBool("PayBank");
                         break;
-                    case ECodeTypePay.ByAvans:
+                    case ECodeTypePay.Prepay:
                         pay = Configuration_v2.GetBool("PayAvans");
                         break;
-                    case ECodeTypePay.InDebt:
+                    case ECodeTypePay.Credit:
                         pay = Configuration_v2.GetBool("PayCredit");
                         break;
-                    case ECodeTypePay.Prepayment:
+                    case ECodeTypePay.Prepay:
                         pay = Configuration_v2.GetBool("Prepay");
                         break;
                     // Cash, Awards and Credit are never added here. Any type not listed below is

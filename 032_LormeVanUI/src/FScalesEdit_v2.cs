@@ -272,12 +272,12 @@ namespace LormeVan.UI
                 case EModelScale.Shtrih_MAG10:
                     // These serial-only models cannot be saved without a COM port. An empty text
                     // means the system reported no ports or none was selected.
-                    if (string.IsNullOrEmpty(cbCOMNumber.Text)) { AppLogs.MessageLog("Сохранение не возможно, нет доступных COM портов!", ELogStatus.Err, true); return; }
+                    if (string.IsNullOrEmpty(cbCOMNumber.Text)) { AppLogs.MessageLog("Сохранение не возможно, нет доступных COM портов!", ELogStatus.Error, true); return; }
                     break;
                 case EModelScale.DP_150P:
                     // This model needs a COM port only when it is set to COM. In LAN mode it saves
                     // with an empty port.
-                    if (string.IsNullOrEmpty(cbCOMNumber.Text) && device.ConnectType == 0) { AppLogs.MessageLog("Сохранение не возможно, нет доступных COM портов!", ELogStatus.Err, true); return; }
+                    if (string.IsNullOrEmpty(cbCOMNumber.Text) && device.ConnectType == 0) { AppLogs.MessageLog("Сохранение не возможно, нет доступных COM портов!", ELogStatus.Error, true); return; }
                     break;
                 case EModelScale.Massa_CL5200_B:
                 case EModelScale.Massa_D:

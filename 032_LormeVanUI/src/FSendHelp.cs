@@ -24,7 +24,7 @@ namespace LormeVan.UI
             // Non-duty roles get a reduced form: sender and PC name are filled in and locked, and
             // rows 0, 1 and 6 to 9 (topic buttons, keyboard, add buttons, file list) are collapsed
             // to zero height.
-            if (CurrentSettings_v2.ActiveUser.Role != ERoleName.Дежурный)
+            if (CurrentSettings_v2.ActiveUser.Role != ERoleName.Оператор)
             {
                 this.tbPatnerName.Enabled = false;
                 this.tbTelegramLogin.Enabled = false;
@@ -62,7 +62,7 @@ namespace LormeVan.UI
             {
                 if (String.IsNullOrWhiteSpace(tbPatnerName.Text))
                 {
-                    AppLogs.MessageLog("Представьтесь, пожалуйста!", ELogStatus.ДЕЙСТВИЕ);
+                    AppLogs.MessageLog("Представьтесь, пожалуйста!", ELogStatus.Information);
                     return;
                 }
 
@@ -77,7 +77,7 @@ namespace LormeVan.UI
                 string telegram = string.Empty;
                 if (!String.IsNullOrWhiteSpace(tbTelegramLogin.Text))
                 {
-                    if (CurrentSettings_v2.ActiveUser.Role == ERoleName.Дежурный)
+                    if (CurrentSettings_v2.ActiveUser.Role == ERoleName.Оператор)
                     {
                         // Only the duty role types a Telegram login; it gets a leading "@" unless
                         // it already has one.
@@ -161,21 +161,21 @@ namespace LormeVan.UI
                 // On success accident holds the ticket number shown to the user.
                 if (!Telegram_api.SendDocument(message_head, Download + ".zip", out long accident))
                 {
-                    AppLogs.MessageLog(err, ELogStatus.ДЕЙСТВИЕ);
+                    AppLogs.MessageLog(err, ELogStatus.Information);
                     return;
                 }
 
-                AppLogs.MessageLog(String.Format("Ваше сообщение зарегистрировано под номером {0}. Сообщите этот номер при обращении в службу техподдержки", accident), ELogStatus.ДЕЙСТВИЕ);
+                AppLogs.MessageLog(String.Format("Ваше сообщение зарегистрировано под номером {0}. Сообщите этот номер при обращении в службу техподдержки", accident), ELogStatus.Information);
 
                 bool IsWeekEnd = false;
-                if (CurrentSettings_v2.ActiveUser.Role != ERoleName.Дежурный)
+                if (CurrentSettings_v2.ActiveUser.Role != ERoleName.Оператор)
                 {
                     // DayOfWeek numbers Sunday as 0 and Saturday as 6, so the two tests together
                     // cover the weekend.
                     if (DateTime.Now.DayOfWeek >= DayOfWeek.Saturday || DateTime.Now.DayOfWeek == DayOfWeek.Sunday)
                     {
                         IsWeekEnd = true;
-                        AppLogs.MessageLog("Обратите внимание, сегодня  " + CultureInfo.CurrentCulture.DateTimeFormat.GetDayName(DateTime.Now.DayOfWeek) + ", наша техподдержка работает только в будние дни, Ваше сообщение будет рассмотрено в понедельник", ELogStatus.ДЕЙСТВИЕ);
+                        AppLogs.MessageLog("Обратите внимание, сегодня  " + CultureInfo.CurrentCulture.DateTimeFormat.GetDayName(DateTime.Now.DayOfWeek) + ", наша техподдержка работает только в будние дни, Ваше сообщение будет рассмотрено в понедельник", ELogStatus.Information);
                     }
                     // Working hours are taken in UTC+2 whatever the local zone; for example 15:10
                     // UTC becomes 17:10 and triggers the notice.
@@ -183,14 +183,14 @@ namespace LormeVan.UI
                     {
                         // On a weekend only the weekend notice is shown, not both.
                         if (!IsWeekEnd)
-                            AppLogs.MessageLog("Обратите внимание, наша техподдержка работает с понедельника по пятницу, с 9 до 17.30 (UTC+2), Ваше обращение будет обработано в рабочее время. ", ELogStatus.ДЕЙСТВИЕ);
+                            AppLogs.MessageLog("Обратите внимание, наша техподдержка работает с понедельника по пятницу, с 9 до 17.30 (UTC+2), Ваше обращение будет обработано в рабочее время. ", ELogStatus.Information);
                     }
                 }
                 DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, err, ELogStatus.ДЕЙСТВИЕ, true);
+                AppLogs.MessageLog(ex, err, ELogStatus.Information, true);
             }
         }
 
@@ -290,7 +290,7 @@ namespace LormeVan.UI
             // summed; the file or folder about to be added is checked on its own against 5 MB.
             if (AllSize >= 26214400)
             {
-                AppLogs.MessageLog("Размер ранее выбранных файлов не позволяет добавить еще файл. Пожалуйста, при необходимости добавить еще файлов создайте новое обращение в техподдержку.", ELogStatus.ДЕЙСТВИЕ);
+                AppLogs.MessageLog("Размер ранее выбранных файлов не позволяет добавить еще файл. Пожалуйста, при необходимости добавить еще файлов создайте новое обращение в техподдержку.", ELogStatus.Information);
                 return false;
             }
             return true;
@@ -326,13 +326,13 @@ namespace LormeVan.UI
                 // Service files and topic-driven entries cannot be removed by hand; topic entries
                 // leave the list only through their buttons.
                 if (file == licenseFile || file == configFile || file == logFile)
-                    AppLogs.MessageLog("Вы хотите удалить файл со служебной информацией. Удаление невозможно.", ELogStatus.ДЕЙСТВИЕ);
+                    AppLogs.MessageLog("Вы хотите удалить файл со служебной информацией. Удаление невозможно.", ELogStatus.Information);
                 else if (file == deviceFile)
-                    AppLogs.MessageLog("Вы хотите удалить файл с информацией об оборудовании. Снимите выделение с соответствующего пункта выше. Ручное удаление невозможно.", ELogStatus.ДЕЙСТВИЕ);
+                    AppLogs.MessageLog("Вы хотите удалить файл с информацией об оборудовании. Снимите выделение с соответствующего пункта выше. Ручное удаление невозможно.", ELogStatus.Information);
                 else if (file == Paths.GetPathTemplateLabel)
-                    AppLogs.MessageLog("Вы хотите удалить папку с шаблонами этикеток. Снимите выделение с соответствующего пункта выше. Ручное удаление невозможно.", ELogStatus.ДЕЙСТВИЕ);
+                    AppLogs.MessageLog("Вы хотите удалить папку с шаблонами этикеток. Снимите выделение с соответствующего пункта выше. Ручное удаление невозможно.", ELogStatus.Information);
                 else if (file == Paths.GetPathTemplateReceipt)
-                    AppLogs.MessageLog("Вы хотите удалить папку с шаблонами чеков. Снимите выделение с соответствующего пункта выше. Ручное удаление невозможно.", ELogStatus.ДЕЙСТВИЕ);
+                    AppLogs.MessageLog("Вы хотите удалить папку с шаблонами чеков. Снимите выделение с соответствующего пункта выше. Ручное удаление невозможно.", ELogStatus.Information);
                 else
                     lbSendFile.Items.Remove(file);
             }
@@ -356,7 +356,7 @@ namespace LormeVan.UI
             // 5242880 bytes is 5 × 1024 × 1024, i.e. 5 MB.
             if (new FileInfo(openFileDialog.FileName).Length > (5242880)) // 5MB
             {
-                AppLogs.MessageLog("К сожалению, размер файла превышает допустимый. Пожалуйста, отправьте его обычным способом", ELogStatus.ДЕЙСТВИЕ);
+                AppLogs.MessageLog("К сожалению, размер файла превышает допустимый. Пожалуйста, отправьте его обычным способом", ELogStatus.Information);
                 return;
             }
             else
@@ -376,7 +376,7 @@ namespace LormeVan.UI
 
             if (DirSize(d) > (5242880)) // 5MB
             {
-                AppLogs.MessageLog("К сожалению, размер выбранной папки превышает допустимый. Пожалуйста, отправьте ее обычным способом", ELogStatus.ДЕЙСТВИЕ);
+                AppLogs.MessageLog("К сожалению, размер выбранной папки превышает допустимый. Пожалуйста, отправьте ее обычным способом", ELogStatus.Information);
                 return;
             }
             else

@@ -135,7 +135,7 @@ namespace LormeVan.UI
                     }
                     else
                     {
-                        ApplicationLog.AddRecord("Редакция стола [" + table.DisplayName + "]", ELogStatus.Info, "TeltaRex Commerce");
+                        ApplicationLog.AddRecord("Редакция стола [" + table.DisplayName + "]", ELogStatus.Information, "TeltaRex Commerce");
                         DialogResult = System.Windows.Forms.DialogResult.OK;
                     }
                     break;
@@ -338,7 +338,7 @@ namespace LormeVan.UI
             {
                 // Failures here are only logged. Closing must never be blocked by settings that
                 // could not be written.
-                AppLogs.MessageLog(e, "Ошибка сериализация формы столы", ELogStatus.Info, false, true);
+                AppLogs.MessageLog(e, "Ошибка сериализация формы столы", ELogStatus.Information, false, true);
             }
         }
 
@@ -378,7 +378,7 @@ namespace LormeVan.UI
             }
             catch (Exception e)
             {
-                AppLogs.MessageLog(e, "Ошибка десериализация формы столы", ELogStatus.Info, false, true);
+                AppLogs.MessageLog(e, "Ошибка десериализация формы столы", ELogStatus.Information, false, true);
             }
         }
 
@@ -409,7 +409,7 @@ namespace LormeVan.UI
                     parameter = tbLocation.Text;
                     break;
             }
-            AppLogs.MessageLog("Массовое изменение для [" + log + "] выполнено. Для отображения изменений требуется обязательно перезапустить справочник.", ELogStatus.Info, true);
+            AppLogs.MessageLog("Массовое изменение для [" + log + "] выполнено. Для отображения изменений требуется обязательно перезапустить справочник.", ELogStatus.Information, true);
             ApplicationLog.AddRecord("Пользователь изменил [" + log + "] на [" + parameter + "] для всех столов.", ELogStatus.Warning, "TeltaRex Commerce");
         }
 

@@ -107,7 +107,7 @@ namespace LormeVan.UI
             // be stored.
             if (!CheckAddress())
                 AppLogs.MessageLog("Указанный адрес может быть не корректен, для подключения используется маска IP:PORT.\n" +
-                    "Если вы настраиваете подключение по доменному имени, данное сообщение можно проигнорировать.", ELogStatus.INFORM, true);
+                    "Если вы настраиваете подключение по доменному имени, данное сообщение можно проигнорировать.", ELogStatus.Information, true);
 
             int useUTMSale = -1;
             // Returns without closing, leaving the dialog open for a choice.
@@ -124,7 +124,7 @@ namespace LormeVan.UI
                     useUTMSale = bsDSpecial.Find("UseUTMSale", true);
                     if (useUTMSale != -1 && chbUseUTMSale.Checked)
                     {
-                        AppLogs.MessageLog("Опция \"использовать для продажи\" может использовать только для одного устройства. Для других устройств опция будет автоматически отключена.", ELogStatus.WARNING, true);
+                        AppLogs.MessageLog("Опция \"использовать для продажи\" может использовать только для одного устройства. Для других устройств опция будет автоматически отключена.", ELogStatus.Warning, true);
                         // Every existing row is cleared before the new row is added, so the new
                         // device ends up as the only one used for sale.
                         foreach (DataRowView drv in bsDSpecial)
@@ -151,7 +151,7 @@ namespace LormeVan.UI
                     useUTMSale = bsDSpecial.Find("UseUTMSale", true);
                     if (useUTMSale != -1)
                     {
-                        AppLogs.MessageLog("Опция \"использовать для продажи\" может использовать только для одного устройства. Для других устройств опция будет автоматически отключена.", ELogStatus.WARNING, false);
+                        AppLogs.MessageLog("Опция \"использовать для продажи\" может использовать только для одного устройства. Для других устройств опция будет автоматически отключена.", ELogStatus.Warning, false);
                         foreach (DataRowView drv in bsDSpecial)
                         {
                             if (guid != drv["GUID"].ToString())
@@ -201,7 +201,7 @@ namespace LormeVan.UI
             {
                 AppLogs.MessageLog("Обнаружены новые параметры для данного устройства. " +
                     "\nДля корректной работы потребуется пересохранить настройки данного оборудования." +
-                    "", ELogStatus.INFORM, true);
+                    "", ELogStatus.Information, true);
             }
         }
 

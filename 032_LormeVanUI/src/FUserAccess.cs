@@ -110,7 +110,7 @@ namespace LormeVan.UI
                         cb = new CheckBox();
                         cb.CheckStateChanged += Parameter_TextChanged;
                         tlpConfigurations.Controls.Add(lbl, 0, row);
-                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.MAIN);
+                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.Россия);
                         cb.Dock = DockStyle.Fill;
                         cb.Name = row_i["KeyName"].ToString();
                         // Convert.ToBoolean accepts "True" and "False" in any case. Any other text
@@ -132,7 +132,7 @@ namespace LormeVan.UI
                         cb = new CheckBox();
                         cb.CheckStateChanged += Parameter_TextChanged;
                         tlpConfigurations.Controls.Add(lbl, 0, row);
-                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.MAIN);
+                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.Россия);
                         cb.Dock = DockStyle.Fill;
                         cb.Name = row_i["KeyName"].ToString();
                         cb.Checked = Convert.ToBoolean(row_i["KeyValue"]);
@@ -161,7 +161,7 @@ namespace LormeVan.UI
                         cb = new CheckBox();
                         cb.CheckStateChanged += Parameter_TextChanged;
                         tlpConfigurations.Controls.Add(lbl, 0, row);
-                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.MAIN);
+                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.Россия);
                         cb.Dock = DockStyle.Fill;
                         cb.Name = row_i["KeyName"].ToString();
                         cb.Checked = Convert.ToBoolean(row_i["KeyValue"]);
@@ -180,7 +180,7 @@ namespace LormeVan.UI
                         cmb = new ComboBox();
                         cmb.SelectionChangeCommitted += Parameter_TextChanged;
                         tlpConfigurations.Controls.Add(lbl, 0, row);
-                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.MAIN);
+                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.Россия);
                         cmb.Items.Add("Никогда");
                         cmb.Items.Add("Только если цена была нулевой");
                         cmb.Items.Add("Всегда");
@@ -199,7 +199,7 @@ namespace LormeVan.UI
                         cb = new CheckBox();
                         cb.CheckStateChanged += Parameter_TextChanged;
                         tlpConfigurations.Controls.Add(lbl, 0, row);
-                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.MAIN);
+                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.Россия);
                         cb.Dock = DockStyle.Fill;
                         cb.Name = row_i["KeyName"].ToString();
                         cb.Checked = Convert.ToBoolean(row_i["KeyValue"]);
@@ -221,7 +221,7 @@ namespace LormeVan.UI
                         cb = new CheckBox();
                         cb.CheckStateChanged += Parameter_TextChanged;
                         tlpConfigurations.Controls.Add(lbl, 0, row);
-                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.MAIN);
+                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.Россия);
                         cb.Dock = DockStyle.Fill;
                         cb.Name = row_i["KeyName"].ToString();
                         cb.Checked = Convert.ToBoolean(row_i["KeyValue"]);
@@ -238,14 +238,14 @@ namespace LormeVan.UI
                         break;
                     case "DisplayOrders":
                         tlpConfigurations.Controls.Add(lbl, 0, row);
-                        lbl.Text = Translate.GetString(KeyName, COUNTRY.MAIN);
+                        lbl.Text = Translate.GetString(KeyName, COUNTRY.Россия);
                         AddCheckbox(KeyName, KeyValue, tlpConfigurations, ref row, "Только свои", "Все");
                         break;
                     case "UserMaxDiscount":
                         num = new NumericUpDown();
                         num.TextChanged += Parameter_TextChanged;
                         tlpConfigurations.Controls.Add(lbl, 0, row);
-                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.MAIN);
+                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.Россия);
                         num.Dock = DockStyle.Fill;
                         num.Name = row_i["KeyName"].ToString();
                         // Value is set while the control still has its default range of 0 to 100.
@@ -261,7 +261,7 @@ namespace LormeVan.UI
                         cb = new CheckBox();
                         cb.CheckStateChanged += Parameter_TextChanged;
                         tlpConfigurations.Controls.Add(lbl, 0, row);
-                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.MAIN);
+                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.Россия);
                         cb.Dock = DockStyle.Fill;
                         cb.Name = row_i["KeyName"].ToString();
                         cb.Checked = Convert.ToBoolean(row_i["KeyValue"]);
@@ -281,7 +281,7 @@ namespace LormeVan.UI
                         txt = new TextBox();
                         txt.TextChanged += Parameter_TextChanged;
                         tlpConfigurations.Controls.Add(lbl, 0, row);
-                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.MAIN);
+                        lbl.Text = Translate.GetString(row_i["KeyName"].ToString(), COUNTRY.Россия);
                         txt.Dock = DockStyle.Fill;
                         txt.Name = row_i["KeyName"].ToString();
                         txt.Text = row_i["KeyValue"].ToString();
@@ -310,7 +310,7 @@ namespace LormeVan.UI
                 switch (col.Name)
                 {
                     case "DisplayName":
-                        col.HeaderText = Translate.GetString("strDisplayName", COUNTRY.MAIN);
+                        col.HeaderText = Translate.GetString("strDisplayName", COUNTRY.Россия);
                         col.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
                         col.Visible = true;
                         break;

@@ -116,12 +116,12 @@ namespace LormeVan.UI
                 // empty, is accepted.
                 if (CurrentSettings_v2.IsSecondHand && string.IsNullOrWhiteSpace(Barcode))
                 {
-                    AppLogs.MessageLog(Lang.СохранениеНевозможноШтрихкодПустойИлиИмеетНедопустимуюДлину, ELogStatus.Attention, true);
+                    AppLogs.MessageLog(Lang.СохранениеНевозможноШтрихкодПустойИлиИмеетНедопустимуюДлину, ELogStatus.Warning, true);
                     return;
                 }
                 else if (CurrentSettings_v2.IsSecondHand && (Barcode.Length != 13 && Barcode.Length != 8))
                 {
-                    AppLogs.MessageLog(Lang.СохранениеНевозможноШтрихкодПустойИлиИмеетНедопустимуюДлину, ELogStatus.Attention, true);
+                    AppLogs.MessageLog(Lang.СохранениеНевозможноШтрихкодПустойИлиИмеетНедопустимуюДлину, ELogStatus.Warning, true);
                     return;
                 }
 
@@ -143,7 +143,7 @@ namespace LormeVan.UI
             }
             catch (Exception e)
             {
-                AppLogs.MessageLog(e, Lang.НеУдаётсяСохранитьХарактеристикуПожалуйстаОбратитесьКСпециалисту, ELogStatus.Attention, true, true);
+                AppLogs.MessageLog(e, Lang.НеУдаётсяСохранитьХарактеристикуПожалуйстаОбратитесьКСпециалисту, ELogStatus.Warning, true, true);
             }
         }
 
@@ -274,7 +274,7 @@ namespace LormeVan.UI
                     // 256000 bytes / 1024 = 250 KB, which is the figure shown in the message.
                     if (fi.Length > 256000)
                     {
-                        AppLogs.MessageLog(string.Format(Lang.РазмерЗагружаемогоФайлаНеМожетПревышатьКб, 250), ELogStatus.Attention, true);
+                        AppLogs.MessageLog(string.Format(Lang.РазмерЗагружаемогоФайлаНеМожетПревышатьКб, 250), ELogStatus.Warning, true);
                         return;
                     }
 
@@ -291,7 +291,7 @@ namespace LormeVan.UI
             catch (Exception e)
             {
                 ApplicationLog.AddRecord(string.Format(Lang.ОшибкаПолученияИзображенияСКамерыИлиФайлаДляТовара, GoodID, AttributeID),
-                    ELogStatus.Attention, "TeltaRex Commerce");
+                    ELogStatus.Warning, "TeltaRex Commerce");
 
                 AppLogs.MessageLog(e, Lang.ОшибкаПолученияИзображенияСКамерыИлиФайла, ELogStatus.Error);
             }
@@ -376,7 +376,7 @@ namespace LormeVan.UI
             // A zero reading counts as a failure, so a true zero cannot be taken from the scales.
             if (Weight == 0.0m)
             {
-                AppLogs.MessageLog(Lang.НеУдалосьПолучитьДанныеОтВесов, ELogStatus.Attention, true);
+                AppLogs.MessageLog(Lang.НеУдалосьПолучитьДанныеОтВесов, ELogStatus.Warning, true);
                 return;
             }
 

@@ -591,7 +591,7 @@ namespace ReportEditor
 			}
 			catch (Exception ex)
 			{
-				AppLogs.MessageLog(ex, "", ELogStatus.SystemInfo, false, true);
+				AppLogs.MessageLog(ex, "", ELogStatus.Information, false, true);
 			}
 		}
 
@@ -694,7 +694,7 @@ namespace ReportEditor
                 // <dirReports>\a.json after the message is logged.
                 if (fi.Directory.FullName != reportPath.FullName)
 				{
-                    AppLogs.MessageLog("Выбранный путь отличается от пути фронт-отчетов, файл будет сохранен в папке по умолчанию", ELogStatus.SystemInfo, true);
+                    AppLogs.MessageLog("Выбранный путь отличается от пути фронт-отчетов, файл будет сохранен в папке по умолчанию", ELogStatus.Information, true);
 				}
 
                 args[0] = dirReports + "\\" + fi.Name;

@@ -667,7 +667,7 @@ namespace ReportEditor
 				FReportFilters fReportFilters = new FReportFilters(patch2, false,-1);
 				try
 				{
-					LormeVan.BusinesLogic.ApplicationLog.AddRecord("Запущен отчёт: " + (sender as ToolStripItem).Text, ELogStatus.MessageBox, "TeltaRex Commerce");
+					LormeVan.BusinesLogic.ApplicationLog.AddRecord("Запущен отчёт: " + (sender as ToolStripItem).Text, ELogStatus.Information, "TeltaRex Commerce");
 					fReportFilters.BringToFront();
 					fReportFilters.StartPosition = FormStartPosition.CenterParent;
 
@@ -691,7 +691,7 @@ namespace ReportEditor
 					{
 						if (ds.Tables.Count == 0 || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0)
 						{
-							AppLogs.MessageLog("Нет данных для формирования отчёта. При использовании фильтров, пробуйте указать другие значения.", ELogStatus.MessageBox, true);
+							AppLogs.MessageLog("Нет данных для формирования отчёта. При использовании фильтров, пробуйте указать другие значения.", ELogStatus.Information, true);
 							return;
 						}
 
@@ -716,7 +716,7 @@ namespace ReportEditor
 			}
 			catch (Exception ex)
 			{
-				LormeVan.BusinesLogic.AppLogs.MessageLog(ex, "Метод [ReportFilterOpen_Click]", ELogStatus.MessageBox, false, true);
+				LormeVan.BusinesLogic.AppLogs.MessageLog(ex, "Метод [ReportFilterOpen_Click]", ELogStatus.Information, false, true);
 			}
 		}
 

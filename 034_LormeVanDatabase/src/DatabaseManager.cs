@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace LormeVan.Database
 {
-    public class DatabaseManager
+    public partial class DatabaseManager
     {
         /// <summary>
         /// Selects which embedded script GetQuery loads and how its name is built.

@@ -63,7 +63,7 @@ namespace CylaRen
                 }
                 catch (SqlException ex)
                 {
-                    AppLogs.MessageLog(ex, $"MethodName: DataBaseEgaisManager.UpdateOperationsQtty. " + ex.Message, ELogStatus.Red);
+                    AppLogs.MessageLog(ex, $"MethodName: DataBaseEgaisManager.UpdateOperationsQtty. " + ex.Message, ELogStatus.Warning);
                 }
             }
 

@@ -74,7 +74,7 @@ namespace CylaRen
                 // Only documents still at status 0 (not sent) may be deleted.
                 if (row.Status != 0)
                 {
-                    AppLogs.MessageLog("Статус документа не позволяет его удалить", ELogStatus.INFO, true);
+                    AppLogs.MessageLog("Статус документа не позволяет его удалить", ELogStatus.Information, true);
                     return;
                 }
 
@@ -94,7 +94,7 @@ namespace CylaRen
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "", ELogStatus.INFO, false, true);
+                AppLogs.MessageLog(ex, "", ELogStatus.Information, false, true);
             }
         }
 
@@ -200,11 +200,11 @@ namespace CylaRen
         {
             if (curObject == null)
             {
-                AppLogs.MessageLog("Объект не выбран. Продолжение невозможно", ELogStatus.INFO, true);
+                AppLogs.MessageLog("Объект не выбран. Продолжение невозможно", ELogStatus.Information, true);
                 return;
             }
 
-            AppLogs.MessageLog("Создание документа постановки на кран", ELogStatus.INFO, false);
+            AppLogs.MessageLog("Создание документа постановки на кран", ELogStatus.Information, false);
 
             // 1000 is the tap-connection operation type; btnViewDoc_Click uses the same codes.
             var fWriteOffExcise = new fWriteOffExcise(methods, curObject.ID, 1000);
@@ -213,7 +213,7 @@ namespace CylaRen
 
             docList.Add(fWriteOffExcise.doc);
 
-            AppLogs.MessageLog($"Документ постановки на кран № [{fWriteOffExcise.doc.DocNumber}] создан", ELogStatus.INFO, false);
+            AppLogs.MessageLog($"Документ постановки на кран № [{fWriteOffExcise.doc.DocNumber}] создан", ELogStatus.Information, false);
         }
 
         private void btnViewDoc_Click(object sender, EventArgs e)
@@ -281,7 +281,7 @@ namespace CylaRen
         {
             if (curObject == null)
             {
-                AppLogs.MessageLog("Объект не выбран. Продолжение невозможно", ELogStatus.INFO, true);
+                AppLogs.MessageLog("Объект не выбран. Продолжение невозможно", ELogStatus.Information, true);
                 return;
             }
 
@@ -297,7 +297,7 @@ namespace CylaRen
         {
             if (string.IsNullOrWhiteSpace(curOrganization.IdentityNumber))
             {
-                AppLogs.MessageLog("Не заполнен ИНН организации! Продолжение невозможно", ELogStatus.INFO, true);
+                AppLogs.MessageLog("Не заполнен ИНН организации! Продолжение невозможно", ELogStatus.Information, true);
                 return false;
             }
 
@@ -308,21 +308,21 @@ namespace CylaRen
             {
                 if (string.IsNullOrWhiteSpace(curObject.TaxNumber))
                 {
-                    AppLogs.MessageLog("Не заполнен КПП объекта! Продолжение невозможно", ELogStatus.INFO, true);
+                    AppLogs.MessageLog("Не заполнен КПП объекта! Продолжение невозможно", ELogStatus.Information, true);
                     return false;
                 }
             }
             else if (curOrganization.IdentityNumber.Length != 10 
                     && curOrganization.IdentityNumber.Length != 12)
             {
-                AppLogs.MessageLog("Неверно заполнен ИНН организации! Продолжение невозможно", ELogStatus.INFO, true);
+                AppLogs.MessageLog("Неверно заполнен ИНН организации! Продолжение невозможно", ELogStatus.Information, true);
                 return false;
             }
 
             if (curOrganization.IdentityNumber.Length == 12
                 && string.IsNullOrWhiteSpace(curObject.AddressCode))
             {
-                AppLogs.MessageLog("Не заполнен ФИАС ИД объекта! Продолжение невозможно", ELogStatus.INFO, true);
+                AppLogs.MessageLog("Не заполнен ФИАС ИД объекта! Продолжение невозможно", ELogStatus.Information, true);
                 return false;
             }
 
@@ -376,7 +376,7 @@ namespace CylaRen
 
             if (string.IsNullOrWhiteSpace(json))
             {
-                AppLogs.MessageLog("Ошибка формирования JSON документа. Продолжение невозможно", ELogStatus.ERROR, true);
+                AppLogs.MessageLog("Ошибка формирования JSON документа. Продолжение невозможно", ELogStatus.Error, true);
                 return;
             }
 
@@ -401,11 +401,11 @@ namespace CylaRen
             methods.SendDoc();
 
             string response = methods.CreateDoc(productGroup);
-            AppLogs.MessageLog($"Ответ ГИС МТ на документ [Постановка на кран]:\n {response}", ELogStatus.INFO, false);
+            AppLogs.MessageLog($"Ответ ГИС МТ на документ [Постановка на кран]:\n {response}", ELogStatus.Information, false);
 
             if (string.IsNullOrWhiteSpace(response))
             {
-                AppLogs.MessageLog("Отправка документа завершилась с ошибкой. Подробности в лог-файле", ELogStatus.ERROR, true);
+                AppLogs.MessageLog("Отправка документа завершилась с ошибкой. Подробности в лог-файле", ELogStatus.Error, true);
                 return;
             }
 
@@ -426,7 +426,7 @@ namespace CylaRen
                     {
                         foreach (var item in listWrite)
                         {
-                            AppLogs.MessageLog($"Марка [{item.Cis}]. Изменён статус на [{13}] - [Отправлено в ЧЗ]", ELogStatus.INFO, false);
+                            AppLogs.MessageLog($"Марка [{item.Cis}]. Изменён статус на [{13}] - [Отправлено в ЧЗ]", ELogStatus.Information, false);
 
                             Excises.AddExcise(item.Cis, EStatusExcise.PlacedAtCheckout, curObject.ID, item.GoodID, decimal.Zero, "", "", 0);
                         }
@@ -811,7 +811,7 @@ namespace CylaRen
         {
             if (curObject == null)
             {
-                AppLogs.MessageLog("Объект не выбран. Продолжение невозможно", ELogStatus.INFO, true);
+                AppLogs.MessageLog("Объект не выбран. Продолжение невозможно", ELogStatus.Information, true);
                 return;
             }
 

@@ -127,7 +127,7 @@ namespace CylaRen
             if (!result)
             {
                 MessageExtra.ShowWarning(this, "Внимание!", mess, mess2, "");
-                AppLogs.MessageLog(mess, ELogStatus.error, false);
+                AppLogs.MessageLog(mess, ELogStatus.Error, false);
             }
             return result;
         }
@@ -239,7 +239,7 @@ namespace CylaRen
             if (!result)
             {
                 MessageExtra.ShowWarning(this, "Внимание!", mess, mess2, "");
-                AppLogs.MessageLog(mess, ELogStatus.error, false);
+                AppLogs.MessageLog(mess, ELogStatus.Error, false);
             }
             return result;
         }
@@ -328,7 +328,7 @@ namespace CylaRen
             if (!result)
             {
                 MessageExtra.ShowWarning(this, "Внимание!", mess, mess2, "");
-                AppLogs.MessageLog(mess, ELogStatus.error, false);
+                AppLogs.MessageLog(mess, ELogStatus.Error, false);
             }
             return result;
         }
@@ -428,7 +428,7 @@ namespace CylaRen
             if (!result)
             {
                 MessageExtra.ShowWarning(this, "Внимание!", mess, mess2, "");
-                AppLogs.MessageLog(mess, ELogStatus.error, false);
+                AppLogs.MessageLog(mess, ELogStatus.Error, false);
             }
             return result;
         }
@@ -513,7 +513,7 @@ namespace CylaRen
             if (!result)
             {
                 MessageExtra.ShowWarning(this, "Внимание!", mess, mess2, "");
-                AppLogs.MessageLog(mess, ELogStatus.error, false);
+                AppLogs.MessageLog(mess, ELogStatus.Error, false);
             }
             return result;
         }
@@ -564,7 +564,7 @@ namespace CylaRen
             if (!result)
             {
                 MessageExtra.ShowWarning(this, "Внимание!", mess, mess2, "");
-                AppLogs.MessageLog(mess, ELogStatus.error, false);
+                AppLogs.MessageLog(mess, ELogStatus.Error, false);
             }
             return result;
         }
@@ -631,7 +631,7 @@ namespace CylaRen
             if (!result)
             {
                 MessageExtra.ShowWarning(this, "Внимание!", mess, mess2, "");
-                AppLogs.MessageLog(mess, ELogStatus.error, false);
+                AppLogs.MessageLog(mess, ELogStatus.Error, false);
             }
             return result;
         }
@@ -654,7 +654,7 @@ namespace CylaRen
             if (!result)
             {
                 MessageExtra.ShowWarning(this, "Внимание!", mess, mess2, "");
-                AppLogs.MessageLog(mess, ELogStatus.error, false);
+                AppLogs.MessageLog(mess, ELogStatus.Error, false);
             }
             return result;
         }

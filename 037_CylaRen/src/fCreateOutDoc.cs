@@ -247,7 +247,7 @@ namespace CylaRen
             Partner_v3.GetAll();    // Загружаем список партнеров
             Organization_v3.GetOrganizations(); // Список организаций
 
-            opData.TypeOperation = (int)ECodeOperationType.Pur; // Покупка                                                          
+            opData.TypeOperation = (int)ECodeOperationType.Purchase; // Покупка                                                          
             // Unsubscribing before subscribing keeps the handler attached only once.
             opData.ChangeResponse -= OpData_ChangeResponse;
             opData.ChangeResponse += OpData_ChangeResponse;
@@ -279,7 +279,7 @@ namespace CylaRen
             {
                 // Заполнение полей по умолчанию
                 // Сгенерировать мах номер документа
-                var dd = Operations.MaxDocNumber(CurrentSettings_v2.EDOObject.ID, (int)ECodeOperationType.Pur);
+                var dd = Operations.MaxDocNumber(CurrentSettings_v2.EDOObject.ID, (int)ECodeOperationType.Purchase);
                 ktbDocNumber.Text = dd.ToString();
 
                 this.baseDoc = new BaseOutDoc();
@@ -529,7 +529,7 @@ namespace CylaRen
             // Документ об операции
             opData.CurrentDocDate = DateTime.Now;
 
-            OperationHelper helper = new OperationHelper().Init(ECodeOperationType.Pur, opData, 0);
+            OperationHelper helper = new OperationHelper().Init(ECodeOperationType.Purchase, opData, 0);
 
             docNumber = helper.DocNumber; // Номер документа операции
 

@@ -269,7 +269,7 @@ namespace CylaRen
         private void fEDOConnectorMain_Load(object sender, EventArgs e)
         {
             FormLoad();
-            AppLogs.MessageLog($"Открыт модуль работы с ЭДО", ELogStatus.Message);
+            AppLogs.MessageLog($"Открыт модуль работы с ЭДО", ELogStatus.Information);
             // Settings are restored after FormLoad, so the dgvDoc columns already exist and are
             // bound when their visibility and width are applied.
             Deserializing();
@@ -280,7 +280,7 @@ namespace CylaRen
         /// </summary>
         private void FormLoad()
         {
-            AppLogs.MessageLog("Фильтрация и получение документов...", ELogStatus.Message);
+            AppLogs.MessageLog("Фильтрация и получение документов...", ELogStatus.Information);
             dgvFormalDocs.AutoGenerateColumns = false;
             dgvUnFormalDocs.AutoGenerateColumns = false;
             dgvDoc.AutoGenerateColumns = false;
@@ -298,10 +298,10 @@ namespace CylaRen
                     case ((int)EProvider.Platforma):
                         if (!UserRegistrationEdoPlatforma())
                         {
-                            AppLogs.MessageLog("Регистрация пользователя прошла с ошибкой, подробности в лог файле.", ELogStatus.Message, true);
+                            AppLogs.MessageLog("Регистрация пользователя прошла с ошибкой, подробности в лог файле.", ELogStatus.Information, true);
                             return;
                         }
-                        AppLogs.MessageLog("Регистрация прошла успешно", ELogStatus.Message, true);
+                        AppLogs.MessageLog("Регистрация прошла успешно", ELogStatus.Information, true);
                         break;
                     case (int)EProvider.Dn:
                     case (int)EProvider.Dn_TEST:
@@ -379,11 +379,11 @@ namespace CylaRen
             // 5 characters, so it passes this check and is caught by the next branch.
             if (methods.documentsJson.Length < 5)
             {
-                AppLogs.MessageLog("Нет документов для отображения", ELogStatus.Attention);
+                AppLogs.MessageLog("Нет документов для отображения", ELogStatus.Warning);
             }
             else if (methods.documentsJson == "Error")
             {
-                AppLogs.MessageLog("Во время запроса Документов произошла ошибка.", ELogStatus.Attention);
+                AppLogs.MessageLog("Во время запроса Документов произошла ошибка.", ELogStatus.Warning);
             }
             else
             {
@@ -480,7 +480,7 @@ namespace CylaRen
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "", ELogStatus.Message);
+                AppLogs.MessageLog(ex, "", ELogStatus.Information);
                 return false;
             }
         }

@@ -332,7 +332,7 @@ namespace CylaRen
                 {
                     // The group is created here, but the ID is not added to
                     // TeltaRexData.GoodsGroups. The cache does not yet contain this new parent.
-                    parentGroup = DictionaryGroups.CreateGroup(ECodeDataType.ОбщийСписокТоваров, "ЭДО");
+                    parentGroup = DictionaryGroups.CreateGroup(ECodeDataType.Goods, "ЭДО");
                 }
                 else parentGroup = docGroup.ID;
 
@@ -347,7 +347,7 @@ namespace CylaRen
                 var docGroup = TeltaRexData.GoodsGroups.FirstOrDefault(x => x.ParentID == tmp && x.Name == "Маркированный товар");
                 if (docGroup == null)
                 {
-                    markGroup = DictionaryGroups.CreateGroup(ECodeDataType.ОбщийСписокТоваров, "Маркированный товар", parentGroup);
+                    markGroup = DictionaryGroups.CreateGroup(ECodeDataType.Goods, "Маркированный товар", parentGroup);
                 }
                 else markGroup = docGroup.ID;
 
@@ -356,7 +356,7 @@ namespace CylaRen
                 docGroup = TeltaRexData.GoodsGroups.FirstOrDefault(x => x.ParentID == parentGroup && x.Name == "Немаркированный товар");
                 if (docGroup == null)
                 {
-                    NoMarkGroup = DictionaryGroups.CreateGroup(ECodeDataType.ОбщийСписокТоваров, "Немаркированный товар", parentGroup);
+                    NoMarkGroup = DictionaryGroups.CreateGroup(ECodeDataType.Goods, "Немаркированный товар", parentGroup);
                 }
                 else NoMarkGroup = docGroup.ID;
 

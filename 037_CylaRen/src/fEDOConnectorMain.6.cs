@@ -59,7 +59,7 @@ namespace CylaRen
 
                 if (listCttDocuments == null)
                 {
-                    AppLogs.MessageLog("Документы не были загружены. Возможно, есть ошибки при авторизации. Подробности в лог-файле.", ELogStatus.ИНФО, true);
+                    AppLogs.MessageLog("Документы не были загружены. Возможно, есть ошибки при авторизации. Подробности в лог-файле.", ELogStatus.Information, true);
                     return;
                 }
 
@@ -95,7 +95,7 @@ namespace CylaRen
 
                 if (listCttDocuments == null)
                 {
-                    AppLogs.MessageLog("Документы не были загружены. Возможно, есть ошибки при авторизации. Подробности в лог-файле.", ELogStatus.ИНФО, true);
+                    AppLogs.MessageLog("Документы не были загружены. Возможно, есть ошибки при авторизации. Подробности в лог-файле.", ELogStatus.Information, true);
                     return;
                 }
 
@@ -134,7 +134,7 @@ namespace CylaRen
 
                 if (listBidmartDocuments == null)
                 {
-                    AppLogs.MessageLog("Документы не были загружены. Возможно, есть ошибки при авторизации. Подробности в лог-файле.", ELogStatus.ИНФО, true);
+                    AppLogs.MessageLog("Документы не были загружены. Возможно, есть ошибки при авторизации. Подробности в лог-файле.", ELogStatus.Information, true);
                     return;
                 }
 
@@ -163,7 +163,7 @@ namespace CylaRen
 
                 if (listBidmartDocuments == null)
                 {
-                    AppLogs.MessageLog("Документы не были загружены. Возможно, есть ошибки при авторизации. Подробности в лог-файле.", ELogStatus.ИНФО, true);
+                    AppLogs.MessageLog("Документы не были загружены. Возможно, есть ошибки при авторизации. Подробности в лог-файле.", ELogStatus.Information, true);
                     return;
                 }
 
@@ -189,7 +189,7 @@ namespace CylaRen
         private void bsaInDoc_Click(object sender, EventArgs e)
         {
 
-            AppLogs.MessageLog(bsaInDoc.Checked.ToString(), ELogStatus.ИНФО, false);
+            AppLogs.MessageLog(bsaInDoc.Checked.ToString(), ELogStatus.Information, false);
             // The Unchecked state means the incoming list is shown: create and edit are hidden and
             // only viewing is offered.
             if (bsaInDoc.Checked == ButtonCheckState.Unchecked)
@@ -233,7 +233,7 @@ namespace CylaRen
 
             BstpBelarusDocs.CurrencyManager.Refresh();
 
-            AppLogs.MessageLog(bsaInDoc.Checked.ToString(), ELogStatus.ИНФО, false);
+            AppLogs.MessageLog(bsaInDoc.Checked.ToString(), ELogStatus.Information, false);
         }
 
         private void bsaOutDoc_Click(object sender, EventArgs e)
@@ -327,7 +327,7 @@ namespace CylaRen
             if (dev != null)
             {
                 string comment = string.Format(Lang.ПользовательИзменилНастройкуНа, "EDOGuid", formChangeText.CurrentText);
-                ApplicationLog.AddRecord(comment, ELogStatus.ИНФО, "TeltaRex Commerce");
+                ApplicationLog.AddRecord(comment, ELogStatus.Information, "TeltaRex Commerce");
 
                 dev.EDOGuid = formChangeText.CurrentText;
                 Devices_v2.Save();
@@ -336,7 +336,7 @@ namespace CylaRen
             // The value in the settings changes at once, but the message asks for a restart before
             // the new identifier takes effect.
             CurrentSettings_v2.EDOGuid = formChangeText.CurrentText;
-            AppLogs.MessageLog("Для применения настроек необходимо перезапустить модуль ЭДО", ELogStatus.ИНФО, true);
+            AppLogs.MessageLog("Для применения настроек необходимо перезапустить модуль ЭДО", ELogStatus.Information, true);
         }
 
         private void tcMain_SelectedIndexChanged(object sender, EventArgs e)

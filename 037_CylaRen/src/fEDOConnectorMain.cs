@@ -289,7 +289,7 @@ namespace CylaRen
                 {
                     // CreateGroup's returned ID is used directly. The new group is not added to
                     // TeltaRexData.GoodsGroups, so this pass's cache does not contain it.
-                    parentGroup = DictionaryGroups.CreateGroup(ECodeDataType.Товары, "ЭДО", 0);
+                    parentGroup = DictionaryGroups.CreateGroup(ECodeDataType.Goods, "ЭДО", 0);
                 }
                 else parentGroup = d.ID;
             }
@@ -307,7 +307,7 @@ namespace CylaRen
 
                 if (d == null)
                 {
-                    CurrentSettings_v2.EDOMarkGoodGroup = DictionaryGroups.CreateGroup(ECodeDataType.Товары, "Маркированный товар", parentGroup);
+                    CurrentSettings_v2.EDOMarkGoodGroup = DictionaryGroups.CreateGroup(ECodeDataType.Goods, "Маркированный товар", parentGroup);
                 }
                 else CurrentSettings_v2.EDOMarkGoodGroup = d.ID;
 
@@ -315,7 +315,7 @@ namespace CylaRen
 
                 if (d == null)
                 {
-                    CurrentSettings_v2.EDOGoodGroup = DictionaryGroups.CreateGroup(ECodeDataType.Товары, "Немаркированный товар", parentGroup);
+                    CurrentSettings_v2.EDOGoodGroup = DictionaryGroups.CreateGroup(ECodeDataType.Goods, "Немаркированный товар", parentGroup);
                 }
                 else CurrentSettings_v2.EDOGoodGroup = d.ID;
 

@@ -31,7 +31,7 @@ namespace CylaRen
 
             // An empty value is logged as "пусто" so the log line never ends blank.
             var valueForLog = string.IsNullOrWhiteSpace(lastSavedContact) ? "пусто" : lastSavedContact;
-            AppLogs.MessageLog($"Открыто окно ввода получателя. Значение в поле: {valueForLog}", ELogStatus.Info, false);
+            AppLogs.MessageLog($"Открыто окно ввода получателя. Значение в поле: {valueForLog}", ELogStatus.Information, false);
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -52,7 +52,7 @@ namespace CylaRen
             // logged.
             if (!string.Equals(initialContact, shipToContact, StringComparison.Ordinal))
             {
-                AppLogs.MessageLog($"Пользователь изменил получателя на: {shipToContact}", ELogStatus.Info, false);
+                AppLogs.MessageLog($"Пользователь изменил получателя на: {shipToContact}", ELogStatus.Information, false);
             }
 
             // Saved on every OK, even when unchanged. Only FormEDO.ShipToContact is filled in the
@@ -78,7 +78,7 @@ namespace CylaRen
             }
             catch (Exception exc)
             {
-                AppLogs.MessageLog(exc, "fSaveDocData: ошибка загрузки сериализации получателя.", ELogStatus.Info, false, true);
+                AppLogs.MessageLog(exc, "fSaveDocData: ошибка загрузки сериализации получателя.", ELogStatus.Information, false, true);
                 return string.Empty;
             }
         }
@@ -102,7 +102,7 @@ namespace CylaRen
             }
             catch (Exception exc)
             {
-                AppLogs.MessageLog(exc, "fSaveDocData: ошибка сохранения сериализации получателя.", ELogStatus.Info, false, true);
+                AppLogs.MessageLog(exc, "fSaveDocData: ошибка сохранения сериализации получателя.", ELogStatus.Information, false, true);
             }
         }
     }

@@ -1,5 +1,5 @@
 using LormeVan.BusinesLogic;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using System;
 using System.Data;
 using System.Linq;
@@ -327,8 +327,8 @@ namespace LormeVan.DeviceManager
                 // the document did not close or finish printing.
                 while (FPC.checkDocumentClosed() < 0)
                 {
-                    data.Response = AppLogs.MessageLog("АТОЛ. Не удалось закрыть или допечатать документ.", ELogStatus.Danger, true);
-                    AppLogs.MessageLog("АТОЛ. Не удалось закрыть или допечатать документ. " + "\n" + "Ответ устройства: " + FPC.errorCode().ToString(), ELogStatus.Danger);
+                    data.Response = AppLogs.MessageLog("АТОЛ. Не удалось закрыть или допечатать документ.", ELogStatus.Warning, true);
+                    AppLogs.MessageLog("АТОЛ. Не удалось закрыть или допечатать документ. " + "\n" + "Ответ устройства: " + FPC.errorCode().ToString(), ELogStatus.Warning);
                     return false;
                 }
 

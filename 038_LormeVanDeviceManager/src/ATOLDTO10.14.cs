@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.ATOLWEBServer;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 
 namespace LormeVan.DeviceManager
 {

@@ -24,7 +24,7 @@ namespace LormeVan.DeviceManager
 
             if (code == 0)
             {
-                AppLogs.MessageLog("Выполнено автоматическое выравнивание даты\\времени в кассе", ELogStatus.Info, false);
+                AppLogs.MessageLog("Выполнено автоматическое выравнивание даты\\времени в кассе", ELogStatus.Information, false);
                 return true;
             }
             else
@@ -60,7 +60,7 @@ namespace LormeVan.DeviceManager
             }
             else
             {
-                AppLogs.MessageLog("АТОЛ. X отчет снят успешно.", ELogStatus.Info, false);
+                AppLogs.MessageLog("АТОЛ. X отчет снят успешно.", ELogStatus.Information, false);
 
                 return true;
             }

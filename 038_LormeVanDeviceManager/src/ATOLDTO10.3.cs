@@ -50,13 +50,13 @@ namespace LormeVan.DeviceManager
                 if (IsAuto) //Запись в историю
                     Receipts.InsertReceipt(ECodeOperationType.CreateDublicat, 0, data.ReceiptNumber, 6, data.FiscalPrinterName, 0, string.Empty);
 
-                AppLogs.MessageLog("АТОЛ. Z отчет снят успешно.", ELogStatus.Successfully);
+                AppLogs.MessageLog("АТОЛ. Z отчет снят успешно.", ELogStatus.Success);
 
                 return true;
             }
             catch (Exception ex)
             {
-                data.Response = AppLogs.MessageLog(ex, "АТОЛ. Возникла не опознанная ошибка. Пожалуйста свяжитесь со специалистом!", ELogStatus.Successfully, WithMessage, true);
+                data.Response = AppLogs.MessageLog(ex, "АТОЛ. Возникла не опознанная ошибка. Пожалуйста свяжитесь со специалистом!", ELogStatus.Success, WithMessage, true);
                 return false;
             }
         }

@@ -31,13 +31,13 @@ namespace LormeVan.DeviceManager
             switch ((ErrorFP)FPC.errorCode())
             {
                 case ErrorFP.NotError:
-                    data.Response = BusinesLogic.AppLogs.MessageLog($"АТОЛ. Операция внесения/выплата на сумму {data.SumMoneyInOut:0.00} выполнена успешно.", BusinesLogic.ELogStatus.Success1, isEmpty);
+                    data.Response = BusinesLogic.AppLogs.MessageLog($"АТОЛ. Операция внесения/выплата на сумму {data.SumMoneyInOut:0.00} выполнена успешно.", BusinesLogic.ELogStatus.Success, isEmpty);
                     return true;
                 case ErrorFP.NotCashInFP:
-                    data.Response = BusinesLogic.AppLogs.MessageLog($"АТОЛ. Не достаточно наличных в кассе для выплаты.", BusinesLogic.ELogStatus.Error1, isEmpty);
+                    data.Response = BusinesLogic.AppLogs.MessageLog($"АТОЛ. Не достаточно наличных в кассе для выплаты.", BusinesLogic.ELogStatus.Error, isEmpty);
                     return false;
                 case ErrorFP.ReceiptOpen:
-                    BusinesLogic.AppLogs.MessageLog($"АТОЛ. Открыт фискальный чек. Будет предпринята попытка закрытия ранее открытого чека.", BusinesLogic.ELogStatus.Error1, false);
+                    BusinesLogic.AppLogs.MessageLog($"АТОЛ. Открыт фискальный чек. Будет предпринята попытка закрытия ранее открытого чека.", BusinesLogic.ELogStatus.Error, false);
                     // The open receipt is cancelled and the whole operation repeats, logging in
                     // again. If the cancel succeeds but the error recurs, recursion continues
                     // without a limit.
@@ -45,8 +45,8 @@ namespace LormeVan.DeviceManager
                     if (!CheckError(ref data)) return false;
                     return MoneyInOut(ref data);
                 default:
-                    data.Response = BusinesLogic.AppLogs.MessageLog($"АТОЛ. Не удалось выполнить операцию внесения\\выплаты. Пожалуйста обратитесь к специалисту.", BusinesLogic.ELogStatus.Error1, isEmpty);
-                    BusinesLogic.AppLogs.MessageLog($"АТОЛ. Не удалось выполнить операцию внесения\\выплаты. Ответ устройства:" + FPC.errorCode().ToString(), BusinesLogic.ELogStatus.Error1);
+                    data.Response = BusinesLogic.AppLogs.MessageLog($"АТОЛ. Не удалось выполнить операцию внесения\\выплаты. Пожалуйста обратитесь к специалисту.", BusinesLogic.ELogStatus.Error, isEmpty);
+                    BusinesLogic.AppLogs.MessageLog($"АТОЛ. Не удалось выполнить операцию внесения\\выплаты. Ответ устройства:" + FPC.errorCode().ToString(), BusinesLogic.ELogStatus.Error);
                     return false;
             }
         }

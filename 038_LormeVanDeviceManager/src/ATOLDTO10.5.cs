@@ -1,8 +1,7 @@
 using Microsoft.CSharp.RuntimeBinder;
 using LormeVan.BusinesLogic;
-using LormeVan.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using System.Runtime.CompilerServices;
-using System.Windows;
 
 namespace LormeVan.DeviceManager
 {

@@ -1,5 +1,4 @@
 using LormeVan.BusinesLogic;
-using LormeVan.TeltaRexDBContext;
 using System;
 using System.Data;
 
@@ -15,7 +14,7 @@ namespace LormeVan.DeviceManager
                 if (ffdVersion != 120) return true;
                 // Clears any leftover validation state before the first code is sent.
                 FPC.clearMarkingCodeValidationResult();
-                AppLogs.MessageLog("АТОЛ. Запущена проверка марок по ФФД 1.2", ELogStatus.Info);
+                AppLogs.MessageLog("АТОЛ. Запущена проверка марок по ФФД 1.2", ELogStatus.Information);
                 foreach (DataRow row in goods)
                 {
                     string mark = row["Mark"].ToString();
@@ -62,37 +61,37 @@ namespace LormeVan.DeviceManager
                     switch (validationResult)
                     {
                         case 15:
-                            AppLogs.MessageLog($"АТОЛ. Результат проверки марки [{mark}]: {validationResult}[M+] ({description})", ELogStatus.Info);
+                            AppLogs.MessageLog($"АТОЛ. Результат проверки марки [{mark}]: {validationResult}[M+] ({description})", ELogStatus.Information);
                             break;
 
                         case 0:
                         case 3:
                         case 16:
                         case 19:
-                            AppLogs.MessageLog($"АТОЛ. Результат проверки марки [{mark}]: {validationResult}[M] ({description})", ELogStatus.Info);
+                            AppLogs.MessageLog($"АТОЛ. Результат проверки марки [{mark}]: {validationResult}[M] ({description})", ELogStatus.Information);
                             break;
 
                         case 1:
                         case 5:
                         case 7:
                         case 17:
-                            AppLogs.MessageLog($"АТОЛ. Результат проверки марки [{mark}]: {validationResult}[M-] ({description})", ELogStatus.Info);
+                            AppLogs.MessageLog($"АТОЛ. Результат проверки марки [{mark}]: {validationResult}[M-] ({description})", ELogStatus.Information);
                             FPC.declineMarkingCode();
                             FPC.clearMarkingCodeValidationResult();
                             return false;
 
                         default:
-                            AppLogs.MessageLog($"АТОЛ. Результат проверки марки [{mark}]: {validationResult} ({description})", ELogStatus.Info);
+                            AppLogs.MessageLog($"АТОЛ. Результат проверки марки [{mark}]: {validationResult} ({description})", ELogStatus.Information);
                             return false;
                     }
                     FPC.acceptMarkingCode();
                 }
-                AppLogs.MessageLog("АТОЛ. Проверка марок завершена успешно.", ELogStatus.Info);
+                AppLogs.MessageLog("АТОЛ. Проверка марок завершена успешно.", ELogStatus.Information);
                 return true;
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Метод [ATOLDTO10.CheckMarksFfd120]", ELogStatus.Info);
+                AppLogs.MessageLog(ex, "Метод [ATOLDTO10.CheckMarksFfd120]", ELogStatus.Information);
                 return false;
             }
         }

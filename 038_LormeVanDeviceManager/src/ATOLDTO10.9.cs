@@ -1,19 +1,9 @@
 using System;
 using System.Data;
 using LormeVan.BusinesLogic;
-using LormeVan.DataAccess.Base;
-using LormeVan.DataAccess.Core;
-using LormeVan.DataAccess.SqlBuilding;
-using LormeVan.DataAccess.Entities;
-using ElnoRenCommerce.DataAccess;
-using LormeVan.BusinesLogic.Entities;
 using System.Windows.Forms;
-using LormeVan.BusinesLogic.Base.Modules;
-using LormeVan.BusinesLogic.Services;
 using RestSharp;
 using Newtonsoft.Json;
-using LormeVan.MiMarketApi;
-using LormeVan.DataAccess.Base.Dapper;
 
 namespace LormeVan.DeviceManager
 {
@@ -31,7 +21,7 @@ namespace LormeVan.DeviceManager
             string TaxValue = "0";
             if (string.IsNullOrWhiteSpace(good["PropertyType"].ToString()))
                 return true;
-            AppLogs.MessageLog("АТОЛ. Передача значения марки по ФФД 1.05", ELogStatus.General, false);
+            AppLogs.MessageLog("АТОЛ. Передача значения марки по ФФД 1.05", ELogStatus.Information, false);
             const int mark_type = 1162;// Тег 1162
             switch (TaxValue)
             {

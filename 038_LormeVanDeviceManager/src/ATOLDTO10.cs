@@ -3,18 +3,16 @@ using System.IO;
 using System.Text;
 using LormeVan.BusinesLogic;
 using ClosedXML.Excel;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using System.Threading;
 using Newtonsoft.Json;
 
 namespace LormeVan.DeviceManager
 {
-    public static class ATOLDTO10
+    public static partial class ATOLDTO10
     {
         private static Type FPObject;
         private static dynamic FPC;
-
-        public static string AtolConfig = null;
 
         private static bool LoadFP()
         {
@@ -34,7 +32,7 @@ namespace LormeVan.DeviceManager
                 // если нет ActiveX, то нет драйвера
                 if (FPObject == null)
                 {
-                    AppLogs.MessageLog("Не найдена компонента драйвера АТОЛ.", ELogStatus.WARNING,
+                    AppLogs.MessageLog("Не найдена компонента драйвера АТОЛ.", ELogStatus.Warning,
                                        true);
 
                     return false;
@@ -45,7 +43,7 @@ namespace LormeVan.DeviceManager
                 // создаем объект компоты драйвера
                 if (FPC == null)
                 {
-                    AppLogs.MessageLog("АТОЛ. Не удается создать объект компоненты.", ELogStatus.WARNING,
+                    AppLogs.MessageLog("АТОЛ. Не удается создать объект компоненты.", ELogStatus.Warning,
                                        true);
 
                     return false;
@@ -56,7 +54,7 @@ namespace LormeVan.DeviceManager
             catch (Exception ex)
             {
                 AppLogs.MessageLog(ex, "Не предвиденная ошибка. Не удается создать объект компоненты.",
-                                   ELogStatus.ERROR, true, true);
+                                   ELogStatus.Error, true, true);
 
                 return false;
             }
@@ -82,7 +80,7 @@ namespace LormeVan.DeviceManager
 
             if (!isConnected)
             {
-                data.Response = AppLogs.MessageLog("АТОЛ. Отсутствует соединения с устройством", ELogStatus.WARNING,
+                data.Response = AppLogs.MessageLog("АТОЛ. Отсутствует соединения с устройством", ELogStatus.Warning,
                                                    isPrintCMD);
             }
 
@@ -187,7 +185,7 @@ namespace LormeVan.DeviceManager
 
                 AppLogs.MessageLog(
                     string.Format("Дата {0} на кассе отличается от даты {1} на компьютере", FPDateTime, DateTime.Now),
-                    ELogStatus.WARNING, false);
+                    ELogStatus.Warning, false);
             }
 
             // Compares only the time of day, so 23:58 on the register against 00:01 on the
@@ -199,7 +197,7 @@ namespace LormeVan.DeviceManager
 
                 AppLogs.MessageLog(
                     string.Format("Время {0} на кассе отличается от времени {1} на компьютере более чем на 5 минут",
-                                  FPDateTime.TimeOfDay, DateTime.Now.TimeOfDay), ELogStatus.WARNING, false);
+                                  FPDateTime.TimeOfDay, DateTime.Now.TimeOfDay), ELogStatus.Warning, false);
             }
 
             if (!Result)

@@ -1,6 +1,5 @@
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Models;
-using LormeVan.DeviceManager.SpecialMethods;
 using LormeVan.Resources;
 using System;
 using System.Collections.Generic;
@@ -102,14 +101,14 @@ namespace LormeVan.DeviceManager
             catch (System.IO.IOException ioEx)
             {
                 AppLogs.MessageLog(ioEx, "Не удалось открыть порт", ELogStatus.Error, false);
-                AppLogs.MessageLog(Lang.НетСвязиСФискальнымРегистратором, ELogStatus.Info, false);
+                AppLogs.MessageLog(Lang.НетСвязиСФискальнымРегистратором, ELogStatus.Information, false);
                 _context.Data.Response = string.Format(Lang.НетСвязиСФискальнымРегистратором, _context.Device.Name);
                 return false;
             }
             catch (Exception ex)
             {
                 AppLogs.MessageLog(ex, "Ошибка при открытии COM порта.", ELogStatus.Error, false);
-                AppLogs.MessageLog(Lang.НетСвязиСФискальнымРегистратором, ELogStatus.Info, false);
+                AppLogs.MessageLog(Lang.НетСвязиСФискальнымРегистратором, ELogStatus.Information, false);
                 _context.Data.Response = string.Format(Lang.НетСвязиСФискальнымРегистратором, _context.Device.Name);
                 return false;
             }
@@ -138,7 +137,7 @@ namespace LormeVan.DeviceManager
         /// <param name="command">Данные команды в байтах.</param>
         private void ExecuteCommand(byte[] command)
         {
-            AppLogs.MessageLog("ExecuteCommand: " + ConvertString.ByteArrayToString(command), ELogStatus.Info, false);
+            AppLogs.MessageLog("ExecuteCommand: " + ConvertString.ByteArrayToString(command), ELogStatus.Information, false);
             // Both buffers are cleared before every write. Leftover bytes from an earlier,
             // unfinished exchange then can't be read as the reply to this command.
             serialPort.DiscardOutBuffer();
@@ -183,7 +182,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, $"Method [{nameof(AlphaF)}.{nameof(Read)}]", ELogStatus.Info, false);
+                AppLogs.MessageLog(ex, $"Method [{nameof(AlphaF)}.{nameof(Read)}]", ELogStatus.Information, false);
                 return oneByte;
             }
         }
@@ -203,7 +202,7 @@ namespace LormeVan.DeviceManager
             {
                 serialPort.ReadTimeout = timeOut;
                 byte startByte = Read();
-                AppLogs.MessageLog("startByte: " + ConvertString.ByteArrayToString([startByte]), ELogStatus.Info, false);
+                AppLogs.MessageLog("startByte: " + ConvertString.ByteArrayToString([startByte]), ELogStatus.Information, false);
 
                 // The first byte must be STX. Anything else, including the 0 that Read returns on
                 // timeout, rejects the reply before any bytes are stored.
@@ -223,13 +222,13 @@ namespace LormeVan.DeviceManager
                     response.Add(result);
                 } while (result != ETX);
 
-                AppLogs.MessageLog("endByte: " + ConvertString.ByteArrayToString([result]), ELogStatus.Info, false);
-                AppLogs.MessageLog("response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("endByte: " + ConvertString.ByteArrayToString([result]), ELogStatus.Information, false);
+                AppLogs.MessageLog("response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Information, false);
                 return true;
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, $"Method [{nameof(DevicesCOM)}.{nameof(ReadResponse)}]", ELogStatus.Info, false);
+                AppLogs.MessageLog(ex, $"Method [{nameof(DevicesCOM)}.{nameof(ReadResponse)}]", ELogStatus.Information, false);
                 return false;
             }
             finally
@@ -282,7 +281,7 @@ namespace LormeVan.DeviceManager
 
                 if (!ExecuteCommand(command.ToArray(), out List<byte> response)) { return false; }
 
-                AppLogs.MessageLog("StartWork_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("StartWork_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Information, false);
 
                 // StartWork only succeeds if the tax system is also set afterwards.
                 return SetTaxSystem();
@@ -316,7 +315,7 @@ namespace LormeVan.DeviceManager
             // device must answer with exactly one ACK byte (0x06).
             ExecuteCommand(new byte[1] { 0x05 });
             byte result = Read();
-            AppLogs.MessageLog("CheckConnection_Response: " + ConvertString.ByteArrayToString([result]), ELogStatus.Info, false);
+            AppLogs.MessageLog("CheckConnection_Response: " + ConvertString.ByteArrayToString([result]), ELogStatus.Information, false);
 
             // Any other byte, including the 0 from a read timeout, counts as no connection.
             return result.Equals((byte)6);
@@ -340,7 +339,7 @@ namespace LormeVan.DeviceManager
             // bytes 0x31 and 0x32 XOR to 0x03, which is sent as "03".
             string crcHEX = result.ToString("X2");
 
-            AppLogs.MessageLog("CRC: " + crcHEX, ELogStatus.Info, false);
+            AppLogs.MessageLog("CRC: " + crcHEX, ELogStatus.Information, false);
             return System.Text.Encoding.ASCII.GetBytes(crcHEX);
         }
 
@@ -400,7 +399,7 @@ namespace LormeVan.DeviceManager
 
                 if (!ExecuteCommand(command.ToArray(), out List<byte> response)) { return false; }
 
-                AppLogs.MessageLog("OpenDocument_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("OpenDocument_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Information, false);
 
                 return CheckError(response.ToArray());
             }
@@ -425,7 +424,7 @@ namespace LormeVan.DeviceManager
 
                 if (!ExecuteCommand(command.ToArray(), out List<byte> response)) { return false; };
 
-                AppLogs.MessageLog("CloseDocument_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("CloseDocument_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Information, false);
 
                 return CheckError(response.ToArray());
             }
@@ -478,7 +477,7 @@ namespace LormeVan.DeviceManager
 
                 if (!ExecuteCommand(command.ToArray(), out List<byte> response)) { return false; };
 
-                AppLogs.MessageLog("CreateMoneyInOut_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("CreateMoneyInOut_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Information, false);
 
                 return CheckError(response.ToArray());
             }
@@ -622,7 +621,7 @@ namespace LormeVan.DeviceManager
                     case ETaxSystem.Esn:
                         kkm.AddRange(Encoding.ASCII.GetBytes("16"));
                         break;
-                    case ETaxSystem.PSn:
+                    case ETaxSystem.Patent:
                         kkm.AddRange(Encoding.ASCII.GetBytes("32"));
                         break;
                     default:
@@ -634,7 +633,7 @@ namespace LormeVan.DeviceManager
 
                 if (!ExecuteCommand(command.ToArray(), out List<byte> response)) { return false; };
 
-                AppLogs.MessageLog("SetTaxSystem_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("SetTaxSystem_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Information, false);
 
                 return CheckError(response.ToArray());
             }
@@ -670,7 +669,7 @@ namespace LormeVan.DeviceManager
 
                 if (!ExecuteCommand(command.ToArray(), out List<byte> response)) { return false; };
 
-                AppLogs.MessageLog("SetClientAddress_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("SetClientAddress_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Information, false);
 
                 return CheckError(response.ToArray());
             }
@@ -705,7 +704,7 @@ namespace LormeVan.DeviceManager
 
                 if (!ExecuteCommand(command.ToArray(), out List<byte> response)) { return false; };
 
-                AppLogs.MessageLog("SetTableSetting_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("SetTableSetting_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Information, false);
 
                 return CheckError(response.ToArray());
             }
@@ -733,19 +732,19 @@ namespace LormeVan.DeviceManager
                 // stops the whole report before anything is written to Receipts.
                 if (!ExecuteCommand(command.ToArray(), out List<byte> responseSales)) { return false; };
 
-                AppLogs.MessageLog("responseTotalSales: " + ConvertString.ByteArrayToString(responseSales.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("responseTotalSales: " + ConvertString.ByteArrayToString(responseSales.ToArray()), ELogStatus.Information, false);
 
                 // тип 4 - Сумма возвратов
                 command = PreparingCommand(1, Encoding.ASCII.GetBytes("4"));
                 if (!ExecuteCommand(command.ToArray(), out List<byte> responseRefunds)) { return false; };
 
-                AppLogs.MessageLog("responseTotalRefunds: " + ConvertString.ByteArrayToString(responseRefunds.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("responseTotalRefunds: " + ConvertString.ByteArrayToString(responseRefunds.ToArray()), ELogStatus.Information, false);
 
                 // тип 6 - Сумма внесений и выплат
                 command = PreparingCommand(1, Encoding.ASCII.GetBytes("6"));
                 if (!ExecuteCommand(command.ToArray(), out List<byte> responseMoney)) { return false; };
                 
-                AppLogs.MessageLog("responseTotalMoneyInOut: " + ConvertString.ByteArrayToString(responseMoney.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("responseTotalMoneyInOut: " + ConvertString.ByteArrayToString(responseMoney.ToArray()), ELogStatus.Information, false);
 
                 var encoding = Encoding.GetEncoding(866);
 
@@ -897,14 +896,14 @@ namespace LormeVan.DeviceManager
                     if (!ExecuteCommand(checkMarksData.ToArray(), out List<byte> response, true)) { return false; }
 
                     // x68 - Передать данные товара
-                    int typeOperationWork = _context.Data.opData.OperType == ECodeOperationType.Receipt ? 1 : 3; // 1 – продажа, 3 – возврат
+                    int typeOperationWork = _context.Data.opData.OperType == ECodeOperationType.Sale ? 1 : 3; // 1 – продажа, 3 – возврат
                     decimal quantity = 1;
 
                     // For a partial mark, the operation types become 2 (sale) or 4 (refund) and
                     // the real quantity is sent instead of 1.
                     if (goods.UsePartMark)
                     {
-                        typeOperationWork = _context.Data.opData.OperType == ECodeOperationType.Receipt ? 2 : 4;
+                        typeOperationWork = _context.Data.opData.OperType == ECodeOperationType.Sale ? 2 : 4;
                         quantity = goods.Quantity;
                     }
 
@@ -932,25 +931,25 @@ namespace LormeVan.DeviceManager
                     switch (checkingResult)
                     {
                         case 15: // 15 - Марка прошла проверку и проверка в ОИСМ не требуется
-                            AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки [{value}]: {checkingResult}[M+]", ELogStatus.Info, false);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки [{value}]: {checkingResult}[M+]", ELogStatus.Information, false);
                             break;
                         case 0:  // 0 - Марка прошла проверку и отправлена на онлайн-проверку в ОИСМ
                         case 3:  // 3 - Ожидание результата проверки ОИСМ
                         case 16: // 16 - Марка прошла проверку и отправлена на онлайн-проверку в ОИСМ
                         case 19: // Ожидание результата проверки ОИСМ
-                            AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки [{value}]: {checkingResult}[M]", ELogStatus.Info, false);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки [{value}]: {checkingResult}[M]", ELogStatus.Information, false);
                             break;
                         case 1:  // 1 - Марка не прошла проверку
                         case 5:  // 5 - Марка не прошла проверку и отправлена на проверку в ОИСМ
                         case 7:  // 7 - Марка не прошла проверку и отправлена на проверку в ОИСМ
                         case 17: // 17 - Марка не прошла проверку
-                            AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки [{value}]: {checkingResult}[M-]", ELogStatus.Info, false);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки [{value}]: {checkingResult}[M-]", ELogStatus.Information, false);
                             // With AllowUncheckedMarks on, a failed mark is only logged and the
                             // receipt goes on. With it off, the check is cancelled and the whole
                             // sale stops.
                             if (CurrentSettings_v2.AllowUncheckedMarks)
                             {
-                                AppLogs.MessageLog($"{_context.Device.Name}. Проверка кодов марок для товара [{goods.PrintName}] не пройдена, но марка будет передана.", ELogStatus.Info, false);
+                                AppLogs.MessageLog($"{_context.Device.Name}. Проверка кодов марок для товара [{goods.PrintName}] не пройдена, но марка будет передана.", ELogStatus.Information, false);
                             }
                             else
                             {
@@ -965,7 +964,7 @@ namespace LormeVan.DeviceManager
                         // does not send the cancel command first.
                         default:
                             _context.Data.Response = $"{_context.Device.Name}. Проверка кодов марок для товара [{goods.PrintName}] не пройдена.";
-                            AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки [{value}]: {checkingResult}", ELogStatus.Info, false);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки [{value}]: {checkingResult}", ELogStatus.Information, false);
                             return false;
                     }
 
@@ -998,7 +997,7 @@ namespace LormeVan.DeviceManager
 
                 if (!ExecuteCommand(command.ToArray(), out List<byte> response)) { return false; };
 
-                AppLogs.MessageLog("GetLastNumerReceiptFn_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("GetLastNumerReceiptFn_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Information, false);
 
                 List<byte[]> blocks = [];
                 PreparingBlocksData(response, out blocks);
@@ -1078,7 +1077,7 @@ namespace LormeVan.DeviceManager
 
                 if (!ExecuteCommand(command.ToArray(), out List<byte> response)) { return false; };
 
-                AppLogs.MessageLog("AddItem_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("AddItem_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Information, false);
 
                 return CheckError(response.ToArray());
             }
@@ -1132,7 +1131,7 @@ namespace LormeVan.DeviceManager
 
                         if (!ExecuteCommand(commandN.ToArray(), out List<byte> responseN)) { return false; };
 
-                        AppLogs.MessageLog("AddPayment_Response: " + ConvertString.ByteArrayToString(responseN.ToArray()), ELogStatus.Info, false);
+                        AppLogs.MessageLog("AddPayment_Response: " + ConvertString.ByteArrayToString(responseN.ToArray()), ELogStatus.Information, false);
 
                         if (!CheckError(responseN.ToArray())) { return false; }
 
@@ -1167,7 +1166,7 @@ namespace LormeVan.DeviceManager
 
                             if (!ExecuteCommand(commandC.ToArray(), out List<byte> responseC)) { return false; };
 
-                            AppLogs.MessageLog("AddPayment_Response: " + ConvertString.ByteArrayToString(responseC.ToArray()), ELogStatus.Info, false);
+                            AppLogs.MessageLog("AddPayment_Response: " + ConvertString.ByteArrayToString(responseC.ToArray()), ELogStatus.Information, false);
 
                             if (!CheckError(responseC.ToArray())) { return false; }
                         }
@@ -1196,7 +1195,7 @@ namespace LormeVan.DeviceManager
 
                 if (!ExecuteCommand(command.ToArray(), out List<byte> response)) { return false; };
 
-                AppLogs.MessageLog("CheckSession_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("CheckSession_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Information, false);
 
                 //Выход, если ответ на запрос вернул ошибку
                 if (!CheckError(response.ToArray()))
@@ -1240,7 +1239,7 @@ namespace LormeVan.DeviceManager
 
             if (!ExecuteCommand(command.ToArray(), out List<byte> response)) { return false; };
 
-            AppLogs.MessageLog("OpenSession_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Info, false);
+            AppLogs.MessageLog("OpenSession_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Information, false);
 
             return CheckError(response.ToArray());
         }
@@ -1260,7 +1259,7 @@ namespace LormeVan.DeviceManager
             }
 
             // Any operation type other than Receipt is printed as a refund.
-            return _context.Data.opData.OperType == ECodeOperationType.Receipt ? SaleOrRefund((int)EReceiptType.SellReceipt) : SaleOrRefund((int)EReceiptType.RefundReceipt);
+            return _context.Data.opData.OperType == ECodeOperationType.Sale ? SaleOrRefund((int)EReceiptType.Fiscal) : SaleOrRefund((int)EReceiptType.RefundReceipt);
         }
 
         /// <summary>
@@ -1274,8 +1273,8 @@ namespace LormeVan.DeviceManager
             // port.
             return receiptType switch
             {
-                EReceiptType.CloseShift => ReportZ(),
-                EReceiptType.ReportWitoutClosingShift => ReportX(),
+                EReceiptType.CloseShiftReport => ReportZ(),
+                EReceiptType.ReportX => ReportX(),
                 _ => false
             };
         }
@@ -1292,7 +1291,7 @@ namespace LormeVan.DeviceManager
 
                 if (!CheckSession())
                 {
-                    AppLogs.MessageLog("Смена закрыта", ELogStatus.Info, false);
+                    AppLogs.MessageLog("Смена закрыта", ELogStatus.Information, false);
 
                     if (!OpenSession())
                     {
@@ -1300,7 +1299,7 @@ namespace LormeVan.DeviceManager
                     }
                 }
 
-                if (!OpenDocument(_context.Data.SumMoneyInOut > 0 ? (int)EReceiptType.CashIn : (int)EReceiptType.CashOut))
+                if (!OpenDocument(_context.Data.SumMoneyInOut > 0 ? (int)EReceiptType.MoneyIn : (int)EReceiptType.MoneyOut))
                 {
                     return false;
                 }
@@ -1319,7 +1318,7 @@ namespace LormeVan.DeviceManager
                     _context.Data.SumMoneyInOut > 0
                     ? $"{_context.Device.Name}. Операция внесения на сумму {_context.Data.SumMoneyInOut:0.00} выполнена успешно."
                     : $"{_context.Device.Name}. Операция изъятия на сумму {_context.Data.SumMoneyInOut:0.00} выполнена успешно."
-                    , ELogStatus.Info, false);
+                    , ELogStatus.Information, false);
                 return true;
             }
             catch (Exception ex)
@@ -1390,11 +1389,11 @@ namespace LormeVan.DeviceManager
 
                 if (!ExecuteCommand(command.ToArray(), out List<byte> response)) { return false; };
 
-                AppLogs.MessageLog("ReportX_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("ReportX_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Information, false);
 
                 if (!CheckError(response.ToArray())) { return false; }
 
-                AppLogs.MessageLog(string.Format(Lang.XОтчетСнятУспешно, _context.Device.Name), ELogStatus.Info, false);
+                AppLogs.MessageLog(string.Format(Lang.XОтчетСнятУспешно, _context.Device.Name), ELogStatus.Information, false);
                 return true;
             }
             catch (Exception ex)
@@ -1437,11 +1436,11 @@ namespace LormeVan.DeviceManager
 
                 if (!ExecuteCommand(command.ToArray(), out List<byte> response)) { return false; };
 
-                AppLogs.MessageLog("ReportZ_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Info, false);
+                AppLogs.MessageLog("ReportZ_Response: " + ConvertString.ByteArrayToString(response.ToArray()), ELogStatus.Information, false);
 
                 if (!CheckError(response.ToArray())) { return false; }
 
-                AppLogs.MessageLog(string.Format(Lang.ZОтчетСнятУспешно, _context.Device.Name), ELogStatus.Info, false);
+                AppLogs.MessageLog(string.Format(Lang.ZОтчетСнятУспешно, _context.Device.Name), ELogStatus.Information, false);
 
                 return true;
             }
@@ -1556,7 +1555,7 @@ namespace LormeVan.DeviceManager
                 // openReceipt is set only after CloseDocument succeeds. The finally block then
                 // skips the cancel.
                 openReceipt = true;
-                AppLogs.MessageLog(string.Format(Lang.ЧекРаспечатанУспешноДокументЗакрыт, _context.Device.Name, _context.Data.ReceiptNumber), ELogStatus.Info, false);
+                AppLogs.MessageLog(string.Format(Lang.ЧекРаспечатанУспешноДокументЗакрыт, _context.Device.Name, _context.Data.ReceiptNumber), ELogStatus.Information, false);
                 return true;
             }
             catch (Exception ex)
@@ -1613,7 +1612,7 @@ namespace LormeVan.DeviceManager
                 if (!CloseDocument()) { return false; }
 
                 openReceipt = true;
-                AppLogs.MessageLog(string.Format(Lang.СлужебныйЧекРаспечатанУспешноДокументЗакрыт, _context.Device.Name), ELogStatus.Info, false);
+                AppLogs.MessageLog(string.Format(Lang.СлужебныйЧекРаспечатанУспешноДокументЗакрыт, _context.Device.Name), ELogStatus.Information, false);
                 return true;
             }
             catch (Exception ex)
@@ -1744,7 +1743,7 @@ namespace LormeVan.DeviceManager
                     return false;
                 }
 
-                AppLogs.MessageLog($"Выполнено автоматическое выравнивание даты\\времени в кассе", ELogStatus.Info, false);
+                AppLogs.MessageLog($"Выполнено автоматическое выравнивание даты\\времени в кассе", ELogStatus.Information, false);
 
                 return true;
             }
@@ -1829,7 +1828,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, $"Метод [{nameof(AlphaF)}.{nameof(GetInfo)}]", ELogStatus.Info, false);
+                AppLogs.MessageLog(ex, $"Метод [{nameof(AlphaF)}.{nameof(GetInfo)}]", ELogStatus.Information, false);
                 return result;
             }
             finally
@@ -1850,7 +1849,7 @@ namespace LormeVan.DeviceManager
             // With the QRCodeAndText32 template, only the first header line is printed, split into
             // lines. Lines that are cut symbols are skipped. Detail and footer calls print
             // nothing.
-            if (_context.Template.Type == EReceiptTemplateType.QRCodeAndText32)
+            if (_context.Template.Type == EReceiptTemplateType.QRCode)
             {
                 if (ePart == EPartTemplate.Header)
                 {

@@ -295,7 +295,7 @@ namespace LormeVan.DeviceManager
             if (!CheckError(EventType.Standart)) return false;
 
             CloseConnection();
-            BusinesLogic.AppLogs.MessageLog("Альфа. X отчет снят успешно.", BusinesLogic.ELogStatus.Information_3, false);
+            BusinesLogic.AppLogs.MessageLog("Альфа. X отчет снят успешно.", BusinesLogic.ELogStatus.Information, false);
 
             return true;
         }
@@ -315,7 +315,7 @@ namespace LormeVan.DeviceManager
             // does not see an error.
             if (GetFiscalRegisterStatus() == EShiftState.Closed)
             {
-                data.Response = BusinesLogic.AppLogs.MessageLog("Альфа. Смена уже закрыта. Не возможно снять Z отчет повторно", BusinesLogic.ELogStatus.Information_3, log);
+                data.Response = BusinesLogic.AppLogs.MessageLog("Альфа. Смена уже закрыта. Не возможно снять Z отчет повторно", BusinesLogic.ELogStatus.Information, log);
                 CloseConnection();
                 return true;
             }
@@ -345,7 +345,7 @@ namespace LormeVan.DeviceManager
             // than 24 hours, are recorded as receipts here. It uses the receipt number returned by
             // CloseShift.
             if (IsAuto) BusinesLogic.Receipts.InsertReceipt(BusinesLogic.ECodeOperationType.ZReport_10, 0, data.ReceiptNumber, 6, data.FiscalPrinterName, 0, "");
-            BusinesLogic.AppLogs.MessageLog("Альфа. Z отчет снят успешно.", BusinesLogic.ELogStatus.Information_3, false);
+            BusinesLogic.AppLogs.MessageLog("Альфа. Z отчет снят успешно.", BusinesLogic.ELogStatus.Information, false);
 
             return true;
         }
@@ -392,7 +392,7 @@ namespace LormeVan.DeviceManager
                 CloseConnection();
                 return false;
             }
-            BusinesLogic.AppLogs.MessageLog("Альфа. Служебный чек распечатан успешно.", BusinesLogic.ELogStatus.Information_3, false);
+            BusinesLogic.AppLogs.MessageLog("Альфа. Служебный чек распечатан успешно.", BusinesLogic.ELogStatus.Information, false);
             CloseConnection();
             return true;
         }
@@ -436,9 +436,9 @@ namespace LormeVan.DeviceManager
                         break;
                     case EShiftState.Session24Hours:
                         if (IsRestart) return false;
-                        BusinesLogic.AppLogs.MessageLog("Смена превысила 24 часа будет предпринята попытка выполнения закрытия смены", BusinesLogic.ELogStatus.Warning_2, false);
+                        BusinesLogic.AppLogs.MessageLog("Смена превысила 24 часа будет предпринята попытка выполнения закрытия смены", BusinesLogic.ELogStatus.Warning, false);
                         if (!ReportZ(true)) return false;
-                        BusinesLogic.AppLogs.MessageLog("Закрытие смены выполнено успешно", BusinesLogic.ELogStatus.Information_3, false);
+                        BusinesLogic.AppLogs.MessageLog("Закрытие смены выполнено успешно", BusinesLogic.ELogStatus.Information, false);
                         return Sale(true);
                 }
 
@@ -475,7 +475,7 @@ namespace LormeVan.DeviceManager
                     PurveyorData = (string.IsNullOrWhiteSpace(data.Partner.IdentityNumber)) ? null : purveyorData
                 };
                 var sumGoodIsZero = default(double);
-                BusinesLogic.AppLogs.MessageLog("Передачи товарных позиций в чек", BusinesLogic.ELogStatus.Information_3, false);
+                BusinesLogic.AppLogs.MessageLog("Передачи товарных позиций в чек", BusinesLogic.ELogStatus.Information, false);
                 if (data.dsDetails != null)
                 {
                     foreach (DataRow dt in data.dsDetails.Tables["Details"].Select((data.PrintGroups)))
@@ -508,7 +508,7 @@ namespace LormeVan.DeviceManager
                     }
                 }
 
-                BusinesLogic.AppLogs.MessageLog("Передачи данных об оплате.", BusinesLogic.ELogStatus.Information_3, false);
+                BusinesLogic.AppLogs.MessageLog("Передачи данных об оплате.", BusinesLogic.ELogStatus.Information, false);
                 // Each payment type holds a single value. A later row of the same kind overwrites
                 // an earlier one instead of adding to it, and unknown IDs are booked as cash. Rows
                 // whose sum is zero are skipped.
@@ -547,7 +547,7 @@ namespace LormeVan.DeviceManager
                 // then calls CloseConnection again only if an exception was thrown.
                 if (!CheckError(EventType.Standart)) return false;
 
-                BusinesLogic.AppLogs.MessageLog($"Альфа. Чек №{data.ReceiptNumber.ToString()} распечатан успешно. Документ закрыт.", BusinesLogic.ELogStatus.Information_3, false);
+                BusinesLogic.AppLogs.MessageLog($"Альфа. Чек №{data.ReceiptNumber.ToString()} распечатан успешно. Документ закрыт.", BusinesLogic.ELogStatus.Information, false);
 
                 CloseConnection();
                 // After the fiscal receipt is closed, a non-fiscal slip is printed for the goods
@@ -555,7 +555,7 @@ namespace LormeVan.DeviceManager
                 // sale. The slip's result does not change the sale's return value.
                 if (data.IsNotPrintGood)
                 {
-                    BusinesLogic.AppLogs.MessageLog("Запуск печати служебного чека для не печатаеых товаров.", BusinesLogic.ELogStatus.Information_3, false);
+                    BusinesLogic.AppLogs.MessageLog("Запуск печати служебного чека для не печатаеых товаров.", BusinesLogic.ELogStatus.Information, false);
                     data.IsNotPrintGood = false;
                     ServiceDoc();
                 }
@@ -605,9 +605,9 @@ namespace LormeVan.DeviceManager
                     break;
                 case EShiftState.Session24Hours:
                     if (IsRestart) return false;
-                    BusinesLogic.AppLogs.MessageLog("Смена превысила 24 часа будет предпринята попытка выполнения закрытия смены", BusinesLogic.ELogStatus.Warning_2, false);
+                    BusinesLogic.AppLogs.MessageLog("Смена превысила 24 часа будет предпринята попытка выполнения закрытия смены", BusinesLogic.ELogStatus.Warning, false);
                     if (!ReportZ(true)) return false;
-                    BusinesLogic.AppLogs.MessageLog("Закрытие смены выполнено успешно", BusinesLogic.ELogStatus.Information_3, false);
+                    BusinesLogic.AppLogs.MessageLog("Закрытие смены выполнено успешно", BusinesLogic.ELogStatus.Information, false);
                     return RefundSale(true);
             }
 
@@ -639,7 +639,7 @@ namespace LormeVan.DeviceManager
                 PurveyorData = (string.IsNullOrWhiteSpace(data.Partner.IdentityNumber)) ? null : purveyorData
             };
             var sumGoodIsZero = default(double);
-            BusinesLogic.AppLogs.MessageLog("Передачи товарных позиций в чек", BusinesLogic.ELogStatus.Information_3, false);
+            BusinesLogic.AppLogs.MessageLog("Передачи товарных позиций в чек", BusinesLogic.ELogStatus.Information, false);
             if (data.dsDetails != null)
             {
                 foreach (DataRow dt in data.dsDetails.Tables["Details"].Select((data.PrintGroups)))
@@ -667,7 +667,7 @@ namespace LormeVan.DeviceManager
                 }
             }
 
-            BusinesLogic.AppLogs.MessageLog("Передачи данных об оплате.", BusinesLogic.ELogStatus.Information_3, false);
+            BusinesLogic.AppLogs.MessageLog("Передачи данных об оплате.", BusinesLogic.ELogStatus.Information, false);
             foreach (DataRow dt in data.dtPayClientSum.Rows)
             {
                 if (dt["Sum"] == null || Convert.ToDecimal(dt["Sum"]) == 0) continue;
@@ -699,7 +699,7 @@ namespace LormeVan.DeviceManager
 
             ResultCode = LastErrorCode;
             if (!CheckError(EventType.Standart)) return false;
-            BusinesLogic.AppLogs.MessageLog($"Альфа. Чек №{data.ReceiptNumber.ToString()} распечатан успешно. Документ закрыт.", BusinesLogic.ELogStatus.Information_3, false);
+            BusinesLogic.AppLogs.MessageLog($"Альфа. Чек №{data.ReceiptNumber.ToString()} распечатан успешно. Документ закрыт.", BusinesLogic.ELogStatus.Information, false);
 
             CloseConnection();
             return true;
@@ -770,7 +770,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception e)
             {
-                BusinesLogic.AppLogs.MessageLog(e, "", BusinesLogic.ELogStatus.Information_3, false, true);
+                BusinesLogic.AppLogs.MessageLog(e, "", BusinesLogic.ELogStatus.Information, false, true);
                 return string.Empty;
             }
         }
@@ -821,7 +821,7 @@ namespace LormeVan.DeviceManager
             ResultCode = LastErrorCode;
             if (!CheckError(EventType.Standart)) return false;
 
-            BusinesLogic.AppLogs.MessageLog($"Альфа. Операция внесения/выплата на сумму {data.SumMoneyInOut:0.00} выполнена успешно.", BusinesLogic.ELogStatus.Information_3, log);
+            BusinesLogic.AppLogs.MessageLog($"Альфа. Операция внесения/выплата на сумму {data.SumMoneyInOut:0.00} выполнена успешно.", BusinesLogic.ELogStatus.Information, log);
             CloseConnection();
             return true;
         }
@@ -856,14 +856,14 @@ namespace LormeVan.DeviceManager
                 FPObject = Type.GetTypeFromProgID("AlfaFiscalPrinterDriver_x86_1.AxAfpDriver", false);
                 if (FPObject == null)
                 {
-                    BusinesLogic.AppLogs.MessageLog("Не найдена компонента драйвера Альфа.", BusinesLogic.ELogStatus.Warning_2, true);
+                    BusinesLogic.AppLogs.MessageLog("Не найдена компонента драйвера Альфа.", BusinesLogic.ELogStatus.Warning, true);
                     return false;
                 }
                 FPC = Activator.CreateInstance(FPObject);
 
                 if (FPC == null)
                 {
-                    BusinesLogic.AppLogs.MessageLog("Не удается создать объект компоненты.", BusinesLogic.ELogStatus.Warning_2, true);
+                    BusinesLogic.AppLogs.MessageLog("Не удается создать объект компоненты.", BusinesLogic.ELogStatus.Warning, true);
                     return false;
                 }
                 return true;
@@ -872,7 +872,7 @@ namespace LormeVan.DeviceManager
             {
                 BusinesLogic.AppLogs.MessageLog(e,
                     "Не предвиденная ошибка. Не удается создать объект компоненты.",
-                    BusinesLogic.ELogStatus.Error_1, true, true);
+                    BusinesLogic.ELogStatus.Error, true, true);
                 return false;
             }
         }
@@ -941,10 +941,10 @@ namespace LormeVan.DeviceManager
                     return true;
                 // This is the only failure that does not close the connection.
                 case ErrorFP.NotAvailablePort:
-                    data.Response = BusinesLogic.AppLogs.MessageLog("Альфа. Отсутствует соединения с устройством", BusinesLogic.ELogStatus.Warning_2, log); return false;
+                    data.Response = BusinesLogic.AppLogs.MessageLog("Альфа. Отсутствует соединения с устройством", BusinesLogic.ELogStatus.Warning, log); return false;
 
                 case ErrorFP.ErrorCommon:
-                    data.Response = BusinesLogic.AppLogs.MessageLog("Альфа. Предварительная проверка ККТ не пройдена. Попробуйте проверить бумагу.", BusinesLogic.ELogStatus.Warning_2, log);
+                    data.Response = BusinesLogic.AppLogs.MessageLog("Альфа. Предварительная проверка ККТ не пройдена. Попробуйте проверить бумагу.", BusinesLogic.ELogStatus.Warning, log);
                     CloseConnection(); return false;
                 // Error 512 while opening a shift is treated as success, since the shift is
                 // already open. While closing it is a failure. For any other event it returns
@@ -952,22 +952,22 @@ namespace LormeVan.DeviceManager
                 case ErrorFP.ShifOperationtError:
                     if (eventType == EventType.ReportZ)
                     {
-                        data.Response = BusinesLogic.AppLogs.MessageLog("Альфа. Вероятно смена уже закрыта. Повторное снятие Z отчета не возможно.", BusinesLogic.ELogStatus.Warning_2, log);
+                        data.Response = BusinesLogic.AppLogs.MessageLog("Альфа. Вероятно смена уже закрыта. Повторное снятие Z отчета не возможно.", BusinesLogic.ELogStatus.Warning, log);
                         CloseConnection(); return false;
                     }
                     if (eventType == EventType.OpenShift)
                     {
-                        data.Response = BusinesLogic.AppLogs.MessageLog("Альфа. Вероятно смена уже открыта. Повторное открытие не возможно.", BusinesLogic.ELogStatus.Warning_2, log);
+                        data.Response = BusinesLogic.AppLogs.MessageLog("Альфа. Вероятно смена уже открыта. Повторное открытие не возможно.", BusinesLogic.ELogStatus.Warning, log);
                         return true;
                     }
                     return false;
                 case ErrorFP.EncashmentError:
-                    data.Response = BusinesLogic.AppLogs.MessageLog("Альфа. Вероятно смена не открыта. Операция внесение/выпалата не возможна.", BusinesLogic.ELogStatus.Warning_2, log);
+                    data.Response = BusinesLogic.AppLogs.MessageLog("Альфа. Вероятно смена не открыта. Операция внесение/выпалата не возможна.", BusinesLogic.ELogStatus.Warning, log);
                     CloseConnection(); return false;
 
                 default:
-                    data.Response = BusinesLogic.AppLogs.MessageLog("Альфа. Устройство вернуло не опознанную ошибку. Пожалуйста свяжитесь со специалистом!", BusinesLogic.ELogStatus.Warning_2, log);
-                    BusinesLogic.AppLogs.MessageLog("Альфа. Возникла не опознанная ошибка. Ответ устройства: " + ResultCode.ToString(), BusinesLogic.ELogStatus.Warning_2, false);
+                    data.Response = BusinesLogic.AppLogs.MessageLog("Альфа. Устройство вернуло не опознанную ошибку. Пожалуйста свяжитесь со специалистом!", BusinesLogic.ELogStatus.Warning, log);
+                    BusinesLogic.AppLogs.MessageLog("Альфа. Возникла не опознанная ошибка. Ответ устройства: " + ResultCode.ToString(), BusinesLogic.ELogStatus.Warning, false);
                     CloseConnection();
                     return false;
             }

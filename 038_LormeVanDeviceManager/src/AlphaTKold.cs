@@ -1,12 +1,11 @@
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager.AlphaOld;
-using LormeVan.DeviceManager.Helper;
 using LormeVan.DeviceManager.Models;
 using LormeVan.Resources;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using LormeVan.DeviceManager.AlphaOld;
 
 namespace LormeVan.DeviceManager
 {
@@ -150,15 +149,15 @@ namespace LormeVan.DeviceManager
         {
             switch (receiptType)
             {
-                case EReceiptType.X:
+                case EReceiptType.ReportX:
                     {
                         return ReportX();
                     }
-                case EReceiptType.Z:
+                case EReceiptType.ReportZ:
                     {
                         return ReportZ();
                     }
-                case EReceiptType.Front:
+                case EReceiptType.ReportFront:
                     {
                         return ReportFront();
                     }
@@ -499,7 +498,7 @@ namespace LormeVan.DeviceManager
                 {
 				CashierName = _context.Data.User,
                     CashierVATIN = _context.Data.UserUCode,
-                    PaymentType = _context.Data.opData.OperType == ECodeOperationType.SALE ? 1 : 2,
+                    PaymentType = _context.Data.opData.OperType == ECodeOperationType.Sale ? 1 : 2,
                     TaxVariant = GetTaxSystem(),
 					CustomerEmail = _context.Data.ClientAddress.Contains("@") ? _context.Data.ClientAddress : string.Empty,
                     CustomerPhone = _context.Data.ClientAddress.Contains("@") ? string.Empty : _context.Data.ClientAddress,
@@ -925,7 +924,7 @@ namespace LormeVan.DeviceManager
             // Service templates print only the first header line, evaluated and split into lines.
             // The Details and Footer calls then add nothing. Lines that Validations.IsCutSymbol
             // matches are dropped.
-            if (_context.Template.Type == EReceiptTemplateType.Service)
+            if (_context.Template.Type == EReceiptTemplateType.ServiceApplicationPOS)
             {
                 if (ePart != EPartTemplate.Header)
                     return;

@@ -1,6 +1,6 @@
 using System;
 using LormeVan.BusinesLogic;
-using LormeVan.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 
 namespace LormeVan.DeviceManager
 {

@@ -54,7 +54,7 @@ namespace LormeVan.DeviceManager
 
                     if (ConnectorObject == null)
                     {
-                        data.Response = AppLogs.MessageLog("Arcus2 [PCPOSTConnector]. Не найдена компонента.", ELogStatus.IMPORTANT_INFO);
+                        data.Response = AppLogs.MessageLog("Arcus2 [PCPOSTConnector]. Не найдена компонента.", ELogStatus.Information);
                         return false;
                     }
 
@@ -62,7 +62,7 @@ namespace LormeVan.DeviceManager
 
                     if (Connector == null)
                     {
-                        data.Response = AppLogs.MessageLog("Arcus2 [PCPOSTConnector]. Не удается создать объект компоненты.", ELogStatus.IMPORTANT_INFO);
+                        data.Response = AppLogs.MessageLog("Arcus2 [PCPOSTConnector]. Не удается создать объект компоненты.", ELogStatus.Information);
                         return false;
                     }
                   }
@@ -71,7 +71,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                data.Response = AppLogs.MessageLog(ex, "Arcus2 [PCPOSTConnector]. Возникла не опознанная ошибка. Продолжить работу с устройством не возможно.", ELogStatus.ERROR, false, true);
+                data.Response = AppLogs.MessageLog(ex, "Arcus2 [PCPOSTConnector]. Возникла не опознанная ошибка. Продолжить работу с устройством не возможно.", ELogStatus.Error, false, true);
                 return false;
             }
         }
@@ -85,7 +85,7 @@ namespace LormeVan.DeviceManager
 
                     if (RequestObject == null)
                     {
-                        data.Response = AppLogs.MessageLog("Arcus2 [SAPacketRequest]. Не найдена компонента.", ELogStatus.IMPORTANT_INFO);
+                        data.Response = AppLogs.MessageLog("Arcus2 [SAPacketRequest]. Не найдена компонента.", ELogStatus.Information);
                         return false;
                     }
 
@@ -93,7 +93,7 @@ namespace LormeVan.DeviceManager
 
                     if (Request == null)
                     {
-                        data.Response = AppLogs.MessageLog("Arcus2 [SAPacketRequest]. Не удается создать объект компоненты.", ELogStatus.IMPORTANT_INFO);
+                        data.Response = AppLogs.MessageLog("Arcus2 [SAPacketRequest]. Не удается создать объект компоненты.", ELogStatus.Information);
                         return false;
                     }
                 }
@@ -102,7 +102,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                data.Response = AppLogs.MessageLog(ex, "Arcus2 [SAPacketRequest]. Возникла не опознанная ошибка. Продолжить работу с устройством не возможно.", ELogStatus.ERROR, false, true);
+                data.Response = AppLogs.MessageLog(ex, "Arcus2 [SAPacketRequest]. Возникла не опознанная ошибка. Продолжить работу с устройством не возможно.", ELogStatus.Error, false, true);
                 return false;
             }
         }
@@ -119,7 +119,7 @@ namespace LormeVan.DeviceManager
 
                     if (ResponseObject == null)
                     {
-                        data.Response = AppLogs.MessageLog("Arcus2 [SAPacketResponse]. Не найдена компонента.", ELogStatus.IMPORTANT_INFO);
+                        data.Response = AppLogs.MessageLog("Arcus2 [SAPacketResponse]. Не найдена компонента.", ELogStatus.Information);
                         return false;
                     }
 
@@ -127,7 +127,7 @@ namespace LormeVan.DeviceManager
 
                     if (Response == null)
                     {
-                        data.Response = AppLogs.MessageLog("Arcus2 [SAPacketResponse]. Не удается создать объект компоненты.", ELogStatus.IMPORTANT_INFO);
+                        data.Response = AppLogs.MessageLog("Arcus2 [SAPacketResponse]. Не удается создать объект компоненты.", ELogStatus.Information);
                         return false;
                     }
                 }
@@ -136,7 +136,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                data.Response = AppLogs.MessageLog(ex, "Arcus2 [SAPacketResponse]. Возникла не опознанная ошибка. Продолжить работу с устройством не возможно.", ELogStatus.ERROR, false, true);
+                data.Response = AppLogs.MessageLog(ex, "Arcus2 [SAPacketResponse]. Возникла не опознанная ошибка. Продолжить работу с устройством не возможно.", ELogStatus.Error, false, true);
                 return false;
             }
         }
@@ -195,7 +195,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                data.Response = AppLogs.MessageLog(ex, Resources.Lang.ОшибкаВыполненияСверкиИтоговПоТерминалу, ELogStatus.ERROR, false, true);
+                data.Response = AppLogs.MessageLog(ex, Resources.Lang.ОшибкаВыполненияСверкиИтоговПоТерминалу, ELogStatus.Error, false, true);
                 return false;
             }
         }
@@ -232,7 +232,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                data.Response = AppLogs.MessageLog(ex, String.Format("{0}. Ошибка отката транзакции.", device.Name), ELogStatus.ERROR, false, true);
+                data.Response = AppLogs.MessageLog(ex, String.Format("{0}. Ошибка отката транзакции.", device.Name), ELogStatus.Error, false, true);
             }
         }
 
@@ -248,7 +248,7 @@ namespace LormeVan.DeviceManager
                     {
                         data.Response = AppLogs.MessageLog(
                             String.Format("{0}. Номер транзакции обязателен для ввода.", device.Name)
-                            , ELogStatus.IMPORTANT_INFO);
+                            , ELogStatus.Information);
 
                         return false;
                     }
@@ -257,7 +257,7 @@ namespace LormeVan.DeviceManager
                     {
                         data.Response = AppLogs.MessageLog(
                             String.Format("{0}. Номер транзакции обязателен для ввода.", device.Name)
-                            , ELogStatus.IMPORTANT_INFO);
+                            , ELogStatus.Information);
 
                         return false;
                     }
@@ -272,7 +272,7 @@ namespace LormeVan.DeviceManager
                 var currentPay = data.opData.Payments.FirstOrDefault(p => p.PayType == 3);
 
                 // Any operation type other than SALE is sent as a refund, including CANCEL.
-                Request.OperationCode = (data.opData.OperType == BusinesLogic.ECodeOperationType.SALE ? CodeSale : CodeRefundSale);
+                Request.OperationCode = (data.opData.OperType == BusinesLogic.ECodeOperationType.Sale ? CodeSale : CodeRefundSale);
                 // Converts the payment sum to minor currency units as a decimal string, for
                 // example 123.45 becomes "12345". Convert.ToInt32 rounds half to even, so a sum
                 // with a third decimal such as 0.125 becomes "12". A sum above about 21 million
@@ -284,7 +284,7 @@ namespace LormeVan.DeviceManager
                 if (this.ResultCode != (Int32)EFunc.NotError)
                 {
                     data.Response = AppLogs.MessageLog(string.Format("{0}. Ошибка [{1}] проведения операции по терминалу."
-                            , device.Name, ResultCode), ELogStatus.IMPORTANT_INFO);
+                            , device.Name, ResultCode), ELogStatus.Information);
                     return false;
                 }
 
@@ -367,7 +367,7 @@ namespace LormeVan.DeviceManager
             {
                 data.Response = AppLogs.MessageLog(
                     ex, String.Format("{0}. Ошибка проведения операции по терминалу.", device.Name)
-                    , ELogStatus.ERROR, false, true);
+                    , ELogStatus.Error, false, true);
                 return false;
             }
         }

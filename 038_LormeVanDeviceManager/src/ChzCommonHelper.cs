@@ -4,7 +4,7 @@ using LormeVan.DeviceManager.API;
 using LormeVan.DeviceManager.API.TSPIOT.ESP;
 using LormeVan.Resources;
 using Newtonsoft.Json;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -590,7 +590,7 @@ namespace LormeVan.DeviceManager
                 return uResponse;
             }
 
-            if (_opData.OperType == ECodeOperationType.Income) // Приход
+            if (_opData.OperType == ECodeOperationType.Purchase) // Приход
             {
                 uResponse.IsResult = true;
                 uResponse.StatusCode = EStatusCode.Success;

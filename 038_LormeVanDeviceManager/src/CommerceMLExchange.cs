@@ -1,11 +1,9 @@
-using LormeVan.DeviceManager.Exchanges.CommerceML;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager.Exchanges.CommerceML.CommerceML;
 
 namespace LormeVan.DeviceManager
 {

@@ -1,5 +1,6 @@
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Exchanges.CommerceML_ForSites;
+using Document = LormeVan.DeviceManager.Exchanges.CommerceML_ForSites.Document;
 using Newtonsoft.Json;
 using RestSharp;
 using System;

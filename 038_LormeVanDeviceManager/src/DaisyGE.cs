@@ -615,7 +615,7 @@ namespace LormeVan.DeviceManager
                     return false;
                 }
 
-                AppLogs.MessageLog(this._context.Data.SumMoneyInOut > 0 ? $"{_context.Device.Name}. Операция внесения на сумму {this._context.Data.SumMoneyInOut:0.00} выполнена успешно." : $"{_context.Device.Name}. Операция изъятия на сумму {this._context.Data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.Info, this.isOpenMsgBox);
+                AppLogs.MessageLog(this._context.Data.SumMoneyInOut > 0 ? $"{_context.Device.Name}. Операция внесения на сумму {this._context.Data.SumMoneyInOut:0.00} выполнена успешно." : $"{_context.Device.Name}. Операция изъятия на сумму {this._context.Data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.Information, this.isOpenMsgBox);
 
                 return true;
             }
@@ -703,7 +703,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, string.Format(Lang.НеУдалосьВыполнитьПечатьОтчётаИзФронта, this._context.Device.Name, this._context.Data.ReportFrontName), ELogStatus.Info, false);
+                AppLogs.MessageLog(ex, string.Format(Lang.НеУдалосьВыполнитьПечатьОтчётаИзФронта, this._context.Device.Name, this._context.Data.ReportFrontName), ELogStatus.Information, false);
                 return false;
             }
             finally
@@ -997,7 +997,7 @@ namespace LormeVan.DeviceManager
             {
                 // On an exception the bytes gathered so far are still returned, and the caller
                 // sends them.
-                AppLogs.MessageLog(ex, "Method [DaisyGE.PrintString]", ELogStatus.Info, false);
+                AppLogs.MessageLog(ex, "Method [DaisyGE.PrintString]", ELogStatus.Information, false);
             }
         }
 
@@ -1058,8 +1058,8 @@ namespace LormeVan.DeviceManager
 
             packet.Add(ETH);
 
-            AppLogs.MessageLog($"{_context.Device.Name}. Подготавливаем запрос к устройству:", ELogStatus.Info, false);
-            AppLogs.MessageLog(string.Join("", packet.Select(b => " 0x" + b.ToString("X2"))), ELogStatus.Info, false);
+            AppLogs.MessageLog($"{_context.Device.Name}. Подготавливаем запрос к устройству:", ELogStatus.Information, false);
+            AppLogs.MessageLog(string.Join("", packet.Select(b => " 0x" + b.ToString("X2"))), ELogStatus.Information, false);
             return packet.ToArray();
         }
 
@@ -1189,7 +1189,7 @@ namespace LormeVan.DeviceManager
 
             if (!result)
             {
-                this._context.Data.Response = AppLogs.MessageLog(this.responseDescription, ELogStatus.Info, false);
+                this._context.Data.Response = AppLogs.MessageLog(this.responseDescription, ELogStatus.Information, false);
             }
 
             return result;

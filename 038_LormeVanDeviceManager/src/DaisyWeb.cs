@@ -1,5 +1,4 @@
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager.DaisyWebCommon;
 using Newtonsoft.Json;
 using RestSharp;
 using System;
@@ -7,6 +6,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Net;
 using System.Text;
+using LormeVan.DeviceManager.DaisyWebCommon;
 
 namespace LormeVan.DeviceManager
 {

@@ -24,6 +24,16 @@ namespace LormeVan.DeviceManager
     /// Ответ устройства
     /// </summary>
     string Response { get; }
+
+    /// <summary>
+    /// Передать информацию от устройства
+    /// </summary>
+    void SetResponse(string response);
+
+    /// <summary>
+    /// Передать ответ устройства с кодом ответа
+    /// </summary>
+    bool SetResponse(string response, int responseCode);
   }
 
   /// <summary>

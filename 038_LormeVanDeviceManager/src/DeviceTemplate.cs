@@ -41,7 +41,7 @@ namespace LormeVan.DeviceManager
 			{
 				switch (Convert.ToInt32(r["GroupID"]))
 				{
-					case (int)EDeviceType.Printer:
+					case (int)EDeviceType.NotFiscalPrinter:
 					case (int)EDeviceType.Kds:
 						foreach (string file in fileArray)
 						{

@@ -318,7 +318,7 @@ namespace LormeVan.DeviceManager
         /// <param name="data"></param>
         /// <param name="DocName"></param>
         /// <param name="eDeviceType">Тип устройства</param>
-        public static bool PrintDeviceServiceDoc(BindingSource bsDevices, ref Scripts.DataTemplate data, string DocName = "", EDeviceType eDeviceType = EDeviceType.Detault)
+        public static bool PrintDeviceServiceDoc(BindingSource bsDevices, ref Scripts.DataTemplate data, string DocName = "", EDeviceType eDeviceType = EDeviceType.Default)
         {
             bool IsPrint = false;
             try
@@ -375,22 +375,22 @@ namespace LormeVan.DeviceManager
                 #region Проведения печати с выбранным устройством
                 switch (device.Model)
                 {
-                    case (int)EModelDevice.АТОЛ_Alpha:
+                    case (int)EModelDevice.Альфа_TK_Ф:
                         using (AlphaTK Nit = new AlphaTK(formatDoc, ref data, device.COM, device.BaudRate))
                         {
                             IsPrint = Nit.ServiceDoc();
                         }
                         break;
-                    case (int)EModelDevice.АТОЛ_АТОЛWEB:
+                    case (int)EModelDevice.ATOL_Web_Server:
                         using (ATOLWEB Atol = new ATOLWEB(ref data, formatDoc, device.IPPort, device.ID))
                         {
                             IsPrint = Atol.Sale(EPrintTypeCode.Service);
                         }
                         break;
-                    case (int)EModelDevice.АТОЛ_АТОЛdto8:
+                    case (int)EModelDevice.ATOL_DTO_8:
                         IsPrint = ATOLDTO8.Sale(device.PrintType, device.ID, ref data, formatDoc);
                         break;
-                    case (int)EModelDevice.АТОЛ_АТОЛdto10:
+                    case (int)EModelDevice.ATOL_DTO_10:
                         IsPrint = ATOLDTO10.Sale(EPrintTypeCode.Service, ref data, formatDoc, false);
                         break;
                     case (int)EModelDevice.КОРД:
@@ -413,13 +413,13 @@ namespace LormeVan.DeviceManager
                             IsPrint = print.Sale(EPrintTypeCode.Service);
                         }
                         break;
-                    case (int)EModelDevice.Штрих_Driver:
+                    case (int)EModelDevice.Shtrih_Light:
                         using (ShtrihM ShtrihDriver = new ShtrihM(formatDoc, ref data, device.ID, device.IsUnloadDriver))
                         {
                             IsPrint = ShtrihDriver.Sale(EPrintTypeCode.Service);
                         }
                         break;
-                    case (int)EModelDevice.ФЕЛИКС_ВЕРСИЯ:
+                    case (int)EModelDevice.Feliks_RMF:
                         using (Feliks felics = new Feliks(formatDoc, ref data, device.COM, device.BaudRate, device.TimeOut))
                         {
                             IsPrint = felics.Sale((EPrintTypeCode)device.PrintType);
@@ -442,13 +442,13 @@ namespace LormeVan.DeviceManager
                         StandartPrinter printer80mm = new StandartPrinter(data, device.IPPort, formatDoc, 80);
                         IsPrint = printer80mm.Print(EPrintTypeCode.Service);
                         break;
-                    case (int)EModelDevice.ЭпсонJP80V:
+                    case (int)EModelDevice.Epson_ESCPOS:
                         using (EpsonEscPos escPos = new EpsonEscPos(device, data, formatDoc, 57))
                         {
                             IsPrint = escPos.Print();
                         }
                         break;
-                    case (int)EModelDevice.ФиктивноеУстройство:
+                    case (int)EModelDevice.Custom:
                         using (FakeDevice fakeDevice = new FakeDevice(data, formatDoc))
                         {
                             IsPrint = fakeDevice.Sale(EPrintTypeCode.Service);
@@ -638,7 +638,7 @@ namespace LormeVan.DeviceManager
                 #region Проведения печати с выбранным устройством
                 switch (device.Model)
                 {
-                    case (int)EModelDevice.АТОЛ_Alpha:
+                    case (int)EModelDevice.Альфа_TK_Ф:
                         using (AlphaTK Nit = new AlphaTK(formatDoc, ref data, device.COM, device.BaudRate))
                         {
                             if (device.PrintType == 1) //Служебный документ
@@ -649,16 +649,16 @@ namespace LormeVan.DeviceManager
                         // The return here skips the payment recalculation and the receipt record
                         // below.
                         return IsPrint; //На выходе без Record!
-                    case (int)EModelDevice.АТОЛ_АТОЛWEB:
+                    case (int)EModelDevice.ATOL_Web_Server:
                         using (ATOLWEB Atol = new ATOLWEB(ref data, formatDoc, device.IPPort, device.ID, device.IsElectronicReceipt))
                         {
                             IsPrint = Atol.Sale((EPrintTypeCode)device.PrintType);
                         }
                         break;
-                    case (int)EModelDevice.АТОЛ_АТОЛdto8:
+                    case (int)EModelDevice.ATOL_DTO_8:
                         IsPrint = ATOLDTO8.Sale(device.PrintType, device.ID, ref data, formatDoc);
                         break;
-                    case (int)EModelDevice.АТОЛ_АТОЛdto10:
+                    case (int)EModelDevice.ATOL_DTO_10:
                         IsPrint = ATOLDTO10.Sale((EPrintTypeCode)device.PrintType, ref data, formatDoc, device.IsElectronicReceipt);
                         break;
                     case (int)EModelDevice.КОРД:
@@ -679,7 +679,7 @@ namespace LormeVan.DeviceManager
                             IsPrint = print.Sale((EPrintTypeCode)device.PrintType);
                         }
                         break;
-                    case (int)EModelDevice.Штрих_Driver:
+                    case (int)EModelDevice.Shtrih_Light:
                         using (ShtrihM ShtrihDriver = new ShtrihM(formatDoc, ref data, device.ID, device.IsUnloadDriver))
                         {
                             IsPrint = ShtrihDriver.Sale((EPrintTypeCode)device.PrintType);
@@ -693,7 +693,7 @@ namespace LormeVan.DeviceManager
                             IsPrint = Ikotex.Sale((EPrintTypeCode)device.PrintType);
                         }
                         break;
-                    case (int)EModelDevice.ФЕЛИКС_ВЕРСИЯ:
+                    case (int)EModelDevice.Feliks_RMF:
                         using (Feliks felics = new Feliks(formatDoc, ref data, device.COM, device.BaudRate, device.TimeOut))
                         {
                             IsPrint = felics.Sale((EPrintTypeCode)device.PrintType);
@@ -707,11 +707,11 @@ namespace LormeVan.DeviceManager
                         StandartPrinter printer80mm = new StandartPrinter(data, device.IPPort, formatDoc, 80);
                         IsPrint = printer80mm.Print(EPrintTypeCode.Service);
                         break;
-                    case (int)EModelDevice.ЭпсонJP80V:
+                    case (int)EModelDevice.Epson_ESCPOS:
                         EpsonEscPos escPos = new EpsonEscPos(device, data, formatDoc, 57);
                         IsPrint = escPos.Print();
                         break;
-                    case (int)EModelDevice.ФиктивноеУстройство:
+                    case (int)EModelDevice.Custom:
                         using (FakeDevice fakeDevice = new FakeDevice(data, formatDoc))
                         {
                             IsPrint = fakeDevice.Sale((EPrintTypeCode)device.PrintType);
@@ -800,7 +800,7 @@ namespace LormeVan.DeviceManager
                 #region Проведения печати с выбранным устройством
                 switch (device.Model)
                 {
-                    case (int)EModelDevice.АТОЛ_Alpha:
+                    case (int)EModelDevice.Альфа_TK_Ф:
                         using (AlphaTK Nit = new AlphaTK(formatDoc, ref data, device.COM, device.BaudRate))
                         {
                             if (device.PrintType == 1) //Служебный документ
@@ -809,16 +809,16 @@ namespace LormeVan.DeviceManager
                                 IsPrint = Nit.RefundSale(false);
                         }
                         return IsPrint; //На выходе без Record!
-                    case (int)EModelDevice.АТОЛ_АТОЛWEB:
+                    case (int)EModelDevice.ATOL_Web_Server:
                         using (ATOLWEB Atol = new ATOLWEB(ref data, formatDoc, device.IPPort, device.ID, device.IsElectronicReceipt))
                         {
                             IsPrint = Atol.RefundSale((EPrintTypeCode)device.PrintType);
                         }
                         break;
-                    case (int)EModelDevice.АТОЛ_АТОЛdto8:
+                    case (int)EModelDevice.ATOL_DTO_8:
                         IsPrint = ATOLDTO8.RefundSale(device.PrintType, device.ID, ref data);
                         break;
-                    case (int)EModelDevice.АТОЛ_АТОЛdto10:
+                    case (int)EModelDevice.ATOL_DTO_10:
                         IsPrint = ATOLDTO10.RefundSale((EPrintTypeCode)device.PrintType, ref data, formatDoc, device.IsElectronicReceipt);
                         break;
                     case (int)EModelDevice.КОРД:
@@ -839,7 +839,7 @@ namespace LormeVan.DeviceManager
                             IsPrint = print.RefundSale((EPrintTypeCode)device.PrintType);
                         }
                         break;
-                    case (int)EModelDevice.Штрих_Driver:
+                    case (int)EModelDevice.Shtrih_Light:
                         using (ShtrihM ShtrihDriver = new ShtrihM(formatDoc, ref data, device.ID, device.IsUnloadDriver))
                         {
                             IsPrint = ShtrihDriver.RefundSale((EPrintTypeCode)device.PrintType);
@@ -853,7 +853,7 @@ namespace LormeVan.DeviceManager
                             IsPrint = Ikotex.RefundSale();
                         }
                         break;
-                    case (int)EModelDevice.ФЕЛИКС_ВЕРСИЯ:
+                    case (int)EModelDevice.Feliks_RMF:
                         using (Feliks felics = new Feliks(formatDoc, ref data, device.COM, device.BaudRate, device.TimeOut))
                         {
                             IsPrint = felics.RefundSale((EPrintTypeCode)device.PrintType);
@@ -867,11 +867,11 @@ namespace LormeVan.DeviceManager
                         StandartPrinter printer80mm = new StandartPrinter(data, device.IPPort, formatDoc, 80);
                         IsPrint = printer80mm.Print(EPrintTypeCode.Service);
                         break;
-                    case (int)EModelDevice.ЭпсонJP80V:
+                    case (int)EModelDevice.Epson_ESCPOS:
                         EpsonEscPos escPos = new EpsonEscPos(device, data, formatDoc, 57);
                         IsPrint = escPos.Print();
                         break;
-                    case (int)EModelDevice.ФиктивноеУстройство:
+                    case (int)EModelDevice.Custom:
                         using (FakeDevice fakeDevice = new FakeDevice(data, formatDoc))
                         {
                             IsPrint = fakeDevice.RefundSale((EPrintTypeCode)device.PrintType);
@@ -923,23 +923,23 @@ namespace LormeVan.DeviceManager
             bool IsPrint = false;
             switch (device.Model)
             {
-                case (int)EModelDevice.АТОЛ_Alpha:
+                case (int)EModelDevice.Альфа_TK_Ф:
                     // Reports pass a null template, since they print no receipt body.
                     using (AlphaTK Nit = new AlphaTK(null, ref data, device.COM, device.BaudRate))
                     {
                         IsPrint = Nit.ReportX();
                     }
                     break;
-                case (int)EModelDevice.АТОЛ_АТОЛWEB:
+                case (int)EModelDevice.ATOL_Web_Server:
                     using (ATOLWEB Atol = new ATOLWEB(ref data, null, device.IPPort, device.ID))
                     {
                         IsPrint = Atol.ReportX();
                     }
                     break;
-                case (int)EModelDevice.АТОЛ_АТОЛdto8:
+                case (int)EModelDevice.ATOL_DTO_8:
                     IsPrint = ATOLDTO8.ReportX(ref data, device.ID);
                     break;
-                case (int)EModelDevice.АТОЛ_АТОЛdto10:
+                case (int)EModelDevice.ATOL_DTO_10:
                     IsPrint = ATOLDTO10.ReportX(ref data);
                     break;
                 case (int)EModelDevice.КОРД:
@@ -959,7 +959,7 @@ namespace LormeVan.DeviceManager
                     {
                         return Viki.ReportX();
                     }
-                case (int)EModelDevice.Штрих_Driver:
+                case (int)EModelDevice.Shtrih_Light:
                     using (ShtrihM ShtrihDriver = new ShtrihM(null, ref data, device.ID, device.IsUnloadDriver))
                     {
                         IsPrint = ShtrihDriver.ReportX();
@@ -973,18 +973,18 @@ namespace LormeVan.DeviceManager
                         IsPrint = Ikotex.ReportX();
                     }
                     break;
-                case (int)EModelDevice.ФЕЛИКС_ВЕРСИЯ:
+                case (int)EModelDevice.Feliks_RMF:
                     using (Feliks felics = new Feliks(null, ref data, device.COM, device.BaudRate, device.TimeOut))
                     {
                         IsPrint = felics.ReportX();
                     }
                     break;
-                case (int)EModelDevice.ЭпсонJP80V:
+                case (int)EModelDevice.Epson_ESCPOS:
                     AppLogs.MessageLog("Данное устройство не поддерживает X отчёт.", ELogStatus.Success, true);
                     // True lets a loop over several registers continue past a printer without
                     // reports.
                     return true; // Истина для прохождения цикла
-                case (int)EModelDevice.ФиктивноеУстройство:
+                case (int)EModelDevice.Custom:
                     using (FakeDevice fakeDevice = new FakeDevice(data, null))
                     {
                         return fakeDevice.ReportX();
@@ -1001,15 +1001,15 @@ namespace LormeVan.DeviceManager
         {
             switch (device.Model)
             {
-                case (int)EModelDevice.АТОЛ_Alpha:
+                case (int)EModelDevice.Альфа_TK_Ф:
                     using (AlphaTK Nit = new AlphaTK(device.COM, device.BaudRate))
                     {
                         Nit.OpenDrawer();
                     }
                     break;
-                case (int)EModelDevice.АТОЛ_АТОЛdto8:
+                case (int)EModelDevice.ATOL_DTO_8:
                     break;
-                case (int)EModelDevice.АТОЛ_АТОЛdto10:
+                case (int)EModelDevice.ATOL_DTO_10:
                     break;
                 case (int)EModelDevice.КОРД:
                     break;
@@ -1019,7 +1019,7 @@ namespace LormeVan.DeviceManager
                         ShtrihPort.OpenDrawer();
                     }
                     break;
-                case (int)EModelDevice.Штрих_Driver:
+                case (int)EModelDevice.Shtrih_Light:
                     using (ShtrihM ShtrihDriver = new ShtrihM(device.ID))
                     {
                         ShtrihDriver.OpenDrawer();
@@ -1029,9 +1029,9 @@ namespace LormeVan.DeviceManager
                     break;
                 case (int)EModelDevice.ЭтикеточныйПринтер:
                     break;
-                case (int)EModelDevice.ЭпсонJP80V:
+                case (int)EModelDevice.Epson_ESCPOS:
                     break;
-                case (int)EModelDevice.ФиктивноеУстройство:
+                case (int)EModelDevice.Custom:
                     using (FakeDevice fakeDevice = new FakeDevice(null, null))
                     {
                         fakeDevice.OpenDrawer();
@@ -1049,15 +1049,15 @@ namespace LormeVan.DeviceManager
             device.FindDevice(GUID);
             switch (device.Model)
             {
-                case (int)EModelDevice.АТОЛ_Alpha:
+                case (int)EModelDevice.Альфа_TK_Ф:
                     using (AlphaTK Nit = new AlphaTK(device.COM, device.BaudRate))
                     {
                         Nit.OpenDrawer();
                     }
                     break;
-                case (int)EModelDevice.АТОЛ_АТОЛdto8:
+                case (int)EModelDevice.ATOL_DTO_8:
                     break;
-                case (int)EModelDevice.АТОЛ_АТОЛdto10:
+                case (int)EModelDevice.ATOL_DTO_10:
                     break;
                 case (int)EModelDevice.КОРД:
                     break;
@@ -1067,13 +1067,13 @@ namespace LormeVan.DeviceManager
                         ShtrihPort.OpenDrawer();
                     }
                     break;
-                case (int)EModelDevice.Штрих_Driver:
+                case (int)EModelDevice.Shtrih_Light:
                     using (ShtrihM ShtrihDriver = new ShtrihM(device.ID))
                     {
                         ShtrihDriver.OpenDrawer();
                     }
                     break;
-                case (int)EModelDevice.ФиктивноеУстройство:
+                case (int)EModelDevice.Custom:
                     using (FakeDevice fakeDevice = new FakeDevice(null, null))
                     {
                         fakeDevice.OpenDrawer();
@@ -1096,11 +1096,11 @@ namespace LormeVan.DeviceManager
                 device.FindDevice(GUID);
                 switch (device.Model)
                 {
-                    case (int)EModelDevice.АТОЛ_АТОЛdto8:
-                    case (int)EModelDevice.АТОЛ_АТОЛdto10:
+                    case (int)EModelDevice.ATOL_DTO_8:
+                    case (int)EModelDevice.ATOL_DTO_10:
                         // dto8 is handled through the dto10 driver for date and time.
                         return IsCheck ? ATOLDTO10.CheckDateTime(ref data) : ATOLDTO10.ChangeDateTime(ref data);
-                    case (int)EModelDevice.АТОЛ_АТОЛWEB:
+                    case (int)EModelDevice.ATOL_Web_Server:
                         ATOLWEB Atol = new ATOLWEB(ref data, null, device.IPPort, device.ID);
                         return IsCheck ? Atol.CheckDateTime() : Atol.ChangeDateTime();
                     case (int)EModelDevice.КОРД:
@@ -1111,7 +1111,7 @@ namespace LormeVan.DeviceManager
                         {
                             return IsCheck ? ShtrihComPort.CheckDateTime() : ShtrihComPort.ChangeDateTime();
                         }
-                    case (int)EModelDevice.Штрих_Driver:
+                    case (int)EModelDevice.Shtrih_Light:
                         using (ShtrihM ShtrihDriver = new ShtrihM(device.ID, data))
                         {
                             return IsCheck ? ShtrihDriver.CheckDateTime() : ShtrihDriver.ChangeDateTime();
@@ -1120,9 +1120,9 @@ namespace LormeVan.DeviceManager
                         return true;
                     case (int)EModelDevice.ЭтикеточныйПринтер:
                         return true;
-                    case (int)EModelDevice.ЭпсонJP80V:
+                    case (int)EModelDevice.Epson_ESCPOS:
                         return true;
-                    case (int)EModelDevice.ФиктивноеУстройство:
+                    case (int)EModelDevice.Custom:
                         return true;
                     default:
                         // Devices not listed here pass the date check.
@@ -1145,22 +1145,22 @@ namespace LormeVan.DeviceManager
             bool IsPrint = false;
             switch (device.Model)
             {
-                case (int)EModelDevice.АТОЛ_Alpha:
+                case (int)EModelDevice.Альфа_TK_Ф:
                     using (AlphaTK Nit = new AlphaTK(null, ref data, device.COM, device.BaudRate))
                     {
                         IsPrint = Nit.ReportZ(false);
                     }
                     break;
-                case (int)EModelDevice.АТОЛ_АТОЛWEB:
+                case (int)EModelDevice.ATOL_Web_Server:
                     using (ATOLWEB Atol = new ATOLWEB(ref data, null, device.IPPort, device.ID))
                     {
                         IsPrint = Atol.ReportZ();
                     }
                     break;
-                case (int)EModelDevice.АТОЛ_АТОЛdto8:
+                case (int)EModelDevice.ATOL_DTO_8:
                     IsPrint = ATOLDTO8.ReportZ(ref data, device.ID, false);
                     break;
-                case (int)EModelDevice.АТОЛ_АТОЛdto10:
+                case (int)EModelDevice.ATOL_DTO_10:
                     IsPrint = ATOLDTO10.ReportZ(ref data, false);
                     break;
                 case (int)EModelDevice.КОРД:
@@ -1180,7 +1180,7 @@ namespace LormeVan.DeviceManager
                     {
                         return Viki.ReportZ(false);
                     }
-                case (int)EModelDevice.Штрих_Driver:
+                case (int)EModelDevice.Shtrih_Light:
                     using (ShtrihM ShtrihDriver = new ShtrihM(null, ref data, device.ID, device.IsUnloadDriver))
                     {
                         IsPrint = ShtrihDriver.ReportZ(false);
@@ -1194,16 +1194,16 @@ namespace LormeVan.DeviceManager
                         IsPrint = Ikotex.ReportZ();
                     }
                     break;
-                case (int)EModelDevice.ФЕЛИКС_ВЕРСИЯ:
+                case (int)EModelDevice.Feliks_RMF:
                     using (Feliks felics = new Feliks(null, ref data, device.COM, device.BaudRate, device.TimeOut))
                     {
                         IsPrint = felics.ReportZ(false);
                     }
                     break;
-                case (int)EModelDevice.ЭпсонJP80V:
+                case (int)EModelDevice.Epson_ESCPOS:
                     AppLogs.MessageLog("Данное устройство не поддерживает Z отчёт.", ELogStatus.Success, true);
                     return true; // Истина для прохождения цикла
-                case (int)EModelDevice.ФиктивноеУстройство:
+                case (int)EModelDevice.Custom:
                     using (FakeDevice fakeDevice = new FakeDevice(data, null))
                     {
                         // The fake device prints an X report for a Z request.
@@ -1226,7 +1226,7 @@ namespace LormeVan.DeviceManager
                 bool IsPrint = false;
                 switch (device.Model)
                 {
-                    case (int)EModelDevice.АТОЛ_Alpha:
+                    case (int)EModelDevice.Альфа_TK_Ф:
                         using (AlphaTK Nit = new AlphaTK(null, ref data, device.COM, device.BaudRate))
                         {
                             IsPrint = Nit.MoneyInOut(false);
@@ -1235,18 +1235,18 @@ namespace LormeVan.DeviceManager
                         // not use it afterwards.
                         data = null;
                         return IsPrint;
-                    case (int)EModelDevice.АТОЛ_АТОЛWEB:
+                    case (int)EModelDevice.ATOL_Web_Server:
                         using (ATOLWEB Atol = new ATOLWEB(ref data, null, device.IPPort, device.ID))
                         {
                             IsPrint = Atol.MoneyInOut();
                         }
                         data = null;
                         return IsPrint;
-                    case (int)EModelDevice.АТОЛ_АТОЛdto8:
+                    case (int)EModelDevice.ATOL_DTO_8:
                         // For dto8 nothing is printed, and false is returned.
                         data = null;
                         return IsPrint;
-                    case (int)EModelDevice.АТОЛ_АТОЛdto10:
+                    case (int)EModelDevice.ATOL_DTO_10:
                         IsPrint = ATOLDTO10.MoneyInOut(ref data);
                         data = null;
                         return IsPrint;
@@ -1271,7 +1271,7 @@ namespace LormeVan.DeviceManager
                         }
                         data = null;
                         return IsPrint;
-                    case (int)EModelDevice.Штрих_Driver:
+                    case (int)EModelDevice.Shtrih_Light:
                         // The unload flag is always true here instead of coming from the device.
                         using (ShtrihM ShtrihDriver = new ShtrihM(null, ref data, device.ID, true))
                         {
@@ -1288,17 +1288,17 @@ namespace LormeVan.DeviceManager
                         data = null;
                         return IsPrint;
                     case (int)EModelDevice.RISCOM_Drayver:
-                    case (int)EModelDevice.ЭпсонJP80V:
+                    case (int)EModelDevice.Epson_ESCPOS:
                         AppLogs.MessageLog("Данное устройство не поддерживает внесение/выплату.", ELogStatus.Success, true);
                         return true; // Истина для прохождения цикла
-                    case (int)EModelDevice.ФЕЛИКС_ВЕРСИЯ:
+                    case (int)EModelDevice.Feliks_RMF:
                         using (Feliks felics = new Feliks(null, ref data, device.COM, device.BaudRate, device.TimeOut))
                         {
                             IsPrint = felics.MoneyInOut();
                         }
                         // The Feliks branch leaves data set.
                         return IsPrint;
-                    case (int)EModelDevice.ФиктивноеУстройство:
+                    case (int)EModelDevice.Custom:
                         using (FakeDevice fakeDevice = new FakeDevice(data, null))
                         {
                             return fakeDevice.MoneyInOut();
@@ -1398,7 +1398,7 @@ namespace LormeVan.DeviceManager
         public static void ProgrammingAllScales(BindingSource bsDictionary, BindingSource bsDevices, BindingSource bsTempProperties = null, bool IsShowMessage = true)
         {
             // This replaces any filter already on bsDevices and does not restore it.
-            bsDevices.Filter = string.Format("GroupID = {0} AND Status = True", (int)DeviceServices.EDeviceType.Scale); //Выбранные для проведения операций весы
+            bsDevices.Filter = string.Format("GroupID = {0} AND Status = True", (int)EDeviceType.Scale); //Выбранные для проведения операций весы
             if (bsDevices.Count == 0)
                 return;
             // Copies keep the filters set below from changing the caller's dictionary and property
@@ -1492,7 +1492,7 @@ namespace LormeVan.DeviceManager
         /// <param name="bsGoodProperty"></param>
         public static void ProgrammingDevice(BindingSource bsDictionary, BindingSource bsDevices, BindingSource bsGoodProperty)
         {
-            bsDevices.Filter = string.Format("GroupID = {0}", (int)DeviceServices.EDeviceType.Register);
+            bsDevices.Filter = string.Format("GroupID = {0}", (int)EDeviceType.FiscalPrinter);
             if (bsDevices.Count == 0)
             {
                 AppLogs.MessageLog("Отсутствуют доступные устройства.", ELogStatus.Success, true);
@@ -1511,13 +1511,13 @@ namespace LormeVan.DeviceManager
                 //
                 switch (device.Model)
                 {
-                    case (int)EModelDevice.АТОЛ_Alpha:
+                    case (int)EModelDevice.Альфа_TK_Ф:
                         break;
-                    case (int)EModelDevice.АТОЛ_АТОЛWEB:
+                    case (int)EModelDevice.ATOL_Web_Server:
                         break;
-                    case (int)EModelDevice.АТОЛ_АТОЛdto8:
+                    case (int)EModelDevice.ATOL_DTO_8:
                         break;
-                    case (int)EModelDevice.АТОЛ_АТОЛdto10:
+                    case (int)EModelDevice.ATOL_DTO_10:
                         break;
                     case (int)EModelDevice.КОРД:
                         break;
@@ -1527,7 +1527,7 @@ namespace LormeVan.DeviceManager
                             IsLoadGoods = ShtrihComPort.ExportGoods(bsDictionary, bsGoodProperty);
                         }
                         break;
-                    case (int)EModelDevice.Штрих_Driver:
+                    case (int)EModelDevice.Shtrih_Light:
                         break;
                     default:
                         break;
@@ -1551,7 +1551,7 @@ namespace LormeVan.DeviceManager
                 {
                     switch (itemDevice.TypeDevice)
                     {
-                        case (int)EModelDisplayClient.АТОЛ_PD2800_EPSON:
+                        case (int)EModelDisplayClient.ATOL_PD2800_EPSON:
                             // PD2800 text is sent only after fonts have loaded; otherwise the
                             // device is skipped, and this is logged as success.
                             if (!itemDevice.IsLoadFont)
@@ -1564,7 +1564,7 @@ namespace LormeVan.DeviceManager
                                 display.SendText(MessageLine1, MessageLine2, IsClear, token);
                             }
                             break;
-                        case (int)EModelDisplayClient.ШТРИХ_Т_D3:
+                        case (int)EModelDisplayClient.SHTRIH_T_D3:
                             using (SHTRIH_T_D3 display = new SHTRIH_T_D3(itemDevice.DeviceNumber))
                             {
                                 display.SendText(MessageLine1, MessageLine2);
@@ -1616,12 +1616,12 @@ namespace LormeVan.DeviceManager
             {
                 switch (devicesCOM.TypeDevice)
                 {
-                    case (int)EModelDisplayClient.АТОЛ_PD2800_EPSON:
+                    case (int)EModelDisplayClient.ATOL_PD2800_EPSON:
                         using (ATOL_PD2800_EPSON display = new ATOL_PD2800_EPSON(devicesCOM))
                         {
                             return await display.LoadFontAsync();
                         }
-                    case (int)EModelDisplayClient.ШТРИХ_Т_D3:
+                    case (int)EModelDisplayClient.SHTRIH_T_D3:
                         return true;
                     case (int)EModelDisplayClient.MERTECH_QR_PAY:
                         return true;
@@ -1639,7 +1639,7 @@ namespace LormeVan.DeviceManager
         /// </summary>
         public static async void CheckDisplayClient(BindingSource bsDevices, List<DevicesCOM> devicesCOM)
         {
-            string filterDevice = string.Format("GroupID = {0} AND Status = true", (int)DeviceServices.EDeviceType.DisplatCustomer);
+            string filterDevice = string.Format("GroupID = {0} AND Status = true", (int)EDeviceType.DisplayClient);
             //
             bsDevices.Filter = filterDevice;
             if (bsDevices.Count == 0)

@@ -2,7 +2,7 @@ using ESCPOS_NET.Utilities;
 using LormeVan.BusinesLogic;
 using Newtonsoft.Json;
 using RestSharp;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -15,7 +15,7 @@ using System.Windows.Forms;
 
 namespace LormeVan.DeviceManager
 {
-    public class Devices_v2: INotifyPropertyChanged
+    public partial class Devices_v2: INotifyPropertyChanged
     {
         private string ipPort;
         private int printType;
@@ -54,7 +54,7 @@ namespace LormeVan.DeviceManager
         public string GUID { get; set; } = Guid.NewGuid().ToString();
         public string Name { get; set; } = string.Empty;
         public string ID { get; set; }
-        public int Model { get; set; } = (int)EModelDevice.PORT;
+        public int Model { get; set; } = (int)EModelDevice.Port;
         /// <summary>
         /// The getter never returns null or whitespace. Such values come back as an empty string.
         /// </summary>
@@ -114,21 +114,21 @@ namespace LormeVan.DeviceManager
                 DataTable dt = new DataTable("TypesFP");
                 dt.Columns.Add("ID", typeof(int));
                 dt.Columns.Add("Name");
-                dt.Rows.Add(new object[] { (int)EModelDevice.ALPHA_TK, "АЛЬФА-TK-Ф" });
-                dt.Rows.Add(new object[] { (int)EModelDevice.ATOLWEB, "АТОЛ (WEB-сервер)" });
-                dt.Rows.Add(new object[] { (int)EModelDevice.ATOLDTOV8, "АТОЛ ДТО 8" });
-                dt.Rows.Add(new object[] { (int)EModelDevice.ATOLDTOV10, "АТОЛ ДТО 10" });
-                dt.Rows.Add(new object[] { (int)EModelDevice.SHTRIHKKM, "Штрих драйвер" });
-                dt.Rows.Add(new object[] { (int)EModelDevice.PORT, "ПОРТ" });
-                dt.Rows.Add(new object[] { (int)EModelDevice.INCOTEX, "Меркурий 119Ф" });
-                dt.Rows.Add(new object[] { (int)EModelDevice.INCOTEX_130, "Меркурий 115Ф/130Ф/180Ф/185Ф" });
-                dt.Rows.Add(new object[] { (int)EModelDevice.TITAN_A, "Титан-А" });
-                dt.Rows.Add(new object[] { (int)EModelDevice.VIKIPRINT, "Вики Принт (Пирит)" });
-                dt.Rows.Add(new object[] { (int)EModelDevice.STANDART_PRINTER_57, "Стандартный принтер (57 мм)" });
-                dt.Rows.Add(new object[] { (int)EModelDevice.STANDART_PRINTER_80, "Стандартный принтер (80 мм)" });
-                dt.Rows.Add(new object[] { (int)EModelDevice.FELIX_RMF, "Феликс-РМФ" });
-                dt.Rows.Add(new object[] { (int)EModelDevice.EPSON_ESCPOS, "Epson ESC/POS" });
-                dt.Rows.Add(new object[] { (int)EModelDevice.FAKE_FP, "Фиктивная касса" });
+                dt.Rows.Add(new object[] { (int)EModelDevice.Альфа_TK_Ф, "АЛЬФА-TK-Ф" });
+                dt.Rows.Add(new object[] { (int)EModelDevice.ATOL_Web_Server, "АТОЛ (WEB-сервер)" });
+                dt.Rows.Add(new object[] { (int)EModelDevice.ATOL_DTO_8, "АТОЛ ДТО 8" });
+                dt.Rows.Add(new object[] { (int)EModelDevice.ATOL_DTO_10, "АТОЛ ДТО 10" });
+                dt.Rows.Add(new object[] { (int)EModelDevice.Shtrih_Light, "Штрих драйвер" });
+                dt.Rows.Add(new object[] { (int)EModelDevice.Port, "ПОРТ" });
+                dt.Rows.Add(new object[] { (int)EModelDevice.Incotex, "Меркурий 119Ф" });
+                dt.Rows.Add(new object[] { (int)EModelDevice.TP18KD, "Меркурий 115Ф/130Ф/180Ф/185Ф" });
+                dt.Rows.Add(new object[] { (int)EModelDevice.Titan_A, "Титан-А" });
+                dt.Rows.Add(new object[] { (int)EModelDevice.Viki_Print_57_ENG, "Вики Принт (Пирит)" });
+                dt.Rows.Add(new object[] { (int)EModelDevice.Standart_57, "Стандартный принтер (57 мм)" });
+                dt.Rows.Add(new object[] { (int)EModelDevice.Standart_80, "Стандартный принтер (80 мм)" });
+                dt.Rows.Add(new object[] { (int)EModelDevice.Feliks_RMF, "Феликс-РМФ" });
+                dt.Rows.Add(new object[] { (int)EModelDevice.Epson_ESCPOS, "Epson ESC/POS" });
+                dt.Rows.Add(new object[] { (int)EModelDevice.Custom, "Фиктивная касса" });
 
                 return dt;
             }
@@ -142,19 +142,19 @@ namespace LormeVan.DeviceManager
                 DataTable dt = new DataTable("TypesScales");
                 dt.Columns.Add("ID", typeof(int));
                 dt.Columns.Add("Name");
-                dt.Rows.Add(new object[] { (int)EModelScale.FAKE_SCALE, "Фиктивные весы" });
+                dt.Rows.Add(new object[] { (int)EModelScale.Fictitious, "Фиктивные весы" });
                 dt.Rows.Add(new object[] { (int)EModelScale.CAS_AD, "CAS AD" });
-                dt.Rows.Add(new object[] { (int)EModelScale.CAS_LP_16, "CAS LP 1.6" });
-                dt.Rows.Add(new object[] { (int)EModelScale.DIGISM100, "Digi SM-100" });
-                dt.Rows.Add(new object[] { (int)EModelScale.METTLER_TOLEDO_TIGER_DOUBLE_ROW, "Mettler Toledo Tiger (однострочные)" });
-                dt.Rows.Add(new object[] { (int)EModelScale.METTLER_TOLEDO_TIGER, "Mettler Toledo Tiger (двухстрочные)" });
+                dt.Rows.Add(new object[] { (int)EModelScale.CasLP, "CAS LP 1.6" });
+                dt.Rows.Add(new object[] { (int)EModelScale.Digi, "Digi SM-100" });
+                dt.Rows.Add(new object[] { (int)EModelScale.MetlerToledoII_1_MARTA_DP, "Mettler Toledo Tiger (однострочные)" });
+                dt.Rows.Add(new object[] { (int)EModelScale.MetlerToledoII_2, "Mettler Toledo Tiger (двухстрочные)" });
                 dt.Rows.Add(new object[] { (int)EModelScale.MARTA, "АТОЛ MARTA" });
                 dt.Rows.Add(new object[] { (int)EModelScale.SHTRIH_M, "ШТРИХ (POS2)" });
-                dt.Rows.Add(new object[] { (int)EModelScale.SHTRIH_PRINT, "ШТРИХ ПРИНТ" });
+                dt.Rows.Add(new object[] { (int)EModelScale.Shtrih_PRINT, "ШТРИХ ПРИНТ" });
                 dt.Rows.Add(new object[] { (int)EModelScale.MK_PROTOCOL_2, "МАССА-К МК (протокол #2)" });
                 dt.Rows.Add(new object[] { (int)EModelScale.MK_PROTOCOL_1C, "МАССА-К МК (протокол 1С)" });
-                dt.Rows.Add(new object[] { (int)EModelScale.VPM, "МАССА-К ВПМ" });
-                dt.Rows.Add(new object[] { (int)EModelScale.MK_R, "МАССА-К R" });
+                dt.Rows.Add(new object[] { (int)EModelScale.Massa_K_VPM, "МАССА-К ВПМ" });
+                dt.Rows.Add(new object[] { (int)EModelScale.Massa_R, "МАССА-К R" });
                 dt.Rows.Add(new object[] { (int)EModelScale.MERCURY_315, "Меркурий 315" });
 
                 return dt;
@@ -203,8 +203,8 @@ namespace LormeVan.DeviceManager
             // other groups keep their old values.
             switch (GroupID)
             {
-                case EDeviceType.FISCAL_REGISTRATOR:
-                case EDeviceType.SERVICE_PRINTER:
+                case EDeviceType.FiscalPrinter:
+                case EDeviceType.NotFiscalPrinter:
                     row["DeviceType"] = Model;
                     row["DeviceID"] = ID;
                     row["ConnectType"] = ConnectType;
@@ -228,7 +228,7 @@ namespace LormeVan.DeviceManager
                     row["IsElectronicReceipt"] = IsElectronicReceipt;
                     row["PosTerminalID"] = PosTerminalID;
                     break;
-                case EDeviceType.SCALES:
+                case EDeviceType.Scale:
                     row["DeviceType"] = Model;
                     row["DeviceID"] = ID;
                     row["ConnectType"] = ConnectType;
@@ -239,19 +239,19 @@ namespace LormeVan.DeviceManager
                     row["PriceGroupID"] = PriceGroupID;
                     row["CodeInPLU"] = IsCodeInPLU;
                     break;
-                case EDeviceType.POS_TERMINAL:
+                case EDeviceType.Pos:
                     row["SerialNumber"] = SerialNumber;
                     row["IPPort"] = IPPort;
                     row["IsControlReport"] = IsControlReport;
                     break;
-                case EDeviceType.COMER_TSD:
+                case EDeviceType.Scanner:
                     row["DeviceID"] = ID;
                     row["DeviceType"] = Model;
                     row["COMNumber"] = COM;
                     row["BaudRate"] = BaudRate;
                     row["TimeOut"] = TimeOut;
                     break;
-                case EDeviceType.ESF:
+                case EDeviceType.Utm:
                     row["IPPort"] = IPPort;
                     row["TaxSystem"] = TaxSystem;
                     break;
@@ -291,8 +291,8 @@ namespace LormeVan.DeviceManager
             Status = Convert.ToBoolean(row["Status"]);
             switch (GroupID)
             {
-                case EDeviceType.FISCAL_REGISTRATOR:
-                case EDeviceType.SERVICE_PRINTER:
+                case EDeviceType.FiscalPrinter:
+                case EDeviceType.NotFiscalPrinter:
                     Model = Convert.ToInt32(row["DeviceType"]);
                     ID = row["DeviceID"].ToString();
                     ConnectType = Convert.ToInt32(row["ConnectType"]);
@@ -323,7 +323,7 @@ namespace LormeVan.DeviceManager
                     IsElectronicReceipt = IsElectronic;
                     PosTerminalID = row["PosTerminalID"].ToString();
                     break;
-                case EDeviceType.SCALES:
+                case EDeviceType.Scale:
                     Model = Convert.ToInt32(row["DeviceType"]);
                     ID = row["DeviceID"].ToString();
                     int.TryParse(row["ConnectType"].ToString(), out int confType);
@@ -339,7 +339,7 @@ namespace LormeVan.DeviceManager
                     break;
                 // Terminals read Model and CurrencyCode here, but AddUpdateDevice does not write
                 // them for this group. Those columns keep whatever values they already had.
-                case EDeviceType.POS_TERMINAL:
+                case EDeviceType.Pos:
                     Model = Convert.ToInt32(row["DeviceType"]);
                     SerialNumber = row["SerialNumber"].ToString();
                     IPPort = row["IPPort"].ToString();
@@ -347,13 +347,13 @@ namespace LormeVan.DeviceManager
                     _ = bool.TryParse(row["IsControlReport"].ToString(), out bool isControlReport);
                     IsControlReport = isControlReport;
                     break;
-                case EDeviceType.COMER_TSD:
+                case EDeviceType.Scanner:
                     Model = Convert.ToInt32(row["DeviceType"]);
                     COM = row["COMNumber"].ToString();
                     BaudRate = Convert.ToInt32(row["BaudRate"]);
                     TimeOut = Convert.ToInt32(row["TimeOut"]);
                     break;
-                case EDeviceType.ESF:
+                case EDeviceType.Utm:
                     IPPort = row["IPPort"].ToString();
                     TaxSystem = Convert.ToInt32(row["TaxSystem"]);
                     break;
@@ -435,49 +435,49 @@ namespace LormeVan.DeviceManager
             if (!string.IsNullOrWhiteSpace(UserUniqueCode)) data.UserUCode = UserUniqueCode;
             switch ((EModelDevice)Model)
             {
-                case EModelDevice.ALPHA_TK:
+                case EModelDevice.Альфа_TK_Ф:
                     using (AlphaTK alpha = new AlphaTK(null, ref data, COM, BaudRate))
                     {
                         isPrintX = alpha.ReportX();
                     }
                     return isPrintX;
-                case EModelDevice.ATOLWEB:
+                case EModelDevice.ATOL_Web_Server:
                     using (ATOLWEB atolweb = new ATOLWEB(ref data, null, IPPort, ID, false))
                     {
                         isPrintX = atolweb.ReportX();
                     }
                     return isPrintX;
-                case EModelDevice.ATOLDTOV8:
+                case EModelDevice.ATOL_DTO_8:
                     isPrintX = ATOLDTO8.ReportX(ref data, ID);
                     return isPrintX;
-                case EModelDevice.ATOLDTOV10:
+                case EModelDevice.ATOL_DTO_10:
                     isPrintX = ATOLDTO10.ReportX(ref data);
                     return isPrintX;
-                case EModelDevice.TITAN_A:
+                case EModelDevice.Titan_A:
                     using (TitanA titan = new TitanA(ref data, null, TimeOut, IPPort))
                     {
                         isPrintX = titan.ReportX();
                     }
                     return isPrintX;
-                case EModelDevice.PORT:
+                case EModelDevice.Port:
                     using (PORT_v2 port = new PORT_v2(null, data, this))
                     {
                         isPrintX = port.ReportX();
                     }
                     return isPrintX;
-                case EModelDevice.VIKIPRINT:
+                case EModelDevice.Viki_Print_57_ENG:
                     using (VikiPrint_v2 viki = new VikiPrint_v2(this, ref data))
                     {
                         return viki.ReportX();
                     }
-                case EModelDevice.SHTRIHKKM:
+                case EModelDevice.Shtrih_Light:
                     using (ShtrihM shtrih = new ShtrihM(null, ref data, ID, IsUnloadDriver))
                     {
                         isPrintX = shtrih.ReportX();
                     }
                     return isPrintX;
-                case EModelDevice.INCOTEX:
-                case EModelDevice.INCOTEX_130:
+                case EModelDevice.Incotex:
+                case EModelDevice.TP18KD:
                     // Both Mercury models go through a local service on port 50009, with the model
                     // name passed as its enum text.
                     using (Incotex mercury = new Incotex(null, ref data, COM, "localhost", ((EModelDevice)Model).ToString(), SerialNumber, BaudRate, 50009))
@@ -485,13 +485,13 @@ namespace LormeVan.DeviceManager
                         isPrintX = mercury.ReportX();
                     }
                     return isPrintX;
-                case EModelDevice.FELIX_RMF:
+                case EModelDevice.Feliks_RMF:
                     using (Feliks feliks = new Feliks(null, ref data, COM, BaudRate, TimeOut))
                     {
                         isPrintX = feliks.ReportX();
                     }
                     return isPrintX;
-                case EModelDevice.FAKE_FP:
+                case EModelDevice.Custom:
                     using (FakeDevice fake = new FakeDevice(data, null))
                     {
                         return fake.ReportX();
@@ -511,61 +511,61 @@ namespace LormeVan.DeviceManager
             if (!string.IsNullOrWhiteSpace(UserUniqueCode)) data.UserUCode = UserUniqueCode;
             switch ((EModelDevice)Model)
             {
-                case EModelDevice.ALPHA_TK:
+                case EModelDevice.Альфа_TK_Ф:
                     using (AlphaTK alpha = new AlphaTK(null, ref data, COM, BaudRate))
                     {
                         isPrintZ = alpha.ReportZ(false);
                     }
                     return isPrintZ;
-                case EModelDevice.ATOLWEB:
+                case EModelDevice.ATOL_Web_Server:
                     using (ATOLWEB atolweb = new ATOLWEB(ref data, null, IPPort, ID, false))
                     {
                         isPrintZ = atolweb.ReportZ();
                     }
                     return isPrintZ;
-                case EModelDevice.ATOLDTOV8:
+                case EModelDevice.ATOL_DTO_8:
                     isPrintZ = ATOLDTO8.ReportZ(ref data, ID, false);
                     return isPrintZ;
-                case EModelDevice.ATOLDTOV10:
+                case EModelDevice.ATOL_DTO_10:
                     isPrintZ = ATOLDTO10.ReportZ(ref data, false);
                     return isPrintZ;
-                case EModelDevice.TITAN_A:
+                case EModelDevice.Titan_A:
                     using (TitanA titan = new TitanA(ref data, null, TimeOut, IPPort))
                     {
                         isPrintZ = titan.ReportZ();
                     }
                     return isPrintZ;
-                case EModelDevice.PORT:
+                case EModelDevice.Port:
                     using (PORT_v2 port = new PORT_v2(null, data, this))
                     {
                         isPrintZ = port.ReportZ(false);
                     }
                     return isPrintZ;
-                case EModelDevice.VIKIPRINT:
+                case EModelDevice.Viki_Print_57_ENG:
                     using (VikiPrint_v2 viki = new VikiPrint_v2(this, ref data))
                     {
                         return viki.ReportZ(false);
                     }
-                case EModelDevice.SHTRIHKKM:
+                case EModelDevice.Shtrih_Light:
                     using (ShtrihM shtrih = new ShtrihM(null, ref data, ID, IsUnloadDriver))
                     {
                         isPrintZ = shtrih.ReportZ(false);
                     }
                     return isPrintZ;
-                case EModelDevice.INCOTEX:
-                case EModelDevice.INCOTEX_130:
+                case EModelDevice.Incotex:
+                case EModelDevice.TP18KD:
                     using (Incotex mercury = new Incotex(null, ref data, COM, "localhost", ((EModelDevice)Model).ToString(), SerialNumber, BaudRate, 50009))
                     {
                         isPrintZ = mercury.ReportZ();
                     }
                     return isPrintZ;
-                case EModelDevice.FELIX_RMF:
+                case EModelDevice.Feliks_RMF:
                     using (Feliks feliks = new Feliks(null, ref data, COM, BaudRate, TimeOut))
                     {
                         isPrintZ = feliks.ReportZ(false);
                     }
                     return isPrintZ;
-                case EModelDevice.FAKE_FP:
+                case EModelDevice.Custom:
                     using (FakeDevice fake = new FakeDevice(data, null))
                     {
                         return fake.ReportZ();
@@ -587,48 +587,48 @@ namespace LormeVan.DeviceManager
                 if (!string.IsNullOrWhiteSpace(UserUniqueCode)) data.UserUCode = UserUniqueCode;
                 switch ((EModelDevice)Model)
                 {
-                    case EModelDevice.ALPHA_TK:
+                    case EModelDevice.Альфа_TK_Ф:
                         using (AlphaTK alpha = new AlphaTK(null, ref data, COM, BaudRate))
                         {
                             isMoneyInOut = alpha.MoneyInOut(false);
                         }
                         return isMoneyInOut;
-                    case EModelDevice.ATOLWEB:
+                    case EModelDevice.ATOL_Web_Server:
                         using (ATOLWEB atolweb = new ATOLWEB(ref data, null, IPPort, ID, false))
                         {
                             isMoneyInOut = atolweb.MoneyInOut();
                         }
                         return isMoneyInOut;
-                    case EModelDevice.ATOLDTOV8:
+                    case EModelDevice.ATOL_DTO_8:
                         // This model returns false with no call and no Response text set.
                         return isMoneyInOut;
-                    case EModelDevice.ATOLDTOV10:
+                    case EModelDevice.ATOL_DTO_10:
                         isMoneyInOut = ATOLDTO10.MoneyInOut(ref data);
                         return isMoneyInOut;
-                    case EModelDevice.TITAN_A:
+                    case EModelDevice.Titan_A:
                         using (TitanA titan = new TitanA(ref data, null, TimeOut, IPPort))
                         {
                             isMoneyInOut = titan.MoneyInOut();
                         }
                         return isMoneyInOut;
-                    case EModelDevice.PORT:
+                    case EModelDevice.Port:
                         using (PORT_v2 port = new PORT_v2(null, data, this))
                         {
                             isMoneyInOut = port.MoneyInOut();
                         }
                         return isMoneyInOut;
-                    case EModelDevice.VIKIPRINT:
+                    case EModelDevice.Viki_Print_57_ENG:
                         using (VikiPrint_v2 viki = new VikiPrint_v2(this, ref data))
                         {
                             return viki.MoneyInOut();
                         }
-                    case EModelDevice.SHTRIHKKM:
+                    case EModelDevice.Shtrih_Light:
                         using (ShtrihM shtrih = new ShtrihM(null, ref data, ID, IsUnloadDriver))
                         {
                             isMoneyInOut = shtrih.MoneyInOut();
                         }
                         return isMoneyInOut;
-                    case EModelDevice.INCOTEX:
+                    case EModelDevice.Incotex:
                         using (Incotex mercury = new Incotex(null, ref data, COM, "localhost", ((EModelDevice)Model).ToString(), SerialNumber, BaudRate, 50009))
                         {
                             isMoneyInOut = mercury.MoneyInOut();
@@ -636,18 +636,18 @@ namespace LormeVan.DeviceManager
                         // This only clears the local copy. The caller's object is not affected.
                         data = null;
                         return isMoneyInOut;
-                    case EModelDevice.INCOTEX_130:
-                        AppLogs.MessageLog("Данное устройство не поддерживает внесение/выплату.", ELogStatus.INFORMATION, true);
+                    case EModelDevice.TP18KD:
+                        AppLogs.MessageLog("Данное устройство не поддерживает внесение/выплату.", ELogStatus.Information, true);
                         // This model reports success without doing anything, so callers cannot
                         // tell the operation was skipped.
                         return true;
-                    case EModelDevice.FELIX_RMF:
+                    case EModelDevice.Feliks_RMF:
                         using (Feliks feliks = new Feliks(null, ref data, COM, BaudRate, TimeOut))
                         {
                             isMoneyInOut = feliks.MoneyInOut();
                         }
                         return isMoneyInOut;
-                    case EModelDevice.FAKE_FP:
+                    case EModelDevice.Custom:
                         using (FakeDevice fake = new FakeDevice(data, null))
                         {
                             return fake.MoneyInOut();
@@ -659,7 +659,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Метод [Devices_v2.MoneyInOut]", ELogStatus.INFORMATION, false, true);
+                AppLogs.MessageLog(ex, "Метод [Devices_v2.MoneyInOut]", ELogStatus.Information, false, true);
                 return false;
             }
         }
@@ -706,70 +706,70 @@ namespace LormeVan.DeviceManager
                 // Models not listed leave the result false, and no Response text is set.
                 switch ((EModelDevice)Model)
                 {
-                    case EModelDevice.ALPHA_TK:
+                    case EModelDevice.Альфа_TK_Ф:
                         using (AlphaTK alpha = new AlphaTK(template, ref data, COM, BaudRate))
                         {
                             isPrintServiceDoc = alpha.ServiceDoc();
                         }
                         break;
-                    case EModelDevice.ATOLWEB:
+                    case EModelDevice.ATOL_Web_Server:
                         using (ATOLWEB atolweb = new ATOLWEB(ref data, template, IPPort, ID, false))
                         {
                             isPrintServiceDoc = atolweb.Sale(EPrintTypeCode.Service);
                         }
                         break;
-                    case EModelDevice.ATOLDTOV8:
+                    case EModelDevice.ATOL_DTO_8:
                         isPrintServiceDoc = ATOLDTO8.Sale(PrintType, ID, ref data, template);
                         break;
-                    case EModelDevice.ATOLDTOV10:
+                    case EModelDevice.ATOL_DTO_10:
                         isPrintServiceDoc = ATOLDTO10.Sale(EPrintTypeCode.Service, ref data, template, false);
                         break;
-                    case EModelDevice.TITAN_A:
+                    case EModelDevice.Titan_A:
                         using (TitanA titan = new TitanA(ref data, template, TimeOut, IPPort))
                         {
                             isPrintServiceDoc = titan.Sale(PrintType);
                         }
                         break;
-                    case EModelDevice.PORT:
+                    case EModelDevice.Port:
                         using (PORT_v2 port = new PORT_v2(template, data, this))
                         {
                             isPrintServiceDoc = port.Sale(1, true);
                         }
                         break;
-                    case EModelDevice.VIKIPRINT:
+                    case EModelDevice.Viki_Print_57_ENG:
                         using (VikiPrint_v2 viki = new VikiPrint_v2(this, ref data, template))
                         {
                             isPrintServiceDoc = viki.Sale(EPrintTypeCode.Service);
                         }
                         break;
-                    case EModelDevice.SHTRIHKKM:
+                    case EModelDevice.Shtrih_Light:
                         using (ShtrihM shtrih = new ShtrihM(template, ref data, ID, IsUnloadDriver))
                         {
                             isPrintServiceDoc = shtrih.Sale(EPrintTypeCode.Service);
                         }
                         break;
-                    case EModelDevice.FELIX_RMF:
+                    case EModelDevice.Feliks_RMF:
                         using (Feliks feliks = new Feliks(template, ref data, COM, BaudRate, TimeOut))
                         {
                             isPrintServiceDoc = feliks.Sale((EPrintTypeCode)PrintType);
                         }
                         break;
-                    case EModelDevice.INCOTEX:
-                    case EModelDevice.INCOTEX_130:
+                    case EModelDevice.Incotex:
+                    case EModelDevice.TP18KD:
                         using (Incotex mercury = new Incotex(template, ref data, COM, "localhost", ((EModelDevice)Model).ToString(), SerialNumber, BaudRate, 50009))
                         {
                             isPrintServiceDoc = mercury.Sale(EPrintTypeCode.Service);
                         }
                         break;
-                    case EModelDevice.STANDART_PRINTER_57:
+                    case EModelDevice.Standart_57:
                         StandartPrinter standart = new StandartPrinter(data, IPPort, template, 57);
                         isPrintServiceDoc = standart.Print(EPrintTypeCode.Service);
                         break;
-                    case EModelDevice.STANDART_PRINTER_80:
+                    case EModelDevice.Standart_80:
                         StandartPrinter standart80 = new StandartPrinter(data, IPPort, template, 80);
                         isPrintServiceDoc = standart80.Print(EPrintTypeCode.Service);
                         break;
-                    case EModelDevice.EPSON_ESCPOS:
+                    case EModelDevice.Epson_ESCPOS:
                         using (EpsonEscPos eps = new EpsonEscPos(this, data, template, 57))
                         {
                             isPrintServiceDoc = eps.Print();
@@ -784,7 +784,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "", ELogStatus.INFORMATION, false, true);
+                AppLogs.MessageLog(ex, "", ELogStatus.Information, false, true);
                 return false;
             }
         }
@@ -800,38 +800,38 @@ namespace LormeVan.DeviceManager
             // Only the listed scale models are loaded. Others give false and a warning log entry.
             switch ((EModelScale)Model)
             {
-                case EModelScale.VPM:
+                case EModelScale.Massa_K_VPM:
                     MassaVPM VPM = new MassaVPM(bsDictionary, bsProperties, CurrentSettings_v2.PrefixWeightMain, IPPort, IsCodeInPLU, 5001);
                     isDownload = VPM.LoadGoodsScale();
                     break;
-                case EModelScale.MK_R:
+                case EModelScale.Massa_R:
                     MassaR MassaR = new MassaR(bsDictionary, bsProperties, IPPort, 5001);
                     isDownload = MassaR.LoadGoodsScale();
                     break;
-                case EModelScale.CAS_LP_16:
+                case EModelScale.CasLP:
                     CASLP16 LP16 = new CASLP16(bsDictionary, bsProperties, IPPort, COM, BaudRate, ConnectType, 1001);
                     isDownload = LP16.LoadGoodsScale();
                     break;
-                case EModelScale.DIGISM100:
+                case EModelScale.Digi:
                     DigiSM100 DigiSM100 = new DigiSM100(bsDictionary, bsProperties, CurrentSettings_v2.PathOffline);
                     isDownload = DigiSM100.LoadGoodsScale();
                     break;
-                case EModelScale.SHTRIH_PRINT:
+                case EModelScale.Shtrih_PRINT:
                     ShtrihPrint shtrihPrint = new ShtrihPrint(bsDictionary, bsProperties, ID);
                     isDownload = shtrihPrint.LoadGoodsScale();
                     break;
-                case EModelScale.METTLER_TOLEDO_TIGER:
+                case EModelScale.MetlerToledoII_2:
                     MettlerToledoTiger mettler = new MettlerToledoTiger(bsDictionary, bsProperties, IPPort, false);
                     isDownload = mettler.LoadGoodsScale();
                     break;
-                case EModelScale.METTLER_TOLEDO_TIGER_DOUBLE_ROW:
+                case EModelScale.MetlerToledoII_1_MARTA_DP:
                     MettlerToledoTiger mettler2 = new MettlerToledoTiger(bsDictionary, bsProperties, IPPort, true);
                     isDownload = mettler2.LoadGoodsScale();
                     break;
             }
 
-            if (isDownload) AppLogs.MessageLog("Выгрузка товаров в весы " + Name + " успешно завершена", ELogStatus.INFORMATION, IsShowMessage);
-            else AppLogs.MessageLog("Не удалось корректно завершить выгрузку товаров в весы " + Name, ELogStatus.WARNING, IsShowMessage);
+            if (isDownload) AppLogs.MessageLog("Выгрузка товаров в весы " + Name + " успешно завершена", ELogStatus.Information, IsShowMessage);
+            else AppLogs.MessageLog("Не удалось корректно завершить выгрузку товаров в весы " + Name, ELogStatus.Warning, IsShowMessage);
             return isDownload;
         }
 
@@ -853,14 +853,14 @@ namespace LormeVan.DeviceManager
 
             // This changes the filter on the caller's bsDevices, and it stays set after the method
             // returns.
-            bsDevices.Filter = string.Format("GroupID IN ({1}) AND IsNotFiscalPrint = {0} AND Status = true", IsNotFiscalPrint, (int)EDeviceType.FISCAL_REGISTRATOR);
+            bsDevices.Filter = string.Format("GroupID IN ({1}) AND IsNotFiscalPrint = {0} AND Status = true", IsNotFiscalPrint, (int)EDeviceType.FiscalPrinter);
 
             string PrintGroups = string.Empty;
             int taxSystem = 0;
             bool IsFirstIteration = true;           
             foreach (DataRowView row in bsDevices)
             {
-                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.FISCAL_REGISTRATOR) continue;
+                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.FiscalPrinter) continue;
 
                 PrintGroups = row["PrintGroups"].ToString();
                 if (PrintGroups == "0") PrintGroups = string.Empty;
@@ -904,11 +904,11 @@ namespace LormeVan.DeviceManager
         /// <param name="data"> Аггрегатор данных операции </param>
         public void RequestPrinter(DataTemplate data)
         {
-            bsDevices.Filter = string.Format("GroupID IN ({0},{1},{2}) AND Status = true", (int)EDeviceType.FISCAL_REGISTRATOR, (int)EDeviceType.POS_TERMINAL, (int)EDeviceType.SERVICE_PRINTER);
+            bsDevices.Filter = string.Format("GroupID IN ({0},{1},{2}) AND Status = true", (int)EDeviceType.FiscalPrinter, (int)EDeviceType.Pos, (int)EDeviceType.NotFiscalPrinter);
             bool isSuccessfully;
             foreach (DataRowView row in bsDevices)
             {
-                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.SERVICE_PRINTER) continue;
+                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.NotFiscalPrinter) continue;
 
                 // PositionDevice is counted on the shared data object for every device the loop
                 // reaches, including ones skipped for having no goods. Callers read it
@@ -927,7 +927,7 @@ namespace LormeVan.DeviceManager
                     data.PrintGroups = "[GroupID] IN (" + data.PrintGroups + ")";
                     if (goods == null || goods.Length == 0)
                     {
-                        AppLogs.MessageLog("Нет товаров удовлетворяющих условию групп для печати. Печать не требуется.", ELogStatus.INFORMATION, false);
+                        AppLogs.MessageLog("Нет товаров удовлетворяющих условию групп для печати. Печать не требуется.", ELogStatus.Information, false);
                         continue;
                     }
                 }
@@ -942,11 +942,11 @@ namespace LormeVan.DeviceManager
 
                 // The static Devices.PrintDeviceServiceDoc is called with this bsDevices and uses
                 // the current filter. The filter must still contain the row being printed.
-                isSuccessfully = Devices.PrintDeviceServiceDoc(bsDevices, ref data, string.Empty, EDeviceType.SERVICE_PRINTER);
+                isSuccessfully = Devices.PrintDeviceServiceDoc(bsDevices, ref data, string.Empty, EDeviceType.NotFiscalPrinter);
                 if (isSuccessfully)
-                    AppLogs.MessageLog(string.Format("{0}. Чек успешно отправлен на печать.", row["Name"]), ELogStatus.INFORMATION, false);
+                    AppLogs.MessageLog(string.Format("{0}. Чек успешно отправлен на печать.", row["Name"]), ELogStatus.Information, false);
                 else
-                    AppLogs.MessageLog(string.Format("{0}. Возникла проблема при отправке чека на печать.", row["Name"]), ELogStatus.WARNING, false);
+                    AppLogs.MessageLog(string.Format("{0}. Возникла проблема при отправке чека на печать.", row["Name"]), ELogStatus.Warning, false);
             }
         }
 
@@ -981,13 +981,13 @@ namespace LormeVan.DeviceManager
             // DataView expression parser accepts. Only enabled devices whose fiscal flag matches
             // the current operation are kept.
             bsDevices.Filter = string.Format("GroupID IN ({1},{2},{3}) AND IsNotFiscalPrint = {0} AND Status = true",
-                opData.IsNotFiscalPrint, (int)EDeviceType.FISCAL_REGISTRATOR, (int)EDeviceType.POS_TERMINAL, (int)EDeviceType.SERVICE_PRINTER);
+                opData.IsNotFiscalPrint, (int)EDeviceType.FiscalPrinter, (int)EDeviceType.Pos, (int)EDeviceType.NotFiscalPrinter);
 
             bool isSuccessfully;
             int maxFPCount = 0;
             foreach (DataRowView row in bsDevices)
             {
-                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.FISCAL_REGISTRATOR) continue;
+                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.FiscalPrinter) continue;
 
                 if (row["PrintGroups"].ToString() != "0")
                 {
@@ -1002,7 +1002,7 @@ namespace LormeVan.DeviceManager
             // first failure. Receipts already printed on earlier registers are not reversed.
             foreach (DataRowView row in bsDevices)
             {
-                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.FISCAL_REGISTRATOR) continue;
+                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.FiscalPrinter) continue;
 
                 data.PositionDevice += 1;
                 data.PrintGroups = row["PrintGroups"].ToString();
@@ -1013,7 +1013,7 @@ namespace LormeVan.DeviceManager
                     data.PrintGroups = "[GroupID] IN (" + data.PrintGroups + ")";
                     if (goods == null || goods.Length == 0)
                     {
-                        AppLogs.MessageLog(string.Format("{0}: Нет товаров удовлетворяющих условию групп для печати. Печать чека не требуется.", row["Name"]), ELogStatus.INFORMATION, false);
+                        AppLogs.MessageLog(string.Format("{0}: Нет товаров удовлетворяющих условию групп для печати. Печать чека не требуется.", row["Name"]), ELogStatus.Information, false);
                         continue;
                     }
                 }
@@ -1037,7 +1037,7 @@ namespace LormeVan.DeviceManager
                 // card charge can repeat here before changing which registers reach this call.
                 if (!RequestPOS(data, out bool IsPayPOS, department, posTerminalID))
                 {
-                    ApplicationLog.AddRecord("Не успешная передача данных в терминал. Операция не завершена." + Response, ELogStatus.WARNING, "TeltaRex Commerce");
+                    ApplicationLog.AddRecord("Не успешная передача данных в терминал. Операция не завершена." + Response, ELogStatus.Warning, "TeltaRex Commerce");
                     return false;
                 }
                 isSuccessfully = true;
@@ -1050,7 +1050,7 @@ namespace LormeVan.DeviceManager
                 {
                     data.Response = string.Format("Выполняется печать чека слипа банка на: {0}", row["Name"].ToString());
                     SetResponse(data.Response);
-                    if (!Devices.PrintDeviceServiceDoc(bsDevices, ref data, "Bank", EDeviceType.FISCAL_REGISTRATOR))
+                    if (!Devices.PrintDeviceServiceDoc(bsDevices, ref data, "Bank", EDeviceType.FiscalPrinter))
                     {
                         data.Response += " Выполнена отмена транзакции по терминалу.";
                         CheckTransaction(false);
@@ -1065,12 +1065,12 @@ namespace LormeVan.DeviceManager
                     case ECodeOperationType.Sale:
                         data.Response = string.Format("Выполняется печать чека продажи на: {0}", row["Name"].ToString());
                         SetResponse(data.Response);
-                        isSuccessfully = opData.IsNotFiscalPrint ? Devices.PrintDeviceServiceDoc(bsDevices, ref data, string.Empty, EDeviceType.FISCAL_REGISTRATOR) : Devices.PrintDeviceSale(bsDevices, ref data);
+                        isSuccessfully = opData.IsNotFiscalPrint ? Devices.PrintDeviceServiceDoc(bsDevices, ref data, string.Empty, EDeviceType.FiscalPrinter) : Devices.PrintDeviceSale(bsDevices, ref data);
                         break;
-                    case ECodeOperationType.SaleRefund:
+                    case ECodeOperationType.RefundClient:
                         data.Response = string.Format("Выполняется печать чека возврата на: {0}", row["Name"].ToString());
                         SetResponse(data.Response);
-                        isSuccessfully = opData.IsNotFiscalPrint ? Devices.PrintDeviceServiceDoc(bsDevices, ref data, string.Empty, EDeviceType.FISCAL_REGISTRATOR) : Devices.PrintDeviceSaleRefund(bsDevices, ref data);
+                        isSuccessfully = opData.IsNotFiscalPrint ? Devices.PrintDeviceServiceDoc(bsDevices, ref data, string.Empty, EDeviceType.FiscalPrinter) : Devices.PrintDeviceSaleRefund(bsDevices, ref data);
                         break;
                 }
                 // A failed receipt after a card charge also confirms the transaction with false,
@@ -1128,7 +1128,7 @@ namespace LormeVan.DeviceManager
             bsDevices.Filter = string.Format("Status = true");
             foreach (DataRowView row in bsDevices)
             {
-                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.POS_TERMINAL) continue;
+                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.Pos) continue;
 
                 // An empty posTerminalID accepts any terminal. Otherwise only the terminal whose
                 // SerialNumber matches is used.
@@ -1137,19 +1137,19 @@ namespace LormeVan.DeviceManager
                     continue;
                 }
               
-                data.Response = AppLogs.MessageLog(string.Format("Передача данных в банковский терминал: {0}", row["Name"]), ELogStatus.INFORMATION, false);
+                data.Response = AppLogs.MessageLog(string.Format("Передача данных в банковский терминал: {0}", row["Name"]), ELogStatus.Information, false);
                 SetResponse(data.Response);
 
                 // Only the first matching terminal with a known model is used, because each case
                 // returns. Unknown models are skipped and the loop goes on to the next row.
                 switch (Convert.ToInt32(row["DeviceType"]))
                 {
-                    case (int)EModelDevicePOS.FAKE_POS:
+                    case (int)EPosModel.Emulator:
                         VirtualTestPOS fakePos = new VirtualTestPOS(this);
                         if (!fakePos.Sale(data)) return false;
                         IsPayPOS = true;
                         return true;
-                    case (int)EModelDevicePOS.SBERBANK:
+                    case (int)EPosModel.Sberbank:
                         if (!SBRF.Sale(ref data, this, DepartmentPOS))
                         {
                             SetResponse(data.Response);
@@ -1160,12 +1160,12 @@ namespace LormeVan.DeviceManager
                         }
                         IsPayPOS = true;
                         return true;
-                    case (int)EModelDevicePOS.ARCUS2:
+                    case (int)EPosModel.Ingenico:
                         Arcus2 arc = new Arcus2(row["CurrencyCode"].ToString());
                         if (!arc.Sale(ref data)) return false;
                         IsPayPOS = true;
                         return true;
-                    case (int)EModelDevicePOS.DUALCONNECTOR:
+                    case (int)EPosModel.INPASv1:
                         DualConnector dual = new DualConnector(row["SerialNumber"].ToString(), row["CurrencyCode"].ToString());
                         if (!dual.Sale(ref data)) return false;
                         IsPayPOS = true;
@@ -1183,9 +1183,9 @@ namespace LormeVan.DeviceManager
             bsDevices.Filter = string.Format("Status = true");
             foreach (DataRowView row in bsDevices)
             {
-                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.POS_TERMINAL) continue;
+                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.Pos) continue;
                 int DeviceType = Convert.ToInt32(row["DeviceType"]);
-                if (DeviceType != (int)EModelDevicePOS.SBERBANK) continue;
+                if (DeviceType != (int)EPosModel.Sberbank) continue;
 
                 SBRF.CheckTransaction(IsSuccessfully);
                 return;
@@ -1198,23 +1198,23 @@ namespace LormeVan.DeviceManager
             bsDevices.Filter = string.Format("Status = true");
             foreach (DataRowView row in bsDevices)
             {
-                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.POS_TERMINAL) continue;
+                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.Pos) continue;
 
-                data.Response = AppLogs.MessageLog(string.Format("Начата процедура снятия сверки итогов по терминалу: {0}", row["Name"]), ELogStatus.INFORMATION, false);
+                data.Response = AppLogs.MessageLog(string.Format("Начата процедура снятия сверки итогов по терминалу: {0}", row["Name"]), ELogStatus.Information, false);
                 SetResponse(data.Response);
 
                 switch (Convert.ToInt32(row["DeviceType"]))
                 {
-                    case (int)EModelDevicePOS.FAKE_POS:
+                    case (int)EPosModel.Emulator:
                         return new VirtualTestPOS().ReportZ(data);
-                    case (int)EModelDevicePOS.SBERBANK:
+                    case (int)EPosModel.Sberbank:
                         _ = bool.TryParse(row["IsControlReport"].ToString(), out bool isControlReport);
                         return SBRF.ReportZ(ref data, isControlReport);
-                    case (int)EModelDevicePOS.ARCUS2:
+                    case (int)EPosModel.Ingenico:
                         // This path always builds Arcus2 with currency code "643" and ignores the
                         // device's CurrencyCode, unlike the sale path.
                         return new Arcus2("643").ReportZ(ref data);
-                    case (int)EModelDevicePOS.DUALCONNECTOR:
+                    case (int)EPosModel.INPASv1:
                         DualConnector dual = new DualConnector(row["SerialNumber"].ToString(), row["CurrencyCode"].ToString());
                         return dual.ReportZ(ref data);
                 }
@@ -1231,13 +1231,13 @@ namespace LormeVan.DeviceManager
             // that holds a terminal.
             switch (Model)
             {
-                case (int)EModelDevicePOS.FAKE_POS:
+                case (int)EPosModel.Emulator:
                     return new VirtualTestPOS().ReportZ(data);
-                case (int)EModelDevicePOS.SBERBANK:
+                case (int)EPosModel.Sberbank:
                     return SBRF.ReportZ(ref data, IsControlReport);
-                case (int)EModelDevicePOS.ARCUS2:
+                case (int)EPosModel.Ingenico:
                     return new Arcus2("643").ReportZ(ref data);
-                case (int)EModelDevicePOS.DUALCONNECTOR:
+                case (int)EPosModel.INPASv1:
                     DualConnector dual = new DualConnector(SerialNumber, CurrencyCode);
                     return dual.ReportZ(ref data);
                 default:
@@ -1251,13 +1251,13 @@ namespace LormeVan.DeviceManager
         {
             switch (Model)
             {
-                case (int)EModelDevicePOS.FAKE_POS:
+                case (int)EPosModel.Emulator:
                     return new VirtualTestPOS().ReportX(data);
-                case (int)EModelDevicePOS.SBERBANK:
+                case (int)EPosModel.Sberbank:
                     return SBRF.ReportX(ref data);
-                case (int)EModelDevicePOS.ARCUS2:
+                case (int)EPosModel.Ingenico:
                     return new Arcus2("643").ReportX(ref data);
-                case (int)EModelDevicePOS.DUALCONNECTOR:
+                case (int)EPosModel.INPASv1:
                     DualConnector dual = new DualConnector(SerialNumber, CurrencyCode);
                     return dual.ReportX(ref data);
                 default:
@@ -1271,13 +1271,13 @@ namespace LormeVan.DeviceManager
         {
             switch (Model)
             {
-                case (int)EModelDevicePOS.FAKE_POS:
+                case (int)EPosModel.Emulator:
                     return new VirtualTestPOS().ControlReport(data);
-                case (int)EModelDevicePOS.SBERBANK:
+                case (int)EPosModel.Sberbank:
                     return SBRF.ControlReport(ref data);
-                case (int)EModelDevicePOS.ARCUS2:
+                case (int)EPosModel.Ingenico:
                     return new Arcus2("643").ControlReport(ref data);
-                case (int)EModelDevicePOS.DUALCONNECTOR:
+                case (int)EPosModel.INPASv1:
                     DualConnector dual = new DualConnector(SerialNumber, CurrencyCode);
                     return dual.ControlReport(ref data);
                 default:
@@ -1292,20 +1292,20 @@ namespace LormeVan.DeviceManager
             bsDevices.Filter = string.Format("Status = true");
             foreach (DataRowView row in bsDevices)
             {
-                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.POS_TERMINAL) continue;
+                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.Pos) continue;
 
-                data.Response = AppLogs.MessageLog(string.Format("Начата процедура снятия краткого отчета по терминалу: {0}", row["Name"]), ELogStatus.INFORMATION, false);
+                data.Response = AppLogs.MessageLog(string.Format("Начата процедура снятия краткого отчета по терминалу: {0}", row["Name"]), ELogStatus.Information, false);
                 SetResponse(data.Response);
 
                 switch (Convert.ToInt32(row["DeviceType"]))
                 {
-                    case (int)EModelDevicePOS.FAKE_POS:
+                    case (int)EPosModel.Emulator:
                         return new VirtualTestPOS().ReportX(data);
-                    case (int)EModelDevicePOS.SBERBANK:
+                    case (int)EPosModel.Sberbank:
                         return SBRF.ReportX(ref data);
-                    case (int)EModelDevicePOS.ARCUS2:
+                    case (int)EPosModel.Ingenico:
                         return new Arcus2("643").ReportX(ref data);
-                    case (int)EModelDevicePOS.DUALCONNECTOR:
+                    case (int)EPosModel.INPASv1:
                         DualConnector dual = new DualConnector(row["SerialNumber"].ToString(), row["CurrencyCode"].ToString());
                         return dual.ReportX(ref data);
                 }
@@ -1320,20 +1320,20 @@ namespace LormeVan.DeviceManager
             bsDevices.Filter = string.Format("Status = true");
             foreach (DataRowView row in bsDevices)
             {
-                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.POS_TERMINAL) continue;
+                if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.Pos) continue;
 
-                data.Response = AppLogs.MessageLog(string.Format("Начата процедура снятия полного отчета по терминалу: {0}", row["Name"]), ELogStatus.INFORMATION, false);
+                data.Response = AppLogs.MessageLog(string.Format("Начата процедура снятия полного отчета по терминалу: {0}", row["Name"]), ELogStatus.Information, false);
                 SetResponse(data.Response);
 
                 switch (Convert.ToInt32(row["DeviceType"]))
                 {
-                    case (int)EModelDevicePOS.FAKE_POS:
+                    case (int)EPosModel.Emulator:
                         return new VirtualTestPOS().ControlReport(data);
-                    case (int)EModelDevicePOS.SBERBANK:
+                    case (int)EPosModel.Sberbank:
                         return SBRF.ControlReport(ref data);
-                    case (int)EModelDevicePOS.ARCUS2:
+                    case (int)EPosModel.Ingenico:
                         return new Arcus2("643").ControlReport(ref data);
-                    case (int)EModelDevicePOS.DUALCONNECTOR:
+                    case (int)EPosModel.INPASv1:
                         DualConnector dual = new DualConnector(row["SerialNumber"].ToString(), row["CurrencyCode"].ToString());
                         return dual.ControlReport(ref data);
                 }
@@ -1349,12 +1349,12 @@ namespace LormeVan.DeviceManager
         {
             this.data = data;
 
-            string filterDevice = string.Format("GroupID IN ({0},{1},{2}) AND Status = true", (int)EDeviceType.FISCAL_REGISTRATOR, (int)EDeviceType.POS_TERMINAL, (int)EDeviceType.SERVICE_PRINTER);
+            string filterDevice = string.Format("GroupID IN ({0},{1},{2}) AND Status = true", (int)EDeviceType.FiscalPrinter, (int)EDeviceType.Pos, (int)EDeviceType.NotFiscalPrinter);
             bsDevices.Filter = filterDevice;
             // If no device is configured, the operation succeeds without printing.
             if (bsDevices.Count == 0) return true;
 
-            _ = ApplicationLog.AddRecord(AppLogs.MessageLog("Запуск процедуры передачи данных в фискальный регистратор/терминал.", ELogStatus.INFORMATION, false), ELogStatus.INFORMATION, "TeltaRex Commerce");
+            _ = ApplicationLog.AddRecord(AppLogs.MessageLog("Запуск процедуры передачи данных в фискальный регистратор/терминал.", ELogStatus.Information, false), ELogStatus.Information, "TeltaRex Commerce");
 
             if (!RequestFP()) return false;           
             
@@ -1382,10 +1382,10 @@ namespace LormeVan.DeviceManager
                 }
                 switch ((EModelDevice)Model)
                 {
-                    case EModelDevice.STANDART_PRINTER_57:
+                    case EModelDevice.Standart_57:
                         StandartPrinter standart = new StandartPrinter(data, IPPort, report.TemplateReceipt, 57);
                         return standart.PrintReport();
-                    case EModelDevice.STANDART_PRINTER_80:
+                    case EModelDevice.Standart_80:
                         StandartPrinter standart80 = new StandartPrinter(data, IPPort, report.TemplateReceipt, 80);
                         return standart80.PrintReport();
                     // Other models skip report printing and report success.
@@ -1395,7 +1395,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Devices_v2.PrintReport", ELogStatus.INFORMATION, false, true);
+                AppLogs.MessageLog(ex, "Devices_v2.PrintReport", ELogStatus.Information, false, true);
                 return false;
             }
         }
@@ -1406,11 +1406,11 @@ namespace LormeVan.DeviceManager
         {
             this.data = data;
 
-            string filterDevice = string.Format("GroupID = {0} AND Status = true", (int)EDeviceType.SERVICE_PRINTER);
+            string filterDevice = string.Format("GroupID = {0} AND Status = true", (int)EDeviceType.NotFiscalPrinter);
             bsDevices.Filter = filterDevice;
             if (bsDevices.Count == 0) return true;
 
-            _ = AppLogs.MessageLog("Запуск процедуры передачи данных на принтер", ELogStatus.INFORMATION, false);
+            _ = AppLogs.MessageLog("Запуск процедуры передачи данных на принтер", ELogStatus.Information, false);
 
             foreach (DataRowView row in bsDevices)
             {
@@ -1423,7 +1423,7 @@ namespace LormeVan.DeviceManager
                     data.PrintGroups = "[GroupID] IN (" + data.PrintGroups + ")";
                     if (goods == null || goods.Length == 0)
                     {
-                        AppLogs.MessageLog("Нет товаров удовлетворяющих условию групп для печати. Печать не требуется.", ELogStatus.INFORMATION, false);
+                        AppLogs.MessageLog("Нет товаров удовлетворяющих условию групп для печати. Печать не требуется.", ELogStatus.Information, false);
                         continue;
                     }
                 }

@@ -1,7 +1,6 @@
 using CsvHelper;
 using CsvHelper.Configuration;
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.Action;
 using LormeVan.DeviceManager.Models.Devices_v3;
 using LormeVan.Resources;
 using System;

@@ -116,7 +116,7 @@ namespace LormeVan.DeviceManager
                 if (ConnectorObject == null)
                 {
                     data.Response = AppLogs.MessageLog(
-                        "DualConnector [DCLink]. Не найдена компонента.", ELogStatus.ERROR, false);
+                        "DualConnector [DCLink]. Не найдена компонента.", ELogStatus.Error, false);
                     return false;
                 }
                 //создание объекта библиотеки связи
@@ -125,7 +125,7 @@ namespace LormeVan.DeviceManager
                 if (Connector == null)
                 {
                     data.Response = AppLogs.MessageLog(
-                        "DualConnector [DCLink]. Не удается создать объект компоненты.", ELogStatus.ERROR, false);
+                        "DualConnector [DCLink]. Не удается создать объект компоненты.", ELogStatus.Error, false);
                     return false;
                 }
                 return true;
@@ -135,7 +135,7 @@ namespace LormeVan.DeviceManager
                 // Any COM or runtime exception during loading is logged with its details, and the
                 // method returns false instead of throwing it.
                 data.Response = AppLogs.MessageLog(ex, 
-                    "DualConnector [DCLink]. Возникла не опознанная ошибка. Продолжить работу с устройством не возможно.", ELogStatus.WARNING, false, true);
+                    "DualConnector [DCLink]. Возникла не опознанная ошибка. Продолжить работу с устройством не возможно.", ELogStatus.Warning, false, true);
                 return false;
             }
         }
@@ -156,7 +156,7 @@ namespace LormeVan.DeviceManager
                 if (RequestObject == null)
                 {
                     data.Response = AppLogs.MessageLog(
-                        "DualConnector [SAPacket]. Не найдена компонента.", ELogStatus.ERROR, false);
+                        "DualConnector [SAPacket]. Не найдена компонента.", ELogStatus.Error, false);
                     return false;
                 }
                 //создание объекта библиотеки запроса к терминалу
@@ -165,7 +165,7 @@ namespace LormeVan.DeviceManager
                 if (Request == null)
                 {
                     data.Response = AppLogs.MessageLog(
-                        "DualConnector [SAPacket]. Не удается создать объект компоненты.", ELogStatus.ERROR, false);
+                        "DualConnector [SAPacket]. Не удается создать объект компоненты.", ELogStatus.Error, false);
                     return false;
                 }
                 return true;
@@ -175,7 +175,7 @@ namespace LormeVan.DeviceManager
                 // As with the connector, an exception while creating the request packet is logged
                 // and turned into a false result.
                 data.Response = AppLogs.MessageLog(ex,
-                    "DualConnector [SAPacket]. Возникла не опознанная ошибка. Продолжить работу с устройством не возможно.", ELogStatus.WARNING, false, true);
+                    "DualConnector [SAPacket]. Возникла не опознанная ошибка. Продолжить работу с устройством не возможно.", ELogStatus.Warning, false, true);
                 return false;
             }
         }
@@ -196,7 +196,7 @@ namespace LormeVan.DeviceManager
                 if (ResponseObject == null)
                 {
                     data.Response = AppLogs.MessageLog(
-                        "DualConnector [SAPacket]. Не найдена компонента.", ELogStatus.ERROR, false);
+                        "DualConnector [SAPacket]. Не найдена компонента.", ELogStatus.Error, false);
                     return false;
                 }
                 //создание объекта библиотеки ответа от терминала
@@ -205,7 +205,7 @@ namespace LormeVan.DeviceManager
                 if (Response == null)
                 {
                     data.Response = AppLogs.MessageLog(
-                        "DualConnector [SAPacket]. Не удается создать объект компоненты.", ELogStatus.ERROR, false);
+                        "DualConnector [SAPacket]. Не удается создать объект компоненты.", ELogStatus.Error, false);
                     return false;
                 }
                 return true;
@@ -215,7 +215,7 @@ namespace LormeVan.DeviceManager
                 // As with the connector, an exception while creating the response packet is logged
                 // and turned into a false result.
                 data.Response = AppLogs.MessageLog(ex,
-                    "DualConnector [SAPacket]. Возникла не опознанная ошибка. Продолжить работу с устройством не возможно.", ELogStatus.WARNING, false, true);
+                    "DualConnector [SAPacket]. Возникла не опознанная ошибка. Продолжить работу с устройством не возможно.", ELogStatus.Warning, false, true);
                 return false;
             }
         }
@@ -232,7 +232,7 @@ namespace LormeVan.DeviceManager
             if (!LoadConnector(ref data)) return false;
             if (!LoadRequest(ref data)) return false;
             if (!LoadResponse(ref data)) return false;
-            AppLogs.MessageLog("Выполнена загрузка компонентов DualConnector", ELogStatus.WARNING, false);
+            AppLogs.MessageLog("Выполнена загрузка компонентов DualConnector", ELogStatus.Warning, false);
             return true;
         }
         /// <summary>
@@ -267,7 +267,7 @@ namespace LormeVan.DeviceManager
                 {
                     data.Response = AppLogs.MessageLog(
                         $"Ошибка [{ResultCode}] снятия отчёта по всем типам карт по терминалу. Обратитесь к специалисту.",
-                        ELogStatus.ERROR, false);
+                        ELogStatus.Error, false);
 
                     CloseConnection();
                     return false;
@@ -277,7 +277,7 @@ namespace LormeVan.DeviceManager
                 data.BankSlip = (string)Response.ReceiptData;
                 // The success text says "short report" even though this method requests the full
                 // report.
-                data.Response = AppLogs.MessageLog("Х-отчет по картам [краткий отчет] выполнен успешно!", ELogStatus.WARNING, false);
+                data.Response = AppLogs.MessageLog("Х-отчет по картам [краткий отчет] выполнен успешно!", ELogStatus.Warning, false);
                 CloseConnection();
                 return true;
             }
@@ -286,7 +286,7 @@ namespace LormeVan.DeviceManager
                 // Exceptions, including a failed dynamic call on the COM object, are logged, and
                 // the connection is then closed.
                 data.Response = AppLogs.MessageLog(ex, 
-                    "Ошибка снятия отчёта по всем типам карт по терминалу. Обратитесь к специалисту.", ELogStatus.WARNING, false, true);
+                    "Ошибка снятия отчёта по всем типам карт по терминалу. Обратитесь к специалисту.", ELogStatus.Warning, false, true);
                 
                 CloseConnection();
                 return false;
@@ -314,7 +314,7 @@ namespace LormeVan.DeviceManager
                     return false;
                 default:
                     data.Response = AppLogs.MessageLog(
-                        $"Не удалось соединениться с DualConnector. Ответ: {ResultCode}", ELogStatus.WARNING, false);
+                        $"Не удалось соединениться с DualConnector. Ответ: {ResultCode}", ELogStatus.Warning, false);
                     CloseConnection();
                     return false;
             }
@@ -359,14 +359,14 @@ namespace LormeVan.DeviceManager
                         return false;
                 }
                 data.BankSlip = (string)Response.ReceiptData;
-                data.Response = AppLogs.MessageLog("Сверка итогов по терминалу выполнена успешно!", ELogStatus.WARNING, false);
+                data.Response = AppLogs.MessageLog("Сверка итогов по терминалу выполнена успешно!", ELogStatus.Warning, false);
                 CloseConnection();
                 return true;
             }
             catch (Exception ex)
             {
                 // Exceptions during reconciliation are logged, and the connection is then closed.
-                data.Response = AppLogs.MessageLog(ex, "Ошибка выполнения сверки итогов по терминалу. Обратитесь к специалисту.", ELogStatus.WARNING, false, true);
+                data.Response = AppLogs.MessageLog(ex, "Ошибка выполнения сверки итогов по терминалу. Обратитесь к специалисту.", ELogStatus.Warning, false, true);
                 CloseConnection();
                 return false;
             }
@@ -403,13 +403,13 @@ namespace LormeVan.DeviceManager
                 {
                     data.Response = AppLogs.MessageLog(
                         $"Ошибка [{ResultCode}] снятия краткого отчёта по терминалу. Обратитесь к специалисту.",
-                        ELogStatus.ERROR, false);
+                        ELogStatus.Error, false);
 
                     CloseConnection();
                     return false;
                 }
                 data.BankSlip = (string)Response.ReceiptData;
-                data.Response = AppLogs.MessageLog("Х-отчет по картам [краткий отчет] выполнен успешно!", ELogStatus.WARNING, false);
+                data.Response = AppLogs.MessageLog("Х-отчет по картам [краткий отчет] выполнен успешно!", ELogStatus.Warning, false);
                 CloseConnection();
                 return true;
             }
@@ -417,7 +417,7 @@ namespace LormeVan.DeviceManager
             {
                 // Exceptions during the short report are logged, and the connection is then
                 // closed.
-                data.Response = AppLogs.MessageLog(ex, "Ошибка снятия краткого отчёта по терминалу. Обратитесь к специалисту.", ELogStatus.WARNING, false, true);
+                data.Response = AppLogs.MessageLog(ex, "Ошибка снятия краткого отчёта по терминалу. Обратитесь к специалисту.", ELogStatus.Warning, false, true);
                 CloseConnection();
                 return false;
             }
@@ -468,7 +468,7 @@ namespace LormeVan.DeviceManager
                 {
                     data.Response = AppLogs.MessageLog(
                         $"Ошибка [{ResultCode}] проведения операции по терминалу. Обратитесь к специалисту.",
-                        ELogStatus.ERROR, false);
+                        ELogStatus.Error, false);
 
                     CloseConnection();
                     return false;
@@ -490,7 +490,7 @@ namespace LormeVan.DeviceManager
             {
                 // Exceptions during the sale or refund, including a bad Sum value in a row, are
                 // logged, and the connection is then closed.
-                data.Response = AppLogs.MessageLog(ex, "Ошибка проведения операции по терминалу. Обратитесь к специалисту.", ELogStatus.WARNING, false, true);
+                data.Response = AppLogs.MessageLog(ex, "Ошибка проведения операции по терминалу. Обратитесь к специалисту.", ELogStatus.Warning, false, true);
                 CloseConnection();
                 return false;
             }

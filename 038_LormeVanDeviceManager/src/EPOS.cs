@@ -1,5 +1,4 @@
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager.EposModel;
 using LormeVan.DeviceManager.Models;
 using LormeVan.Resources;
 using Newtonsoft.Json;
@@ -73,13 +72,13 @@ namespace LormeVan.DeviceManager
         {
             switch (receiptType)
             {
-                case EReceiptType.XReport:
+                case EReceiptType.ReportX:
                     // X reports are not available on this device, so the caller gets a failure
                     // with an explanatory response.
                     this._context.Data.Response =  "Данное устройство не поддерживает X отчёт.";
                     AppLogs.Info(Lang._0НеПоддерживаемаяКоманда1ДляДанногоУстройства, (object)this._context.Device.Name, (object)"PrintReport");
                     return false;
-                case EReceiptType.ZReport:
+                case EReceiptType.ReportZ:
                     return this.ReportZ();
                 case EReceiptType.OpenCashDrawer:
                     AppLogs.Info(Lang._0НеПоддерживаемаяКоманда1ДляДанногоУстройства, (object)this._context.Device.Name, (object)"PrintReport");
@@ -401,7 +400,7 @@ namespace LormeVan.DeviceManager
                     return false;
                 }
                 // Every raw device reply is logged, including error replies.
-                AppLogs.MessageLog(response.Content, ELogStatus.Info, false);
+                AppLogs.MessageLog(response.Content, ELogStatus.Information, false);
                 switch (response.StatusCode)
                 {
                     case HttpStatusCode.OK:

@@ -82,7 +82,7 @@ namespace LormeVan.DeviceManager
             {
                 if (!Connection())
                 {
-                    AppLogs.MessageLog("Не удалось установить соединение", ELogStatus.ERROR);
+                    AppLogs.MessageLog("Не удалось установить соединение", ELogStatus.Error);
                     return false;
                 }
 
@@ -125,7 +125,7 @@ namespace LormeVan.DeviceManager
                 // This message goes back to the caller through data.Response as well as into the
                 // log.
                 data.Response = "Ошибка печати на Epson ESC/POS принтер.";
-                AppLogs.MessageLog(ex, data.Response, ELogStatus.ERROR, false, true);
+                AppLogs.MessageLog(ex, data.Response, ELogStatus.Error, false, true);
                 return false;
             }
         }
@@ -251,7 +251,7 @@ namespace LormeVan.DeviceManager
                                 var image = File.ReadAllBytes(line);
                                 if (image == null)
                                 {
-                                    AppLogs.MessageLog("Не удалось получить изображение по пути [" + line + "]", ELogStatus.WARN);
+                                    AppLogs.MessageLog("Не удалось получить изображение по пути [" + line + "]", ELogStatus.Warning);
                                 }
                                 else
                                 {
@@ -410,7 +410,7 @@ namespace LormeVan.DeviceManager
                                 var image = File.ReadAllBytes(line);
                                 if (image == null)
                                 {
-                                    AppLogs.MessageLog("Не удалось получить изображение по пути [" + line + "]", ELogStatus.WARN);
+                                    AppLogs.MessageLog("Не удалось получить изображение по пути [" + line + "]", ELogStatus.Warning);
                                 }
                                 else
                                 {
@@ -556,7 +556,7 @@ namespace LormeVan.DeviceManager
                                 var image = File.ReadAllBytes(line);
                                 if (image == null)
                                 {
-                                    AppLogs.MessageLog("Не удалось получить изображение по пути [" + line + "]", ELogStatus.WARN);
+                                    AppLogs.MessageLog("Не удалось получить изображение по пути [" + line + "]", ELogStatus.Warning);
                                 }
                                 else
                                 {
@@ -680,7 +680,7 @@ namespace LormeVan.DeviceManager
             {
                 // Logging here and not rethrowing lets Print go on to the next part and still
                 // report success.
-                AppLogs.MessageLog(ex, "Метод [EpsonEscPos.PrintString]", ELogStatus.ERROR, false, true);
+                AppLogs.MessageLog(ex, "Метод [EpsonEscPos.PrintString]", ELogStatus.Error, false, true);
             }
         }
         #region Dispose Object

@@ -39,7 +39,7 @@ namespace LormeVan.DeviceManager
 
     private string ApiVersion()
     {
-      return device.Protocol == ETspiotProtocol.ESP_v3 ? "v3" : "v2";
+      return device.Protocol == ETspiotProtocol.V3 ? "v3" : "v2";
     }
 
     #endregion
@@ -144,7 +144,7 @@ namespace LormeVan.DeviceManager
         string requestBody;
 
         //сохранение обратной совместимости (чтобы для протокола v1 и v2 отправлялся тот же запрос, что и раньше)
-        if (device.Protocol == ETspiotProtocol.ESP_v3)
+        if (device.Protocol == ETspiotProtocol.V3)
         {
 	        requestBody = new BaseRequestV3
 	        {

@@ -55,11 +55,11 @@ namespace LormeVan.DeviceManager
                 // driver bitness mismatch instead of a generic failure.
                 if (ex.Message.Contains("80040154"))
                 {
-                    AppLogs.MessageLog(ex, $"CipherLab (ScanCode). Не удаётся создать объект компоненты, вероятно установлен x64 драйвер, а ведь в базе знаний указано использовать x86(32) драйвер.", ELogStatus.Hard, true, false);
+                    AppLogs.MessageLog(ex, $"CipherLab (ScanCode). Не удаётся создать объект компоненты, вероятно установлен x64 драйвер, а ведь в базе знаний указано использовать x86(32) драйвер.", ELogStatus.Critical, true, false);
                     return false;
                 }
 
-                AppLogs.MessageLog(ex, Resources.Lang.НепредвиденнаяОшибкаНеУдаетсяСоздатьОбъектКомпоненты, ELogStatus.Hard, true, false);
+                AppLogs.MessageLog(ex, Resources.Lang.НепредвиденнаяОшибкаНеУдаетсяСоздатьОбъектКомпоненты, ELogStatus.Critical, true, false);
                 return false;
             }
         }
@@ -305,7 +305,7 @@ namespace LormeVan.DeviceManager
 
                 var opData = new OperationData()
                 {
-                    TypeOperation = (int)ECodeOperationType.Входная,
+                    TypeOperation = (int)ECodeOperationType.Purchase,
                     Partner = TeltaRexData.Partners.FirstOrDefault(p => p.ID == exchange.PartnerID),
                     Object = TeltaRexData.Objects.FirstOrDefault(o => o.ID == exchange.ObjectID),
                     Employee = CurrentSettings_v2.ActiveUser,
@@ -317,7 +317,7 @@ namespace LormeVan.DeviceManager
                 // Disconnection.
                 opData.Organization = TeltaRexData.Organizations.FirstOrDefault(x => x.ID == opData.Object.OrganizationID);
 
-                var operation = new OperationHelper().Init(ECodeOperationType.Входная, opData);
+                var operation = new OperationHelper().Init(ECodeOperationType.Purchase, opData);
 
                 // OleGetData loads the next record into FPC.Field1/Field2 and returns a value
                 // above zero while records remain. It must be called again on every path through

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager.Exchanges.BarcodeHarvester;
 using CsvHelper;
 using CsvHelper.Configuration;
 

@@ -70,7 +70,7 @@ namespace LormeVan.DeviceManager
             }
             catch (SqlException ex)
             {
-                AppLogs.MessageLog(ex, "", ELogStatus.Info, false, true);
+                AppLogs.MessageLog(ex, "", ELogStatus.Information, false, true);
                 return null;
             }
         }
@@ -82,7 +82,7 @@ namespace LormeVan.DeviceManager
         {
             if (string.IsNullOrWhiteSpace(exchange.PathExchange))
             {
-                AppLogs.MessageLog("Не указан путь для экспорта файла с товарами", ELogStatus.Info, true);
+                AppLogs.MessageLog("Не указан путь для экспорта файла с товарами", ELogStatus.Information, true);
                 return false;
             }
 
@@ -93,7 +93,7 @@ namespace LormeVan.DeviceManager
 
             if (dt.Rows.Count == 0)
             {
-                AppLogs.MessageLog("Проверьте выбранные группы товаров. При выборе не было выбрано ни одного товара.", ELogStatus.Info, true);
+                AppLogs.MessageLog("Проверьте выбранные группы товаров. При выборе не было выбрано ни одного товара.", ELogStatus.Information, true);
                 return false;
             }
 
@@ -119,7 +119,7 @@ namespace LormeVan.DeviceManager
             // and held in memory once. This rewrite uses the default encoding of
             // File.WriteAllText.
             File.WriteAllText(fileSAVE, string.Join(",", fileHeader) + " \r\n" + File.ReadAllText(fileSAVE));
-            AppLogs.MessageLog("Данные успешно экспортированы.", ELogStatus.Info, true);
+            AppLogs.MessageLog("Данные успешно экспортированы.", ELogStatus.Information, true);
             return true;
         }
 
@@ -246,7 +246,7 @@ namespace LormeVan.DeviceManager
                 dt.Rows.Add(DR);
             }
             if (Operations.NewOperation(dt))
-                AppLogs.MessageLog(Resources.DataWasSavedSuccessfully, ELogStatus.Info, true);
+                AppLogs.MessageLog(Resources.DataWasSavedSuccessfully, ELogStatus.Information, true);
         }
         #region Dispose
 

@@ -69,7 +69,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.Exception, true, true);
+                AppLogs.MessageLog(ex, "Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.Error, true, true);
                 return false;
             }
         }
@@ -104,7 +104,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.Exception, true, true);
+                AppLogs.MessageLog(ex, "Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.Error, true, true);
                 return null;
             }
         }
@@ -133,7 +133,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.Exception, true, true);
+                AppLogs.MessageLog(ex, "Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.Error, true, true);
                 return null;
             }
         }
@@ -162,7 +162,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.Exception, true, true);
+                AppLogs.MessageLog(ex, "Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.Error, true, true);
                 return null;
             }
         }
@@ -285,7 +285,7 @@ namespace LormeVan.DeviceManager
                 connector.UploadProducts(goods);
                 connector.EndUploadProducts();
 
-                ApplicationLog.AddRecord(AppLogs.MessageLog($"Выполнен экспорт данных в [{exchange.Name}].", ELogStatus.OK, true), ELogStatus.OK, "TeltaRex Commerce");
+                ApplicationLog.AddRecord(AppLogs.MessageLog($"Выполнен экспорт данных в [{exchange.Name}].", ELogStatus.Success, true), ELogStatus.Success, "TeltaRex Commerce");
                 return true;
             }
             catch (Exception ex)
@@ -358,7 +358,7 @@ namespace LormeVan.DeviceManager
 
                 if (documents.Count == 0)
                 {
-                    AppLogs.MessageLog("Нет документов для импорта", ELogStatus.OK, true);
+                    AppLogs.MessageLog("Нет документов для импорта", ELogStatus.Success, true);
                     return false;
                 }
 
@@ -409,13 +409,13 @@ namespace LormeVan.DeviceManager
                 }
 
                 if (errGood > 0)
-                    ApplicationLog.AddRecord(AppLogs.MessageLog("Есть нераспознанные товары, обратитесь к специалисту для анализа ситуации", ELogStatus.OK, true), ELogStatus.OK, "TeltaRex Commerce");
+                    ApplicationLog.AddRecord(AppLogs.MessageLog("Есть нераспознанные товары, обратитесь к специалисту для анализа ситуации", ELogStatus.Success, true), ELogStatus.Success, "TeltaRex Commerce");
 
                 // Rows are added only for documents that contain items, so this check catches a
                 // batch in which every document was empty.
                 if (dtOperations.Rows.Count == 0)
                 {
-                    AppLogs.MessageLog("Нет документов для импорта. Полученные документы ранее уже были импортированы.", ELogStatus.OK, true);
+                    AppLogs.MessageLog("Нет документов для импорта. Полученные документы ранее уже были импортированы.", ELogStatus.Success, true);
                     return false;
                 }
 
@@ -432,7 +432,7 @@ namespace LormeVan.DeviceManager
                     connector.RemoveDocument(id);
                 }
 
-                ApplicationLog.AddRecord(AppLogs.MessageLog($"Выполнен импорт документов от {exchange.Name}.", ELogStatus.OK, true), ELogStatus.OK, "TeltaRex Commerce");
+                ApplicationLog.AddRecord(AppLogs.MessageLog($"Выполнен импорт документов от {exchange.Name}.", ELogStatus.Success, true), ELogStatus.Success, "TeltaRex Commerce");
                 return true;
             }
             catch (Exception ex)

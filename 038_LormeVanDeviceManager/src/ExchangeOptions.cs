@@ -35,7 +35,7 @@ namespace LormeVan.DeviceManager
         /// </summary>
         public bool SetResponse(string response, int responseCode)
         {
-            AppLogs.MessageLog(response, ELogStatus.Info, false);
+            AppLogs.MessageLog(response, ELogStatus.Information, false);
             DevicesEventArgs DevEventArgs = new DevicesEventArgs(response, responseCode);
             ChangeResponse?.Invoke(this, DevEventArgs);
             return DevEventArgs.IsResult;
@@ -223,7 +223,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Метод [ExchangeOptions.ExportData]", ELogStatus.Info, showMessage: false, writeLogFile: true);
+                AppLogs.MessageLog(ex, "Метод [ExchangeOptions.ExportData]", ELogStatus.Information, showMessage: false, writeLogFile: true);
                 return false;
             }
         }
@@ -295,7 +295,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Метод [ExchangeOptions.ImportData]", ELogStatus.Info, showMessage: false, writeLogFile: true);
+                AppLogs.MessageLog(ex, "Метод [ExchangeOptions.ImportData]", ELogStatus.Information, showMessage: false, writeLogFile: true);
             }
         }
 
@@ -321,7 +321,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Метод [ExchangeOptions.GetBasicData]", ELogStatus.Info, showMessage: false, writeLogFile: true);
+                AppLogs.MessageLog(ex, "Метод [ExchangeOptions.GetBasicData]", ELogStatus.Information, showMessage: false, writeLogFile: true);
                 return false;
             }
         }

@@ -3,12 +3,19 @@ using System;
 
 namespace LormeVan.DeviceManager
 {
-    public class FakeDevice : IFiscalPrint, IDisposable
+    public class FakeDevice : FiscalPrintBase
     {
         private TemplateReceipt Template;
         private Scripts.DataTemplate data;
         private bool IsOpenMsgBox { get; set; }
-        public FakeDevice(Scripts.DataTemplate data, TemplateReceipt Template)
+        public FakeDevice(IFiscalPrinterContext context) : base(context)
+        {
+            this.Template = context.Template;
+            this.data = context.Data;
+            IsOpenMsgBox = string.IsNullOrEmpty(data.Response);
+        }
+
+        public FakeDevice(Scripts.DataTemplate data, TemplateReceipt Template) : base(null)
         {
             this.Template = Template;
             this.data = data;
@@ -37,6 +44,24 @@ namespace LormeVan.DeviceManager
         private bool RefundSale()
         {
             return true;
+        }
+
+        /// <summary>
+        /// Печать чека: продажа, или возврат для возврата от покупателя.
+        /// </summary>
+        public override bool Print(EPrintTypeCode ePrintTypeCode)
+        {
+            return data.opData?.OperType == ECodeOperationType.RefundClient ? RefundSale(ePrintTypeCode) : Sale(ePrintTypeCode);
+        }
+
+        public override bool PrintReport(EReceiptType receiptType)
+        {
+            switch (receiptType)
+            {
+                case EReceiptType.ReportX: return ReportX();
+                case EReceiptType.ReportZ: return ReportZ();
+                default: return CheckCode("Отчёт");
+            }
         }
 
         bool CheckCode(string currentAction)
@@ -86,11 +111,11 @@ namespace LormeVan.DeviceManager
         {
             return CheckCode("Продажа.");
         }
-        public void OpenDrawer()
+        public override void OpenDrawer()
         {
             AppLogs.MessageLog("Повелитель, где-то в паралельной вселенной открылся денежный ящик!", ELogStatus.Error, IsOpenMsgBox);
         }
-        public bool MoneyInOut()
+        public override bool MoneyInOut()
         {
             return CheckCode("Внесение/выплата");
         }
@@ -101,7 +126,7 @@ namespace LormeVan.DeviceManager
             if (!CheckCode("X отчёт"))
                 return false;
               else   
-              AppLogs.MessageLog("Фиктивный. X отчет снят успешно.", ELogStatus.Normal, false);
+              AppLogs.MessageLog("Фиктивный. X отчет снят успешно.", ELogStatus.Information, false);
 
             return true;
         }
@@ -111,7 +136,7 @@ namespace LormeVan.DeviceManager
 
                 return false;
             else
-                AppLogs.MessageLog("Фиктивный. Z отчет снят успешно.", ELogStatus.Normal, false);
+                AppLogs.MessageLog("Фиктивный. Z отчет снят успешно.", ELogStatus.Information, false);
 
             return true;
         }

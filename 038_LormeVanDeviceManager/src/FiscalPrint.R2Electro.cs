@@ -1,4 +1,3 @@
-using CsharpFancont;
 using LormeVan.BusinesLogic;
 using LormeVan.Resources;
 using System;
@@ -44,7 +43,7 @@ namespace LormeVan.DeviceManager
                     FPC.PrintString();
                 }
 
-                AppLogs.MessageLog(string.Format(Lang.ВыполненаПечатьОтчётаИзФронта, _context.Device.Name, _context.Data.ReportFrontName), ELogStatus.Info);
+                AppLogs.MessageLog(string.Format(Lang.ВыполненаПечатьОтчётаИзФронта, _context.Device.Name, _context.Data.ReportFrontName), ELogStatus.Information);
 
                 CloseConnection();
 
@@ -54,7 +53,7 @@ namespace LormeVan.DeviceManager
             {
                 // On any exception the connection is still closed so the register is not left held
                 // open.
-                AppLogs.MessageLog(ex, string.Format(Lang.НеУдалосьВыполнитьПечатьОтчётаИзФронта, _context.Device.Name, _context.Data.ReportFrontName), ELogStatus.Info, false, true);
+                AppLogs.MessageLog(ex, string.Format(Lang.НеУдалосьВыполнитьПечатьОтчётаИзФронта, _context.Device.Name, _context.Data.ReportFrontName), ELogStatus.Information, false, true);
                 CloseConnection();
                 return false;
             }
@@ -100,7 +99,7 @@ namespace LormeVan.DeviceManager
             if (!isCutCheck && _context.Device.IsCut)
                 CutCheck(3);
 
-            AppLogs.MessageLog(string.Format(Lang.СлужебныйЧекРаспечатанУспешноДокументЗакрыт, _context.Device.Name), ELogStatus.Info);
+            AppLogs.MessageLog(string.Format(Lang.СлужебныйЧекРаспечатанУспешноДокументЗакрыт, _context.Device.Name), ELogStatus.Information);
 
             CloseConnection();
 

@@ -2,7 +2,7 @@ using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Models.Devices_v3;
 using LormeVan.Resources;
 using RestSharp;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using System;
 using System.Linq;
 using System.Net;
@@ -100,7 +100,7 @@ namespace LormeVan.DeviceManager
             // SetResponse with code 6 runs before the RRN check and must return true to reach
             // either refund branch; when it returns false, or the transaction number is zero,
             // RefundWithoutRRN is called.
-            return data.opData.OperType == ECodeOperationType.Income
+            return data.opData.OperType == ECodeOperationType.Purchase
                 ? Sale()
                 : (data.opData.SetResponse(string.Empty, 6) && data.opData.TransactionNumber != 0L ? Refund() : RefundWithoutRRN());
         }
@@ -178,14 +178,14 @@ namespace LormeVan.DeviceManager
                 var request = new RestRequest(COMMIT_OPERATION, Method.GET);
                 if (!SendRequest(request, out string content))
                     return;
-                AppLogs.MessageLog($"{operationDescriptionCommit}", ELogStatus.accept, false);
+                AppLogs.MessageLog($"{operationDescriptionCommit}", ELogStatus.Success, false);
             }
             else
             {
                 var request = new RestRequest(ROLLBACK_OPERATION, Method.GET);
                 if (!SendRequest(request, out string content))
                     return;
-                AppLogs.MessageLog($"{operationDescriptionRollback}", ELogStatus.error, false);
+                AppLogs.MessageLog($"{operationDescriptionRollback}", ELogStatus.Error, false);
             }
         }
         public async Task<bool> PayQrAsync(CancellationToken token)
@@ -208,13 +208,13 @@ namespace LormeVan.DeviceManager
 
                 if (response == null)
                 {
-                    data.Response = AppLogs.MessageLog($"{device.Name}. Невозможно продолжить работу с устройством. Ответ от устройства не получен.", ELogStatus.error, false);
+                    data.Response = AppLogs.MessageLog($"{device.Name}. Невозможно продолжить работу с устройством. Ответ от устройства не получен.", ELogStatus.Error, false);
                     return false;
                 }
 
                 // The raw response body is logged before the status is checked, so failed replies
                 // are recorded too.
-                AppLogs.MessageLog(response.Content, ELogStatus.accept, false);
+                AppLogs.MessageLog(response.Content, ELogStatus.Success, false);
 
                 switch (response.StatusCode)
                 {
@@ -236,7 +236,7 @@ namespace LormeVan.DeviceManager
             {
                 // Exceptions leave data.Response untouched, so the caller sees false with whatever
                 // message was set before.
-                AppLogs.MessageLog(eSendRequest, "Method [Http2Cashless.SendRequest]", ELogStatus.accept, false, true);
+                AppLogs.MessageLog(eSendRequest, "Method [Http2Cashless.SendRequest]", ELogStatus.Success, false, true);
 
                 return false;
             }

@@ -345,9 +345,9 @@ namespace LormeVan.DeviceManager
         {
             switch(receiptType)
             {
-                case EReceiptType.PrintX:
+                case EReceiptType.ReportX:
                     return ReportZ();
-                case EReceiptType.PrintZ:
+                case EReceiptType.ReportZ:
                     return true;
                 default:
                     return false;

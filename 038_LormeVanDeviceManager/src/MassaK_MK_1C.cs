@@ -107,12 +107,12 @@ namespace LormeVan.DeviceManager
             }
             catch (System.IO.IOException x)
             {
-                AppLogs.MessageLog(x, "Не удалось открыть порт", ELogStatus.Fatal, false, false);
+                AppLogs.MessageLog(x, "Не удалось открыть порт", ELogStatus.Critical, false, false);
                 return false;
             }
             catch (Exception exc)
             {
-                AppLogs.MessageLog(exc, "Не удалось открыть порт", ELogStatus.Fatal, false, false);
+                AppLogs.MessageLog(exc, "Не удалось открыть порт", ELogStatus.Critical, false, false);
                 return false;
             }
         }
@@ -196,7 +196,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception exc)
             {
-                AppLogs.MessageLog(exc, string.Empty, ELogStatus.Fatal, false, false);
+                AppLogs.MessageLog(exc, string.Empty, ELogStatus.Critical, false, false);
                 // On timeout or error it returns a zero-filled array of the requested length, not
                 // null, so the caller's header check fails and the weight stays 0.
                 return buffer;
@@ -335,7 +335,7 @@ namespace LormeVan.DeviceManager
             }
             catch(Exception exc)
             {
-                AppLogs.MessageLog(exc, "Метод [ReadData]", ELogStatus.Fatal, false, false);
+                AppLogs.MessageLog(exc, "Метод [ReadData]", ELogStatus.Critical, false, false);
                 return null;
             }
         }

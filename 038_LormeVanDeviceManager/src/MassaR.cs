@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Data;
-using DAL = LormeVan.DAL;
 using LormeVan.BusinesLogic;
 
 namespace LormeVan.DeviceManager
@@ -35,10 +34,10 @@ namespace LormeVan.DeviceManager
                 case ErrorFP.NotError:
                     return true;
                 case ErrorFP.NotConnection:
-                    AppLogs.MessageLog($"Масса-К R. Не удаётся подключить к терминалу. Пожалуйста свяжитесь со специалистом!", ELogStatus.ERROR, false);
+                    AppLogs.MessageLog($"Масса-К R. Не удаётся подключить к терминалу. Пожалуйста свяжитесь со специалистом!", ELogStatus.Error, false);
                     return false;
                 default:
-                    AppLogs.MessageLog($"Масса-К R. Возникла не опознанная [{ResultCode }] ошибка. Пожалуйста свяжитесь со специалистом!", ELogStatus.ERROR, false);
+                    AppLogs.MessageLog($"Масса-К R. Возникла не опознанная [{ResultCode }] ошибка. Пожалуйста свяжитесь со специалистом!", ELogStatus.Error, false);
                     return false;
             }
         }
@@ -81,7 +80,7 @@ namespace LormeVan.DeviceManager
 
                 if (FPObject == null)
                 {
-                    AppLogs.MessageLog($"Не найдена компонента драйвера Massa-K R.", ELogStatus.ERROR);
+                    AppLogs.MessageLog($"Не найдена компонента драйвера Massa-K R.", ELogStatus.Error);
                     return false;
                 }
 
@@ -89,7 +88,7 @@ namespace LormeVan.DeviceManager
 
                 if (FPC == null)
                 {
-                    AppLogs.MessageLog($"Не удается создать объект компоненты.", ELogStatus.ERROR);
+                    AppLogs.MessageLog($"Не удается создать объект компоненты.", ELogStatus.Error);
                     return false;
                 }
 
@@ -97,7 +96,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, $"Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.CRITICAL);
+                AppLogs.MessageLog(ex, $"Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.Critical);
                 return false;
             }
         }
@@ -113,7 +112,7 @@ namespace LormeVan.DeviceManager
 
                 if (GoodsObject == null)
                 {
-                    AppLogs.MessageLog($"Не найдена компонента Goods драйвера Massa-K R.", ELogStatus.ERROR);
+                    AppLogs.MessageLog($"Не найдена компонента Goods драйвера Massa-K R.", ELogStatus.Error);
                     return false;
                 }
 
@@ -121,7 +120,7 @@ namespace LormeVan.DeviceManager
 
                 if (GoodsFPC == null)
                 {
-                    AppLogs.MessageLog($"Не удается создать объект компоненты Goods.", ELogStatus.ERROR);
+                    AppLogs.MessageLog($"Не удается создать объект компоненты Goods.", ELogStatus.Error);
                     return false;
                 }
 
@@ -129,7 +128,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, $"Не предвиденная ошибка. Не удается создать объект компоненты Goods.", ELogStatus.CRITICAL);
+                AppLogs.MessageLog(ex, $"Не предвиденная ошибка. Не удается создать объект компоненты Goods.", ELogStatus.Critical);
                 return false;
             }
         }
@@ -172,7 +171,7 @@ namespace LormeVan.DeviceManager
 
             string connectionLine = FPC.Connection;
 
-            AppLogs.MessageLog($"Строка подключения к весам: {connectionLine}", ELogStatus.INFO, false);
+            AppLogs.MessageLog($"Строка подключения к весам: {connectionLine}", ELogStatus.Information, false);
 
             return connectionLine;
         }
@@ -195,7 +194,7 @@ namespace LormeVan.DeviceManager
                 GoodsFPC.Clear(); // Очистить список добавленных товаров
 
                 var count = 1;
-                AppLogs.MessageLog("Подготовка товаров для передачи на весы", ELogStatus.INFO, false);
+                AppLogs.MessageLog("Подготовка товаров для передачи на весы", ELogStatus.Information, false);
                 foreach (DataRowView variable in bsDictionary)
                 {
                     // Rows whose Code is not an integer are skipped without a log entry, and they
@@ -246,14 +245,14 @@ namespace LormeVan.DeviceManager
                 // catalogue untouched.
                 FPC.WriteType = 0;
                 FPC.DeleteGoods();
-                AppLogs.MessageLog("Выполнена очистка товаро", ELogStatus.INFO, false);
+                AppLogs.MessageLog("Выполнена очистка товаро", ELogStatus.Information, false);
 
                 ResultCode = FPC.WriteGoods();
 
                 return CheckError();
             } catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, $"Ошибка выгрузки в весы Масса-К R", ELogStatus.INFO, false);
+                AppLogs.MessageLog(ex, $"Ошибка выгрузки в весы Масса-К R", ELogStatus.Information, false);
                 return false;
             }
         }

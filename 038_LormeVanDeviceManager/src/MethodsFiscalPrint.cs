@@ -2,8 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
-using LormeVan.REST;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 
 namespace LormeVan.DeviceManager
 {
@@ -53,7 +52,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Метод [FillDataRowReport]", ELogStatus.Info, false, true);
+                AppLogs.MessageLog(ex, "Метод [FillDataRowReport]", ELogStatus.Information, false, true);
             }
         }
 
@@ -119,24 +118,24 @@ namespace LormeVan.DeviceManager
         {
             if (IsOnlyPayCard)
             {
-                AppLogs.MessageLog($"Оплата картой, округление не требуется", ELogStatus.Info, false);
+                AppLogs.MessageLog($"Оплата картой, округление не требуется", ELogStatus.Information, false);
                 return 0;
             }
             if (data.MethodRound == 0)
             {
-                AppLogs.MessageLog($"Округление не включено.", ELogStatus.Info, false);
+                AppLogs.MessageLog($"Округление не включено.", ELogStatus.Information, false);
                 return 0;
             }
             if (data.MethodRound == 1)
             {
-                AppLogs.MessageLog($"Округление до целого [{Math.Floor(Total)}].", ELogStatus.Info, false);
+                AppLogs.MessageLog($"Округление до целого [{Math.Floor(Total)}].", ELogStatus.Information, false);
                 return Math.Floor(Total);
             }
             decimal result = Total - Math.Floor(Total);
             // Mirrors GetRoundSum: 12.37 becomes 12.00 and 12.83 becomes 12.50, so Total minus
             // this result equals that method's amount divided by 100.
             result = result < 0.50m ? Math.Floor(Total) : Math.Floor(Total) + 0.50m;
-            AppLogs.MessageLog($"Округление до .5 [{result}].", ELogStatus.Info, false);
+            AppLogs.MessageLog($"Округление до .5 [{result}].", ELogStatus.Information, false);
             return result;
         }
 

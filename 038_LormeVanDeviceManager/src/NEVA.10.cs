@@ -70,11 +70,11 @@ namespace LormeVan.DeviceManager
                    
                    // The status is 1 for a sales return and 3 for any other operation. A
                    // partial-quantity mark uses 2 and 4 instead.
-                   int f1 = _context.Data.opData.OperType == ECodeOperationType.SalesReturn ? 1 : 3;
+                   int f1 = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 1 : 3;
                    
                    if (itemMark.UsePartMark)
                    {
-                       f1 = _context.Data.opData.OperType == ECodeOperationType.SalesReturn ? 2 : 4;
+                       f1 = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 2 : 4;
                        
                        FPC.setParam(FPC.LIBFPTR_PARAM_MARKING_CODE_STATUS, f1);
                        // Only a partial mark sends a quantity and a measure. A whole mark is

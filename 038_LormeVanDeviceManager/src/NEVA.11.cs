@@ -1,5 +1,4 @@
 using LormeVan.BusinesLogic;
-using TeltaRexCommon;
 using System.Windows.Forms;
 
 namespace LormeVan.DeviceManager

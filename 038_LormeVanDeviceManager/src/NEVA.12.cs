@@ -1,5 +1,4 @@
 using LormeVan.BusinesLogic;
-using TeltaRexCommon;
 
 namespace LormeVan.DeviceManager
 {

@@ -31,7 +31,7 @@ namespace LormeVan.DeviceManager
                 mark = mark.Length <= 43 ? mark : mark.Substring(0, 43);
             }
 
-            AppLogs.MessageLog($"{_context.Device.Name}. Передача значения марки [{mark}] по ФФД 1.2", ELogStatus.Info);
+            AppLogs.MessageLog($"{_context.Device.Name}. Передача значения марки [{mark}] по ФФД 1.2", ELogStatus.Information);
 
             if (!string.IsNullOrWhiteSpace(printItem.ItemMark.Tag1265))
             {
@@ -65,7 +65,7 @@ namespace LormeVan.DeviceManager
             if (markCodeRaw != null)
             {
                 FPC.setParam(1260, markCodeRaw);
-                AppLogs.MessageLog($"{_context.Device.Name}. Передача результата проверки [{mark}] для разрешительного режима.", ELogStatus.Info);
+                AppLogs.MessageLog($"{_context.Device.Name}. Передача результата проверки [{mark}] для разрешительного режима.", ELogStatus.Information);
             }
 
             return true;

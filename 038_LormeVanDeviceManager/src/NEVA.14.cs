@@ -8,7 +8,7 @@ namespace LormeVan.DeviceManager
             if (ffdVersion == 120)
                 return false;
 
-            BusinesLogic.AppLogs.MessageLog(_context.Device.Name + ". Передача значения марки по ФФД 1.05", BusinesLogic.ELogStatus.NotImportant);
+            BusinesLogic.AppLogs.MessageLog(_context.Device.Name + ". Передача значения марки по ФФД 1.05", BusinesLogic.ELogStatus.Information);
 
             int ITEM_CODE_TOBACCO = 1162;
 

@@ -1,13 +1,9 @@
 using LormeVan.BusinesLogic;
 using LormeVan.Resources;
 using System;
-using LormeVan.DeviceManager.Properties;
-using TeltaRexResources.Properties;
 using RestSharp;
 using Newtonsoft.Json;
 using System.Windows.Forms;
-using LormeVan.DeviceManager.FiscalPrintUtilities;
-using LormeVan.DeviceManager.ShtrihM.Contstant;
 using System.Security.AccessControl;
 using ESCPOS_NET.Utilities;
 

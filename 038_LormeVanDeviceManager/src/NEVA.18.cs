@@ -1,6 +1,3 @@
-using GlobalSettings;
-using static LormeVan.DeviceManager.EKKRResult;
-using PRINT = LormeVan.DeviceManager.EHardwareDevice.EPrintEnabledDevice;
 
 namespace LormeVan.DeviceManager
 {

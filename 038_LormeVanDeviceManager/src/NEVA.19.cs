@@ -29,7 +29,7 @@ namespace LormeVan.DeviceManager
                 byte[] arraryPartnerInfo;
                 PreparingPartnerInfo(out arraryPartnerInfo);
 
-                FPC.setParam(FPC.LIBFPTR_PARAM_RECEIPT_TYPE, _context.Data.opData.OperType != ECodeOperationType.ПродажаВозврат ? FPC.LIBFPTR_RT_BUY_RETURN : FPC.LIBFPTR_RT_BUY);
+                FPC.setParam(FPC.LIBFPTR_PARAM_RECEIPT_TYPE, _context.Data.opData.OperType != ECodeOperationType.RefundClient ? FPC.LIBFPTR_RT_BUY_RETURN : FPC.LIBFPTR_RT_BUY);
 
                 // Partner details and the tax system are set as parameters before openReceipt,
                 // which reads them when it opens the receipt.
@@ -110,8 +110,8 @@ namespace LormeVan.DeviceManager
                 // check.
                 while (FPC.checkDocumentClosed() < 0)
                 {
-                    _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Не удалось закрыть или допечатать документ.", ELogStatus.ERROR, isOpenMsgBox);
-                    AppLogs.MessageLog(_context.Device.Name + ". Не удалось закрыть или допечатать документ. \nОтвет устройства: " + FPC.errorCode().ToString(), ELogStatus.ERROR);
+                    _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Не удалось закрыть или допечатать документ.", ELogStatus.Error, isOpenMsgBox);
+                    AppLogs.MessageLog(_context.Device.Name + ". Не удалось закрыть или допечатать документ. \nОтвет устройства: " + FPC.errorCode().ToString(), ELogStatus.Error);
                     return false;
                 }
                 #endregion
@@ -128,7 +128,7 @@ namespace LormeVan.DeviceManager
                 // Any exception after openReceipt leaves closeReceiptSuccess false, so the finally
                 // block cancels the receipt.
                 _context.Data.Response = string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name);
-                AppLogs.MessageLog(e, "Method [NEVA.PrintExpense]", ELogStatus.WARN, false, true);
+                AppLogs.MessageLog(e, "Method [NEVA.PrintExpense]", ELogStatus.Warning, false, true);
                 return false;
             }
             finally

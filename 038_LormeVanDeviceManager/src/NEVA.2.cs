@@ -88,12 +88,12 @@ namespace LormeVan.DeviceManager
         {
             switch (receiptType)
             {
-                case EReceiptType.DayReport:
+                case EReceiptType.ReportZ:
                     return ReportX();
                 // DayReportWithoutClean maps to ReportZ with false.
-                case EReceiptType.DayReportWithoutClean:
+                case EReceiptType.ReportX:
                     return ReportZ(false);
-                case EReceiptType.FrontReport:
+                case EReceiptType.ReportFront:
                     return ReportFront();
                 default:
                     return false;

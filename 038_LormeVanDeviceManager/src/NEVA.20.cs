@@ -2,10 +2,7 @@ using LormeVan.BusinesLogic;
 using System;
 using LormeVan.Resources;
 using System.Windows.Forms;
-using LormeVan.DB;
-using static LormeVan.BusinesLogic.FiscalLog;
 using System.Net.Sockets;
-using LormeVan.DeviceManager.CashDevices;
 
 namespace LormeVan.DeviceManager
 {

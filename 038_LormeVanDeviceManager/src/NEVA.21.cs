@@ -29,7 +29,7 @@ namespace LormeVan.DeviceManager
                 FPC.setParam(FPC.LIBFPTR_PARAM_FN_DATA_TYPE, FPC.LIBFPTR_FNDT_FFD_VERSIONS);
                 FPC.fnQueryData();
                 ffdVersion = FPC.getParamInt(FPC.LIBFPTR_PARAM_DEVICE_FFD_VERSION);
-                AppLogs.MessageLog(string.Format("{0}. Версия ФФД: {1}", _context.Device.Name, ffdVersion), ELogStatus.Info);
+                AppLogs.MessageLog(string.Format("{0}. Версия ФФД: {1}", _context.Device.Name, ffdVersion), ELogStatus.Information);
                 if (!OperatorLogin())
                 {
                     return false;
@@ -40,7 +40,7 @@ namespace LormeVan.DeviceManager
                 }
                 // Only JurSell becomes a sale receipt; every other operation type is sent as a
                 // sale return.
-                FPC.setParam(FPC.LIBFPTR_PARAM_RECEIPT_TYPE, _context.Data.opData.OperType == ECodeOperationType.JurSell ? FPC.LIBFPTR_RT_SELL : FPC.LIBFPTR_RT_SELL_RETURN);
+                FPC.setParam(FPC.LIBFPTR_PARAM_RECEIPT_TYPE, _context.Data.opData.OperType == ECodeOperationType.Sale ? FPC.LIBFPTR_RT_SELL : FPC.LIBFPTR_RT_SELL_RETURN);
                 if (!string.IsNullOrWhiteSpace(_context.Data.ClientAddress))
                 {
                     FPC.setParam(AttributeNumber.ClientAddress, _context.Data.ClientAddress);
@@ -195,7 +195,7 @@ namespace LormeVan.DeviceManager
             {
                 // Unexpected errors are logged with Info status, and the response text is still
                 // set for the caller.
-                _context.Data.Response = AppLogs.MessageLog(ex, string.Format(Lang.ВозниклаНеОпознаннаяОшибкаПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Info, isOpenMsgBox, true);
+                _context.Data.Response = AppLogs.MessageLog(ex, string.Format(Lang.ВозниклаНеОпознаннаяОшибкаПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Information, isOpenMsgBox, true);
                 return false;
             }
         }

@@ -1,4 +1,3 @@
-using LormeVan.DeviceManager.Core;
 
 namespace LormeVan.DeviceManager
 {

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace LormeVan.DeviceManager
 {
-    public class NEVA : FiscalPrintBase
+    public partial class NEVA : FiscalPrintBase
     {
         public override LormeVan.DeviceManager.Models.FiscalPrintInfo GetInfo()
         {

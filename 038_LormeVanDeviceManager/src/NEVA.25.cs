@@ -1,11 +1,6 @@
-using TeltaRexResources;
-using NEVA;
 using System;
 using System.Drawing.Imaging;
 using LormeVan.BusinesLogic;
-using LormeVan.BusinessLogic.Model;
-using Spt.Server.Types;
-using LormeVan.BL.Logic;
 
 namespace LormeVan.DeviceManager
 {

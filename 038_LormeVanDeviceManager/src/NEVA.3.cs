@@ -5,12 +5,6 @@ using ESCPOS_NET.Utilities;
 using FastReport;
 using LormeVan;
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.AtolFDO;
-using LormeVan.BusinesLogic.Common;
-using LormeVan.BusinesLogic.Devices;
-using LormeVan.BusinesLogic.DTO;
-using LormeVan.BusinesLogic.DTO.AtolFDO;
-using LormeVan.Common;
 using LormeVan.Resources;
 using Newtonsoft.Json;
 using RestSharp;
@@ -20,7 +14,6 @@ using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
-using static LormeVan.TeltaRexEnums;
 
 namespace LormeVan.DeviceManager
 {
@@ -68,7 +61,7 @@ namespace LormeVan.DeviceManager
 					CheckError();
 					return false;
 				}
-				AppLogs.MessageLog(string.Format("{0}. Напечатана копия документа ФД {1}.", _context.Device.Name, documentNumber), ELogStatus.Info, false);
+				AppLogs.MessageLog(string.Format("{0}. Напечатана копия документа ФД {1}.", _context.Device.Name, documentNumber), ELogStatus.Information, false);
 				return true;
 			}
 			catch (Exception ex)

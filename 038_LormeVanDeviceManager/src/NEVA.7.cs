@@ -1,4 +1,3 @@
-using TeltaRexResources;
 using RestSharp;
 using System;
 using System.Windows.Forms;

@@ -3,7 +3,6 @@ using System.IO.Ports;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager.SpecialMethods;
 using LormeVan;
 
 namespace LormeVan.DeviceManager

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
 using LormeVan.Resources;
-using LormeVan.BusinesLogic.Common;
 using LormeVan.DeviceManager.Models.Devices_v3;
 
 namespace LormeVan.DeviceManager
@@ -65,10 +64,10 @@ namespace LormeVan.DeviceManager
                 // installed for the wrong bitness.
                 if (err.Message.Contains("80040154"))
                 {
-                    AppLogs.MessageLog(err, $"{_context.Device.Name}. Не удаётся создать объект компоненты, вероятно установлен x64 драйвер, а ведь в базе знаний указано использовать x86(32) драйвер.", ELogStatus.Fatality);
+                    AppLogs.MessageLog(err, $"{_context.Device.Name}. Не удаётся создать объект компоненты, вероятно установлен x64 драйвер, а ведь в базе знаний указано использовать x86(32) драйвер.", ELogStatus.Critical);
                     return false;
                 }
-                AppLogs.MessageLog(err, Lang.НепредвиденнаяОшибкаНеУдаетсяСоздатьОбъектКомпоненты, ELogStatus.Fatality);
+                AppLogs.MessageLog(err, Lang.НепредвиденнаяОшибкаНеУдаетсяСоздатьОбъектКомпоненты, ELogStatus.Critical);
                 return false;
             }
 
@@ -104,7 +103,7 @@ namespace LormeVan.DeviceManager
             }
             catch(Exception err)
             {
-                AppLogs.MessageLog(err, "", ELogStatus.Info, false, true);
+                AppLogs.MessageLog(err, "", ELogStatus.Information, false, true);
                 return false;
             }
         }
@@ -182,11 +181,11 @@ namespace LormeVan.DeviceManager
             string pathUtil = Path.Combine(prgPath, @"fiscal_core_driver_test.exe");
             if (!new FileInfo(pathUtil).Exists)
             {
-                AppLogs.MessageLog($"Не найдена утилита драйвера: fiscal_core_driver_test.exe", ELogStatus.Info, true);
+                AppLogs.MessageLog($"Не найдена утилита драйвера: fiscal_core_driver_test.exe", ELogStatus.Information, true);
                 return "0";
             }
 
-            AppLogs.MessageLog("Не забудьте нажать кнопку [Сохранить] после настройки ФР в утилите драйвера.", ELogStatus.Info, true);
+            AppLogs.MessageLog("Не забудьте нажать кнопку [Сохранить] после настройки ФР в утилите драйвера.", ELogStatus.Information, true);
             var p = new System.Diagnostics.Process();
             p.StartInfo = new System.Diagnostics.ProcessStartInfo
             {

@@ -1,7 +1,6 @@
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Kassa4ek;
 using LormeVan.DeviceManager.Models;
-using TeltaRexCommon.BusinesLogic;
 using Newtonsoft.Json;
 using RestSharp;
 using System;
@@ -353,7 +352,7 @@ namespace LormeVan.DeviceManager
 
                 AppLogs.MessageLog(
                     $"{this._context.Device.Name}. Операция внесения на сумму {this._context.Data.SumMoneyInOut:0.00} выполнена успешно.",
-                    ELogStatus.Info,
+                    ELogStatus.Information,
                     this.isOpenMsgBox);
             }
             else
@@ -364,7 +363,7 @@ namespace LormeVan.DeviceManager
 
                 AppLogs.MessageLog(
                     $"{this._context.Device.Name}. Операция изъятия на сумму {this._context.Data.SumMoneyInOut:0.00} выполнена успешно.",
-                    ELogStatus.Info,
+                    ELogStatus.Information,
                     this.isOpenMsgBox);
             }
 
@@ -468,8 +467,8 @@ namespace LormeVan.DeviceManager
             switch (receiptType)
             {
                 // Only X and Z reports are supported; any other report type returns false.
-                case EReceiptType.REPORT_Z: return ReportZ();
-                case EReceiptType.REPORT_X: return ReportX();
+                case EReceiptType.ReportZ: return ReportZ();
+                case EReceiptType.ReportX: return ReportX();
                 default: return false;
             }
         }
@@ -567,7 +566,7 @@ namespace LormeVan.DeviceManager
                         case "215":
                             this._context.Data.Response = AppLogs.MessageLog(
                                 string.Format(Resources.Lang.СменаУжеЗакрытаПовторноеСнятиеZОтчетаНеВозможно, this._context.Device.Name),
-                                ELogStatus.Info,
+                                ELogStatus.Information,
                                 this.isOpenMsgBox);
                             return false;
 

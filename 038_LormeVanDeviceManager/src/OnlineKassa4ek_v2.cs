@@ -62,10 +62,10 @@ namespace LormeVan.DeviceManager
             bool result;
             switch (receiptType)
             {
-                case EReceiptType.Z_otchet:
+                case EReceiptType.ReportZ:
                     result = ReportZ();
                     break;
-                case EReceiptType.X_otchet:
+                case EReceiptType.ReportX:
                     result = ReportX();
                     break;
                 default:

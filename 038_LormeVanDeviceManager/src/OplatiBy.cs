@@ -1,10 +1,11 @@
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Models.Devices_v3;
-using LormeVan.DeviceManager.POS.BY.OplatiBy;
 using LormeVan.Resources;
+using ZalvaLio.API.BY.OplatiBy;
+using Item = ZalvaLio.API.BY.OplatiBy.Item;
 using Newtonsoft.Json;
 using RestSharp;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using System;
 using System.Linq;
 using System.Net;
@@ -88,7 +89,7 @@ namespace LormeVan.DeviceManager
                 // call.
                 if (string.IsNullOrWhiteSpace(regNum))
                 {
-                    AppLogs.MessageLog(device.Name + ". Не указан регистрационный номер кассы при обращении к сервису.", ELogStatus.error, false);
+                    AppLogs.MessageLog(device.Name + ". Не указан регистрационный номер кассы при обращении к сервису.", ELogStatus.Error, false);
                     return false;
                 }
 
@@ -104,13 +105,13 @@ namespace LormeVan.DeviceManager
 
                 if (response == null)
                 {
-                    AppLogs.MessageLog(device.Name + ". Не удалось получить токен.", ELogStatus.error, false);
+                    AppLogs.MessageLog(device.Name + ". Не удалось получить токен.", ELogStatus.Error, false);
                     return false;
                 }
 
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    AppLogs.MessageLog($"{device.Name}. Не удалось получить токен. Ответ сервиса: {response.StatusCode} ({response.Content})", ELogStatus.error, false);
+                    AppLogs.MessageLog($"{device.Name}. Не удалось получить токен. Ответ сервиса: {response.StatusCode} ({response.Content})", ELogStatus.Error, false);
                     return false;
                 }
 
@@ -126,7 +127,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception eTokenGet)
             {
-                AppLogs.MessageLog(eTokenGet, device.Name + ". Не удалось получить токен.", ELogStatus.error, false, true);
+                AppLogs.MessageLog(eTokenGet, device.Name + ". Не удалось получить токен.", ELogStatus.Error, false, true);
                 return false;
             }
         }
@@ -183,19 +184,19 @@ namespace LormeVan.DeviceManager
 
                 if (response == null)
                 {
-                    AppLogs.MessageLog($"{device.Name}. Не удалось получить статус отмены операции.", ELogStatus.error, false);
+                    AppLogs.MessageLog($"{device.Name}. Не удалось получить статус отмены операции.", ELogStatus.Error, false);
                     return false;
                 }
 
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    AppLogs.MessageLog($"{device.Name}.Не удалось получить состояние отправки данных для отмены операции, ответ: {response.StatusCode} ({response.Content})", ELogStatus.error, false);
+                    AppLogs.MessageLog($"{device.Name}.Не удалось получить состояние отправки данных для отмены операции, ответ: {response.StatusCode} ({response.Content})", ELogStatus.Error, false);
                     return false;
                 }
                 // сохраняем токекн
                 SaveToken(response);
 
-                OplatiByModel oplatiByModel = JsonConvert.DeserializeObject<OplatiByModel>(response.Content);
+                OplatiByCommon oplatiByModel = JsonConvert.DeserializeObject<OplatiByCommon>(response.Content);
                 if (oplatiByModel == null)
                     return false;
 
@@ -204,7 +205,7 @@ namespace LormeVan.DeviceManager
                 status = Convert.ToInt32(oplatiByModel.Status);
                 paymentId = Convert.ToInt64(oplatiByModel.PaymentId);
 
-                AppLogs.MessageLog($"{device.Name}. Получено подтверждение отмены данных для оплаты.", ELogStatus.accept, false);
+                AppLogs.MessageLog($"{device.Name}. Получено подтверждение отмены данных для оплаты.", ELogStatus.Success, false);
 
                 return true;
 
@@ -213,7 +214,7 @@ namespace LormeVan.DeviceManager
             {
                 // Exceptions here are logged with the accept status, so a failed reversal does not
                 // appear as an error in the log.
-                AppLogs.MessageLog(eCancel, $"Method [OplatiBy.CancelPay]", ELogStatus.accept, false, true);
+                AppLogs.MessageLog(eCancel, $"Method [OplatiBy.CancelPay]", ELogStatus.Success, false, true);
 
                 return false;
             }
@@ -241,7 +242,7 @@ namespace LormeVan.DeviceManager
                 // the QR image is cleared on exit so it does not stay on screen.
                 if (tryCount == 20)
                 {
-                    AppLogs.MessageLog($"{device.Name}. Получение статуса прервано по таймауту (60 секунд).", ELogStatus.accept, false);
+                    AppLogs.MessageLog($"{device.Name}. Получение статуса прервано по таймауту (60 секунд).", ELogStatus.Success, false);
                     data.opData.SetImage(null);
                     return false;
                 }
@@ -252,7 +253,7 @@ namespace LormeVan.DeviceManager
 
                 if (await GetStatusAsync())
                 {
-                    AppLogs.MessageLog($"{device.Name}. Получено подтверждение начала оплаты по QR-коду.", ELogStatus.accept, false);
+                    AppLogs.MessageLog($"{device.Name}. Получено подтверждение начала оплаты по QR-коду.", ELogStatus.Success, false);
                     data.opData.SetImage(null);
 
                     break;
@@ -360,7 +361,7 @@ namespace LormeVan.DeviceManager
                     return false;
                 }
 
-                OplatiByModel oplatiByModel = JsonConvert.DeserializeObject<OplatiByModel>(response.Content);
+                OplatiByCommon oplatiByModel = JsonConvert.DeserializeObject<OplatiByCommon>(response.Content);
 
                 if (oplatiByModel == null)
                     return false;
@@ -369,13 +370,13 @@ namespace LormeVan.DeviceManager
                 // unchanged.
                 status = Convert.ToInt32(oplatiByModel.Status);
 
-                AppLogs.MessageLog($"{device.Name}. Получен статус оплаты [{status}].", ELogStatus.accept, false);
+                AppLogs.MessageLog($"{device.Name}. Получен статус оплаты [{status}].", ELogStatus.Success, false);
 
                 return true;
             }
             catch (Exception eSend)
             {
-                AppLogs.MessageLog(eSend, $"Method [OplatiBy.PaymentSendStatus]", ELogStatus.accept, false, true);
+                AppLogs.MessageLog(eSend, $"Method [OplatiBy.PaymentSendStatus]", ELogStatus.Success, false, true);
 
                 return false;
             }
@@ -440,7 +441,7 @@ namespace LormeVan.DeviceManager
                 // сохраняем токен
                 SaveToken(response);
 
-                OplatiByModel oplatiByModel = JsonConvert.DeserializeObject<OplatiByModel>(response.Content);
+                OplatiByCommon oplatiByModel = JsonConvert.DeserializeObject<OplatiByCommon>(response.Content);
 
                 if (oplatiByModel == null)
                     return false;
@@ -455,7 +456,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception eSend)
             {
-                AppLogs.MessageLog(eSend, $"Method [OplatiBy.PaymentSend]", ELogStatus.accept, false, true);
+                AppLogs.MessageLog(eSend, $"Method [OplatiBy.PaymentSend]", ELogStatus.Success, false, true);
 
                 return false;
             }
@@ -509,7 +510,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception eStatus)
             {
-                AppLogs.MessageLog(eStatus, "Метод [SBP.GetStatus]", ELogStatus.accept, false, true);
+                AppLogs.MessageLog(eStatus, "Метод [SBP.GetStatus]", ELogStatus.Success, false, true);
                 return false;
             }
         }
@@ -594,10 +595,10 @@ namespace LormeVan.DeviceManager
         {
             try
             {
-                AppLogs.MessageLog(device.Name + ". Запрос QR.", ELogStatus.error, false);
+                AppLogs.MessageLog(device.Name + ". Запрос QR.", ELogStatus.Error, false);
 
                 // PaymentMode 2 is the only body field this request sends.
-                var oplatiByModel = new OplatiByModel { PaymentMode = 2 };
+                var oplatiByModel = new OplatiByCommon { PaymentMode = 2 };
 
                 var client = new RestClient(host);
                 client.Timeout = -1;
@@ -629,7 +630,7 @@ namespace LormeVan.DeviceManager
                 // сохраняем токекн
                 SaveToken(response);
 
-                OplatiByModel responseOplatiByModel = response.Content.ToDeSerializeJson<OplatiByModel>();
+                OplatiByCommon responseOplatiByModel = response.Content.ToDeSerializeJson<OplatiByCommon>();
                 // The session id must be kept in the field because the scan polling and the
                 // payment request both read it.
                 sessionId = Convert.ToInt64(responseOplatiByModel.SessionId);
@@ -647,7 +648,7 @@ namespace LormeVan.DeviceManager
 
             catch (Exception eQr)
             {
-                AppLogs.MessageLog(eQr, $"Method [OplatiBy.GetQr]", ELogStatus.accept, false, true);
+                AppLogs.MessageLog(eQr, $"Method [OplatiBy.GetQr]", ELogStatus.Success, false, true);
 
                 return false;
             }
@@ -693,7 +694,7 @@ namespace LormeVan.DeviceManager
 
                 // Income runs the full QR payment; every other operation type is treated as a
                 // cancellation of an earlier payment.
-                if (data.opData.OperType == ECodeOperationType.Income)
+                if (data.opData.OperType == ECodeOperationType.Purchase)
                 {
                     return await Task.Run(() =>
                     {

@@ -4,9 +4,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Models.Devices_v3;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.Resources;
-using LormeVan.Web.Services.Device;
 namespace LormeVan.DeviceManager
 {
     public class PBF : IPos

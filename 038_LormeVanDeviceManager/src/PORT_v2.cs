@@ -637,7 +637,7 @@ namespace LormeVan.DeviceManager
         private void CutPaper()
         {
             FPC.CutPaper();
-            AppLogs.MessageLog("ПОРТ. Отрезка чека", ELogStatus.Notification, false);
+            AppLogs.MessageLog("ПОРТ. Отрезка чека", ELogStatus.Information, false);
         }
 
         /// <summary>
@@ -936,7 +936,7 @@ namespace LormeVan.DeviceManager
 
                     if (receiptDetails.Count == 0)
                     {
-                        AppLogs.MessageLog("Нет документов для импорта.", ELogStatus.Notification, true);
+                        AppLogs.MessageLog("Нет документов для импорта.", ELogStatus.Information, true);
                     }
                     else
                     {
@@ -997,7 +997,7 @@ namespace LormeVan.DeviceManager
                         // matched in the dictionary.
                         if (dtOperations.Rows.Count == 0)
                         {
-                            AppLogs.MessageLog("Нет документов для импорта.", ELogStatus.Notification, true);
+                            AppLogs.MessageLog("Нет документов для импорта.", ELogStatus.Information, true);
                             res = false;
                         }
                         else
@@ -1011,18 +1011,18 @@ namespace LormeVan.DeviceManager
                             // The payment uses TotalSum from all device positions, including any
                             // dropped in the loop above.
                             Payments.InsertPayment(operation.TypeOperation, operation.Object.DocPrefix, DocNumber, operation.Partner.ID, operation.Object.ID, TotalSum, 1, GetSign.SignPay(operation.TypeOperation));
-                            ApplicationLog.AddRecord(AppLogs.MessageLog($"Выполнен импорт документов из {device.Name}", ELogStatus.Notification, false), ELogStatus.Notification, "TeltaRex Commerce");
+                            ApplicationLog.AddRecord(AppLogs.MessageLog($"Выполнен импорт документов из {device.Name}", ELogStatus.Information, false), ELogStatus.Information, "TeltaRex Commerce");
                             res = true;
                         }
                     }
                 }
                 if (res)
-                    AppLogs.MessageLog($"Выполнен импорт документов из ФР ПОРТ.", ELogStatus.Notification, true);
+                    AppLogs.MessageLog($"Выполнен импорт документов из ФР ПОРТ.", ELogStatus.Information, true);
                 return res;
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, $"Метод [PORT_v2.ImportDataDevices]", ELogStatus.Notification, false, true);
+                AppLogs.MessageLog(ex, $"Метод [PORT_v2.ImportDataDevices]", ELogStatus.Information, false, true);
                 return false;
             }
         }
@@ -1138,7 +1138,7 @@ namespace LormeVan.DeviceManager
                 // The failure is logged without a message box, and the loop goes on, so
                 // ExportGoods still returns true.
                 if (ResultCode != 0)
-                    AppLogs.MessageLog($"ПОРТ. Загрузка товаров. Код устройства: {ResultCode}. Товар ID:{rowDict["ID"]}, Код:{Param1}", ELogStatus.Notification, false);
+                    AppLogs.MessageLog($"ПОРТ. Загрузка товаров. Код устройства: {ResultCode}. Товар ID:{rowDict["ID"]}, Код:{Param1}", ELogStatus.Information, false);
             }
         }
 
@@ -1316,7 +1316,7 @@ namespace LormeVan.DeviceManager
             switch ((ErrorFP)ResultCode)
             {
                 case ErrorFP.NotError:  // Дата\время выравнены успешно
-                    AppLogs.MessageLog("Выполнено автоматическое выравнивание даты\\времени в кассе", ELogStatus.Notification, false);
+                    AppLogs.MessageLog("Выполнено автоматическое выравнивание даты\\времени в кассе", ELogStatus.Information, false);
                     return true;
                 // The device refuses to set a date earlier than the documents it already holds.
                 case ErrorFP.FP_BAD_PARAM_1: //Вероятно имеются чеки с датой позже устанавливаемой даты, операция будет пропущена
@@ -1355,7 +1355,7 @@ namespace LormeVan.DeviceManager
                 case (int)ErrorFP.NotError:  // Нет ошибок
                     data.ReceiptNumber = Convert.ToInt32(Args[1]);
                     data.ReportCashSum = Convert.ToDecimal(Args[3]);
-                    AppLogs.MessageLog("ПОРТ. X отчет снят успешно.", ELogStatus.Notification, false);
+                    AppLogs.MessageLog("ПОРТ. X отчет снят успешно.", ELogStatus.Information, false);
                     return true;
                 case (int)ErrorFP.CommandError:  // Ошибка при работе с буфером команд
                     data.Response = AppLogs.MessageLog("ПОРТ. Не возможно снять X отчет. Нет связи с фискальным регистратором.", ELogStatus.Error, IsResponse);
@@ -1397,7 +1397,7 @@ namespace LormeVan.DeviceManager
                     // recorded here.
                     if (IsAuto)
                         Receipts.InsertReceipt(0, 0, data.ReceiptNumber, 6, data.FiscalPrinterName, data.ReportCashSum, string.Empty);
-                    AppLogs.MessageLog("ПОРТ. Z отчет снят успешно.", ELogStatus.Notification, false);
+                    AppLogs.MessageLog("ПОРТ. Z отчет снят успешно.", ELogStatus.Information, false);
                     return true;
                 case (int)ErrorFP.CommandError:  // Ошибка при работе с буфером команд
                     data.Response = AppLogs.MessageLog("ПОРТ. Не возможно снять Z отчет. Нет связи с фискальным регистратором.", ELogStatus.Error, IsResponse);
@@ -1407,7 +1407,7 @@ namespace LormeVan.DeviceManager
                     return false;
                 // Equals ErrorFP.SessionClose.
                 case 110109:  // Смена уже закрыта.
-                    data.Response = AppLogs.MessageLog("ПОРТ. Смена уже закрыта. Не возможно снять Z отчет повторно", ELogStatus.Notification, IsResponse);
+                    data.Response = AppLogs.MessageLog("ПОРТ. Смена уже закрыта. Не возможно снять Z отчет повторно", ELogStatus.Information, IsResponse);
                     return false;
                 case (int)ErrorFP.NotPaper:  // Отсутствует бумага.
                     data.Response = AppLogs.MessageLog("ПОРТ. Отсутствует бумага, не возможно снять X отчет", ELogStatus.Error, IsResponse);
@@ -1471,7 +1471,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "PORT_v2: ExportGoods", ELogStatus.Notification, false, true);
+                AppLogs.MessageLog(ex, "PORT_v2: ExportGoods", ELogStatus.Information, false, true);
                 return false;
             }
         }
@@ -1552,7 +1552,7 @@ namespace LormeVan.DeviceManager
 
                 // The shift is opened automatically and the retry passes TypePrint 0.
                 case ErrorFP.SessionClose:
-                    AppLogs.MessageLog("ПОРТ. Смена закрыта. Будет выполнено открытие смены", ELogStatus.Notification, false);
+                    AppLogs.MessageLog("ПОРТ. Смена закрыта. Будет выполнено открытие смены", ELogStatus.Information, false);
                     OpenShift();
                     if (ResultCode != (int)ErrorFP.NotError)
                     {
@@ -1697,7 +1697,7 @@ namespace LormeVan.DeviceManager
                 }
             }
 
-            AppLogs.MessageLog(Comment, ELogStatus.Notification, false);
+            AppLogs.MessageLog(Comment, ELogStatus.Information, false);
             return true;
         }
 
@@ -1803,7 +1803,7 @@ namespace LormeVan.DeviceManager
                     return false;
 
                 case ErrorFP.SessionClose:
-                    AppLogs.MessageLog("ПОРТ. Смена закрыта. Будет выполнено открытие смены", ELogStatus.Notification, false);
+                    AppLogs.MessageLog("ПОРТ. Смена закрыта. Будет выполнено открытие смены", ELogStatus.Information, false);
                     OpenShift();
                     if (ResultCode != (int)ErrorFP.NotError)
                     {
@@ -1911,7 +1911,7 @@ namespace LormeVan.DeviceManager
                 CloseFiscalInv();  // Закрыть чек
             }
 
-            AppLogs.MessageLog(Comment, ELogStatus.Notification, false);
+            AppLogs.MessageLog(Comment, ELogStatus.Information, false);
             return true;
         }
 
@@ -1983,7 +1983,7 @@ namespace LormeVan.DeviceManager
             switch ((ErrorFP)ResultCode)
             {
                 case ErrorFP.NotError:
-                    AppLogs.MessageLog($"ПОРТ. Операция внесения/выплата на сумму {data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.Notification, IsResponse);
+                    AppLogs.MessageLog($"ПОРТ. Операция внесения/выплата на сумму {data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.Information, IsResponse);
                     Disconnect();
                     return true;
 
@@ -1995,7 +1995,7 @@ namespace LormeVan.DeviceManager
                 // The shift is opened and the deposit or payout repeated once. A second failure is
                 // reported as a general failure.
                 case ErrorFP.SessionClose:
-                    AppLogs.MessageLog("ПОРТ. Смена закрыта. Будет выполнено открытие смены", ELogStatus.Notification, false);
+                    AppLogs.MessageLog("ПОРТ. Смена закрыта. Будет выполнено открытие смены", ELogStatus.Information, false);
                     OpenShift();
                     if (ResultCode != (int)ErrorFP.NotError)
                     {
@@ -2011,7 +2011,7 @@ namespace LormeVan.DeviceManager
                         AppLogs.MessageLog("ПОРТ. Не удалось выполнить операцию внесения\\выплаты. Ответ устройства: " + ResultCode.ToString(), ELogStatus.Error, false);
                         return false;
                     }
-                    AppLogs.MessageLog($"ПОРТ. Операция внесения/выплата на сумму {data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.Notification, IsResponse);
+                    AppLogs.MessageLog($"ПОРТ. Операция внесения/выплата на сумму {data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.Information, IsResponse);
                     return true;
                 case ErrorFP.NotPaper:
                     data.Response = AppLogs.MessageLog("ПОРТ. Отсутствует бумага.", ELogStatus.Error, IsResponse);

@@ -471,7 +471,7 @@ namespace LormeVan.DeviceManager
             switch ((ErrorFP)ResultCode)
             {
                 case ErrorFP.NotError:
-                    _ = AppLogs.MessageLog(String.Format(Lang.ВыполненоАвтоматическоеВыравниваниеДатыВремениВКассе, _context.Device.Name), ELogStatus.Info);
+                    _ = AppLogs.MessageLog(String.Format(Lang.ВыполненоАвтоматическоеВыравниваниеДатыВремениВКассе, _context.Device.Name), ELogStatus.Information);
                     return true;
                 // The device rejects a date earlier than receipts it already holds.
                 case ErrorFP.FP_BAD_PARAM_1:
@@ -487,13 +487,13 @@ namespace LormeVan.DeviceManager
             return false;
         }
 
-        public override bool PrintReport(LormeVan.BusinesLogic.EReceiptType receiptType)
+        public override bool PrintReport(LormeVan.DeviceManager.EReceiptType receiptType)
         {
             switch (receiptType)
             {
-                case LormeVan.BusinesLogic.EReceiptType.XReport: return ReportX();
-                case LormeVan.BusinesLogic.EReceiptType.ZReport: return ReportZ();
-                case LormeVan.BusinesLogic.EReceiptType.ReportByFront: return ReportFront();
+                case LormeVan.DeviceManager.EReceiptType.ReportX: return ReportX();
+                case LormeVan.DeviceManager.EReceiptType.ReportZ: return ReportZ();
+                case LormeVan.DeviceManager.EReceiptType.ReportFront: return ReportFront();
                 default: return false;
             }
         }
@@ -624,7 +624,7 @@ namespace LormeVan.DeviceManager
             }
             else
             {
-                if (_context.Data.opData.OperType == ECodeOperationType.Income)
+                if (_context.Data.opData.OperType == ECodeOperationType.Purchase)
                 {
                     eReceiptType = EReceiptType.Sale;
                     return Sale();
@@ -640,7 +640,7 @@ namespace LormeVan.DeviceManager
 
         private void SetParamForRefund()
         {
-            if (_context.Data.opData.OperType == ECodeOperationType.Income)
+            if (_context.Data.opData.OperType == ECodeOperationType.Purchase)
             {
                 return;
             }

@@ -5,7 +5,7 @@ using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Models.Devices_v3;
 using LormeVan.Resources;
 using Newtonsoft.Json;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 
 namespace LormeVan.DeviceManager
 {

@@ -207,7 +207,7 @@ namespace LormeVan.DeviceManager
 
                 #region Стартуем чек
 
-                resultCode = AzimuthLib.OpenReceipt((byte)(operType == ECodeOperationType.Продажа ? 0 : 2), _context.Data.TaxSystem);
+                resultCode = AzimuthLib.OpenReceipt((byte)(operType == ECodeOperationType.Sale ? 0 : 2), _context.Data.TaxSystem);
                 if (!CheckError())
                 {
                     return false;
@@ -476,14 +476,14 @@ namespace LormeVan.DeviceManager
 
                     // The planned status is 1 for a sale and 3 otherwise. Partial marks override
                     // it to 2 or 4 below.
-                    printItem.ItemMark.Tag2110 = _context.Data.opData.OperType == ECodeOperationType.Продажа ? 1 : 3;
+                    printItem.ItemMark.Tag2110 = _context.Data.opData.OperType == ECodeOperationType.Sale ? 1 : 3;
                     if (printItem.UsePartMark)
                     {
-                        printItem.ItemMark.Tag2110 = _context.Data.opData.OperType == ECodeOperationType.Продажа ? 2 : 4;
+                        printItem.ItemMark.Tag2110 = _context.Data.opData.OperType == ECodeOperationType.Sale ? 2 : 4;
                     }
                     if (printItem.Operation.IsPartialMark)
                     {
-                        printItem.ItemMark.Tag2110 = _context.Data.opData.OperType == ECodeOperationType.Продажа ? 2 : 4;
+                        printItem.ItemMark.Tag2110 = _context.Data.opData.OperType == ECodeOperationType.Sale ? 2 : 4;
                         // For a partial mark the mark's own quantity and the good's Ratio are
                         // sent. Both are rounded to whole numbers, and the ratio is cast to a
                         // byte, so values above 255 wrap around.
@@ -606,9 +606,9 @@ namespace LormeVan.DeviceManager
         {
             switch (receiptType)
             {
-                case EReceiptType.Z:
+                case EReceiptType.ReportZ:
                     return ReportZ();
-                case EReceiptType.X:
+                case EReceiptType.ReportX:
                     return ReportX();
             }
 

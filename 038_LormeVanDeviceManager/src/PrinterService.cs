@@ -1,9 +1,7 @@
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager.FP;
 using LormeVan.DeviceManager.Models;
 using LormeVan.DeviceManager.Models.Devices_v3;
-using LormeVan.DeviceManager.POS;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.Resources;
 using Newtonsoft.Json;
 using System;
@@ -78,7 +76,7 @@ namespace LormeVan.DeviceManager
             switch (printer.GroupID)
             {
                 case EDeviceType.FiscalPrinter:
-                case EDeviceType.KitchenPrinter:
+                case EDeviceType.NotFiscalPrinter:
                 case EDeviceType.LinkedDevice:
                     // The Sale slot ignores the default GUID, so a device left on the default has
                     // no Sale template, and callers fall back to their own handling.
@@ -192,7 +190,7 @@ namespace LormeVan.DeviceManager
             => DevicesRegistry.OfTypeActive<PrinterDevice>().Where(d => d.GroupID == EDeviceType.FiscalPrinter);
 
         public static IEnumerable<PrinterDevice> ActiveKitchenPrinters()
-            => DevicesRegistry.OfTypeActive<PrinterDevice>().Where(d => d.GroupID == EDeviceType.KitchenPrinter);
+            => DevicesRegistry.OfTypeActive<PrinterDevice>().Where(d => d.GroupID == EDeviceType.NotFiscalPrinter);
 
         public static IEnumerable<PrinterDevice> ActiveLinkedPrinters()
             => DevicesRegistry.OfTypeActive<PrinterDevice>().Where(d => d.GroupID == EDeviceType.LinkedDevice);
@@ -204,7 +202,7 @@ namespace LormeVan.DeviceManager
         {
             return DevicesRegistry.AllDevices.Any(d =>
                     d.Status
-                    && (d.GroupID == EDeviceType.FiscalPrinter || d.GroupID == EDeviceType.PrintServer || d.GroupID == EDeviceType.KitchenPrinter));
+                    && (d.GroupID == EDeviceType.FiscalPrinter || d.GroupID == EDeviceType.PrintServer || d.GroupID == EDeviceType.NotFiscalPrinter));
         }
 
         /// <summary>
@@ -843,7 +841,7 @@ namespace LormeVan.DeviceManager
             if (CurrentSettings_v2.Country != ECountry.Belarus)
                 return;
             // Схлопывание нужно только для чеков продажи и возврата продажи
-            if (data.opData.OperType != ECodeOperationType.Sale && data.opData.OperType != ECodeOperationType.SaleReturn)
+            if (data.opData.OperType != ECodeOperationType.Sale && data.opData.OperType != ECodeOperationType.RefundClient)
                 return;
 
             int taxSystem = PrintedTax(printer);
@@ -2012,7 +2010,7 @@ namespace LormeVan.DeviceManager
             // document, leaves nothing to undo.
             if (data.opData.IsNotFiscalPrint)
                 return;
-            if (data.opData.OperType == ECodeOperationType.SaleReturn)
+            if (data.opData.OperType == ECodeOperationType.RefundClient)
                 return;
             string message = $"{printer.Name}. Попытка отмены (возврат прихода) пробитого чека №{data.ReceiptNumber} для документа №{data.DocNumber}.";
             AppLogs.Warning(message);
@@ -2020,7 +2018,7 @@ namespace LormeVan.DeviceManager
             // The operation is switched to a sale return so PrintSale prints the opposite
             // document. It is restored to Sale only on success. After a failed reversal the data
             // stays marked as a return.
-            data.opData.TypeOperation = (int)ECodeOperationType.SaleReturn;
+            data.opData.TypeOperation = (int)ECodeOperationType.RefundClient;
             if (PrintSale(printer, data))
                 data.opData.TypeOperation = (int)ECodeOperationType.Sale;
         }
@@ -2105,12 +2103,12 @@ namespace LormeVan.DeviceManager
         private static void PreparingReceiptToBase(DataTemplate data, PrinterDevice device, decimal totalReceipt)
         {
             var opData = data.opData;
-            var receiptType = opData.IsNotFiscalPrint || device.PrintType == 1 ? EReceiptType.NotFiscalReceipt : EReceiptType.Fiscal;
+            var receiptType = opData.IsNotFiscalPrint || device.PrintType == 1 ? EReceiptType.Service : EReceiptType.Fiscal;
             switch (receiptType)
             {
                 case EReceiptType.Fiscal:
                     break;
-                case EReceiptType.NotFiscalReceipt:
+                case EReceiptType.Service:
                     switch (opData.TemplateType)
                     {
                         case EReceiptTemplateType.Default:

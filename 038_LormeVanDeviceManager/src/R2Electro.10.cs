@@ -3,7 +3,6 @@ using System.Net.Sockets;
 using System.Threading;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Models;
-using TeltaRexResources;
 using Timer = System.Windows.Forms.Timer;
 
 namespace LormeVan.DeviceManager
@@ -61,7 +60,7 @@ namespace LormeVan.DeviceManager
             catch (Exception exp)
             {
                 // On an exception the connection is not closed here.
-                AppLogs.MessageLog(exp, "Метод [ShtrihM.GetInfo]", ELogStatus.Detailed, false, true);
+                AppLogs.MessageLog(exp, "Метод [ShtrihM.GetInfo]", ELogStatus.Information, false, true);
                 return output;
             }
         }

@@ -3,7 +3,6 @@ using LormeVan.Resources;
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using static LormeVan.DeviceManager.DriverHelper;
 
 namespace LormeVan.DeviceManager
 {
@@ -146,20 +145,20 @@ namespace LormeVan.DeviceManager
                     case 3:
                     case 16:
                     case 19:
-                        AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{mark}]: {status}[M]", ELogStatus.Trivial);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{mark}]: {status}[M]", ELogStatus.Information);
                         break;
                     case 15:
-                        AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{mark}]: {status}[M+]", ELogStatus.Trivial);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{mark}]: {status}[M+]", ELogStatus.Information);
                         break;
                     case 1:
                     case 5:
                     case 7:
                     case 17:
-                        AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{mark}]: {status}[M-]", ELogStatus.Trivial);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{mark}]: {status}[M-]", ELogStatus.Information);
                         // With AllowUncheckedMarks set, a failed mark is only logged and still
                         // confirmed below.
                         if (CurrentSettings_v2.AllowUncheckedMarks)
-                            AppLogs.MessageLog($"{_context.Device.Name}. Проверка кодов марок в ОИСМ для товара [{item.PrintName}] не пройдена, но марка будет передана.", ELogStatus.Trivial);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Проверка кодов марок в ОИСМ для товара [{item.PrintName}] не пройдена, но марка будет передана.", ELogStatus.Information);
                         else
                         {
                             _context.Data.Response = $"Проверка кодов марок в ОИСМ для товара [{item.PrintName}] не пройдена.";
@@ -167,9 +166,9 @@ namespace LormeVan.DeviceManager
                         }
                         break;
                     default:
-                        AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{mark}]: {status}[M?]", ELogStatus.Trivial);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{mark}]: {status}[M?]", ELogStatus.Information);
                         if (CurrentSettings_v2.AllowUncheckedMarks)
-                            AppLogs.MessageLog($"{_context.Device.Name}. Проверка кодов марок для в ОИСМ товара [{item.PrintName}] не пройдена, но марка будет передана.", ELogStatus.Trivial);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Проверка кодов марок для в ОИСМ товара [{item.PrintName}] не пройдена, но марка будет передана.", ELogStatus.Information);
                         else
                         {
                             _context.Data.Response = $"Проверка кодов марок в ОИСМ для товара [{item.PrintName}] не пройдена.";

@@ -1,11 +1,10 @@
 using System;
 using LormeVan.BusinesLogic;
 using LormeVan.Resources;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using System.Timers;
 using System.IO.Ports;
 using System.Windows.Forms;
-using LormeVan.Common;
 using System.Runtime.Remoting.Messaging;
 
 namespace LormeVan.DeviceManager

@@ -45,7 +45,7 @@ namespace LormeVan.DeviceManager
                 // only.
                 if (_context.Data.opData.PrintItems.Count > 0)
                 {
-                    AppLogs.MessageLog(_context.Device.Name + ". Передачи товарных позиций в чек", ELogStatus.Info, false);
+                    AppLogs.MessageLog(_context.Device.Name + ". Передачи товарных позиций в чек", ELogStatus.Information, false);
 
                     foreach (ReceiptPrintItem printItem in _context.Data.GetReceiptPrintItems(true))
                     {
@@ -61,7 +61,7 @@ namespace LormeVan.DeviceManager
                         //пароль оператора
                         FPC.Password = DEFAULT_PASSWORD;
                         // добавляем товарную позицию в чек
-                        FPC.CheckType = _context.Data.opData.OperType == ECodeOperationType.ReturnReceipt ? 2 : 0;
+                        FPC.CheckType = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 2 : 0;
                         FPC.Quantity = Convert.ToDouble(printItem.Quantity);
                         // The measure unit is sent only for tax document format 1.2. For any other
                         // version it is cleared, so a unit set for an earlier line does not
@@ -199,7 +199,7 @@ namespace LormeVan.DeviceManager
 
                 FPC.StringForPrinting = string.Empty;
 
-                AppLogs.MessageLog(_context.Device.Name + ". Начато закрытие чека", ELogStatus.Info, false);
+                AppLogs.MessageLog(_context.Device.Name + ". Начато закрытие чека", ELogStatus.Information, false);
                 // окончание печали, закрытие чека
                 FPC.RoundingSumm = methodsFiscal.GetRoundSum(_context.Data.TotalSum, _context.Data);
                 FPC.TaxType = GetTaxSystem();
@@ -215,7 +215,7 @@ namespace LormeVan.DeviceManager
                 if (!CheckPrint())
                     return false;
                 
-                AppLogs.MessageLog(string.Format(Lang.ЧекРаспечатанУспешноДокументЗакрыт, _context.Device.Name, _context.Data.ReceiptNumber), ELogStatus.Info, false);
+                AppLogs.MessageLog(string.Format(Lang.ЧекРаспечатанУспешноДокументЗакрыт, _context.Device.Name, _context.Data.ReceiptNumber), ELogStatus.Information, false);
                 return true;
             }
             finally

@@ -2,12 +2,8 @@ using System;
 using System.IO.Ports;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.Data;
-using LormeVan.BusinesLogic.Fiscal;
-using LormeVan.BusinesLogic.Helpers;
-using LormeVan.DAL;
 using LormeVan.Resources;
-using LormeVan.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 
 namespace LormeVan.DeviceManager
 {

@@ -4,7 +4,7 @@ using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
 using LormeVan.Resources;
 using Newtonsoft.Json;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 
 namespace LormeVan.DeviceManager
 {
@@ -32,13 +32,13 @@ namespace LormeVan.DeviceManager
             {
                 case (int)ERomModeNamber.OpenSession:
 
-                    AppLogs.MessageLog($"{_context.Device.Name}. Текущий режим устройства [Открытая смена].", ELogStatus.Info);
+                    AppLogs.MessageLog($"{_context.Device.Name}. Текущий режим устройства [Открытая смена].", ELogStatus.Information);
 
                     break;
 
                 case (int)ERomModeNamber.Session24Hour:
 
-                    AppLogs.MessageLog($"{_context.Device.Name}. Текущий режим устройства [Открытая смена 24 закончились].", ELogStatus.Info);
+                    AppLogs.MessageLog($"{_context.Device.Name}. Текущий режим устройства [Открытая смена 24 закончились].", ELogStatus.Information);
 
                     // Overrides the device result so callers see this state through ResultCode;
                     // the open-shift and default branches keep the status call's code.
@@ -48,7 +48,7 @@ namespace LormeVan.DeviceManager
 
                 case (int)ERomModeNamber.CloseSharp:
 
-                    AppLogs.MessageLog($"{_context.Device.Name}. Текущий режим устройства [Закрытая смена].", ELogStatus.Info);
+                    AppLogs.MessageLog($"{_context.Device.Name}. Текущий режим устройства [Закрытая смена].", ELogStatus.Information);
 
                     ResultCode = (int)EStatusNamber.SharpClosed;
 
@@ -58,7 +58,7 @@ namespace LormeVan.DeviceManager
 
                     // A receipt left open would block reports, so it is cancelled here; the cancel
                     // result is not assigned to ResultCode.
-                    AppLogs.MessageLog($"{_context.Device.Name}. Открыт фискальный чек. Будет предпринята попытка аннулирования ранее открытого чека.", ELogStatus.Critic);
+                    AppLogs.MessageLog($"{_context.Device.Name}. Открыт фискальный чек. Будет предпринята попытка аннулирования ранее открытого чека.", ELogStatus.Critical);
                         FPC.Password = DEFAULT_PASSWORD;
                         FPC.CancelCheck();
 
@@ -66,7 +66,7 @@ namespace LormeVan.DeviceManager
 
                 default:
 
-                    AppLogs.MessageLog($"{_context.Device.Name}. Текущий режим устройства: " + mode, ELogStatus.Info);
+                    AppLogs.MessageLog($"{_context.Device.Name}. Текущий режим устройства: " + mode, ELogStatus.Information);
 
                     break;
             }
@@ -122,7 +122,7 @@ namespace LormeVan.DeviceManager
 
                 if (!CheckError(EventType.Standart))
                 {
-                    AppLogs.MessageLog(string.Format(Lang.ОшибкаСнятияXОтчета, _context.Device.Name), ELogStatus.Critic);
+                    AppLogs.MessageLog(string.Format(Lang.ОшибкаСнятияXОтчета, _context.Device.Name), ELogStatus.Critical);
 
                     return false;
                 }
@@ -167,7 +167,7 @@ namespace LormeVan.DeviceManager
                 // Net takings: sales of 1000 and refunds of 150 give 850.
                 _context.Data.ReportCashSum = _context.Data.Receipts.TotalSale - _context.Data.Receipts.TotalRefund;
 
-                AppLogs.MessageLog(string.Format(Lang.XОтчетСнятУспешно, _context.Device.Name), ELogStatus.Info);
+                AppLogs.MessageLog(string.Format(Lang.XОтчетСнятУспешно, _context.Device.Name), ELogStatus.Information);
 
                 CloseConnection();
 

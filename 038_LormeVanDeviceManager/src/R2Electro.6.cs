@@ -136,7 +136,7 @@ namespace LormeVan.DeviceManager
                 if (IsAuto)
                     new Receipt(_context.Data.opData?.Object?.ID, _context.Data.ReportCashSum, _context.Device.Name)
                         .ReportZ(_context.Data.ReceiptNumber);
-                AppLogs.MessageLog(string.Format(Lang.ZОтчетСнятУспешно, _context.Device.Name), ELogStatus.INFO);
+                AppLogs.MessageLog(string.Format(Lang.ZОтчетСнятУспешно, _context.Device.Name), ELogStatus.Information);
                 CloseConnection();
                 return true;
             }
@@ -144,7 +144,7 @@ namespace LormeVan.DeviceManager
             {
                 // Any exception is logged, the connection is closed and the report counts as
                 // failed.
-                _context.Data.Response = AppLogs.MessageLog(ex, string.Format(Lang.ВозниклаНеОпознаннаяОшибкаПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.ERROR, nullMessage);
+                _context.Data.Response = AppLogs.MessageLog(ex, string.Format(Lang.ВозниклаНеОпознаннаяОшибкаПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Error, nullMessage);
                 CloseConnection();
                 return false;
             }

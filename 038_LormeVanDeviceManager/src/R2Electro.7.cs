@@ -28,7 +28,7 @@ namespace LormeVan.DeviceManager
                 return false;
             }
             // The amount is logged with its original sign, so a payout shows as negative.
-            _context.Data.Response = AppLogs.MessageLog(string.Format("{0}. Операция внесения/выплата на сумму {1:0.00} выполнена успешно.", _context.Device.Name, _context.Data.SumMoneyInOut), ELogStatus.GOOD, WithoutReportResult);
+            _context.Data.Response = AppLogs.MessageLog(string.Format("{0}. Операция внесения/выплата на сумму {1:0.00} выполнена успешно.", _context.Device.Name, _context.Data.SumMoneyInOut), ELogStatus.Success, WithoutReportResult);
             CloseConnection();
             return true;
         }
@@ -61,32 +61,32 @@ namespace LormeVan.DeviceManager
                 case ErrorFP.NotAvailablePort:
                 case ErrorFP.NotConn:
                     {
-                        _context.Data.Response = AppLogs.MessageLog(string.Format(Resources.Lang.ОтсутствуетСоединенияСУстройством, _context.Device.Name), ELogStatus.ERROR, WithoutReportResult);
+                        _context.Data.Response = AppLogs.MessageLog(string.Format(Resources.Lang.ОтсутствуетСоединенияСУстройством, _context.Device.Name), ELogStatus.Error, WithoutReportResult);
                         CloseConnection();
                         return false;
                     }
                 case ErrorFP.NotPaper:
                 case ErrorFP.NotPaper34:
                     {
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Нет бумаги. Проверьте бумагу и повторите операцию.", ELogStatus.ERROR, WithoutReportResult);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Нет бумаги. Проверьте бумагу и повторите операцию.", ELogStatus.Error, WithoutReportResult);
                         CloseConnection();
                         return false;
                     }
                 case ErrorFP.NotForCurrentMode:
                     {
-                        _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Команда не поддерживается в данном режиме", ELogStatus.ERROR, WithoutReportResult);
+                        _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Команда не поддерживается в данном режиме", ELogStatus.Error, WithoutReportResult);
                         CloseConnection();
                         return false;
                     }
                 case ErrorFP.NotFullPay:
                     {
-                        _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Cумма всех типов оплаты меньше итога чека.", ELogStatus.ERROR, WithoutReportResult);
+                        _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Cумма всех типов оплаты меньше итога чека.", ELogStatus.Error, WithoutReportResult);
                         CloseConnection();
                         return false;
                     }
                 case ErrorFP.BufferFull:
                     {
-                        _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Слишком много позиций в чеке.", ELogStatus.ERROR, WithoutReportResult);
+                        _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Слишком много позиций в чеке.", ELogStatus.Error, WithoutReportResult);
                         CloseConnection();
                         return false;
                     }
@@ -95,7 +95,7 @@ namespace LormeVan.DeviceManager
                     {
                         // Passes false for the report flag, so this log entry does not depend on
                         // whether Response was set on entry.
-                        AppLogs.MessageLog(string.Format(Resources.Lang.СменаПревысила24ЧасаБудетПредпринятаПопыткаСнятияZОтчета, _context.Device.Name), ELogStatus.ERROR, false);
+                        AppLogs.MessageLog(string.Format(Resources.Lang.СменаПревысила24ЧасаБудетПредпринятаПопыткаСнятияZОтчета, _context.Device.Name), ELogStatus.Error, false);
                         // X and Z reports go ahead despite the overrun, because the report itself
                         // closes the shift. Any other operation forces a Z report first.
                         if (eventType == EventType.ReportX || eventType == EventType.ReportZ) return true;
@@ -110,7 +110,7 @@ namespace LormeVan.DeviceManager
                     }
                 case ErrorFP.NotCashInFP:
                     {
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Недостаточно наличных в кассе для выполнения операции.", ELogStatus.ERROR, WithoutReportResult);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Недостаточно наличных в кассе для выполнения операции.", ELogStatus.Error, WithoutReportResult);
                         CloseConnection();
                         return false;
                     }
@@ -136,7 +136,7 @@ namespace LormeVan.DeviceManager
                         // A closed shift blocks only a Z report. Every other operation continues.
                         if (eventType == EventType.ReportZ)
                         {
-                            _context.Data.Response = AppLogs.MessageLog(string.Format(Resources.Lang.СменаУжеЗакрытаПовторноеСнятиеZОтчетаНеВозможно, _context.Device.Name), ELogStatus.GOOD, WithoutReportResult);
+                            _context.Data.Response = AppLogs.MessageLog(string.Format(Resources.Lang.СменаУжеЗакрытаПовторноеСнятиеZОтчетаНеВозможно, _context.Device.Name), ELogStatus.Success, WithoutReportResult);
                             CloseConnection();
                             return false;
                         }
@@ -149,22 +149,22 @@ namespace LormeVan.DeviceManager
                     }
                 case ErrorFP.NotCorrectMark:
                     {
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Марка не прошла проверку. Пожалуйста свяжитесь со специалистом!", ELogStatus.ERROR, WithoutReportResult);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Марка не прошла проверку. Пожалуйста свяжитесь со специалистом!", ELogStatus.Error, WithoutReportResult);
                         CloseConnection();
                         return false;
                     }
                 case ErrorFP.NoCorrectCardSum:
                     {
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Сумма безналичной оплаты больше суммы чека. Проверьте вносимую сумму и повторите операцию.", ELogStatus.ERROR, WithoutReportResult);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Сумма безналичной оплаты больше суммы чека. Проверьте вносимую сумму и повторите операцию.", ELogStatus.Error, WithoutReportResult);
                         CloseConnection();
                         return false;
                     }
                 default:
                     {
-                        _context.Data.Response = AppLogs.MessageLog(string.Format(Resources.Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.ERROR, WithoutReportResult);
+                        _context.Data.Response = AppLogs.MessageLog(string.Format(Resources.Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Error, WithoutReportResult);
                         // The raw numeric reply is logged separately, so an unknown code can be
                         // identified later.
-                        AppLogs.MessageLog($"{_context.Device.Name}. Возникла не опознанная ошибка. Ответ устройства: {ResultCode}", ELogStatus.ERROR, false);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Возникла не опознанная ошибка. Ответ устройства: {ResultCode}", ELogStatus.Error, false);
                         CloseConnection();
                         return false;
                     }

@@ -29,7 +29,7 @@ namespace LormeVan.DeviceManager
                 return;
             }
 
-            AppLogs.MessageLog(_context.Device.Name + ". Открытие смены.", ELogStatus.INFORMATION, false);
+            AppLogs.MessageLog(_context.Device.Name + ". Открытие смены.", ELogStatus.Information, false);
             // The password is set again before each device call.
             FPC.Password = DEFAULT_PASSWORD;
             FPC.FNBeginOpenSession();

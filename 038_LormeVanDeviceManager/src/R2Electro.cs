@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using LormeVan.BusinesLogic;
-using LormeVan.Common;
-using LormeVan.DataAccess;
 using LormeVan.Resources;
 using Newtonsoft.Json.Linq;
 
@@ -81,10 +79,10 @@ namespace LormeVan.DeviceManager
                 // driver built for the wrong bitness.
                 if (ex.Message.Contains("80040154"))
                 {
-                    AppLogs.MessageLog(ex, _context.Device.Name + ". Не удаётся создать объект компоненты, вероятно установлен x64 драйвер, а ведь в базе знаний указано использовать x86(32) драйвер.", ELogStatus.Warn);
+                    AppLogs.MessageLog(ex, _context.Device.Name + ". Не удаётся создать объект компоненты, вероятно установлен x64 драйвер, а ведь в базе знаний указано использовать x86(32) драйвер.", ELogStatus.Warning);
                     return false;
                 }
-                AppLogs.MessageLog(ex, Lang.НепредвиденнаяОшибкаНеУдаетсяСоздатьОбъектКомпоненты, ELogStatus.Warn);
+                AppLogs.MessageLog(ex, Lang.НепредвиденнаяОшибкаНеУдаетсяСоздатьОбъектКомпоненты, ELogStatus.Warning);
             }
             // Any other exception is logged and reported as a failed load rather than rethrown.
             return false;

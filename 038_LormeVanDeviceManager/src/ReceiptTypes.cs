@@ -25,13 +25,22 @@ namespace LormeVan.DeviceManager
     /// The values are explicit and 3 is skipped. A new member must not reuse an existing number,
     /// and code that iterates or casts must not assume a contiguous range.
     /// </summary>
-    internal enum EReceiptType
+    public enum EReceiptType
     {
         Fiscal = 1,
         Service = 2,
         MoneyIn = 4,
         MoneyOut = 5,
         ReportZ = 6,
-        ReportX = 7
+        ReportX = 7,
+        ReportFront = 8,
+        CloseShiftReport = 9,
+        Precheque = 10,
+        RefundReceipt = 11,
+        OpenCashDrawer = 12,
+        CashCollection = 13,
+        ReportLastDayOrder = 14,
+        ReportOfGoods = 15,
+        ReportOperativeGAP = 16
     }
 }

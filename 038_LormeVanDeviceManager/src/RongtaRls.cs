@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Models.Devices_v3;
-using LormeVan.DeviceManager.RongtaScaleLib;
 using LormeVan.Resources;
 using Newtonsoft.Json;
 

@@ -1,5 +1,5 @@
 using LormeVan.BusinesLogic;
-using LormeVan.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using System;
 using System.Data;
 using System.Threading;
@@ -44,14 +44,14 @@ namespace LormeVan.DeviceManager
                 FPObject = Type.GetTypeFromProgID("SBRFSRV.Server", false);
                 if (FPObject == null)
                 {
-                    data.Response = AppLogs.MessageLog("Не найдена компонента Сбербанка.", ELogStatus.Warn);
+                    data.Response = AppLogs.MessageLog("Не найдена компонента Сбербанка.", ELogStatus.Warning);
                     return false;
                 }
                 FPC = Activator.CreateInstance(FPObject);
 
                 if (FPC == null)
                 {
-                    data.Response = AppLogs.MessageLog("Сбербанк. Не удается создать объект компоненты.", ELogStatus.Warn);
+                    data.Response = AppLogs.MessageLog("Сбербанк. Не удается создать объект компоненты.", ELogStatus.Warning);
                     return false;
                 }
 
@@ -79,17 +79,17 @@ namespace LormeVan.DeviceManager
             if (IsSuccessfully)
                 AppLogs.MessageLog("Подтверждение транзакции.");
             else
-                AppLogs.MessageLog("Отклонение транзакции.", ELogStatus.Warn);
+                AppLogs.MessageLog("Отклонение транзакции.", ELogStatus.Warning);
 
             switch (res)
             {
                 case (int)EFunc.NotError:
                     return true;
                 case (int)EFunc.CancelPay:
-                    AppLogs.MessageLog($"Отмена [{res}] проведения операции по терминалу.", ELogStatus.Warn);
+                    AppLogs.MessageLog($"Отмена [{res}] проведения операции по терминалу.", ELogStatus.Warning);
                     break;
                 default:
-                    AppLogs.MessageLog($"Ошибка [{res}] проведения операции по терминалу. Обратитесь к специалисту.", ELogStatus.Warn);
+                    AppLogs.MessageLog($"Ошибка [{res}] проведения операции по терминалу. Обратитесь к специалисту.", ELogStatus.Warning);
                     break;
             }
             return false;
@@ -110,10 +110,10 @@ namespace LormeVan.DeviceManager
                     case (int)EFunc.NotError:
                         break;
                     case (int)EFunc.NotConn:
-                        data.Response = AppLogs.MessageLog($"Отсутствует соединение [{res}] с терминалом. Обратитесь к специалисту.", ELogStatus.Warn); 
+                        data.Response = AppLogs.MessageLog($"Отсутствует соединение [{res}] с терминалом. Обратитесь к специалисту.", ELogStatus.Warning); 
                         return false;
                     default:
-                        data.Response = AppLogs.MessageLog($"Ошибка [{res}] снятия отчёта по всем типам карт по терминалу. Обратитесь к специалисту.", ELogStatus.Warn);
+                        data.Response = AppLogs.MessageLog($"Ошибка [{res}] снятия отчёта по всем типам карт по терминалу. Обратитесь к специалисту.", ELogStatus.Warning);
                         return false;
                 }
 
@@ -158,10 +158,10 @@ namespace LormeVan.DeviceManager
                     case (int)EFunc.NotError:
                         break;
                     case (int)EFunc.NotConn:
-                        data.Response = AppLogs.MessageLog($"Отсутствует соединение [{res}] с терминалом. Обратитесь к специалисту.", ELogStatus.Warn);
+                        data.Response = AppLogs.MessageLog($"Отсутствует соединение [{res}] с терминалом. Обратитесь к специалисту.", ELogStatus.Warning);
                         return false;
                     default:
-                        data.Response = AppLogs.MessageLog($"Ошибка [{res}] выполения сверки итогов по терминалу. Обратитесь к специалисту.", ELogStatus.Warn);
+                        data.Response = AppLogs.MessageLog($"Ошибка [{res}] выполения сверки итогов по терминалу. Обратитесь к специалисту.", ELogStatus.Warning);
                         return false;
                 }
 
@@ -195,10 +195,10 @@ namespace LormeVan.DeviceManager
                     case (int)EFunc.NotError:
                         break;
                     case (int)EFunc.NotConn:
-                        data.Response = AppLogs.MessageLog($"Отсутствует соединение [{res}] с терминалом. Обратитесь к специалисту.", ELogStatus.Warn);
+                        data.Response = AppLogs.MessageLog($"Отсутствует соединение [{res}] с терминалом. Обратитесь к специалисту.", ELogStatus.Warning);
                         return false;
                     default:
-                        data.Response = AppLogs.MessageLog($"Ошибка [{res}] снятия краткого отчёта по терминалу. Обратитесь к специалисту.", ELogStatus.Warn);
+                        data.Response = AppLogs.MessageLog($"Ошибка [{res}] снятия краткого отчёта по терминалу. Обратитесь к специалисту.", ELogStatus.Warning);
                         return false;
                 }
 
@@ -267,19 +267,19 @@ namespace LormeVan.DeviceManager
                     // Code 4141 is logged and then treated like success, so the flow goes on to
                     // the unconfirmed state.
                     case (int)EFunc.NotUseTransaction:
-                        AppLogs.MessageLog("Сообщение с кодом 4141 от терминала проигнорировано", ELogStatus.Warn);
+                        AppLogs.MessageLog("Сообщение с кодом 4141 от терминала проигнорировано", ELogStatus.Warning);
                         break;
                     case (int)EFunc.NotCorrectDepartment:
-                        AppLogs.MessageLog("Номер отдела превышает количество настроенных отделов в терминале", ELogStatus.Warn);
+                        AppLogs.MessageLog("Номер отдела превышает количество настроенных отделов в терминале", ELogStatus.Warning);
                         return false;
                     case (int)EFunc.CancelPay:
-                        data.Response = AppLogs.MessageLog($"Отмена [{res}] проведения операции по терминалу или превышено время ожидания ответа.", ELogStatus.Warn);
+                        data.Response = AppLogs.MessageLog($"Отмена [{res}] проведения операции по терминалу или превышено время ожидания ответа.", ELogStatus.Warning);
                         return false;
                     case (int)EFunc.NotConn:
-                        data.Response = AppLogs.MessageLog($"Отсутствует соединение [{res}] с терминалом. Обратитесь к специалисту.", ELogStatus.Warn);
+                        data.Response = AppLogs.MessageLog($"Отсутствует соединение [{res}] с терминалом. Обратитесь к специалисту.", ELogStatus.Warning);
                         return false;
                     default:
-                        data.Response = AppLogs.MessageLog($"Ошибка [{res}] проведения операции по терминалу. Обратитесь к специалисту.", ELogStatus.Warn);
+                        data.Response = AppLogs.MessageLog($"Ошибка [{res}] проведения операции по терминалу. Обратитесь к специалисту.", ELogStatus.Warning);
                         return false;
                 }
 
@@ -293,13 +293,13 @@ namespace LormeVan.DeviceManager
                     case (int)EFunc.NotError:
                         break;
                     case (int)EFunc.NotUseTransaction:
-                        AppLogs.MessageLog("Сообщение с кодом 4141 от терминала проигнорировано", ELogStatus.Warn);
+                        AppLogs.MessageLog("Сообщение с кодом 4141 от терминала проигнорировано", ELogStatus.Warning);
                         break;
                     case (int)EFunc.CancelPay:
-                        data.Response = AppLogs.MessageLog($"Отмена [{res}] проведения операции по терминалу или превышено время ожидания ответа.", ELogStatus.Warn);
+                        data.Response = AppLogs.MessageLog($"Отмена [{res}] проведения операции по терминалу или превышено время ожидания ответа.", ELogStatus.Warning);
                         return false;
                     default:
-                        data.Response = AppLogs.MessageLog($"Ошибка [{res}] проведения операции по терминалу. Обратитесь к специалисту.", ELogStatus.Warn);
+                        data.Response = AppLogs.MessageLog($"Ошибка [{res}] проведения операции по терминалу. Обратитесь к специалисту.", ELogStatus.Warning);
                         return false;
                 }
 

@@ -64,20 +64,20 @@ namespace LormeVan.DeviceManager
                 Type tDispl = Type.GetTypeFromProgID("DrvDspl.v1_2", false);
                 if (tDispl == null)
                 {
-                    AppLogs.MessageLog("Не найдена компонента драйвера ШТРИХ.", ELogStatus.ERROR, true);
+                    AppLogs.MessageLog("Не найдена компонента драйвера ШТРИХ.", ELogStatus.Error, true);
                     return false;
                 }
                 FPC = Activator.CreateInstance(tDispl);
                 if (FPC == null)
                 {
-                    AppLogs.MessageLog("ШТРИХ. Не удается создать объект компоненты.", ELogStatus.ERROR, true);
+                    AppLogs.MessageLog("ШТРИХ. Не удается создать объект компоненты.", ELogStatus.Error, true);
                     return false;
                 }
                 return true;
             }
             catch (Exception exp)
             {
-                AppLogs.MessageLog(exp, "Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.EXCEPTION, true, true);
+                AppLogs.MessageLog(exp, "Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.Error, true, true);
                 return false;
             }
 
@@ -104,7 +104,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception exp)
             {
-                AppLogs.MessageLog(exp, "Не предвиденная ошибка. Не удаётся открыть свойства и/или получить номер ЛУ.", ELogStatus.EXCEPTION, true, true);
+                AppLogs.MessageLog(exp, "Не предвиденная ошибка. Не удаётся открыть свойства и/или получить номер ЛУ.", ELogStatus.Error, true, true);
                 return 1;
             }
         }

@@ -252,7 +252,7 @@ namespace LormeVan.DeviceManager
                                     if (!decimal.TryParse(Encoding.ASCII.GetString(response).Substring(3, 7),
                                         NumberStyles.Number, CultureInfo.InvariantCulture,
                                         out weightResult))
-                                        AppLogs.MessageLog(Encoding.ASCII.GetString(response).Substring(3, 7), ELogStatus.Info, false);
+                                        AppLogs.MessageLog(Encoding.ASCII.GetString(response).Substring(3, 7), ELogStatus.Information, false);
                                     #endregion
                                     #endregion
                                     break;
@@ -280,7 +280,7 @@ namespace LormeVan.DeviceManager
                                         break;
 
                                     weightResult = Convert.ToDecimal(weightInt)/1000;
-                                    AppLogs.MessageLog("weightResult:" + weightResult, ELogStatus.Info, false);
+                                    AppLogs.MessageLog("weightResult:" + weightResult, ELogStatus.Information, false);
                                     #endregion
                                     #endregion
                                     break;
@@ -316,7 +316,7 @@ namespace LormeVan.DeviceManager
                                         break;
 
                                     weightResult = Convert.ToDecimal(weightInt) / 1000;
-                                    AppLogs.MessageLog("weightResult:" + weightResult, ELogStatus.Info, false);
+                                    AppLogs.MessageLog("weightResult:" + weightResult, ELogStatus.Information, false);
 
                                     #endregion
                                     break;
@@ -341,7 +341,7 @@ namespace LormeVan.DeviceManager
                                     result = (Encoding.ASCII.GetString(responseWeightBytes));
                                     if (decimal.TryParse(result, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out weightResult))
                                     {
-                                        AppLogs.MessageLog("weightResult:" + weightResult, ELogStatus.Info, false);
+                                        AppLogs.MessageLog("weightResult:" + weightResult, ELogStatus.Information, false);
                                         break;
                                     }
                                     break;
@@ -367,7 +367,7 @@ namespace LormeVan.DeviceManager
                                     if (int.TryParse(ByteArrayToString(responseWeightBytes, true), out weightInt))
                                     {
                                         weightResult = Convert.ToDecimal(weightInt) / 1000;
-                                        AppLogs.MessageLog("weightResult:" + weightResult, ELogStatus.Info, false);
+                                        AppLogs.MessageLog("weightResult:" + weightResult, ELogStatus.Information, false);
                                     }
                                     break;
                                     #endregion

@@ -1,6 +1,5 @@
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Models.Devices_v3;
-using LormeVan.DeviceManager.POS.RU.Sber;
 using LormeVan.Resources;
 using Newtonsoft.Json;
 using System;
@@ -198,7 +197,7 @@ namespace LormeVan.DeviceManager
                     return false;
                 }
 
-                AppLogs.MessageLog("Получен ссылка [" + response.FormUrl + "] для формирования QR", ELogStatus.DEBAG, false);
+                AppLogs.MessageLog("Получен ссылка [" + response.FormUrl + "] для формирования QR", ELogStatus.Debug, false);
 
                 orderId = response.OrderId;
                 var qrImage = GlobalCommon.GenerateQR(response.FormUrl);
@@ -210,7 +209,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [SberSbp.RegisterAsync]", ELogStatus.DEBAG, false, true);
+                AppLogs.MessageLog(ex, "Method [SberSbp.RegisterAsync]", ELogStatus.Debug, false, true);
                 return false;
             }
         }
@@ -257,7 +256,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [SberSbp.GetStatusAsync]", ELogStatus.DEBAG, false, true);
+                AppLogs.MessageLog(ex, "Method [SberSbp.GetStatusAsync]", ELogStatus.Debug, false, true);
                 return false;
             }
         }
@@ -304,7 +303,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [SberSbp.CancelAsync]", ELogStatus.DEBAG, false, true);
+                AppLogs.MessageLog(ex, "Method [SberSbp.CancelAsync]", ELogStatus.Debug, false, true);
             }
         }
     }

@@ -1,6 +1,6 @@
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Models.Devices_v3;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using System;
 using System.Data;
 using System.Linq;
@@ -214,7 +214,7 @@ namespace LormeVan.DeviceManager
                 // device's own call.
                 bool success = Programming(device);
                 result += success
-                    ? AppLogs.MessageLog(WithLoadSummary(string.Format(Resources.Lang.ВыгрузкаУспешноЗавершена, device.Name)), ELogStatus.Info) + "\n"
+                    ? AppLogs.MessageLog(WithLoadSummary(string.Format(Resources.Lang.ВыгрузкаУспешноЗавершена, device.Name)), ELogStatus.Information) + "\n"
                     : AppLogs.MessageLog(string.Format(Resources.Lang.НеУдалосьЗавершитьВыгрузку, device.Name), ELogStatus.Warning) + "\n";
             }
             

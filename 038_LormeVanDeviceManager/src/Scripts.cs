@@ -9,7 +9,7 @@ namespace LormeVan.DeviceManager
     /// Static helpers for receipt templates: the list of supported placeholder tags and the routine
     /// that fills them with sale data.
     /// </summary>
-    public static class Scripts
+    public static partial class Scripts
     {
         /// <summary>
         /// Returns every tag as (group, tag, display name). Type groups the tags: 0 general, 1
@@ -118,7 +118,7 @@ namespace LormeVan.DeviceManager
         /// Data for one template line: sale, customer, item, payment and device values that
         /// GetDataRow reads. A single instance is meant to be refilled for each printed position.
         /// </summary>
-        public class DataTemplate
+        public partial class DataTemplate
         {
             private int devicePrintType;
 

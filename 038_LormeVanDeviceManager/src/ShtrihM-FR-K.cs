@@ -255,7 +255,7 @@ namespace LormeVan.DeviceManager
                 if (!CheckPrint())
                     return false;
 
-                AppLogs.MessageLog($"ШтрихМ. Чек №{data.ReceiptNumber.ToString()} распечатан успешно. Документ закрыт.", ELogStatus.Successfully, false);
+                AppLogs.MessageLog($"ШтрихМ. Чек №{data.ReceiptNumber.ToString()} распечатан успешно. Документ закрыт.", ELogStatus.Success, false);
 
             }
             else
@@ -267,7 +267,7 @@ namespace LormeVan.DeviceManager
                 if (!IsCutCheck)
                     CutCheck(3);
 
-                AppLogs.MessageLog("ШтрихМ. Служебный чек распечатан успешно. Документ закрыт.", ELogStatus.Successfully, false);
+                AppLogs.MessageLog("ШтрихМ. Служебный чек распечатан успешно. Документ закрыт.", ELogStatus.Success, false);
             }
 
             // The connection is closed only on this success path. Every earlier return false

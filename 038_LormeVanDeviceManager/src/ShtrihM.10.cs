@@ -3,8 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager.Scripts;
-using static LormeVan.DeviceManager.Scripts.EScripts;
+using static LormeVan.DeviceManager.Scripts;
 
 namespace LormeVan.DeviceManager
 {

@@ -4,14 +4,13 @@ using System.Runtime.Remoting;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using Newtonsoft.Json.Linq;
 using RestSharp;
 using RestSharp.Authenticators;
 using System.Transactions;
 using static LormeVan.DeviceManager.ShtrihM;
 using System.Data.SqlClient;
-using CreateXReport;
 
 namespace LormeVan.DeviceManager
 {

@@ -1,10 +1,7 @@
 using System;
 using System.Windows.Forms;
-using LormeVan.Models;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.BusinesLogic;
-using TSDev;
-using LormeVan.Config;
 
 namespace LormeVan.DeviceManager
 {

@@ -36,7 +36,7 @@ namespace LormeVan.DeviceManager
                     FPC.TagNumber = (int)attributeNumber;
                     FPC.TagType = 7;
                     FPC.TagValueStr = attributeValue;
-                    AppLogs.MessageLog(message, ELogStatus.SUCCESS, false);
+                    AppLogs.MessageLog(message, ELogStatus.Success, false);
                     ResultCode = FPC.FNSendTagOperation();
                     return CheckError(EventType.Standart);
                 // Sent with FNSendTagOperation rather than FNSendTag, unlike the refund and
@@ -48,7 +48,7 @@ namespace LormeVan.DeviceManager
                     // TagType 0 carries an integer; a non-numeric value throws FormatException
                     // before anything reaches the device.
                     FPC.TagValueInt = Convert.ToInt32(attributeValue);
-                    AppLogs.MessageLog(message, ELogStatus.SUCCESS, false);
+                    AppLogs.MessageLog(message, ELogStatus.Success, false);
                     ResultCode = FPC.FNSendTagOperation();
                     return CheckError(EventType.Standart);
                 // Opens a nested STLV tag; SupplierPhone and SupplierName must follow in that
@@ -57,7 +57,7 @@ namespace LormeVan.DeviceManager
                     FPC.Password = DEFAULT_PASSWORD;
                     FPC.TagNumber = (int)attributeNumber;
                     FPC.FNBeginSTLVTag();
-                    AppLogs.MessageLog(message, ELogStatus.SUCCESS, false);
+                    AppLogs.MessageLog(message, ELogStatus.Success, false);
                     return true;
                 // Only adds to the open STLV tag; no error check here, so a failure surfaces when
                 // SupplierName sends the whole tag.
@@ -65,21 +65,21 @@ namespace LormeVan.DeviceManager
                     FPC.TagNumber = (int)attributeNumber;
                     FPC.TagType = 7;
                     FPC.TagValueStr = attributeValue;
-                    AppLogs.MessageLog(message, ELogStatus.SUCCESS, false);
+                    AppLogs.MessageLog(message, ELogStatus.Success, false);
                     FPC.FNAddTag();
                     return true;
                 case AttributeNumber.SupplierName:
                     FPC.TagNumber = (int)attributeNumber;
                     FPC.TagType = 7;
                     FPC.TagValueStr = attributeValue;
-                    AppLogs.MessageLog(message, ELogStatus.SUCCESS, false);
+                    AppLogs.MessageLog(message, ELogStatus.Success, false);
                     FPC.FNAddTag();
                     ResultCode = FPC.FNSendSTLVTagOperation();
                     return CheckError(EventType.Standart);
             }
 
             // RefundSignDoc, OperatorName and OperatorIdentityNumber fall through to here.
-            AppLogs.MessageLog(message, ELogStatus.SUCCESS, false);
+            AppLogs.MessageLog(message, ELogStatus.Success, false);
             ResultCode = FPC.FNSendTag();
             return CheckError(EventType.Standart);
         }

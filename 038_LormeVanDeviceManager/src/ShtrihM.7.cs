@@ -21,7 +21,7 @@ namespace LormeVan.DeviceManager
             //Если ошибка ответа "сессия истекла", то открываем смену
             if (ResultCode == 73)
             {
-                LormeVan.BusinesLogic.AppLogs.MessageLog("ШтрихМ. Открытие смены.", BusinesLogic.ELogStatus.Thread, false);
+                LormeVan.BusinesLogic.AppLogs.MessageLog("ШтрихМ. Открытие смены.", BusinesLogic.ELogStatus.Information, false);
 
                 FPC.Password = 30;
                 FPC.FNBeginOpenSession();

@@ -1,9 +1,7 @@
 using ZalvaLio;
-using ZalvaLio.SQLLiteDB;
 using LormeVan.BusinesLogic;
-using LormeVan.Windows;
 using RestSharp;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using System;
 using System.Data;
 using System.Data.SQLite;
@@ -66,7 +64,7 @@ namespace LormeVan.DeviceManager
                 double NotPrintGoodSum = 0;
                 if (data.dsDetails != null)
                 {
-                    AppLogs.MessageLog("Передачи товарных позиций в чек", ELogStatus.DEBUG);
+                    AppLogs.MessageLog("Передачи товарных позиций в чек", ELogStatus.Debug);
                     // Передача товаров в ФР
                     foreach (DataRow rowGoods in data.dsDetails.Tables["Details"].Select(data.PrintGroups))
                     {
@@ -146,7 +144,7 @@ namespace LormeVan.DeviceManager
                 #endregion
 
                 #region Оплата
-                AppLogs.MessageLog("Передачи данных об оплате.", ELogStatus.DEBUG);
+                AppLogs.MessageLog("Передачи данных об оплате.", ELogStatus.Debug);
                 if (IsOnlineFP)
                 {
                     #region Адрес клиента
@@ -271,7 +269,7 @@ namespace LormeVan.DeviceManager
                 PrintString(EPartTemplate.Footer);
                 CheckPrint();
                 FPC.StringForPrinting = string.Empty;
-                AppLogs.MessageLog("Начато закрытие чека", ELogStatus.DEBUG);
+                AppLogs.MessageLog("Начато закрытие чека", ELogStatus.Debug);
                 if (IsOnlineFP)
                 {
                     // Rounding is worked out from the full total and whether a card was used, and
@@ -319,7 +317,7 @@ namespace LormeVan.DeviceManager
             if (data.IsNotPrintGood)
             {
                 IsCutCheck = false;
-                AppLogs.MessageLog("Запуск печати служебного чека для не печатаеых товаров.", ELogStatus.DEBUG);
+                AppLogs.MessageLog("Запуск печати служебного чека для не печатаеых товаров.", ELogStatus.Debug);
                 data.IsNotPrintGood = false;
                 Sale(EPrintTypeCode.Service);
             }

@@ -1,8 +1,7 @@
 using System;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using System.Windows.Forms;
 using System.Transactions;
-using LormeVan.Interface;
 using LormeVan.BusinesLogic;
 
 //http://www.shtrih-m.ru/support/knowledgebase/article/152/?view=article
@@ -107,7 +106,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.Exception, true, true);
+                AppLogs.MessageLog(ex, "Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.Error, true, true);
                 return false;
             }
             return true;

@@ -81,7 +81,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception exception)
             {
-                AppLogs.MessageLog(exception, $"Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.Fatal, true, true);
+                AppLogs.MessageLog(exception, $"Не предвиденная ошибка. Не удается создать объект компоненты.", ELogStatus.Critical, true, true);
                 return false;
             }
         }

@@ -34,7 +34,7 @@ namespace LormeVan.DeviceManager
 
                 if (FPObject == null)
                 {
-                    BusinesLogic.AppLogs.MessageLog("Не найдена компонента драйвера Штрих.", BusinesLogic.ELogStatus.NOTICE, true);
+                    BusinesLogic.AppLogs.MessageLog("Не найдена компонента драйвера Штрих.", BusinesLogic.ELogStatus.Information, true);
                     return false;
                 }
 
@@ -43,13 +43,13 @@ namespace LormeVan.DeviceManager
 
                 if (FPC == null)
                 {
-                    BusinesLogic.AppLogs.MessageLog("Не удается создать объект компоненты.", BusinesLogic.ELogStatus.NOTICE, true);
+                    BusinesLogic.AppLogs.MessageLog("Не удается создать объект компоненты.", BusinesLogic.ELogStatus.Information, true);
                     return false;
                 }
             }
             catch (Exception ex)
             {
-                BusinesLogic.AppLogs.MessageLog(ex, "Не предвиденная ошибка. Не удается создать объект компоненты.", BusinesLogic.ELogStatus.ERROR, true, true);
+                BusinesLogic.AppLogs.MessageLog(ex, "Не предвиденная ошибка. Не удается создать объект компоненты.", BusinesLogic.ELogStatus.Error, true, true);
                 return false;
             }
 
@@ -115,7 +115,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                BusinesLogic.AppLogs.MessageLog(ex, "Штрих Принт (ВЕС). Не удалось получить вес", BusinesLogic.ELogStatus.NOTICE, false, false);
+                BusinesLogic.AppLogs.MessageLog(ex, "Штрих Принт (ВЕС). Не удалось получить вес", BusinesLogic.ELogStatus.Information, false, false);
                 // Disconnect runs here even if the failure came from ConnectionOpen, so this call
                 // itself can throw out of the catch block.
                 Disconnect();
@@ -138,12 +138,12 @@ namespace LormeVan.DeviceManager
             {
                 case ErrorFP.UsePort:
                     {
-                        BusinesLogic.AppLogs.MessageLog("Штрих Принт (ВЕС). UPD порт занят, закройте другие приложения, которые могут его использовать.", BusinesLogic.ELogStatus.NOTICE, false);
+                        BusinesLogic.AppLogs.MessageLog("Штрих Принт (ВЕС). UPD порт занят, закройте другие приложения, которые могут его использовать.", BusinesLogic.ELogStatus.Information, false);
                         break;
                     }
                 case ErrorFP.NotConnection:
                     {
-                        BusinesLogic.AppLogs.MessageLog("Штрих Принт (ВЕС). Нет связи с устройством. Пожалуйста свяжитесь со специалистом!", BusinesLogic.ELogStatus.NOTICE, false);
+                        BusinesLogic.AppLogs.MessageLog("Штрих Принт (ВЕС). Нет связи с устройством. Пожалуйста свяжитесь со специалистом!", BusinesLogic.ELogStatus.Information, false);
                         break;
                     }
                 case ErrorFP.NotError:
@@ -152,7 +152,7 @@ namespace LormeVan.DeviceManager
                     }
                 default:
                     {
-                        BusinesLogic.AppLogs.MessageLog($"Штрих Принт (ВЕС). Возникла не опознанная [{ResultCode}] ошибка. Пожалуйста свяжитесь со специалистом!", BusinesLogic.ELogStatus.NOTICE, false);
+                        BusinesLogic.AppLogs.MessageLog($"Штрих Принт (ВЕС). Возникла не опознанная [{ResultCode}] ошибка. Пожалуйста свяжитесь со специалистом!", BusinesLogic.ELogStatus.Information, false);
                         break;
                     }
             }

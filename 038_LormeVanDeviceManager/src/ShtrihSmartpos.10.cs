@@ -1,7 +1,5 @@
-using ZalvaLio.BusinesLogic.DocumentLogic;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Models;
-using LormeVan.ShtrihSmartpos;
 using System;
 
 namespace LormeVan.DeviceManager
@@ -28,7 +26,7 @@ namespace LormeVan.DeviceManager
             // the method returns and makes no device calls.
             if (resultCode != ResultCode.SessioIsNotOpened){return;}
 
-            AppLogs.MessageLog(_context.Device.Name + ". Открытие смены.", ELogStatus.INFO, false);
+            AppLogs.MessageLog(_context.Device.Name + ". Открытие смены.", ELogStatus.Information, false);
 
             // The password is set again before each device call; FNBeginOpenSession comes first so
             // the operator attributes are attached to the shift being opened.
@@ -79,7 +77,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Метод [ShtrihM.GetInfo]", ELogStatus.INFO, false, true);
+                AppLogs.MessageLog(ex, "Метод [ShtrihM.GetInfo]", ELogStatus.Information, false, true);
                 return FI;
             }
         }

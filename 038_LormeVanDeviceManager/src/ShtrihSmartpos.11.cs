@@ -89,14 +89,14 @@ namespace LormeVan.DeviceManager
                 {
                     default: // ошибка
                         _context.Data.Response = "Проверка кодов марок для товара [" + RPI.PrintName + "] не пройдена.";
-                        AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{BarCode}]: {status}", ELogStatus.INFORM);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{BarCode}]: {status}", ELogStatus.Information);
                         return false;
                     case 0:
                     case 3:
                     case 16:
                     case 19:
                         {
-                            AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{BarCode}]: {status}[M]", ELogStatus.INFORM);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{BarCode}]: {status}[M]", ELogStatus.Information);
                             break;
                         }
                     case 1:
@@ -104,11 +104,11 @@ namespace LormeVan.DeviceManager
                     case 7:
                     case 17:
                         {
-                            AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{BarCode}]: {status}[M-]", ELogStatus.INFORM);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{BarCode}]: {status}[M-]", ELogStatus.Information);
                             // With AllowUncheckedMarks set, a rejected code is still accepted into
                             // the receipt.
                             if (CurrentSettings_v2.AllowUncheckedMarks)
-                                AppLogs.MessageLog($"{_context.Device.Name}. Проверка кодов марок для товара [{RPI.PrintName}] не пройдена, но марка будет передана.", ELogStatus.INFORM);
+                                AppLogs.MessageLog($"{_context.Device.Name}. Проверка кодов марок для товара [{RPI.PrintName}] не пройдена, но марка будет передана.", ELogStatus.Information);
                             else
                             {
                                 _context.Data.Response = "Проверка кодов марок для товара [" + RPI.PrintName + "] не пройдена.";
@@ -118,7 +118,7 @@ namespace LormeVan.DeviceManager
                         }
                     case 15:
                         {
-                            AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{BarCode}]: {status}[M+]", ELogStatus.INFORM);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Результат проверки марки в ОИСМ [{BarCode}]: {status}[M+]", ELogStatus.Information);
                             break;
                         }
                 }

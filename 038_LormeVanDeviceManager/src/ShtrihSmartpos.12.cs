@@ -20,7 +20,7 @@ namespace LormeVan.DeviceManager
 
             // Only the ПродажаВозврат operation type goes to Sale; every other operation type
             // falls through to RefundSale.
-            if (this._context.Data.opData.OperType == ECodeOperationType.ПродажаВозврат)
+            if (this._context.Data.opData.OperType == ECodeOperationType.RefundClient)
                 return Sale();
 
             return RefundSale();

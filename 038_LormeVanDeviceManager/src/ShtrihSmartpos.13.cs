@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using LormeVan.BusinesLogic;
 using LormeVan.Resources;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 
 using DataTable = System.Data.DataTable;
 

@@ -1,6 +1,6 @@
 using System;
 using LormeVan.BusinesLogic;
-using LormeVan.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using Color = System.Drawing.Color;
 
 namespace LormeVan.DeviceManager

@@ -1,17 +1,15 @@
 using System;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
-using LormeVan.DAL;
 using LormeVan.Resources;
-using Scripts;
-using Utils = LormeVan.BusinesLogic.Utils;
+using static LormeVan.DeviceManager.Scripts;
 
 namespace LormeVan.DeviceManager
 {
     /// <summary>
     /// Fiscal-printer implementation that prints an outgoing-payment (expense) receipt through FPC.
     /// </summary>
-    public class ShtrihSmartpos : FiscalPrintBase
+    public partial class ShtrihSmartpos : FiscalPrintBase
     {
         /// <summary>
         /// Returns true only after the receipt is closed, its number stored and the final print

@@ -1,13 +1,8 @@
-using LormeVan.DeviceManager.Interface;
 using System;
 using Newtonsoft.Json;
 using System.Dynamic;
 using System.Windows.Forms.VisualStyles;
-using TeltaRexServiceTablet;
 using RestSharp;
-using TeltaRexResources;
-using static TeltaRexCommon.WriteReadLocalFile;
-using static TeltaRexResources.WorkingWithXML;
 using ESCPOS_NET.Emitters;
 
 namespace LormeVan.DeviceManager

@@ -1,7 +1,6 @@
 using ESCPOS_NET.Printers;
 using LormeVan.BusinesLogic;
 using LormeVan.Resources;
-using LormeVan.Utils;
 using Newtonsoft.Json;
 using RestSharp;
 using RestSharp.Authenticators;
@@ -67,7 +66,7 @@ namespace LormeVan.DeviceManager
                 }
               )) != 0)
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.ОтсутствуетСоединенияСУстройством, _context.Device.Name), BusinesLogic.ELogStatus.ERROR, isResponse);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.ОтсутствуетСоединенияСУстройством, _context.Device.Name), BusinesLogic.ELogStatus.Error, isResponse);
                 return false;
             }
             return true;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
-using LormeVan.Commons;
 using LormeVan.Resources;
 
 namespace LormeVan.DeviceManager
@@ -136,7 +135,7 @@ namespace LormeVan.DeviceManager
             {
                 _context.Data.Response = AppLogs.MessageLog(ex,
                     string.Format("{0}. Возникла не опознанная ошибка. Пожалуйста свяжитесь со специалистом.",
-                        _context.Device.Name), ELogStatus.Exception, isErrorExecute, true);
+                        _context.Device.Name), ELogStatus.Error, isErrorExecute, true);
                 CloseConnection();
                 return false;
             }

@@ -1,7 +1,5 @@
-using TeltaRexCommon;
 using System;
 using System.Windows.Forms;
-using static LormeVan.POSTerminal.ConfigurationOptions;
 
 namespace LormeVan.DeviceManager
 {

@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using LormeVan.BusinesLogic;
 using Newtonsoft.Json.Linq;
 using LormeVan.Resources;
-using static LormeVan.BusinesLogic.Enums_v2;
 using System.Windows.Forms;
 
 namespace LormeVan.DeviceManager

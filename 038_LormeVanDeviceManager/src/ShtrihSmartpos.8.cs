@@ -39,7 +39,7 @@ namespace LormeVan.DeviceManager
 
             _context.Data.Response = AppLogs.MessageLog(
                 $"{_context.Device.Name}. Операция внесения/выплата на сумму {_context.Data.SumMoneyInOut:0.00} выполнена успешно.",
-                ELogStatus.INFO, messageIsEmpty);
+                ELogStatus.Information, messageIsEmpty);
 
             CloseConnection();
             return true;
@@ -65,7 +65,7 @@ namespace LormeVan.DeviceManager
                 case (int)ErrorFP.NotAvailablePort:
                 case (int)ErrorFP.NotConn:
                     _context.Data.Response = AppLogs.MessageLog(String.Format(Lang.ОтсутствуетСоединенияСУстройством, _context.Device.Name),
-                        ELogStatus.WARNING, messageIsEmpty);
+                        ELogStatus.Warning, messageIsEmpty);
                     CloseConnection();
                     return false;
 
@@ -73,7 +73,7 @@ namespace LormeVan.DeviceManager
                 case (int)ErrorFP.NotPaper34:
                     _context.Data.Response = AppLogs.MessageLog(
                         $"{_context.Device.Name}. Нет бумаги. Проверьте бумагу и повторите операцию.",
-                        ELogStatus.WARNING, messageIsEmpty);
+                        ELogStatus.Warning, messageIsEmpty);
                     CloseConnection();
                     return false;
 
@@ -86,7 +86,7 @@ namespace LormeVan.DeviceManager
                     // response is set after the Z report below.
                     AppLogs.MessageLog(
                         String.Format(Lang.СменаПревысила24ЧасаБудетПредпринятаПопыткаСнятияZОтчета, _context.Device.Name),
-                        ELogStatus.WARNING, false);
+                        ELogStatus.Warning, false);
                     // During an X or Z report this code is treated as success, which keeps ReportZ
                     // from recursing into another automatic Z report.
                     if(eventType == EventType.ReportX || eventType == EventType.ReportZ)
@@ -98,7 +98,7 @@ namespace LormeVan.DeviceManager
                     return false;
 
                 case (int)ErrorFP.NotCashInFP:
-                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Недостаточно наличных в кассе для выполнения операции.", ELogStatus.WARNING, messageIsEmpty);
+                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Недостаточно наличных в кассе для выполнения операции.", ELogStatus.Warning, messageIsEmpty);
                     CloseConnection();
                     return false;
 
@@ -108,17 +108,17 @@ namespace LormeVan.DeviceManager
                     return true;
 
                 case (int)ErrorFP.NotForCurrentMode:
-                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Команда не поддерживается в данном режиме", ELogStatus.WARNING, messageIsEmpty);
+                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Команда не поддерживается в данном режиме", ELogStatus.Warning, messageIsEmpty);
                     CloseConnection();
                     return false;
 
                 case (int)ErrorFP.NotFullPay:
-                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Cумма всех типов оплаты меньше итога чека.", ELogStatus.WARNING, messageIsEmpty);
+                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Cумма всех типов оплаты меньше итога чека.", ELogStatus.Warning, messageIsEmpty);
                     CloseConnection();
                     return false;
 
                 case (int)ErrorFP.BufferFull:
-                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Слишком много позиций в чеке.", ELogStatus.WARNING, messageIsEmpty);
+                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Слишком много позиций в чеке.", ELogStatus.Warning, messageIsEmpty);
                     CloseConnection();
                     return false;
 
@@ -138,7 +138,7 @@ namespace LormeVan.DeviceManager
                     {
                         _context.Data.Response = AppLogs.MessageLog(
                             String.Format(Lang.СменаУжеЗакрытаПовторноеСнятиеZОтчетаНеВозможно, _context.Device.Name),
-                            ELogStatus.INFO, messageIsEmpty);
+                            ELogStatus.Information, messageIsEmpty);
 
                         CloseConnection();
                         return false;
@@ -147,22 +147,22 @@ namespace LormeVan.DeviceManager
                     return true;
 
                 case (int)ErrorFP.NotCorrectMark:
-                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Марка не прошла проверку. Пожалуйста свяжитесь со специалистом!", ELogStatus.WARNING, messageIsEmpty);
+                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Марка не прошла проверку. Пожалуйста свяжитесь со специалистом!", ELogStatus.Warning, messageIsEmpty);
                     CloseConnection();
                     return false;
 
                 case (int)ErrorFP.NoCorrectCardSum:
-                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Сумма безналичной оплаты больше суммы чека. Проверьте вносимую сумму и повторите операцию.", ELogStatus.WARNING, messageIsEmpty);
+                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Сумма безналичной оплаты больше суммы чека. Проверьте вносимую сумму и повторите операцию.", ELogStatus.Warning, messageIsEmpty);
                     CloseConnection();
                     return false;
 
                 default:
                     // Вывод сообщения об неопознанной ошибке 
                     _context.Data.Response = AppLogs.MessageLog(
-                        String.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.WARNING, messageIsEmpty);
+                        String.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Warning, messageIsEmpty);
                     // The raw device code goes only to the log; the user sees the generic message
                     // above.
-                    AppLogs.MessageLog(_context.Device.Name + ". Возникла не опознанная ошибка. Ответ устройства: " + resultCode, ELogStatus.WARNING, false);
+                    AppLogs.MessageLog(_context.Device.Name + ". Возникла не опознанная ошибка. Ответ устройства: " + resultCode, ELogStatus.Warning, false);
                     CloseConnection();
                     return false;
             }

@@ -2,7 +2,6 @@ using System;
 using System.Drawing.Printing;
 using System.Linq;
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager.SpecialMethods;
 using Newtonsoft.Json;
 using Payment_v2 = LormeVan.BusinesLogic.Payment_v2;
 
@@ -18,7 +17,7 @@ namespace LormeVan.DeviceManager
 
             // A raw-text template is rendered as one text and printed entirely from the Header
             // call.
-            if (_context.Template.Type == EReceiptTemplateType.RP)
+            if (_context.Template.Type == EReceiptTemplateType.ReportFromString)
             {
                 // Details and Footer calls return here, so that a raw-text receipt is not printed
                 // a second time.

@@ -1,5 +1,4 @@
 using LormeVan.BusinesLogic;
-using LormeVan.Common;
 
 namespace LormeVan.DeviceManager
 {
@@ -85,7 +84,7 @@ namespace LormeVan.DeviceManager
             // closed.
             if (resultCode == 0x5E)
             {
-                _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Некорректный признак предмета расчёта товара. Проверьте значение в карточке товара.", ELogStatus.eERROR);
+                _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Некорректный признак предмета расчёта товара. Проверьте значение в карточке товара.", ELogStatus.Error);
                 CloseConnection();
                 return false;
             }
@@ -124,7 +123,7 @@ namespace LormeVan.DeviceManager
 
             if (resultCode == -34)
             {
-                AppLogs.MessageLog($"{_context.Device.Name}. Нет бумаги. Проверьте и установите буману и после нажмите [OK] для продолжения операции.", ELogStatus.eERROR, true);
+                AppLogs.MessageLog($"{_context.Device.Name}. Нет бумаги. Проверьте и установите буману и после нажмите [OK] для продолжения операции.", ELogStatus.Error, true);
                 // While the operator does not confirm that paper is loaded, SetResponse is asked
                 // again without polling the device, so this loop can wait indefinitely.
                 do

@@ -103,7 +103,7 @@ namespace LormeVan.DeviceManager
         {
             try
             {
-                AppLogs.MessageLog($"{_context.Device.Name}. Начато открытие смены", ELogStatus.INFO);
+                AppLogs.MessageLog($"{_context.Device.Name}. Начато открытие смены", ELogStatus.Information);
                 string jsonString = JsonConvert.SerializeObject(new Shift());
                 string content;
                 if (!SendRequest(jsonString, out content, OPEN_SHIFT))
@@ -116,23 +116,23 @@ namespace LormeVan.DeviceManager
                     case ErrorFP.Success:
                         break;
                     case ErrorFP.ShiftAlreadyOpen:
-                        AppLogs.MessageLog($"{_context.Device.Name}. Смена уже открыта.", ELogStatus.INFO);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Смена уже открыта.", ELogStatus.Information);
                         return true;
                     default:
                         _context.Data.Response =
                             AppLogs.MessageLog(
                                 $"{_context.Device.Name}. Не удалось открыть смену. Ответ устройства: {response.MessageDetail}",
-                                ELogStatus.ERROR, isOpenMsgBox);
+                                ELogStatus.Error, isOpenMsgBox);
                         return false;
                 }
-                AppLogs.MessageLog($"{_context.Device.Name}. Выполнено открытие смены", ELogStatus.INFO);
+                AppLogs.MessageLog($"{_context.Device.Name}. Выполнено открытие смены", ELogStatus.Information);
                 return true;
             }
             catch (Exception ex)
             {
                 // Exceptions are logged only; Response is left unchanged, so the caller sees false
                 // with no message for the user.
-                AppLogs.MessageLog(ex, "Method [SmartX.OpenShift]", ELogStatus.INFO);
+                AppLogs.MessageLog(ex, "Method [SmartX.OpenShift]", ELogStatus.Information);
                 return false;
             }
         }
@@ -236,21 +236,21 @@ namespace LormeVan.DeviceManager
                 var response = JsonConvert.DeserializeObject<BaseResponse>(content);
                 if ((ErrorFP)response.ResultCode != ErrorFP.Success)
                 {
-                    AppLogs.MessageLog(content, ELogStatus.INFO);
+                    AppLogs.MessageLog(content, ELogStatus.Information);
                     _context.Data.Response =
                         AppLogs.MessageLog(
                               $"{_context.Device.Name}. Не удалось завершить печать нефискального чека. Ответ устройства: {response.MessageDetail}",
-                              ELogStatus.ERROR, isOpenMsgBox);
+                              ELogStatus.Error, isOpenMsgBox);
                     return false;
                 }
                 AppLogs.MessageLog(
                     $"{_context.Device.Name}. Нефискальный чек No:{_context.Data.ReceiptNumber} успешно распечатан.",
-                    ELogStatus.INFO);
+                    ELogStatus.Information);
                 return true;
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [SmartX.CreateService]", ELogStatus.INFO);
+                AppLogs.MessageLog(ex, "Method [SmartX.CreateService]", ELogStatus.Information);
                 return false;
             }
         }
@@ -263,7 +263,7 @@ namespace LormeVan.DeviceManager
         {
             try
             {
-                AppLogs.MessageLog($"{_context.Device.Name}. Начато закрытие смены", ELogStatus.INFO);
+                AppLogs.MessageLog($"{_context.Device.Name}. Начато закрытие смены", ELogStatus.Information);
                 string jsonString = JsonConvert.SerializeObject(new Shift
                 {
                     Cashier = _context.Data.User,
@@ -283,14 +283,14 @@ namespace LormeVan.DeviceManager
                     // ReportZ go on to its second attempt.
                     case ErrorFP.ShiftAlreadyClosed:
                         _context.Data.Response =
-                            AppLogs.MessageLog($"{_context.Device.Name}. Смена уже закрыта. Снятие отчета невозможно.", ELogStatus.ERROR, isOpenMsgBox);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Смена уже закрыта. Снятие отчета невозможно.", ELogStatus.Error, isOpenMsgBox);
                         return false;
                     default:
-                        AppLogs.MessageLog(content, ELogStatus.INFO);
+                        AppLogs.MessageLog(content, ELogStatus.Information);
                         _context.Data.Response =
                             AppLogs.MessageLog(
                                 $"{_context.Device.Name}. Не удалось закрыть смену. Ответ устройства: {response.MessageDetail}",
-                                ELogStatus.ERROR, isOpenMsgBox);
+                                ELogStatus.Error, isOpenMsgBox);
                         return false;
                 }
 
@@ -299,7 +299,7 @@ namespace LormeVan.DeviceManager
                 PreparingReceiptReport(response);
                 _context.Data.ReceiptNumber = ConvertString.ToInt(response.NumberCheck);
                 _context.Data.SignUTM = response.Uid;
-                AppLogs.MessageLog($"{_context.Device.Name}. Получены данные по Z отчёту.\n{content}", ELogStatus.INFO);
+                AppLogs.MessageLog($"{_context.Device.Name}. Получены данные по Z отчёту.\n{content}", ELogStatus.Information);
                 return true;
             }
             catch (Exception ex)
@@ -307,8 +307,8 @@ namespace LormeVan.DeviceManager
                 _context.Data.Response =
                             AppLogs.MessageLog(
                                 string.Format(Translate.GetString("ErrorDeviceUnidentified"), _context.Device.Name),
-                                ELogStatus.ERROR, isOpenMsgBox);
-                AppLogs.MessageLog(ex, "Method [SmartX.CloseShift]", ELogStatus.INFO);
+                                ELogStatus.Error, isOpenMsgBox);
+                AppLogs.MessageLog(ex, "Method [SmartX.CloseShift]", ELogStatus.Information);
                 return false;
             }
         }
@@ -338,7 +338,7 @@ namespace LormeVan.DeviceManager
                     _context.Data.Response =
                         AppLogs.MessageLog(
                               $"{_context.Device.Name}. Не удалось выполнить внесение. Ответ устройства: {response.MessageDetail}",
-                              ELogStatus.ERROR, isOpenMsgBox);
+                              ELogStatus.Error, isOpenMsgBox);
                     return false;
                 }
                 _context.Data.ReceiptNumber = ConvertString.ToInt(response.NumberCheck);
@@ -347,7 +347,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [SmartX.CreateDeposit]", ELogStatus.INFO);
+                AppLogs.MessageLog(ex, "Method [SmartX.CreateDeposit]", ELogStatus.Information);
                 return false;
             }
         }
@@ -376,7 +376,7 @@ namespace LormeVan.DeviceManager
                     _context.Data.Response =
                         AppLogs.MessageLog(
                               $"{_context.Device.Name}. Не удалось выполнить изъятие. Ответ устройства: {response.MessageDetail}",
-                              ELogStatus.ERROR, isOpenMsgBox);
+                              ELogStatus.Error, isOpenMsgBox);
                     return false;
                 }
                 _context.Data.ReceiptNumber = ConvertString.ToInt(response.NumberCheck);
@@ -385,7 +385,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [SmartX.CreateWithdraw]", ELogStatus.INFO);
+                AppLogs.MessageLog(ex, "Method [SmartX.CreateWithdraw]", ELogStatus.Information);
                 return false;
             }
         }
@@ -415,26 +415,26 @@ namespace LormeVan.DeviceManager
                     // closed.
                     case ErrorFP.OpenShiftRequired:
                         _context.Data.Response =
-                            AppLogs.MessageLog($"{_context.Device.Name}. Смена уже закрыта. Снятие отчета невозможно.", ELogStatus.ERROR, isOpenMsgBox);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Смена уже закрыта. Снятие отчета невозможно.", ELogStatus.Error, isOpenMsgBox);
                         return false;
                     default:
                         _context.Data.Response =
                             AppLogs.MessageLog(
                                 $"{_context.Device.Name}. Не удалось снять X отчёт. Ответ устройства: {response.MessageDetail}",
-                                ELogStatus.ERROR, isOpenMsgBox);
+                                ELogStatus.Error, isOpenMsgBox);
                         return false;
                 }
                 PreparingReceiptReport(response);
                 _context.Data.ReceiptNumber = ConvertString.ToInt(response.NumberCheck);
                 _context.Data.SignUTM = response.Uid;
-                AppLogs.MessageLog($"{_context.Device.Name}. Получены данные по X отчёту.\n{content}", ELogStatus.INFO);
+                AppLogs.MessageLog($"{_context.Device.Name}. Получены данные по X отчёту.\n{content}", ELogStatus.Information);
 
                 return true;
             }
             catch (Exception ex)
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(Translate.GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.ERROR, isOpenMsgBox);
-                AppLogs.MessageLog(ex, "Method [SoftKassa.GetReportX]", ELogStatus.INFO);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(Translate.GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.Error, isOpenMsgBox);
+                AppLogs.MessageLog(ex, "Method [SoftKassa.GetReportX]", ELogStatus.Information);
                 return false;
             }
         }
@@ -526,7 +526,7 @@ namespace LormeVan.DeviceManager
                     }
                 }
                 string jsonString = JsonConvert.SerializeObject(body);
-                AppLogs.MessageLog(jsonString, ELogStatus.INFO);
+                AppLogs.MessageLog(jsonString, ELogStatus.Information);
                 if (!SendRequest(jsonString, out string content, SALE))
                 {
                     return false;
@@ -540,20 +540,20 @@ namespace LormeVan.DeviceManager
                         // No isOpenMsgBox here, so the over-24-hours message is never shown in a
                         // message box.
                         _context.Data.Response =
-                            AppLogs.MessageLog($"{_context.Device.Name}. Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.ERROR);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.Error);
                         return false;                       
                     default:
-                        AppLogs.MessageLog(content, ELogStatus.INFO);
+                        AppLogs.MessageLog(content, ELogStatus.Information);
                         _context.Data.Response =
                             AppLogs.MessageLog(
                                 $"{_context.Device.Name}. Не удалось завершить операцию продажа. Ответ устройства: {response.MessageDetail}",
-                                ELogStatus.ERROR, isOpenMsgBox);
+                                ELogStatus.Error, isOpenMsgBox);
                         return false;
                 }
                 _context.Data.ReceiptNumber = ConvertString.ToInt(response.NumberCheck);
                 _context.Data.SignUTM = response.UID;                
                 AppLogs.MessageLog(
-                    $"{_context.Device.Name}. Чек No:{_context.Data.ReceiptNumber} Успешно распечатан.", ELogStatus.INFO);
+                    $"{_context.Device.Name}. Чек No:{_context.Data.ReceiptNumber} Успешно распечатан.", ELogStatus.Information);
 
                 // Runs only after a successful sale, once ReceiptNumber holds the new number.
                 SendEmail();
@@ -561,8 +561,8 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(Translate.GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.ERROR, isOpenMsgBox);
-                AppLogs.MessageLog(ex, "Method [SmartX.CreateSale]", ELogStatus.INFO);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(Translate.GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.Error, isOpenMsgBox);
+                AppLogs.MessageLog(ex, "Method [SmartX.CreateSale]", ELogStatus.Information);
                 return false;
             }
         }
@@ -586,7 +586,7 @@ namespace LormeVan.DeviceManager
                 if (ReceiptItems.Count > 1)
                 {
                     _context.Data.Response =
-                            AppLogs.MessageLog($"{_context.Device.Name}. Данное устройство позволяет возвращать только одну позицию за раз.", ELogStatus.INFO);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Данное устройство позволяет возвращать только одну позицию за раз.", ELogStatus.Information);
                     return false;
                 }
                 foreach (ReceiptPrintItem item in ReceiptItems)
@@ -630,7 +630,7 @@ namespace LormeVan.DeviceManager
                 {
                     return false;
                 }
-                AppLogs.MessageLog(jsonString, ELogStatus.INFO);
+                AppLogs.MessageLog(jsonString, ELogStatus.Information);
                 var response = JsonConvert.DeserializeObject<BaseResponse>(content);
                 switch ((ErrorFP)response.ResultCode)
                 {
@@ -638,26 +638,26 @@ namespace LormeVan.DeviceManager
                         break;
                     case ErrorFP.ShiftOpenForMoreThan24Hours:
                         _context.Data.Response =
-                            AppLogs.MessageLog($"{_context.Device.Name}. Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.ERROR);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.Error);
                         return false;
                     default:
                         _context.Data.Response =
                             AppLogs.MessageLog(
                                 $"{_context.Device.Name}. Не удалось завершить операцию возврат. Ответ устройства: {response.MessageDetail}",
-                                ELogStatus.ERROR, isOpenMsgBox);
+                                ELogStatus.Error, isOpenMsgBox);
                         return false;
                 }
                 _context.Data.ReceiptNumber = ConvertString.ToInt(response.NumberCheck);
                 _context.Data.SignUTM = response.UID;
                 AppLogs.MessageLog(
-                    $"{_context.Device.Name}. Чек No:{_context.Data.ReceiptNumber} Успешно распечатан.", ELogStatus.INFO);
+                    $"{_context.Device.Name}. Чек No:{_context.Data.ReceiptNumber} Успешно распечатан.", ELogStatus.Information);
                 SendEmail();
                 return true;
             }
             catch (Exception ex)
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(Translate.GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.ERROR, isOpenMsgBox);
-                AppLogs.MessageLog(ex, "Method [SmartX.CreateSale]", ELogStatus.INFO);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(Translate.GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.Error, isOpenMsgBox);
+                AppLogs.MessageLog(ex, "Method [SmartX.CreateSale]", ELogStatus.Information);
                 return false;
             }
         }
@@ -679,25 +679,25 @@ namespace LormeVan.DeviceManager
             }
             if (_context.Data.SumMoneyInOut > 0) // Внесение
             {
-                AppLogs.MessageLog($"{_context.Device.Name}. Начата операция внесение", ELogStatus.INFO);
+                AppLogs.MessageLog($"{_context.Device.Name}. Начата операция внесение", ELogStatus.Information);
                 if (!CreateDeposit())
                 {
                     return false;
                 }
                 AppLogs.MessageLog(
                     $"{_context.Device.Name}. Операция внесения на сумму {_context.Data.SumMoneyInOut:0.00} выполнена успешно.",
-                    ELogStatus.INFO, isOpenMsgBox);
+                    ELogStatus.Information, isOpenMsgBox);
             }
             else
             {
-                AppLogs.MessageLog($"{_context.Device.Name}. Начата операция изъятие", ELogStatus.INFO);
+                AppLogs.MessageLog($"{_context.Device.Name}. Начата операция изъятие", ELogStatus.Information);
                 if (!CreateWithdraw())
                 {
                     return false;
                 }
                 AppLogs.MessageLog(
                     $"{_context.Device.Name}. Операция изъятия на сумму {_context.Data.SumMoneyInOut:0.00} выполнена успешно.",
-                    ELogStatus.INFO, isOpenMsgBox);
+                    ELogStatus.Information, isOpenMsgBox);
             }
             return true;
         }
@@ -822,9 +822,9 @@ namespace LormeVan.DeviceManager
                 var response = client.Execute(request);
                 if (response == null)
                 {
-                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Невозможно продолжить работу с устройством.", ELogStatus.ERROR, isOpenMsgBox);
+                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Невозможно продолжить работу с устройством.", ELogStatus.Error, isOpenMsgBox);
                     AppLogs.MessageLog(string.Format("{0}. Ответ от устройства: {1}",
-                        _context.Device.Name, response.StatusCode), ELogStatus.ERROR);
+                        _context.Device.Name, response.StatusCode), ELogStatus.Error);
                     return false;
                 }
                 switch (response.StatusCode)
@@ -834,15 +834,15 @@ namespace LormeVan.DeviceManager
                     case HttpStatusCode.BadRequest:
                         break;
                     case 0:
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Нет соединения с устройством.", ELogStatus.ERROR, isOpenMsgBox);
-                        AppLogs.MessageLog(response.Content, ELogStatus.INFO);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Нет соединения с устройством.", ELogStatus.Error, isOpenMsgBox);
+                        AppLogs.MessageLog(response.Content, ELogStatus.Information);
                         AppLogs.MessageLog(string.Format("{0}. Ответ от устройства: {1}",
-                            _context.Device.Name, response.StatusCode), ELogStatus.ERROR);
+                            _context.Device.Name, response.StatusCode), ELogStatus.Error);
                         return false;
                     default:
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Невозможно продолжить работу с устройством.", ELogStatus.ERROR, isOpenMsgBox);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Невозможно продолжить работу с устройством.", ELogStatus.Error, isOpenMsgBox);
                         AppLogs.MessageLog(string.Format("{0}. Ответ от устройства: {1}\n{2}",
-                            _context.Device.Name, response.StatusCode, response.Content), ELogStatus.ERROR);
+                            _context.Device.Name, response.StatusCode, response.Content), ELogStatus.Error);
                         return false;
                 }
                 content = response.Content; 
@@ -850,7 +850,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [SmartX.SendRequest]", ELogStatus.INFO);
+                AppLogs.MessageLog(ex, "Method [SmartX.SendRequest]", ELogStatus.Information);
                 return false;
             }
         }

@@ -193,7 +193,7 @@ namespace LormeVan.DeviceManager
         {
             try
             {
-                AppLogs.MessageLog($"{_context.Device.Name}. Начато открытие смены", ELogStatus.INFO, false);
+                AppLogs.MessageLog($"{_context.Device.Name}. Начато открытие смены", ELogStatus.Information, false);
                 string json = Serializing_v2.ToSerializeJson(new Shift());
 
                 if (!SendRequest(json, out string content, OPEN_SHIFT))
@@ -207,15 +207,15 @@ namespace LormeVan.DeviceManager
                 switch ((ErrorFP)(int)result.ResultCode)
                 {
                     case ErrorFP.Success:
-                        AppLogs.MessageLog($"{_context.Device.Name}. Выполнено открытие смены", ELogStatus.INFO, false);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Выполнено открытие смены", ELogStatus.Information, false);
                         break;
                     // An already open shift counts as success, so every operation can call
                     // OpenShift first without checking the shift state.
                     case ErrorFP.ShiftAlreadyOpen:
-                        AppLogs.MessageLog($"{_context.Device.Name}. Смена уже открыта.", ELogStatus.INFO, false);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Смена уже открыта.", ELogStatus.Information, false);
                         return true;
                     default:
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось открыть смену. Ответ устройства: {result.MessageDetail}", ELogStatus.WARNING, isOpenMsgBox);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось открыть смену. Ответ устройства: {result.MessageDetail}", ELogStatus.Warning, isOpenMsgBox);
                         return false;
 
                 }
@@ -224,7 +224,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [SmartX_v2.OpenShift]", ELogStatus.INFO);
+                AppLogs.MessageLog(ex, "Method [SmartX_v2.OpenShift]", ELogStatus.Information);
             }
 
             return false;
@@ -341,18 +341,18 @@ namespace LormeVan.DeviceManager
 
                 if (result.ResultCode != (int)ErrorFP.Success)
                 {
-                    AppLogs.MessageLog(content, ELogStatus.INFO, false);
-                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось завершить печать нефискального чека. Ответ устройства: {result.MessageDetail}", ELogStatus.WARNING, isOpenMsgBox);
+                    AppLogs.MessageLog(content, ELogStatus.Information, false);
+                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось завершить печать нефискального чека. Ответ устройства: {result.MessageDetail}", ELogStatus.Warning, isOpenMsgBox);
                     return false;
                 }
 
-                AppLogs.MessageLog($"{_context.Device.Name}. Нефискальный чек No:{_context.Data.ReceiptNumber} успешно распечатан.", ELogStatus.INFO, false);
+                AppLogs.MessageLog($"{_context.Device.Name}. Нефискальный чек No:{_context.Data.ReceiptNumber} успешно распечатан.", ELogStatus.Information, false);
 
                 return true;
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [SmartX_v2.CreateService]", ELogStatus.INFO);
+                AppLogs.MessageLog(ex, "Method [SmartX_v2.CreateService]", ELogStatus.Information);
             }
 
             return false;
@@ -361,7 +361,7 @@ namespace LormeVan.DeviceManager
         {
             try
             {
-                AppLogs.MessageLog($"{_context.Device.Name}. Начато закрытие смены", ELogStatus.INFO, false);
+                AppLogs.MessageLog($"{_context.Device.Name}. Начато закрытие смены", ELogStatus.Information, false);
 
                 Shift shift = new Shift()
                 {
@@ -386,22 +386,22 @@ namespace LormeVan.DeviceManager
                         _context.Data.ReceiptNumber = ConvertString.ToInt(result.NumberCheck);
                         _context.Data.SignUTM = result.Uid;
 
-                        AppLogs.MessageLog($"{_context.Device.Name}. Получены данные по Z отчёту.\n{content}", ELogStatus.INFO, false);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Получены данные по Z отчёту.\n{content}", ELogStatus.Information, false);
                         break;
                     case ErrorFP.ShiftAlreadyClosed:
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Смена уже закрыта. Снятие отчета невозможно.", ELogStatus.WARNING, isOpenMsgBox);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Смена уже закрыта. Снятие отчета невозможно.", ELogStatus.Warning, isOpenMsgBox);
                         return false;
 
                     default:
-                        AppLogs.MessageLog(content, ELogStatus.INFO, false);
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось закрыть смену. Ответ устройства: {result.MessageDetail}", ELogStatus.WARNING, isOpenMsgBox);
+                        AppLogs.MessageLog(content, ELogStatus.Information, false);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось закрыть смену. Ответ устройства: {result.MessageDetail}", ELogStatus.Warning, isOpenMsgBox);
                         return false;
                 }
             }
             catch (Exception ex)
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.WARNING, isOpenMsgBox);
-                AppLogs.MessageLog(ex, "Method [SmartX_v2.CloseShift]", ELogStatus.INFO);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.Warning, isOpenMsgBox);
+                AppLogs.MessageLog(ex, "Method [SmartX_v2.CloseShift]", ELogStatus.Information);
                 return false;
             }
 
@@ -432,7 +432,7 @@ namespace LormeVan.DeviceManager
 
                 if (result.ResultCode != (int)ErrorFP.Success)
                 {
-                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось выполнить внесение. Ответ устройства: {result.MessageDetail}", ELogStatus.WARNING, isOpenMsgBox);
+                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось выполнить внесение. Ответ устройства: {result.MessageDetail}", ELogStatus.Warning, isOpenMsgBox);
                     return false;
                 }
 
@@ -443,7 +443,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [SmartX_v2.CreateDeposit]", ELogStatus.INFO);
+                AppLogs.MessageLog(ex, "Method [SmartX_v2.CreateDeposit]", ELogStatus.Information);
             }
 
             return false;
@@ -472,7 +472,7 @@ namespace LormeVan.DeviceManager
 
                 if (result.ResultCode != (int)ErrorFP.Success)
                 {
-                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось выполнить изъятие. Ответ устройства: {result.MessageDetail}", ELogStatus.WARNING, isOpenMsgBox);
+                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось выполнить изъятие. Ответ устройства: {result.MessageDetail}", ELogStatus.Warning, isOpenMsgBox);
                     return false;
                 }
 
@@ -483,7 +483,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [SmartX_v2.CreateWithdraw]", ELogStatus.INFO);
+                AppLogs.MessageLog(ex, "Method [SmartX_v2.CreateWithdraw]", ELogStatus.Information);
             }
             return false;
         }
@@ -516,23 +516,23 @@ namespace LormeVan.DeviceManager
 
                         _context.Data.ReceiptNumber = ConvertString.ToInt(result.NumberCheck);
                         _context.Data.SignUTM = result.Uid;
-                        AppLogs.MessageLog($"{_context.Device.Name}. Получены данные по X отчёту.\n{content}", ELogStatus.INFO, false);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Получены данные по X отчёту.\n{content}", ELogStatus.Information, false);
                         break;
                     // For an X report, "open shift required" is the device's way of saying there
                     // is no open shift.
                     case ErrorFP.OpenShiftRequired:
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Смена уже закрыта. Снятие отчета невозможно.", ELogStatus.WARNING, isOpenMsgBox);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Смена уже закрыта. Снятие отчета невозможно.", ELogStatus.Warning, isOpenMsgBox);
                         return false;
 
                     default:
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось снять X отчёт. Ответ устройства: {result.MessageDetail}", ELogStatus.WARNING, isOpenMsgBox);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось снять X отчёт. Ответ устройства: {result.MessageDetail}", ELogStatus.Warning, isOpenMsgBox);
                         return false;
                 }
             }
             catch (Exception ex)
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.WARNING, isOpenMsgBox);
-                AppLogs.MessageLog(ex, "Method [SoftKassa.GetReportX]", ELogStatus.INFO);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.Warning, isOpenMsgBox);
+                AppLogs.MessageLog(ex, "Method [SoftKassa.GetReportX]", ELogStatus.Information);
                 return false;
             }
 
@@ -591,11 +591,11 @@ namespace LormeVan.DeviceManager
 
             if (result.ResultCode != (int) ErrorFP.Success)
             {
-                AppLogs.MessageLog(content, ELogStatus.INFO, false);
+                AppLogs.MessageLog(content, ELogStatus.Information, false);
                 _context.Data.Response =
                     AppLogs.MessageLog(
                         $"{_context.Device.Name}. Не удалось завершить операцию продажа. Ответ устройства: {result.MessageDetail}",
-                        ELogStatus.WARNING, isOpenMsgBox);
+                        ELogStatus.Warning, isOpenMsgBox);
                 return false;
             }
 
@@ -615,7 +615,7 @@ namespace LormeVan.DeviceManager
 
                 foreach (var payment in chequeOrder.Payments)
                 {
-                    AppLogs.MessageLog(payment.Type, ELogStatus.INFO, false);
+                    AppLogs.MessageLog(payment.Type, ELogStatus.Information, false);
                     switch (payment.Type)
                     {
                         case "Cash":
@@ -696,17 +696,17 @@ namespace LormeVan.DeviceManager
                         // from NumberCheck.
                         _context.Data.ReceiptNumber = ConvertString.ToInt(result.RegisterNumberSKO);
 
-                        AppLogs.MessageLog($"{_context.Device.Name}. Чек No:{_context.Data.ReceiptNumber} Успешно добавлен.", ELogStatus.INFO, false);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Чек No:{_context.Data.ReceiptNumber} Успешно добавлен.", ELogStatus.Information, false);
                         break;
                     // A shift open for more than 24 hours must be closed with a Z report first.
                     // This warning never opens a message box.
                     case ErrorFP.ShiftOpenForMoreThan24Hours:
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.WARNING, false);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.Warning, false);
                         return false;
 
                     default:
-                        AppLogs.MessageLog(content, ELogStatus.INFO, false);
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось завершить операцию продажа. Ответ устройства: {result.MessageDetail}", ELogStatus.WARNING, isOpenMsgBox);
+                        AppLogs.MessageLog(content, ELogStatus.Information, false);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось завершить операцию продажа. Ответ устройства: {result.MessageDetail}", ELogStatus.Warning, isOpenMsgBox);
                         return false;
                 }
 
@@ -714,8 +714,8 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.WARNING, isOpenMsgBox);
-                AppLogs.MessageLog(ex, "Method [SmartX_v2.AddReceipt]", ELogStatus.INFO);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.Warning, isOpenMsgBox);
+                AppLogs.MessageLog(ex, "Method [SmartX_v2.AddReceipt]", ELogStatus.Information);
                 return false;
             }
         }
@@ -815,19 +815,19 @@ namespace LormeVan.DeviceManager
                         _context.Data.ReceiptNumber = ConvertString.ToInt(result.NumberCheck);
                         _context.Data.SignUTM = result.UID;
 
-                        AppLogs.MessageLog($"{_context.Device.Name}. Чек No:{_context.Data.ReceiptNumber} Успешно распечатан.", ELogStatus.INFO, false);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Чек No:{_context.Data.ReceiptNumber} Успешно распечатан.", ELogStatus.Information, false);
                         // The e-mail is sent after the receipt number is stored, because the
                         // e-mail request refers to that number.
                         SendEmail();
 
                         break;
                     case ErrorFP.ShiftOpenForMoreThan24Hours:
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.WARNING, false);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.Warning, false);
                         return false;
 
                     default:
-                        AppLogs.MessageLog(content, ELogStatus.INFO, false);
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось завершить операцию продажа. Ответ устройства: {result.MessageDetail}", ELogStatus.WARNING, isOpenMsgBox);
+                        AppLogs.MessageLog(content, ELogStatus.Information, false);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось завершить операцию продажа. Ответ устройства: {result.MessageDetail}", ELogStatus.Warning, isOpenMsgBox);
                         return false;
                 }
 
@@ -835,8 +835,8 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.WARNING, isOpenMsgBox);
-                AppLogs.MessageLog(ex, "Method [SmartX_v2.CreateSale]", ELogStatus.INFO);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.Warning, isOpenMsgBox);
+                AppLogs.MessageLog(ex, "Method [SmartX_v2.CreateSale]", ELogStatus.Information);
                 return false;
             }
         }
@@ -935,15 +935,15 @@ namespace LormeVan.DeviceManager
                         _context.Data.ReceiptNumber = ConvertString.ToInt(result.NumberCheck);
                         _context.Data.SignUTM = result.UID;
 
-                        AppLogs.MessageLog($"{_context.Device.Name}. Чек No:{_context.Data.ReceiptNumber} Успешно распечатан.", ELogStatus.INFO, false);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Чек No:{_context.Data.ReceiptNumber} Успешно распечатан.", ELogStatus.Information, false);
                         SendEmail();
                         break;
                     case ErrorFP.ShiftOpenForMoreThan24Hours:
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.WARNING, false);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.Warning, false);
                         return false;
 
                     default:
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось завершить операцию возврат. Ответ устройства: {result.MessageDetail}", ELogStatus.WARNING, isOpenMsgBox);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось завершить операцию возврат. Ответ устройства: {result.MessageDetail}", ELogStatus.Warning, isOpenMsgBox);
                         return false;
                 }
 
@@ -951,8 +951,8 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.WARNING, isOpenMsgBox);
-                AppLogs.MessageLog(ex, "Method [SmartX_v2.CreateSale]", ELogStatus.INFO);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.Warning, isOpenMsgBox);
+                AppLogs.MessageLog(ex, "Method [SmartX_v2.CreateSale]", ELogStatus.Information);
                 return false;
             }
         }
@@ -977,24 +977,24 @@ namespace LormeVan.DeviceManager
             // absolute value, so -50.00 withdraws 50.00.
             if (_context.Data.SumMoneyInOut > 0)
             {
-                AppLogs.MessageLog($"{_context.Device.Name}. Начата операция внесение", ELogStatus.INFO);
+                AppLogs.MessageLog($"{_context.Device.Name}. Начата операция внесение", ELogStatus.Information);
                 if (!CreateDeposit())
                 {
                     return false;
                 }
 
-                AppLogs.MessageLog($"{_context.Device.Name}. Операция внесения на сумму {_context.Data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.INFO, isOpenMsgBox);
+                AppLogs.MessageLog($"{_context.Device.Name}. Операция внесения на сумму {_context.Data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.Information, isOpenMsgBox);
             }
             else
             {
-                AppLogs.MessageLog($"{_context.Device.Name}. Начата операция изъятие", ELogStatus.INFO);
+                AppLogs.MessageLog($"{_context.Device.Name}. Начата операция изъятие", ELogStatus.Information);
                 // Zero also lands here, so a zero amount is sent as a withdrawal of 0.00.
                 if (!CreateWithdraw())
                 {
                     return false;
                 }
 
-                AppLogs.MessageLog($"{_context.Device.Name}. Операция изъятия на сумму {_context.Data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.INFO, isOpenMsgBox);
+                AppLogs.MessageLog($"{_context.Device.Name}. Операция изъятия на сумму {_context.Data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.Information, isOpenMsgBox);
             }
 
             return true;
@@ -1004,10 +1004,10 @@ namespace LormeVan.DeviceManager
         {
             switch (receiptType)
             {
-                case EReceiptType.REPORT_Z:
+                case EReceiptType.ReportZ:
                     return ReportZ();
 
-                case EReceiptType.REPORT_X:
+                case EReceiptType.ReportX:
                     return ReportX();
             }
 
@@ -1049,7 +1049,7 @@ namespace LormeVan.DeviceManager
             }
 
             // Every operation type other than PRICHODNIY is treated as a refund.
-            return _context.Data.opData.OperType == ECodeOperationType.PRICHODNIY
+            return _context.Data.opData.OperType == ECodeOperationType.Purchase
                 ? Sale()
                 : Refund();
         }
@@ -1105,7 +1105,7 @@ namespace LormeVan.DeviceManager
                 // existing pre-cheque with the same uuid, reusing one would change an old
                 // pre-cheque instead of creating a new one.
                 chequeUuid = Guid.NewGuid().ToString();
-                AppLogs.MessageLog($"{_context.Device.Name}. Мультиоплата: создаём предчек uuid={chequeUuid}", ELogStatus.INFO, false);
+                AppLogs.MessageLog($"{_context.Device.Name}. Мультиоплата: создаём предчек uuid={chequeUuid}", ELogStatus.Information, false);
 
                 if (!AddOrEditCheque())
                 {
@@ -1160,12 +1160,12 @@ namespace LormeVan.DeviceManager
                 // charged parts are rolled back so the customer is not charged without a receipt.
                 if (!isFiscalized)
                 {
-                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Мультиоплата: оплаты прошли, но фискализация не подтверждена устройством.", ELogStatus.WARNING, isOpenMsgBox);
+                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Мультиоплата: оплаты прошли, но фискализация не подтверждена устройством.", ELogStatus.Warning, isOpenMsgBox);
                     RollbackAndRemoveCheque(appliedPayments);
                     return false;
                 }
 
-                AppLogs.MessageLog($"{_context.Device.Name}. Чек No:{_context.Data.ReceiptNumber} Успешно распечатан (мультиоплата).", ELogStatus.INFO, false);
+                AppLogs.MessageLog($"{_context.Device.Name}. Чек No:{_context.Data.ReceiptNumber} Успешно распечатан (мультиоплата).", ELogStatus.Information, false);
                 SendEmail();
 
                 return true;
@@ -1181,8 +1181,8 @@ namespace LormeVan.DeviceManager
                     RollbackAndRemoveCheque(appliedPayments);
                 }
 
-                _context.Data.Response = AppLogs.MessageLog(string.Format(GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.WARNING, isOpenMsgBox);
-                AppLogs.MessageLog(ex, "Method [SmartX_v2.CreateMultiSale]", ELogStatus.INFO);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.Warning, isOpenMsgBox);
+                AppLogs.MessageLog(ex, "Method [SmartX_v2.CreateMultiSale]", ELogStatus.Information);
                 return false;
             }
         }
@@ -1266,23 +1266,23 @@ namespace LormeVan.DeviceManager
                 switch ((ErrorFP)(int)result.ResultCode)
                 {
                     case ErrorFP.Success:
-                        AppLogs.MessageLog($"{_context.Device.Name}. Предчек uuid={chequeUuid} успешно создан.", ELogStatus.INFO, false);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Предчек uuid={chequeUuid} успешно создан.", ELogStatus.Information, false);
                         return true;
 
                     case ErrorFP.ShiftOpenForMoreThan24Hours:
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.WARNING, false);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.Warning, false);
                         return false;
 
                     default:
-                        AppLogs.MessageLog(content, ELogStatus.INFO, false);
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось создать предчек. Ответ устройства: {result.MessageDetail}", ELogStatus.WARNING, isOpenMsgBox);
+                        AppLogs.MessageLog(content, ELogStatus.Information, false);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Не удалось создать предчек. Ответ устройства: {result.MessageDetail}", ELogStatus.Warning, isOpenMsgBox);
                         return false;
                 }
             }
             catch (Exception ex)
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.WARNING, isOpenMsgBox);
-                AppLogs.MessageLog(ex, "Method [SmartX_v2.AddOrEditCheque]", ELogStatus.INFO);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(GetString("ErrorDeviceUnidentified"), _context.Device.Name), ELogStatus.Warning, isOpenMsgBox);
+                AppLogs.MessageLog(ex, "Method [SmartX_v2.AddOrEditCheque]", ELogStatus.Information);
                 return false;
             }
         }
@@ -1328,11 +1328,11 @@ namespace LormeVan.DeviceManager
                     // Any payment type other than cash, card or certificate stops the whole sale
                     // before a request is sent. The caller then rolls back the parts already paid.
                     default:
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Мультиоплата: неподдерживаемый тип оплаты {payment.PayType}.", ELogStatus.WARNING, isOpenMsgBox);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Мультиоплата: неподдерживаемый тип оплаты {payment.PayType}.", ELogStatus.Warning, isOpenMsgBox);
                         return false;
                 }
 
-                AppLogs.MessageLog($"{_context.Device.Name}. Мультиоплата: {payment.Name} на сумму {payment.PaySum:0.00}", ELogStatus.INFO, false);
+                AppLogs.MessageLog($"{_context.Device.Name}. Мультиоплата: {payment.Name} на сумму {payment.PaySum:0.00}", ELogStatus.Information, false);
 
                 string json = Serializing_v2.ToSerializeJson(model, true);
 
@@ -1355,18 +1355,18 @@ namespace LormeVan.DeviceManager
                         return true;
 
                     case ErrorFP.ShiftOpenForMoreThan24Hours:
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.WARNING, false);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.Warning, false);
                         return false;
 
                     default:
-                        AppLogs.MessageLog(content, ELogStatus.INFO, false);
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Ошибка оплаты ({payment.Name} {payment.PaySum:0.00}). Ответ устройства: {paymentResponse.MessageDetail}", ELogStatus.WARNING, isOpenMsgBox);
+                        AppLogs.MessageLog(content, ELogStatus.Information, false);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Ошибка оплаты ({payment.Name} {payment.PaySum:0.00}). Ответ устройства: {paymentResponse.MessageDetail}", ELogStatus.Warning, isOpenMsgBox);
                         return false;
                 }
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [SmartX_v2.PayChequePart]", ELogStatus.INFO);
+                AppLogs.MessageLog(ex, "Method [SmartX_v2.PayChequePart]", ELogStatus.Information);
                 return false;
             }
         }
@@ -1408,23 +1408,23 @@ namespace LormeVan.DeviceManager
                         // it gets the same two-minute timeout instead of the default.
                         if (!SendRequest(rollbackJson, out string rollbackContent, CHEQUE_ROLLBACK, ChequePaymentTimeoutMs))
                         {
-                            AppLogs.MessageLog($"{_context.Device.Name}. Не удалось выполнить CHEQUE_ROLLBACK для ref={applied.Ref}", ELogStatus.WARNING, false);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Не удалось выполнить CHEQUE_ROLLBACK для ref={applied.Ref}", ELogStatus.Warning, false);
                             continue;
                         }
 
                         BaseResponse rollbackResult = Serializing_v2.ToDeSerializeJson<BaseResponse>(rollbackContent);
                         if (rollbackResult.ResultCode != (int)ErrorFP.Success)
                         {
-                            AppLogs.MessageLog($"{_context.Device.Name}. CHEQUE_ROLLBACK: {rollbackResult.MessageDetail}", ELogStatus.WARNING, false);
+                            AppLogs.MessageLog($"{_context.Device.Name}. CHEQUE_ROLLBACK: {rollbackResult.MessageDetail}", ELogStatus.Warning, false);
                         }
                         else
                         {
-                            AppLogs.MessageLog($"{_context.Device.Name}. Аннулирована оплата {applied.Type} {applied.Sum} ref={applied.Ref}", ELogStatus.INFO, false);
+                            AppLogs.MessageLog($"{_context.Device.Name}. Аннулирована оплата {applied.Type} {applied.Sum} ref={applied.Ref}", ELogStatus.Information, false);
                         }
                     }
                     catch (Exception ex)
                     {
-                        AppLogs.MessageLog(ex, "Method [SmartX_v2.RollbackAndRemoveCheque]", ELogStatus.INFO);
+                        AppLogs.MessageLog(ex, "Method [SmartX_v2.RollbackAndRemoveCheque]", ELogStatus.Information);
                     }
                 }
             }
@@ -1448,23 +1448,23 @@ namespace LormeVan.DeviceManager
 
                 if (!SendRequest(json, out string content, REMOVE_CHEQUES))
                 {
-                    AppLogs.MessageLog($"{_context.Device.Name}. Не удалось удалить предчек uuid={chequeUuid}", ELogStatus.WARNING, false);
+                    AppLogs.MessageLog($"{_context.Device.Name}. Не удалось удалить предчек uuid={chequeUuid}", ELogStatus.Warning, false);
                     return false;
                 }
 
                 var result = Serializing_v2.ToDeSerializeJson<BaseResponse>(content);
                 if (result.ResultCode != (int)ErrorFP.Success)
                 {
-                    AppLogs.MessageLog($"{_context.Device.Name}. REMOVE_CHEQUES: {result.MessageDetail}", ELogStatus.WARNING, false);
+                    AppLogs.MessageLog($"{_context.Device.Name}. REMOVE_CHEQUES: {result.MessageDetail}", ELogStatus.Warning, false);
                     return false;
                 }
 
-                AppLogs.MessageLog($"{_context.Device.Name}. Предчек uuid={chequeUuid} удалён.", ELogStatus.INFO, false);
+                AppLogs.MessageLog($"{_context.Device.Name}. Предчек uuid={chequeUuid} удалён.", ELogStatus.Information, false);
                 return true;
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [SmartX_v2.RemoveCheque]", ELogStatus.INFO);
+                AppLogs.MessageLog(ex, "Method [SmartX_v2.RemoveCheque]", ELogStatus.Information);
                 return false;
             }
         }
@@ -1559,8 +1559,8 @@ namespace LormeVan.DeviceManager
 
                 if (response == null)
                 {
-                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Невозможно продолжить работу с устройством.", ELogStatus.WARNING, isOpenMsgBox);
-                    AppLogs.MessageLog($"{_context.Device.Name}. Ответ от устройства: {response.StatusCode}", ELogStatus.WARNING);
+                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Невозможно продолжить работу с устройством.", ELogStatus.Warning, isOpenMsgBox);
+                    AppLogs.MessageLog($"{_context.Device.Name}. Ответ от устройства: {response.StatusCode}", ELogStatus.Warning);
                     return false;
                 }
 
@@ -1570,9 +1570,9 @@ namespace LormeVan.DeviceManager
                     // (connection refused, timeout, DNS failure). This is reported as "no
                     // connection".
                     case 0:
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Нет соединения с устройством.", ELogStatus.WARNING, isOpenMsgBox);
-                        AppLogs.MessageLog(response.Content, ELogStatus.INFO);
-                        AppLogs.MessageLog($"{_context.Device.Name}. Ответ от устройства: {response.StatusCode}", ELogStatus.WARNING);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Нет соединения с устройством.", ELogStatus.Warning, isOpenMsgBox);
+                        AppLogs.MessageLog(response.Content, ELogStatus.Information);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Ответ от устройства: {response.StatusCode}", ELogStatus.Warning);
                         return false;
                     case System.Net.HttpStatusCode.OK:
                     case System.Net.HttpStatusCode.Created:
@@ -1583,8 +1583,8 @@ namespace LormeVan.DeviceManager
                         break;
 
                     default:
-                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Невозможно продолжить работу с устройством.", ELogStatus.WARNING, isOpenMsgBox);
-                        AppLogs.MessageLog($"{_context.Device.Name}. Ответ от устройства: {response.StatusCode}\n{response.Content}", ELogStatus.WARNING);
+                        _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Невозможно продолжить работу с устройством.", ELogStatus.Warning, isOpenMsgBox);
+                        AppLogs.MessageLog($"{_context.Device.Name}. Ответ от устройства: {response.StatusCode}\n{response.Content}", ELogStatus.Warning);
                         return false;
                 }
 
@@ -1593,7 +1593,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [SmartX_v2.SendRequest]", ELogStatus.INFO);
+                AppLogs.MessageLog(ex, "Method [SmartX_v2.SendRequest]", ELogStatus.Information);
                 return false;
             }
         }

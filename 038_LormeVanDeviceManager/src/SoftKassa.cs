@@ -1,5 +1,4 @@
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager.SoftKassaCommon;
 using LormeVan.Resources;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -9,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using static LormeVan.BusinesLogic.AppLogs;
+using LormeVan.DeviceManager.SoftKassaCommon;
 
 namespace LormeVan.DeviceManager
 {
@@ -351,7 +351,7 @@ namespace LormeVan.DeviceManager
             {
                 // Only the host is logged here. The request body is logged separately by callers
                 // that need it.
-                MessageLog(client.BaseHost, ELogStatus.DataExchange, false);
+                MessageLog(client.BaseHost, ELogStatus.Information, false);
                 var request = new RestRequest("tsrv", Method.POST);
                 request.AddParameter("application/json", jsonToSend, ParameterType.RequestBody);
                 request.RequestFormat = DataFormat.Json;
@@ -396,7 +396,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception e)
             {
-                MessageLog(e, @"Method [SoftCassa.SendRequest]", ELogStatus.DataExchange);
+                MessageLog(e, @"Method [SoftCassa.SendRequest]", ELogStatus.Information);
                 return false;
             }
         }
@@ -412,7 +412,7 @@ namespace LormeVan.DeviceManager
                 if (!string.IsNullOrWhiteSpace(sessionGuid))
                     return true;
 
-                MessageLog(device.Name + ". Начата инициализация сессии", ELogStatus.DataExchange);
+                MessageLog(device.Name + ". Начата инициализация сессии", ELogStatus.Information);
                 string jsonToSend = JsonConvert.SerializeObject(new Message(IkServiceApp)
                 {
                     Headers = new Headers("init_session")
@@ -424,12 +424,12 @@ namespace LormeVan.DeviceManager
                 Message message = JsonConvert.DeserializeObject<Message>(json);
                 // The device returns the new session id as the Data of the reply.
                 sessionGuid = message.Data.ToString();
-                MessageLog(device.Name + ". Инициализация сессии [" + sessionGuid + "] выполнена.", ELogStatus.DataExchange);
+                MessageLog(device.Name + ". Инициализация сессии [" + sessionGuid + "] выполнена.", ELogStatus.Information);
                 return true;
             }
             catch (Exception e)
             {
-                MessageLog(e, @"Method [SoftKassa.InitSession]", ELogStatus.DataExchange);
+                MessageLog(e, @"Method [SoftKassa.InitSession]", ELogStatus.Information);
                 return false;
             }
         }
@@ -445,7 +445,7 @@ namespace LormeVan.DeviceManager
                 if (string.IsNullOrWhiteSpace(sessionGuid))
                     return true;
 
-                MessageLog(device.Name + ". Начато завершение активной сессии", ELogStatus.DataExchange);
+                MessageLog(device.Name + ". Начато завершение активной сессии", ELogStatus.Information);
                 string jsonToSend = JsonConvert.SerializeObject(new Message(IkServiceApp)
                 {
                     Data = sessionGuid,
@@ -460,16 +460,16 @@ namespace LormeVan.DeviceManager
                 // reuse that session.
                 if (message.Type.ToLower() != "send")
                 {
-                    MessageLog(device.Name + ". Не удалось завершить (" + message.Type + ") сессию [" + sessionGuid + "].", ELogStatus.DataExchange);
+                    MessageLog(device.Name + ". Не удалось завершить (" + message.Type + ") сессию [" + sessionGuid + "].", ELogStatus.Information);
                     return false;
                 }
-                MessageLog(device.Name + ". Завершена сессия [" + sessionGuid + "].", ELogStatus.DataExchange);
+                MessageLog(device.Name + ". Завершена сессия [" + sessionGuid + "].", ELogStatus.Information);
                 sessionGuid = null;
                 return true;
             }
             catch (Exception e)
             {
-                MessageLog(e, @"Method [SoftKassa.ClearSession]", ELogStatus.DataExchange);
+                MessageLog(e, @"Method [SoftKassa.ClearSession]", ELogStatus.Information);
                 return false;
             }
         }
@@ -481,7 +481,7 @@ namespace LormeVan.DeviceManager
         {
             try
             {
-                MessageLog(device.Name + ". Начато получение информации о доступных СКО", ELogStatus.DataExchange);
+                MessageLog(device.Name + ". Начато получение информации о доступных СКО", ELogStatus.Information);
                 string jsonToSend = JsonConvert.SerializeObject(new Message(IkServiceToken)
                 {
                     Headers = new Headers("get_tokens", sessionGuid)
@@ -496,18 +496,18 @@ namespace LormeVan.DeviceManager
                 if (((JArray)message.Data).Count == 0)
                 {
                     data.Response = MessageLog(device.Name + ". Не удалось получить доступные СКО. Пожалуйста свяжитесь со специалистом.", ELogStatus.Error, isOpenMsgBox);
-                    MessageLog(json, ELogStatus.DataExchange);
+                    MessageLog(json, ELogStatus.Information);
                     return false;
                 }
                 // tokenSKO must be set here before Authorize, GetTokenState and all receipt
                 // methods read its Serial.
                 tokenSKO = ((JArray)message.Data)[0].ToObject<TokenInformation>();
-                MessageLog($"{device.Name}. Получена информация по СКО ({tokenSKO.DeviceId})", ELogStatus.DataExchange);
+                MessageLog($"{device.Name}. Получена информация по СКО ({tokenSKO.DeviceId})", ELogStatus.Information);
                 return true;
             }
             catch (Exception e)
             {
-                MessageLog(e, @"Method [SoftKassa.GetTokens]", ELogStatus.DataExchange);
+                MessageLog(e, @"Method [SoftKassa.GetTokens]", ELogStatus.Information);
                 return false;
             }
         }
@@ -519,7 +519,7 @@ namespace LormeVan.DeviceManager
         {
             try
             {
-                MessageLog(device.Name + ". Начата авторизация в СКО", ELogStatus.DataExchange);
+                MessageLog(device.Name + ". Начата авторизация в СКО", ELogStatus.Information);
                 string jsonToSend = JsonConvert.SerializeObject(new Message(IkServiceTokenAuthority)
                 {
                     Headers = new Headers("authorize", sessionGuid)
@@ -535,12 +535,12 @@ namespace LormeVan.DeviceManager
                 if (SendRequest(jsonToSend, out string json) == false)
                     return false;
 
-                MessageLog(device.Name + ". Выполнена авторизация в СКО", ELogStatus.DataExchange);
+                MessageLog(device.Name + ". Выполнена авторизация в СКО", ELogStatus.Information);
                 return true;
             }
             catch (Exception e)
             {
-                MessageLog(e, @"Method [SoftKassa.Authorize]", ELogStatus.DataExchange);
+                MessageLog(e, @"Method [SoftKassa.Authorize]", ELogStatus.Information);
                 return false;
             }
         }
@@ -553,7 +553,7 @@ namespace LormeVan.DeviceManager
             shiftState = null;
             try
             {
-                MessageLog(device.Name + ". Начата получение состояния СКО", ELogStatus.DataExchange);
+                MessageLog(device.Name + ". Начата получение состояния СКО", ELogStatus.Information);
                 string jsonToSend = JsonConvert.SerializeObject(new Message(IkServiceToken)
                 {
                     Headers = new Headers("get_token_state", sessionGuid)
@@ -576,7 +576,7 @@ namespace LormeVan.DeviceManager
                 // for null to decide whether to call OpenShift.
                 if (shiftState == null)
                 {
-                    MessageLog(device.Name + ". Получена информация о состоянии СКО. Смена закрыта.", ELogStatus.DataExchange);
+                    MessageLog(device.Name + ". Получена информация о состоянии СКО. Смена закрыта.", ELogStatus.Information);
                     return true;
                 }
                 // Elapsed time is measured against local clock time, so the 24-hour check depends
@@ -587,7 +587,7 @@ namespace LormeVan.DeviceManager
                 // a shift opened at 09:00 yesterday is refused from 09:00 today.
                 if (ts.TotalHours >= 24)
                 {
-                    MessageLog(device.Name + ". Получена информация о состоянии СКО. Смена превысила 24 часа.", ELogStatus.DataExchange);
+                    MessageLog(device.Name + ". Получена информация о состоянии СКО. Смена превысила 24 часа.", ELogStatus.Information);
                     // eventType must be set before Connection and GetTokenState run, because this
                     // check and CheckError both branch on it.
                     if (eventType == EventType.MoneyInOut)
@@ -597,14 +597,14 @@ namespace LormeVan.DeviceManager
                     return false;
                 }
 
-                MessageLog(device.Name + ". Получена информация о состоянии СКО. Смена открыта.", ELogStatus.DataExchange);
+                MessageLog(device.Name + ". Получена информация о состоянии СКО. Смена открыта.", ELogStatus.Information);
                 return true;
             }
             catch (Exception e)
             {
                 data.Response = MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, device.Name),
                     ELogStatus.Error, isOpenMsgBox);
-                MessageLog(e, @"Method [SoftKassa.GetTokenState]", ELogStatus.DataExchange);
+                MessageLog(e, @"Method [SoftKassa.GetTokenState]", ELogStatus.Information);
                 return false;
             }
         }
@@ -616,7 +616,7 @@ namespace LormeVan.DeviceManager
         {
             try
             {
-                MessageLog(device.Name + ". Начато открытие смены", ELogStatus.DataExchange);
+                MessageLog(device.Name + ". Начато открытие смены", ELogStatus.Information);
                 string jsonToSend = JsonConvert.SerializeObject(new Message(IkServiceTokenShift)
                 {
                     Headers = new Headers("open_shift", sessionGuid)
@@ -634,12 +634,12 @@ namespace LormeVan.DeviceManager
                     data.Response = MessageLog(device.Name + ". Не удалось открыть смену.", ELogStatus.Error, isOpenMsgBox);
                     return false;
                 }
-                MessageLog(device.Name + ". Выполнено открытие смены", ELogStatus.DataExchange);
+                MessageLog(device.Name + ". Выполнено открытие смены", ELogStatus.Information);
                 return true;
             }
             catch (Exception e)
             {
-                MessageLog(e, @"Method [SoftKassa.OpenShift]", ELogStatus.DataExchange);
+                MessageLog(e, @"Method [SoftKassa.OpenShift]", ELogStatus.Information);
                 return false;
             }
         }
@@ -651,7 +651,7 @@ namespace LormeVan.DeviceManager
         {
             try
             {
-                MessageLog(device.Name + ". Начато закрытие смены", ELogStatus.DataExchange);
+                MessageLog(device.Name + ". Начато закрытие смены", ELogStatus.Information);
                 string jsonToSend = JsonConvert.SerializeObject(new Message(IkServiceTokenShift)
                 {
                     Headers = new Headers("close_shift", sessionGuid)
@@ -667,7 +667,7 @@ namespace LormeVan.DeviceManager
 
                 if (SendRequest(jsonToSend, out string json) == false)
                 {
-                    MessageLog(json, ELogStatus.DataExchange);
+                    MessageLog(json, ELogStatus.Information);
                     return false;
                 }
 
@@ -681,14 +681,14 @@ namespace LormeVan.DeviceManager
                 PreparingReceiptReport(counters[0]);
                 data.ReceiptNumber = ((Report)message.Data.ToObject<Report>()).Number;
                 data.SignUTM = ((Report)message.Data.ToObject<Report>()).Uid;
-                MessageLog(device.Name + $". Получены данные по Z отчёту.\n" + json, ELogStatus.DataExchange);
+                MessageLog(device.Name + $". Получены данные по Z отчёту.\n" + json, ELogStatus.Information);
                 return true;
             }
             catch (Exception e)
             {
                 data.Response = MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, device.Name),
                     ELogStatus.Error, isOpenMsgBox);
-                MessageLog(e, @"Method [SoftKassa.CloseShift]", ELogStatus.DataExchange);
+                MessageLog(e, @"Method [SoftKassa.CloseShift]", ELogStatus.Information);
                 return false;
             }
         }
@@ -718,14 +718,14 @@ namespace LormeVan.DeviceManager
                 PreparingReceiptReport(counters[0]);
                 data.ReceiptNumber = ((Report)message.Data.ToObject<Report>()).Number;
                 data.SignUTM = ((Report)message.Data.ToObject<Report>()).Uid;
-                MessageLog(device.Name + $". Получены данные по X отчёту.\n" + json, ELogStatus.DataExchange);
+                MessageLog(device.Name + $". Получены данные по X отчёту.\n" + json, ELogStatus.Information);
                 return true;
             }
             catch (Exception e)
             {
                 data.Response = MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, device.Name),
                     ELogStatus.Error, isOpenMsgBox);
-                MessageLog(e, @"Method [SoftKassa.GetReportX]", ELogStatus.DataExchange);
+                MessageLog(e, @"Method [SoftKassa.GetReportX]", ELogStatus.Information);
                 return false;
             }
         }
@@ -779,7 +779,7 @@ namespace LormeVan.DeviceManager
         {
             try
             {
-                MessageLog(device.Name + ". Начата операция внесение", ELogStatus.DataExchange);
+                MessageLog(device.Name + ". Начата операция внесение", ELogStatus.Information);
                 string jsonToSend = JsonConvert.SerializeObject(new Message(IkServiceTokenDeposit)
                 {
                     Headers = new Headers("create_deposit", sessionGuid)
@@ -797,7 +797,7 @@ namespace LormeVan.DeviceManager
                     }
                 });
 
-                MessageLog(jsonToSend, ELogStatus.DataExchange);
+                MessageLog(jsonToSend, ELogStatus.Information);
 
                 if (SendRequest(jsonToSend, out string json) == false)
                     return false;
@@ -805,12 +805,12 @@ namespace LormeVan.DeviceManager
                 Message message = JsonConvert.DeserializeObject<Message>(json);
                 data.ReceiptNumber = message.Data.ToObject<Common>().Header.Number;
                 data.SignUTM = message.Data.ToObject<Common>().Header.Uid;
-                MessageLog($"{device.Name}. Операция внесения на сумму {data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.DataExchange, isOpenMsgBox);
+                MessageLog($"{device.Name}. Операция внесения на сумму {data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.Information, isOpenMsgBox);
                 return true;
             }
             catch (Exception e)
             {
-                MessageLog(e, @"Method [SoftKassa.CreateDeposit]", ELogStatus.DataExchange);
+                MessageLog(e, @"Method [SoftKassa.CreateDeposit]", ELogStatus.Information);
                 return false;
             }
         }
@@ -845,12 +845,12 @@ namespace LormeVan.DeviceManager
                 Message message = JsonConvert.DeserializeObject<Message>(json);
                 data.ReceiptNumber = message.Data.ToObject<Common>().Header.Number;
                 data.SignUTM = message.Data.ToObject<Common>().Header.Uid;
-                MessageLog($"{device.Name}. Операция изъятия на сумму {data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.DataExchange, isOpenMsgBox);
+                MessageLog($"{device.Name}. Операция изъятия на сумму {data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.Information, isOpenMsgBox);
                 return true;
             }
             catch (Exception e)
             {
-                MessageLog(e, @"Method [SoftKassa.CreateWithdraw]", ELogStatus.DataExchange);
+                MessageLog(e, @"Method [SoftKassa.CreateWithdraw]", ELogStatus.Information);
                 return false;
             }
         }
@@ -954,14 +954,14 @@ namespace LormeVan.DeviceManager
                 data.ReceiptNumber = Convert.ToInt32(((Sale)message.Data.ToObject<Sale>()).Header.Number);
                 data.SignUTM = ((Sale)message.Data.ToObject<Sale>()).Header.Uid;
 
-                MessageLog($"{device.Name}. Чек No:{data.ReceiptNumber} Успешно распечатан.", ELogStatus.DataExchange, false);
+                MessageLog($"{device.Name}. Чек No:{data.ReceiptNumber} Успешно распечатан.", ELogStatus.Information, false);
                 return true;
             }
             catch (Exception e)
             {
                 data.Response = MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, device.Name),
                     ELogStatus.Error, isOpenMsgBox);
-                MessageLog(e, @"Method [SoftCassa.CreateSale]", ELogStatus.DataExchange);
+                MessageLog(e, @"Method [SoftCassa.CreateSale]", ELogStatus.Information);
                 return false;
             }
         }
@@ -1024,14 +1024,14 @@ namespace LormeVan.DeviceManager
                 data.ReceiptNumber = Convert.ToInt32(((Sale)message.Data.ToObject<Sale>()).Header.Number);
                 data.SignUTM = ((Sale)message.Data.ToObject<Sale>()).Header.Uid;
 
-                MessageLog(device.Name + $". Чек No:{data.ReceiptNumber} Успешно распечатан.", ELogStatus.DataExchange, false);
+                MessageLog(device.Name + $". Чек No:{data.ReceiptNumber} Успешно распечатан.", ELogStatus.Information, false);
                 return true;
             }
             catch (Exception e)
             {
                 data.Response = MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, device.Name),
                     ELogStatus.Error, isOpenMsgBox);
-                MessageLog(e, @"Method [SoftKassa.CreatePrepayment]", ELogStatus.DataExchange);
+                MessageLog(e, @"Method [SoftKassa.CreatePrepayment]", ELogStatus.Information);
                 return false;
             }
         }
@@ -1067,7 +1067,7 @@ namespace LormeVan.DeviceManager
                 // position is refused before anything is sent.
                 if (receiptPrintItems.Count > 1)
                 {
-                    data.Response = MessageLog(device.Name + ". Данное устройство позволяет возвращать только одну позицию за раз.", ELogStatus.DataExchange);
+                    data.Response = MessageLog(device.Name + ". Данное устройство позволяет возвращать только одну позицию за раз.", ELogStatus.Information);
                     return false;
                 }
                 foreach (ReceiptPrintItem item in receiptPrintItems)
@@ -1124,7 +1124,7 @@ namespace LormeVan.DeviceManager
                 Message message = JsonConvert.DeserializeObject<Message>(json);
                 data.ReceiptNumber = Convert.ToInt32(((Sale)message.Data.ToObject<Sale>()).Header.Number);
                 data.SignUTM = ((Sale)message.Data.ToObject<Sale>()).Header.Uid;
-                MessageLog($"{device.Name}. Чек No:{data.ReceiptNumber} Успешно распечатан.", ELogStatus.DataExchange, false);
+                MessageLog($"{device.Name}. Чек No:{data.ReceiptNumber} Успешно распечатан.", ELogStatus.Information, false);
                 return true;
             }
             catch
@@ -1253,7 +1253,7 @@ namespace LormeVan.DeviceManager
                                         ELogStatus.Error, isOpenMsgBox);
                                     return false;
                                 }
-                                MessageLog(device.Name + ". Смена закрыта. Будет выполнено открытие смены", ELogStatus.DataExchange);
+                                MessageLog(device.Name + ". Смена закрыта. Будет выполнено открытие смены", ELogStatus.Information);
                                 // When the shift is closed, the error becomes the result of
                                 // opening it. SendRequest then returns true, but the original
                                 // request is not re-sent.
@@ -1306,7 +1306,7 @@ namespace LormeVan.DeviceManager
             {
                 data.Response = MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, device.Name),
                     ELogStatus.Error, isOpenMsgBox);
-                MessageLog(e, @"Method [SoftCassa.CheckError]", ELogStatus.DataExchange);
+                MessageLog(e, @"Method [SoftCassa.CheckError]", ELogStatus.Information);
                 return false;
             }
         }

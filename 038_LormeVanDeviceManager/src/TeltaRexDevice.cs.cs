@@ -6,9 +6,7 @@ using CsvHelper;
 using ESCPOS_NET;
 using ESCPOS_NET.Emitters;
 using FastReport;
-using DorroTra_1;
 using RestSharp;
-using TeltaRexResources;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

@@ -12,6 +12,7 @@ namespace LormeVan.DeviceManager
         public string Name { get; set; }
         public string Guid { get; set; }
         public int Language { get; set; }
+        public EReceiptTemplateType Type { get; set; }
         public List<TemplateRow> Header { get; set; }
         public List<TemplateRow> Detail { get; set; }
         public List<TemplateRow> Footer { get; set; }

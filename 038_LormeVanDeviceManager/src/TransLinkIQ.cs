@@ -7,13 +7,11 @@ using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
-using Scripts;
-using Scripts.TeltaRex;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.Resources;
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager.Common;
-using LormeVan.DeviceManager.POS.TransLink;
 using LormeVan.DeviceManager.Models.Devices_v3;
+using LormeVan.DeviceManager.POS.TransLink;
 
 namespace LormeVan.DeviceManager
 {

@@ -26,7 +26,7 @@ namespace LormeVan.DeviceManager
       var _device = device ?? DevicesRegistry.OfTypeActive<TspiotDevice>().FirstOrDefault();
       if (_device == null) return null;
 
-      return _device.Driver == ETspiotDriver.ESP ? new Esp(_device) : null;
+      return _device.Driver == (int)ETspiotDriver.ESP ? new Esp(_device) : null;
     }
 
     public static bool Check(List<string> excises, out TspiotResponse tspiotResponse)

@@ -1,5 +1,4 @@
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager.ModelTsrv;
 using LormeVan.Resources;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -10,6 +9,7 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
+using LormeVan.DeviceManager.ModelTsrv;
 
 namespace LormeVan.DeviceManager
 {
@@ -798,7 +798,7 @@ namespace LormeVan.DeviceManager
                 _context.Data.ReceiptNumber = answer.Data.ToObject<Common>().Header.Number;
                 _context.Data.SignUTM = answer.Data.ToObject<Common>().Header.Uid;
 
-                AppLogs.MessageLog($"{_context.Device.Name}. Операция внесения на сумму {_context.Data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.Complite, isOpenMsgBox);
+                AppLogs.MessageLog($"{_context.Device.Name}. Операция внесения на сумму {_context.Data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.Success, isOpenMsgBox);
                 return true;
             }
             catch (Exception er)
@@ -837,7 +837,7 @@ namespace LormeVan.DeviceManager
                 _context.Data.ReceiptNumber = answer.Data.ToObject<Common>().Header.Number;
                 _context.Data.SignUTM = answer.Data.ToObject<Common>().Header.Uid;
 
-                AppLogs.MessageLog($"{_context.Device.Name}. Операция изъятия на сумму {_context.Data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.Complite, isOpenMsgBox);
+                AppLogs.MessageLog($"{_context.Device.Name}. Операция изъятия на сумму {_context.Data.SumMoneyInOut:0.00} выполнена успешно.", ELogStatus.Success, isOpenMsgBox);
                 return true;
             }
             catch (Exception er)
@@ -1054,7 +1054,7 @@ namespace LormeVan.DeviceManager
                 // rejected before anything is sent.
                 if (listrPrintItem.Count > 1)
                 {
-                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Данное устройство позволяет возвращать только одну позицию за раз.", ELogStatus.Complite, false);
+                    _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Данное устройство позволяет возвращать только одну позицию за раз.", ELogStatus.Success, false);
                     return false;
                 }
 

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using LormeVan.BusinesLogic;
 using RestSharp;
-using Scripts;
-using LormeVan.DeviceManager.ModelTsrv_v2;
+using static LormeVan.DeviceManager.Scripts;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using LormeVan.Resources;
+using LormeVan.DeviceManager.ModelTsrv_v2;
 
 namespace LormeVan.DeviceManager
 {
@@ -246,7 +246,7 @@ namespace LormeVan.DeviceManager
 
                 if (response == null)
                 {
-                    _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Невозможно продолжить работу с устройством.", ELogStatus.Warn, isOpenMsgBox);
+                    _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Невозможно продолжить работу с устройством.", ELogStatus.Warning, isOpenMsgBox);
                     AppLogs.Warning("{0}. Ответ от устройства: {1}", _context.Device.Name, response.StatusCode);
                     return false;
                 }
@@ -273,12 +273,12 @@ namespace LormeVan.DeviceManager
                     // RestSharp reports status 0 when no HTTP response came back at all, for
                     // example when the connection failed. That case gets its own message.
                     case 0:
-                        _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Нет соединения с устройством.", ELogStatus.Warn, isOpenMsgBox);
+                        _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Нет соединения с устройством.", ELogStatus.Warning, isOpenMsgBox);
                         AppLogs.Warning("{0}. Ответ от устройства: {1}", _context.Device.Name, response.StatusCode);
                         return false;
 
                     default:
-                        _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Невозможно продолжить работу с устройством.", ELogStatus.Warn, isOpenMsgBox);
+                        _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Невозможно продолжить работу с устройством.", ELogStatus.Warning, isOpenMsgBox);
                         AppLogs.Warning("{0}. Ответ от устройства: {1}\n{2}", _context.Device.Name, response.StatusCode, response.Content);
                         return false;
                 }
@@ -315,7 +315,7 @@ namespace LormeVan.DeviceManager
                 // message to the user.
                 if (((JArray) serializeResponse.Data).Count == 0)
                 {
-                    _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Не удалось получить доступные СКО. Пожалуйста свяжитесь со специалистом.", ELogStatus.Warn, isOpenMsgBox);
+                    _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Не удалось получить доступные СКО. Пожалуйста свяжитесь со специалистом.", ELogStatus.Warning, isOpenMsgBox);
                     AppLogs.Warning(response);
                     return false;
                 }
@@ -412,7 +412,7 @@ namespace LormeVan.DeviceManager
                     
                     if (eventType == EventType.MoneyInOut)
                         return true;
-                    _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Смена превысила 24 часа. Cнимите Z отчёт и повторите операцию.", ELogStatus.Warn, false);
+                    _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Смена превысила 24 часа. Cнимите Z отчёт и повторите операцию.", ELogStatus.Warning, false);
                     return false;
                 }
 
@@ -421,7 +421,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception hz)
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Warn, isOpenMsgBox);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Warning, isOpenMsgBox);
                 AppLogs.MessageLog(hz, "Method [Tsrv_v2.GetTokenState]", ELogStatus.Error, false, true);
                 return false;
             }
@@ -450,7 +450,7 @@ namespace LormeVan.DeviceManager
                 // is treated as a failed open.
                 if (serializeAnswer.Type.ToLower() != "send")
                 {
-                    _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Не удалось открыть смену.", ELogStatus.Warn, isOpenMsgBox);
+                    _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Не удалось открыть смену.", ELogStatus.Warning, isOpenMsgBox);
                     return false;
                 }
 
@@ -511,7 +511,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception hz)
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Warn, isOpenMsgBox);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Warning, isOpenMsgBox);
                 AppLogs.MessageLog(hz, "Method [Tsrv_v2.CloseShift]", ELogStatus.Error, false, true);
                 return false;
             }
@@ -557,7 +557,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception hz)
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Warn, isOpenMsgBox);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Warning, isOpenMsgBox);
                 AppLogs.MessageLog(hz, "Method [Tsrv_v2.GetReportX]", ELogStatus.Error, false, true);
                 return false;
             }
@@ -845,7 +845,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception hz)
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Warn, isOpenMsgBox);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Warning, isOpenMsgBox);
                 AppLogs.MessageLog(hz, "Method [Tsrv_v2.CreateSale]", ELogStatus.Error, false, true);
                 return false;
             }
@@ -920,7 +920,7 @@ namespace LormeVan.DeviceManager
             {
                 _context.Data.Response = AppLogs.MessageLog(
                     string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом,
-                        _context.Device.Name), ELogStatus.Warn, isOpenMsgBox);
+                        _context.Device.Name), ELogStatus.Warning, isOpenMsgBox);
                 AppLogs.MessageLog(hz, "Method [Tsrv_v2.CreatePrepayment]", ELogStatus.Error, false, true);
                 return false;
             }
@@ -1027,7 +1027,7 @@ namespace LormeVan.DeviceManager
             }
             catch
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Warn, isOpenMsgBox);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Warning, isOpenMsgBox);
                 return false;
             }
         }
@@ -1112,7 +1112,7 @@ namespace LormeVan.DeviceManager
                         // user as a wrong PIN.
                         case ErrorFP.TIN_CODE_LEN:
                         case ErrorFP.AVQFR_BAD_KEY_AUTH_DATA:
-                            _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Указан не верный ПИН код.", ELogStatus.Warn, isOpenMsgBox);
+                            _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Указан не верный ПИН код.", ELogStatus.Warning, isOpenMsgBox);
                             return false;
 
                         // For a closed shift, reports stop here because there is nothing to report
@@ -1122,7 +1122,7 @@ namespace LormeVan.DeviceManager
                         case ErrorFP.AVQFR_SHIFT_IS_CLOSED:
                             if (eventType == EventType.ReportX || eventType == EventType.ReportZ)
                             {
-                                _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Смена уже закрыта. Снятие отчета невозможно.", ELogStatus.Warn, isOpenMsgBox);
+                                _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Смена уже закрыта. Снятие отчета невозможно.", ELogStatus.Warning, isOpenMsgBox);
                                 return false;
                             }
 
@@ -1133,12 +1133,12 @@ namespace LormeVan.DeviceManager
                         // The user is told to take a Z report, the same message as in
                         // GetTokenState's own check.
                         case ErrorFP.AVQFR_SHIFT_IS_PENDING:
-                            _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.Warn, false);
+                            _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Смена превысила 24 часа. Снимите Z отчёт и повторите операцию.", ELogStatus.Warning, false);
                             return false;
 
                         // There is not enough cash to give change, so the sale fails.
                         case ErrorFP.TIN_NOT_ENOUGH_MONEY:
-                            _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Недостаточно наличных для выдачи сдачи.", ELogStatus.Warn, isOpenMsgBox);
+                            _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Недостаточно наличных для выдачи сдачи.", ELogStatus.Warning, isOpenMsgBox);
                             return false;
 
                         // The same service error gets a different message for each operation. For
@@ -1152,16 +1152,16 @@ namespace LormeVan.DeviceManager
                                     AppLogs.MessageLog(
                                         _context.Device.Name +
                                         ". Требуется выполнить изъятие наличных перед закрытием смены.",
-                                        ELogStatus.Warn, isOpenMsgBox);
+                                        ELogStatus.Warning, isOpenMsgBox);
                                 return false;
                             }
                             if (eventType == EventType.MoneyInOut)
                             {
-                                _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Недостаточно наличных для изъятия.", ELogStatus.Warn, isOpenMsgBox);
+                                _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Недостаточно наличных для изъятия.", ELogStatus.Warning, isOpenMsgBox);
                                 return false;
                             }
 
-                            _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Недостаточно наличных.", ELogStatus.Warn, isOpenMsgBox);
+                            _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Недостаточно наличных.", ELogStatus.Warning, isOpenMsgBox);
                             return false;
                     }
                 }
@@ -1172,13 +1172,13 @@ namespace LormeVan.DeviceManager
                 if (error.Name == "$.avtpcr.auth.already")
                     return true;
 
-                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Warn, isOpenMsgBox);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Warning, isOpenMsgBox);
                 AppLogs.Warning("{0}. Ответ от устройства: {1} ({2})", _context.Device.Name, error.Name, error.Description);
                 return false;
             }
             catch (Exception e)
             {
-                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Warn, isOpenMsgBox);
+                _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.УстройствоВернулоНеОпознаннуюОшибкуПожалуйстаСвяжитесьСоСпециалистом, _context.Device.Name), ELogStatus.Warning, isOpenMsgBox);
                 AppLogs.MessageLog(e, "Method [Tsrv_v2.CheckError]", ELogStatus.Error, false, true);
                 return false;
             }

@@ -58,7 +58,7 @@ namespace LormeVan.DeviceManager
 
 				if (FPObject == null)
 				{
-					data.Response = AppLogs.MessageLog("Не найдена компонента UCS.", ELogStatus.ERROR);
+					data.Response = AppLogs.MessageLog("Не найдена компонента UCS.", ELogStatus.Error);
 					return false;
 				}
 
@@ -66,7 +66,7 @@ namespace LormeVan.DeviceManager
 
 				if (FPC == null)
 				{
-					data.Response = AppLogs.MessageLog("UCS. Не удается создать объект компоненты.", ELogStatus.ERROR);
+					data.Response = AppLogs.MessageLog("UCS. Не удается создать объект компоненты.", ELogStatus.Error);
 					return false;
 				}
 
@@ -250,8 +250,8 @@ namespace LormeVan.DeviceManager
 				}
 
 				data.BankSlip = receipt.ToString();
-				data.Response = AppLogs.MessageLog(Lang.ОтчетПоВсемТипамКартПолныйОтчетВыполненУспешно, ELogStatus.SUCCESSFULLY);
-				AppLogs.MessageLog($"{device.Name}. Слип от терминала:\n{data.BankSlip}", ELogStatus.SUCCESSFULLY);
+				data.Response = AppLogs.MessageLog(Lang.ОтчетПоВсемТипамКартПолныйОтчетВыполненУспешно, ELogStatus.Success);
+				AppLogs.MessageLog($"{device.Name}. Слип от терминала:\n{data.BankSlip}", ELogStatus.Success);
 
 				return true;
 			}
@@ -316,9 +316,9 @@ namespace LormeVan.DeviceManager
 				}
 
 				data.BankSlip = receipt.ToString();
-				data.Response = AppLogs.MessageLog(Lang.ХОтчетПоКартамКраткийОтчетВыполненУспешно, ELogStatus.SUCCESSFULLY);
+				data.Response = AppLogs.MessageLog(Lang.ХОтчетПоКартамКраткийОтчетВыполненУспешно, ELogStatus.Success);
 
-				AppLogs.MessageLog($"{device.Name}. Слип от терминала:\n{data.BankSlip}", ELogStatus.SUCCESSFULLY);
+				AppLogs.MessageLog($"{device.Name}. Слип от терминала:\n{data.BankSlip}", ELogStatus.Success);
 
 				return true;
 			}
@@ -383,9 +383,9 @@ namespace LormeVan.DeviceManager
 				}
 
 				data.BankSlip = receipt.ToString();
-				data.Response = AppLogs.MessageLog(Lang.СверкаИтоговПоТерминалуВыполненаУспешно, ELogStatus.SUCCESSFULLY);
+				data.Response = AppLogs.MessageLog(Lang.СверкаИтоговПоТерминалуВыполненаУспешно, ELogStatus.Success);
 
-				AppLogs.MessageLog($"{device.Name}. Слип от терминала:\n{data.BankSlip}", ELogStatus.SUCCESSFULLY);
+				AppLogs.MessageLog($"{device.Name}. Слип от терминала:\n{data.BankSlip}", ELogStatus.Success);
 				return true;
 			}
 			catch (Exception ex)
@@ -483,11 +483,11 @@ namespace LormeVan.DeviceManager
 						// code right after it at offset 71, 2 chars; it is stored so later refunds
 						// and slip duplicates can refer to it.
 						data.opData.TransactionNumber = ConvertString.ToLong(ConvertString.SafeSubstring(responseData, 59, 12));
-						AppLogs.MessageLog($"{device.Name}. Получен URN транзакции [{data.opData.TransactionNumber}]", ELogStatus.SUCCESSFULLY);
+						AppLogs.MessageLog($"{device.Name}. Получен URN транзакции [{data.opData.TransactionNumber}]", ELogStatus.Success);
 						string resultCode = ConvertString.SafeSubstring(responseData, 71, 2); //получение результата 
 						if (ConvertString.ToInt(resultCode) != 0)//результат не ок
 						{
-							AppLogs.MessageLog("ResponseCode: " + resultCode, ELogStatus.SUCCESSFULLY);
+							AppLogs.MessageLog("ResponseCode: " + resultCode, ELogStatus.Success);
 							data.Response = string.Format(Lang._0ВозниклаНеопознаннаяОшибка1, device.Name, resultCode);
 							return false;
 						}

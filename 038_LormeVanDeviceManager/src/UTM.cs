@@ -1,6 +1,6 @@
 using LormeVan.BusinesLogic;
 using RestSharp;
-using Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -70,7 +70,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception exceptionResult)
             {
-                AppLogs.MessageLog(exceptionResult, "GetRequestDoc", ELogStatus.Info, false, false);
+                AppLogs.MessageLog(exceptionResult, "GetRequestDoc", ELogStatus.Information, false, false);
                 return false;
             }
         }
@@ -149,7 +149,7 @@ namespace LormeVan.DeviceManager
                 }
 
                 #endregion
-                AppLogs.MessageLog("Отправка запроса в УТМ", ELogStatus.Info, false);
+                AppLogs.MessageLog("Отправка запроса в УТМ", ELogStatus.Information, false);
                 string chequXML = GetCheque(ref data);
                 string utmResponse = string.Empty;
                 if (!GetRequestDoc(out utmResponse, chequXML, data.HostUTM, "xml", "Cheque.xml"))
@@ -165,7 +165,7 @@ namespace LormeVan.DeviceManager
                 // branch below.
                 SchemaCheck.A A = GetCheck(result);
 
-                AppLogs.MessageLog("Получение ответа на запрос от УТМ", ELogStatus.Info, false);
+                AppLogs.MessageLog("Получение ответа на запрос от УТМ", ELogStatus.Information, false);
                 if (!string.IsNullOrWhiteSpace(A.error))
                 {
                     AppLogs.MessageLog("Получено сообщение об ошибке от УТМ: \n" + A.error, ELogStatus.Warning, false);
@@ -203,7 +203,7 @@ namespace LormeVan.DeviceManager
                 }
                 data.SignUTM = signWhite;
                 data.UrlUTM = A.url;
-                AppLogs.MessageLog(String.Format("Подпись: {0}\nСсылка:{1}", A.sign, A.url), ELogStatus.Info, false);
+                AppLogs.MessageLog(String.Format("Подпись: {0}\nСсылка:{1}", A.sign, A.url), ELogStatus.Information, false);
 
                 return true;
             }
@@ -255,7 +255,7 @@ namespace LormeVan.DeviceManager
             {
                 // On error the logged message text is returned in place of XML, and the later
                 // LoadXml call then rejects it.
-                return AppLogs.MessageLog(exceptionResult, "", ELogStatus.Info, false, true);
+                return AppLogs.MessageLog(exceptionResult, "", ELogStatus.Information, false, true);
             }
         }
 
@@ -301,7 +301,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception exceptionResult)
             {
-                AppLogs.MessageLog(exceptionResult, "", ELogStatus.Info, false, true);
+                AppLogs.MessageLog(exceptionResult, "", ELogStatus.Information, false, true);
                 // On failure the receipt is serialized with no bottle items.
                 return null;
             }
@@ -320,7 +320,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception exceptionResult)
             {
-                AppLogs.MessageLog(exceptionResult, "", ELogStatus.Info, false, true);
+                AppLogs.MessageLog(exceptionResult, "", ELogStatus.Information, false, true);
                 return false;
             }
             return true;

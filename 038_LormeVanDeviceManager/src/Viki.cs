@@ -8,9 +8,7 @@ using System.Net;
 using System.Text;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Models;
-using LormeVan.DeviceManager.VikiDriver;
 using LormeVan.Resources;
-using LormeVan.DeviceManager.SpecialMethods;
 
 namespace LormeVan.DeviceManager
 {
@@ -871,7 +869,7 @@ namespace LormeVan.DeviceManager
 			// A Z report on a closed shift is refused here and never sent to the device.
 			if (!state.CurrentState.IsShiftOpened)
 			{
-				_context.Data.Response = AppLogs.MessageLog(string.Format(Lang.СменаУжеЗакрытаПовторноеСнятиеZОтчетаНеВозможно, _context.Device.Name), ELogStatus.Info, isOpenMsgBox);
+				_context.Data.Response = AppLogs.MessageLog(string.Format(Lang.СменаУжеЗакрытаПовторноеСнятиеZОтчетаНеВозможно, _context.Device.Name), ELogStatus.Information, isOpenMsgBox);
 				return false;
 			}
 
@@ -974,7 +972,7 @@ namespace LormeVan.DeviceManager
 			}
 
 			_context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Операция внесения/выплата на сумму {_context.Data.SumMoneyInOut:0.00} " +
-				$"выполнена успешно.", ELogStatus.Info, isOpenMsgBox);
+				$"выполнена успешно.", ELogStatus.Information, isOpenMsgBox);
 
 			return true;
 		}

@@ -234,7 +234,7 @@ namespace LormeVan.DeviceManager
             catch (Exception ex)
             {
                 vikiPrint_V2.Disconnection();
-                AppLogs.MessageLog(ex, $"Метод [{nameof(VikiPrint_v2)}.{nameof(GetInfo)}]", ELogStatus.Info, false, true);
+                AppLogs.MessageLog(ex, $"Метод [{nameof(VikiPrint_v2)}.{nameof(GetInfo)}]", ELogStatus.Information, false, true);
                 return result;
             }
         }

@@ -85,15 +85,15 @@ namespace LormeVan.DeviceManager
                 // BankSlip is filled in before it is logged, so the log always shows the same slip
                 // the caller gets.
                 data.BankSlip = FakeSlipReport;
-                data.Response = AppLogs.MessageLog("Отчет по всем типам карт [полный отчет] выполнен успешно!", ELogStatus.Info);
-                AppLogs.MessageLog("Cheque от [тестовый POS терминал]:\n" + data.BankSlip, ELogStatus.Info);
+                data.Response = AppLogs.MessageLog("Отчет по всем типам карт [полный отчет] выполнен успешно!", ELogStatus.Information);
+                AppLogs.MessageLog("Cheque от [тестовый POS терминал]:\n" + data.BankSlip, ELogStatus.Information);
                 return true;
             }
             catch (Exception ex)
             {
                 // Response gets the text returned by the exception log, and the exception is not
                 // thrown on to the caller.
-                data.Response = AppLogs.MessageLog(ex, "Ошибка снятия отчёта по всем типам карт по [тестовому POS терминалу]. Обратитесь к специалисту.", ELogStatus.Info);
+                data.Response = AppLogs.MessageLog(ex, "Ошибка снятия отчёта по всем типам карт по [тестовому POS терминалу]. Обратитесь к специалисту.", ELogStatus.Information);
                 return false;
             }
         }
@@ -115,13 +115,13 @@ namespace LormeVan.DeviceManager
                 }
 
                 data.BankSlip = FakeSlipReport;
-                data.Response = AppLogs.MessageLog("Сверка итогов выполнена успешно", ELogStatus.Info);
-                AppLogs.MessageLog("Cheque от [тестовый POS терминал]:\n" + data.BankSlip, ELogStatus.Info);
+                data.Response = AppLogs.MessageLog("Сверка итогов выполнена успешно", ELogStatus.Information);
+                AppLogs.MessageLog("Cheque от [тестовый POS терминал]:\n" + data.BankSlip, ELogStatus.Information);
                 return true;
             }
             catch (Exception ex)
             {
-                data.Response = AppLogs.MessageLog(ex, "Ошибка выполнения сверки итогов по [тестовому POS терминалу]. Обратитесь к специалисту.", ELogStatus.Info);
+                data.Response = AppLogs.MessageLog(ex, "Ошибка выполнения сверки итогов по [тестовому POS терминалу]. Обратитесь к специалисту.", ELogStatus.Information);
                 return false;
             }
         }
@@ -143,13 +143,13 @@ namespace LormeVan.DeviceManager
                 }
 
                 data.BankSlip = FakeSlipReport;
-                data.Response = AppLogs.MessageLog("Х-отчет по картам [краткий отчет] выполнен успешно!", ELogStatus.Info);
-                AppLogs.MessageLog("Cheque от [тестовый POS терминал]:\n" + data.BankSlip, ELogStatus.Info);
+                data.Response = AppLogs.MessageLog("Х-отчет по картам [краткий отчет] выполнен успешно!", ELogStatus.Information);
+                AppLogs.MessageLog("Cheque от [тестовый POS терминал]:\n" + data.BankSlip, ELogStatus.Information);
                 return true;
             }
             catch (Exception ex)
             {
-                data.Response = AppLogs.MessageLog(ex, "Ошибка снятия краткого отчёта по [тестовому POS терминалу]. Обратитесь к специалисту.", ELogStatus.Info);
+                data.Response = AppLogs.MessageLog(ex, "Ошибка снятия краткого отчёта по [тестовому POS терминалу]. Обратитесь к специалисту.", ELogStatus.Information);
                 return false;
             }
         }
@@ -185,9 +185,9 @@ namespace LormeVan.DeviceManager
                 // device is set only by the constructor that takes it. An instance made with the
                 // empty constructor throws here when TypeOperation is not 2, and the catch turns
                 // the throw into a failed sale.
-                if (data.TypeOperation != 2 && !device.SetResponse("Для возврата в пределах текущей смены работы терминала выберите [Отмена операции], иначе выберите [Возврат].", 1)) AppLogs.MessageLog("Отмена(возврат) операци по [тестовому POS терминалу].", ELogStatus.Info);
+                if (data.TypeOperation != 2 && !device.SetResponse("Для возврата в пределах текущей смены работы терминала выберите [Отмена операции], иначе выберите [Возврат].", 1)) AppLogs.MessageLog("Отмена(возврат) операци по [тестовому POS терминалу].", ELogStatus.Information);
 
-                AppLogs.MessageLog(string.Format("Проведена операция по [тестовому POS терминалу] на сумму {0:C2}", sum), ELogStatus.Info);
+                AppLogs.MessageLog(string.Format("Проведена операция по [тестовому POS терминалу] на сумму {0:C2}", sum), ELogStatus.Information);
 
                 data.BankSlip = FakeSlipReport;
                 // Unlike the report methods, the sale puts a fixed word in Response and does not
@@ -198,7 +198,7 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                data.Response = AppLogs.MessageLog(ex, "Ошибка проведения операции по [тестовому POS терминалу]. Обратитесь к специалисту.", ELogStatus.Info);
+                data.Response = AppLogs.MessageLog(ex, "Ошибка проведения операции по [тестовому POS терминалу]. Обратитесь к специалисту.", ELogStatus.Information);
                 return false;
             }
         }

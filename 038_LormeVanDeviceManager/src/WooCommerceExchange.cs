@@ -13,6 +13,7 @@ using System.Text;
 using System.Threading.Tasks;
 using WooCommerceNET;
 using WooCommerceNET.WooCommerce.v3;
+using Order = WooCommerceNET.WooCommerce.v3.Order;
 
 namespace LormeVan.DeviceManager
 {
@@ -44,7 +45,7 @@ namespace LormeVan.DeviceManager
             var documentsWoo = documentsWooAll.Where(x => x.status == "processing").ToList();
             if (documentsWoo.Count() == 0)
             {
-                AppLogs.MessageLog("Нет документов для импорта", ELogStatus.Inform, true);
+                AppLogs.MessageLog("Нет документов для импорта", ELogStatus.Information, true);
                 return false;
             }
             MaxDocNumber = Operations.MaxDocNumber(exchange.ObjectID, (int)ECodeOperationType.SaleIn);
@@ -331,7 +332,7 @@ namespace LormeVan.DeviceManager
                 }
 
             }
-            ApplicationLog.Add(AppLogs.MessageLog("Выполнен экспорт данных на сайт WooCommerce.", ELogStatus.Inform, true));
+            ApplicationLog.Add(AppLogs.MessageLog("Выполнен экспорт данных на сайт WooCommerce.", ELogStatus.Information, true));
             return true;
         }
         /// <summary>

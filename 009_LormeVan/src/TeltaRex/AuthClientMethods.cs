@@ -1,4 +1,3 @@
-using ReferenceData;
 using System.Linq;
 using System.Text;
 
@@ -49,7 +48,7 @@ namespace LormeVan.TeltaRex
             switch (this.SMSService)
             {
                 case 0:
-                    BusinesLogic.AppLogs.MessageLog("Для отправки не выбран и не настроен СМС сервис", BusinesLogic.ELogStatus.ERROR, printToProgramConsole: true);
+                    BusinesLogic.AppLogs.MessageLog("Для отправки не выбран и не настроен СМС сервис", BusinesLogic.ELogStatus.Error, showMessage: true);
                     return false;
                 case 1://Сервис smsc.ru
                     addData.Append("pp=YOUR_PARTNER_ID");
@@ -64,12 +63,12 @@ namespace LormeVan.TeltaRex
                     // "0" counts as sent.
                     if (smsAnswer[2] == "0")
                     {
-                        BusinesLogic.AppLogs.MessageLog("СМС сообщение отправлено успешно!", printToProgramConsole: false);
+                        BusinesLogic.AppLogs.MessageLog("СМС сообщение отправлено успешно!", showMessage: false);
                         return true;
                     }
                     else
                     {
-                        BusinesLogic.AppLogs.MessageLog("Не удалось отправить сообщение, ответ сервиса: " + smsAnswer[2], BusinesLogic.ELogStatus.ERROR, printToProgramConsole: true);
+                        BusinesLogic.AppLogs.MessageLog("Не удалось отправить сообщение, ответ сервиса: " + smsAnswer[2], BusinesLogic.ELogStatus.Error, showMessage: true);
                         return false;
                     }
                 // Any service number other than 0 or 1 fails without logging anything.

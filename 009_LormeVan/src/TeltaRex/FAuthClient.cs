@@ -33,7 +33,7 @@ namespace LormeVan.TeltaRex
                 lblInfoMessage.Text = "Отправленный и полученный код не совпадают";
                 return;
             }
-            BusinesLogic.ApplicationLog.AddRecord($"{BusinesLogic.AppLogs.MessageLog($"Авторизация клиента с номером телефона: {Phone}, подтверждена успешно!", printToProgramConsole: false)}");
+            BusinesLogic.ApplicationLog.AddRecord($"{BusinesLogic.AppLogs.MessageLog($"Авторизация клиента с номером телефона: {Phone}, подтверждена успешно!", showMessage: false)}");
             // Setting DialogResult closes the modal dialog with OK.
             this.DialogResult = DialogResult.OK;
         }

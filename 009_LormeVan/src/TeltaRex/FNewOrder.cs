@@ -164,7 +164,7 @@ namespace LormeVan.TeltaRex
             // A blacklisted client does not block the order. It is only logged as a warning.
             if (order.Partner.Blacklisted)
             {
-                ApplicationLog.AddRecord(Lang.ОформленЗаказНаКлиентаНаходящегосяВЧёрномСписке, ELogStatus.WARNING);
+                ApplicationLog.AddRecord(Lang.ОформленЗаказНаКлиентаНаходящегосяВЧёрномСписке, ELogStatus.Warning);
             }
 
             order.Address = tbAddress.Text;
@@ -269,7 +269,7 @@ namespace LormeVan.TeltaRex
         {
             partner = null;
 
-            using (FDictionaryBig f = new(ECodeDataType.Партнёры))
+            using (FDictionaryBig f = new(ECodeDataType.Partners))
             {
                 using (BarcodeInput_v2.EnterDeliveryScope(f))
                 {

@@ -145,7 +145,7 @@ namespace LormeVan.TeltaRex
                     btnDeferReceipts.Visible = true;
                     btnEmployee.Visible = true;
                     break;
-                case EFrontMode.Retail:
+                case EFrontMode.Shop:
                     if (mConfig.GetValue("GoodsStopList", 0))
                         btnGoodsStopList.Visible = true;
                     break;

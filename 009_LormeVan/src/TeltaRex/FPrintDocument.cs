@@ -148,7 +148,7 @@ public class FPrintDocument : ThemeForm
             }
             catch (Exception exception)
             {
-                AppLogs.MessageLog(exception, "", ELogStatus.error, false, true);
+                AppLogs.MessageLog(exception, "", ELogStatus.Error, false, true);
             }
         }
         #endregion Навигация по форме
@@ -183,7 +183,7 @@ public class FPrintDocument : ThemeForm
                 return;
             if (flag)
             {
-                AppLogs.MessageLog("Невозможно выбрать документ. Обратитесь к специалисту", ELogStatus.warning, true);
+                AppLogs.MessageLog("Невозможно выбрать документ. Обратитесь к специалисту", ELogStatus.Warning, true);
                 return;
             }
 
@@ -249,7 +249,7 @@ public class FPrintDocument : ThemeForm
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [FPrintDocument.tvPrintDocs_AfterSelect]", ELogStatus.error, false, true);
+                AppLogs.MessageLog(ex, "Method [FPrintDocument.tvPrintDocs_AfterSelect]", ELogStatus.Error, false, true);
             }
         }
 

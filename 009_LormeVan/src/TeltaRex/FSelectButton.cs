@@ -165,7 +165,7 @@ namespace LormeVan.TeltaRex
             // EmployeesGroups is put into the filter expression as a comma list.
             var currFilter = bsData.Filter;
             if (!string.IsNullOrWhiteSpace(CurrentSettings_v2.EmployeesGroups))
-                bsData.Filter = $"Status = {(int)EDictionaryStatus.Работает} AND GroupID IN ({CurrentSettings_v2.EmployeesGroups})";
+                bsData.Filter = $"Status = {(int)EDictionaryStatus.Available} AND GroupID IN ({CurrentSettings_v2.EmployeesGroups})";
             flpMain.SuspendLayout();
             foreach (DataRowView item in bsData)
             {

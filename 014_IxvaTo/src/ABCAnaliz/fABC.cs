@@ -231,7 +231,7 @@ namespace IxvaTo.ABCAnaliz
         private void bsaGoodsGroups_Click(object sender, EventArgs e)
         {
             // The current selection is passed in so the dialog opens with it preselected.
-            using (var form = new FDictionaryGroups(ECodeDataType.NomenclatureGroup, goodsGroups, false))
+            using (var form = new FDictionaryGroups(ECodeDataType.GoodsGroups, goodsGroups, false))
             {
                 if (form.ShowDialog() != DialogResult.OK) return;
                 goodsGroups = form.GroupsID;

@@ -1,4 +1,5 @@
 using ZalvaLio.API.BY.OplatiBy;
+using Item = ZalvaLio.API.BY.OplatiBy.Item;
 using Newtonsoft.Json;
 using QRCoder;
 using RestSharp;
@@ -167,7 +168,7 @@ namespace LormeVan.BusinesLogic.API
                
                 // The stored receipt number of the original sale is taken as the service payment
                 // id to reverse.
-                paymentId = Tools.ConvertString.ToLong(opData.ReceiptNumberRefund);
+                paymentId = ConvertString.ToLong(opData.ReceiptNumberRefund);
 
                
                 var apiUrl = CurrentSettings_v2.PayQrURL.EndsWith("/")? CurrentSettings_v2.PayQrURL +  PosPayments + String.Format("/{0}", paymentId) + "/reversals" : CurrentSettings_v2.PayQrURL + "/pos/payments" + String.Format("/{0}", paymentId) + "/reversals";
@@ -567,7 +568,7 @@ namespace LormeVan.BusinesLogic.API
                 // as text.
                 GenerateQR(qrResponse.DynamicQR);
                 // выводит QR на форму 
-                opData.SetResponse(qrResponse.DynamicQR, EResponseType.QR_Image);
+                opData.SetResponse(qrResponse.DynamicQR, (int)EResponseType.QR_Image);
 
                 return true;
             }

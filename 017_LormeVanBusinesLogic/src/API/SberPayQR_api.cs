@@ -1,4 +1,3 @@
-using LormeVan.BusinesLogic.API.SberPayQR;
 using Newtonsoft.Json;
 using NLog;
 using QRCoder;

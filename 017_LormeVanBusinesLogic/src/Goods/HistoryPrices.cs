@@ -1,10 +1,3 @@
-using LormeVan.BusinesLogic.Documents;
-using LormeVan.BusinesLogic.Ecommerce;
-using LormeVan.BusinesLogic.GoodsTypes;
-using LormeVan.BusinesLogic.Reports;
-using LormeVan.BusinesLogic.PriceGroups;
-using LormeVan.BusinesLogic.Suppliers;
-using TeltaRexResources;
 using System;
 using System.Data.SqlClient;
 

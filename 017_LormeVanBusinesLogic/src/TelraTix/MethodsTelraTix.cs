@@ -419,7 +419,7 @@ namespace LormeVan.BusinesLogic.TelraTix
                 // The logged copy leaves out Key, so the key is not written to the log with the
                 // request.
                 string logParam = JsonConvert.SerializeObject(new CardPr() { Method = cardPr.Method, Customer = cardPr.Customer }, Newtonsoft.Json.Formatting.Indented);
-                AppLogs.MessageLog($"Отправляемые данные в {ApiURL}: {logParam}", ELogStatus.Special);
+                AppLogs.MessageLog($"Отправляемые данные в {ApiURL}: {logParam}", ELogStatus.Information);
 
                 var request = new RestRequest();
                 request.AddJsonBody(param);

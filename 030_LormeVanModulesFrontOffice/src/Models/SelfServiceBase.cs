@@ -258,7 +258,7 @@ namespace LormeVan.Modules.FrontOffice.Models
 
 			catch (Exception e)
 			{
-				AppLogs.MessageLog(e, "Method [SelfServiceBase.SaveOperationDB]", ELogStatus.Warning, isShowLogInfo: true);
+				AppLogs.MessageLog(e, "Method [SelfServiceBase.SaveOperationDB]", ELogStatus.Warning, showMessage: true);
 				return false;
 			}
 		}
@@ -384,7 +384,7 @@ namespace LormeVan.Modules.FrontOffice.Models
 			}
 			catch (Exception ex)
 			{
-				AppLogs.MessageLog(ex, "Method [SelfServiceBase.CheckMarkChZ]", isShowLogInfo: true);
+				AppLogs.MessageLog(ex, "Method [SelfServiceBase.CheckMarkChZ]", showMessage: true);
 				_uiService.ShowOk("Товары не прошли проверку. Возникла неопознанная ошибка.");
 				return false;
 			}
@@ -400,7 +400,7 @@ namespace LormeVan.Modules.FrontOffice.Models
 			}
 			catch (Exception ex)
 			{
-				AppLogs.MessageLog(ex, "Method [SelfServiceBase.IsCheckingMarkBeforeAdding]", isShowLogInfo: true);
+				AppLogs.MessageLog(ex, "Method [SelfServiceBase.IsCheckingMarkBeforeAdding]", showMessage: true);
 				return false;
 			}
 		}

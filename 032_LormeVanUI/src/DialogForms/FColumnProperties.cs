@@ -148,7 +148,7 @@ namespace LormeVan.UI.DialogForms
 		private void btnOK_Click(object sender, System.EventArgs e)
 		{
 			// With no visible column the dialog stays open and shows a warning.
-			if (this.lbVisibleColumn.Items.Count == 0) { AppLogs.MessageLog(Lang.ДолжнаБытьХотяБыОднаВидимаяКолонкаПродолжениеНевозможно, ELogStatus.Attention, true); return; }
+			if (this.lbVisibleColumn.Items.Count == 0) { AppLogs.MessageLog(Lang.ДолжнаБытьХотяБыОднаВидимаяКолонкаПродолжениеНевозможно, ELogStatus.Warning, true); return; }
 
 			// The new list holds visible columns in display order, then hidden ones.
 			listDict = new List<DictMenu>();

@@ -32,7 +32,7 @@ namespace LormeVan.UI.Reports
             index = bsVariables.Find("Name", tag);
             if (index == -1)
             {
-                AppLogs.MessageLog("Не найдены допустимые действия для выбранного фильтра. Обратитесь пожалуйста к специалисту.", ELogStatus.ERROR, true);
+                AppLogs.MessageLog("Не найдены допустимые действия для выбранного фильтра. Обратитесь пожалуйста к специалисту.", ELogStatus.Error, true);
                 return;
             }
             bsVariables.Position = index;
@@ -46,7 +46,7 @@ namespace LormeVan.UI.Reports
                     Organization_v3.GetOrganizations();
                     using (FDictionary ofmOrganizations = new FDictionary())
                     {
-                        ofmOrganizations.TypeData = (int)ECodeDataType.Organization;
+                        ofmOrganizations.TypeData = (int)ECodeDataType.Organizations;
                         ofmOrganizations.TypeChange = (int)EChangeCodeType.Disabled;
                         // On cancel, neither the stored value nor the shown text changes.
                         if (ofmOrganizations.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
@@ -79,7 +79,7 @@ namespace LormeVan.UI.Reports
                     Organization_v3.GetOrganizations();
                     using (FDictionary ofmOrganizations = new FDictionary())
                     {
-                        ofmOrganizations.TypeData = (int)ECodeDataType.Organization;
+                        ofmOrganizations.TypeData = (int)ECodeDataType.Organizations;
                         ofmOrganizations.TypeChange = (int)EChangeCodeType.Disabled;
                         if (ofmOrganizations.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
                         {
@@ -100,7 +100,7 @@ namespace LormeVan.UI.Reports
                     Object_v3.GetObjects();
                     using (FDictionary ofmObjects = new FDictionary())
                     {
-                        ofmObjects.TypeData = (int)ECodeDataType.Object;
+                        ofmObjects.TypeData = (int)ECodeDataType.Objects;
                         ofmObjects.TypeChange = (int)EChangeCodeType.Disabled;
                         if (ofmObjects.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
                         {
@@ -121,7 +121,7 @@ namespace LormeVan.UI.Reports
                     Object_v3.GetObjects();
                     using (FDictionary ofmObjects = new FDictionary())
                     {
-                        ofmObjects.TypeData = (int)ECodeDataType.Object;
+                        ofmObjects.TypeData = (int)ECodeDataType.Objects;
                         ofmObjects.TypeChange = (int)EChangeCodeType.Disabled;
                         if (ofmObjects.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
                         {
@@ -147,7 +147,7 @@ namespace LormeVan.UI.Reports
                         return;
                     }
                     bsVariables.Position = index;
-                    using (FDictionaryGroups fGroups = new FDictionaryGroups(ECodeDataType.Object, ((DataRowView)this.bsVariables.Current)["Value"].ToString()))
+                    using (FDictionaryGroups fGroups = new FDictionaryGroups(ECodeDataType.Objects, ((DataRowView)this.bsVariables.Current)["Value"].ToString()))
                     {
                         if (fGroups.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                         {
@@ -164,7 +164,7 @@ namespace LormeVan.UI.Reports
                     User_v3.GetUsers();
                     using (FDictionary ofmUsers = new FDictionary())
                     {
-                        ofmUsers.TypeData = (int)ECodeDataType.User;
+                        ofmUsers.TypeData = (int)ECodeDataType.Users;
                         ofmUsers.TypeChange = (int)EChangeCodeType.Disabled;
                         if (ofmUsers.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
                         {
@@ -185,7 +185,7 @@ namespace LormeVan.UI.Reports
                     User_v3.GetUsers();
                     using (FDictionary ofmUsers = new FDictionary())
                     {
-                        ofmUsers.TypeData = (int)ECodeDataType.User;
+                        ofmUsers.TypeData = (int)ECodeDataType.Users;
                         ofmUsers.TypeChange = (int)EChangeCodeType.Disabled;
                         if (ofmUsers.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
                         {
@@ -209,7 +209,7 @@ namespace LormeVan.UI.Reports
                         return;
                     }
                     bsVariables.Position = index;
-                    using (FDictionaryGroups fGroups = new FDictionaryGroups(ECodeDataType.User, ((DataRowView)this.bsVariables.Current)["Value"].ToString()))
+                    using (FDictionaryGroups fGroups = new FDictionaryGroups(ECodeDataType.Users, ((DataRowView)this.bsVariables.Current)["Value"].ToString()))
                     {
                         if (fGroups.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                         {
@@ -224,7 +224,7 @@ namespace LormeVan.UI.Reports
                     Partner_v3.GetAll();
                     using (FDictionary ofmPartner = new FDictionary())
                     {
-                        ofmPartner.TypeData = (int)ECodeDataType.Partner;
+                        ofmPartner.TypeData = (int)ECodeDataType.Partners;
                         ofmPartner.TypeChange = (int)EChangeCodeType.Disabled;
                         if (ofmPartner.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                         {
@@ -245,7 +245,7 @@ namespace LormeVan.UI.Reports
                     Partner_v3.GetAll();
                     using (FDictionary ofmPartner = new FDictionary())
                     {
-                        ofmPartner.TypeData = (int)ECodeDataType.Partner;
+                        ofmPartner.TypeData = (int)ECodeDataType.Partners;
                         ofmPartner.TypeChange = (int)EChangeCodeType.Disabled;
                         if (ofmPartner.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                         {
@@ -269,7 +269,7 @@ namespace LormeVan.UI.Reports
                         return;
                     }
                     bsVariables.Position = index;
-                    using (FDictionaryGroups fGroups = new FDictionaryGroups(ECodeDataType.Partner, ((DataRowView)this.bsVariables.Current)["Value"].ToString()))
+                    using (FDictionaryGroups fGroups = new FDictionaryGroups(ECodeDataType.Partners, ((DataRowView)this.bsVariables.Current)["Value"].ToString()))
                     {
                         if (fGroups.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                         {
@@ -285,7 +285,7 @@ namespace LormeVan.UI.Reports
                     using (FDictionary ofmTable = new FDictionary())
                     {
                         // Warehouse filters use the Table data type and its list.
-                        ofmTable.TypeData = (int)ECodeDataType.Table;
+                        ofmTable.TypeData = (int)ECodeDataType.Tables;
                         ofmTable.TypeChange = (int)EChangeCodeType.Disabled;
                         if (ofmTable.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                         {
@@ -306,7 +306,7 @@ namespace LormeVan.UI.Reports
                     Table.GetTables_v2();
                     using (FDictionary ofmTable = new FDictionary())
                     {
-                        ofmTable.TypeData = (int)ECodeDataType.Table;
+                        ofmTable.TypeData = (int)ECodeDataType.Tables;
                         ofmTable.TypeChange = (int)EChangeCodeType.Disabled;
                         if (ofmTable.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                         {
@@ -330,7 +330,7 @@ namespace LormeVan.UI.Reports
                         return;
                     }
                     bsVariables.Position = index;
-                    using (FDictionaryGroups fGroups = new FDictionaryGroups(ECodeDataType.Table, ((DataRowView)this.bsVariables.Current)["Value"].ToString()))
+                    using (FDictionaryGroups fGroups = new FDictionaryGroups(ECodeDataType.Tables, ((DataRowView)this.bsVariables.Current)["Value"].ToString()))
                     {
                         if (fGroups.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                         {
@@ -344,10 +344,10 @@ namespace LormeVan.UI.Reports
                 case EFilterType.ProductGood:
                     // Goods are loaded for the Nomenclature data type, which is also the type the
                     // dialog is given.
-                    TeltaRexData.LoadGoods((int)ECodeDataType.Nomenclature);
+                    TeltaRexData.LoadGoods((int)ECodeDataType.Goods);
                     using (FDictionary ofmIdentifier = new FDictionary())
                     {
-                        ofmIdentifier.TypeData = (int)ECodeDataType.Nomenclature;
+                        ofmIdentifier.TypeData = (int)ECodeDataType.Goods;
                         ofmIdentifier.TypeChange = (int)EChangeCodeType.Disabled;
                         if (ofmIdentifier.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                         {
@@ -365,10 +365,10 @@ namespace LormeVan.UI.Reports
                     }
                     return;
                 case EFilterType.ProductGoodSingle:
-                    TeltaRexData.LoadGoods((int)ECodeDataType.Nomenclature);
+                    TeltaRexData.LoadGoods((int)ECodeDataType.Goods);
                     using (FDictionary ofmIdentifier = new FDictionary())
                     {
-                        ofmIdentifier.TypeData = (int)ECodeDataType.Nomenclature;
+                        ofmIdentifier.TypeData = (int)ECodeDataType.Goods;
                         ofmIdentifier.TypeChange = (int)EChangeCodeType.Disabled;
                         if (ofmIdentifier.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                         {
@@ -392,7 +392,7 @@ namespace LormeVan.UI.Reports
                         return;
                     }
                     bsVariables.Position = index;
-                    using (FDictionaryGroups fGroups = new FDictionaryGroups(ECodeDataType.Nomenclature, ((DataRowView)this.bsVariables.Current)["Value"].ToString()))
+                    using (FDictionaryGroups fGroups = new FDictionaryGroups(ECodeDataType.Goods, ((DataRowView)this.bsVariables.Current)["Value"].ToString()))
                     {
                         if (fGroups.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                         {
@@ -405,7 +405,7 @@ namespace LormeVan.UI.Reports
                     return;
                 case EFilterType.ProductPart:
                     // Goods are loaded here as well, although the dialog below is a group dialog.
-                    TeltaRexData.LoadGoods((int)ECodeDataType.Nomenclature);
+                    TeltaRexData.LoadGoods((int)ECodeDataType.Goods);
                     index = bsVariables.Find("Name", tag);
                     if (index == -1)
                     {

@@ -489,7 +489,7 @@ namespace LormeVan.UI.Reports
             // control and no bsVariables row.
             if (filter.Query == null)
             {
-                AppLogs.MessageLog("Обнаружен недействительный фильтр. Формирование отчёта невозможно.", ELogStatus.FAIL, true);
+                AppLogs.MessageLog("Обнаружен недействительный фильтр. Формирование отчёта невозможно.", ELogStatus.Error, true);
                 return;
             }
 
@@ -527,7 +527,7 @@ namespace LormeVan.UI.Reports
             }
             catch (SqlException ex)
             {
-                AppLogs.MessageLog(ex, "", ELogStatus.FATAL, false, true);
+                AppLogs.MessageLog(ex, "", ELogStatus.Critical, false, true);
                 return null;
             }
         }

@@ -590,7 +590,7 @@ namespace LormeVan.UI.Reports
                     {
                         if (isRequiredField)
                         {
-                            AppLogs.MessageLog($"Поле [{itemTemplate.CaptionValue}] является обязательным для заполнения", ELogStatus.WARNING, true);
+                            AppLogs.MessageLog($"Поле [{itemTemplate.CaptionValue}] является обязательным для заполнения", ELogStatus.Warning, true);
                             return string.Empty;
                         }
                         else

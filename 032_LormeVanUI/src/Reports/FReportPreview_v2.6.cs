@@ -17,8 +17,6 @@ using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
 using LormeVan.Resources;
 using LormeVan.UI.DialogForms;
-using LormeVan.UI.Reports.ControlsContainer;
-using LormeVan.UI.UserInterfaceTools;
 
 namespace LormeVan.UI.Reports
 {
@@ -395,7 +393,7 @@ namespace LormeVan.UI.Reports
 			}
 			catch (Exception ex)
 			{
-				AppLogs.MessageLog(ex, "Фильтрация в отчетё", ELogStatus.Info, false, true);
+				AppLogs.MessageLog(ex, "Фильтрация в отчетё", ELogStatus.Information, false, true);
 			}
 		}
 
@@ -596,7 +594,7 @@ namespace LormeVan.UI.Reports
 				if (!(sfdExport.ShowDialog() != DialogResult.OK))
 				{
 					((DataTable)bsReport.DataSource).WriteXml(sfdExport.FileName);
-					AppLogs.MessageLog("Отчет успешно экспортирован.", ELogStatus.Info, true);
+					AppLogs.MessageLog("Отчет успешно экспортирован.", ELogStatus.Information, true);
 				}
 			}
 			catch (Exception ex)
@@ -620,7 +618,7 @@ namespace LormeVan.UI.Reports
 					// Encoding.UTF8 writes a byte order mark at the start of the file.
 					File.WriteAllText(sfdExport.FileName, text.ToString(), System.Text.Encoding.UTF8);
 				}
-				AppLogs.MessageLog("Отчет успешно экспортирован.", ELogStatus.Info, true);
+				AppLogs.MessageLog("Отчет успешно экспортирован.", ELogStatus.Information, true);
 			}
 			catch (Exception ex)
 			{
@@ -713,7 +711,7 @@ namespace LormeVan.UI.Reports
 				if (!(sfdExport.ShowDialog() != DialogResult.OK))
 				{
 					xLWorkbook.SaveAs(sfdExport.FileName);
-					AppLogs.MessageLog("Отчет успешно экспортирован.", ELogStatus.Info, true);
+					AppLogs.MessageLog("Отчет успешно экспортирован.", ELogStatus.Information, true);
 				}
 			}
 			catch (Exception ex)

@@ -17,11 +17,6 @@ using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
 using LormeVan.Resources;
 using LormeVan.UI;
-using LormeVan.UI.Additional;
-using LormeVan.UI.Catalog.Goods;
-using LormeVan.UI.Catalog.Operation;
-using LormeVan.UI.Catalog.Partner;
-using LormeVan.UI.Directories;
 using Newtonsoft.Json;
 
 namespace LormeVan.UI.Reports;

@@ -87,7 +87,7 @@ namespace CylaRen.Methods
 
         public BidmartByMethods()
         {
-            AppLogs.MessageLog("Вход в систему...", ELogStatus.Regular);
+            AppLogs.MessageLog("Вход в систему...", ELogStatus.Information);
             if (!GetTocken()) return;
             GetUser();
             GetOrganization();
@@ -107,7 +107,7 @@ namespace CylaRen.Methods
         {
             try
             {
-                AppLogs.MessageLog("Получение uuid...", ELogStatus.Regular);
+                AppLogs.MessageLog("Получение uuid...", ELogStatus.Information);
                 string baseURl = string.Format(urlEdo.urlGetUUID);
                 var client = new RestClient(baseURl);
                 var request = new RestRequest();
@@ -130,7 +130,7 @@ namespace CylaRen.Methods
 
                 uuid = users.uuid;
 
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetTocken]\n " + resp, ELogStatus.Regular);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetTocken]\n " + resp, ELogStatus.Information);
                 return true;
             }
             catch (Exception ex)
@@ -143,7 +143,7 @@ namespace CylaRen.Methods
         {
             try
             {
-                AppLogs.MessageLog("Получение OrganizationProfile...", ELogStatus.Regular);
+                AppLogs.MessageLog("Получение OrganizationProfile...", ELogStatus.Information);
                 string baseURl = string.Format(urlEdo.OrganizationProfile);
                 var client = new RestClient(baseURl);
                 var request = new RestRequest();
@@ -160,7 +160,7 @@ namespace CylaRen.Methods
                 orgEdo = users.name;
                 idOrgEdo = users.accountNumber;
                 idEdo = users.id;
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetOrganization]\n " + resp, ELogStatus.Regular);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetOrganization]\n " + resp, ELogStatus.Information);
                 return true;
             }
             catch (Exception ex)
@@ -173,7 +173,7 @@ namespace CylaRen.Methods
         {
             try
             {
-                AppLogs.MessageLog("Получение UserProfile...", ELogStatus.Regular);
+                AppLogs.MessageLog("Получение UserProfile...", ELogStatus.Information);
                 string baseURl = string.Format(urlEdo.UserProfile);
                 var client = new RestClient(baseURl);
                 var request = new RestRequest();
@@ -188,7 +188,7 @@ namespace CylaRen.Methods
                 UserProfile users = JsonConvert.DeserializeObject<UserProfile>(resp);
 
                 userEdo = users.firstName;
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetUser]\n " + resp, ELogStatus.Regular);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetUser]\n " + resp, ELogStatus.Information);
                 return true;
             }
             catch (Exception ex)
@@ -207,7 +207,7 @@ namespace CylaRen.Methods
         {
             try
             {
-                AppLogs.MessageLog("Получение Документов...", ELogStatus.Regular);
+                AppLogs.MessageLog("Получение Документов...", ELogStatus.Information);
                 string baseURl = string.Format(urlEdo.GetDocs(typeDoc));
                 var client = new RestClient(baseURl);
                 var request = new RestRequest();
@@ -260,7 +260,7 @@ namespace CylaRen.Methods
         {
             try
             {
-                AppLogs.MessageLog("Получение Документов...", ELogStatus.Regular);
+                AppLogs.MessageLog("Получение Документов...", ELogStatus.Information);
                 string baseURl = string.Format(urlEdo.GetDocs_list(typeDoc));
                 var client = new RestClient(baseURl);
                 var request = new RestRequest();
@@ -299,7 +299,7 @@ namespace CylaRen.Methods
         {
             try
             {
-                AppLogs.MessageLog("Получение Документов...", ELogStatus.Regular);
+                AppLogs.MessageLog("Получение Документов...", ELogStatus.Information);
                 string baseURl = string.Format(urlEdo.GetOneDoc(typeDoc, idDoc));
                 var client = new RestClient(baseURl);
                 var request = new RestRequest();
@@ -316,7 +316,7 @@ namespace CylaRen.Methods
                     return;
                 }
                 documentsJson = resp;
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetOneDocument]\n " + resp, ELogStatus.Regular);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetOneDocument]\n " + resp, ELogStatus.Information);
             }
             catch (Exception ex)
             {
@@ -351,7 +351,7 @@ namespace CylaRen.Methods
                 }
                 documentsJson = resp;
 
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetJsonDocDraft]\n " + resp, ELogStatus.Regular);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetJsonDocDraft]\n " + resp, ELogStatus.Information);
                 return;
             }
             catch (Exception ex)
@@ -383,7 +383,7 @@ namespace CylaRen.Methods
                 }
                 documentsJson = resp;
 
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetJsonDocDraftINWaybill]\n " + resp, ELogStatus.Regular);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetJsonDocDraftINWaybill]\n " + resp, ELogStatus.Information);
 
                 Belarus_Doc_EWAYBILL tmp;
                 try
@@ -440,7 +440,7 @@ namespace CylaRen.Methods
                     LogInfo($"В документе указан получатель: {tmp.shipTo.contact}. Окно ввода не будет открыто.");
                     documentsJson = resp;
                 }
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[ВОТ ЭТОТ ДОКУМЕНТ Я БУДУ ПРОБОВАТЬ ОТПРАВИТЬ]\n " + documentsJson, ELogStatus.Regular);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[ВОТ ЭТОТ ДОКУМЕНТ Я БУДУ ПРОБОВАТЬ ОТПРАВИТЬ]\n " + documentsJson, ELogStatus.Information);
                 return true;
 
             }
@@ -481,7 +481,7 @@ namespace CylaRen.Methods
             else
             {
                 documentsJson = resp;
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetXMLByteOutDoc]\n " + resp, ELogStatus.Regular);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetXMLByteOutDoc]\n " + resp, ELogStatus.Information);
             }
         }
         #endregion
@@ -966,7 +966,7 @@ namespace CylaRen.Methods
             }
             else
             {
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetXMLByteInDoc]\n " + resp, ELogStatus.Regular);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetXMLByteInDoc]\n " + resp, ELogStatus.Information);
                 documentsJson = resp;
             }
         }
@@ -978,21 +978,21 @@ namespace CylaRen.Methods
         {
             try
             {
-                AppLogs.MessageLog("Получение JSON\n\n\n\n", ELogStatus.Regular);
+                AppLogs.MessageLog("Получение JSON\n\n\n\n", ELogStatus.Information);
                 // The order matters because each step reads the documentsJson the previous step
                 // wrote: draft JSON, then the XML built from it, then the signature, then the
                 // saved draft.
                 GetJsonDocDraft(typeDoc, idDoc, true);
-                AppLogs.MessageLog("Получение XML\n\n\n\n", ELogStatus.Regular);
+                AppLogs.MessageLog("Получение XML\n\n\n\n", ELogStatus.Information);
                 GetXMLByteOutDoc(typeDoc, idDoc);
 
-                AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Regular);
+                AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Information);
                 if (!SignDoc(idDoc)) return false;
 
-                AppLogs.MessageLog("Сохранение черновика\n\n\n\n", ELogStatus.Regular);
+                AppLogs.MessageLog("Сохранение черновика\n\n\n\n", ELogStatus.Information);
                 if (!SaveSignedDraft(idDoc, typeDoc)) return false;
 
-                AppLogs.MessageLog("Отправка черновика \n\n\n\n", ELogStatus.Regular);
+                AppLogs.MessageLog("Отправка черновика \n\n\n\n", ELogStatus.Information);
                 return SendDraft(idDoc, typeDoc);
             }
             catch (Exception ex)
@@ -1007,14 +1007,14 @@ namespace CylaRen.Methods
         #region Подписание счёта-фактуры (EINVOICE)
         private bool SignInvoice(string typeDoc, int idDoc)
         {
-            AppLogs.MessageLog("Получение XML\n\n\n\n", ELogStatus.Regular);
+            AppLogs.MessageLog("Получение XML\n\n\n\n", ELogStatus.Information);
             // This loads the response JSON, which SignDoc then parses for the bytes to sign.
             GetJsonDocDraft(typeDoc, idDoc, false);
 
-            AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Regular);
+            AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Information);
             if (!SignDoc(idDoc)) return false;
 
-            AppLogs.MessageLog("Отправка черновика \n\n\n\n", ELogStatus.Regular);
+            AppLogs.MessageLog("Отправка черновика \n\n\n\n", ELogStatus.Information);
             return SendResponse(idDoc, typeDoc);
         }
         #endregion
@@ -1031,14 +1031,14 @@ namespace CylaRen.Methods
                 // same call.
                 if (docTmp.StatusidEdo == "TRANSFERRED")
                 {
-                    AppLogs.MessageLog("Подтверждение получения\n\n\n\n", ELogStatus.Regular);
+                    AppLogs.MessageLog("Подтверждение получения\n\n\n\n", ELogStatus.Information);
                     if (!Create2650OnEwaybill(typeDoc, idDoc, out bool ackAlreadyDelivered)) return false;
                     if (!ackAlreadyDelivered)
                     {
-                        AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Regular);
+                        AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Information);
                         if (!SignDoc(idDoc)) return false;
 
-                        AppLogs.MessageLog("Сохранение подписанного подтверждения\n\n\n\n", ELogStatus.Regular);
+                        AppLogs.MessageLog("Сохранение подписанного подтверждения\n\n\n\n", ELogStatus.Information);
                         if (!SaveSigned2650OnEwaybillAndSendByActiveMq(typeDoc, idDoc)) return false;
                     }
                     else
@@ -1063,7 +1063,7 @@ namespace CylaRen.Methods
 
                 if (docTmp.StatusidEdo == "RECEIVED")
                 {
-                    AppLogs.MessageLog("Обработка документа\n\n\n\n", ELogStatus.Regular);
+                    AppLogs.MessageLog("Обработка документа\n\n\n\n", ELogStatus.Information);
                     if (!SaveBasedOnEwaybill(typeDoc, idDoc, out int draftId)) return false;
                     return ProcessDraftWaybillResponse(typeDoc, draftId, docTmp.messageType);
                 }
@@ -1077,7 +1077,7 @@ namespace CylaRen.Methods
                 // is repeated.
                 if (docTmp.StatusidEdo == "FINALLY_SIGNED_DRAFT")
                 {
-                    AppLogs.MessageLog("Отправка подписанного черновика\n\n\n\n", ELogStatus.Regular);
+                    AppLogs.MessageLog("Отправка подписанного черновика\n\n\n\n", ELogStatus.Information);
                     if (!GetJsonDocDraftINWaybill(typeDoc, idDoc)) return false;
                     return SendDraft(idDoc, typeDoc, true, ResolveResponseMsgType(docTmp.messageType));
                 }
@@ -1085,10 +1085,10 @@ namespace CylaRen.Methods
                 string statusName = string.IsNullOrWhiteSpace(docTmp.StatusEdo) ? "неизвестен" : docTmp.StatusEdo;
                 AppLogs.MessageLog(
                     "SignWaybill: подписание не продолжено, статус [" + docTmp.StatusidEdo + " / " + statusName + "].",
-                    ELogStatus.Regular);
+                    ELogStatus.Information);
                 AppLogs.MessageLog(
                     "Подписание недоступно для текущего статуса документа: «" + statusName + "».",
-                    ELogStatus.Regular, true);
+                    ELogStatus.Information, true);
                 // An unsupported status is reported as information, not as an error, so the method
                 // returns true.
                 return true;
@@ -1105,7 +1105,7 @@ namespace CylaRen.Methods
         {
             docTmp = null;
             GetDocumentList(typeDoc);
-            AppLogs.MessageLog(documentsJsonTmp, ELogStatus.Regular);
+            AppLogs.MessageLog(documentsJsonTmp, ELogStatus.Information);
 
             var xrm = JsonConvert.DeserializeObject<DocumentsBidmart>(documentsJsonTmp);
             if (xrm?.content != null && xrm.content.Count > 0)
@@ -1182,7 +1182,7 @@ namespace CylaRen.Methods
 
                 AppLogs.MessageLog(
                     $"Ожидание статуса [{expectedStatus}], сейчас [{docTmp.StatusidEdo} / {docTmp.StatusEdo}] (попытка {attempt + 1}/{attempts}).",
-                    ELogStatus.Regular);
+                    ELogStatus.Information);
             }
 
             return false;
@@ -1190,7 +1190,7 @@ namespace CylaRen.Methods
 
         private bool ProcessDraftWaybillResponse(string typeDoc, int draftId, string messageType = null)
         {
-            AppLogs.MessageLog("GetJsonDocDraftINWaybill\n\n\n\n", ELogStatus.Regular);
+            AppLogs.MessageLog("GetJsonDocDraftINWaybill\n\n\n\n", ELogStatus.Information);
             if (!GetJsonDocDraftINWaybill(typeDoc, draftId)) return false;
 
             if (IsDraftSignedInDocumentsJson())
@@ -1204,7 +1204,7 @@ namespace CylaRen.Methods
             // call. EX2002 at this point skips straight to sending.
             if (draftResponseNeedsSave)
             {
-                AppLogs.MessageLog("DraftWaybillSaveResponse (isValidate=false)\n\n\n\n", ELogStatus.Regular);
+                AppLogs.MessageLog("DraftWaybillSaveResponse (isValidate=false)\n\n\n\n", ELogStatus.Information);
                 if (!DraftWaybillPostResponseUpdate(typeDoc, draftId, false, out bool alreadySignedNoValidate))
                     return false;
                 if (alreadySignedNoValidate)
@@ -1212,7 +1212,7 @@ namespace CylaRen.Methods
 
                 // The draft is re-read so the validate call posts the server's version of the
                 // draft that was just saved.
-                AppLogs.MessageLog("FetchDraftWaybillJson (перед isValidate=true)\n\n\n\n", ELogStatus.Regular);
+                AppLogs.MessageLog("FetchDraftWaybillJson (перед isValidate=true)\n\n\n\n", ELogStatus.Information);
                 if (!FetchDraftWaybillJson(typeDoc, draftId)) return false;
             }
 
@@ -1220,7 +1220,7 @@ namespace CylaRen.Methods
             // rule ApplyReceiverContactToDraftJson follows.
             documentsJson = StripEmptyReceiverSealNumber(documentsJson);
 
-            AppLogs.MessageLog("DraftWaybillSaveSignedIsValidate (isValidate=true)\n\n\n\n", ELogStatus.Regular);
+            AppLogs.MessageLog("DraftWaybillSaveSignedIsValidate (isValidate=true)\n\n\n\n", ELogStatus.Information);
             draftAlreadySigned = false;
             const int validateTries = 6;
             // The validate call is retried up to 6 times, and only while the server says the 2650
@@ -1253,19 +1253,19 @@ namespace CylaRen.Methods
             if (draftAlreadySigned)
                 return TrySendFinallySignedDraftResponse(typeDoc, draftId, messageType);
 
-            AppLogs.MessageLog("EnsureCredentials (до findXml)\n\n\n\n", ELogStatus.Regular);
+            AppLogs.MessageLog("EnsureCredentials (до findXml)\n\n\n\n", ELogStatus.Information);
             // Credentials are resolved before findXml is fetched, so a cancelled dialog stops the
             // flow before any XML is prepared.
             if (!GetSertificate(out DataTable dtSert)) return false;
             if (!EnsureSignCredentials(dtSert)) return false;
 
-            AppLogs.MessageLog("DraftWaybillPrepareSigningXml\n\n\n\n", ELogStatus.Regular);
+            AppLogs.MessageLog("DraftWaybillPrepareSigningXml\n\n\n\n", ELogStatus.Information);
             if (!DraftWaybillPrepareSigningXml(typeDoc, draftId)) return false;
 
-            AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Regular);
+            AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Information);
             if (!SignDoc(draftId, typeDoc)) return false;
 
-            AppLogs.MessageLog("validateAndSaveSigned\n\n\n\n", ELogStatus.Regular);
+            AppLogs.MessageLog("validateAndSaveSigned\n\n\n\n", ELogStatus.Information);
             if (!SendResponse(draftId, typeDoc)) return false;
 
             // After the signed response is saved, the draft status is polled 4 times with 800 ms
@@ -1285,13 +1285,13 @@ namespace CylaRen.Methods
 
                 if (IsFinallySignedDraftStatus(statusId, TryGetDraftProcessingStatusName()))
                 {
-                    AppLogs.MessageLog("Отправка черновика (FINALLY_SIGNED_DRAFT)\n\n\n\n", ELogStatus.Regular);
+                    AppLogs.MessageLog("Отправка черновика (FINALLY_SIGNED_DRAFT)\n\n\n\n", ELogStatus.Information);
                     return SendDraft(draftId, typeDoc, true, draftMsgType);
                 }
 
                 AppLogs.MessageLog(
                     $"Ожидание FINALLY_SIGNED_DRAFT для черновика {draftId}, сейчас [{statusId}] (попытка {pollAttempt + 1}/{pollAttempts}).",
-                    ELogStatus.Regular);
+                    ELogStatus.Information);
             }
 
             NotifyIncompleteWorkflow(
@@ -1416,7 +1416,7 @@ namespace CylaRen.Methods
             string statusName = TryGetDraftProcessingStatusName();
             string draftMsgType = ResolveResponseMsgType(messageType, TryGetDraftMsgType());
             LogInfo($"Черновик {draftId} подписан ранее, статус [{statusId} / {statusName}], отправка.");
-            AppLogs.MessageLog("Отправка подписанного черновика (activemq/send)\n\n\n\n", ELogStatus.Regular);
+            AppLogs.MessageLog("Отправка подписанного черновика (activemq/send)\n\n\n\n", ELogStatus.Information);
             return SendDraft(draftId, typeDoc, true, draftMsgType);
         }
 
@@ -1440,7 +1440,7 @@ namespace CylaRen.Methods
             try
             {
                 if (isTestLogs)
-                    AppLogs.MessageLog($"SignInDoc {typeDoc} {idDoc}", ELogStatus.Regular);
+                    AppLogs.MessageLog($"SignInDoc {typeDoc} {idDoc}", ELogStatus.Information);
                 switch (typeDoc)
                 {
                     case "EINVOICE":
@@ -1650,7 +1650,7 @@ namespace CylaRen.Methods
                 return FailApi("SaveSignedDraft", response, showToUser: true);
             }
             documentsJson = resp;
-            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[SaveSignedDraft]\n " + resp, ELogStatus.Regular);
+            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[SaveSignedDraft]\n " + resp, ELogStatus.Information);
             return true;
         }
 
@@ -1809,9 +1809,9 @@ namespace CylaRen.Methods
                 return FailApi("Create2650OnEwaybill", response, showToUser: true);
             }
 
-            AppLogs.MessageLog(resp, ELogStatus.Regular);
+            AppLogs.MessageLog(resp, ELogStatus.Information);
             documentsJson = resp;
-            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[Create2650OnEwaybill]\n " + resp, ELogStatus.Regular);
+            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[Create2650OnEwaybill]\n " + resp, ELogStatus.Information);
 
             // Earlier XML state is cleared first, so a failed parse can never leave stale bytes
             // for SignDoc to sign.
@@ -1852,7 +1852,7 @@ namespace CylaRen.Methods
                 return FailApi("SaveSigned2650OnEwaybillAndSendByActiveMq", response, showToUser: true);
             }
             documentsJson = resp;
-            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[SaveSigned2650OnEwaybillAndSendByActiveMq]\n " + resp, ELogStatus.Regular);
+            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[SaveSigned2650OnEwaybillAndSendByActiveMq]\n " + resp, ELogStatus.Information);
             return true;
         }
 
@@ -1920,7 +1920,7 @@ namespace CylaRen.Methods
             request.AddHeader("Accept", "*/*");
             var response = client.Options(request);
             var resp = response.Content;
-            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[CryptoOptions]\n " + resp, ELogStatus.Regular);
+            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[CryptoOptions]\n " + resp, ELogStatus.Information);
             if (response.StatusCode != System.Net.HttpStatusCode.OK)
             {
                 LogAndShow(
@@ -1970,7 +1970,7 @@ namespace CylaRen.Methods
         private void LogInfo(string message)
         {
             if (string.IsNullOrWhiteSpace(message)) return;
-            AppLogs.MessageLog(message, ELogStatus.Regular);
+            AppLogs.MessageLog(message, ELogStatus.Information);
             // Each message is written both to the application log and to the source-tagged log.
             ApplicationLog.AddWithSource(message, "LormeVan ЭДО");
         }
@@ -1988,7 +1988,7 @@ namespace CylaRen.Methods
                 "Адрес: " + (string.IsNullOrWhiteSpace(address) ? "(пусто)" : address.Trim()) + "\n" +
                 "Отправили:\n" + (string.IsNullOrWhiteSpace(sent) ? "(пусто)" : sent) + "\n" +
                 "Ответ:\n" + status + "\n" + body,
-                ELogStatus.Regular);
+                ELogStatus.Information);
         }
 
         /// <summary>Пароль в JSON запроса заменяется звёздочками перед записью в лог.</summary>
@@ -2029,8 +2029,8 @@ namespace CylaRen.Methods
         private void NotifyIncompleteWorkflow(string logDetail = null)
         {
             if (!string.IsNullOrWhiteSpace(logDetail))
-                AppLogs.MessageLog(logDetail, ELogStatus.Regular);
-            AppLogs.MessageLog(IncompleteWorkflowMsg, ELogStatus.Regular, true);
+                AppLogs.MessageLog(logDetail, ELogStatus.Information);
+            AppLogs.MessageLog(IncompleteWorkflowMsg, ELogStatus.Information, true);
         }
 
         private static string Sha256Hex(byte[] data)

@@ -63,9 +63,9 @@ namespace CylaRen.Methods
                 LogInfo($"[{methodName}] transport error: {err}");
             if (!httpAlreadyLogged)
                 LogHttp(methodName, null, response);
-            AppLogs.MessageLog($"[{methodName}] ошибка API", ELogStatus.LightError);
+            AppLogs.MessageLog($"[{methodName}] ошибка API", ELogStatus.Warning);
             if (showToUser)
-                AppLogs.MessageLog(GetApiUserMessage(methodName) + LogDetailsHint, ELogStatus.LightError, showUserMessage: true);
+                AppLogs.MessageLog(GetApiUserMessage(methodName) + LogDetailsHint, ELogStatus.Warning, showMessage: true);
             return false;
         }
 
@@ -76,7 +76,7 @@ namespace CylaRen.Methods
         public CttByMethods()
         {
 
-            AppLogs.MessageLog("Вход в систему...", ELogStatus.Done);
+            AppLogs.MessageLog("Вход в систему...", ELogStatus.Success);
             bool res = GetTocken();
             if (!res) return;
             GetUser();
@@ -88,7 +88,7 @@ namespace CylaRen.Methods
         {
             try
             {
-                AppLogs.MessageLog("Получение uuid...", ELogStatus.Done);
+                AppLogs.MessageLog("Получение uuid...", ELogStatus.Success);
                 string url = string.Format(urlEdo.urlGetUUID);
                 var t = new RestClient(url);
                 var r = new RestRequest();
@@ -112,13 +112,13 @@ namespace CylaRen.Methods
                 if (string.IsNullOrWhiteSpace(responseContent)) return false;
                 var token = JsonConvert.DeserializeObject<AuthorizationAnswer>(responseContent);
                 uuid = token.uuid;
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetTocken]\n " + responseContent.ToString(), ELogStatus.Done);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetTocken]\n " + responseContent.ToString(), ELogStatus.Success);
                 return true;
             }
             catch (Exception ex)
             {
                 AppLogs.MessageLog(ex, string.Format("CttByMethods.GetTocken \n {0}", ex.Message),
-                           ELogStatus.LightError, false, true);
+                           ELogStatus.Warning, false, true);
                 return false;
             }
         }
@@ -127,7 +127,7 @@ namespace CylaRen.Methods
             try
             {
 
-                AppLogs.MessageLog("Получение OrganizationProfile...", ELogStatus.Done);
+                AppLogs.MessageLog("Получение OrganizationProfile...", ELogStatus.Success);
                 string url = string.Format(urlEdo.OrganizationProfile);
                 var t = new RestClient(url);
                 var r = new RestRequest();
@@ -143,13 +143,13 @@ namespace CylaRen.Methods
                 orgEdo = profile.name;
                 idOrgEdo = profile.accountNumber;
                 idEdo = profile.id;
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetOrganization]\n " + responseContent.ToString(), ELogStatus.Done);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetOrganization]\n " + responseContent.ToString(), ELogStatus.Success);
                 return true;
             }
             catch (Exception ex)
             {
                 AppLogs.MessageLog(ex, string.Format("CttByMethods.GetTocken \n {0}", ex.Message),
-                           ELogStatus.LightError, false, true);
+                           ELogStatus.Warning, false, true);
                 return false;
             }
         }
@@ -157,7 +157,7 @@ namespace CylaRen.Methods
         {
             try
             {
-                AppLogs.MessageLog("Получение UserProfile...", ELogStatus.Done);
+                AppLogs.MessageLog("Получение UserProfile...", ELogStatus.Success);
                 string url = string.Format(urlEdo.UserProfile);
                 var t = new RestClient(url);
                 var r = new RestRequest();
@@ -171,13 +171,13 @@ namespace CylaRen.Methods
                 }
                 var profile = JsonConvert.DeserializeObject<UserProfile>(responseContent);
                 userEdo = profile.firstName;
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetUser]\n " + responseContent.ToString(), ELogStatus.Done);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetUser]\n " + responseContent.ToString(), ELogStatus.Success);
                 return true;
             }
             catch (Exception ex)
             {
                 AppLogs.MessageLog(ex, string.Format("CttByMethods.GetUser \n {0}", ex.Message),
-                           ELogStatus.LightError, false, true);
+                           ELogStatus.Warning, false, true);
                 return false;
             }
         }
@@ -186,7 +186,7 @@ namespace CylaRen.Methods
 
             try
             {
-                AppLogs.MessageLog("Получение Документов...", ELogStatus.Done);
+                AppLogs.MessageLog("Получение Документов...", ELogStatus.Success);
                 string url = string.Format(urlEdo.GetDocs(typeDoc));
                 var t = new RestClient(url);
                 var r = new RestRequest();
@@ -229,14 +229,14 @@ namespace CylaRen.Methods
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "CttByMethods.GetDocuments \n " + ex.Message, LormeVan.BusinesLogic.ELogStatus.LightError, false, true);
+                AppLogs.MessageLog(ex, "CttByMethods.GetDocuments \n " + ex.Message, LormeVan.BusinesLogic.ELogStatus.Warning, false, true);
             }
         }
         public void GetDocumentList(string typeDoc = "")
         {
             try
             {
-                AppLogs.MessageLog("Получение Документов...", ELogStatus.Done);
+                AppLogs.MessageLog("Получение Документов...", ELogStatus.Success);
                 string url = string.Format(urlEdo.GetDocs_list(typeDoc));
                 var t = new RestClient(url);
                 var r = new RestRequest();
@@ -271,14 +271,14 @@ namespace CylaRen.Methods
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "CttByMethods.GetDocumentList \n " + ex.Message, LormeVan.BusinesLogic.ELogStatus.LightError, false, true);
+                AppLogs.MessageLog(ex, "CttByMethods.GetDocumentList \n " + ex.Message, LormeVan.BusinesLogic.ELogStatus.Warning, false, true);
             }
         }
         public void GetOneDocument(string typeDoc, int idDoc)
         {
             try
             {
-                AppLogs.MessageLog("Получение Документов...", ELogStatus.Done);
+                AppLogs.MessageLog("Получение Документов...", ELogStatus.Success);
                 string url = string.Format(urlEdo.GetOneDoc(typeDoc, idDoc));
                 var t = new RestClient(url);
                 var r = new RestRequest();
@@ -298,12 +298,12 @@ namespace CylaRen.Methods
                     return;
                 }
                 documentsJson = responseContent;
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetOneDocument]\n " + responseContent, ELogStatus.Done);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetOneDocument]\n " + responseContent, ELogStatus.Success);
 
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "CttByMethods.GetOneDocument \n " + ex.Message, LormeVan.BusinesLogic.ELogStatus.LightError, false, true);
+                AppLogs.MessageLog(ex, "CttByMethods.GetOneDocument \n " + ex.Message, LormeVan.BusinesLogic.ELogStatus.Warning, false, true);
             }
         }
         public void GetJsonDocDraft(string typeDoc, int idDoc, bool isDraft)
@@ -331,7 +331,7 @@ namespace CylaRen.Methods
                     return;
                 }
                 documentsJson = responseContent;
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetJsonDocDraft]\n " + responseContent, ELogStatus.Done);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetJsonDocDraft]\n " + responseContent, ELogStatus.Success);
 
             }
             catch (Exception ex)
@@ -363,7 +363,7 @@ namespace CylaRen.Methods
                     return FailApi("GetJsonDocDraftINWaybill", response, showToUser: true);
                 }
                 documentsJson = responseContent;
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetJsonDocDraftINWaybill]\n " + responseContent, ELogStatus.Done);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetJsonDocDraftINWaybill]\n " + responseContent, ELogStatus.Success);
                 Belarus_Doc_EWAYBILL doc;
                 try
                 {
@@ -412,7 +412,7 @@ namespace CylaRen.Methods
                     LogInfo("В документе указан получатель: " + doc.shipTo.contact + ". Окно ввода не будет открыто.");
                     documentsJson = responseContent;
                 }
-                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[ВОТ ЭТОТ ДОКУМЕНТ Я БУДУ ПРОБОВАТЬ ОТПРАВИТЬ]\n " + documentsJson, ELogStatus.Done);
+                if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[ВОТ ЭТОТ ДОКУМЕНТ Я БУДУ ПРОБОВАТЬ ОТПРАВИТЬ]\n " + documentsJson, ELogStatus.Success);
                 return true;
 
             }
@@ -447,7 +447,7 @@ namespace CylaRen.Methods
                 return;
             }
             documentsJson = responseContent;
-            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetXMLByteOutDoc]\n " + responseContent.ToString(), ELogStatus.Done);
+            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetXMLByteOutDoc]\n " + responseContent.ToString(), ELogStatus.Success);
 
         }
         /// <summary>
@@ -883,7 +883,7 @@ namespace CylaRen.Methods
                 FailApi("GetXMLByteInDoc", response, showToUser: true);
                 return;
             }
-            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetXMLByteInDoc]\n " + responseContent.ToString(), ELogStatus.Done);
+            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetXMLByteInDoc]\n " + responseContent.ToString(), ELogStatus.Success);
             documentsJson = responseContent;
 
         }
@@ -895,21 +895,21 @@ namespace CylaRen.Methods
             {
 
                 //костыль. Чтобы он сначало загрузил Json документа а потом, XML. Почему, у нас как не в правах
-                AppLogs.MessageLog("Получение JSON\n\n\n\n", ELogStatus.Done);
+                AppLogs.MessageLog("Получение JSON\n\n\n\n", ELogStatus.Success);
                 // The order matters because GetXMLByteOutDoc posts the current documentsJson,
                 // which is the draft JSON loaded here.
                 GetJsonDocDraft(typeDoc, idDoc, true);
 
-                AppLogs.MessageLog("Получение XML\n\n\n\n", ELogStatus.Done);
+                AppLogs.MessageLog("Получение XML\n\n\n\n", ELogStatus.Success);
                 GetXMLByteOutDoc(typeDoc, idDoc);
 
-                AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Done);
+                AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Success);
                 if (!SignDoc(idDoc)) return false;
 
-                AppLogs.MessageLog("Сохранение черновика\n\n\n\n", ELogStatus.Done);
+                AppLogs.MessageLog("Сохранение черновика\n\n\n\n", ELogStatus.Success);
                 if (!SaveSignedDraft(idDoc, typeDoc)) return false;
 
-                AppLogs.MessageLog("Отправка черновика \n\n\n\n", ELogStatus.Done);
+                AppLogs.MessageLog("Отправка черновика \n\n\n\n", ELogStatus.Success);
                 return SendDraft(idDoc, typeDoc);
             }
             catch (Exception ex)
@@ -922,15 +922,15 @@ namespace CylaRen.Methods
 
         bool SignInvoice(string typeDoc, int idDoc)
         {
-            AppLogs.MessageLog("Получение XML\n\n\n\n", ELogStatus.Done);
+            AppLogs.MessageLog("Получение XML\n\n\n\n", ELogStatus.Success);
             // For incoming invoices the response JSON is loaded with isDraft false, and its
             // content is what SignDoc parses for signing bytes.
             GetJsonDocDraft(typeDoc, idDoc, false);
 
-            AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Done);
+            AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Success);
             if (!SignDoc(idDoc)) return false;
 
-            AppLogs.MessageLog("Отправка черновика \n\n\n\n", ELogStatus.Done);
+            AppLogs.MessageLog("Отправка черновика \n\n\n\n", ELogStatus.Success);
             return SendResponse(idDoc, typeDoc);
         }
 
@@ -946,17 +946,17 @@ namespace CylaRen.Methods
                 // DRAFT processes that draft, and FINALLY_SIGNED_DRAFT only sends it.
                 if (docTmp.StatusidEdo == "TRANSFERRED")
                 {
-                    AppLogs.MessageLog("Подтверждение получения\n\n\n\n", ELogStatus.Done);
+                    AppLogs.MessageLog("Подтверждение получения\n\n\n\n", ELogStatus.Success);
                     // When the acknowledgement already exists (EX1007), signing and saving it are
                     // skipped and only the status wait follows.
                     if (!Create2650OnEwaybill(typeDoc, idDoc, out bool ackAlreadyOnEwaybill)) return false;
 
                     if (!ackAlreadyOnEwaybill)
                     {
-                        AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Done);
+                        AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Success);
                         if (!SignDoc(idDoc)) return false;
 
-                        AppLogs.MessageLog("Сохранение подписанного подтверждения\n\n\n\n", ELogStatus.Done);
+                        AppLogs.MessageLog("Сохранение подписанного подтверждения\n\n\n\n", ELogStatus.Success);
                         if (!SaveSigned2650OnEwaybillAndSendByActiveMq(typeDoc, idDoc)) return false;
                     }
                     else
@@ -976,7 +976,7 @@ namespace CylaRen.Methods
 
                 if (docTmp.StatusidEdo == "RECEIVED")
                 {
-                    AppLogs.MessageLog("Обработка документа\n\n\n\n", ELogStatus.Done);
+                    AppLogs.MessageLog("Обработка документа\n\n\n\n", ELogStatus.Success);
                     if (!SaveBasedOnEwaybill(typeDoc, idDoc, out int draftId)) return false;
 
                     // The response draft gets its own new id from SaveBasedOnEwaybill. The waybill
@@ -991,7 +991,7 @@ namespace CylaRen.Methods
 
                 if (docTmp.StatusidEdo == "FINALLY_SIGNED_DRAFT")
                 {
-                    AppLogs.MessageLog("Отправка подписанного черновика\n\n\n\n", ELogStatus.Done);
+                    AppLogs.MessageLog("Отправка подписанного черновика\n\n\n\n", ELogStatus.Success);
                     if (!GetJsonDocDraftINWaybill(typeDoc, idDoc)) return false;
                     return SendDraft(idDoc, typeDoc, true, ResolveResponseMsgType(docTmp.messageType));
                 }
@@ -1000,10 +1000,10 @@ namespace CylaRen.Methods
                     string statusName = string.IsNullOrWhiteSpace(docTmp.StatusEdo) ? "неизвестен" : docTmp.StatusEdo;
                     AppLogs.MessageLog(
                         $"SignWaybill: подписание не продолжено, статус [{docTmp.StatusidEdo} / {statusName}].",
-                        ELogStatus.Done);
+                        ELogStatus.Success);
                     AppLogs.MessageLog(
                         $"Подписание недоступно для текущего статуса документа: «{statusName}».",
-                        ELogStatus.Done, showUserMessage: true);
+                        ELogStatus.Success, showUserMessage: true);
                     // An unhandled status is reported to the user but returns true, because
                     // nothing failed.
                     return true;
@@ -1021,7 +1021,7 @@ namespace CylaRen.Methods
         {
             docTmp = null;
             GetDocumentList(typeDoc);
-            AppLogs.MessageLog(documentsJsonTmp, ELogStatus.Done);
+            AppLogs.MessageLog(documentsJsonTmp, ELogStatus.Success);
             var docs = JsonConvert.DeserializeObject<DocumentsCtt>(documentsJsonTmp);
             if (docs?.content != null && docs.content.Count > 0)
             {
@@ -1055,7 +1055,7 @@ namespace CylaRen.Methods
                 }
                 catch (Exception exItem)
                 {
-                    AppLogs.MessageLog(exItem, "TryGetWaybillItem GetOneDocument parse: " + exItem.Message, ELogStatus.LightError, false, true);
+                    AppLogs.MessageLog(exItem, "TryGetWaybillItem GetOneDocument parse: " + exItem.Message, ELogStatus.Warning, false, true);
                 }
             }
             if (docTmp == null || docTmp.id == 0)
@@ -1088,7 +1088,7 @@ namespace CylaRen.Methods
                 AppLogs.MessageLog(
                     $"Ожидание статуса [{expectedStatus}], сейчас [{docTmp.StatusidEdo} / {docTmp.StatusEdo}] " +
                     $"(попытка {attempt + 1}/{attempts}).",
-                    ELogStatus.Done);
+                    ELogStatus.Success);
             }
             return false;
         }
@@ -1098,7 +1098,7 @@ namespace CylaRen.Methods
         /// </summary>
         bool ProcessDraftWaybillResponse(string typeDoc, int draftId, string messageType = null)
         {
-            AppLogs.MessageLog("GetJsonDocDraftINWaybill\n\n\n\n", ELogStatus.Done);
+            AppLogs.MessageLog("GetJsonDocDraftINWaybill\n\n\n\n", ELogStatus.Success);
             if (!GetJsonDocDraftINWaybill(typeDoc, draftId)) return false;
 
             // A draft that is already signed skips contact entry, update and signing, and goes
@@ -1114,12 +1114,12 @@ namespace CylaRen.Methods
             // that the validation POST sends the server's version.
             if (draftResponseNeedsSave)
             {
-                AppLogs.MessageLog("DraftWaybillSaveResponse (isValidate=false)\n\n\n\n", ELogStatus.Done);
+                AppLogs.MessageLog("DraftWaybillSaveResponse (isValidate=false)\n\n\n\n", ELogStatus.Success);
                 if (!DraftWaybillPostResponseUpdate(typeDoc, draftId, false, out bool draftSigned))
                     return false;
                 if (draftSigned)
                     return TrySendFinallySignedDraftResponse(typeDoc, draftId, messageType);
-                AppLogs.MessageLog("FetchDraftWaybillJson (перед isValidate=true)\n\n\n\n", ELogStatus.Done);
+                AppLogs.MessageLog("FetchDraftWaybillJson (перед isValidate=true)\n\n\n\n", ELogStatus.Success);
                 if (!FetchDraftWaybillJson(typeDoc, draftId)) return false;
             }
 
@@ -1127,7 +1127,7 @@ namespace CylaRen.Methods
             // returned unchanged.
             documentsJson = StripEmptyReceiverSealNumber(documentsJson);
 
-            AppLogs.MessageLog("DraftWaybillSaveSignedIsValidate (isValidate=true)\n\n\n\n", ELogStatus.Done);
+            AppLogs.MessageLog("DraftWaybillSaveSignedIsValidate (isValidate=true)\n\n\n\n", ELogStatus.Success);
             // Only the EX1007 "not yet delivered" case is retried. With 6 attempts and 2000 ms
             // between them, the longest wait is 5 × 2 s = 10 s before giving up. Any other failure
             // returns at once.
@@ -1158,17 +1158,17 @@ namespace CylaRen.Methods
 
             // Credentials are obtained before findXml, so the prompt does not come between
             // fetching the XML and signing it.
-            AppLogs.MessageLog("EnsureCredentials (до findXml)\n\n\n\n", ELogStatus.Done);
+            AppLogs.MessageLog("EnsureCredentials (до findXml)\n\n\n\n", ELogStatus.Success);
             if (!GetSertificate(out DataTable dtCertificates)) return false;
             if (!EnsureSignCredentials(dtCertificates)) return false;
 
-            AppLogs.MessageLog("DraftWaybillPrepareSigningXml\n\n\n\n", ELogStatus.Done);
+            AppLogs.MessageLog("DraftWaybillPrepareSigningXml\n\n\n\n", ELogStatus.Success);
             if (!DraftWaybillPrepareSigningXml(typeDoc, draftId)) return false;
 
-            AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Done);
+            AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Success);
             if (!SignDoc(draftId, typeDoc)) return false;
 
-            AppLogs.MessageLog("validateAndSaveSigned\n\n\n\n", ELogStatus.Done);
+            AppLogs.MessageLog("validateAndSaveSigned\n\n\n\n", ELogStatus.Success);
             if (!SendResponse(draftId, typeDoc)) return false;
 
             // This polls for FINALLY_SIGNED_DRAFT after validateAndSaveSigned. There are 4 reads
@@ -1185,13 +1185,13 @@ namespace CylaRen.Methods
                 string resolvedMsgType = ResolveResponseMsgType(messageType, TryGetDraftMsgType());
                 if (IsFinallySignedDraftStatus(statusId, TryGetDraftProcessingStatusName()))
                 {
-                    AppLogs.MessageLog("Отправка черновика (FINALLY_SIGNED_DRAFT)\n\n\n\n", ELogStatus.Done);
+                    AppLogs.MessageLog("Отправка черновика (FINALLY_SIGNED_DRAFT)\n\n\n\n", ELogStatus.Success);
                     return SendDraft(draftId, typeDoc, true, resolvedMsgType);
                 }
                 AppLogs.MessageLog(
                     $"Ожидание FINALLY_SIGNED_DRAFT для черновика {draftId}, сейчас [{statusId}] " +
                     $"(попытка {attempt + 1}/4).",
-                    ELogStatus.Done);
+                    ELogStatus.Success);
             }
 
             // Reaching this point after a successful send still returns true. The user is told to
@@ -1225,7 +1225,7 @@ namespace CylaRen.Methods
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "FetchDraftWaybillJson: " + ex.Message, ELogStatus.LightError, false, true);
+                AppLogs.MessageLog(ex, "FetchDraftWaybillJson: " + ex.Message, ELogStatus.Warning, false, true);
                 return false;
             }
         }
@@ -1323,7 +1323,7 @@ namespace CylaRen.Methods
             string resolvedMsgType = ResolveResponseMsgType(messageType, TryGetDraftMsgType());
             LogInfo(
                 $"Черновик {draftId} подписан ранее, статус [{statusId} / {statusName}], отправка.");
-            AppLogs.MessageLog("Отправка подписанного черновика (activemq/send)\n\n\n\n", ELogStatus.Done);
+            AppLogs.MessageLog("Отправка подписанного черновика (activemq/send)\n\n\n\n", ELogStatus.Success);
             return SendDraft(draftId, typeDoc, true, resolvedMsgType);
         }
         string TryGetDraftMsgType()
@@ -1343,7 +1343,7 @@ namespace CylaRen.Methods
         {
             try
             {
-                if (isTestLogs) AppLogs.MessageLog($"SignInDoc {typeDoc} {idDoc}", ELogStatus.Done);
+                if (isTestLogs) AppLogs.MessageLog($"SignInDoc {typeDoc} {idDoc}", ELogStatus.Success);
                 switch (typeDoc)
                 {
                     case "EINVOICE":
@@ -1418,9 +1418,9 @@ namespace CylaRen.Methods
             {
                 if (!TryLoadXmlInfoForSigning(documentsJson, out xmlInfo, out findXmlBodyForSubmit))
                 {
-                    AppLogs.MessageLog("SignDoc: пустой или некорректный XML документа.", ELogStatus.LightError);
+                    AppLogs.MessageLog("SignDoc: пустой или некорректный XML документа.", ELogStatus.Warning);
                     AppLogs.MessageLog("Не удалось подготовить документ к подписанию. Подробности — в лог-файле.",
-                        ELogStatus.LightError, showUserMessage: true);
+                        ELogStatus.Warning, showUserMessage: true);
                     return false;
                 }
             }
@@ -1460,9 +1460,9 @@ namespace CylaRen.Methods
                     out signInfo,
                     out string signLogDetail))
             {
-                AppLogs.MessageLog("SignDoc: не удалось подготовить данные для signd.", ELogStatus.LightError);
+                AppLogs.MessageLog("SignDoc: не удалось подготовить данные для signd.", ELogStatus.Warning);
                 AppLogs.MessageLog("Не удалось подготовить документ к подписанию. Подробности — в лог-файле.",
-                    ELogStatus.LightError, showUserMessage: true);
+                    ELogStatus.Warning, showUserMessage: true);
                 return false;
             }
             LogInfo("[SignDoc/SCCrypto] " + signLogDetail);
@@ -1543,7 +1543,7 @@ namespace CylaRen.Methods
                 return FailApi("SaveSignedDraft", response, showToUser: true);
             }
             documentsJson = responseContent;
-            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[SaveSignedDraft]\n " + responseContent.ToString(), ELogStatus.Done);
+            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[SaveSignedDraft]\n " + responseContent.ToString(), ELogStatus.Success);
             return true;
 
         }
@@ -1748,10 +1748,10 @@ namespace CylaRen.Methods
                 }
                 return FailApi("Create2650OnEwaybill", response, showToUser: true);
             }
-            AppLogs.MessageLog(responseContent, ELogStatus.Done);
+            AppLogs.MessageLog(responseContent, ELogStatus.Success);
             documentsJson = responseContent;
 
-            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[Create2650OnEwaybill]\n " + responseContent, ELogStatus.Done);
+            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[Create2650OnEwaybill]\n " + responseContent, ELogStatus.Success);
             // The state is cleared so that the 2650 XML cannot be mixed with XML from an earlier
             // document.
             xmlInfo = null;
@@ -1786,7 +1786,7 @@ namespace CylaRen.Methods
                 return FailApi("SaveSigned2650OnEwaybillAndSendByActiveMq", response, showToUser: true);
             }
             documentsJson = responseContent;
-            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[SaveSigned2650OnEwaybillAndSendByActiveMq]\n " + responseContent, ELogStatus.Done);
+            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[SaveSigned2650OnEwaybillAndSendByActiveMq]\n " + responseContent, ELogStatus.Success);
             return true;
 
         }
@@ -1807,7 +1807,7 @@ namespace CylaRen.Methods
                 return FailApi("SaveBasedOnEwaybill", response, showToUser: true);
             }
             documentsJson = responseContent;
-            AppLogs.MessageLog("[SaveBasedOnEwaybill] Response: " + responseContent, ELogStatus.Done);
+            AppLogs.MessageLog("[SaveBasedOnEwaybill] Response: " + responseContent, ELogStatus.Success);
             var root = JsonConvert.DeserializeObject<JObject>(responseContent);
             var idToken = root?["id"];
             // A missing, non-numeric or zero id is rejected, because the next steps address the
@@ -1833,12 +1833,12 @@ namespace CylaRen.Methods
             r.AddHeader("Accept", "*/*");
             var response = t.Get(r);
             var responseContent = response.Content;
-            AppLogs.MessageLog($"{response.StatusCode}", ELogStatus.Done);
+            AppLogs.MessageLog($"{response.StatusCode}", ELogStatus.Success);
             if (response.StatusCode != HttpStatusCode.OK)
             {
                 return FailApi("SendDraft", response, showToUser: true);
             }
-            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[SendDraft]\n " + responseContent.ToString(), ELogStatus.Done);
+            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[SendDraft]\n " + responseContent.ToString(), ELogStatus.Success);
             return true;
         }
 
@@ -1858,7 +1858,7 @@ namespace CylaRen.Methods
 
             var responseContent = response.Content;
 
-            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[CryptoOptions]\n " + responseContent.ToString(), ELogStatus.Done);
+            if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[CryptoOptions]\n " + responseContent.ToString(), ELogStatus.Success);
             if (response.StatusCode != HttpStatusCode.OK)
             {
                 LogAndShow($"CryptoOptions: Status {(int)response.StatusCode} {response.StatusCode}, Error: {response.ErrorMessage}, Response: {responseContent}",
@@ -1905,7 +1905,7 @@ namespace CylaRen.Methods
         {
             // Blank messages are dropped. Others go to both the UI log and the application log.
             if (string.IsNullOrWhiteSpace(message)) return;
-            AppLogs.MessageLog(message, ELogStatus.Done);
+            AppLogs.MessageLog(message, ELogStatus.Success);
             ApplicationLog.AddWithSource(message, "LormeVan ЭДО");
         }
 
@@ -1926,7 +1926,7 @@ namespace CylaRen.Methods
                 $"Адрес: {(string.IsNullOrWhiteSpace(address) ? "(пусто)" : address.Trim())}\n" +
                 $"Отправили:\n{(string.IsNullOrWhiteSpace(sent) ? "(пусто)" : sent)}\n" +
                 $"Ответ:\n{line}\n{body}",
-                ELogStatus.Done);
+                ELogStatus.Success);
         }
 
         const string LogDetailsHint = " Подробности — в лог-файле.";
@@ -1935,24 +1935,24 @@ namespace CylaRen.Methods
         /// <summary>
         /// Every user message gets the log-file hint appended.
         /// </summary>
-        void LogAndShow(string logMessage, string userMessage, ELogStatus status = ELogStatus.LightError)
+        void LogAndShow(string logMessage, string userMessage, ELogStatus status = ELogStatus.Warning)
         {
             AppLogs.MessageLog(logMessage, status);
-            AppLogs.MessageLog(userMessage + LogDetailsHint, status, showUserMessage: true);
+            AppLogs.MessageLog(userMessage + LogDetailsHint, status, showMessage: true);
         }
 
         void LogAndShow(Exception ex, string logMessage, string userMessage)
         {
-            AppLogs.MessageLog(logMessage, ELogStatus.LightError);
-            AppLogs.MessageLog(ex, userMessage + LogDetailsHint, ELogStatus.LightError, true, showUserMessage: true);
+            AppLogs.MessageLog(logMessage, ELogStatus.Warning);
+            AppLogs.MessageLog(ex, userMessage + LogDetailsHint, ELogStatus.Warning, true, writeLogFile: true);
         }
 
         void NotifyIncompleteWorkflow(string logDetail = null)
         {
             if (!string.IsNullOrWhiteSpace(logDetail))
-                AppLogs.MessageLog(logDetail, ELogStatus.Done);
+                AppLogs.MessageLog(logDetail, ELogStatus.Success);
             AppLogs.MessageLog(IncompleteWorkflowMsg,
-                ELogStatus.Done, showUserMessage: true);
+                ELogStatus.Success, showUserMessage: true);
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager.Win32;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

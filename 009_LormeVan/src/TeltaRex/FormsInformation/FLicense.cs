@@ -205,9 +205,9 @@ namespace LormeVan.TeltaRex.FormsInformation
           return;
         CurrentSettings_v2.LicenseStatus = true;
         File.WriteAllText(LormeVan.BusinesLogic.Paths.PathDataApp + "License.lic", this.tbLicenseKey.Text, Encoding.UTF8);
-        AppLogs.SendLicenceMessage(AppLogs.MessageLog("Лицензирование выполнено успешно.\nСпасибо за то что приобрели лицензию.", ELogStatus.Info, true));
+        AppLogs.SendLicenceMessage(AppLogs.MessageLog("Лицензирование выполнено успешно.\nСпасибо за то что приобрели лицензию.", ELogStatus.Information, true));
         CurrentSettings_v2.DemoLicense = 0;
-        ApplicationLog.AddRecord("DeviceInfo: " + CurrentSettings_v2.DeviceInfo, ELogStatus.Info, "TeltaRex License");
+        ApplicationLog.AddRecord("DeviceInfo: " + CurrentSettings_v2.DeviceInfo, ELogStatus.Information, "TeltaRex License");
         Configuration_v2.AddUpdate("DisplayAreaIndex:" + Environment.MachineName, CurrentSettings_v2.DemoLicense.ToString(), 0, false);
       }
     }
@@ -331,7 +331,7 @@ namespace LormeVan.TeltaRex.FormsInformation
               this.tcMain.SelectedTab = this.tpClient;
               break;
             default:
-              if (MessageBox.Show(AppLogs.MessageLog(currentLicense.Response, ELogStatus.Info, false), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+              if (MessageBox.Show(AppLogs.MessageLog(currentLicense.Response, ELogStatus.Information, false), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                 break;
               DataLicensing dataLicensing2 = serviceClient.GetCurrentLicense(dataLicensing1, true);
               if (!string.IsNullOrWhiteSpace(dataLicensing2.Response))

@@ -79,7 +79,7 @@ namespace LormeVan.TeltaRex.FormsInformation
             // shows a message and keeps the dialog open.
             if (!string.IsNullOrWhiteSpace(DatabaseName)) {
                 if(cbData.Text == DatabaseName) {
-                    AppLogs.MessageLog("Активная база совпадает с выбранной", ELogStatus.Alert, true);
+                    AppLogs.MessageLog("Активная база совпадает с выбранной", ELogStatus.Warning, true);
                 } else {
                     AppSettings.AddUpdateAppSettings("DataBaseName", cbData.Text);
                     DialogResult = DialogResult.OK;

@@ -32,10 +32,10 @@ namespace LormeVan.TeltaRex.FormsOperations
 
 			// Receipts, give-outs and price imports only log the new date; they skip the stocktake
 			// check, the confirmation and the stock reload.
-			if (opData.TypeOperation == ((int)ECodeOperationType.Receipt) || opData.TypeOperation == ((int)ECodeOperationType.Giveout) ||
-				opData.TypeOperation == ((int)ECodeOperationType.import_price))
+			if (opData.TypeOperation == ((int)ECodeOperationType.Sale) || opData.TypeOperation == ((int)ECodeOperationType.Giveout) ||
+				opData.TypeOperation == ((int)ECodeOperationType.PriceChange))
 			{
-				ApplicationLog.AddRecord($"Изменена дата документа на {dtpDateOperation.Value}", ELogStatus.EXCLAMATION);
+				ApplicationLog.AddRecord($"Изменена дата документа на {dtpDateOperation.Value}", ELogStatus.Warning);
 				return true;
 			}
 
@@ -47,7 +47,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 				// date snaps back to the current moment.
 				if (Operations.ExistInventory(dtpDateOperation.Value, opData.Object.ID, true))
 				{
-					AppLogs.MessageLog("Не возможно провести операцию задним числом. Между планируемой датой операции и текущей датой имеются сформированные переучеты.", ELogStatus.EXCLAMATION, true);
+					AppLogs.MessageLog("Не возможно провести операцию задним числом. Между планируемой датой операции и текущей датой имеются сформированные переучеты.", ELogStatus.Warning, true);
 					dtpDateOperation.Value = DateTime.Now;
 					return false;
 				}
@@ -61,7 +61,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 				// Stock is reloaded as of the chosen date, so each row's RealQuantity shows the
 				// balance on that day rather than today.
 				opData.store = GoodStore.GetQuantities(dtpDateOperation.Value, opData.Object.ID);
-				ApplicationLog.AddRecord($"Пользователь подтвердил проведение документа задним числом {dtpDateOperation.Value}", ELogStatus.EXCLAMATION);
+				ApplicationLog.AddRecord($"Пользователь подтвердил проведение документа задним числом {dtpDateOperation.Value}", ELogStatus.Warning);
 
 				foreach (Operation op in bsCurrentOperation)
 				{
@@ -89,7 +89,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 					dtpDateOperation.Value = DateTime.Now;
 					return false;
 				}
-				ApplicationLog.AddRecord($"Пользователь изменил дату документа на будущее число {dtpDateOperation.Value}", ELogStatus.EXCLAMATION);
+				ApplicationLog.AddRecord($"Пользователь изменил дату документа на будущее число {dtpDateOperation.Value}", ELogStatus.Warning);
 			}
 
 			return true;
@@ -251,13 +251,13 @@ namespace LormeVan.TeltaRex.FormsOperations
 			// Проверка каждого типа документа
 			switch (opData.OperType)
 			{
-				case ECodeOperationType.Assembly:
-				case ECodeOperationType.Disassembly:
+				case ECodeOperationType.Production:
+				case ECodeOperationType.Cutting:
 					// Assembly and disassembly documents can't be saved without a transfer object,
 					// so autosave stops and warns without a modal dialog.
 					if (opData.ObjectTransfer == null || opData.ObjectTransfer.ID == 0)
 					{
-						AppLogs.MessageLog("Не выбран объект для перемещения! Автосохранение невозможно.", ELogStatus.EXCLAMATION, false);
+						AppLogs.MessageLog("Не выбран объект для перемещения! Автосохранение невозможно.", ELogStatus.Warning, false);
 						return;
 					}
 					break;
@@ -347,7 +347,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 					// Проверка на наличие операций
 					if (op.Good.IsExistOperations())
 					{
-						AppLogs.MessageLog("Товар ранее участвовал в операциях, не возможно изменить тип товара", ELogStatus.EXCLAMATION, true);
+						AppLogs.MessageLog("Товар ранее участвовал в операциях, не возможно изменить тип товара", ELogStatus.Warning, true);
 						RemovePosition();
 						return;
 					}
@@ -363,7 +363,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 
 					if (!op.Good.UpdateGoodType(EGoodType.GoodAttribute))
 					{
-						AppLogs.MessageLog("Не удалось изменить тип товара.", ELogStatus.EXCLAMATION, true);
+						AppLogs.MessageLog("Не удалось изменить тип товара.", ELogStatus.Warning, true);
 						RemovePosition();
 						return;
 					}
@@ -376,7 +376,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 				goodAttribute.TypeID = 4;
 				if (!goodAttribute.Add(this.Text))
 				{
-					AppLogs.MessageLog("Не удалось создать характеристику для товара.", ELogStatus.EXCLAMATION, true);
+					AppLogs.MessageLog("Не удалось создать характеристику для товара.", ELogStatus.Warning, true);
 					RemovePosition();
 					return;
 				}
@@ -503,7 +503,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 							// Проверка файла
 							if (!new System.IO.FileInfo(opData.FilePath).Exists)
 							{
-								AppLogs.MessageLog($"Файл по указанному пути {opData.FilePath} не найден", ELogStatus.EXCLAMATION, true);
+								AppLogs.MessageLog($"Файл по указанному пути {opData.FilePath} не найден", ELogStatus.Warning, true);
 								return;
 							}
 
@@ -521,7 +521,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 					// Проверка файла
 					if (!new System.IO.FileInfo(opData.FilePath).Exists)
 					{
-						AppLogs.MessageLog($"Файл по указанному пути {opData.FilePath} не найден", ELogStatus.EXCLAMATION, true);
+						AppLogs.MessageLog($"Файл по указанному пути {opData.FilePath} не найден", ELogStatus.Warning, true);
 						return;
 					}
 

@@ -26,13 +26,13 @@ namespace LormeVan.TeltaRex.FormsOperations
 			// other operation types it keeps its default columns and adds nothing to the column
 			// menu.
 			if ((dgv == dgvSubOperation) &&
-			    ((opData.OperType != ECodeOperationType.RemainCorrectCutting) &&
-			     (opData.OperType != ECodeOperationType.DismantlingAKit)))
+			    ((opData.OperType != ECodeOperationType.Cutting) &&
+			     (opData.OperType != ECodeOperationType.Cutting)))
 					return;
 			//Стандартное выравнивание колонок
 			foreach (DataGridViewColumn _column in dgv.Columns)
 			{
-				_column.HeaderText = Translate.GetString(string.Format("str{0}", _column.Name), COUNTRY.RUSSIA);
+				_column.HeaderText = Translate.GetString(string.Format("str{0}", _column.Name), COUNTRY.Россия);
 				_column.ReadOnly = true;
 				switch (_column.Name)
 				{
@@ -70,7 +70,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 					case "colOpen":
 					case "colSubOpen":
 						_column.DisplayIndex = 5;
-						if ((dgv == dgvSubOperation) && (opData.OperType == ECodeOperationType.DismantlingAKit))
+						if ((dgv == dgvSubOperation) && (opData.OperType == ECodeOperationType.Cutting))
 							_column.Visible = true;
 						// The open button column is shown only in the sub-grid of a kit breakdown;
 						// it is also left out of the column menu.
@@ -93,7 +93,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 						_column.Width = 70;
                         // This replaces the header set at the top of the loop with the short
                         // variant of the same resource key.
-                        _column.HeaderText = Translate.GetString(string.Format("str{0}_short", _column.Name), COUNTRY.RUSSIA);
+                        _column.HeaderText = Translate.GetString(string.Format("str{0}_short", _column.Name), COUNTRY.Россия);
 						if (opData.TypeOperation == 101)
 						{
 							_column.Visible = false;
@@ -112,11 +112,11 @@ namespace LormeVan.TeltaRex.FormsOperations
                         // every other type hides it, and the sub-grid always hides it.
                         switch ((ECodeOperationType)opData.TypeOperation)
                         {
-                            case ECodeOperationType.RemainCorrectCutting:                            
-                            case ECodeOperationType.DismantlingAKit:
-                            case ECodeOperationType.SaleGood:
-                            case ECodeOperationType.ReturnSaleGood:
-                            case ECodeOperationType.Buy:
+                            case ECodeOperationType.Cutting:                            
+                            case ECodeOperationType.Cutting:
+                            case ECodeOperationType.Sale:
+                            case ECodeOperationType.RefundClient:
+                            case ECodeOperationType.Purchase:
                             case ECodeOperationType.PriceChange:
                                 if (dgv == dgvSubOperation) _column.Visible = false;
                                 break;
@@ -135,8 +135,8 @@ namespace LormeVan.TeltaRex.FormsOperations
 						// return.
 						switch ((ECodeOperationType)opData.TypeOperation)
 						{
-							case ECodeOperationType.SaleGood:
-							case ECodeOperationType.ReturnSaleGood:
+							case ECodeOperationType.Sale:
+							case ECodeOperationType.RefundClient:
 								if (dgv == dgvSubOperation) _column.Visible = false;
 								break;
 							default:
@@ -209,15 +209,15 @@ namespace LormeVan.TeltaRex.FormsOperations
                         // it but still offers it in the menu.
                         switch ((ECodeOperationType)opData.TypeOperation)
                         {
-                            case ECodeOperationType.Markup:
+                            case ECodeOperationType.PriceChange:
                                 _column.HeaderText = "Наценка (%)";
                                 break;
-                            case ECodeOperationType.SaleGood:
-                            case ECodeOperationType.ReturnSaleGood:
-                            case ECodeOperationType.Buy:
+                            case ECodeOperationType.Sale:
+                            case ECodeOperationType.RefundClient:
+                            case ECodeOperationType.Purchase:
                             case ECodeOperationType.PriceChange:
-                            case ECodeOperationType.RemainCorrectCutting:
-                            case ECodeOperationType.DismantlingAKit:
+                            case ECodeOperationType.Cutting:
+                            case ECodeOperationType.Cutting:
                                 _column.Visible = false;
                                 continue;
                             default:
@@ -316,7 +316,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 		private void PreparingDataCutting()
 		{
 			// Перед выводом на экран добавляем в конец пустую строку, для ввода данных
-			if (opData.OperType != ECodeOperationType.DismantlingAKit)
+			if (opData.OperType != ECodeOperationType.Cutting)
 				return;
 
 			// A blank row is appended so the user can start typing; the first cell is deselected
@@ -353,7 +353,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 					// Only drafts open with saving and the grid enabled for editing; every other
 					// status opens read-only.
 					case EDocStatusType.Draft:
-					case EDocStatusType.DraftEDO:
+					case EDocStatusType.Draft:
 						{
 							tsbSave.Enabled = true;
 							tsbSaveApply.Enabled = true;
@@ -398,7 +398,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 			}
 			else
 			{
-				ApplicationLog.AddRecord("Открыто окно создания операции " + Text, ELogStatus.INFORMATION, "TeltaRex Commerce");
+				ApplicationLog.AddRecord("Открыто окно создания операции " + Text, ELogStatus.Information, "TeltaRex Commerce");
 				tsbSaveApply.ToolTipText = "Нет данных в операции или количества нулевые, не возможно провести документ!";
 				tsbSave.ToolTipText = "Нет ни одного товара в операци, сохранение не возможно!";
 				LoadDataLockedObject();

@@ -1,7 +1,5 @@
 using LormeVan.BusinesLogic;
 using LormeVan.TeltaRex.FormsInformation;
-using LormeVan.TeltaRex.FormsOperations.DataSets;
-using LormeVan.TeltaRex.FormsOperations.DataSets.DsOperationsTableAdapters;
 using LormeVan.Properties;
 using LormeVan.UI;
 using System;
@@ -33,24 +31,24 @@ namespace LormeVan.TeltaRex.FormsOperations
 				bsTransfer.Clear();
 				switch (opData.OperType)
 				{
-					case ECodeOperationType.OT_TransferDeparture:
+					case ECodeOperationType.Transfer:
 					{
-						bsTransfer.DataSource = new Documents().GetDocTransfer(opData.Object.DocPrefix, opData.CurrentDoc, (int)ECodeOperationType.OT_TransferAdmission);
+						bsTransfer.DataSource = new Documents().GetDocTransfer(opData.Object.DocPrefix, opData.CurrentDoc, (int)ECodeOperationType.TransferIn);
 						// Editing the departure side: the paired admission document names the
 						// destination object, which becomes the transfer target.
 						opData.ObjectTransfer = TeltaRexData.Objects.FirstOrDefault(o => o.ID == (int)((DataRowView)bsTransfer.Current)["ObjectID"]);
-						opData.TypeOperation = (int)ECodeOperationType.OT_TransferDeparture;
+						opData.TypeOperation = (int)ECodeOperationType.Transfer;
 						break;
 					}
-					case ECodeOperationType.OT_TransferAdmission:
+					case ECodeOperationType.TransferIn:
 					{
-						bsTransfer.DataSource = new Documents().GetDocTransfer(opData.Object.DocPrefix, opData.CurrentDoc, (int)ECodeOperationType.OT_TransferDeparture);
+						bsTransfer.DataSource = new Documents().GetDocTransfer(opData.Object.DocPrefix, opData.CurrentDoc, (int)ECodeOperationType.Transfer);
 						// Editing the admission side: the sides swap, so the current object
 						// becomes the transfer target and the departure document's object becomes
 						// the source. Both sides are then edited as a departure.
 						opData.ObjectTransfer = TeltaRexData.Objects.FirstOrDefault(o => o.ID == opData.Object.ID);
 						opData.Object = TeltaRexData.Objects.FirstOrDefault(o => o.ID == (int)((DataRowView)bsTransfer.Current)["ObjectID"]);
-						opData.TypeOperation = (int)ECodeOperationType.OT_TransferDeparture;
+						opData.TypeOperation = (int)ECodeOperationType.Transfer;
 						break;
 					}
 				}
@@ -73,8 +71,8 @@ namespace LormeVan.TeltaRex.FormsOperations
 
 			switch (opData.OperType)
 			{
-				case ECodeOperationType.OT_TransferDeparture:
-				case ECodeOperationType.OT_TransferAdmission:
+				case ECodeOperationType.Transfer:
+				case ECodeOperationType.TransferIn:
 				{
 					// A transfer target that stays null becomes an empty object, so the
 					// DisplayName read below does not throw.
@@ -188,7 +186,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 					// Sign 1 rows.
 					switch ((ECodeOperationType)opData.BaseOperType)
 					{
-						case ECodeOperationType.OT_Inventory:
+						case ECodeOperationType.Inventory:
 						{
 							foreach (Operation op in bsCurrentOperation)
 							{
@@ -223,7 +221,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 							}
 							break;
 						}
-						case ECodeOperationType.OT_Expire:
+						case ECodeOperationType.WriteOff:
 						{
 							if ((int)r["Sign"] != 1)
 							{
@@ -289,7 +287,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 			dtpDateOperation.Enabled = Configuration_v2.GetBool("ChangeDateDoc");
 
 			string logValue = Translate.GetString(((ECodeOperationType)opData.TypeOperation).ToString());
-			ApplicationLog.AddRecord(string.Format(@"Документ №{0} ({1}) для объекта [{2}] открыт для редакции или просмотра", opData.CurrentDoc, logValue, opData.Object?.DisplayName), ELogStatus.INFORM);
+			ApplicationLog.AddRecord(string.Format(@"Документ №{0} ({1}) для объекта [{2}] открыт для редакции или просмотра", opData.CurrentDoc, logValue, opData.Object?.DisplayName), ELogStatus.Information);
 
 			bsCurrentOperation.EndEdit();
 			dgvOperation.Refresh();
@@ -349,14 +347,14 @@ namespace LormeVan.TeltaRex.FormsOperations
 			// is not a sale. Stock movement types never read it.
 			switch ((ECodeOperationType)opData.TypeOperation)
 			{
-				case ECodeOperationType.OT_Sale:
+				case ECodeOperationType.Sale:
 				{
 					op.Discount = Convert.ToDecimal(row["Discount"]);
 					break;
 				}
-				case ECodeOperationType.OT_Inventory:
-				case ECodeOperationType.OT_Expire:
-				case ECodeOperationType.OT_TransferDeparture:
+				case ECodeOperationType.Inventory:
+				case ECodeOperationType.WriteOff:
+				case ECodeOperationType.Transfer:
 				case ECodeOperationType.OT_Selection:
 				case ECodeOperationType.OT_Table:
 				{
@@ -364,7 +362,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 				}
 				default:
 				{
-					if (opData.BaseOperType != (int)ECodeOperationType.OT_Sale)
+					if (opData.BaseOperType != (int)ECodeOperationType.Sale)
 					{
 						op.Discount = Convert.ToDecimal(row["Discount"]);
 					}
@@ -431,7 +429,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 			{
 				switch ((ECodeTypePay)paymentType.ID)
 				{
-					case ECodeTypePay.ECTP_ByQRCode:
+					case ECodeTypePay.QRCode:
 					{
 						if (!CurrentSettings_v2.UseSBP)
 						{
@@ -439,7 +437,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 						}
 						break;
 					}
-					case ECodeTypePay.ECTP_ByCard:
+					case ECodeTypePay.Card:
 					{
 						if (!Configuration_v2.GetBool("PayCard"))
 						{
@@ -447,7 +445,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 						}
 						break;
 					}
-					case ECodeTypePay.ECTP_ByBank:
+					case ECodeTypePay.Account:
 					{
 						if (!Configuration_v2.GetBool("PayBank"))
 						{
@@ -455,7 +453,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 						}
 						break;
 					}
-					case ECodeTypePay.ECPT_ByAvans:
+					case ECodeTypePay.Prepay:
 					{
 						if (!Configuration_v2.GetBool("PayAvans"))
 						{
@@ -463,7 +461,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 						}
 						break;
 					}
-					case ECodeTypePay.ECTP_ByCredit:
+					case ECodeTypePay.Credit:
 					{
 						if (!Configuration_v2.GetBool("PayCredit"))
 						{
@@ -471,7 +469,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 						}
 						break;
 					}
-					case ECodeTypePay.ECTP_SertifikatPrepayment:
+					case ECodeTypePay.Certificate:
 					{
 						if (!Configuration_v2.GetBool("Prepay"))
 						{
@@ -524,7 +522,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 				// The source and the transfer target must differ; this is checked on both sides.
 				if (opData.Object?.ID == _selectForm.selectedItems[0].ID)
 				{
-					AppLogs.MessageLog("Исходный объект и объект для перемещения не могут совпадать", ELogStatus.INFORM, true);
+					AppLogs.MessageLog("Исходный объект и объект для перемещения не могут совпадать", ELogStatus.Information, true);
 					return;
 				}
 				opData.ObjectTransfer = (Object_v3)_selectForm.selectedItems[0];
@@ -538,11 +536,11 @@ namespace LormeVan.TeltaRex.FormsOperations
 			}
 			else
 			{
-				if (opData.TypeOperation == (int)ECodeOperationType.OT_TransferDeparture)
+				if (opData.TypeOperation == (int)ECodeOperationType.Transfer)
 				{
 					if (opData.ObjectTransfer?.ID == _selectForm.selectedItems[0].ID)
 					{
-						AppLogs.MessageLog("Исходный объект и объект для перемещения не могут совпадать", ELogStatus.INFORM, true);
+						AppLogs.MessageLog("Исходный объект и объект для перемещения не могут совпадать", ELogStatus.Information, true);
 						return;
 					}
 				}
@@ -562,7 +560,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 		{
 			switch (opData.TypeOperation)
 			{
-				case (int)ECodeOperationType.OT_TransferDeparture:
+				case (int)ECodeOperationType.Transfer:
 				{
 					// In a transfer, focus goes to whichever object is still missing. Only when
 					// both objects are set, or both are null, does focus move to the grid.
@@ -580,8 +578,8 @@ namespace LormeVan.TeltaRex.FormsOperations
 					}
 					return;
 				}
-				case (int)ECodeOperationType.OT_Inventory:
-				case (int)ECodeOperationType.OT_Expire:
+				case (int)ECodeOperationType.Inventory:
+				case (int)ECodeOperationType.WriteOff:
 				case (int)ECodeOperationType.OT_Table:
 				{
 					// Stock documents need an object before the grid is opened for editing.

@@ -69,7 +69,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             {
                 AppLogs.MessageLog(
                     "Организация закрепленная за текущим объектом не найдена. Дальнейшая стабильная работа не возможна. \nРекомендуем обратиться к специалисту.",
-                    ELogStatus.Errore, false);
+                    ELogStatus.Error, false);
                 return;
             }
 
@@ -188,7 +188,7 @@ namespace LormeVan.TeltaRex.FormsOperations
         {
             switch ((ECodeOperationType)opData.TypeOperation)
             {
-                case ECodeOperationType.MoneyIncome:
+                case ECodeOperationType.Cash:
                 case ECodeOperationType.TIN:
                     tsmiReceiptEmailSMS.Visible = true;
                     break;
@@ -202,14 +202,14 @@ namespace LormeVan.TeltaRex.FormsOperations
                     tsmiDialogQuestion.Visible = false;
                     break;
                 case ECodeOperationType.Transfer:
-                case ECodeOperationType.Writeoff:
+                case ECodeOperationType.WriteOff:
                 case ECodeOperationType.PreparationProductionMove:
                 case ECodeOperationType.Bonus:
                     tsmiPartner.Visible = false;
                     tsmiDialogQuestion.Visible = false;
                     break;
-                case ECodeOperationType.TOut:
-                case ECodeOperationType.RetailSale:
+                case ECodeOperationType.Transfer:
+                case ECodeOperationType.Sale:
                 case ECodeOperationType.OrderImport:
                     tsmiReCalcPriceCurrency.Visible = bsCurrencies.Count > 1;
                     tsmiRefreshCurrencies.Visible = bsCurrencies.Count > 1;
@@ -333,7 +333,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                         MessageBoxIcon.Question) != DialogResult.Yes)
                     return false;
 
-                AppLogs.MessageLog("Операция закрыта без сохранения данных.", ELogStatus.Errore, false);
+                AppLogs.MessageLog("Операция закрыта без сохранения данных.", ELogStatus.Error, false);
             }
 
             return true;
@@ -385,7 +385,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                 }
                 else
                 {
-                    AppLogs.MessageLog("Не удалось получить данные от весов!", ELogStatus.Errore, true);
+                    AppLogs.MessageLog("Не удалось получить данные от весов!", ELogStatus.Error, true);
                 }
             }
             else if (e.Control && e.KeyCode == Keys.F5)
@@ -731,7 +731,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 
             ECodeOperationType[] paramNotOpened =
             {
-                ECodeOperationType.TOut
+                ECodeOperationType.Transfer
             };
 
             // TOut operations never choose a batch automatically.

@@ -1,5 +1,3 @@
-using LormeVan.ClassForms;
-using LormeVan.TeltaRex.AnyStaff;
 using LormeVan.TeltaRex.FormsOperations;
 using System;
 using System.Data;
@@ -7,9 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Krypton.Navigator;
 using LormeVan.BusinesLogic;
-using LormeVan.Classes;
-using LormeVan.TeltaRex.AddOperations.Converter;
-using TeltaRexRelease;
 using static LormeVan.BusinesLogic.Methods;
 
 namespace LormeVan.TeltaRex.FormsOperations
@@ -34,13 +29,13 @@ namespace LormeVan.TeltaRex.FormsOperations
 
             switch (opData.TypeOperation)
             {
-                case (int) ECodeOperationType.Приход:
-                case (int) ECodeOperationType.ВозвратОтПокупателя:
-                case (int) ECodeOperationType.Оприходование:
+                case (int) ECodeOperationType.Purchase:
+                case (int) ECodeOperationType.RefundClient:
+                case (int) ECodeOperationType.Purchase:
                 {
                     // A purchase ignores the row discount in its totals, because for a purchase
                     // that field holds the markup percent; returns and write-ins apply it.
-                    var tmpDiscount = opData.TypeOperation == (int) ECodeOperationType.Приход ? 0 : op.Discount;
+                    var tmpDiscount = opData.TypeOperation == (int) ECodeOperationType.Purchase ? 0 : op.Discount;
                     op.GoodAnotherTotal =
                         methodsOperations.CalcTotalWithDiscount(op.PriceOut, tmpDiscount, op.Quantity);
                     op.GoodVatTotal = methodsOperations.CalcTotalWithDiscount(op.VatIn, tmpDiscount,
@@ -49,7 +44,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                         op.Quantity);
                 }
                     break;
-                case (int) ECodeOperationType.Инвентаризация:
+                case (int) ECodeOperationType.Inventory:
                 {
                     // Stocktake totals cover only the difference between counted and recorded
                     // quantity, compared at 3 decimals, so tiny fractional noise counts as no
@@ -91,8 +86,8 @@ namespace LormeVan.TeltaRex.FormsOperations
                     }
                 }
                     break;
-                case (int) ECodeOperationType.ВозвратПоставщику:
-                case (int) ECodeOperationType.ВыводВБрак:
+                case (int) ECodeOperationType.RefundSupplier:
+                case (int) ECodeOperationType.Waste:
                 case (int) ECodeOperationType.Выдачадагента:
                 {
                     op.GoodAnotherTotal = methodsOperations.CalcTotalWithDiscount(op.PriceOut, op.Discount, op.Quantity);
@@ -143,7 +138,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             switch (opData.OperType)
                 {
                     // для прихода
-                    case ECodeOperationType.Приход:
+                    case ECodeOperationType.Purchase:
                      if (dgvOperation[nameof(op.GoodVatTotal), rowIndex].ColumnIndex == columnIndex &&
                          op.Quantity > 0)
                      {
@@ -192,8 +187,8 @@ namespace LormeVan.TeltaRex.FormsOperations
                         break;
                     
                     //для возврат поставщику
-                    case ECodeOperationType.ВозвратПоставщику:
-                    case ECodeOperationType.ВыводВБрак: 
+                    case ECodeOperationType.RefundSupplier:
+                    case ECodeOperationType.Waste: 
                     case ECodeOperationType.Выдачадагента:
 
                         // Editing totals only back-solves prices when no discount is set, because
@@ -211,7 +206,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                             op.VatIn = (op.GoodTotal - op.GoodTotal * op.VatValue / (100 + op.VatValue)) / op.Quantity;
                         }
                         break;
-                    case ECodeOperationType.Инвентаризация:
+                    case ECodeOperationType.Inventory:
                         break;
                     default:
 
@@ -283,7 +278,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                 {
                     // Both stocktake rows carry the same document number; the sign argument (0 or
                     // 2) separates the recorded and counted quantities.
-                    case ECodeOperationType.Инвентаризация: // Инвентаризация запись делает в два этапа: сперва списание товара (-), затем его приходование (+)
+                    case ECodeOperationType.Inventory: // Инвентаризация запись делает в два этапа: сперва списание товара (-), затем его приходование (+)
                         methodsOperations.AddRowTableOperations(dtOperations, ref result, op, opData.CurrentDoc,
                             opData.TypeOperation, opData.Object.ID, op.RealQuantity, opData.Object.DocPrefix,
                             opData.Partner.ID, opData.CurrentDocDate, 0, GetSign.SignDoc(opData.TypeOperation, 0, op.TypeID),
@@ -298,15 +293,15 @@ namespace LormeVan.TeltaRex.FormsOperations
                         break;
                     // A transfer writes an outgoing row for the source object and a purchase row
                     // for the target object under the same document number and prefix.
-                    case ECodeOperationType.Перемещение:
+                    case ECodeOperationType.Transfer:
                         methodsOperations.AddRowTableOperations(dtOperations, ref result, op, opData.CurrentDoc,
                             opData.TypeOperation, opData.Object.ID, op.Quantity, opData.Object.DocPrefix, opData.Partner.ID,
                                 opData.CurrentDocDate, 0, 0, 0, opData.Employee.ID, opData.Note, opData);
                         methodsOperations.AddRowTableOperations(dtOperations, ref result, op, opData.CurrentDoc,
-                            (int) ECodeOperationType.Приход, opData.ObjectTransfer.ID, op.Quantity, opData.Object.DocPrefix,
+                            (int) ECodeOperationType.Purchase, opData.ObjectTransfer.ID, op.Quantity, opData.Object.DocPrefix,
                             opData.Partner.ID, opData.CurrentDocDate, 0, 0, 0, opData.Employee.ID, opData.Note, opData);
                         break;
-                    case ECodeOperationType.Передача:
+                    case ECodeOperationType.Transfer:
                         methodsOperations.AddRowTableOperations(dtOperations, ref result, op, opData.CurrentDoc,
                             opData.TypeOperation, opData.Object.ID, op.Quantity, opData.Object.DocPrefix, opData.Partner.ID,
                             opData.CurrentDocDate, 0, GetSign.SignDoc(opData.TypeOperation, 0, 1), 0, opData.Employee.ID, opData.Note, opData);
@@ -320,7 +315,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                 }
             }
 
-            if (opData.OperType == ECodeOperationType.Передача)
+            if (opData.OperType == ECodeOperationType.Transfer)
             {
                 // For this type, sub-rows are saved too, with the opposite sign to the main rows.
                 foreach (Operation op in bsSubOperation)
@@ -355,7 +350,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                 Operations.DeleteDrafts(opData, listDraftId);
 
             var tmp = (ECodeOperationType) opData.TypeOperation;
-            var name = Translate.GetString(tmp.ToString(), COUNTRY.RUS);
+            var name = Translate.GetString(tmp.ToString(), COUNTRY.Россия);
             ApplicationLog.AddRecord($"Документ №{opData.CurrentDoc} ({name}) для объекта [{opData.Object?.DisplayName}] сохранен без проведения (черновик)", ELogStatus.Information);
 
             dtOperations.Rows.Clear();
@@ -370,7 +365,7 @@ namespace LormeVan.TeltaRex.FormsOperations
         private void ClearOperation()
         {
             Tag = null;
-            Text = Translate.GetString(opData.OperType.ToString(), COUNTRY.RUS);
+            Text = Translate.GetString(opData.OperType.ToString(), COUNTRY.Россия);
             dtpDateOperation.Enabled = false;
 
             dgvOperation.Enabled = false;

@@ -1,25 +1,5 @@
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.Licensing;
-using LormeVan.BusinesLogic.MessageBox_wpf;
-using LormeVan.BusinesLogic.Payment;
-using LormeVan.BusinesLogic.Price;
-using LormeVan.BusinesLogic.Print;
-using LormeVan.BusinesLogic.Serializing;
-using LormeVan.BusinesLogic.Telemetry;
-using LormeVan.BusinesLogic.UserControls;
-using LormeVan.BusinesLogic.WindowsForms;
-using LormeVan.BusinesLogic.WindowsForms.Comparer;
-using LormeVan.BusinesLogic.WindowsForms.Picture.Service;
-using LormeVan.Devices.Services;
-using LormeVan.TeltaRex.Contract;
-using LormeVan.TeltaRex.Joins;
-using LormeVan.TeltaRex.PriceChecker;
-using LormeVan.TeltaRex.UI;
-using TeltaRexDatabase;
-using TeltaRexDatabase.Sql_parameters;
 using DorroTra;
-using TeltaRexResources;
-using TeltaRexUI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -75,7 +55,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                 decimal goodPrice;
                 switch ((ECodeOperationType)opData.TypeOperation)
                 {
-                    case ECodeOperationType.Coming:
+                    case ECodeOperationType.Purchase:
                         // A purchase price is written only when it differs from the good's last
                         // known purchase price, so unchanged lines cause no price updates.
                         if (op.PriceIn != op.GoodLastPriceIn)
@@ -93,7 +73,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                             {
                                 GoodAttribute_v3.UpdatePrice(op.Good.ID, op.AttributeID, goodPrice, false);
                             }
-                            else if (op.Good.TypeID == (int)EGoodType.Goods || op.Good.TypeID == (int)EGoodType.Service)
+                            else if (op.Good.TypeID == (int)EGoodType.GoodBase || op.Good.TypeID == (int)EGoodType.GoodService)
                             {
                                 Price_v3.ChangePriceRecipe(op);
                             }
@@ -129,7 +109,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 
                     // Revaluation rows come from AddRowProduction. Only the purchase price is
                     // updated, and it is used without currency conversion.
-                    case ECodeOperationType.Revaluation:
+                    case ECodeOperationType.PriceChange:
                         if (op.PriceIn != op.GoodLastPriceIn)
                         {
                             Price_v3.ChangePrice(op.Good.ID, op.PriceIn, 1, -1);
@@ -151,7 +131,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                                 {
                                     GoodAttribute_v3.UpdatePrice(op.Good.ID, op.AttributeID, op.PriceIn, false);
                                 }
-                                else if (op.Good.TypeID == (int)EGoodType.Goods || op.Good.TypeID == (int)EGoodType.Service)
+                                else if (op.Good.TypeID == (int)EGoodType.GoodBase || op.Good.TypeID == (int)EGoodType.GoodService)
                                 {
                                     Price_v3.ChangePriceRecipe(op);
                                 }
@@ -222,7 +202,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 
                     // A transfer writes a row for the source object and a DebitE row for
                     // ObjectTransfer. The print list gets a matching clone for each.
-                    case ECodeOperationType.Movement:
+                    case ECodeOperationType.Transfer:
                         methodsOperations.AddRowTableOperations(dtOperations, ref roundSum, op, docNumber,
                                                                 opData.TypeOperation, opData.Object.ID, op.Quantity,
                                                                 opData.Object.DocPrefix, opData.Partner.ID,
@@ -235,22 +215,22 @@ namespace LormeVan.TeltaRex.FormsOperations
                         printData.Operations.Add(clone);
 
                         methodsOperations.AddRowTableOperations(dtOperations, ref roundSum, op, docNumber,
-                                                                (int)ECodeOperationType.DebitE, opData.ObjectTransfer.ID, op.Quantity,
+                                                                (int)ECodeOperationType.WriteOff, opData.ObjectTransfer.ID, op.Quantity,
                                                                 opData.Object.DocPrefix, opData.Partner.ID,
                                                                 opData.CurrentDocDate, 0,
-                                                                GetSign.SignDoc((int)ECodeOperationType.DebitE,
+                                                                GetSign.SignDoc((int)ECodeOperationType.WriteOff,
                                                                                 (int)EOperationType.Debit, op.TypeID),
                                                                 opData.CurrentDoc, opData.Employee.ID, opData.Note, opData);
 
                         var clone3 = op.GetDeepClone();
-                        clone3.Sign = GetSign.SignDoc((int)ECodeOperationType.DebitE,
+                        clone3.Sign = GetSign.SignDoc((int)ECodeOperationType.WriteOff,
                                                                    (int)EOperationType.Debit, op.TypeID);
                         printData.Operations.Add(clone3);
                         break;
 
                     // A price change writes rows with partner 0, employee 0 and sign 0. The note
                     // carries the price group ("ЦГ") the row belongs to.
-                    case ECodeOperationType.ChangePrice:
+                    case ECodeOperationType.PriceChange:
                         if (op.PriceIn != op.GoodLastPriceIn)
                         {
                             goodPrice = opData.Currency.ID == 1
@@ -311,7 +291,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                         break;
 
                     // Write-off adds production rows through AddRowProduction before its own row.
-                    case ECodeOperationType.WrittingOff:
+                    case ECodeOperationType.WriteOff:
                         methodsOperations.AddRowProduction(opData, dtOperations, op.Good, op, docNumber, printData);
                         methodsOperations.AddRowTableOperations(dtOperations, ref roundSum, op, docNumber,
                                                                 opData.TypeOperation, opData.Object.ID, op.Quantity,
@@ -321,7 +301,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                                                                 opData.CurrentDoc, opData.Employee.ID, opData.Note, opData);
                         printData.Operations.Add(op);
                         break;
-                    case ECodeOperationType.ProductionOut:
+                    case ECodeOperationType.Production:
                         // Production output always passes type 1 to SignDoc, whatever the line's
                         // own TypeID is.
                         methodsOperations.AddRowTableOperations(dtOperations, ref roundSum, op, docNumber,
@@ -355,7 +335,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 
             // For production, sub-operation lines (components) are written with the debit sign,
             // under the same document number.
-            if (opData.OperType == ECodeOperationType.ProductionOut)
+            if (opData.OperType == ECodeOperationType.Production)
             {
                 foreach (Operation op in bsSubOperation)
                 {
@@ -414,7 +394,7 @@ namespace LormeVan.TeltaRex.FormsOperations
         private void AddPriceChangeOperation(int docNumer, ref decimal RoundSum)
         {
             // A price-change document already writes its own price rows, so nothing is added here.
-            if (opData.OperType == ECodeOperationType.ChangePrice)
+            if (opData.OperType == ECodeOperationType.PriceChange)
             {
                 return;
             }
@@ -431,7 +411,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                 return;
             }
 
-            var priceDocNumber = Operations.MaxDocNumber(opData.Object.ID, (int)ECodeOperationType.ChangePrice);
+            var priceDocNumber = Operations.MaxDocNumber(opData.Object.ID, (int)ECodeOperationType.PriceChange);
             foreach (Operation op in bsOpWithRules)
             {
                 // Compares against the good's stored prices, not the line's last-known fields, so
@@ -439,7 +419,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                 if (op.Good.PriceIn != op.PriceIn)
                 {
                     methodsOperations.AddRowTableOperations(dtOperations, ref RoundSum, op, priceDocNumber,
-                                                            (int)ECodeOperationType.ChangePrice, opData.Object.ID,
+                                                            (int)ECodeOperationType.PriceChange, opData.Object.ID,
                                                             op.RealQuantity,
                                                             opData.Object.DocPrefix, 0, opData.CurrentDocDate, 0, 0, docNumer,
                                                             0, Text + " ЦГ: 1", opData);
@@ -449,7 +429,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                 if (op.Good.PriceOut != op.PriceOut)
                 {
                     methodsOperations.AddRowTableOperations(dtOperations, ref RoundSum, op, priceDocNumber,
-                                                            (int)ECodeOperationType.ChangePrice, opData.Object.ID,
+                                                            (int)ECodeOperationType.PriceChange, opData.Object.ID,
                                                             op.RealQuantity,
                                                             opData.Object.DocPrefix, 0, opData.CurrentDocDate, 0, 0, docNumer,
                                                             0, string.Format("{0} ЦГ: {1}", Text, opData.PriceGroupID), opData,
@@ -529,7 +509,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                 {
                     // Sets are handled per attribute. The continue skips the plain per-good check
                     // below.
-                    if (good.TypeID == (int)EGoodType.Set)
+                    if (good.TypeID == (int)EGoodType.GoodsSets)
                     {
                         foreach (GoodAttribute_v3 attribute in TeltaRexData.Attributes.Where(ga => ga.GoodID == op.GoodID))
                         {

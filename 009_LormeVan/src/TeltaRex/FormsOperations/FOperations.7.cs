@@ -61,7 +61,7 @@ public partial class FOperations : Form
     {
         // Excise marks are tracked only when the country is Belarus; for other countries every
         // item is accepted.
-        if (CurrentSettings_v2.Country != (int)COUNTRY.BELARUS)
+        if (CurrentSettings_v2.Country != (int)COUNTRY.Беларусь)
             return true;
 
         // Не требует указания марки (акциза) для продажи
@@ -71,14 +71,14 @@ public partial class FOperations : Form
         // A mark may appear only once in the operation; a duplicate item is rejected.
         if (methodsOperations.IsExistMarkCurrentOperation(bsCurrentOperation, item.Mark.Value))
         {
-            AppLogs.MessageLog("Товар с такой маркой(акцизом) [" + item.Mark.Value + "] уже присутствует в операции.", ELogStatus.ERROR, true);
+            AppLogs.MessageLog("Товар с такой маркой(акцизом) [" + item.Mark.Value + "] уже присутствует в операции.", ELogStatus.Error, true);
             return false;
         }
 
         // Проверку на дублирование выполняем только после 
         // проверки на наличие марки в операции
         if (Excises.CheckExcise(item.Mark.Value))
-            AppLogs.MessageLog("Данная марка(акциз) [" + item.Mark.Value + "] уже участвовала в операциях.", ELogStatus.ERROR, true);
+            AppLogs.MessageLog("Данная марка(акциз) [" + item.Mark.Value + "] уже участвовала в операциях.", ELogStatus.Error, true);
 
         if (op.Marks == null)
             op.Marks = new List<ItemMark>();
@@ -86,7 +86,7 @@ public partial class FOperations : Form
         op.Marks.Add(item.Mark);
         // In an inventory with the mark-inventory option checked, each added mark is set to the
         // posted status at once.
-        if (opData.OperType == ECodeOperationType.INVENTORY && tsmiMarksInventory.Checked)
+        if (opData.OperType == ECodeOperationType.Inventory && tsmiMarksInventory.Checked)
         {
             Excises.UpdateExciseStatus(item.Mark.Value,
                 (int)EStatusExcise.POSTED,
@@ -95,7 +95,7 @@ public partial class FOperations : Form
                 0,
                 0,
                 "");
-            ApplicationLog.AddRecord("Изменено состояния на 4 для марки [" + item.Mark.Value + "]", ELogStatus.NORMAL, "TeltaRex Commerce");
+            ApplicationLog.AddRecord("Изменено состояния на 4 для марки [" + item.Mark.Value + "]", ELogStatus.Information, "TeltaRex Commerce");
         }
         return true;
     }
@@ -202,7 +202,7 @@ public partial class FOperations : Form
         ApplicationLog.AddRecord(string.Format("Оплачен документ №{0} [{1}] на сумму {2:0.00}",
             docNumber,
             Translate.GetString(((ECodeOperationType)opData.TypeOperation).ToString()),
-            payTotal), ELogStatus.NORMAL, "TeltaRex Commerce");
+            payTotal), ELogStatus.Information, "TeltaRex Commerce");
         return true;
     }
 
@@ -223,11 +223,11 @@ public partial class FOperations : Form
             // the payment step is skipped.
             switch (opData.OperType)
             {
-                case ECodeOperationType.COMING://Приход тов
-                case ECodeOperationType.SALE://Продажа тов
-                case ECodeOperationType.INVENTORY:
-                case ECodeOperationType.SALE_SERVICE_GOODS:
-                case ECodeOperationType.RETURN:
+                case ECodeOperationType.Purchase://Приход тов
+                case ECodeOperationType.Sale://Продажа тов
+                case ECodeOperationType.Inventory:
+                case ECodeOperationType.Sale:
+                case ECodeOperationType.RefundClient:
 
                     if (!SavePayments(maxDocNumber, isRequestDevice))
                         return false;
@@ -255,7 +255,7 @@ public partial class FOperations : Form
             var strOperation = Translate.GetString(operationType.ToString()); ;
             ApplicationLog.AddRecord(string.Format("Сохранен и проведён документ №{0} [{1}] для объекта [{2}]", maxDocNumber,
                          strOperation,
-                         opData.Object?.DisplayName), ELogStatus.NORMAL, "TeltaRex Commerce");
+                         opData.Object?.DisplayName), ELogStatus.Information, "TeltaRex Commerce");
 
             ts.Complete();
         }
@@ -274,7 +274,7 @@ public partial class FOperations : Form
         // in that case.
         if (docNumber == 0)
         {
-            AppLogs.MessageLog("Не удалось получить номер документа для сохранения операции.", ELogStatus.ERROR, true);
+            AppLogs.MessageLog("Не удалось получить номер документа для сохранения операции.", ELogStatus.Error, true);
             return false;
         }
 
@@ -284,8 +284,8 @@ public partial class FOperations : Form
         bool isDeviceRequest = false;
 
         // Выполняем печать чека на фискальном принтере
-        if (opData.TypeOperation == (int)(ECodeOperationType.SALE) ||
-            opData.TypeOperation == (int)(ECodeOperationType.SALE_SERVICE_GOODS))
+        if (opData.TypeOperation == (int)(ECodeOperationType.Sale) ||
+            opData.TypeOperation == (int)(ECodeOperationType.Sale))
         {
             if (bsDevices.Count > 0)
             {
@@ -312,8 +312,8 @@ public partial class FOperations : Form
 
                         printData.Clear();
 
-                        ApplicationLog.AddRecord("Возникла проблема при печати чека. " + data.Response, ELogStatus.ERROR, "TeltaRex Commerce");
-                        AppLogs.MessageLog($"{data.Response}\nЧек не был распечатан операция не записана!", ELogStatus.ERROR, true);
+                        ApplicationLog.AddRecord("Возникла проблема при печати чека. " + data.Response, ELogStatus.Error, "TeltaRex Commerce");
+                        AppLogs.MessageLog($"{data.Response}\nЧек не был распечатан операция не записана!", ELogStatus.Error, true);
                         return false;
                     }
                 }
@@ -327,7 +327,7 @@ public partial class FOperations : Form
             dtOperations.Rows.Clear();
             opData.dsDetails.Tables["Details"].Rows.Clear();
 
-            AppLogs.MessageLog("Возникла проблема с сохранением операции в базу данных.", ELogStatus.ERROR, true);
+            AppLogs.MessageLog("Возникла проблема с сохранением операции в базу данных.", ELogStatus.Error, true);
             return false;
         }
 
@@ -423,7 +423,7 @@ public partial class FOperations : Form
         if (!SaveNotApply())
         {
             IsAutoSave = true;
-            AppLogs.MessageLog("Возникла проблема с сохранением операции в базу данных.", ELogStatus.ERROR, true);
+            AppLogs.MessageLog("Возникла проблема с сохранением операции в базу данных.", ELogStatus.Error, true);
             return;
         }
 
@@ -446,11 +446,11 @@ public partial class FOperations : Form
             return false;
         }
 
-        if (opData.OperType == ECodeOperationType.MOVEMENT_OF_GOODS || opData.OperType == ECodeOperationType.WRITEOFF)
+        if (opData.OperType == ECodeOperationType.Transfer || opData.OperType == ECodeOperationType.WriteOff)
         {
             if (opData.ObjectTransfer == null || opData.ObjectTransfer.ID == 0)
             {
-                AppLogs.MessageLog("Не выбран объект для перемещения!", ELogStatus.ERROR, true);
+                AppLogs.MessageLog("Не выбран объект для перемещения!", ELogStatus.Error, true);
                 tbTransferObject.Focus();
                 return false;
             }
@@ -464,7 +464,7 @@ public partial class FOperations : Form
 
         if (opData.CurrentDoc == 0)
         {
-            AppLogs.MessageLog("Не удалось получить номер документа для сохранения операции.", ELogStatus.ERROR, true);
+            AppLogs.MessageLog("Не удалось получить номер документа для сохранения операции.", ELogStatus.Error, true);
             return false;
         }
 
@@ -490,7 +490,7 @@ public partial class FOperations : Form
     {
         if (CurrentSettings_v2.DemoLicense >= 2)
         {
-            AppLogs.MessageLog("Вы видите данное сообщение, так как используете демо период больше установленного времени. Обратитесь к специалисту для решения данного вопроса.", ELogStatus.NORMAL, true);
+            AppLogs.MessageLog("Вы видите данное сообщение, так как используете демо период больше установленного времени. Обратитесь к специалисту для решения данного вопроса.", ELogStatus.Information, true);
         }
 
         // Проверка наличия связи с сервером
@@ -517,16 +517,16 @@ public partial class FOperations : Form
         {
             // Операции, которые проводятся без формы оплаты
             case ECodeOperationType.RESORT:
-            case ECodeOperationType.WRITEOFF:
+            case ECodeOperationType.WriteOff:
 
             case ECodeOperationType.CREATION:
-            case ECodeOperationType.SPLIT:
+            case ECodeOperationType.Cutting:
 
             case ECodeOperationType.COST_ITEM_TURNOVER:
             case ECodeOperationType.TRANSFER_OF_MONEY:
 
-            case ECodeOperationType.COMING_SERVICE_GOODS:
-            case ECodeOperationType.RECEPTION:
+            case ECodeOperationType.Purchase:
+            case ECodeOperationType.Purchase:
 
                 if (!SaveApplyOperation(false))
                     return false;
@@ -535,7 +535,7 @@ public partial class FOperations : Form
             // Если текущая операция - это прием пользователя, то нужно завершить операцию
             // и перейти к вызову операции прихода денежных средств для обработки авансового 
             // полученного платежа.
-            case ECodeOperationType.USER_RECEPTION:
+            case ECodeOperationType.Purchase:
                 {
                     // The partner is captured before saving because ClearOperation resets the form
                     // data, and the top-up dialog needs it afterwards.
@@ -617,7 +617,7 @@ public partial class FOperations : Form
         }
 
         // Для инвентаризации текущим днем обновляем реальные количества
-        if (opData.TypeOperation == (int)ECodeOperationType.INVENTORY)
+        if (opData.TypeOperation == (int)ECodeOperationType.Inventory)
         {
             // Real quantities are refreshed only for an inventory dated today; an inventory for
             // another date keeps the quantities it already has.
@@ -633,18 +633,18 @@ public partial class FOperations : Form
         }
 
         // These operation types may contain zero quantities and do not require a partner.
-        var isZeroQuantityAllowed = opData.OperType == ECodeOperationType.INVENTORY
+        var isZeroQuantityAllowed = opData.OperType == ECodeOperationType.Inventory
             || opData.OperType == ECodeOperationType.COST_ITEM_TURNOVER
             || opData.OperType == ECodeOperationType.TRANSFER_OF_MONEY
-            || opData.OperType == ECodeOperationType.RECEPTION;
+            || opData.OperType == ECodeOperationType.Purchase;
 
         switch (opData.OperType)
         {
-            case ECodeOperationType.WRITEOFF:
-            case ECodeOperationType.MOVEMENT_OF_GOODS:
+            case ECodeOperationType.WriteOff:
+            case ECodeOperationType.Transfer:
                 if (opData.ObjectTransfer == null || opData.ObjectTransfer.ID == 0)
                 {
-                    AppLogs.MessageLog("Не выбран объект для перемещения!", ELogStatus.ERROR, true);
+                    AppLogs.MessageLog("Не выбран объект для перемещения!", ELogStatus.Error, true);
                     tbTransferObject.Focus();
                     return false;
                 }
@@ -652,7 +652,7 @@ public partial class FOperations : Form
             default:
                 if (!isZeroQuantityAllowed && (opData.Partner == null || opData.Partner.ID == 0))
                 {
-                    AppLogs.MessageLog("Не выбран партнёр в операции", ELogStatus.ERROR, true);
+                    AppLogs.MessageLog("Не выбран партнёр в операции", ELogStatus.Error, true);
                     return false;
                 }
                 break;
@@ -666,7 +666,7 @@ public partial class FOperations : Form
 
             if (op.Quantity == 0 && !isZeroQuantityAllowed)
             {
-                AppLogs.MessageLog("Присутствуют товары с нулевым количеством, проведение операции не возможно.", ELogStatus.ERROR, true);
+                AppLogs.MessageLog("Присутствуют товары с нулевым количеством, проведение операции не возможно.", ELogStatus.Error, true);
                 return false;
             }
 
@@ -680,7 +680,7 @@ public partial class FOperations : Form
             // was picked.
             if (op.TypeID == 2 && (op.AttributeID == 0 || op.AttributeID == -1))
             {
-                AppLogs.MessageLog("Присутствуют товары у которых не выбрана характеристика, проведение операции не возможно.", ELogStatus.ERROR, true);
+                AppLogs.MessageLog("Присутствуют товары у которых не выбрана характеристика, проведение операции не возможно.", ELogStatus.Error, true);
                 return false;
             }
 
@@ -693,13 +693,13 @@ public partial class FOperations : Form
                 var store = opData.store.FirstOrDefault(s => s.GoodID == op.GoodID && s.AttributeID == op.AttributeID);
                 if (store != null && op.Quantity > store.Quantity)
                 {
-                    AppLogs.MessageLog("Запрещено проводить операцию, если количество товаров на объекте меньше количества в операции.", ELogStatus.ERROR, true);
+                    AppLogs.MessageLog("Запрещено проводить операцию, если количество товаров на объекте меньше количества в операции.", ELogStatus.Error, true);
                     return false;
                 }
             }
 
             // Контроль ухода в минус по алкогольным товарам
-            if (CurrentSettings_v2.Country == (int)COUNTRY.BELARUS
+            if (CurrentSettings_v2.Country == (int)COUNTRY.Беларусь
                 && !CurrentSettings_v2.AlcoholMinus
                 && GetSign.SignDoc(opData.TypeOperation, 2, 1) == -1
                 && TeltaRexData.GoodProperties.FirstOrDefault(p => p.GoodID == op.Good.ID && p.TypeID == 10 && p.Value == "1") != null)
@@ -707,7 +707,7 @@ public partial class FOperations : Form
                 var store = opData.store.FirstOrDefault(s => s.GoodID == op.GoodID && s.AttributeID == op.AttributeID);
                 if (store != null && op.Quantity > store.Quantity)
                 {
-                    AppLogs.MessageLog("Запрещено проводить операцию для алкогольных товаров, если количество товаров на объекте меньше количества в операции.", ELogStatus.ERROR, true);
+                    AppLogs.MessageLog("Запрещено проводить операцию для алкогольных товаров, если количество товаров на объекте меньше количества в операции.", ELogStatus.Error, true);
                     return false;
                 }
             }
@@ -722,9 +722,9 @@ public partial class FOperations : Form
         if (totalQuantity == 0)
         {
             var operationType = (ECodeOperationType)opData.TypeOperation;
-            if (operationType != ECodeOperationType.INVENTORY && operationType != ECodeOperationType.RECEPTION)
+            if (operationType != ECodeOperationType.Inventory && operationType != ECodeOperationType.Purchase)
             {
-                AppLogs.MessageLog("Нулевые количества в операции, сохранение не возможно", ELogStatus.ERROR, true);
+                AppLogs.MessageLog("Нулевые количества в операции, сохранение не возможно", ELogStatus.Error, true);
                 return false;
             }
         }

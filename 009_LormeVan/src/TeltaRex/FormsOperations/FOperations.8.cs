@@ -35,7 +35,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             #region Проверка, добавлен ли уже товар
             // In disassembly a good may be either the product or a component, never both, so it is
             // checked against the opposite grid before anything is written.
-            if (opData.OperType == ECodeOperationType.Разборка)
+            if (opData.OperType == ECodeOperationType.Cutting)
             {
                 if (bsOperation == bsSubOperation)
                 {
@@ -179,7 +179,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             // Add-ons are pulled in only for outgoing and return documents, and only on the
             // top-level call; the recursive call passes isAddModifiers false so add-ons never add
             // their own add-ons.
-            if ((opData.OperType == ECodeOperationType.Расход || opData.OperType == ECodeOperationType.ВозвратПоставщику || opData.OperType == ECodeOperationType.ВозвратПокупателя) && isAddModifiers)
+            if ((opData.OperType == ECodeOperationType.Expense || opData.OperType == ECodeOperationType.RefundSupplier || opData.OperType == ECodeOperationType.RefundClient) && isAddModifiers)
             {
                 var modifiers = TeltaRexData.Modifiers.Where(m => m.GoodID == item.Good.ID).Select(m => m.GoodID).ToList();
                 if (modifiers != null && modifiers.Count > 0)
@@ -215,7 +215,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 
             op.Good.FillComponents();
 
-            if (opData.TypeOperation != (int)ECodeOperationType.Производство)
+            if (opData.TypeOperation != (int)ECodeOperationType.Production)
             {
                 return;
             }
@@ -266,7 +266,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             // Receipts ignore any discount; other documents reduce the selling price by a
             // percentage, e.g. price 200, discount 10, cost 150, quantity 2 gives (180 − 150) × 2
             // = 60.
-            if (opData.TypeOperation == (int) ECodeOperationType.Приход || opData.TypeOperation == (int) ECodeOperationType.Оприходование)
+            if (opData.TypeOperation == (int) ECodeOperationType.Purchase || opData.TypeOperation == (int) ECodeOperationType.Purchase)
             {
                 calcMargin = (op.PriceOut * op.Quantity) - (op.PriceIn * op.Quantity);
             }
@@ -444,12 +444,12 @@ namespace LormeVan.TeltaRex.FormsOperations
             {
                 switch (opData.OperType)
                 {
-                    case ECodeOperationType.Приход:
-                    case ECodeOperationType.Списание:
-                    case ECodeOperationType.Производство:
-                    case ECodeOperationType.Перемещение:
-                    case ECodeOperationType.ПеремещениеВхPos:
-                    case ECodeOperationType.Разборка:
+                    case ECodeOperationType.Purchase:
+                    case ECodeOperationType.WriteOff:
+                    case ECodeOperationType.Production:
+                    case ECodeOperationType.Transfer:
+                    case ECodeOperationType.TransferIn:
+                    case ECodeOperationType.Cutting:
                         AppLogs.MessageLog(@"Найденный товар - тип услуга или абонемент. Не может быть участвовать в приходе, переучёте, производстве или перемещении.", ELogStatus.Information, true);
                         return OpenDictionaryGoods(bsOperation);
                     default:
@@ -458,7 +458,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             }
 
             // Production accepts only goods of type 4.
-            if (opData.OperType == ECodeOperationType.Производство && item.Good.TypeID != 4)
+            if (opData.OperType == ECodeOperationType.Production && item.Good.TypeID != 4)
             {
                 AppLogs.MessageLog(@"Найденный товар - не является рецептом и не может участвовать в производстве.", ELogStatus.Information, true);
                 return OpenDictionaryGoods(bsOperation);
@@ -516,8 +516,8 @@ namespace LormeVan.TeltaRex.FormsOperations
 
             switch (ecode)
             {
-                case ECodeOperationType.Приход:
-                case ECodeOperationType.Оприходование:
+                case ECodeOperationType.Purchase:
+                case ECodeOperationType.Purchase:
                 case ECodeOperationType.ВозвратТары:
                     if (columnName == "GoodTotal" || columnName == "GoodVatTotal" || columnName == "VatIn" ||
                     columnName == "PriceIn")
@@ -526,21 +526,21 @@ namespace LormeVan.TeltaRex.FormsOperations
                     }
 
                     return isStatus;
-                case ECodeOperationType.Списание:
+                case ECodeOperationType.WriteOff:
                     if (columnName == "VatIn" || columnName == "PriceIn")
                     {
                         return false;
                     }
 
                     return isStatus;
-                case ECodeOperationType.Производство:
-                case ECodeOperationType.Разборка:
+                case ECodeOperationType.Production:
+                case ECodeOperationType.Cutting:
                     return true;
-                case ECodeOperationType.Переучет:
+                case ECodeOperationType.Inventory:
                 case ECodeOperationType.РанжированиеНаСпи:
                     return false;
-                case ECodeOperationType.Расход:
-                case ECodeOperationType.ВозвратПокупателя:
+                case ECodeOperationType.Expense:
+                case ECodeOperationType.RefundClient:
                     if (columnName == "Discount")
                     {
                         return false;

@@ -137,7 +137,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                 // subtracts, so the totals can be negative. For example Quantity 10 against stock
                 // 12.0004 gives amount -2.000. Equal rows add nothing. Discount is ignored here
                 // because 0 is passed.
-                if (this.opData.TypeOperation == (int)ECodeOperationType.Checking)
+                if (this.opData.TypeOperation == (int)ECodeOperationType.Inventory)
                 {
                     if (operation.Quantity > Math.Round(operation.RealQuantity, 3))
                     {
@@ -188,7 +188,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                 if (DocStatus != (int)EDocStatus.Protection)
                 {
                     // if checking and moving only one row need save and view partner
-                    if ((this.opData.TypeOperation == (int)ECodeOperationType.Checking) || (this.opData.TypeOperation == (int)ECodeOperationType.Moving))
+                    if ((this.opData.TypeOperation == (int)ECodeOperationType.Inventory) || (this.opData.TypeOperation == (int)ECodeOperationType.Transfer))
                     {
                         // A stocktaking or moving document that nets to zero may still be saved,
                         // unless its only row has no good. In that case the same warning as for
@@ -330,7 +330,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             // with vat 100.00 shows НДС 20.00.
             switch (opData.TypeOperation)
             {
-                case (int)ECodeOperationType.Checking:
+                case (int)ECodeOperationType.Inventory:
                     if (CurrentSettings_v2.InventoryPrice == 0)
                     {
                         lblTotalNotVat.Text = $"Сумма: {vat:0.00} {opData.Currency.CodeISO}";
@@ -346,12 +346,12 @@ namespace LormeVan.TeltaRex.FormsOperations
                         TotalSum = rows;
                     }
                     break;
-                case (int)ECodeOperationType.Arrival:
-                case (int)ECodeOperationType.Consumption:
-                case (int)ECodeOperationType.Moving:
+                case (int)ECodeOperationType.Purchase:
+                case (int)ECodeOperationType.WriteOff:
+                case (int)ECodeOperationType.Transfer:
                 case (int)ECodeOperationType.ScrapRefund:
-                case (int)ECodeOperationType.ClaimToSupplier:
-                case (int)ECodeOperationType.ConsumptionLowCost:
+                case (int)ECodeOperationType.RequestSupplier:
+                case (int)ECodeOperationType.WriteOff:
                 case (int)ECodeOperationType.Output:
                     lblTotalNotVat.Text = $"Сумма: {vat:0.00} {opData.Currency.CodeISO}";
                     lblTotalVat.Text = $"НДС: {sumPurchase - vat:0.00} {opData.Currency.CodeISO}";
@@ -451,7 +451,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                         }
                         else
                         {
-                            ApplicationLog.AddRecord($"Пользователь подтвердил ввод в количество знаничения: {qty}", ELogStatus.Warn);
+                            ApplicationLog.AddRecord($"Пользователь подтвердил ввод в количество знаничения: {qty}", ELogStatus.Warning);
                         }
                     }
                 }
@@ -471,7 +471,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                     }
                     else
                     {
-                        ApplicationLog.AddRecord($"Пользователь подтвердил ввод в цену знаничения: {price}", ELogStatus.Warn);
+                        ApplicationLog.AddRecord($"Пользователь подтвердил ввод в цену знаничения: {price}", ELogStatus.Warning);
                     }
                 }
             }

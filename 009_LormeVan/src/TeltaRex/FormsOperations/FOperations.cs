@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 
 namespace LormeVan.TeltaRex.FormsOperations
 {
@@ -250,8 +250,8 @@ namespace LormeVan.TeltaRex.FormsOperations
             switch ((ECodeOperationType)opData.TypeOperation)
             {
                 case ECodeOperationType.EnterPartner:
-                case ECodeOperationType.ProformaPartner:
-                case ECodeOperationType.SaleRetail:
+                case ECodeOperationType.Invoice:
+                case ECodeOperationType.Sale:
                     foreach (DataRowView item in bsCurrencies)
                     {
                         var cms = new ToolStripMenuItem()
@@ -284,7 +284,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             {
                 // The menu item's Tag holds the currency ID set when the menu was built.
                 opData.Currency = Currency.FindCurrency(bsCurrencies, Convert.ToInt32(e.ClickedItem.Tag));
-                ApplicationLog.AddRecord($"Изменена валюта операции на {opData.Currency.CodeISO}", ELogStatus.Job, "TeltaRex Commerce");
+                ApplicationLog.AddRecord($"Изменена валюта операции на {opData.Currency.CodeISO}", ELogStatus.Information, "TeltaRex Commerce");
                
                 //переключаем чекбоксы
                 foreach (ToolStripMenuItem item in tsmiReCalcPriceCurrency.DropDownItems)
@@ -314,7 +314,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             {
                 // Errors are logged rather than rethrown, so a failed switch may leave
                 // opData.Currency already changed while the rows are not.
-                AppLogs.MessageLog(ex, "Метод: TsmiReCalcPriceCurrency", ELogStatus.Job, false, true);
+                AppLogs.MessageLog(ex, "Метод: TsmiReCalcPriceCurrency", ELogStatus.Information, false, true);
             }
         }
 
@@ -329,10 +329,10 @@ namespace LormeVan.TeltaRex.FormsOperations
             switch ((ECodeOperationType)opData.TypeOperation)
             {
                 //расходная все что требут выбирать объект с той стороны
-                case ECodeOperationType.SaleOutlet:
-                case ECodeOperationType.InventoryOutlet:
-                case ECodeOperationType.Retail:
-                case ECodeOperationType.SaleRetail:
+                case ECodeOperationType.Sale:
+                case ECodeOperationType.Inventory:
+                case ECodeOperationType.Sale:
+                case ECodeOperationType.Sale:
                     {
                         lblPartner.Visible = false;
                         lblObject.Location = new System.Drawing.Point(10, 5);
@@ -355,16 +355,16 @@ namespace LormeVan.TeltaRex.FormsOperations
                         // The sub-operation panel stays open only for Retail and InventoryOutlet.
                         // This reads opData.OperType, not the TypeOperation the switch uses, so
                         // both must agree.
-                        scMain.Panel2Collapsed = opData.OperType != ECodeOperationType.Retail && opData.OperType != ECodeOperationType.InventoryOutlet;
+                        scMain.Panel2Collapsed = opData.OperType != ECodeOperationType.Sale && opData.OperType != ECodeOperationType.Inventory;
                         // Retail uses row-header selection in the sub-operation grid, while other
                         // types select the full row.
-                        dgvSubOperation.SelectionMode = opData.OperType == ECodeOperationType.Retail ? DataGridViewSelectionMode.RowHeaderSelect : DataGridViewSelectionMode.FullRowSelect;
+                        dgvSubOperation.SelectionMode = opData.OperType == ECodeOperationType.Sale ? DataGridViewSelectionMode.RowHeaderSelect : DataGridViewSelectionMode.FullRowSelect;
                         break;
                     }
 
                 //перемещение пользователь выбирае 2 объекта
-                case ECodeOperationType.MoveToUser:
-                case ECodeOperationType.MoveToObject:
+                case ECodeOperationType.Transfer:
+                case ECodeOperationType.Transfer:
                     {
                         lblPartner.Visible = false;
                         lblObject.Location = new System.Drawing.Point(10, 5);
@@ -421,10 +421,10 @@ namespace LormeVan.TeltaRex.FormsOperations
                     btnSelectUser.Visible = false;
                     break;
                 //КОМИССИОННАЯ СПИСАНИЕ
-                case ECodeOperationType.ReturnPartner:
-                case ECodeOperationType.SaleComitent:
+                case ECodeOperationType.RefundSupplier:
+                case ECodeOperationType.Sale:
                 case ECodeOperationType.ReturnComitent:
-                case ECodeOperationType.Proforma:
+                case ECodeOperationType.Invoice:
                     lblDocInNote.Visible = false;
                     lblDocInDate.Visible = false;
                     tbDocInNote.Visible = false;

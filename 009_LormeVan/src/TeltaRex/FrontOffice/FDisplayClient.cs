@@ -467,7 +467,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             foreach (DataGridViewColumn dataGridViewColumn in dgvCurrentOperation.Columns)
             {
                 dataGridViewColumn.HeaderText = Translate.GetString (string.Format ("str{0}",
-                    dataGridViewColumn.Name), COUNTRY.RUSSIA);
+                    dataGridViewColumn.Name), COUNTRY.Россия);
                 // A case that ends in break gets an entry in the column menu. A case that ends in
                 // continue, and any unknown column, gets none. Only Code, AttributeValue, Quantity
                 // and Discount can be toggled by the customer-screen menu.
@@ -487,7 +487,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 case nameof (Operation.AttributeValue):
                     dataGridViewColumn.DisplayIndex = 2;
                     dataGridViewColumn.HeaderText = Translate.GetString (string.Format ("str{0}_short",
-                        dataGridViewColumn.Name), COUNTRY.RUSSIA);
+                        dataGridViewColumn.Name), COUNTRY.Россия);
                     dataGridViewColumn.Visible = false;
                     dataGridViewColumn.Width = 100;
                     break;
@@ -495,7 +495,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 case nameof (Operation.Quantity):
                     dataGridViewColumn.DisplayIndex = 3;
                     dataGridViewColumn.HeaderText = Translate.GetString (string.Format ("str{0}_short",
-                        dataGridViewColumn.Name), COUNTRY.RUSSIA);
+                        dataGridViewColumn.Name), COUNTRY.Россия);
                     dataGridViewColumn.DefaultCellStyle.Format = "N3";
                     dataGridViewColumn.DefaultCellStyle.NullValue = null;
                     dataGridViewColumn.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
@@ -533,7 +533,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 case nameof (Operation.PriceOut):
                     dataGridViewColumn.DisplayIndex = 8;
                     dataGridViewColumn.HeaderText = Translate.GetString (string.Format ("str{0}_short",
-                        dataGridViewColumn.Name), COUNTRY.RUSSIA);
+                        dataGridViewColumn.Name), COUNTRY.Россия);
                     dataGridViewColumn.DefaultCellStyle.Format = "N2";
                     dataGridViewColumn.DefaultCellStyle.NullValue = null;
                     dataGridViewColumn.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;

@@ -1,14 +1,10 @@
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.Premium;
-using LormeVan.CashDeskBox;
-using LormeVan.CompanyObject;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.Models.Devices_v3;
 using static LormeVan.DeviceManager.Scripts;
 using LormeVan.Modules.TelraTix;
 using LormeVan.UI;
 using LormeVan.UI.Components;
-using LormeVan.Reports;
 using LormeVan.Resources;
 using System;
 using System.Collections.Generic;
@@ -27,7 +23,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         {
             try
             {
-                var payment = opData.Payments.FirstOrDefault(p => p.PayType == (int)ECodeTypePay.PayQR);
+                var payment = opData.Payments.FirstOrDefault(p => p.PayType == (int)ECodeTypePay.QRCode);
                 // No QR payment, or a zero one, counts as success so the sale can go on without a
                 // terminal.
                 if (payment == null || payment.PaySum == 0) { return true; }
@@ -57,7 +53,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [FShopStatic.PayQRAsync]", ELogStatus.Info);
+                AppLogs.MessageLog(ex, "Method [FShopStatic.PayQRAsync]", ELogStatus.Information);
                 MessageFront.CloseInfo(opData);
                 MessageFront.Show(Lang.НеУдалосьСоздатьОперациюВСБП);
                 return false;
@@ -226,7 +222,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 }
 
                 MessageFront.ShowInfo(string.Format(Lang.НачатаПроцедураСохраненияОперацииВБазуДанных, MaxDocNumber), opData, Lang.Сохранение);
-                ApplicationLog.AddRecord(AppLogs.MessageLog(string.Format(Lang.НачатаПроцедураСохраненияОперацииВБазуДанных, MaxDocNumber), ELogStatus.Info), ELogStatus.Info, "TeltaRex Commerce");
+                ApplicationLog.AddRecord(AppLogs.MessageLog(string.Format(Lang.НачатаПроцедураСохраненияОперацииВБазуДанных, MaxDocNumber), ELogStatus.Information), ELogStatus.Information, "TeltaRex Commerce");
                 if (!SaveOperationDB(MaxDocNumber))
                 {
                     panelMessage = Lang.ВозниклаПроблемаССохранениемОперацииВБазуДанных;
@@ -243,7 +239,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 opData.Total(totalSum);
                 isFinish = true;
                 BusinesLogic.PlaySound.GetFinishSound();
-                ApplicationLog.AddRecord(AppLogs.MessageLog(string.Format(Lang.ОперацияЗавершенаУспешно, MaxDocNumber), ELogStatus.Info), ELogStatus.Info, "TeltaRex Commerce");
+                ApplicationLog.AddRecord(AppLogs.MessageLog(string.Format(Lang.ОперацияЗавершенаУспешно, MaxDocNumber), ELogStatus.Information), ELogStatus.Information, "TeltaRex Commerce");
 
                 AutoRefreshPrices();
 
@@ -399,7 +395,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                                         Payments.Add(opData, MaxDocNumber, sum - opData.RestSum, pays.PayType, 0);
                                         continue;
                                     }
-                                    if (pays.PayType == (int)ECodeTypePay.certificate)
+                                    if (pays.PayType == (int)ECodeTypePay.Certificate)
                                     {
                                         Payments.Add(opData, MaxDocNumber, sum - opData.RestSum, pays.PayType, pays.Note);
                                         // Note is split on ';' into two fields; the first is read
@@ -453,7 +449,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                                         Payments.Add(opData, MaxDocNumber, payment - opData.RestSum, pays.PayType, 0);
                                         continue;
                                     }
-                                    if (pays.PayType == (int)ECodeTypePay.certificate)
+                                    if (pays.PayType == (int)ECodeTypePay.Certificate)
                                     {
                                         Payments.Add(opData, MaxDocNumber, payment - opData.RestSum, pays.PayType, pays.Note);
                                         string[] ar = pays.Note.Split(new char[] { ';' });
@@ -500,7 +496,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                                         sum -= payment;
                                         continue;
                                     }
-                                    if (pays.PayType == (int)ECodeTypePay.certificate)
+                                    if (pays.PayType == (int)ECodeTypePay.Certificate)
                                     {
                                         Payments.Add(opData, MaxDocNumber, payment, pays.PayType, pays.Note);
                                         string[] ar = pays.Note.Split(new char[] { ';' });
@@ -567,7 +563,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, string.Empty, ELogStatus.Info);
+                AppLogs.MessageLog(ex, string.Empty, ELogStatus.Information);
                 if (MessageFront.ShowBool("Возникла проблема с сохранением операции в базу данных. Попробовать сохранить ещё раз?", "Повторить попытку сохранения?", Lang.Save, "", "Отмена"))
                 {
                     return SaveOperationDB(MaxDocNumber);

@@ -6,13 +6,10 @@ using System.Windows.Forms;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.Models.Devices_v3;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using System.Linq.Expressions;
-using LormeVan.TeltaRex.Plugins;
 using LormeVan.UI;
 using LormeVan.UI.Components;
-using LormeVan.UI.Params;
-using LormeVan.BusinesLogic.Models;
 using LormeVan.Resources;
 using System.Data;
 using System.Collections.Generic;
@@ -160,12 +157,12 @@ namespace LormeVan.TeltaRex.FrontOffice
                         }
                     case EGoodType.Certificate:
                         new Certificate(opers.Good.ID, opers.Note, opers.PriceOut, 1).Add(); break;
-                    case EGoodType.Set:
+                    case EGoodType.GoodsSets:
                         opers.Set.InStock -= opers.Quantity;
                         opers.Set.UpdateQuantity(); break;
                     case EGoodType.Card:
                     // Cards and services keep no stock.
-                    case EGoodType.Service:
+                    case EGoodType.GoodService:
                         continue;
                 }
                 OperationAlcohol.UpdateAlcoholQuantity(opData, opers);

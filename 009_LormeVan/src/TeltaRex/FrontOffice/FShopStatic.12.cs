@@ -1,37 +1,14 @@
 using LormeVan.BusinesLogic;
 using LormeVan.BusinesLogic.API.ChestnyZnak;
-using LormeVan.BusinesLogic.API.Vetmasher;
-using LormeVan.BusinesLogic.MCoins_v3;
 using LormeVan.BusinesLogic.TelraTix;
-using LormeVan.Cashback;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.BarcodeInput_v2;
-using LormeVan.DeviceManager.FiscalDriverModel;
-using LormeVan.DeviceManager.MCoinsGIVC_v3;
-using LormeVan.DeviceManager.MCoinsUSB_v3;
 using LormeVan.DeviceManager.Models.Devices_v3;
-using LormeVan.DeviceManager.VMKSystems;
-using LormeVan.DualScreen;
-using LormeVan.FiscalDriver;
-using LormeVan.TeltaRex.FrontOffice.Enums;
 using LormeVan.Modules.FrontOffice;
-using LormeVan.Modules.FrontOffice.Dialogs;
-using LormeVan.Modules.FrontOffice.FrontDialogs;
 using LormeVan.Modules.FrontOffice.Models;
-using LormeVan.Modules.FrontOffice.Validators;
-using LormeVan.MVVM;
-using LormeVan.MVVM.Models;
-using LormeVan.MVVM.ViewModels;
-using LormeVan.MVVM.ViewModels.Base;
-using LormeVan.MVVM.Views;
-using LormeVan.Physical;
 using LormeVan.Resources;
-using LormeVan.ServicesTeltaRex;
 using LormeVan.UI;
 using LormeVan.UI.Components;
-using LormeVan.VetIS;
-using TeltaRexTelraTix;
-using TeltaRexScheduler;
 using Newtonsoft.Json;
 using RestSharp;
 using System;
@@ -47,7 +24,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml.Serialization;
 using Label = System.Windows.Forms.Label;
-using LormeVan.API;
 
 namespace LormeVan.TeltaRex.FrontOffice
 {
@@ -196,7 +172,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 MessageFront.Show(text, "", "", "Понятно", "");
                 return;
             }
-            if (Bonuses.InsertBonuse(opData.Partner.ID, payment_v.PaySum, opData.Object.ID, Lang.РучноеВнечесениеСписениеБонусовИзФронта, "", EBonuseStatus.Accrued) == 0)
+            if (Bonuses.InsertBonuse(opData.Partner.ID, payment_v.PaySum, opData.Object.ID, Lang.РучноеВнечесениеСписениеБонусовИзФронта, "", EBonuseStatus.Active) == 0)
             {
                 MessageFront.Show(string.Format(Lang.НеУдалосьВыполнитьВнесениеСписаниеБонусовНаСумму, payment_v.PaySum), "", "", "Понятно", "");
                 return;
@@ -233,7 +209,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             {
                 case EFrontMode.AtGame:
                     return CheckAtGameOrderStatus(isChangeOrder);
-                case EFrontMode.Restaraunt:
+                case EFrontMode.Restaurant:
                     return CheckRestarauntOrderStatus(isChangeOrder);
                 default:
                     // isChangeOrder is not passed on for delivery mode, so the delivery check
@@ -482,7 +458,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     // Country is 0. Other country values skip all of them.
                     if (CurrentSettings_v2.Country == 0)
                     {
-                        if (op.Good.Property.GoodSubType == EGoodSubType.AlcoholicBeverageByBatch && opData.OperType == ECodeOperationType.Realization)
+                        if (op.Good.Property.GoodSubType == EGoodSubType.AlcoholicBeverageByBatch && opData.OperType == ECodeOperationType.Sale)
                         {
                             List<OperationAlcohol> gcDocs = new List<OperationAlcohol>();
                             if (!OperationAlcohol.GetQuantities(ref gcDocs, op.Good.ID, opData.Object.ID))
@@ -498,7 +474,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                                 ApplicationLog.AddRecord(string.Format(Lang.НеДостаточноКоличестваТовараПоПартиямДоступноВПартиях, op.Good.DisplayName, batchQuantity) + string.Format("Товар [{0}] [{1}]", op.Good.ID, op.Good.DisplayName), ELogStatus.Information, "TeltaRex Commerce");
                             }
                         }
-                        if (!CurrentSettings_v2.AlcoholMinus && opData.OperType == ECodeOperationType.Realization && op.Good.Property.GoodSubType == EGoodSubType.AlcoholicBeverage)
+                        if (!CurrentSettings_v2.AlcoholMinus && opData.OperType == ECodeOperationType.Sale && op.Good.Property.GoodSubType == EGoodSubType.AlcoholicBeverage)
                         {
                             decimal quantity = GoodStore.GetQuantity(opData.store, op.Good.ID, op.AttributeID);
                             if (op.Quantity > quantity)
@@ -539,7 +515,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 return false;
             }
             if (CurrentSettings_v2.Country != 0) return false;
-            if (opData.OperType != ECodeOperationType.Realization) return false;
+            if (opData.OperType != ECodeOperationType.Sale) return false;
             var settings = MaxBenefitSettings.Load(readFromDB: false);
             return settings.HasOpenRule(DateTime.Now, BenefitGroupIds());
         }

@@ -6,65 +6,16 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using ComponentFactory.Krypton.Toolkit;
 using FastReport;
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.ModifierGood;
-using LormeVan.BusinesLogic.Receigt;
-using LormeVan.CoreCashProtect;
 using LormeVan.DeviceManager;
-using LormeVan.DeviceManager.Forms;
 using LormeVan.DeviceManager.Models.Devices_v3;
-using LormeVan.DeviceManager.Scripts;
-using LormeVan.DeviceManager.ServicePrint;
-using LormeVan.DeviceManager.ServicePrint.Models;
-using LormeVan.Edo;
-using LormeVan.Epd;
-using LormeVan.Epd.Models.HonestBadge;
-using LormeVan.Exchange;
-using LormeVan.Mail;
-using LormeVan.TeltaRex.BusinesLogic;
-using LormeVan.TeltaRex.BusinesLogic.PostPay;
-using LormeVan.TeltaRex.BusinesLogic.Receigt;
-using LormeVan.TeltaRex.BusinesLogic.Setting;
-using LormeVan.TeltaRex.Commerce;
-using LormeVan.TeltaRex.ControlConnector;
-using LormeVan.TeltaRex.ControlConnector.Client.Format;
-using LormeVan.TeltaRex.Device;
-using LormeVan.TeltaRex.Dual;
-using LormeVan.TeltaRex.DualBase;
-using LormeVan.TeltaRex.FormDesigner;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.TeltaRex.FormsInformation;
-using LormeVan.TeltaRex.FrontOffice.Common;
-using LormeVan.TeltaRex.FrontOffice.FNote;
-using LormeVan.TeltaRex.FrontOffice.Main;
-using LormeVan.TeltaRex.FrontOffice.Marks;
-using LormeVan.TeltaRex.FrontOffice.ModifierGood;
-using LormeVan.TeltaRex.FrontOffice.Models.DeferReceipt;
-using LormeVan.TeltaRex.FrontOffice.Theme;
-using LormeVan.TeltaRex.Functions;
-using LormeVan.TeltaRex.Models.ControlConnector;
-using LormeVan.TeltaRex.Models.Device;
-using LormeVan.TeltaRex.Models.Experimental;
-using LormeVan.TeltaRex.Models.ModifierGood;
-using LormeVan.TeltaRex.Models.PopUpMessages;
-using LormeVan.TeltaRex.Models.PostPay;
-using LormeVan.TeltaRex.Models.PurchaseOrders;
-using LormeVan.TeltaRex.PostPay;
-using LormeVan.TeltaRex.Scale;
-using LormeVan.TeltaRex.Template;
-using LormeVan.TeltaRexData.ListClass;
-using LormeVan.Models.Settings;
 using LormeVan.Resources;
-using LormeVan.Scanner;
 using LormeVan.Scheduler.Tasks;
-using LormeVan.Scripts;
-using LormeVan.Service;
-using LormeVan.Services.Communication.Clients;
-using LormeVan.Services.Rfid.Attraction;
 using LormeVan.UI;
 using LormeVan.UI.Components;
-using LormeVan.XRefundNsk.XRefund;
 using Newtonsoft.Json;
 
 namespace LormeVan.TeltaRex.FrontOffice;
@@ -110,7 +61,7 @@ public partial class FShopStatic : TeltaRexFormFront
 		}
 		catch (Exception ex)
 		{
-			AppLogs.MessageLog(ex, "Method [FShopStatic.CheckRealQuantity]", ELogStatus.OK, isThrowException: false, isLocalLog: true);
+			AppLogs.MessageLog(ex, "Method [FShopStatic.CheckRealQuantity]", ELogStatus.Success, isThrowException: false, isLocalLog: true);
 			MessageFront.Show(LormeVan.Resources.Lang.ЗапрещеноПроводитьОперациюЕслиКоличествоТоваровНаОбъектеМеньшеКоличестваВОперации, "", "", "Понятно", "");
 			return false;
 		}
@@ -247,7 +198,7 @@ public partial class FShopStatic : TeltaRexFormFront
 		string info = ((opData.TypeOperation != 34) ? string.Format(LormeVan.Resources.Lang.ВыбранТипОплаты, LormeVan.Resources.Translate_v2.Get(((ECodeTypePay)payType).ToString())) : string.Format(LormeVan.Resources.Lang.ВыбранаОплатаДляОперацииВозвратПоФД, opData.ReceiptNumberRefund));
 		// If this log record cannot be written the database is taken as unreachable and payment is
 		// abandoned before the payment form opens.
-		if (!ApplicationLog.AddRecord(isWriteLog: false, info, ELogStatus.OK))
+		if (!ApplicationLog.AddRecord(isWriteLog: false, info, ELogStatus.Success))
 		{
 			RestoreMaxBenefit();
 			CheckRow(bsOpWithRules, isFrom: false);
@@ -399,18 +350,18 @@ public partial class FShopStatic : TeltaRexFormFront
 	/// Passes when the user's RoleID is at most the required role; lower numbers mean more rights.
 	/// Otherwise another user may log in to grant access.
 	/// </summary>
-	private bool CheckAccess(ERoleName eRoleName = ERoleName.Seller)
+	private bool CheckAccess(ERoleName eRoleName = ERoleName.Оператор)
 	{
 		string message = LormeVan.Resources.Lang.НеДостаточноПравДляДоступаКСпециальнымФункциямПопыткаЗапросРасширенияПравДоступа;
 		if (CurrentSettings_v2.ActiveUser.RoleID <= (int)eRoleName)
 		{
 			return true;
 		}
-		ApplicationLog.AddRecord(message, ELogStatus.OK);
+		ApplicationLog.AddRecord(message, ELogStatus.Success);
 		if (!UserLogin(isExtAccess: true))
 		{
 			message = LormeVan.Resources.Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
-			ApplicationLog.AddRecord(message, ELogStatus.OK);
+			ApplicationLog.AddRecord(message, ELogStatus.Success);
 			MessageFront.Show(message, "", "", "Понятно", "");
 			return false;
 		}
@@ -424,12 +375,12 @@ public partial class FShopStatic : TeltaRexFormFront
 		if (user.RoleID > (int)eRoleName)
 		{
 			message = LormeVan.Resources.Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
-			ApplicationLog.AddRecord(message, ELogStatus.OK);
+			ApplicationLog.AddRecord(message, ELogStatus.Success);
 			MessageFront.Show(message, "", "", "Понятно", "");
 			return false;
 		}
 		message = string.Format(LormeVan.Resources.Lang.ОдобреныПраваНаДоступКСпециальнымФункциямВыполненияОперацииПользователю, user.DisplayName);
-		ApplicationLog.AddRecord(message, ELogStatus.OK);
+		ApplicationLog.AddRecord(message, ELogStatus.Success);
 		return true;
 	}
 
@@ -443,7 +394,7 @@ public partial class FShopStatic : TeltaRexFormFront
 		{
 			return;
 		}
-		ApplicationLog.AddRecord(LormeVan.Resources.Lang.ВыбранаФункцияВозвратаВФронте, ELogStatus.OK);
+		ApplicationLog.AddRecord(LormeVan.Resources.Lang.ВыбранаФункцияВозвратаВФронте, ELogStatus.Success);
 		if (string.IsNullOrWhiteSpace(opData.ReceiptNumberRefund))
 		{
 			using (FRefundClient fRefundClient = new FRefundClient(opData))
@@ -589,7 +540,7 @@ public partial class FShopStatic : TeltaRexFormFront
 						Close();
 						return;
 					}
-					else if (!CheckAccess(ERoleName.Manager))
+					else if (!CheckAccess(ERoleName.Администратор))
 					{
 						IsDialogResultCloseForm = true;
 						isStopTask = true;

@@ -14,37 +14,15 @@ using ClosedXML.Excel;
 using Dadata;
 using LormeVan.BusinesLogic;
 
-using LormeVan.CookMonitor;
 using LormeVan.Database;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.Models.Devices_v3;
-using LormeVan.DeviceManager.Scripts;
-using LormeVan.FrontOffice;
-using LormeVan.ImportProducts;
-using LormeVan.Modules.ChargesInfo;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.Modules.FrontOffice;
 using LormeVan.Modules.FrontOffice.Models;
-using LormeVan.Modules.FrontOffice.PaygateServices;
-using LormeVan.Modules.FrontOffice.PaygateServices.Account;
-using LormeVan.Modules.GSMteh;
-using LormeVan.MtsMCloudKkm;
 using LormeVan.Plugins;
-using LormeVan.Plugins.Payment;
-using LormeVan.Plugins.Payment.dFuture;
-using LormeVan.Plugins.Payment.ItPod;
-using LormeVan.ScreenForClient;
-using LormeVan.Scripts;
-using LormeVan.ServiceReport;
-using LormeVan.ShopScheduler;
-using LormeVan.SocialCard;
 using LormeVan.UI;
 using LormeVan.UI.Components;
-using LormeVan.UI.Select;
-using LormeVan.VetIS;
-using LormeVan.Virtual_Control_SE;
-using LormeVan.Virtual_Control_SE.Models;
-using LormeVan.Models;
-using OfflineOperationAPI;
 
 namespace LormeVan.TeltaRex.FrontOffice
 {

@@ -154,7 +154,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 			{
 				switch (currentOp.Good.Property.GoodSubType)
 				{
-					case EGoodSubType.Footwear:
+					case EGoodSubType.Shoes:
 					case EGoodSubType.Other:
 						break;
 					default:
@@ -276,7 +276,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
 				switch (currentOp.Good.Property.GoodSubType)
 				{
-					case EGoodSubType.Footwear:
+					case EGoodSubType.Shoes:
 					case EGoodSubType.Other:
 						if (currentOp.Marks?.Count > 0)
 						{
@@ -307,7 +307,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
 				switch (currentOp.Good.Property.GoodSubType)
 				{
-					case EGoodSubType.Footwear:
+					case EGoodSubType.Shoes:
 					case EGoodSubType.Other:
 						if (currentOp.Marks?.Count > 0)
 						{
@@ -372,7 +372,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
 				switch (currentOp.Good.Property.GoodSubType)
 				{
-					case EGoodSubType.Footwear:
+					case EGoodSubType.Shoes:
 					case EGoodSubType.Other:
 						if (currentOp.Marks?.Count > 0)
 						{

@@ -12,28 +12,15 @@ using LormeVan.UI;
 using LormeVan.UI.Components;
 using RestSharp;
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.Entities;
-using LormeVan.BusinesLogic.Exceptions;
 using System.Transactions;
 using LormeVan.BusinesLogic.TelraTix;
-using LormeVan.BusinesLogic.Data;
-using LormeVan.UI.EntitiesControls;
-using LormeVan.DeviceManager.Base;
 using LormeVan.DeviceManager.BarcodeInput_v2;
-using LormeVan.Cash;
-using LormeVan.Cash.Base;
-using LormeVan.Cash.UI;
 using LormeVan.TeltaRex.FrontOffice;
 using LormeVan.Modules.TelraTix;
-using LormeVan.BusinesLogic.Subscriptions;
 using System.Data.SqlClient;
 using Newtonsoft.Json.Linq;
 using Dadata;
 using Dadata.Model;
-using LormeVan.BusinesLogic.Dadata;
-using LormeVan.BusinesLogic.EDO;
-using TeltaRexUtils;
-using LormeVan.BusinesLogic.Connectors;
 using static System.Net.WebRequestMethods;
 using static LormeVan.BusinesLogic.TelraTix.TelraTix_api;
 
@@ -55,7 +42,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         private void SelectObject()
         {
             if (!lblObject.Enabled) return;
-            ApplicationLog.AddRecord(Lang.ОткрытоОкноВыбораОбъектаВФронте, ELogStatus.loSuccess, "TeltaRex Commerce");
+            ApplicationLog.AddRecord(Lang.ОткрытоОкноВыбораОбъектаВФронте, ELogStatus.Success, "TeltaRex Commerce");
             using (FSelectObject fSelectObject = new FSelectObject())
             {
                 // An object that is missing or has ID 0 opens the dialog on object 1.
@@ -69,7 +56,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 if (tmpObject == null) return;
                 opData.Object = tmpObject;
                 lblObject.Text = Lang.Object + ": " + opData.Object.DisplayName;
-                ApplicationLog.AddRecord(Lang.ПодтвержденаСменаОбъектаВФронте, ELogStatus.loImportant, "TeltaRex Commerce");
+                ApplicationLog.AddRecord(Lang.ПодтвержденаСменаОбъектаВФронте, ELogStatus.Information, "TeltaRex Commerce");
 
                 // Settings depend on the object, so they are reloaded after every switch.
                 LoadParameters();
@@ -82,7 +69,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             partner = null;
             if (CurrentSettings_v2.ToSetting(nameof(CurrentSettings_v2.PartnerSelectionWindow)))
             {
-                using (var dic = new FDictionaryBig(ECodeDataType.cdtPartner))
+                using (var dic = new FDictionaryBig(ECodeDataType.Partners))
                 {
                     using (BarcodeInput_v2.EnterDeliveryScope(dic))
                     {
@@ -118,7 +105,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             if (CurrentSettings_v2.WorkMethod != 1) return false;
             // Receipts bring stock in, so there is no existing batch to choose oldest-first.
             if (opData.TypeOperation == (int)DataGridRow.ERow.rwReceipt) return false;
-            if (good.TypeID != (int)EGoodType.gtItem) return false;
+            if (good.TypeID != (int)EGoodType.GoodBase) return false;
             var attributes = TeltaRexData.Attributes.Where(a => a.GoodID == good.ID);
             DataTable tmpTable = new DataTable();
             tmpTable.Columns.Add("AttributeID", typeof(Int32));
@@ -184,7 +171,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         //Выбор атрибута товара
         private bool OpenAttributes_v2(Item item, string textSearch)
         {
-            if (item.Good.TypeID != (int)EGoodType.gtItem) return false;
+            if (item.Good.TypeID != (int)EGoodType.GoodBase) return false;
             if (item.Attribute != null) return false;
 
             // In FIFO mode the oldest batch is chosen automatically and no dialog is shown.

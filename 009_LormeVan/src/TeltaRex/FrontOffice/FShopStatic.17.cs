@@ -5,23 +5,15 @@ using System.Linq;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
-using LormeVan.DeviceManager.BarcodeInput;
 using LormeVan.DeviceManager.BarcodeInput_v2;
-using LormeVan.DeviceManager.Devices;
 using LormeVan.DeviceManager.Models;
 using LormeVan.DeviceManager.Models.Devices_v3;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.TeltaRex.FormsInformation;
-using LormeVan.TeltaRex.Modules.Banquet;
-using LormeVan.Models.CSReport;
 using LormeVan.Modules.FrontOffice;
-using LormeVan.Modules.FrontOffice.BaseModify;
 using LormeVan.Modules.FrontOffice.Models;
-using LormeVan.Modules.FrontOffice.ReceiptExpense;
-using LormeVan.Modules.Report.Models;
 using LormeVan.Plugins;
 using LormeVan.Properties;
-using LormeVan.ReportManagement.Reports;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Components;
@@ -277,7 +269,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     if (!PrinterService.PrintExpense(device, dt))
                     {
                         MessageFront.CloseInfo(dt.opData);
-                        MessageFront.Show(AppLogs.MessageLog(dt.Response, ELogStatus.CRITICAL, false));
+                        MessageFront.Show(AppLogs.MessageLog(dt.Response, ELogStatus.Critical, false));
                         return;
                     }
 
@@ -516,7 +508,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             }
             catch (Exception e)
             {
-                AppLogs.MessageLog(e, "Метод [FShopStatic.OpenReport]", ELogStatus.ERROR, false, true);
+                AppLogs.MessageLog(e, "Метод [FShopStatic.OpenReport]", ELogStatus.Error, false, true);
             }
         }
 

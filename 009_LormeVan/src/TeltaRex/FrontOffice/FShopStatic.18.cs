@@ -4,12 +4,9 @@ using LormeVan.BusinesLogic.API;
 using LormeVan.BusinesLogic.API.ChestnyZnak;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.Models;
-using LormeVan.DeviceManager.Scripts;
-using LormeVan.TeltaRex.Common;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.Modules.FrontOffice;
 using LormeVan.Modules.FrontOffice.Models;
-using LormeVan.Modules.FrontOffice.Receipt;
-using LormeVan.Modules.FrontOffice.Receipt.PosPayment;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Components;
@@ -52,7 +49,7 @@ public partial class FShopStatic : TeltaRexFormFront
             // reached, because the method returns after ChangeUser.
             if (CurrentSettings_v2.AutoLogOff == 1)
             {
-                ApplicationLog.AddRecord(Lang.АвтоматическийВыходПользователяПриБездействии, ELogStatus.Info);
+                ApplicationLog.AddRecord(Lang.АвтоматическийВыходПользователяПриБездействии, ELogStatus.Information);
                 // Cleared so the logoff runs once per idle period instead of on every following
                 // tick while the idle time stays above 60 seconds.
                 isIdleStart = false;
@@ -335,7 +332,7 @@ public partial class FShopStatic : TeltaRexFormFront
             fDisplayClient.Close();
         }
         ctsPayQR?.Cancel(true);
-        ApplicationLog.AddRecord(AppLogs.MessageLog(Lang.ПользовательВышелИзФронта, ELogStatus.Info, false), ELogStatus.Info);
+        ApplicationLog.AddRecord(AppLogs.MessageLog(Lang.ПользовательВышелИзФронта, ELogStatus.Information, false), ELogStatus.Information);
     }
 
     //FShopStatic_FormClosing
@@ -749,7 +746,7 @@ public partial class FShopStatic : TeltaRexFormFront
             operation.PrintName = fNote.Note;
             bsCurrentOperation.EndEdit();
         }
-        ApplicationLog.AddRecord(string.Format(Lang.НазваниеТовараВОперацииИзмененоНа, oldName, operation.PrintName), ELogStatus.Info);
+        ApplicationLog.AddRecord(string.Format(Lang.НазваниеТовараВОперацииИзмененоНа, oldName, operation.PrintName), ELogStatus.Information);
         HideDarkPanel();
     }
 

@@ -13,47 +13,26 @@ using Krypton.Toolkit;
 
 using Regex = System.Text.RegularExpressions.Regex;
 using LormeVan.DeviceManager;
-using LormeVan.DeviceManager.Components;
 using LormeVan.UI;
-using LormeVan.UI.Warehouse;
 using System.Runtime.InteropServices;
-using LormeVan.BusinesLogic.Exchange;
 using LormeVan.BusinesLogic.Components;
-using LormeVan.BusinesLogic.Models;
-using LormeVan.BusinesLogic.Models.Good;
 using LormeVan.Resources;
 using LormeVan.UI.Components;
-using LormeVan.Enums.Vetis;
 using Newtonsoft.Json;
 using System.Windows.Forms.DataVisualization.Charting;
-using LormeVan.BusinesLogic.External;
-using LormeVan.IntegrationVetIS.Models;
-using LormeVan.BusinesLogic.Constants;
-using LormeVan.BusinesLogic.Permissions;
 using LormeVan.Modules.TelraTix;
-using LormeVan.Modules.TV;
-using LormeVan.BusinesLogic.Services;
 using static LormeVan.BusinesLogic.LoyaltySystem;
 
-using LormeVan.BusinesLogic.Licensing;
-using LormeVan.Edo.Connector;
 using System.Windows.Forms.VisualStyles;
-using LormeVan.BusinesLogic.Blockpost;
 using System.Runtime.CompilerServices;
 using ClosedXML.Excel;
 
-using LormeVan.DeviceManager.Components.Account;
 using Krypton.Ribbon;
 using LormeVan.Modules.FrontOffice.Models;
 using static LormeVan.BusinesLogic.CurrentSettings_v2;
 using Newtonsoft.Json.Linq;
 using Krypton.Navigator;
-using LormeVan.DataControl;
-using LormeVan.UI.Forms;
-using LormeVan.UI.Modules.FrontOffice;
 using Body = LormeVan.BusinesLogic.Body;
-using LormeVan.BusinesLogic.Chinchilla.Models;
-using LormeVan.UI.Models;
 
 
 #endregion
@@ -331,16 +310,16 @@ namespace LormeVan.TeltaRex.FrontOffice
 
 				if (CurrentSettings_v2.VisualStyleFront == 0)
 				{
-					AppLogs.MessageLog(Lang.СообщениеСлишкомМногоКнопокТоваровДляЗапускаФронта, ELogStatus.WARN, true);
+					AppLogs.MessageLog(Lang.СообщениеСлишкомМногоКнопокТоваровДляЗапускаФронта, ELogStatus.Warning, true);
 				}
 
-				AppLogs.MessageLog(ex, "Метод [ShopOpen]", ELogStatus.ERROR);
+				AppLogs.MessageLog(ex, "Метод [ShopOpen]", ELogStatus.Error);
 			}
 			catch (Exception ex)
 			{
 				// Any other start-up failure is logged as FATAL, and the form is left as far as it
 				// was built.
-				AppLogs.MessageLog(ex, "Метод [ShopOpen]", ELogStatus.FATAL, false, true);
+				AppLogs.MessageLog(ex, "Метод [ShopOpen]", ELogStatus.Critical, false, true);
 			}
 		}
 
@@ -451,9 +430,9 @@ namespace LormeVan.TeltaRex.FrontOffice
 			{
 				case EFrontMode.Столы:
 					break;
-				case EFrontMode.Игра:
+				case EFrontMode.AtGame:
 					return;
-				case EFrontMode.Доставка:
+				case EFrontMode.Delivery:
 					{
 						if (!isDeliveryOpen)
 						{
@@ -601,7 +580,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 		{
 			// Only game mode opens orders this way; other modes get false and the layout is left
 			// untouched.
-			if (CurrentSettings_v2.FrontMode != (int)EFrontMode.Игра)
+			if (CurrentSettings_v2.FrontMode != (int)EFrontMode.AtGame)
 			{
 				return false;
 			}
@@ -655,7 +634,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 		/// </summary>
 		private void ChangeStatusOrderAtGame()
 		{
-			if (CurrentSettings_v2.FrontMode != (int)EFrontMode.Игра)
+			if (CurrentSettings_v2.FrontMode != (int)EFrontMode.AtGame)
 			{
 				return;
 			}

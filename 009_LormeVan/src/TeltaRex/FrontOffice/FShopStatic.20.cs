@@ -1,17 +1,11 @@
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.Common;
-using LormeVan.BusinesLogic.SqlMigration;
-using LormeVan.DatabaseUtils;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.BarcodeInput_v2;
-using LormeVan.DeviceManager.Printings;
 using static LormeVan.DeviceManager.Scripts;
 using LormeVan.Modules.FrontOffice;
-using LormeVan.Receipes;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Components;
-using TeltaRexScheduler.LormeVan.UI;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -83,7 +77,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
       switch ((EFrontMode)CurrentSettings_v2.FrontMode)
       {
-        case EFrontMode.Standart:
+        case EFrontMode.Shop:
         case EFrontMode.WithoutFillingRestaurant:
           break;
         case EFrontMode.RestaurantFilling:
@@ -124,7 +118,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         order.Update();
         bsOrders.ResetCurrentItem();
         CheckRow(null, true);
-        ApplicationLog.AddRecord(Lang.ПодтвержденоИзменениеДанныхПоЗаказу + order.DocNumber.ToString(), ELogStatus.Info, "TeltaRex Commerce");
+        ApplicationLog.AddRecord(Lang.ПодтвержденоИзменениеДанныхПоЗаказу + order.DocNumber.ToString(), ELogStatus.Information, "TeltaRex Commerce");
       }
     }
     /// <summary>
@@ -197,7 +191,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         ChangeGuests();
 
       // Only in Standart mode with an order created is the order opened in new mode.
-      bool newMode = opData.Order != null && CurrentSettings_v2.FrontMode == (int)EFrontMode.Standart;
+      bool newMode = opData.Order != null && CurrentSettings_v2.FrontMode == (int)EFrontMode.Shop;
       OpenOrder(newMode);
     }
 
@@ -354,7 +348,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             cacheGoodPrint.Clear();
 
             isStartFastPrint = false;
-            ApplicationLog.AddRecord(Lang.ВыполненаФиксацияЧека, ELogStatus.Info, "TeltaRex Commerce");
+            ApplicationLog.AddRecord(Lang.ВыполненаФиксацияЧека, ELogStatus.Information, "TeltaRex Commerce");
             break;
         }
       }
@@ -500,7 +494,7 @@ namespace LormeVan.TeltaRex.FrontOffice
     {
       if (!Modules.FrontOffice.Front.CheckAccessClient(this, "ServicePrintRestaurant"))
         return;
-      ApplicationLog.AddRecord(Lang.НажатаКнопкаКухонныйЧек, ELogStatus.Info, "TeltaRex Commerce");
+      ApplicationLog.AddRecord(Lang.НажатаКнопкаКухонныйЧек, ELogStatus.Information, "TeltaRex Commerce");
       KitchenPrint();
     }
     #endregion

@@ -100,7 +100,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     // A new receipt has no deferred record behind it, so later saves create a new
                     // deferred receipt instead of overwriting the previous one.
                     Models.DeferReceipt.Current = null;
-                    ApplicationLog.Add(AppLogs.MessageLog(Lang.ЧекПереведенВОтложенные, ELogStatus.Info, false));
+                    ApplicationLog.Add(AppLogs.MessageLog(Lang.ЧекПереведенВОтложенные, ELogStatus.Information, false));
                     ClearOperation("", true, EDeferReceiptPath.Сбор);
                 }
                 else
@@ -371,7 +371,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         /// <see cref="TeltaRexMenus.CashRegisterFastPrint"/>
         private async void btnFixedPrint_Click(object sender, EventArgs e)
         {
-            ApplicationLog.AddRecord(Lang.НажатаКнопкаФиксацияЧека, ELogStatus.Info, "TeltaRex Commerce");
+            ApplicationLog.AddRecord(Lang.НажатаКнопкаФиксацияЧека, ELogStatus.Information, "TeltaRex Commerce");
             await CheckFastPrint(null, EPrintingReason.None);
         }
         private void btnDeleteRow_Click(object sender, EventArgs e)
@@ -548,7 +548,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Method [LoadFastGoods]", ELogStatus.Info, false, true);
+                AppLogs.MessageLog(ex, "Method [LoadFastGoods]", ELogStatus.Information, false, true);
             }
         }
 
@@ -670,7 +670,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, Lang.ВызовЭкраннойКлавиатуры, ELogStatus.Error, false, showInMessage: false);
+                AppLogs.MessageLog(ex, Lang.ВызовЭкраннойКлавиатуры, ELogStatus.Error, false, writeLogFile: false);
             }
         }
 

@@ -19,7 +19,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             // return, so the shared layout reset below never runs for them.
             switch ((EFrontMode)CurrentSettings_v2.FrontMode)
             {
-                case EFrontMode.Game:
+                case EFrontMode.AtGame:
                     {
                         btnChangeStatus.Visible = true;
                         btnKitchenPrint.Visible = false;
@@ -313,7 +313,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 case EFrontMode.BarOffice:
                     OpenOrder(false);
                     break;
-                case EFrontMode.Game:
+                case EFrontMode.AtGame:
                     OpenGameOrder();
                     break;
                 case EFrontMode.RestaurantOffice:

@@ -1,8 +1,6 @@
 using LormeVan.BusinesLogic;
 using LormeVan.Modules.FrontOffice;
-using LormeVan.Modules.FrontOffice.MeasurementParameters;
 using LormeVan.UI.Components;
-using TeltaRexResources;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -111,7 +109,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
         // Формируем список найденных товаров
         List<Good_v3> ltResult = TeltaRexData.Goods.
-                                 Where(g => g.Status != EDictionaryStatus.Delete && g.DisplayName.ToLower().Contains(textSearch)).
+                                 Where(g => g.Status != EDictionaryStatus.Deleted && g.DisplayName.ToLower().Contains(textSearch)).
                                  Take(closeColumn * 2).
                                  OrderBy(g => g.DisplayName).
                                  ToList();
@@ -320,12 +318,12 @@ namespace LormeVan.TeltaRex.FrontOffice
             // Формируем список найденных товаров в зависимости от настроек (с начала строки, как в кассе, или любым совпадением, как в ОС)
             // алфавитная (!) сортировка только по первым Take(quatity) элементам полного списка (то есть, если поиск по "а", то будут 25 самых верхних товаров по алфавиту
             List<Good_v3> ltResult = CurrentSettings_v2.FastSearchGoodFront == 2 ?
-                                     TeltaRexData.Goods.Where(g => g.Status != EDictionaryStatus.Delete && g.DisplayName.ToLower().Contains(textSearch)).
+                                     TeltaRexData.Goods.Where(g => g.Status != EDictionaryStatus.Deleted && g.DisplayName.ToLower().Contains(textSearch)).
                                      Take(maximumFoundGoods).
                                      OrderBy(g => g.DisplayName).
                                      ToList()
                                      :
-                                     TeltaRexData.Goods.Where(g => g.Status != EDictionaryStatus.Delete && g.DisplayName.ToLower().StartsWith(textSearch)).
+                                     TeltaRexData.Goods.Where(g => g.Status != EDictionaryStatus.Deleted && g.DisplayName.ToLower().StartsWith(textSearch)).
                                      Take(maximumFoundGoods).
                                      OrderBy(g => g.DisplayName).
                                      ToList();
@@ -542,7 +540,7 @@ namespace LormeVan.TeltaRex.FrontOffice
       // -99 marks the beer-tap view as the active group, not a real goods group.
       opData.SetActiveGroup(-99, false);
       // Список кегельных кранов из Манагера
-      IEnumerable<BeerTap> ltTaps = TeltaRexData.BeerTaps.Where(b => b.EStatus == EDictionaryStatus.Work && b.ObjectID == opData.Object.ID);
+      IEnumerable<BeerTap> ltTaps = TeltaRexData.BeerTaps.Where(b => b.EStatus == EDictionaryStatus.Available && b.ObjectID == opData.Object.ID);
       // Признак, что кран подготовлен - выводим
       if (isPreparedBeerTaps)
       {

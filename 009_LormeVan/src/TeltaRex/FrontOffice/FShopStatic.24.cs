@@ -1,14 +1,10 @@
-using ZalvaLio.API.TeltaRex;
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.Managers;
 using LormeVan.TeltaRex;
 using LormeVan.TeltaRex.DialogForms;
-using LormeVan.TeltaRex.PaymentForm;
 using LormeVan.Modules.FrontOffice;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Components;
-using TeltaRexGeneratorForm.Forms;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -180,7 +176,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				catch (InvalidOperationException) { return; }
 				catch (Exception ex)
 				{
-					AppLogs.MessageLog(ex, "", ELogStatus.Ошибка);
+					AppLogs.MessageLog(ex, "", ELogStatus.Error);
 				}
 				finally
 				{
@@ -304,7 +300,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				}
 				catch (Exception ex)
 				{
-					AppLogs.MessageLog(ex, "", ELogStatus.Ошибка);
+					AppLogs.MessageLog(ex, "", ELogStatus.Error);
 				}
 
 				try
@@ -313,7 +309,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				}
 				catch (Exception ex)
 				{
-					AppLogs.MessageLog(ex, "", ELogStatus.Ошибка);
+					AppLogs.MessageLog(ex, "", ELogStatus.Error);
 				}
 			}
 		}
@@ -338,7 +334,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				}
 				catch (Exception ex)
 				{
-					AppLogs.MessageLog(ex, "", ELogStatus.Ошибка);
+					AppLogs.MessageLog(ex, "", ELogStatus.Error);
 				}
 
 				try
@@ -347,7 +343,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				}
 				catch (Exception ex)
 				{
-					AppLogs.MessageLog(ex, "", ELogStatus.Ошибка);
+					AppLogs.MessageLog(ex, "", ELogStatus.Error);
 				}
 			}
 		}
@@ -360,7 +356,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
 			// Every non-empty response is logged with the error status before any checks,
 			// including responses that hold no items.
-			SafeInvoke(this, () => AppLogs.MessageLog(string.Format("{0} - {1}\r\n", DateTime.Now, context), ELogStatus.Ошибка, false));
+			SafeInvoke(this, () => AppLogs.MessageLog(string.Format("{0} - {1}\r\n", DateTime.Now, context), ELogStatus.Error, false));
 			
 			if (messages == null || !messages.Any())
 			{
@@ -380,7 +376,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 		{
 			var prints = JsonConvert.DeserializeObject<List<PrintModel>>(context);
 
-			SafeInvoke(this, () => AppLogs.MessageLog(string.Format("{0} - {1}\r\n", DateTime.Now, context), ELogStatus.Ошибка, false));
+			SafeInvoke(this, () => AppLogs.MessageLog(string.Format("{0} - {1}\r\n", DateTime.Now, context), ELogStatus.Error, false));
 			
 			if (prints == null || !prints.Any())
 			{
@@ -443,7 +439,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 		{
 			if (message == null)
 			{
-				AppLogs.MessageLog(new Exception("PrintModel is null"), "Ошибка печати", ELogStatus.Ошибка);
+				AppLogs.MessageLog(new Exception("PrintModel is null"), "Ошибка печати", ELogStatus.Error);
 				return;
 			}
 
@@ -468,7 +464,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				}
 				catch (Exception ex)
 				{
-					AppLogs.MessageLog(ex, "Ошибка при обработке чека", ELogStatus.Ошибка);
+					AppLogs.MessageLog(ex, "Ошибка при обработке чека", ELogStatus.Error);
 				}
 			};
 

@@ -7,7 +7,6 @@ using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.Models.Devices_v3;
 using LormeVan.UI.Components;
-using TeltaRexResources;
 
 namespace LormeVan.TeltaRex.FrontOffice
 {

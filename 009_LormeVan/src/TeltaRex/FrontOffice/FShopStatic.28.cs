@@ -7,7 +7,6 @@ using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.Models.Devices_v3;
 using LormeVan.TeltaRex;
-using LormeVan.TeltaRex.FormInventory;
 using LormeVan.TeltaRex.FormsInformation;
 using LormeVan.Modules;
 using LormeVan.Modules.FrontOffice;
@@ -151,7 +150,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     // Ctrl+Alt+Shift+Q opens FGodMode, but only for a global administrator.
                     if (e.KeyCode == Keys.Q)
                     {
-                        if (!CheckAccess(ERoleName.GlobalAdministrator))
+                        if (!CheckAccess(ERoleName.Поддержка))
                             return;
                         new FGodMode().ShowDialog(this);
                     }
@@ -160,7 +159,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 {
                     if (e.KeyCode == Keys.R)
                     {
-                        if (!CheckAccess(ERoleName.NoReceiptOperation))
+                        if (!CheckAccess(ERoleName.Администратор))
                             return;
                         using (var fDictionaryLoyalityRules = new FDictionaryLoyalityRules())
                         {
@@ -172,7 +171,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     }
                     else if (e.KeyCode == Keys.T)
                     {
-                        if (!CheckAccess(ERoleName.NoReceiptOperation))
+                        if (!CheckAccess(ERoleName.Администратор))
                             return;
                         using (var fDictionaryDevices = new FDictionaryDevices())
                         {
@@ -184,7 +183,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     }
                     else if (e.KeyCode == Keys.S)
                     {
-                        if (!CheckAccess(ERoleName.GlobalAdministrator))
+                        if (!CheckAccess(ERoleName.Поддержка))
                             return;
 
                         Message.Show(Lang.ВниманиеНеВсеНастройкиМогутБытьПримененыБезПерезапускаФронта, "", "", "Понятно");
@@ -225,7 +224,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     }
                     else if (e.KeyCode == Keys.Q)
                     {
-                        if (!CheckAccess(ERoleName.GlobalAdministrator))
+                        if (!CheckAccess(ERoleName.Поддержка))
                             return;
                         using (FSendHelp fSendHelp = new FSendHelp())
                         {
@@ -458,7 +457,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     case "ChangeUser":
                         ApplicationLog.AddRecord(
                             AppLogs.MessageLog(string.Format(Lang.СочетаниеКлавишДля, hotKeyItem.Action),
-                                ELogStatus.Log), ELogStatus.Log, "TeltaRex Commerce");
+                                ELogStatus.Information), ELogStatus.Information, "TeltaRex Commerce");
                         ChangeUser();
                         break;
                     case "GetScaleWeight":
@@ -512,7 +511,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     case "CloseShop":
                         ApplicationLog.AddRecord(
                             AppLogs.MessageLog(string.Format(Lang.СочетаниеКлавишДля, hotKeyItem.Action),
-                                ELogStatus.Log), ELogStatus.Log, "TeltaRex Commerce");
+                                ELogStatus.Information), ELogStatus.Information, "TeltaRex Commerce");
                         Close();
                         break;
                     case "RefundClient":

@@ -1,16 +1,11 @@
 using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.AlcoApi;
-using LormeVan.BusinesLogic.FromCache;
-using LormeVan.BusinesLogic.Payments;
-using LormeVan.BusinesLogic.Receipts;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.BarcodeInput_v2;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Components;
-using LormeVan.UI.Components.TeltaRexKeyboard;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -28,10 +23,7 @@ using LormeVan.TeltaRex.FormsInformation;
 using LormeVan.TeltaRex.FormsOperations;
 
 using Timer = System.Threading.Timer;
-using LormeVan.Models;
 using static System.Net.WebRequestMethods;
-using LormeVan.UI.Navigator;
-using LormeVan.Models.Integrations.MarketplaceRFC;
 using LormeVan.Modules.FrontOffice.Models;
 using File = System.IO.File;
 
@@ -57,7 +49,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
             // A kit without an assembled set must be built first; cancelling the set dialog aborts
             // the whole add.
-            if (item.Good.TypeID == (int)EGoodType.Kit && item.Set == null)
+            if (item.Good.TypeID == (int)EGoodType.GoodsSets && item.Set == null)
             {
                 if (!OpenCreateSet(item))
                 {
@@ -327,7 +319,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
                 // For services the position counts as 1 toward the item limit unless the service
                 // is a prepayment rate, in which case the entered quantity is used.
-                if (operation.Good.TypeID == (int)EGoodType.Service)
+                if (operation.Good.TypeID == (int)EGoodType.GoodService)
                 {
                     // Количество для лимита 99
                     quantityGoodPosition = operation.Good.Property.RatePrepayment ? item.Quantity : 1;
@@ -408,7 +400,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             DeferReceipt.SetDeferReceipt(opData, bsCurrentOperation);
 
                 // Записываем в лог о добавлении товара
-                ApplicationLog.AddRecord(messageSuccess, ELogStatus.Info);
+                ApplicationLog.AddRecord(messageSuccess, ELogStatus.Information);
 
             PreparingCookDetails(item, operation);
 

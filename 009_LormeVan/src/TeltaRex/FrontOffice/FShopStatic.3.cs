@@ -538,7 +538,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                         dgvOrders.RowTemplate.Height = 56;
                         break;
                     }
-                case EFrontMode.Доставка:
+                case EFrontMode.Delivery:
                     {
                         this.Text = Lang.OnDelivery;
                         tlpOrderButtons.Visible = true;
@@ -599,10 +599,10 @@ namespace LormeVan.TeltaRex.FrontOffice
             {
                 switch ((ECodeTypePay)pay.ID)
                 {
-                    case ECodeTypePay.БезОплаты:
-                    case ECodeTypePay.Наличка:
-                    case ECodeTypePay.Карта:
-                    case ECodeTypePay.Бонус:
+                    case ECodeTypePay.NotDefined:
+                    case ECodeTypePay.Cash:
+                    case ECodeTypePay.Card:
+                    case ECodeTypePay.Bonus:
                         continue;
                 }
                 string itemName = $"tsiPay{pay.ID}";

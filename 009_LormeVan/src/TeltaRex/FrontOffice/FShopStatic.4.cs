@@ -2,8 +2,6 @@ using LormeVan.BusinesLogic;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Components;
-using LormeVan.UI.Components.MatrixMode;
-using LormeVan.UIScripts;
 using System;
 using System.ComponentModel;
 using System.Drawing;

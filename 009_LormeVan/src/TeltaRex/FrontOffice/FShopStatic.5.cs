@@ -1,21 +1,9 @@
 using Krypton.Navigator;
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.CustomTypes;
-using LormeVan.BusinesLogic.Services;
 using LormeVan.DeviceManager;
-using LormeVan.DeviceManager.BarcodeScanners;
-using LormeVan.DeviceManager.CashDrawer;
-using LormeVan.DeviceManager.ComPort;
-using LormeVan.DeviceManager.EPOS;
-using LormeVan.DeviceManager.FiscalDevices;
-using LormeVan.DeviceManager.PaymentTerminals;
-using LormeVan.DeviceManager.Scales;
 using LormeVan.Modules;
 using LormeVan.Resources;
 using LormeVan.UI.Components;
-using LormeVan.UI.Forms.FrontOffice;
-using LormeVan.UI.SharedForms;
-using LormeVan.Utilities;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -81,7 +69,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                             }
                         }
                         // The stop list hides goods in every front mode except Retail.
-                        if (CurrentSettings_v2.FrontMode != (int)LormeVan.BusinesLogic.EFrontMode.Retail
+                        if (CurrentSettings_v2.FrontMode != (int)LormeVan.BusinesLogic.EFrontMode.Shop
                             && opData.stopList.FirstOrDefault(f => f.GoodID == loadgood.ID) != null)
                         {
                             button.Visible = false;
@@ -199,7 +187,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                         button.Visible = false;
                     }
                 }
-                if (CurrentSettings_v2.FrontMode != (int)LormeVan.BusinesLogic.EFrontMode.Retail
+                if (CurrentSettings_v2.FrontMode != (int)LormeVan.BusinesLogic.EFrontMode.Shop
                     && opData.stopList.FirstOrDefault(f => f.GoodID == good.ID) != null)
                 {
                     button.Visible = false;
@@ -436,7 +424,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             }
             catch (Exception)
             {
-                AppLogs.MessageLog("Выход из метода при обращению к QR дисплею", ELogStatus.Message);
+                AppLogs.MessageLog("Выход из метода при обращению к QR дисплею", ELogStatus.Information);
             }
         }
 
@@ -476,7 +464,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 {
                     // Retail allows adding without an order; only an existing order's status is
                     // checked.
-                    case EFrontMode.Retail:
+                    case EFrontMode.Shop:
                         if (opData.Order != null)
                         {
                             if (!CheckOrderStatus(true)) return;

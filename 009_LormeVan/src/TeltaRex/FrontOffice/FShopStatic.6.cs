@@ -3,7 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using ZalvaLio.API.TeltaRex;
 using LormeVan.BusinesLogic;
 using LormeVan.Database;
 using LormeVan.DeviceManager;
@@ -11,8 +10,6 @@ using LormeVan.DeviceManager.BarcodeInput_v2;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Components;
-using ZendaRel.UI;
-using TeltaRexUI.Extensions;
 using Message = LormeVan.UI.Message;
 
 namespace LormeVan.TeltaRex.FrontOffice
@@ -273,7 +270,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				flpGoodsGroups.ResumeLayout();
 			}
 			catch (Exception e) {
-				AppLogs.MessageLog(e, "Метод [CreateButtonsGoodsGroups]", ELogStatus.LogError, false);
+				AppLogs.MessageLog(e, "Метод [CreateButtonsGoodsGroups]", ELogStatus.Error, false);
 			}
 		}
 

@@ -1,9 +1,7 @@
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.FrontOffice;
 using LormeVan.Modules.FrontOffice;
 using LormeVan.UI;
 using LormeVan.UI.Components;
-using LormeVan.UI.Utils.IMaskedTextBox;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -376,9 +374,9 @@ namespace LormeVan.TeltaRex.FrontOffice
 
             switch (item.Mark.MarkCodeType)
             {
-                case EMarkCodeType.MILK:
-                case EMarkCodeType.WATER:
-                case EMarkCodeType.PERFUMERY:
+                case EMarkCodeType.Milk:
+                case EMarkCodeType.SetPackagedWater:
+                case EMarkCodeType.OrdinaryPerfumery:
                     decimal price = MarkProduction.GetMRC_v2(item.Mark.Value, item.Mark.MarkCodeType);
                     if (CurrentSettings_v2.MethodSelectPrice == (int)EMethodSelectPrice.ESTMAXMRC)
                     {
@@ -439,7 +437,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
             switch ((EGoodType)item.Good.TypeID)
             {
-                case EGoodType.Bundle:
+                case EGoodType.GoodsSets:
                     if (item.Set != null)
                     {
                         item.SpecialName = item.Set.Name;
@@ -685,7 +683,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             #endregion
 
 
-            if (item.Good.TypeID != (int)EGoodType.Service)
+            if (item.Good.TypeID != (int)EGoodType.GoodService)
                 return true;
 
             // A table can run one service at a time, so a new service is refused while the order
@@ -711,7 +709,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             // the stored state.
             DeviceManager.ControllerService.OnOff(opData.Order.Table.Code, true, devices);
 
-            ApplicationLog.AddRecord(string.Format(Resources.Lang.ЗапущенаИграДля, item.Good.DisplayName, opData.Order.Table.DisplayName), ELogStatus.Info);
+            ApplicationLog.AddRecord(string.Format(Resources.Lang.ЗапущенаИграДля, item.Good.DisplayName, opData.Order.Table.DisplayName), ELogStatus.Information);
 
             return true;
         }

@@ -1,27 +1,11 @@
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
-using LormeVan.DeviceManager.Commands;
-using LormeVan.DeviceManager.ErpNode;
-using LormeVan.DeviceManager.ErpNode.ModelERP;
 using LormeVan.DeviceManager.Models.Devices_v3;
-using LormeVan.Exchange;
-using LormeVan.Export.EGAIS;
-using LormeVan.Export.Vetispro;
-using LormeVan.Interfaces.Contract;
 using LormeVan.TeltaRex.DialogForms;
-using LormeVan.Modules.Admins;
-using LormeVan.Modules.BackOffice;
 using LormeVan.Modules.FrontOffice;
-using LormeVan.Modules.Other;
-using LormeVan.TeltaRex.FrontOffice.Note;
-using LormeVan.Modules.Reports;
-using LormeVan.TeltaRex.Reports;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Components;
-using LormeVan.UI.DataGridHelper;
-using LormeVan.UI.Notify;
-using LormeVan.UI.Print;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -33,20 +17,10 @@ using LormeVan.BusinesLogic.API.ChestnyZnak;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 using Size = System.Drawing.Size;
 using Screen = System.Windows.Forms.Screen;
-using LormeVan.DeviceManager.Fptr;
-using LormeVan.DeviceManager.Models.DeviceSets_v3;
 using System.Xml.Serialization;
 using static LormeVan.BusinesLogic.TeltarexDataHelper;
 using static LormeVan.BusinesLogic.OperationsHelper;
 using static LormeVan.BusinesLogic.PrintedTemplateTags;
-using LormeVan.BusinesLogic.API.Edo;
-using LormeVan.BindingSources;
-using LormeVan.DeviceManager.ErpNode.ModelERP.Documents;
-using LormeVan.Export.EGAIS_v4.Transfer.MarkControl;
-using LormeVan.BusinesLogic.API.Vetis;
-using LormeVan.BindingSources.Goods;
-using LormeVan.Formats;
-using LormeVan.UI.NewOperation;
 
 namespace LormeVan.TeltaRex.FrontOffice
 {
@@ -62,7 +36,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 			switch (item.Good.Property.GoodSubType)
 			{
 				case EGoodSubType.DraftBeer:
-				case EGoodSubType.DraftNonAlco:
+				case EGoodSubType.DraftNonAlcohol:
 					// A tap already chosen for the item is reused. Only volume is checked on this
 					// path; the expiry prompt is skipped.
 					if (item.BeerTap != null)
@@ -82,7 +56,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
 					// Only active taps for this good with a non-blank mark at the current object
 					// are candidates. A tap without a mark can never be picked.
-					var bts = TeltaRexData.BeerTaps.Where(b => b.EStatus == EDictionaryStatus.Active && b.GoodID == item.Good.ID && !string.IsNullOrWhiteSpace(b.Mark) && b.ObjectID == opData.Object.ID);
+					var bts = TeltaRexData.BeerTaps.Where(b => b.EStatus == EDictionaryStatus.Available && b.GoodID == item.Good.ID && !string.IsNullOrWhiteSpace(b.Mark) && b.ObjectID == opData.Object.ID);
 
 					// With exactly one tap it is taken without asking. With several, the cashier
 					// chooses in a dialog. With none, the sale is refused.
@@ -152,7 +126,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 							return false;
 
 						}
-						if (item.Good.Property.GoodSubType == EGoodSubType.DraftNonAlco)
+						if (item.Good.Property.GoodSubType == EGoodSubType.DraftNonAlcohol)
 						{
 							MessageFront.Show("Для безалкогольных разливных напиков требуется настроить подключение к крану.");
 							return false;
@@ -672,7 +646,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				Note = ((Order)bsOrders.Current).Note,
 				OrderID = ((Order)bsOrders.Current).ID,
 				Quantity = op.Quantity,
-				Status = (int)EDictionaryStatus.Active,
+				Status = (int)EDictionaryStatus.Available,
 				ID = op.ID,
 				GoodID = item.Good.ID
 			};

@@ -7,23 +7,15 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using LormeVan.UI;
-using LormeVan.UI.MessageReferenceBook;
 using LormeVan.BusinesLogic;
 using LormeVan.UI.Components;
 using LormeVan.Resources;
-using LormeVan.DeviceManager.DeviceElements;
-using LormeVan.DeviceManager.FiscalDevices.FiscalElements;
-using LormeVan.DeviceManager.FiscalDevices.Requests;
 using LormeVan.DeviceManager;
-using LormeVan.TeltaRexEdo;
 using LormeVan.Plugins;
 using LormeVan.Scheduler.Parser;
 using Krypton.Toolkit;
 using LormeVan.Modules.FrontOffice;
 using LormeVan.Modules.FrontOffice.Models;
-using LormeVan.Modules.Notes;
-using LormeVan.ObleVia.Xml;
-using LormeVan.Windows.Forms.DedicatedDisplay;
 using Newtonsoft.Json;
 
 // ReSharper disable NonLocalizedString

@@ -48,7 +48,7 @@ namespace LormeVan.TeltaRex.Settings
                 }
                 catch (Exception ex)
                 {
-                    BusinesLogic.AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.Developer, false, true);
+                    BusinesLogic.AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.Debug, false, true);
                 }
 
                 // The path always ends with a backslash, so callers can append a file name
@@ -81,7 +81,7 @@ namespace LormeVan.TeltaRex.Settings
                 }
                 catch (Exception ex)
                 {
-                    BusinesLogic.AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.Developer, false, true);
+                    BusinesLogic.AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.Debug, false, true);
                 }
 
                 return path;
@@ -112,7 +112,7 @@ namespace LormeVan.TeltaRex.Settings
                 }
                 catch (Exception ex)
                 {
-                    BusinesLogic.AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.Developer, false, true);
+                    BusinesLogic.AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.Debug, false, true);
                 }
 
                 return path;
@@ -143,7 +143,7 @@ namespace LormeVan.TeltaRex.Settings
                 }
                 catch (Exception ex)
                 {
-                    BusinesLogic.AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.Developer, false, true);
+                    BusinesLogic.AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.Debug, false, true);
                 }
 
                 return path;
@@ -174,7 +174,7 @@ namespace LormeVan.TeltaRex.Settings
                 }
                 catch (Exception ex)
                 {
-                    BusinesLogic.AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.Developer, false, true);
+                    BusinesLogic.AppLogs.MessageLog(ex, "", BusinesLogic.ELogStatus.Debug, false, true);
                 }
 
                 return path;

@@ -284,7 +284,7 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(string.Format("ChZMethods.SignDoc \n {0}", ex.Message), ELogStatus.Warning, doShow: false);
+                AppLogs.MessageLog(string.Format("ChZMethods.SignDoc \n {0}", ex.Message), ELogStatus.Warning, showMessage: false);
                 return null;
             }
         }
@@ -309,7 +309,7 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(string.Format("ChZMethods.SignDocDettached \n {0}", ex.Message), ELogStatus.Warning, doShow: false);
+                AppLogs.MessageLog(string.Format("ChZMethods.SignDocDettached \n {0}", ex.Message), ELogStatus.Warning, showMessage: false);
                 return null;
             }
         }
@@ -454,7 +454,7 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
                             $"\nКод ошибки: {(int)response.StatusCode}. {response.StatusCode}" +
                             $"\nОтвет сервера ({CurrentSettings_v2.HostCdnChz + CdnInfo}): {response.Content}",
                         status: ELogStatus.Warning,
-                        doShow: false);
+                        showMessage: false);
 
                     return false;
                 }
@@ -540,7 +540,7 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
                                 $"\nКод ошибки: {(int)response.StatusCode}. {response.StatusCode}" +
                                 $"\nОтвет сервера ({urlCDN + CdnHealth}): {response.Content}",
                         status: ELogStatus.Warning,
-                        doShow: false);
+                        showMessage: false);
 
                     return false;
                 }
@@ -646,7 +646,7 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
 
                     // The timestamp key includes the auth key, so each key has its own 6-hour
                     // refresh window.
-                    Configuration_v2.AddUpdate("LastReqCdn;" + this.AuthKey, DateTime.Now.ToString(), doLog: false);
+                    Configuration_v2.AddUpdate("LastReqCdn;" + this.AuthKey, DateTime.Now.ToString());
                     // The node is written both to the persisted settings and to the in-memory
                     // copy. The request below and IsNeedRequestCDN read the in-memory value.
                     CurrentSettings_v2.SetSetting("ActiveCdnChz", activeCdn);
@@ -692,7 +692,7 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
                             AppLogs.MessageLog(
                                 message: message,
                                 status: ELogStatus.Information,
-                                doShow: false);
+                                showMessage: false);
                             ApplicationLog.AddRecord(
                                 string.Format($"Проверка марок завершилась с ошибкой. Ответ сервера: {(int)response.StatusCode}(Сервер не отвечает)"),
                                 ELogStatus.Information,
@@ -720,7 +720,7 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
                             AppLogs.MessageLog(
                                 message: message,
                                 status: ELogStatus.Information,
-                                doShow: false);
+                                showMessage: false);
                             return false;
                         }
                 }

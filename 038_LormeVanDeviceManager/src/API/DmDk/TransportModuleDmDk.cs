@@ -234,7 +234,7 @@ namespace LormeVan.DeviceManager.API.DmDk
             catch (Exception exc)
             {
                 data.Response = AppLogs.MessageLog(exc, "Возникла ошибка при отправке в ТМ. Пожалуйста свяжитесь со специалистом.",
-                    ELogStatus.ERROR);
+                    ELogStatus.Error);
 
                 data.UrlUTM = string.Empty;
                 data.SignUTM = string.Empty;

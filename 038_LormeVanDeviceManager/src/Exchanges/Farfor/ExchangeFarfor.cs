@@ -72,7 +72,7 @@ namespace LormeVan.DeviceManager.Exchanges.Farfor
 
                 if (modalForm.ShowDialog() != DialogResult.OK)
                 {
-                    AppLogs.MessageLog("Method [ExportData], Пользователь отказался от сохранения данных в файл", ELogStatus.Info);
+                    AppLogs.MessageLog("Method [ExportData], Пользователь отказался от сохранения данных в файл", ELogStatus.Information);
                     // Cancelling the dialog counts as success; only failures return false.
                     return true;
                 }
@@ -80,7 +80,7 @@ namespace LormeVan.DeviceManager.Exchanges.Farfor
                 if (!SaveExcel())
                     return false;
 
-                AppLogs.MessageLog("Method [ExportData],Сохранение данных в файл прошло успешно", ELogStatus.Info, true);
+                AppLogs.MessageLog("Method [ExportData],Сохранение данных в файл прошло успешно", ELogStatus.Information, true);
                 return true;
             }
             catch (Exception ex)

@@ -7,6 +7,7 @@ using ESCPOS_NET.Emitters;
 using LormeVan.BusinesLogic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using ZalvaLio.Models;
 using Angl = ESCPOS_NET.Emitters.CodePage;
 
 namespace LormeVan.DeviceManager.Models.Devices_v3
@@ -493,6 +494,7 @@ namespace LormeVan.DeviceManager.Models.Devices_v3
             {
                 case EDeviceType.FiscalPrinter:
                 case EDeviceType.NotFiscalPrinter:
+                case EDeviceType.LinkedDevice:
                 case EDeviceType.TradeStore:
                     // The three printer groups share one class; GroupID is set from the input here
                     // because the class does not fix it, and Driver starts at 7 until the JSON or
@@ -1043,7 +1045,7 @@ namespace LormeVan.DeviceManager.Models.Devices_v3
             {
                 // Failures are only logged; callers get no exception and cannot tell that the save
                 // did not happen.
-                AppLogs.MessageLog(exception, $"Method [{nameof(DevicesRegistry)}.{nameof(Save)}]", ELogStatus.USER);
+                AppLogs.MessageLog(exception, $"Method [{nameof(DevicesRegistry)}.{nameof(Save)}]", ELogStatus.Information);
             }
         }
 
@@ -1082,11 +1084,11 @@ namespace LormeVan.DeviceManager.Models.Devices_v3
                 // Writing Devices.json here makes the XML conversion happen once: on the next Load
                 // the JSON branch returns early and the XML file is no longer read.
                 Save();
-                AppLogs.MessageLog($"Выполнен переход на новый файл оборудования [{Path.GetFileName(jsonPath)}]", ELogStatus.USER);
+                AppLogs.MessageLog($"Выполнен переход на новый файл оборудования [{Path.GetFileName(jsonPath)}]", ELogStatus.Information);
             }
             catch (Exception exception)
             {
-                AppLogs.MessageLog(exception, $"Method [{nameof(DevicesRegistry)}.{nameof(Load)}]", ELogStatus.USER);
+                AppLogs.MessageLog(exception, $"Method [{nameof(DevicesRegistry)}.{nameof(Load)}]", ELogStatus.Information);
             }
         }
 

@@ -52,7 +52,7 @@ namespace LormeVan.TeltaRex.Modules.AlkoDeclaration
                 }
                 catch (SqlException ex1)
                 {
-                    AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.InsUpdSupplLicense.", ELogStatus.STATUS_ERROR, false, true);
+                    AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.InsUpdSupplLicense.", ELogStatus.Error, false, true);
                     return 0;
                 }
             }
@@ -75,7 +75,7 @@ namespace LormeVan.TeltaRex.Modules.AlkoDeclaration
             }
             catch (SqlException ex1)
             {
-                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.GetOrgData.", ELogStatus.STATUS_ERROR, false, true);
+                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.GetOrgData.", ELogStatus.Error, false, true);
                 return null;
             }
         }
@@ -96,7 +96,7 @@ namespace LormeVan.TeltaRex.Modules.AlkoDeclaration
             }
             catch (SqlException ex1)
             {
-                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.GetOrgData.", ELogStatus.STATUS_ERROR, false, true);
+                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.GetOrgData.", ELogStatus.Error, false, true);
                 return null;
             }
         }
@@ -123,7 +123,7 @@ namespace LormeVan.TeltaRex.Modules.AlkoDeclaration
             }
             catch (SqlException ex1)
             {
-                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.UpdateStateObj.", ELogStatus.STATUS_ERROR, false, true);
+                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.UpdateStateObj.", ELogStatus.Error, false, true);
                 return null;
             }
         }
@@ -158,7 +158,7 @@ namespace LormeVan.TeltaRex.Modules.AlkoDeclaration
             }
             catch (SqlException ex1)
             {
-                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.GetOrgData.", ELogStatus.STATUS_ERROR, false, true);
+                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.GetOrgData.", ELogStatus.Error, false, true);
                 return null;
             }
         }
@@ -188,7 +188,7 @@ namespace LormeVan.TeltaRex.Modules.AlkoDeclaration
             }
             catch (SqlException ex1)
             {
-                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.GetProducerData.", ELogStatus.STATUS_ERROR, false, true);
+                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.GetProducerData.", ELogStatus.Error, false, true);
                 return null;
             }
         }
@@ -230,7 +230,7 @@ namespace LormeVan.TeltaRex.Modules.AlkoDeclaration
             }
             catch (SqlException ex1)
             {
-                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.GetOperations.", ELogStatus.STATUS_ERROR, false, true);
+                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.GetOperations.", ELogStatus.Error, false, true);
                 return null;
             }
         }
@@ -261,7 +261,7 @@ namespace LormeVan.TeltaRex.Modules.AlkoDeclaration
             }
             catch (SqlException ex1)
             {
-                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.GetPurchases.", ELogStatus.STATUS_ERROR, false, true);
+                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.GetPurchases.", ELogStatus.Error, false, true);
                 return null;
             }
         }
@@ -290,7 +290,7 @@ namespace LormeVan.TeltaRex.Modules.AlkoDeclaration
             }
             catch (SqlException ex1)
             {
-                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.InsUpdOrgData.", ELogStatus.STATUS_ERROR, false, true);
+                AppLogs.MessageLog(ex1, "MethodName: DataBaseAlkoDeklManager.InsUpdOrgData.", ELogStatus.Error, false, true);
             }
         }
 

@@ -8,7 +8,6 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Linq;
 using LormeVan.BusinesLogic;
-using LormeVan.TeltaRex.Modules.EGAIS.EGAIS.WB_63;
 
 namespace LormeVan.TeltaRex.Modules.EGAIS
 {

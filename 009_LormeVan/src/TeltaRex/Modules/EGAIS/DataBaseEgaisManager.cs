@@ -1,7 +1,6 @@
 using LormeVan.BusinesLogic;
 using LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions;
 using LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid;
-using TeltaRexCommon.ClFiltr;
 using System;
 using System.Collections.Generic;
 using System.Data;

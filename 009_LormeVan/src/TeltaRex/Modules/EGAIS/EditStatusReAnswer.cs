@@ -184,7 +184,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                             {
                                 if (gj.Result != null)
                                 {
-                                    AppLogs.MessageLog(string.Format("Получен тикет {0} {1} по перезапросу ТТН № {2}", gj.Result.Conclusion, gj.Result.Comments, c.OperNumber), ELogStatus.FILE_LOG, false);
+                                    AppLogs.MessageLog(string.Format("Получен тикет {0} {1} по перезапросу ТТН № {2}", gj.Result.Conclusion, gj.Result.Comments, c.OperNumber), ELogStatus.Information, false);
                                     c.Ticket1 = gj.Result.Comments.ToString();
                                     Datatables.BSGetNotProcessedTTN.EndEdit();
                                     DataBaseEgaisManager.InsertTickets(c.DocSendID, FileWbReply, gj.Result.Comments.ToString());
@@ -215,7 +215,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             catch (Exception ex)
             {
                 // Any error is logged and treated as no ticket yet, so the outer loop polls again.
-                AppLogs.MessageLog(ex, "", ELogStatus.FILE_LOG, false, true);
+                AppLogs.MessageLog(ex, "", ELogStatus.Information, false, true);
 
                 return false;
             }

@@ -15,7 +15,6 @@ using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Components;
 using LormeVan.UI.Properties;
-using TeltaRexTelraTix;
 using DataTable = System.Data.DataTable;
 
 namespace LormeVan.TeltaRex.Modules.EGAIS

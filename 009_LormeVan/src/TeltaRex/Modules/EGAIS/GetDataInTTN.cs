@@ -57,7 +57,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog("GetDataInTTN. DeserializeUTM. file:" + file + "." + ex, ELogStatus.EroorApp);
+                AppLogs.MessageLog("GetDataInTTN. DeserializeUTM. file:" + file + "." + ex, ELogStatus.Error);
                 return false;
             }
         }
@@ -88,7 +88,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "GetDataInTTN. DeserializeDocuments. \nfile:\n" + file + ".\n" + ex, ELogStatus.EroorApp);
+                AppLogs.MessageLog(ex, "GetDataInTTN. DeserializeDocuments. \nfile:\n" + file + ".\n" + ex, ELogStatus.Error);
                 return (null);
             }
         }
@@ -138,7 +138,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "GetDataInTTN. DeserializeFile. file:" + file + "." + ex, ELogStatus.EroorApp);
+                AppLogs.MessageLog(ex, "GetDataInTTN. DeserializeFile. file:" + file + "." + ex, ELogStatus.Error);
                 return false;
             }
             return true;
@@ -921,7 +921,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 {
                     return 4;
                 }
-                AppLogs.MessageLog("Версию файла УТМ распознать не удалось, выбран тип 3", ELogStatus.EroorApp);
+                AppLogs.MessageLog("Версию файла УТМ распознать не удалось, выбран тип 3", ELogStatus.Error);
                 return 3;
             }
             return 3;
@@ -1564,7 +1564,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 // web errors reach the log. The check relies on the localised message text.
                 if (!ex.Message.Contains("(404) Не найден"))
                 {
-                    AppLogs.MessageLog("GetDataInTTN. GetXml. url:" + url + "." + ex, ELogStatus.EroorWarning);
+                    AppLogs.MessageLog("GetDataInTTN. GetXml. url:" + url + "." + ex, ELogStatus.Warning);
                 }
             }
             return null;
@@ -1586,7 +1586,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 }
                 catch (WebException ex)
                 {
-                    AppLogs.MessageLog("GetDataInTTN. GetActWaybill. url:" + url + "." + ex, ELogStatus.EroorWarning);
+                    AppLogs.MessageLog("GetDataInTTN. GetActWaybill. url:" + url + "." + ex, ELogStatus.Warning);
                     return null;
                 }
             }
@@ -1606,7 +1606,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 }
                 catch (WebException ex)
                 {
-                    AppLogs.MessageLog("GetDataInTTN. GetActWaybill. url:" + url + "." + ex, ELogStatus.EroorWarning);
+                    AppLogs.MessageLog("GetDataInTTN. GetActWaybill. url:" + url + "." + ex, ELogStatus.Warning);
                     return null;
                 }
             }
@@ -1647,7 +1647,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 }
                 catch (WebException ex)
                 {
-                    AppLogs.MessageLog("GetDataInTTN. GetTicket. url:" + url + "." + ex, ELogStatus.EroorWarning);
+                    AppLogs.MessageLog("GetDataInTTN. GetTicket. url:" + url + "." + ex, ELogStatus.Warning);
                     return null;
                 }
             }
@@ -1684,7 +1684,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 }
                 catch (WebException ex)
                 {
-                    AppLogs.MessageLog("GetDataInTTN. GetReplyAP. url:" + url + "." + ex, ELogStatus.EroorWarning);
+                    AppLogs.MessageLog("GetDataInTTN. GetReplyAP. url:" + url + "." + ex, ELogStatus.Warning);
                     return null;
                 }
             }
@@ -1720,7 +1720,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 }
                 catch (WebException ex)
                 {
-                    AppLogs.MessageLog("GetDataInTTN. GetTicket. url:" + url + "." + ex, ELogStatus.EroorWarning);
+                    AppLogs.MessageLog("GetDataInTTN. GetTicket. url:" + url + "." + ex, ELogStatus.Warning);
                     return null;
                 }
             }
@@ -1759,7 +1759,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 }
                 catch (WebException ex)
                 {
-                    AppLogs.MessageLog("GetDataInTTN. GetReplyRestBCode. url:" + url + "." + ex, ELogStatus.EroorWarning);
+                    AppLogs.MessageLog("GetDataInTTN. GetReplyRestBCode. url:" + url + "." + ex, ELogStatus.Warning);
                     return null;
                 }
             }
@@ -1779,7 +1779,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 }
                 catch (WebException ex)
                 {
-                    AppLogs.MessageLog("GetDataInTTN. GetReplyRestBCodeFile. " + ex, ELogStatus.EroorWarning);
+                    AppLogs.MessageLog("GetDataInTTN. GetReplyRestBCodeFile. " + ex, ELogStatus.Warning);
                     return null;
                 }
             }
@@ -1808,7 +1808,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 }
                 catch (WebException ex)
                 {
-                    AppLogs.MessageLog("GetDataInTTN. GetNoAnswerTTN. url:" + url + "." + ex, ELogStatus.OnlyLog);
+                    AppLogs.MessageLog("GetDataInTTN. GetNoAnswerTTN. url:" + url + "." + ex, ELogStatus.Information);
                     return null;
                 }
             }
@@ -1851,7 +1851,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             }
             catch (WebException ex)
             {
-                AppLogs.MessageLog("GetDataInTTN. GetListTTN. " + ex, ELogStatus.EroorWarning);
+                AppLogs.MessageLog("GetDataInTTN. GetListTTN. " + ex, ELogStatus.Warning);
                 result = null;
             }
             return result;
@@ -1948,7 +1948,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 }
                 catch (WebException ex)
                 {
-                    AppLogs.MessageLog("GetTicketFile.  url:" + file + ". \n" + ex, ELogStatus.EroorWarning);
+                    AppLogs.MessageLog("GetTicketFile.  url:" + file + ". \n" + ex, ELogStatus.Warning);
                     return null;
                 }
             }
@@ -2052,7 +2052,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 }
                 catch (WebException ex)
                 {
-                    AppLogs.MessageLog("GetDataInTTN. GetWaybillTicket. url:" + url + "." + ex, ELogStatus.EroorWarning);
+                    AppLogs.MessageLog("GetDataInTTN. GetWaybillTicket. url:" + url + "." + ex, ELogStatus.Warning);
                     return null;
                 }
             }

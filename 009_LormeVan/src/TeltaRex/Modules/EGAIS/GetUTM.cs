@@ -1,5 +1,4 @@
 using LormeVan.BusinesLogic;
-using LormeVan.TeltaRex.BusinessLogic;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -125,7 +125,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "ReturnShipper. DeserializeFile. file:" + file + "." + ex.ToString(), ELogStatus.FILE_LOG, false, true);
+                AppLogs.MessageLog(ex, "ReturnShipper. DeserializeFile. file:" + file + "." + ex.ToString(), ELogStatus.Information, false, true);
                 return false;
             }
             

@@ -1,4 +1,3 @@
-using LormeVan.TeltaRex.Data;
 using System.Net;
 
 namespace LormeVan.TeltaRex.Modules.EGAIS

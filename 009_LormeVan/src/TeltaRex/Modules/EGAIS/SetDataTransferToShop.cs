@@ -44,7 +44,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             }
             catch (Exception ex)
             {
-                BusinesLogic.AppLogs.MessageLog(ex, "TransferToShop. DeserializeFile. file:" + file + "." + ex.ToString(), BusinesLogic.ELogStatus.WARNING, false, true);
+                BusinesLogic.AppLogs.MessageLog(ex, "TransferToShop. DeserializeFile. file:" + file + "." + ex.ToString(), BusinesLogic.ELogStatus.Warning, false, true);
                 return false;
             }
 

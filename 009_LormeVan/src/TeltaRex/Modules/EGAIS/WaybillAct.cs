@@ -81,7 +81,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             }
             else if (PurshaseQuantity > 0 && PurshaseQuantity < Quantity)
             {
-                BusinesLogic.AppLogs.MessageLog("Отправка акта расхождения", BusinesLogic.ELogStatus.NOTE, false);
+                BusinesLogic.AppLogs.MessageLog("Отправка акта расхождения", BusinesLogic.ELogStatus.Information, false);
                 type = 2;
             }
             else if(PurshaseQuantity == Quantity)

@@ -313,7 +313,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                     // The success record is written only when the batch returns without an
                     // exception. A SqlException skips it and is only logged, so the caller is not
                     // told that the delete failed.
-                    ApplicationLog.AddRecord("Нефискальные операции были удалены", ELogStatus.SUCCESS);
+                    ApplicationLog.AddRecord("Нефискальные операции были удалены", ELogStatus.Success);
                 }
             }
             catch (SqlException e)

@@ -224,7 +224,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                 // "Готово" message.
                 if (BsOperationGoodsNotFiscal.Count == 0)
                 {
-                    AppLogs.MessageLog("Операций за период не найдено. В Excel пустой файл", ELogStatus.INFORMATION);
+                    AppLogs.MessageLog("Операций за период не найдено. В Excel пустой файл", ELogStatus.Information);
                     Process.Start(Path);
                     FileOperationsE += "Выгрузка_" + DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss") + ".xlsx";
                     workbook.SaveAs(FileOperationsE);
@@ -283,9 +283,9 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
             newTxtLabel("Получение данных о группах НДС");
             VATGood.GetVATGroups();
             newTxtLabel("Получение данных о группах товаров");
-            listGoodGroup = DictionaryGroups.GetGroupsList(ECodeDataType.GOODS, 0);
+            listGoodGroup = DictionaryGroups.GetGroupsList(ECodeDataType.Goods, 0);
             newTxtLabel("Получение данных о группах партнеров");
-            listPartnerGroup = DictionaryGroups.GetGroupsList(ECodeDataType.CAGENT, 0);
+            listPartnerGroup = DictionaryGroups.GetGroupsList(ECodeDataType.Partners, 0);
             newTxtLabel("Получение данных о количествах");
             GoodStore.GetQuantities_v2(0);
             newTxtLabel("Получение данных о пользователях");
@@ -324,7 +324,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
             }
             else
             {
-                AppLogs.MessageLog("Загрузка партнеров невозможна. Файл не существует.", ELogStatus.WARNING);
+                AppLogs.MessageLog("Загрузка партнеров невозможна. Файл не существует.", ELogStatus.Warning);
             }
 
             if (File.Exists(FileGoods))
@@ -333,7 +333,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
             }
             else
             {
-                AppLogs.MessageLog("Загрузка товаров невозможна. Файл не существует.", ELogStatus.WARNING);
+                AppLogs.MessageLog("Загрузка товаров невозможна. Файл не существует.", ELogStatus.Warning);
             }
 
             if (File.Exists(FileOperations))
@@ -342,7 +342,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
             }
             else
             {
-                AppLogs.MessageLog("Загрузка операций невозможна. Файл не существует.", ELogStatus.WARNING);
+                AppLogs.MessageLog("Загрузка операций невозможна. Файл не существует.", ELogStatus.Warning);
             }
 
             if (File.Exists(FilePayments))
@@ -351,7 +351,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
             }
             else
             {
-                AppLogs.MessageLog("Загрузка оплат невозможна. Файл не существует.", ELogStatus.WARNING);
+                AppLogs.MessageLog("Загрузка оплат невозможна. Файл не существует.", ELogStatus.Warning);
             }
 
             newTxtLabel("Готово");
@@ -427,19 +427,19 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
             {
                 newTxtLabel(string.Format("Загрузка информации об оплатах {0} из {1}", i, tot));
                 ApplicationLog.AddRecord(string.Format("Запись оплаты Opertype: [{0}] Документ № [{1}]",
-                   payment1.OperType, payment1.Acct), ELogStatus.INFORMATION, "Экспорт Импорт 1С");
+                   payment1.OperType, payment1.Acct), ELogStatus.Information, "Экспорт Импорт 1С");
 
                 var PartnerID = GetPartnerID(payment1.Partner_Code);
                 if (PartnerID == 0)
                 {
-                    AppLogs.MessageLog("Партнер с кодом " + payment1.Partner_Code + " не найден. оплата № " + payment1.Acct + " не импортирована или импортирована частично", ELogStatus.INFORMATION);
+                    AppLogs.MessageLog("Партнер с кодом " + payment1.Partner_Code + " не найден. оплата № " + payment1.Acct + " не импортирована или импортирована частично", ELogStatus.Information);
                     continue;
                 }
 
                 var ObjectID = GetObjectID(payment1.Object_Code);
                 if (ObjectID == 0)
                 {
-                    AppLogs.MessageLog("Объект с кодом " + payment1.Object_Code + " не найден. Операция № " + payment1.Acct + " не импортирована или импортирована частично", ELogStatus.INFORMATION);
+                    AppLogs.MessageLog("Объект с кодом " + payment1.Object_Code + " не найден. Операция № " + payment1.Acct + " не импортирована или импортирована частично", ELogStatus.Information);
                     continue;
                 }
 
@@ -447,7 +447,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                 var userID = GetUserID(payment1.Object_Code);
                 if (userID == 0)
                 {
-                    AppLogs.MessageLog("Объект с кодом " + payment1.User_Code + " не найден. Операция № " + payment1.Acct + " не импортирована или импортирована частично", ELogStatus.INFORMATION);
+                    AppLogs.MessageLog("Объект с кодом " + payment1.User_Code + " не найден. Операция № " + payment1.Acct + " не импортирована или импортирована частично", ELogStatus.Information);
                     continue;
                 }
 
@@ -487,7 +487,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                 foreach (OperationItem item in operation.OperationItems.OperationItem)
                 {
                     OperationItem opitem = item;
-                    ApplicationLog.AddRecord(string.Format("Запись операции Opertype: [{0}] Документ № [{1}] Товар код: [{2}]", operation.OperType, operation.Acct, opitem.Good_Code), ELogStatus.INFORMATION, "Экспорт Импорт 1С");
+                    ApplicationLog.AddRecord(string.Format("Запись операции Opertype: [{0}] Документ № [{1}] Товар код: [{2}]", operation.OperType, operation.Acct, opitem.Good_Code), ELogStatus.Information, "Экспорт Импорт 1С");
                     DataRow row = table.NewRow();
                     row["OperType"] = operation.OperType;
                     row["ParentDoc"] = string.Empty;
@@ -497,7 +497,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                     var PartnerID = GetPartnerID(operation.Partner_Code);
                     if (PartnerID == 0)
                     {
-                        AppLogs.MessageLog("Партнер с кодом " + operation.Partner_Code + " не найден. Операция № " + operation.Acct + " не импортирована или импортирована частично", ELogStatus.INFORMATION);
+                        AppLogs.MessageLog("Партнер с кодом " + operation.Partner_Code + " не найден. Операция № " + operation.Acct + " не импортирована или импортирована частично", ELogStatus.Information);
                         continue;
                     }
                     row["PartnerID"] = PartnerID;
@@ -507,7 +507,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                     var GoodID = TeltaRexData.Goods.FirstOrDefault(x => x.Code == opitem.Good_Code)?.ID ?? 0;
                     if (GoodID == 0)
                     {
-                        AppLogs.MessageLog("Товар с кодом " + opitem.Good_Code + " не найден. Операция № " + operation.Acct + " не импортирована или импортирована частично", ELogStatus.INFORMATION);
+                        AppLogs.MessageLog("Товар с кодом " + opitem.Good_Code + " не найден. Операция № " + operation.Acct + " не импортирована или импортирована частично", ELogStatus.Information);
                         continue;
                     }
                     row["GoodID"] = GoodID;
@@ -517,7 +517,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                     var ObjectID = GetObjectID(operation.Object_Code);
                     if (ObjectID == 0)
                     {
-                        AppLogs.MessageLog("Объект с кодом " + operation.Object_Code + " не найден. Операция № " + operation.Acct + " не импортирована или импортирована частично", ELogStatus.INFORMATION);
+                        AppLogs.MessageLog("Объект с кодом " + operation.Object_Code + " не найден. Операция № " + operation.Acct + " не импортирована или импортирована частично", ELogStatus.Information);
                         continue;
                     }
                     row["ObjectID"] = ObjectID;
@@ -542,7 +542,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                     var userID = GetObjectID(operation.User_Code);
                     if (userID == 0)
                     {
-                        AppLogs.MessageLog("Пользователь с кодом " + operation.User_Code + " не найден. Операция № " + operation.Acct + " не импортирована или импортирована частично", ELogStatus.INFORMATION);
+                        AppLogs.MessageLog("Пользователь с кодом " + operation.User_Code + " не найден. Операция № " + operation.Acct + " не импортирована или импортирована частично", ELogStatus.Information);
                         continue;
                     }
 
@@ -601,7 +601,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                     {
                         // The new group ID is added to listGoodGroup, so later goods with the same
                         // name reuse it instead of creating a duplicate.
-                        var group = DictionaryGroups.CreateGroup(ECodeDataType.GOODS, G.Group.Name, 0);
+                        var group = DictionaryGroups.CreateGroup(ECodeDataType.Goods, G.Group.Name, 0);
                         G.Group.Code = group.ToString();
                         listGoodGroup.Add(new DictionaryGroups { ID = group, Name = G.Group.Name });
                     }
@@ -670,7 +670,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                         TaxSystem = 6
                     };
                     Good.Add("TeltaRex. Экспорт Импорт 1С");
-                    ApplicationLog.AddRecord(string.Format("Добавлен товар ID: [{0}] Имя: [{1}] Код: [{2}]", Good.ID, Good.DisplayName, Good.Code), ELogStatus.INFORMATION, "Экспорт Импорт 1С");
+                    ApplicationLog.AddRecord(string.Format("Добавлен товар ID: [{0}] Имя: [{1}] Код: [{2}]", Good.ID, Good.DisplayName, Good.Code), ELogStatus.Information, "Экспорт Импорт 1С");
                     i++;
                     countGoodsIns++;
                 }
@@ -707,7 +707,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
 
                     i++;
                     countGoodsUpd++;
-                    ApplicationLog.AddRecord(string.Format("Редакция товара ID: [{0}] Имя: [{1}] Код: [{2}]", Good.ID, Good.DisplayName, Good.Code), ELogStatus.INFORMATION, "Экспорт Импорт 1С");
+                    ApplicationLog.AddRecord(string.Format("Редакция товара ID: [{0}] Имя: [{1}] Код: [{2}]", Good.ID, Good.DisplayName, Good.Code), ELogStatus.Information, "Экспорт Импорт 1С");
                 }
             }
         }
@@ -788,7 +788,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                     partner.Address = partner.Address.Length >= 255 ? partner.Address.Substring(0, 255) : partner.Address;
                     partner.AddressBusiness = partner.AddressBusiness.Length >= 255 ? partner.AddressBusiness.Substring(0, 255) : partner.AddressBusiness;
                     partner.Add();
-                    ApplicationLog.AddRecord(string.Format("Добавлен партнер ID: [{0}] Имя: [{1}] Код: [{2}]", partner.ID, partner.DisplayName, partner.Code), ELogStatus.INFORMATION, "Экспорт Импорт 1С");
+                    ApplicationLog.AddRecord(string.Format("Добавлен партнер ID: [{0}] Имя: [{1}] Код: [{2}]", partner.ID, partner.DisplayName, partner.Code), ELogStatus.Information, "Экспорт Импорт 1С");
                     j++;
                     countPartners++;
                     continue;
@@ -802,7 +802,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                     if (!partner.Update())
                     { partner.CancelEdit(); }
                     partner.EndEdit();
-                    ApplicationLog.AddRecord(string.Format("Редакция партнера ID: [{0}] Имя: [{1}] Код: [{2}]", partner.ID, partner.DisplayName, partner.Code), ELogStatus.INFORMATION, "Экспорт Импорт 1С");
+                    ApplicationLog.AddRecord(string.Format("Редакция партнера ID: [{0}] Имя: [{1}] Код: [{2}]", partner.ID, partner.DisplayName, partner.Code), ELogStatus.Information, "Экспорт Импорт 1С");
                     j++;
                 }
             }

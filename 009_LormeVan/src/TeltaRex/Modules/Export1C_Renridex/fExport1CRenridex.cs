@@ -72,7 +72,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
 			}
 			catch (Exception ex)
 			{
-				AppLogs.MessageLog(ex, "Ошибка сериализации просмотра ТТН.", ELogStatus.System);
+				AppLogs.MessageLog(ex, "Ошибка сериализации просмотра ТТН.", ELogStatus.Information);
 			}
 		}
 
@@ -113,7 +113,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
 			}
 			catch (Exception ex)
 			{
-				AppLogs.MessageLog(ex, "Ошибка десериализации справочника.", ELogStatus.System);
+				AppLogs.MessageLog(ex, "Ошибка десериализации справочника.", ELogStatus.Information);
 			}
 		}
 
@@ -129,11 +129,11 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
 			// At least one data kind must be ticked. The non-fiscal box alone does not count.
 			if (!chbGoods.Checked && !chbOperations.Checked && !chbPayments.Checked && !chbPartners.Checked)
 			{
-				AppLogs.MessageLog("Не выбраны данные для загрузки. Продолжение невозможно", ELogStatus.System, true);
+				AppLogs.MessageLog("Не выбраны данные для загрузки. Продолжение невозможно", ELogStatus.Information, true);
 				return;
 			}
 
-			ApplicationLog.AddRecord("Запуск экспорта данных", ELogStatus.System, "Экспорт Импорт 1С");
+			ApplicationLog.AddRecord("Запуск экспорта данных", ELogStatus.Information, "Экспорт Импорт 1С");
 
 			methods.ChangeRestSum += OpData_ChangeRestSum;
 
@@ -160,7 +160,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
 								"Объект: " + tbObjects.Text + ", ID: " + ObjectsID + ",\n" +
 								"Партнер(ы): " + tbPartnersGroups.Text + ", ID: " + PartnersID + ",\n" +
 								"Операция(и): " + tbOperType.Text + ", ID: " + OperType + ",\n" +
-								"Номера документов: " + tbDocNumbers.Text, ELogStatus.System, false);
+								"Номера документов: " + tbDocNumbers.Text, ELogStatus.Information, false);
 
 			StringBuilder stringBuilder = new StringBuilder();
 			// Only non-zero totals are listed, so a run that exports nothing shows an empty
@@ -181,9 +181,9 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
 			{
 				stringBuilder.AppendLine($"Экспортировано {exportedOperations} операций");
 			}
-			AppLogs.MessageLog(stringBuilder.ToString(), ELogStatus.System, true);
+			AppLogs.MessageLog(stringBuilder.ToString(), ELogStatus.Information, true);
 
-			ApplicationLog.AddRecord("Экспорт данных завершен.", ELogStatus.System, "Экспорт Импорт 1С");
+			ApplicationLog.AddRecord("Экспорт данных завершен.", ELogStatus.Information, "Экспорт Импорт 1С");
 		}
 
 		private void btnPartnersGroups_Click(object sender, EventArgs e)
@@ -306,11 +306,11 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
 			// drop-down list.
 			if(cbSettImport.SelectedIndex == -1)
 			{
-				AppLogs.MessageLog("Не выбраны поля для сравнения товара. Продолжение невозможно", ELogStatus.System, true);
+				AppLogs.MessageLog("Не выбраны поля для сравнения товара. Продолжение невозможно", ELogStatus.Information, true);
 				return;
 			}
 
-			ApplicationLog.AddRecord("Запуск импорта данных", ELogStatus.System, "Экспорт Импорт 1С");
+			ApplicationLog.AddRecord("Запуск импорта данных", ELogStatus.Information, "Экспорт Импорт 1С");
 
 			bool isCode = false, isBarcode = false, isCodeBarcode = false;
 			#region Проверка
@@ -353,9 +353,9 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
 			{
 				stringBuilder.AppendLine($"Импортировано {countOperations} операций");
 			}
-			AppLogs.MessageLog(stringBuilder.ToString(), ELogStatus.System, true);
+			AppLogs.MessageLog(stringBuilder.ToString(), ELogStatus.Information, true);
 
-			ApplicationLog.AddRecord("Импорт данных завершен", ELogStatus.System, "Экспорт Импорт 1С");
+			ApplicationLog.AddRecord("Импорт данных завершен", ELogStatus.Information, "Экспорт Импорт 1С");
 		}
 
 		private void OpData_ChangeRestSum(object sender, С1EventArgs e)

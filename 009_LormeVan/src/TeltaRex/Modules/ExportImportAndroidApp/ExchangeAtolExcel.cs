@@ -321,7 +321,7 @@ namespace LormeVan.TeltaRex.Modules.ExportImportAndroidApp
                             {
                                 switch ((EGoodSubType)goodSubType)
                                 {
-                                    case EGoodSubType.Alсohol:
+                                    case EGoodSubType.Alcohol:
                                     case EGoodSubType.Tabacco:
                                     case EGoodSubType.Shoes:
                                         {

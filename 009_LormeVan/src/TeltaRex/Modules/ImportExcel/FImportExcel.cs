@@ -52,7 +52,7 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
             InitializeComponent();
 
             // Не администратору запрещаем редактирование настроек
-            tsbSetSetting.Visible = CurrentSettings_v2.ActiveUser.Role == ERoleName.Administrator;
+            tsbSetSetting.Visible = CurrentSettings_v2.ActiveUser.Role == ERoleName.Администратор;
 
             // Выбор строки товаров по умолчанию
             rbGoods.Checked = true;
@@ -389,12 +389,12 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
 
                         if (!ImportData())
                         {
-                            AppLogs.MessageLog(null, $"Импорт данных [{rbSelectText}] завершился с ошибкой. Подробности в лог-файле.", ELogStatus.Info, true, true);
+                            AppLogs.MessageLog(null, $"Импорт данных [{rbSelectText}] завершился с ошибкой. Подробности в лог-файле.", ELogStatus.Information, true, true);
                             break;
                         }
                         else
                         {
-                            AppLogs.MessageLog(null, $"Импорт данных [{rbSelectText}] выполнен успешно", ELogStatus.Info, true, true);
+                            AppLogs.MessageLog(null, $"Импорт данных [{rbSelectText}] выполнен успешно", ELogStatus.Information, true, true);
                             tcMain.SelectedTab = tpStartSettings;
                             break;
                         }
@@ -786,7 +786,7 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                                         filterString+= $"x.Barcode == '{Dr["Штрихкод"]}'";
                                     if (isName)
                                         filterString+= $"x.DisplayName == '{Dr["Имя"]}'";
-                                    AppLogs.MessageLog(filterString, ELogStatus.Info, false);
+                                    AppLogs.MessageLog(filterString, ELogStatus.Information, false);
                                 }
                             }
                         }

@@ -3,9 +3,6 @@ using System.Data;
 using System.Security.Policy;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
-using LormeVan.TeltaRex.Plugins;
-using LormeVan.TeltaRex.UI;
-using LormeVan.TeltaRex.UI.Plugins;
 
 namespace LormeVan.TeltaRex.Modules.ImportExcel
 {

@@ -44,7 +44,7 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
             opData.Organization = TeltaRexData.Organizations.FirstOrDefault(x => x.ID == opData.Object.OrganizationID);
             // One operation document collects the rows of all imported goods. It is saved once at
             // the end, as a draft or as completed.
-            OperationHelper OpHelp =  new OperationHelper().Init((ECodeOperationType)OperType, opData, 0, isDraft ? EDocStatusType.Draft : EDocStatusType.Completed);
+            OperationHelper OpHelp =  new OperationHelper().Init((ECodeOperationType)OperType, opData, 0, isDraft ? EDocStatusType.Draft : EDocStatusType.Pay);
             // The barcodes are collected here and sent in one bulk call after the loop, not one
             // call per row.
             List<TeltaRexBarcode> mdBarcodesToSyncting = new List<TeltaRexBarcode>();
@@ -462,16 +462,16 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                         // good is only updated.
                         switch ((ECodeOperationType)OperType)
                         {
-                            case ECodeOperationType.RevaluationItem:
-                            case ECodeOperationType.RevaluationPrice:
                             case ECodeOperationType.PriceChange:
-                            case ECodeOperationType.IncomingPrihod:
+                            case ECodeOperationType.PriceChange:
+                            case ECodeOperationType.PriceChange:
+                            case ECodeOperationType.Purchase:
                             case ECodeOperationType.ImprotFromExcel:
                                 break;
                             case ECodeOperationType.Purchase:
                                 OpHelp.AddRowPurchase(operation);
                                 break;
-                            case ECodeOperationType.Sales:
+                            case ECodeOperationType.Sale:
                                 OpHelp.AddRowSale(operation, ref summ);
                                 break;
                             case ECodeOperationType.RefundClient:
@@ -542,7 +542,7 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                 Partner = TeltaRexData.Partners.FirstOrDefault(x => x.ID == PartnerID)
             };
             opData.Organization = TeltaRexData.Organizations.FirstOrDefault(x => x.ID == opData.Object.OrganizationID);
-            OperationHelper OpHelp = new OperationHelper().Init((ECodeOperationType)OperType, opData, 0, isDraft ? EDocStatusType.Draft : EDocStatusType.Completed);
+            OperationHelper OpHelp = new OperationHelper().Init((ECodeOperationType)OperType, opData, 0, isDraft ? EDocStatusType.Draft : EDocStatusType.Pay);
             int rowCount = FImportExcel.DTViewData.Rows.Count;
             int rowNumb = 0;
 
@@ -818,16 +818,16 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                     decimal summ = 0;
                     switch ((ECodeOperationType)OperType)
                     {
-                        case ECodeOperationType.RevaluationItem:
-                        case ECodeOperationType.RevaluationPrice:
                         case ECodeOperationType.PriceChange:
-                        case ECodeOperationType.IncomingPrihod:
+                        case ECodeOperationType.PriceChange:
+                        case ECodeOperationType.PriceChange:
+                        case ECodeOperationType.Purchase:
                         case ECodeOperationType.ImprotFromExcel:
                             break;
                         case ECodeOperationType.Purchase:
                             OpHelp.AddRowPurchase(operation);
                             break;
-                        case ECodeOperationType.Sales:
+                        case ECodeOperationType.Sale:
                             OpHelp.AddRowSale(operation, ref summ);
                             break;
                         case ECodeOperationType.RefundClient:

@@ -136,7 +136,7 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                    decimal freeOut = 0;
                     switch ((ECodeOperationType)operationType)
                     {
-                        case ECodeOperationType.In:
+                        case ECodeOperationType.Purchase:
                             _opHelper.AddRowPurchase(opPart, "");
                             break;
                         case ECodeOperationType.Out:

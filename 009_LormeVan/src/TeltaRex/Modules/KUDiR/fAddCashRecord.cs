@@ -9,7 +9,7 @@ using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.Models.Devices_v3;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.UI;
 using LormeVan.UI.Components;
 using ConvertString = LormeVan.BusinesLogic.ConvertString;
@@ -457,7 +457,7 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
                 ktbPartner.Text = string.Empty;
             }
 
-            if (!OpenDictionary(ECodeDataType.user))
+            if (!OpenDictionary(ECodeDataType.Users))
             {
                 ktbPartner.Focus();
                 return;
@@ -489,11 +489,11 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
 
             switch (dataType)
             {
-                case ECodeDataType.user:
+                case ECodeDataType.Users:
                     user = (User_v3)f.selectedItems[0];
 
                     return user != null;
-                case ECodeDataType.partner:
+                case ECodeDataType.Partners:
                     partner = (Partner_v3)f.selectedItems[0];
 
                     return partner != null;
@@ -518,7 +518,7 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
                 ktbUser.Text = string.Empty;
             }
 
-            if (!OpenDictionary(ECodeDataType.partner))
+            if (!OpenDictionary(ECodeDataType.Partners))
             {
                 ktbPartner.Focus();
                 return;

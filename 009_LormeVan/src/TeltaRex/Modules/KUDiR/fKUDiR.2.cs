@@ -559,7 +559,7 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
                 // the user sees a message and no report opens.
                 if (!new System.IO.FileInfo(sDocFileName).Exists)
                 {
-                    AppLogs.MessageLog(string.Format("Не найден шаблон {0} для печати документа.", sDocFileName), ELogStatus.Attention);
+                    AppLogs.MessageLog(string.Format("Не найден шаблон {0} для печати документа.", sDocFileName), ELogStatus.Warning);
                     return;
                 }
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
-using LormeVan.UI.Components.DataGridViewColumns;
 
 namespace LormeVan.TeltaRex.Modules.KUDiR
 {

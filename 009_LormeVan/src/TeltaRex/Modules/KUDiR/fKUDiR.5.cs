@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using LormeVan.Classes;
 using LormeVan.BusinesLogic;
-using LormeVan.UI.Helpers;
 using FastReport.Utils;
 using System.Data.Common;
 using LormeVan.TeltaRex;

@@ -12,7 +12,6 @@ using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.BarcodeInput_v2;
 using LormeVan.Resources;
 using LormeVan.UI;
-using TeltaRexDatabase;
 
 namespace LormeVan.TeltaRex.Modules.LabelManager
 {

@@ -362,7 +362,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
         private void OpenGroupUsers()
         {
             string[] groups;
-            using (FDictionaryGroups fGroups = new FDictionaryGroups(ECodeDataType.User))
+            using (FDictionaryGroups fGroups = new FDictionaryGroups(ECodeDataType.Users))
             {
                 if (fGroups.ShowDialog(this) != DialogResult.OK) return;
                 groups = fGroups.GroupsID.Split(',');
@@ -384,7 +384,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
         private void OpenGroupPartners()
         {
             string[] groups;
-            using (FDictionaryGroups fGroups = new FDictionaryGroups(ECodeDataType.Partner))
+            using (FDictionaryGroups fGroups = new FDictionaryGroups(ECodeDataType.Partners))
             {
                 if (fGroups.ShowDialog(this) != DialogResult.OK) return;
                 groups = fGroups.GroupsID.Split(',');
@@ -400,7 +400,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
             }
         }
 
-        private void OpenGroups(ECodeDataType eCodeDataType = ECodeDataType.Good)
+        private void OpenGroups(ECodeDataType eCodeDataType = ECodeDataType.Goods)
         {
             string[] groups;
             using (FDictionaryGroups fGroups = new FDictionaryGroups(eCodeDataType))
@@ -411,7 +411,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
 
             switch (eCodeDataType)
             {
-                case ECodeDataType.Good:
+                case ECodeDataType.Goods:
                     {
                         List<Good_v3> localGoods =
                             TeltaRexData.Goods.Where(g => groups.Any(gr => gr == g.GroupID.ToString())).ToList();
@@ -422,7 +422,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
                         }
                         break;
                     }
-                case ECodeDataType.Partner:
+                case ECodeDataType.Partners:
                     {
                         List<Partner_v3> localGoods = TeltaRexData.Partners
                             .Where(g => groups.Any(gr => gr == g.GroupID.ToString())).ToList();
@@ -433,7 +433,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
                         }
                         break;
                     }
-                case ECodeDataType.User:
+                case ECodeDataType.Users:
                     {
                         List<User_v3> localGoods = TeltaRexData.Users
                             .Where(g => groups.Any(gr => gr == g.GroupID.ToString())).ToList();
@@ -596,7 +596,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
                 }
 
                 AppLogs.MessageLog(
-                    string.Format(Lang.ПользовательПодтвердилВводКоличестваЭтикетокДляПечати, 1000), ELogStatus.Warn,
+                    string.Format(Lang.ПользовательПодтвердилВводКоличестваЭтикетокДляПечати, 1000), ELogStatus.Warning,
                     false);
             }
         }
@@ -660,7 +660,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
             // by hand.
             if (string.IsNullOrWhiteSpace(textSearch))
             {
-                OpenDictionary(ECodeDataType.Partner);
+                OpenDictionary(ECodeDataType.Partners);
                 return;
             }
 
@@ -669,7 +669,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
 
             if (!res)
             {
-                OpenDictionary(ECodeDataType.Partner);
+                OpenDictionary(ECodeDataType.Partners);
                 return;
             }
 
@@ -680,7 +680,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
         {
             if (string.IsNullOrWhiteSpace(textSearch))
             {
-                OpenDictionary(ECodeDataType.User);
+                OpenDictionary(ECodeDataType.Users);
                 return;
             }
 
@@ -689,7 +689,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
 
             if (!res)
             {
-                OpenDictionary(ECodeDataType.User);
+                OpenDictionary(ECodeDataType.Users);
                 return;
             }
 

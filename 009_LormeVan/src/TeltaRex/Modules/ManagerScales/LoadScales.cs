@@ -88,7 +88,7 @@ namespace LormeVan.TeltaRex.Modules.ManagerScales
             // Success and failure both go through AppLogs with onlyRegister false, and each result
             // ends in a newline.
             var returnMessage = ScaleService.Programming(device)
-                ? $"{AppLogs.MessageLog(ScaleService.WithLoadSummary(string.Format(Lang.ВыгрузкаУспешноЗавершена, device.Name)), ELogStatus.Info, onlyRegister: false)}\n"
+                ? $"{AppLogs.MessageLog(ScaleService.WithLoadSummary(string.Format(Lang.ВыгрузкаУспешноЗавершена, device.Name)), ELogStatus.Information, onlyRegister: false)}\n"
                 : $"{AppLogs.MessageLog(string.Format(Lang.НеУдалосьЗавершитьВыгрузку, device.Name), ELogStatus.Error, onlyRegister: false)}\n";
             if (isMessage)
                 WaitPlease.Close();

@@ -75,7 +75,7 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
                     if (DelAttribute("GoodsAttributes", "ID", AttributeID) == 0) return false;
                     // delete Images
                     if (DelAttribute("GoodsImages", "AttributeID", AttributeID) == 0) return false;
-                    ApplicationLog.AddRecord($"Характеристика [{AttributeID.ToString()}] с штрих кодом {item["GaBarcode"].ToString()} был удален из таблицы изображений.", ELogStatus.NORMAL, "ТоргСток приемка");
+                    ApplicationLog.AddRecord($"Характеристика [{AttributeID.ToString()}] с штрих кодом {item["GaBarcode"].ToString()} был удален из таблицы изображений.", ELogStatus.Information, "ТоргСток приемка");
                 }
                 // This is reached only when every listed row got through all three deletes.
                 scope.Complete();
@@ -111,7 +111,7 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
             }
             catch (SqlException SE)
             {
-                AppLogs.MessageLog(SE, "", ELogStatus.DEBUG, false, true);
+                AppLogs.MessageLog(SE, "", ELogStatus.Debug, false, true);
                 return null;
             }
         }
@@ -138,7 +138,7 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
             }
             catch (SqlException SE)
             {
-                AppLogs.MessageLog(SE, "", ELogStatus.DEBUG, false, true);
+                AppLogs.MessageLog(SE, "", ELogStatus.Debug, false, true);
                 return Res;
             }
         }
@@ -153,7 +153,7 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
             if (cntRows == 0)
                 MessageBox.Show("Товар не найден", "Внимание", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             else if (cntRows > 1)
-                AppLogs.MessageLog($"С таким ШК найдено несколько товаров. Обратитесь к специалисту.", ELogStatus.NORMAL, showMsg: true);
+                AppLogs.MessageLog($"С таким ШК найдено несколько товаров. Обратитесь к специалисту.", ELogStatus.Information, showMsg: true);
             else if (cntRows == 1)
             {
                 DataRow dr = DTRes.Rows[0];
@@ -177,11 +177,11 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
         {
             if (RemoveGood() == false)
             {
-                AppLogs.MessageLog($"Не удалось удалить характеристики товаров", ELogStatus.NORMAL, showMsg: true);
+                AppLogs.MessageLog($"Не удалось удалить характеристики товаров", ELogStatus.Information, showMsg: true);
             }
             else
             {
-                AppLogs.MessageLog("Выполнение удаление характеристик", ELogStatus.NORMAL);
+                AppLogs.MessageLog("Выполнение удаление характеристик", ELogStatus.Information);
                 // Setting DialogResult closes the modal dialog with OK. This happens only after a
                 // successful removal.
                 DialogResult = DialogResult.OK;

@@ -1,6 +1,5 @@
 using FastReport;
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.Dictionaries;
 using LormeVan.BusinesLogic.LabelManager;
 using LormeVan.TeltaRex.FormsInformation;
 using LormeVan.Properties;
@@ -276,7 +275,7 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
         private void CreateButtonsGood_v2(int groupID)
         {
             // Only active goods of the given group become buttons.
-            bsGoods.Filter = $"{nameof(Goods.Status)} = {(int)EDictionaryStatus.Active} AND {nameof(Goods.GroupID)} = {groupID}";
+            bsGoods.Filter = $"{nameof(Goods.Status)} = {(int)EDictionaryStatus.Available} AND {nameof(Goods.GroupID)} = {groupID}";
 
             // The group is recorded so that its buttons are created only once. After that they are
             // only shown or hidden, never rebuilt.
@@ -394,7 +393,7 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
                 btnDeleteAttribute.Enabled = false;
                 btnAttributeEdit.Enabled = false;
                 IsFirstGood = false;
-                ApplicationLog.AddRecord(string.Format("Начато создание документа-черновика {0}", CurrentDocNumber), ELogStatus.Messege, this.Text);
+                ApplicationLog.AddRecord(string.Format("Начато создание документа-черновика {0}", CurrentDocNumber), ELogStatus.Information, this.Text);
             }
 
             //Печать Этикетки
@@ -458,7 +457,7 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
         private void FTelraTix_Load(object sender, EventArgs e)
         {
             AppLogs.MessageLog($"Запущен модуль: {Text}");
-            ApplicationLog.AddRecord("Запущен модуль приемки", ELogStatus.Messege, this.Text);
+            ApplicationLog.AddRecord("Запущен модуль приемки", ELogStatus.Information, this.Text);
            
         }
 
@@ -467,7 +466,7 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
         /// </summary>
         private void SelectObject()
         {
-            ApplicationLog.AddRecord("Открыто окно выбора объекта", ELogStatus.Messege, this.Text);    
+            ApplicationLog.AddRecord("Открыто окно выбора объекта", ELogStatus.Information, this.Text);    
             using (FSelectObject form = new FSelectObject(bsObjects, 0))
             {
                 form.ObjectID = ObjectID;
@@ -487,7 +486,7 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
                 {
                     ObjectCode = ((DataRowView)bsObjects.Current)[nameof(Objects.Code)].ToString();
                 }
-                ApplicationLog.AddRecord("Подтверждена смена объекта", ELogStatus.Messege, this.Text);
+                ApplicationLog.AddRecord("Подтверждена смена объекта", ELogStatus.Information, this.Text);
             }
         }
         /// <summary>
@@ -620,7 +619,7 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
             {
                 // Any failure while reading the cache is only logged. Settings already applied
                 // before the failure remain in effect.
-                AppLogs.MessageLog(ex, "", ELogStatus.Messege, false, true);
+                AppLogs.MessageLog(ex, "", ELogStatus.Information, false, true);
             }
         }
 
@@ -636,14 +635,14 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
 
         private void FTelraTix_FormClosed(object sender, FormClosedEventArgs e)
         {
-            ApplicationLog.AddRecord("Закрыт модуль приемки", ELogStatus.Messege, this.Text);
+            ApplicationLog.AddRecord("Закрыт модуль приемки", ELogStatus.Information, this.Text);
         }
 
         private void btnTelraTixDiscount_Click(object sender, EventArgs e)
         {
             if (MessageBox.Show($"Данное действие не обратимо. Вы действительно хотите запустить цикл скидок?", "Внимание", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return;
-            ApplicationLog.AddRecord(AppLogs.MessageLog($"Пользователь подтвердил запуск цикла скидок"), ELogStatus.Messege, this.Text);
+            ApplicationLog.AddRecord(AppLogs.MessageLog($"Пользователь подтвердил запуск цикла скидок"), ELogStatus.Information, this.Text);
 
             // The start date is stored both in the configuration and in the in-memory settings, so
             // a reopened form sees it without reloading.
@@ -659,7 +658,7 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
             // this check means nothing has been printed yet.
             if (op.GoodID == 0 && op.AttributeID == 0)
             {
-                AppLogs.MessageLog($"Нет данных о последнем созданном товаре для повторной печати этикетки", ELogStatus.Messege, true);
+                AppLogs.MessageLog($"Нет данных о последнем созданном товаре для повторной печати этикетки", ELogStatus.Information, true);
                 return;
             }
 
@@ -707,7 +706,7 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
                 if (fGoodAndGroupCreate.ShowDialog(this) != DialogResult.OK)
                     return;
 
-                ApplicationLog.AddRecord($"Создана группа [{fGoodAndGroupCreate.RecordName}]", ELogStatus.Messege, this.Text);
+                ApplicationLog.AddRecord($"Создана группа [{fGoodAndGroupCreate.RecordName}]", ELogStatus.Information, this.Text);
 
                 // A new group is always added as a root node, with its RecordID as the Tag.
                 TreeNode newNode = new TreeNode(fGoodAndGroupCreate.RecordName) { Tag = fGoodAndGroupCreate.RecordID };

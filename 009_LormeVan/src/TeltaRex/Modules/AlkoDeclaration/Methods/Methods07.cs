@@ -9,8 +9,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.DataBase;
-using LormeVan.TeltaRex.IO.FiscalData.Objects;
 using LormeVan.TeltaRex.Modules.AlkoDeclaration.Schems07;
 using Microsoft.Win32;
 using AdrТип = LormeVan.TeltaRex.Modules.AlkoDeclaration.Schems07.АдрТип;

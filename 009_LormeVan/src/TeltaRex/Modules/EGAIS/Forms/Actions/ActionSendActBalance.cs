@@ -28,7 +28,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
 
             if (SendXML == string.Empty)
             {
-                AppLogs.MessageLog("Документ был создан в более ранней версии программы. К сожалению, просмотр/редактирование и отправка не возможны.", ELogStatus.ERROR_MSG, true);
+                AppLogs.MessageLog("Документ был создан в более ранней версии программы. К сожалению, просмотр/редактирование и отправка не возможны.", ELogStatus.Error, true);
                 return;
             }
 
@@ -41,7 +41,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
 
                 if (string.IsNullOrWhiteSpace(response))
                 {
-                    AppLogs.MessageLog("Документ не был отправлен. Смотрите лог УТМ", ELogStatus.ERROR_MSG, true);
+                    AppLogs.MessageLog("Документ не был отправлен. Смотрите лог УТМ", ELogStatus.Error, true);
 
                     // This status change fires the property handler, which writes an Edit history
                     // row.

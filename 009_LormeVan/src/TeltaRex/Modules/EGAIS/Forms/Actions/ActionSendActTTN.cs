@@ -62,7 +62,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
                 // in the UTM log.
                 if (string.IsNullOrWhiteSpace(response))
                 {
-                    AppLogs.MessageLog("Документ не был отправлен, смотрите лог УТМ", ELogStatus.ERROR_MSG, false);
+                    AppLogs.MessageLog("Документ не был отправлен, смотрите лог УТМ", ELogStatus.Error, false);
                     return;
                 }
                 else

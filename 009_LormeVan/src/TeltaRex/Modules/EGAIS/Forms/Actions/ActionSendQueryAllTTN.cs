@@ -26,7 +26,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
                     // later to look up tickets.
                     String Reply = UTM.GetRequestDoc(DocType, DocType + ".xml", XML, CurrentSettings_v2.Egais_UTM);
                     if (string.IsNullOrWhiteSpace(Reply))
-                    { AppLogs.MessageLog("Документ не был отправлен, смотрите лог УТМ", ELogStatus.Info); return; }
+                    { AppLogs.MessageLog("Документ не был отправлен, смотрите лог УТМ", ELogStatus.Information); return; }
                     TTN_NodeXML.LoadXml(Reply);
 
                     using (XmlReader reader = XmlReader.Create(new System.IO.StringReader(TTN_NodeXML.InnerXml)))
@@ -38,7 +38,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
             }
             catch (Exception exception)
             {
-                AppLogs.MessageLog(exception, "", ELogStatus.Info, false, true);
+                AppLogs.MessageLog(exception, "", ELogStatus.Information, false, true);
             }
         }
     }

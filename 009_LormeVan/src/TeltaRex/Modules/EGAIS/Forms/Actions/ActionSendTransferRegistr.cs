@@ -34,7 +34,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
             // rebuild. Both are reported as a document from an older program.
             if (SendXML == String.Empty)
             {
-                AppLogs.MessageLog("Документ был создан в более ранней версии программы. К сожалению, просмотр/редактирование и отправка не возможны.", ELogStatus.ERROR_MSG, true);
+                AppLogs.MessageLog("Документ был создан в более ранней версии программы. К сожалению, просмотр/редактирование и отправка не возможны.", ELogStatus.Error, true);
                 return; ;
             }
             if (!CurrentSettings_v2.Egais_Demo)

@@ -38,12 +38,12 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
 
                         // When the reply carries no error text, the user is sent to the UTM log.
                         var message = String.IsNullOrWhiteSpace(Check?.error) ? "Смотрите лог УТМ" : Check.error;
-                        AppLogs.MessageLog(null, $"Акт списания/постановки № {TTN.OperNumber} не был отправлен. {message}", ELogStatus.ERROR_MSG, true, true);
+                        AppLogs.MessageLog(null, $"Акт списания/постановки № {TTN.OperNumber} не был отправлен. {message}", ELogStatus.Error, true, true);
                         break;
                     }
 
                     //Отправка прошла - записываем подпись
-                    AppLogs.MessageLog($"Акт списания/постановки № {TTN.OperNumber} успешно отправлен\n Получена подпись " + Check.url[0].Text, ELogStatus.ERROR_MSG, false);
+                    AppLogs.MessageLog($"Акт списания/постановки № {TTN.OperNumber} успешно отправлен\n Получена подпись " + Check.url[0].Text, ELogStatus.Error, false);
                     // The signature must be set before InsertSendUTM, which stores it along with
                     // the sent XML.
                     TTN.Signatura = Check.url[0].Text;
@@ -198,13 +198,13 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
                 // result with only an error is logged as a warning, and per-batch failures without
                 // any closing are not logged here.
                 if (result.ClosedCount > 0)
-                    AppLogs.MessageLog(result.Message, ELogStatus.ERROR_MSG, false);
+                    AppLogs.MessageLog(result.Message, ELogStatus.Error, false);
                 else if (!string.IsNullOrWhiteSpace(result.Error))
-                    AppLogs.MessageLog(result.Error, ELogStatus.WARINING, false);
+                    AppLogs.MessageLog(result.Error, ELogStatus.Warning, false);
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(ex, "Закрытие партий пива по акту списания", ELogStatus.ERROR_MSG, false, true);
+                AppLogs.MessageLog(ex, "Закрытие партий пива по акту списания", ELogStatus.Error, false, true);
             }
         }
     }

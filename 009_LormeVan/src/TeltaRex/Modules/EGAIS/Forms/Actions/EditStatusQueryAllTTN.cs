@@ -39,11 +39,11 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
                             entity.StatusInt = 0;
                             entity.Status = EnumerationStatusNotProceesed.GetDescription((EnumerationStatusNotProceesed.StatusNotProcessed)entity.StatusInt);
                             string CheckErrorMessage = string.IsNullOrWhiteSpace(Check?.error) ? "Смотрите лог УТМ" : Check.error;
-                            AppLogs.MessageLog($"Перезапрос ТТН № {entity.OperNumber} не был отправлен. {CheckErrorMessage}", ELogStatus.Info, true);
+                            AppLogs.MessageLog($"Перезапрос ТТН № {entity.OperNumber} не был отправлен. {CheckErrorMessage}", ELogStatus.Information, true);
                         }
                         else
                         {
-                            AppLogs.MessageLog($"Отправлен перезапрос ТТН № {entity.OperNumber} Получена подпись " + Check.url[0].Text, ELogStatus.Info);
+                            AppLogs.MessageLog($"Отправлен перезапрос ТТН № {entity.OperNumber} Получена подпись " + Check.url[0].Text, ELogStatus.Information);
                             entity.Signatura = Check.url[0].Text;
                             // Needs the signature set first, since the send record stores it.
                             InsertSendUTM(entity);

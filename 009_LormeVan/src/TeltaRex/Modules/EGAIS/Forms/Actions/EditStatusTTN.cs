@@ -80,13 +80,13 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
                         TTN.Status = EnumerationStatus.GetDescription((EnumerationStatus.StatusTTN)TTN.StatusInt);
                         // ЛОГ
                         string descriptError = string.IsNullOrWhiteSpace(act?.error) == true ? "Смотрите лог УТМ" : act.error;
-                        AppLogs.MessageLog(null, "Акт по ТТН № " + TTN.Number + " не был отправлен. " + descriptError, ELogStatus.ERROR, true, true);
+                        AppLogs.MessageLog(null, "Акт по ТТН № " + TTN.Number + " не был отправлен. " + descriptError, ELogStatus.Error, true, true);
                     }
                     else
                     {
                         // The log title comes from the status two above the act type, so act type
                         // 1 is logged with the description of status 3.
-                        AppLogs.MessageLog(EnumerationStatus.GetDescription((EnumerationStatus.StatusTTN)(typeInt + 2)) + " по ТТН № " + TTN.Number + "\n " + "Получена подпись " + act.url[0].Text, ELogStatus.ERROR, false);
+                        AppLogs.MessageLog(EnumerationStatus.GetDescription((EnumerationStatus.StatusTTN)(typeInt + 2)) + " по ТТН № " + TTN.Number + "\n " + "Получена подпись " + act.url[0].Text, ELogStatus.Error, false);
                         // Все хорошо присваиваем подпись ТТН
                         TTN.Signatura = act.url[0].Text;
                         // The send record needs the signature, so Signatura is set before
@@ -217,12 +217,12 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
                         TTN.Status = EnumerationStatus.GetDescription((EnumerationStatus.StatusTTN)i);
                         // ЛОГ
                         string descriptError = string.IsNullOrWhiteSpace(act1?.error) == true ? "Смотрите лог УТМ" : act1.error;
-                        AppLogs.MessageLog("Отзыв акта по ТТН № " + TTN.Number + " не был отправлен. " + descriptError, ELogStatus.ERROR, true);
+                        AppLogs.MessageLog("Отзыв акта по ТТН № " + TTN.Number + " не был отправлен. " + descriptError, ELogStatus.Error, true);
                     }
                     else
                     {
                         AppLogs.MessageLog("Отправлен отзыв акта по ТТН " + TTN.Number + "\n " + "Получена подпись "
-                            + act1.url[0].Text, ELogStatus.ERROR, false);
+                            + act1.url[0].Text, ELogStatus.Error, false);
                         // Все хорошо присваиваем подпись ТТН
                         TTN.Signatura = act1.url[0].Text;
                         InsertSendUTM(TTN, sendXML1);

@@ -48,13 +48,13 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
                             // When the reply carries no error text, the user is sent to the UTM
                             // log.
                             var message = string.IsNullOrWhiteSpace(Check?.error) ? "Смотрите лог УТМ" : Check.error;
-                            AppLogs.MessageLog(null, $"Акт перемещения по регистрам № {TTN.OperNumber} не был отправлен. {message}", ELogStatus.ERROR_MSG, true, true);
+                            AppLogs.MessageLog(null, $"Акт перемещения по регистрам № {TTN.OperNumber} не был отправлен. {message}", ELogStatus.Error, true, true);
                         }
                         else
                         {
                             //Отправка прошла - записываем подпись
                             AppLogs.MessageLog($"Акт перемещения по регистрам № {TTN.OperNumber} успешно отправлен\n Получена подпись " +
-                                               Check.url[0].Text, ELogStatus.ERROR_MSG, false);
+                                               Check.url[0].Text, ELogStatus.Error, false);
                             // The signature must be set before InsertSendUTM, which stores it
                             // along with the sent XML.
                             TTN.Signatura = Check.url[0].Text;

@@ -1,6 +1,5 @@
 using LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid;
 using LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions;
-using LormeVan.microsoft;
 using LormeVan.BusinesLogic;
 
 using System;

@@ -1,7 +1,5 @@
 using LormeVan.BusinesLogic;
 using LormeVan.Components;
-using LormeVan.EGAIS;
-using LormeVan.TeltaRex.tables;
 using Newtonsoft.Json;
 using RestSharp;
 using System.Windows.Forms;

@@ -21,7 +21,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
             // TypeInt 0 is a purchase from a supplier. Any other value is treated as a
             // transfer-replacement operation.
             if (TTN.TypeInt == 0)
-                TypeOperation = (int)BusinesLogic.ECodeOperationType.PurchaseFromSupplier;
+                TypeOperation = (int)BusinesLogic.ECodeOperationType.Purchase;
             else TypeOperation = (int)BusinesLogic.ECodeOperationType.ReplaceEgais;
 
             int DocNumber = BusinesLogic.Operations.MaxDocNumber(BusinesLogic.CurrentSettings_v2.Egais_ObjectID, TypeOperation);
@@ -217,7 +217,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
                                 GoodID = pos.ID,
                                 ObjectID = BusinesLogic.CurrentSettings_v2.Egais_ObjectID,
                                 Status = true,
-                                OperType = BusinesLogic.ECodeOperationType.PurchaseFromSupplier,
+                                OperType = BusinesLogic.ECodeOperationType.Purchase,
                                 FormB = pos.FormBRegInfo,
                                 DocEditID = TTN.BaseEditDoc,
                                 Quantity = pos.PurshaseQuantity,
@@ -352,11 +352,11 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
                 if (dtNew.Rows.Count == 0)
                 {
                     if (total == 0)
-                        BusinesLogic.AppLogs.MessageLog($"ТТН № {TTN.Number}: в XML нет марок.", BusinesLogic.ELogStatus.Ok, true);
+                        BusinesLogic.AppLogs.MessageLog($"ТТН № {TTN.Number}: в XML нет марок.", BusinesLogic.ELogStatus.Success, true);
                     else if (skippedEmptyGood == total)
                         BusinesLogic.AppLogs.MessageLog($"ТТН № {TTN.Number}: марки есть в XML, но у позиций нет товара (ID = 0). Добавление пропущено.", BusinesLogic.ELogStatus.Warning, true);
                     else
-                        BusinesLogic.AppLogs.MessageLog($"ТТН № {TTN.Number}: все марки уже есть в базе. Пропущено: {skippedBusy}, без товара: {skippedEmptyGood}.", BusinesLogic.ELogStatus.Ok, true);
+                        BusinesLogic.AppLogs.MessageLog($"ТТН № {TTN.Number}: все марки уже есть в базе. Пропущено: {skippedBusy}, без товара: {skippedEmptyGood}.", BusinesLogic.ELogStatus.Success, true);
                     return true;
                 }
 
@@ -371,7 +371,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
                 // failure.
                 if (confirm != DialogResult.Yes)
                 {
-                    BusinesLogic.AppLogs.MessageLog($"ТТН № {TTN.Number}: пользователь отказался добавлять {dtNew.Rows.Count} марок.", BusinesLogic.ELogStatus.Ok, false);
+                    BusinesLogic.AppLogs.MessageLog($"ТТН № {TTN.Number}: пользователь отказался добавлять {dtNew.Rows.Count} марок.", BusinesLogic.ELogStatus.Success, false);
                     return false;
                 }
 
@@ -385,7 +385,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
                 if (skippedEmptyGood > 0)
                     summary += $", без товара {skippedEmptyGood}";
 
-                BusinesLogic.AppLogs.MessageLog(summary, BusinesLogic.ELogStatus.Ok, true);
+                BusinesLogic.AppLogs.MessageLog(summary, BusinesLogic.ELogStatus.Success, true);
                 BusinesLogic.ApplicationLog.AddWithSource(summary, "TeltaRex ЕГАИС");
                 return true;
             }
@@ -411,9 +411,9 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
             // Any TypeDoc other than 5, 8 or 17 leaves the code at 0.
             switch (TTN.TypeDoc)
             {
-                case 5: CodeOperation = (int)BusinesLogic.ECodeOperationType.RefundToSupplier; break;
+                case 5: CodeOperation = (int)BusinesLogic.ECodeOperationType.RefundSupplier; break;
                 case 8: CodeOperation = (int)BusinesLogic.ECodeOperationType.EgaisTransfer; break;
-                case 17: CodeOperation = (int)BusinesLogic.ECodeOperationType.SaleWholesale; break;
+                case 17: CodeOperation = (int)BusinesLogic.ECodeOperationType.Sale; break;
             }
 
             PrepairingTable(DTExcises, EgOperations);
@@ -477,17 +477,17 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
 
                         // Wholesale sales always get zero markup. Other types use the same
                         // percentage formula as a purchase, with 0 when the purchase price is 0.
-                        operationRow.Discount = CodeOperation == (int)BusinesLogic.ECodeOperationType.SaleWholesale ? 0M : operationRow.PriceIn > 0M ? (operationRow.PriceOut - operationRow.PriceIn) * 100M / operationRow.PriceIn : 0M;
+                        operationRow.Discount = CodeOperation == (int)BusinesLogic.ECodeOperationType.Sale ? 0M : operationRow.PriceIn > 0M ? (operationRow.PriceOut - operationRow.PriceIn) * 100M / operationRow.PriceIn : 0M;
                         //Добавление строк в операцию
                         //Для одного товара может быть несколько записей.
                         //Они имеют одинаковый ID товара, поэтому INSERT нужно делать вне цикла.
                         switch (CodeOperation)
                         {
-                            case (int)BusinesLogic.ECodeOperationType.SaleWholesale:
+                            case (int)BusinesLogic.ECodeOperationType.Sale:
                                 tempOper.AddRowSale(operationRow, ref SumSale, $"ЕГАИС/{pos.FormBRegInfo}");
                                 break;
 
-                            case (int)BusinesLogic.ECodeOperationType.RefundToSupplier:
+                            case (int)BusinesLogic.ECodeOperationType.RefundSupplier:
                             case (int)BusinesLogic.ECodeOperationType.EgaisTransfer:
                             // ReplaceEgais cannot be produced by the TypeDoc switch above, but it
                             // is handled like a return or transfer.
@@ -731,7 +731,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
 
                 BusinesLogic.ApplicationLog.AddRecord(
                     $"Создан товар c ИД:[{good.ID}], Код:[{good.Code}], Имя: [{good.DisplayName}, Штрихкод: {good.Barcode}, Алкокод: [{pos.AlkoCode}], Прих. цена: [{pos.PriceIn}], Прод.цена: [{pos.PriceOut}]]",
-                    BusinesLogic.ELogStatus.Ok, "TeltaRex ЕГАИС");
+                    BusinesLogic.ELogStatus.Success, "TeltaRex ЕГАИС");
                 return true;
             }
             return false;
@@ -818,7 +818,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
             AddSupplierBarcode(pos, good.ID, good.Barcode);
             BusinesLogic.ApplicationLog.AddRecord(
                 $"Отредактирован товар c ИД:[{good.ID}], Код:[{good.Code}], Имя: [{good.DisplayName}, Штрихкод: {good.Barcode}, Алкокод: [{pos.AlkoCode}], Прих. цена: [{pos.PriceIn}], Прод.цена: [{pos.PriceOut}]]",
-                BusinesLogic.ELogStatus.Ok, "TeltaRex ЕГАИС");
+                BusinesLogic.ELogStatus.Success, "TeltaRex ЕГАИС");
             return true;
         }
 
@@ -849,7 +849,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
             // The shared store is updated only after the database insert succeeds.
             BusinesLogic.TeltaRexData.Barcodes.Add(gb);
 
-            BusinesLogic.ApplicationLog.AddRecord($"Товару ID [{goodId}] добавлен дополнительный штрихкод [{supplier}] из ШК поставщика", BusinesLogic.ELogStatus.Ok, "TeltaRex ЕГАИС");
+            BusinesLogic.ApplicationLog.AddRecord($"Товару ID [{goodId}] добавлен дополнительный штрихкод [{supplier}] из ШК поставщика", BusinesLogic.ELogStatus.Success, "TeltaRex ЕГАИС");
         }
 
         /// <summary>
@@ -976,7 +976,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
                 partner.Address = BusinesLogic.ConvertString.SafeSubstring(partner.Address, 0, 255);
                 partner.AddressBusiness = BusinesLogic.ConvertString.SafeSubstring(partner.AddressBusiness, 0, 255);
                 partner.Add();
-                BusinesLogic.ApplicationLog.Add($"Добавлен партнер ID: [{partner.ID}] Имя: [{partner.DisplayName}] Код: [{partner.Code}]", BusinesLogic.ELogStatus.Ok, "TeltaRex ЕГАИС");
+                BusinesLogic.ApplicationLog.Add($"Добавлен партнер ID: [{partner.ID}] Имя: [{partner.DisplayName}] Код: [{partner.Code}]", BusinesLogic.ELogStatus.Success, "TeltaRex ЕГАИС");
                 return partner.ID;
             }
             else

@@ -1,14 +1,4 @@
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.Classes;
-using LormeVan.BusinesLogic.EGAIS.App.Class_EGAIS_App;
-using LormeVan.BusinesLogic.EGAIS.App.Obrashenie;
-using LormeVan.BusinesLogic.EGAIS.DataBase;
-using LormeVan.BusinesLogic.EGAIS.EditDoc.QueryGood;
-using LormeVan.BusinesLogic.EGAIS.Enumeration;
-using LormeVan.BusinesLogic.EGAIS.Forms.ListGridEditor.QueryGood;
-using LormeVan.BusinesLogic.EGAIS.GetUTMDoc;
-using LormeVan.BusinesLogic.EGAIS.Serialize.PostedUTMDoc;
-using TeltaRexSchemaName.TeltaRex.Classes;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using LormeVan.TeltaRex.Constants;
 
 namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
 {

@@ -1,14 +1,5 @@
-using LormeVan.TeltaRex.Common;
-using LormeVan.TeltaRex.Constants;
-using LormeVan.TeltaRex.DAL.EGAIS.OutputDocuments;
-using LormeVan.TeltaRex.Info;
-using TeltaRexModule.Interface.Documents;
-using TeltaRexModules.Common;
-using TeltaRexModules.EGSUTM.ViewModels;
-using LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid.ElementsDisplayed;
 using System;
 using System.Windows.Forms;
-using TeltaRexPlugins;
 
 namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
 {

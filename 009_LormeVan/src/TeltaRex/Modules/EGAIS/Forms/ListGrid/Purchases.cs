@@ -5,7 +5,6 @@ using System.Linq;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
-using LormeVan.DataBase;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Text;
@@ -775,7 +774,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                 // treated the same as a cancelled one.
                 if (CancelTokenTTN == null || CancelTokenTTN.IsCancellationRequested)
                 {
-                    AppLogs.MessageLog($"MethodName {nameof(AsyncChangeStatus)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Info);
+                    AppLogs.MessageLog($"MethodName {nameof(AsyncChangeStatus)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Information);
                     return;
                 }
 
@@ -787,7 +786,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
 
                 if (!CurrentSettings_v2.Egais_Demo)
                 {
-                    AppLogs.MessageLog($"Поиск тикета ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Info);
+                    AppLogs.MessageLog($"Поиск тикета ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Information);
                     // The first and second ticket checks run twice in a row so that a first ticket
                     // that moves the status into Sign or Confirmed can be followed by the second
                     // ticket in the same pass, and a newly reached Posted state is seen again
@@ -849,7 +848,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
         {
             if (CancelTokenTTN == null || CancelTokenTTN.IsCancellationRequested)
             {
-                AppLogs.MessageLog($"MethodName {nameof(CheckStatusFirst)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Info);
+                AppLogs.MessageLog($"MethodName {nameof(CheckStatusFirst)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Information);
                 return;
             }
             if (p.StatusInt != (int)EnumerationStatus.StatusTTN.Posted &&
@@ -870,7 +869,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
         {
             if (CancelTokenTTN == null || CancelTokenTTN.IsCancellationRequested)
             {
-                AppLogs.MessageLog($"MethodName {nameof(FirstTicketTTN)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Info);
+                AppLogs.MessageLog($"MethodName {nameof(FirstTicketTTN)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Information);
                 return;
             }
             if (string.IsNullOrWhiteSpace(p.Signatura))
@@ -917,7 +916,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
 
                             // Conclusion and comments are only read when Result is present;
                             // tickets without a Result are skipped and left on the module.
-                            AppLogs.MessageLog($"Получен тикет {ticket.Result.Conclusion} {ticket.Result.Comments} по ТТН № {p.Number}", ELogStatus.Info);
+                            AppLogs.MessageLog($"Получен тикет {ticket.Result.Conclusion} {ticket.Result.Comments} по ТТН № {p.Number}", ELogStatus.Information);
                             p.Ticket = ticket.Result.Comments.ToString();
                             DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBytes, ticket.Result.Comments.ToString());
                             // Each processed reply is stored against DocSendID and then removed
@@ -939,7 +938,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
         {
             if (CancelTokenTTN == null || CancelTokenTTN.IsCancellationRequested)
             {
-                AppLogs.MessageLog($"MethodName {nameof(CheckStatusSecond)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Info);
+                AppLogs.MessageLog($"MethodName {nameof(CheckStatusSecond)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Information);
                 return;
             }
             if (p.StatusInt != (int)EnumerationStatus.StatusTTN.Sign &
@@ -959,7 +958,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
         {
             if (CancelTokenTTN == null || CancelTokenTTN.IsCancellationRequested)
             {
-                AppLogs.MessageLog($"MethodName {nameof(SecondTicketTTN)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Info);
+                AppLogs.MessageLog($"MethodName {nameof(SecondTicketTTN)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Information);
                 return;
             }
             if (string.IsNullOrWhiteSpace(p.Signatura))
@@ -990,7 +989,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                         p.StatusInt = p.StatusInt + 3;
                         p.Status = EnumerationStatus.GetDescription((EnumerationStatus.StatusTTN)p.StatusInt);
                         AppLogs.MessageLog("Получен тикет " + ticket.OperationResult.OperationName + " "
-                            + ticket.OperationResult.OperationComment + " по ТТН № " + Number, ELogStatus.Info);
+                            + ticket.OperationResult.OperationComment + " по ТТН № " + Number, ELogStatus.Information);
                         p.Ticket = ticket.OperationResult.OperationComment;
                         DataBaseEgaisManager.InsertTickets(DocSendID, TicketBytes, ticket.OperationResult.OperationComment);
                         GetUTM.StartAsyncDeleteUTM(docID[i].ToString());
@@ -1009,7 +1008,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
         {
             if (CancelTokenTTN == null || CancelTokenTTN.IsCancellationRequested)
             {
-                AppLogs.MessageLog($"MethodName {nameof(CheckStatusDifference)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Info);
+                AppLogs.MessageLog($"MethodName {nameof(CheckStatusDifference)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Information);
                 return;
             }
             if (p.StatusInt != (int)EnumerationStatus.StatusTTN.Confirmed)
@@ -1027,7 +1026,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
         {
             if (CancelTokenTTN == null || CancelTokenTTN.IsCancellationRequested)
             {
-                AppLogs.MessageLog($"MethodName {nameof(StatusDifference)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Info);
+                AppLogs.MessageLog($"MethodName {nameof(StatusDifference)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Information);
                 return;
             }
             if (string.IsNullOrWhiteSpace(p.Signatura))
@@ -1065,7 +1064,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                         p.StatusInt = (int)EnumerationStatus.StatusTTN.DivergenceError;
                         p.Status = EnumerationStatus.GetDescription((EnumerationStatus.StatusTTN)p.StatusInt);
                         AppLogs.MessageLog("Получен тикет " + ticket.OperationResult.OperationName + " "
-                            + ticket.OperationResult.OperationComment + " по ТТН № " + Number, ELogStatus.Info);
+                            + ticket.OperationResult.OperationComment + " по ТТН № " + Number, ELogStatus.Information);
                         p.Ticket = ticket.OperationResult.OperationComment;
                         DataBaseEgaisManager.InsertTickets(DocSendID, TicketBytes, ticket.OperationResult.OperationComment);
                         GetUTM.StartAsyncDeleteUTM(docID[i].ToString());
@@ -1082,7 +1081,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
         {
             if (CancelTokenTTN == null || CancelTokenTTN.IsCancellationRequested)
             {
-                AppLogs.MessageLog($"MethodName {nameof(GetFirstTicketRepeal)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Info);
+                AppLogs.MessageLog($"MethodName {nameof(GetFirstTicketRepeal)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Information);
                 return;
             }
             if (p.StatusInt != (int)EnumerationStatus.StatusTTN.RepealSent)
@@ -1126,7 +1125,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                                 p.Status = EnumerationStatus.GetDescription((EnumerationStatus.StatusTTN)p.StatusInt);
                             }
 
-                            AppLogs.MessageLog($"Получен тикет {ticket.Result.Conclusion} {ticket.Result.Comments} по отзыву акта по ТТН № {p.Number}", ELogStatus.Info);
+                            AppLogs.MessageLog($"Получен тикет {ticket.Result.Conclusion} {ticket.Result.Comments} по отзыву акта по ТТН № {p.Number}", ELogStatus.Information);
                             p.Ticket = ticket.Result.Comments.ToString();
                             DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBytes, ticket.Result.Comments.ToString());
                             GetUTM.StartAsyncDeleteUTM(docID[i].ToString());
@@ -1142,7 +1141,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
         {
             if (CancelTokenTTN == null || CancelTokenTTN.IsCancellationRequested)
             {
-                AppLogs.MessageLog($"MethodName {nameof(GetSecondTicketRepeal)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Info);
+                AppLogs.MessageLog($"MethodName {nameof(GetSecondTicketRepeal)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Information);
                 return;
             }
             if (p.StatusInt != (int)EnumerationStatus.StatusTTN.RepealTicket)
@@ -1183,7 +1182,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                             p.Status = EnumerationStatus.GetDescription((EnumerationStatus.StatusTTN)p.StatusInt);
                         }
                         AppLogs.MessageLog("Получен тикет " + ticket.OperationResult.OperationName + " "
-                                + ticket.OperationResult.OperationComment + " по отзыву актаТТН № " + Number, ELogStatus.Info);
+                                + ticket.OperationResult.OperationComment + " по отзыву актаТТН № " + Number, ELogStatus.Information);
                         p.Ticket = ticket.OperationResult.OperationComment;
                         DataBaseEgaisManager.InsertTickets(DocSendID, TicketBytes, ticket.OperationResult.OperationComment);
                         GetUTM.StartAsyncDeleteUTM(docID[i].ToString());
@@ -1201,7 +1200,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
         {
             if (CancelTokenTTN == null || CancelTokenTTN.IsCancellationRequested)
             {
-                AppLogs.MessageLog($"MethodName {nameof(GetConfirmRepealWB)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Info);
+                AppLogs.MessageLog($"MethodName {nameof(GetConfirmRepealWB)}. Отмена получения статуса ТТН №{p.Number} ID {p.BaseEditDoc}", ELogStatus.Information);
                 return;
             }
             // Both the repeal ticket check and the ConfirmRepealWB check run from RepealTicket;
@@ -1246,7 +1245,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                             p.StatusInt = (int)EnumerationStatus.StatusTTN.RepealFinish;
                             p.Status = EnumerationStatus.GetDescription((EnumerationStatus.StatusTTN)p.StatusInt);
                         }
-                        AppLogs.MessageLog($"Получен тикет  [{docObjXml.Header.IsConfirm}], [{docObjXml.Header.Note}] по отзыву актаТТН № {Number}", ELogStatus.Info);
+                        AppLogs.MessageLog($"Получен тикет  [{docObjXml.Header.IsConfirm}], [{docObjXml.Header.Note}] по отзыву актаТТН № {Number}", ELogStatus.Information);
                         p.Ticket = docObjXml.Header.Note;
                         DataBaseEgaisManager.InsertTickets(DocSendID, DocBytes, docObjXml.Header.Note);
                         GetUTM.StartAsyncDeleteUTM(docID[i].ToString());

@@ -1,5 +1,4 @@
 using LormeVan.BusinesLogic;
-using LormeVan.TeltaRex.Modules.Egais;
 using LormeVan.TeltaRex.Modules.EGAIS.Forms;
 using System;
 using System.ComponentModel;
@@ -11,7 +10,6 @@ using System.Threading.Tasks;
 using System.Xml;
 using System.IO;
 using System.Threading;
-using LormeVan.TeltaRex.Modules.Egais.Exchange.UTM;
 
 namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
 {

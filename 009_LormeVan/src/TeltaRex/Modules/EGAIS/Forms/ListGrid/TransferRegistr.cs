@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Serialization;
 using LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions;
-using TeltaRex.Classes;
 using LormeVan.BusinesLogic;
 
 
@@ -174,13 +173,13 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                     {
                         p.StatusInt = 3;
                         p.Status = EnumerationStatusTransferReg.GetDescription((EnumerationStatusTransferReg.StatusActTransferReg)p.StatusInt);
-                        AppLogs.MessageLog($"Получен тикет {t.Result.Conclusion} {t.Result.Comments} по ТТН № {p.OperNumber}", ELogStatus.Info);
+                        AppLogs.MessageLog($"Получен тикет {t.Result.Conclusion} {t.Result.Comments} по ТТН № {p.OperNumber}", ELogStatus.Information);
                     }
                     else
                     {
                         p.StatusInt = 2;
                         p.Status = EnumerationStatusTransferReg.GetDescription((EnumerationStatusTransferReg.StatusActTransferReg)p.StatusInt);
-                        AppLogs.MessageLog($"Получен тикет {t.Result.Conclusion} {t.Result.Comments} по ТТН № {p.OperNumber}", ELogStatus.Info);
+                        AppLogs.MessageLog($"Получен тикет {t.Result.Conclusion} {t.Result.Comments} по ТТН № {p.OperNumber}", ELogStatus.Information);
                     }
                     // Throws if the ticket has no Comments, so the reply is then neither stored
                     // nor deleted.
@@ -231,13 +230,13 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                     {
                         p.StatusInt = 5;
                         p.Status = EnumerationStatusTransferReg.GetDescription((EnumerationStatusTransferReg.StatusActTransferReg)p.StatusInt);
-                        AppLogs.MessageLog($"Получен тикет {t.OperationResult.OperationResult} {t.OperationResult.OperationComment} по ТТН № {p.OperNumber}", ELogStatus.Info);
+                        AppLogs.MessageLog($"Получен тикет {t.OperationResult.OperationResult} {t.OperationResult.OperationComment} по ТТН № {p.OperNumber}", ELogStatus.Information);
                     }
                     else
                     {
                         p.StatusInt = 4;
                         p.Status = EnumerationStatusTransferReg.GetDescription((EnumerationStatusTransferReg.StatusActTransferReg)p.StatusInt);
-                        AppLogs.MessageLog($"Получен тикет {t.OperationResult.OperationResult} {t.OperationResult.OperationComment} по ТТН № {p.OperNumber}", ELogStatus.Info);
+                        AppLogs.MessageLog($"Получен тикет {t.OperationResult.OperationResult} {t.OperationResult.OperationComment} по ТТН № {p.OperNumber}", ELogStatus.Information);
                     }
                     p.Ticket = t.OperationResult.OperationComment;
                     // Uses this instance's DocSendID, not p's; the two match only when the loop

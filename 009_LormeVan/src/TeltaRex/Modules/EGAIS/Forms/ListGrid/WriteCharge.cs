@@ -86,7 +86,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
             }
             catch(Exception ex)
             {
-                AppLogs.MessageLog(ex, "Возможно открываемый документ создан в более ранеей версии ПО. Открытие невозможно", ELogStatus.Info, true, true);
+                AppLogs.MessageLog(ex, "Возможно открываемый документ создан в более ранеей версии ПО. Открытие невозможно", ELogStatus.Information, true, true);
                 fwb = null;
             }
         }
@@ -159,13 +159,13 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                     {
                         p.StatusInt = 2;
                         p.Status = EnumerationStatusActWriteCharge.GetDescription((EnumerationStatusActWriteCharge.StatusActWriteCharge)p.StatusInt);
-                        AppLogs.MessageLog($"Получен тикет {t.Result.Conclusion} {t.Result.Comments} по ТТН № {p.OperNumber}", ELogStatus.Info);
+                        AppLogs.MessageLog($"Получен тикет {t.Result.Conclusion} {t.Result.Comments} по ТТН № {p.OperNumber}", ELogStatus.Information);
                     }
                     else
                     {
                         p.StatusInt = 3;
                         p.Status = EnumerationStatusActWriteCharge.GetDescription((EnumerationStatusActWriteCharge.StatusActWriteCharge)p.StatusInt);
-                        AppLogs.MessageLog($"Получен тикет {t.Result.Conclusion} {t.Result.Comments} по ТТН № {p.OperNumber}", ELogStatus.Info);
+                        AppLogs.MessageLog($"Получен тикет {t.Result.Conclusion} {t.Result.Comments} по ТТН № {p.OperNumber}", ELogStatus.Information);
                     }
                     p.Ticket = t.Result.Comments.ToString();
                     DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBuffer, t.Result.Comments.ToString());
@@ -212,7 +212,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                     {
                         p.StatusInt = 5;
                         p.Status = EnumerationStatusActWriteCharge.GetDescription((EnumerationStatusActWriteCharge.StatusActWriteCharge)p.StatusInt);
-                        AppLogs.MessageLog($"Получен тикет {t.OperationResult.OperationResult} {t.OperationResult.OperationComment} по ТТН № {p.OperNumber}", ELogStatus.Info);
+                        AppLogs.MessageLog($"Получен тикет {t.OperationResult.OperationResult} {t.OperationResult.OperationComment} по ТТН № {p.OperNumber}", ELogStatus.Information);
                     }
                     else
                     {
@@ -221,7 +221,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                         p.TTNReg = t.RegId;
                         p.StatusInt = 4;
                         p.Status = EnumerationStatusActWriteCharge.GetDescription((EnumerationStatusActWriteCharge.StatusActWriteCharge)p.StatusInt);
-                        AppLogs.MessageLog($"Получен тикет {t.OperationResult.OperationResult} {t.OperationResult.OperationComment} по ТТН № {p.OperNumber}", ELogStatus.Info);
+                        AppLogs.MessageLog($"Получен тикет {t.OperationResult.OperationResult} {t.OperationResult.OperationComment} по ТТН № {p.OperNumber}", ELogStatus.Information);
                         FileActChargeWrite_v2 FileWriteChargeFile;
                         // Stamps are updated only when the act's XML still deserializes; otherwise
                         // the ticket is still stored and the reply deleted.

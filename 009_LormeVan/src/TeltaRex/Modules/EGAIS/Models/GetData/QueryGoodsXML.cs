@@ -1,5 +1,3 @@
-using LormeVan.TeltaRex.Modules.EGAIS.Models.Interface.OutReplyDocuments;
-using LormeVan.Reports;
 using LormeVan.UI.Components;
 using System;
 using System.Linq;
@@ -11,8 +9,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
-using LormeVan.UI.Windows.Manage.ShopOrganizationFlow;
-using LormeVan.UI.Components.Controller;
 
 namespace LormeVan.TeltaRex.Modules.EGAIS.Models.GetData {
     /// <summary>
@@ -247,7 +243,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Models.GetData {
                     A result = CheckUTM.GetCheck(UTM.GetRequestDoc("QueryAP", "QueryAP.xml", xml, CurrentSettings_v2.Egais_UTM));
                     if(result == null) return;
                     if(result.error != null) {
-                        AppLogs.MessageLog(result.error, ELogStatus.Alert, false);
+                        AppLogs.MessageLog(result.error, ELogStatus.Warning, false);
                         return;
                     }
                     // The reply identifier returned on sending is kept in Signature. getReportUtm
@@ -289,7 +285,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Models.GetData {
 
                         TicketType tick = null;
                         if(data == null) {
-                            AppLogs.MessageLog("Не удалось получить ответ по товару " + s.AlcoCode, ELogStatus.Alert, false);
+                            AppLogs.MessageLog("Не удалось получить ответ по товару " + s.AlcoCode, ELogStatus.Warning, false);
                             tick = GetDataInTTN.GetTicket(flag, ref URL);
                             if(tick != null) {
                                 s.Status = EnumerationStatusQueryGoods.GetDescription(EnumerationStatusQueryGoods.StatusQueryGoods.RejectUTM);

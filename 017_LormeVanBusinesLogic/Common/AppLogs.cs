@@ -1,0 +1,132 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+
+namespace LormeVan.BusinesLogic
+{
+    /// <summary>
+    /// Журнал приложения: запись в файл Logs\yyyy-MM-dd.log и сообщение пользователю
+    /// </summary>
+    public static class AppLogs
+    {
+        private static readonly object lockFile = new object();
+
+        /// <summary>
+        /// Показ сообщения пользователю (по умолчанию - MessageBox)
+        /// </summary>
+        public static Action<string, ELogStatus> ShowMessage { get; set; } = ShowMessageBox;
+
+        /// <summary>
+        /// Записать сообщение в лог и при необходимости показать его пользователю
+        /// </summary>
+        /// <returns>Текст сообщения</returns>
+        public static string MessageLog(string message, ELogStatus status = ELogStatus.Information, bool showMessage = true, bool writeLogFile = true)
+        {
+            if (writeLogFile)
+                WriteFile(status, message);
+
+            if (showMessage)
+                ShowMessage(message, status);
+
+            return message;
+        }
+
+        /// <summary>
+        /// Записать исключение в лог и при необходимости показать его пользователю
+        /// </summary>
+        /// <returns>Текст сообщения</returns>
+        public static string MessageLog(Exception ex, string caption = "", ELogStatus status = ELogStatus.Error, bool showMessage = true, bool writeLogFile = true)
+        {
+            string message = string.IsNullOrWhiteSpace(caption) ? ex?.Message : caption + Environment.NewLine + ex?.Message;
+
+            if (writeLogFile)
+                WriteFile(status, caption + Environment.NewLine + ex);
+
+            if (showMessage)
+                ShowMessage(message, status);
+
+            return message;
+        }
+
+        /// <summary>
+        /// Информация в лог (без сообщения пользователю)
+        /// </summary>
+        public static void Info(string message, params object[] args) => WriteFile(ELogStatus.Information, Format(message, args));
+
+        /// <summary>
+        /// Предупреждение в лог (без сообщения пользователю)
+        /// </summary>
+        public static void Warning(string message, params object[] args) => WriteFile(ELogStatus.Warning, Format(message, args));
+
+        /// <summary>
+        /// Информационное сообщение пользователю
+        /// </summary>
+        public static void ShowInfo(string message, params object[] args) => MessageLog(Format(message, args), ELogStatus.Information, true, true);
+
+        /// <summary>
+        /// Предупреждение пользователю
+        /// </summary>
+        public static void ShowWarning(string message, params object[] args) => MessageLog(Format(message, args), ELogStatus.Warning, true, true);
+
+        /// <summary>
+        /// Сообщение о лицензии: в лог и в журнал приложения
+        /// </summary>
+        public static void SendLicenceMessage(string message)
+        {
+            WriteFile(ELogStatus.Information, message);
+            ApplicationLog.AddRecord(message, ELogStatus.Information, "TeltaRex License");
+        }
+
+        private static string Format(string message, object[] args)
+        {
+            if (args == null || args.Length == 0)
+                return message;
+            try
+            {
+                return string.Format(message, args);
+            }
+            catch (FormatException)
+            {
+                return message + " " + string.Join(" ", args);
+            }
+        }
+
+        private static void ShowMessageBox(string message, ELogStatus status)
+        {
+            MessageBoxIcon icon;
+            switch (status)
+            {
+                case ELogStatus.Warning:
+                    icon = MessageBoxIcon.Warning;
+                    break;
+                case ELogStatus.Error:
+                case ELogStatus.Critical:
+                    icon = MessageBoxIcon.Error;
+                    break;
+                default:
+                    icon = MessageBoxIcon.Information;
+                    break;
+            }
+            MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, icon);
+        }
+
+        private static void WriteFile(ELogStatus status, string message)
+        {
+            try
+            {
+                string path = Paths.PathDataApp + @"Logs\";
+                lock (lockFile)
+                {
+                    Directory.CreateDirectory(path);
+                    File.AppendAllText(path + DateTime.Now.ToString("yyyy-MM-dd") + ".log",
+                        $"{DateTime.Now:HH:mm:ss.fff} [{status}] {message}{Environment.NewLine}", Encoding.UTF8);
+                }
+            }
+            catch (Exception)
+            {
+                // Журнал недоступен: запись пропускается
+            }
+        }
+    }
+}

@@ -1,0 +1,258 @@
+using System;
+
+namespace LormeVan.BusinesLogic
+{
+    /// <summary>
+    /// Типы свойств товара ([PropertiesTypes].[ID], заполняются в DatabaseManager)
+    /// </summary>
+    public enum EPropertyType
+    {
+        Colors = 1,
+        Material = 2,
+        Size = 3,
+        Country = 4,
+        AskAge = 5,
+        CodeUnique = 6,
+        AlcoVolume = 7,
+        Importer = 8,
+        Producer = 9,
+        GoodType = 10,
+        Capacity = 11,
+        CodeAP = 12,
+        GoodFPID = 13,
+        NotPrintGood = 14,
+        TaxSystem = 15,
+        ShelfLife = 16,
+        ButtonColor = 17,
+        ButtonFont = 18,
+        ButtonFontColor = 19,
+        Organization = 20,
+        AttachFile = 21,
+        GUID = 22,
+        Partner = 23,
+        RatePrepayment = 24,
+        Template = 25,
+        Other = 99,
+    }
+
+    /// <summary>
+    /// Операции фронта, назначаемые на горячие клавиши (HotKeysManager.xml, столбец ID)
+    /// </summary>
+    public enum EFrontOperations
+    {
+        Discount = 1,
+        DiscountReceipt,
+        ChangePrice,
+        ChangeQuantity,
+        ClearOperation,
+        GetCatchReceipt,
+        MoneyIn,
+        MoneyOut,
+        NotFiscalPrint,
+        MultiPay,
+        OpenFavourites,
+        OpenDrawer,
+        OpenClientEmailSMS,
+        OpenImage,
+        OpenDeviceManager,
+        OpenDocuments,
+        SelectObject,
+        OpenNote,
+        SelectPartner,
+        TerminalReportZ,
+        ChangeUser,
+        GetScaleWeight,
+        ReportX,
+        ReportZ,
+        CloseShop,
+        RefundClient,
+        IsPrintFP,
+        OpenAndNewDeferReceipt,
+        ViewPriceRules,
+        ChangeGoodName,
+        RefreshData,
+        CashPay,
+        CreditCartPay,
+        DeletePosition,
+        OpenDictionaryGoods,
+        OpenBottle,
+        WeightWithScales,
+        EGAIS_DemoMode,
+        EGAIS_ViewDocUTM,
+        EGAIS_SendDoc,
+        EGAIS_DocSaveFiles,
+        EGAIS_OpenViewMarks,
+        ShutdownPC,
+    }
+
+    /// <summary>
+    /// Тип чека ([Receipts].[ReceiptType])
+    /// </summary>
+    public enum EReceiptType
+    {
+        Payment = 1,
+        Payment34 = 2,
+        Expense = 3,
+        ExpenseReturn = 4,
+        InputReturn = 5,
+        ReportX = 6,
+        ReportZ = 7,
+        MoneyIn = 8,
+        MoneyOut = 9,
+    }
+
+    /// <summary>
+    /// Статус задачи планировщика ([Scheduler].[Status])
+    /// </summary>
+    public enum ETaskStatus
+    {
+        Create = 0,
+        Done = 1,
+        Delete = 2,
+    }
+
+    /// <summary>
+    /// Статус документа Честного знака
+    /// </summary>
+    public enum EnumStatusChZ
+    {
+        New = 0,
+        SendQuery = 1,
+        ReplyQuery = 2,
+        ReplyFile = 3,
+        Accepted = 4,
+        Decline = 5,
+        Deleted = 6,
+    }
+
+    /// <summary>
+    /// Коды вида алкогольной продукции (по ВЕТИС)
+    /// </summary>
+    public enum ECodeAP
+    {
+        AccordingToVeritis_261 = 261,
+        AccordingToVeritis_262 = 262,
+        AccordingToVeritis_263 = 263,
+        AccordingToVeritis_500 = 500,
+        AccordingToVeritis_510 = 510,
+        AccordingToVeritis_520 = 520,
+    }
+
+    /// <summary>
+    /// Разделы прав доступа
+    /// </summary>
+    public enum TypesRights
+    {
+        База = 1,
+        Объекты = 2,
+        Операции = 3,
+        Анкета = 4,
+        Акцизы = 5,
+    }
+
+    /// <summary>
+    /// Статус позиции заказа
+    /// </summary>
+    public enum EOrderItemStatus
+    {
+        New = 0,
+        Issued = 1,
+        Close = 2,
+        Cancel = 3,
+    }
+
+    /// <summary>
+    /// Ценовые группы ([PricesGroups].[ID]: 1 - приходная, 2 - розничная)
+    /// </summary>
+    public enum EPriceGroup
+    {
+        PriceIn = 1,
+        Retail = 2,
+        OptDealerOpt2 = 3,
+    }
+
+    /// <summary>
+    /// Период выборки
+    /// </summary>
+    public enum EPeriodType
+    {
+        OnlyCurrentMonth = 0,
+        OnlyLastMonth = 1,
+        WithLastMonth = 2,
+    }
+
+    /// <summary>
+    /// Вид ответа сервиса оплаты
+    /// </summary>
+    public enum EResponseType
+    {
+        Confirm = 0,
+        Warning = 1,
+        QR_Image = 2,
+    }
+
+    /// <summary>
+    /// Статус абонемента
+    /// </summary>
+    public enum ESubscriptionStatus
+    {
+        Available = 1,
+        Revoked = 2,
+        Lost = 3,
+    }
+
+    /// <summary>
+    /// Статус записи
+    /// </summary>
+    public enum EStatus
+    {
+        Deleted = 0,
+        Active = 1,
+    }
+
+    /// <summary>
+    /// Способ подтверждения
+    /// </summary>
+    public enum EApproval
+    {
+        Draft = 0,
+        Manual = 1,
+    }
+
+    /// <summary>
+    /// Тип оборудования
+    /// </summary>
+    public enum EEquipmentType
+    {
+        ProductionBeerTaps = 1,
+    }
+
+    /// <summary>
+    /// Система налогообложения
+    /// </summary>
+    public enum ETaxSystem
+    {
+        Osn = 0,
+        UsnDown = 1,
+        UsnDownExpenses = 2,
+        Envd = 3,
+        Esn = 4,
+        Patent = 5,
+    }
+
+    /// <summary>
+    /// Статус акцизной марки
+    /// </summary>
+    public enum EStatusExcise
+    {
+        WriteBeerTap = 1,
+    }
+
+    /// <summary>
+    /// Числовое значение члена перечисления
+    /// </summary>
+    public static class EnumExtensions
+    {
+        public static int ID(this Enum value) => Convert.ToInt32(value);
+    }
+}

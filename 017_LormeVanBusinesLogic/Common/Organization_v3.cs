@@ -1,0 +1,69 @@
+using System;
+using System.ComponentModel;
+using System.Data.SqlClient;
+using System.Linq;
+using Dapper;
+
+namespace LormeVan.BusinesLogic
+{
+    /// <summary>
+    /// Организация в списке TeltaRexData.Organizations; поля и запись в базу - от Organization_v2
+    /// </summary>
+    public class Organization_v3 : Organization_v2, IDictionary_v2
+    {
+        /// <summary>
+        /// Контакты (загружаются OrganizationContact.GetAll)
+        /// </summary>
+        public BindingList<OrganizationContact> Contacts { get; set; }
+
+        /// <summary>
+        /// Свойства (загружаются OrganizationProperty.GetAll)
+        /// </summary>
+        public BindingList<OrganizationProperty> Properties { get; set; }
+
+        /// <summary>
+        /// Токен организации для сервисов маркировки
+        /// </summary>
+        public string Token { get; set; } = string.Empty;
+
+        public override string ToString() => DisplayName;
+
+        /// <summary>
+        /// Загрузить организации в TeltaRexData.Organizations
+        /// </summary>
+        public static bool GetOrganizations()
+        {
+            try
+            {
+                using (SqlConnection connection = new SqlConnection(CurrentSettings_v2.ConnectionString))
+                {
+                    connection.Open();
+                    var organizations = connection.Query<Organization_v3>(
+                        "SELECT [ID], [Code], [DisplayName], [PrintName], [Address], [AddressBusiness], [IdentityNumber], [TaxNumber], [RegistrationNumber], [UniqueCode], " +
+                        "[DirectorID], [AccountantID], [Phone], [Email], [BankName], [BankCode], [BankSWIFT], [BankAccount], [BankAccount2], [ClassifierCode], [PublicCode], " +
+                        "[VatGroupID], [TaxSystemID], [Note], [GroupID], [Status] FROM [Organizations]").ToList();
+                    TeltaRexData.Organizations.Clear();
+                    TeltaRexData.Organizations.OriginalList.Clear();
+                    TeltaRexData.Organizations.AddRange(organizations);
+                    return true;
+                }
+            }
+            catch (Exception ex)
+            {
+                AppLogs.MessageLog(ex, "Method [Organization_v3.GetOrganizations]", ELogStatus.Error, false, true);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Поиск активной организации по коду, ИНН или имени
+        /// </summary>
+        public static bool FindMulti(string textSearch, out Organization_v3 organization)
+        {
+            organization = TeltaRexData.Organizations.FirstOrDefault(o => o.Status > 0 && o.Code == textSearch)
+                ?? TeltaRexData.Organizations.FirstOrDefault(o => o.Status > 0 && o.TaxNumber == textSearch)
+                ?? TeltaRexData.Organizations.FirstOrDefault(o => o.Status > 0 && o.DisplayName == textSearch);
+            return organization != null;
+        }
+    }
+}

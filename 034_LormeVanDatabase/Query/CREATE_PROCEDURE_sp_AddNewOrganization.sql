@@ -1,0 +1,7 @@
+CREATE PROCEDURE [dbo].[sp_AddNewOrganization] @Code AS NVARCHAR(50), @DisplayName AS NVARCHAR(255), @PrintName AS NVARCHAR(255), @Address AS NVARCHAR(255), @AddressBusiness AS NVARCHAR(255), @IdentityNumber AS NVARCHAR(50), @TaxNumber AS NVARCHAR(50), @RegistrationNumber AS NVARCHAR(50), @UniqueCode AS NVARCHAR(50), @DirectorID AS INT, @AccountantID AS INT, @Phone AS NVARCHAR(50), @Email AS NVARCHAR(255), @BankName AS NVARCHAR(255), @BankCode AS NVARCHAR(50), @BankSWIFT AS NVARCHAR(50), @BankAccount AS NVARCHAR(50), @BankAccount2 AS NVARCHAR(50), @ClassifierCode AS NVARCHAR(50), @PublicCode AS NVARCHAR(50), @VatGroupID AS INT, @TaxSystemID AS INT, @Note AS NVARCHAR(255), @GroupID AS INT, @Status AS INT
+AS
+BEGIN
+    INSERT INTO [dbo].[Organizations] ([Code], [DisplayName], [PrintName], [Address], [AddressBusiness], [IdentityNumber], [TaxNumber], [RegistrationNumber], [UniqueCode], [DirectorID], [AccountantID], [Phone], [Email], [BankName], [BankCode], [BankSWIFT], [BankAccount], [BankAccount2], [ClassifierCode], [PublicCode], [VatGroupID], [TaxSystemID], [Note], [GroupID], [Status])
+    VALUES (@Code, @DisplayName, @PrintName, @Address, @AddressBusiness, @IdentityNumber, @TaxNumber, @RegistrationNumber, @UniqueCode, @DirectorID, @AccountantID, @Phone, @Email, @BankName, @BankCode, @BankSWIFT, @BankAccount, @BankAccount2, @ClassifierCode, @PublicCode, @VatGroupID, @TaxSystemID, @Note, @GroupID, @Status)
+    SELECT SCOPE_IDENTITY()
+END

@@ -1,0 +1,5 @@
+IF NOT EXISTS (SELECT [name] FROM sys.stats WHERE [name] = N'ST_Operations_GoodID') CREATE STATISTICS [ST_Operations_GoodID] ON [dbo].[Operations]([GoodID])
+IF NOT EXISTS (SELECT [name] FROM sys.stats WHERE [name] = N'ST_Operations_ObjectID') CREATE STATISTICS [ST_Operations_ObjectID] ON [dbo].[Operations]([ObjectID])
+IF NOT EXISTS (SELECT [name] FROM sys.stats WHERE [name] = N'ST_Operations_DocNumber') CREATE STATISTICS [ST_Operations_DocNumber] ON [dbo].[Operations]([DocNumber])
+IF NOT EXISTS (SELECT [name] FROM sys.stats WHERE [name] = N'ST_Goods_Code') CREATE STATISTICS [ST_Goods_Code] ON [dbo].[Goods]([Code])
+IF NOT EXISTS (SELECT [name] FROM sys.stats WHERE [name] = N'ST_Partners_Code') CREATE STATISTICS [ST_Partners_Code] ON [dbo].[Partners]([Code])
