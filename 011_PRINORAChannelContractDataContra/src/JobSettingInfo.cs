@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Tortevik.SqlServerMeta.Backup;
 using PRINORA.Channel.Contract.DataContract.Enum;
 using PRINORA.Channel.Contract.DataContract.JobInfo;
 using PRINORA.Channel.Contract.DataContract.JobInfo.JobCredentials;

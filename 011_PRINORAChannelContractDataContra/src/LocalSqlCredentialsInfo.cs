@@ -13,7 +13,7 @@ namespace PRINORA.Channel.Contract.DataContract
     {
         public LocalSqlCredentialsInfo()
         {
-            ServerType = ServerType.Local;
+            ServerType = ServerType.LocalSqlServer;
         }
 
         #region Properties

@@ -14,7 +14,7 @@ namespace PRINORA.Channel.Contract.DataContract
         {
             // Set here so every instance, whether built in code or from CLI options, reports the
             // right server type.
-            ServerType = ServerType.Phpmyadmin;
+            ServerType = ServerType.PhpMyAdminServer;
         }
 
         #region Properties

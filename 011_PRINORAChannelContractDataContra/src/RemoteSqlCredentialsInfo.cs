@@ -10,7 +10,7 @@ namespace PRINORA.Channel.Contract.DataContract
     {
         public RemoteSqlCredentialsInfo()
         {
-            ServerType = ServerType.Remote;
+            ServerType = ServerType.RemoteSqlServer;
         }
 
         #region Properties

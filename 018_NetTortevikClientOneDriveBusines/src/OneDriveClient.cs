@@ -151,7 +151,7 @@ namespace Net.Tortevik.Client.OneDrive.Business
                         if (_oneDriveRestClient == null)
                         {
                             // language=URI (Commented out for ReSharper)
-                            _oneDriveRestClient = CreateRestClient(@"https://apis.live.net", Authenticator.RestAuthenticator);
+                            _oneDriveRestClient = CreateRestClient(Defs.ServiceDefs.Drive.LiveApiLocation, Authenticator.RestAuthenticator);
                         }
                     }
                 }

@@ -19,7 +19,7 @@ namespace PRINORA.Channel.Contract.DataContract.Credentials
 
         public AmazonRdsSqlCredentialsInfo()
         {
-            ServerType = ServerType.AmazonRDS;
+            ServerType = ServerType.AmazonRdsSqlServer;
         }
 
         #endregion

@@ -18,7 +18,7 @@ namespace PRINORA.Channel.Contract.DataContract.Credentials
 
         public AzureSqlCredentialsInfo()
         {
-            ServerType = ServerType.Azure;
+            ServerType = ServerType.AzureSqlServer;
         }
 
         #endregion

@@ -20,7 +20,7 @@ namespace PRINORA.Channel.Contract.DataContract.Credentials
 
         public LocalMySqlCredentialsInfo()
         {
-            ServerType = ServerType.MySql;
+            ServerType = ServerType.MySqlServer;
 
             SshAuthenticationMethod = AuthenticationMethod.Password;
         }

@@ -17,5 +17,8 @@ namespace PRINORA.Channel.Contract.DataContract.ScheduleInfo
 
         [EnumMember]
         Cron,
+
+        [EnumMember]
+        Occurs,
     }
 }

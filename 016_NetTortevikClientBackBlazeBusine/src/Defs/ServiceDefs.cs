@@ -26,7 +26,7 @@ namespace Net.Tortevik.Client.BackBlaze.Business.Defs
 			public static readonly string NoSha1                 = "none";
 		}
 
-		public static readonly string AutorizeUrl = "https://api.backblazeb2.com/b2api/v1/b2_authorize_account";
+		public static string AutorizeUrl = "https://api.backblazeb2.com/b2api/v1/b2_authorize_account";
 
 		public static class BucketType
 		{

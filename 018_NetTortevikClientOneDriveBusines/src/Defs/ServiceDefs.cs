@@ -12,7 +12,12 @@ namespace Net.Tortevik.Client.OneDrive.Business.Defs
             /// <summary>
             /// Base host; the resource names below are relative to it.
             /// </summary>
-            public const string OAuthLocation = "https://login.live.com";
+            public static string OAuthLocation = "https://login.live.com";
+
+            /// <summary>
+            /// Host of the Graph sign-in service, used by the Graph authorization classes.
+            /// </summary>
+            public static string GraphOAuthLocation = "https://login.microsoftonline.com";
 
             public const string AuthorizationResource = "oauth20_authorize.srf";
 
@@ -69,8 +74,8 @@ namespace Net.Tortevik.Client.OneDrive.Business.Defs
         /// </summary>
         internal class Drive
         {
-            public const string LiveApiLocation = "https://apis.live.net";
-            public const string OneDriveApiLocation = "https://api.onedrive.com/";
+            public static string LiveApiLocation = "https://apis.live.net";
+            public static string OneDriveApiLocation = "https://api.onedrive.com/";
 
             public const string ApiVersionParameterName = "version";
 

@@ -3,7 +3,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Interaction
     using System;
     using System.Collections.Concurrent;
     using RestSharp;
-    using RestSharp.Deserializers;
+    using RestSharp.Serialization.Json;
     using Common.Model;
     using Serialization;
 

@@ -37,15 +37,15 @@ namespace Net.Tortevik.Client.OneDrive.Business.Service
         internal static IRestResponse<T> Request<T>(
             IRestClient client,
             IRestRequest request,
-            Func<bool> cancellationPending,
-            params HttpStatusCode[] statusCode)
+            Func<bool> cancellationPending = null,
+            params HttpStatusCode[] successHttpStatusCodes)
             where T : new()
         {
             IRestResponse<T> result = null;
 
             // cancellationPending is accepted but not passed on, so a request cannot be cancelled
             // while it waits between attempts.
-            Request(client, request, (restClient, restRequest) => result = restClient.Execute<T>(restRequest), statusCode);
+            Request(client, request, (restClient, restRequest) => result = restClient.Execute<T>(restRequest), successHttpStatusCodes);
 
             return result;
         }
@@ -53,12 +53,12 @@ namespace Net.Tortevik.Client.OneDrive.Business.Service
         internal static IRestResponse Request(
             IRestClient client,
             IRestRequest request,
-            Func<bool> cancellationPending,
-            params HttpStatusCode[] statusCode)
+            Func<bool> cancellationPending = null,
+            params HttpStatusCode[] successHttpStatusCodes)
         {
             IRestResponse result = null;
 
-            Request(client, request, (restClient, restRequest) => result = restClient.Execute(restRequest), statusCode);
+            Request(client, request, (restClient, restRequest) => result = restClient.Execute(restRequest), successHttpStatusCodes);
 
             return result;
         }

@@ -12,7 +12,7 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business.Defs
             /// <summary>
             ///     <b>https://login.microsoftonline.com</b>.
             /// </summary>
-            public const string OAuthLocation = "https://login.microsoftonline.com";
+            public static string OAuthLocation = "https://login.microsoftonline.com";
 
             /// <summary>
             ///     <b>common/oauth2/authorize</b>.

@@ -7,8 +7,7 @@ using RestSharp;
 namespace Net.Tortevik.Client.OneDrive4Business.Business.Interaction
 {
     /// <summary>
-    /// Searches the whole drive from the root. The query is filled into the resource template as a
-    /// URL segment.
+    /// Searches the whole drive from the root. The query is sent as the "q" query parameter.
     /// </summary>
     public class DriveSearchRequest : OneDrive4BusinessRequestBase<DriveFileItemsInfo>
     {
@@ -17,13 +16,13 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business.Interaction
             Query = query;
         }
 
-        [RestParameter("query", ParameterType = ParameterType.UrlSegment)]
+        [RestParameter("q", ParameterType = ParameterType.QueryString)]
         public string Query { get; set; }
 
         protected override IRestRequest DoGetRestRequest(OneDrive4BusinessClient driveClient, IRestClient restClient)
         {
             return RestRequestFactory.CreateRestRequest<DriveFileItemsInfo>(
-                "{version}/drive/root/view.search?q={query}",
+                "{version}/drive/root/view.search",
                 Method.GET,
                 this);
         }

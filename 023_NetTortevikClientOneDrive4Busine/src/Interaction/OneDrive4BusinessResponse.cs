@@ -1,7 +1,7 @@
 using System;
 using Net.Tortevik.Client.Common.Model;
 using RestSharp;
-using RestSharp.Deserializers;
+using RestSharp.Serialization.Json;
 
 namespace Net.Tortevik.Client.OneDrive4Business.Business.Interaction
 {

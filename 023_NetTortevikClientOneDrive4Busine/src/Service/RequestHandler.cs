@@ -23,19 +23,19 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business.Service
         /// </summary>
         private const byte AttemptCount = 6;
 
-        internal static IRestResponse<T> Request<T>(IRestClient client, IRestRequest request, Func<bool> cancellationPending, params HttpStatusCode[] statusCode) where T : new()
+        internal static IRestResponse<T> Request<T>(IRestClient client, IRestRequest request, Func<bool> cancellationPending = null, params HttpStatusCode[] httpStatusCodes) where T : new()
         {
             IRestResponse<T> result = null;
             // The lambda captures the typed response so the shared loop can work on the untyped
             // interface.
-            Request(client, request, (restClient, restRequest) => result = restClient.Execute<T>(restRequest), statusCode);
+            Request(client, request, (restClient, restRequest) => result = restClient.Execute<T>(restRequest), httpStatusCodes);
             return result;
         }
 
-        internal static IRestResponse Request(IRestClient client, IRestRequest request, Func<bool> cancellationPending, params HttpStatusCode[] statusCode)
+        internal static IRestResponse Request(IRestClient client, IRestRequest request, Func<bool> cancellationPending = null, params HttpStatusCode[] httpStatusCodes)
         {
             IRestResponse result = null;
-            Request(client, request, (restClient, restRequest) => result = restClient.Execute(restRequest), statusCode);
+            Request(client, request, (restClient, restRequest) => result = restClient.Execute(restRequest), httpStatusCodes);
             return result;
         }
 
@@ -247,7 +247,7 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business.Service
                 {
                     // Tries to read an OAuth-style error body. When that fails, the raw content is
                     // used as the error text and the description stays null.
-                    var issue = SimpleJson.SimpleJson.DeserializeObject<Model.DriveError>(response.Content);
+                    var issue = SimpleJson.DeserializeObject<Model.DriveError>(response.Content);
                     description = issue?.error_description;
                     error = issue?.error;
                     if (string.IsNullOrEmpty(description))

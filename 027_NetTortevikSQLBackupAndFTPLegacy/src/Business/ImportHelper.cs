@@ -18,6 +18,7 @@ using PRINORA.Channel.Contract.DataContract.ScheduleInfo;
 using PRINORA.Channel.Contract.Tools;
 using Net.Tortevik.PRINORA.Context.Resources;
 using TaskInfo = System.Collections.Generic.KeyValuePair<string, string>;
+using BaseJobInfo = Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType.BaseJobInfo;
 
 namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business
 {
@@ -308,7 +309,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business
 
         private static void FreeScheduler(ITaskScheduler scheduler)
         {
-            if (scheduler != null)
+            if (scheduler != null && Marshal.IsComObject(scheduler))
                 Marshal.ReleaseComObject(scheduler);
         }
 

@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
 using Net.Tortevik.BackupCore.XSerialization;
 using Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType.Destination;
+using BackupType = PRINORA.Channel.Contract.DataContract.BackupType;
 
 namespace Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType
 {

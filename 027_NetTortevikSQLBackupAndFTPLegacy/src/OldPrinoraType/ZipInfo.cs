@@ -1,8 +1,9 @@
 using System;
 using System.Text;
 using System.Xml.Serialization;
-using PRINORA.Channel.Contract.Job.Config;
-using CompressionLevel = PRINORA.Channel.Contract.Job.Config.CompressionLevel;
+using PRINORA.Channel.Contract.DataContract.JobInfo.Compression;
+using ArchiveMethod = PRINORA.Channel.Contract.DataContract.JobInfo.Compression.CompressionMethod;
+using ArchivePriority = PRINORA.Channel.Contract.DataContract.JobInfo.Compression.CompressionPriority;
 
 namespace Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType
 {
@@ -44,7 +45,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType
         public CompressionLevel CompressLevel { get; set; }
 
         [XmlAttribute("EncryptMethod")]
-        public PRINORA.Channel.Contract.Job.Config.EncryptionMethod EncryptMethod { get; set; }
+        public EncryptionMethod EncryptMethod { get; set; }
 
         [XmlAttribute("EncryptStrength")]
         public int EncryptStrength { get; set; }

@@ -11,7 +11,7 @@ namespace Net.Tortevik.Client.YandexDisk.Business.Defs
         /// <summary>
         /// Base address for Disk API calls; request URLs are relative to it.
         /// </summary>
-        public const string ApiLocation = "https://cloud-api.yandex.net/v1/";
+        public static string ApiLocation = "https://cloud-api.yandex.net/v1/";
 
         #region Constants
 
@@ -69,7 +69,7 @@ namespace Net.Tortevik.Client.YandexDisk.Business.Defs
         /// </summary>
         public static class Auth
         {
-            public const string AuthorizeLocation = "https://oauth.yandex.com";
+            public static string AuthorizeLocation = "https://oauth.yandex.com";
             public const string OAuth2Resource = "authorize";
             public const string TokenResource = "token";
             public const string ClientIdParameterName = "client_id";

@@ -160,7 +160,7 @@ namespace Net.Tortevik.Client.YandexDisk.Business.Interaction
 
             // Query and body parameters come from the RestParameter attributes on the derived
             // request's properties.
-            var restParameters = RestParametersHelper.GetParameters1(this);
+            var restParameters = RestParametersHelper.GetParameters(this);
             foreach (var parameter in restParameters)
                 restRequest.AddParameter(parameter);
 

@@ -13,6 +13,15 @@ namespace Net.Tortevik.Client.YandexDisk.Business.Model
         public readonly string ErrorMessage;
         public readonly string ErrorDescription;
 
+        public YDException(HttpStatusCode statusCode, IYDErrorData data)
+            : base(data?.Message ?? statusCode.ToString())
+        {
+            StatusCode = statusCode;
+            ErrorCode = data?.Error;
+            ErrorMessage = data?.Message;
+            ErrorDescription = data?.Description;
+        }
+
         /// <summary>
         /// Only the service error fields are printed; StatusCode and the base exception text are
         /// left out.

@@ -12,6 +12,8 @@ namespace PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption
         [EnumMember] BackBackupAllAndSend,
 
         // Ansonsten ist es einfacher, nur eine SQL-Sicherung zu kopieren
-        [EnumMember] BackupOneAndSend
+        [EnumMember] BackupOneAndSend,
+
+        [EnumMember] RetentionDay
     }
 }

@@ -36,7 +36,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
         {
             // State, display type and locale parameters are accepted but never added to this
             // address.
-            string url = "https://login.microsoftonline.com/common/oauth2/v2.0/authorize";
+            string url = Defs.ServiceDefs.Auth.GraphOAuthLocation + "/common/oauth2/v2.0/authorize";
 
             // Values are joined unencoded, so Scope and RedirectUri must already be in query-safe
             // form.
@@ -75,7 +75,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
                     .AppendFormat("{0}={1}", "client_secret", AuthData.ClientSecret);
             }
 
-            request.AddParameter(new Parameter
+            request.AddParameter(new Parameter(null, null, ParameterType.RequestBody)
             {
                 Type = ParameterType.RequestBody,
                 Name = "application/x-www-form-urlencoded",
@@ -84,7 +84,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
 
             // A new client per call; this class does not share one as the older service's class
             // does.
-            RestClient client = new RestClient("https://login.microsoftonline.com");
+            RestClient client = new RestClient(Defs.ServiceDefs.Auth.GraphOAuthLocation);
 
             OneDriveResponse<OneDriveTokenInfo> response = new OneDriveResponse<OneDriveTokenInfo>(
                 RequestHandler.Request<OneDriveTokenInfo>
@@ -128,14 +128,14 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
                        .Append("&")
                        .AppendFormat("{0}={1}", "grant_type", "refresh_token");
 
-            request.AddParameter(new Parameter
+            request.AddParameter(new Parameter(null, null, ParameterType.RequestBody)
             {
                 Type = ParameterType.RequestBody,
                 Name = "application/x-www-form-urlencoded",
                 Value = bodyBuilder.ToString()
             });
 
-            RestClient client = new RestClient("https://login.microsoftonline.com");
+            RestClient client = new RestClient(Defs.ServiceDefs.Auth.GraphOAuthLocation);
 
             OneDriveResponse<OneDriveTokenInfo> response = new OneDriveResponse<OneDriveTokenInfo>(
                 RequestHandler.Request<OneDriveTokenInfo>

@@ -60,7 +60,7 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business.Auth.Graph
         {
             // Casting the display enum relies on OneDriveDisplayType having matching underlying
             // values.
-            return _oneDriveGraphAuthorization.GetAuthorizationUri(state, responseType, (OneDriveDisplayType?)displayType, locale);
+            return _oneDriveGraphAuthorization.GetAuthorizationUri(state, (OneDriveResponseType)responseType, (OneDriveDisplayType?)displayType, locale);
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business.Ext
     public static class DestinationExternal
     {
         /// <summary>
-        /// Unknown configuration types, including null, map to DestinationType.Default instead of
+        /// Unknown configuration types, including null, map to DestinationType.Unknown instead of
         /// throwing.
         /// </summary>
         public static DestinationType ToPrinoraDestinationType(this Destination.IDestinationConfiguration destinationConfiguration)
@@ -39,7 +39,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business.Ext
             else if (destinationConfiguration is Destination.S3DestinationConfiguration)
                 destinationType = DestinationType.AmazonS3;
             else if (destinationConfiguration is Destination.AzureStorageConfiguration)
-                destinationType = DestinationType.Azure;
+                destinationType = DestinationType.WindowsAzureBlob;
             else if (destinationConfiguration is Destination.GoogleDriveDestinationConfiguration)
                 destinationType = DestinationType.GoogleDrive;
             else if (destinationConfiguration is Destination.DropboxDestinationConfiguration)
@@ -47,7 +47,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business.Ext
             else if (destinationConfiguration is Destination.SkyDriveDestinationConfiguration)
                 destinationType = DestinationType.OneDrive;
             else
-                destinationType = DestinationType.Default;
+                destinationType = DestinationType.Unknown;
 
             return destinationType;
         }
@@ -106,7 +106,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business.Ext
                         Months = oldDiffLogKeepMonths,
                         Days = oldDiffLogKeepDays
                     },
-                    JobDestinationType = JobDestinationType.Default
+                    JobDestinationType = JobDestinationType.General
                 };
             }
 

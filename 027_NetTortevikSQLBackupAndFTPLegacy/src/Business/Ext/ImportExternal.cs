@@ -25,6 +25,7 @@ using Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType.Postgresql.Ext;
 using Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType.Sql;
 using BaseJobInfo = Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType.BaseJobInfo;
 using BackupType = PRINORA.Channel.Contract.DataContract.BackupType;
+using EmailInfo = PRINORA.Channel.Contract.DataContract.JobInfo.Email.EmailInfo;
 using SslMode = PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.PostgreSql.SslMode;
 using MySqlJobInfo = Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType.MySql.MySqlJobInfo;
 using MySqlServerInfo = Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType.MySql.MySqlServerInfo;
@@ -49,8 +50,8 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business.Ext
                     ? jobInfo.Email.SuccessMail
                     : jobInfo.Email.FailureMail;
 
-                // The SMTP type rule: ZeroConfig gives Default, otherwise a server name exactly
-                // equal to "smtp.gmail.com" gives GoogleMail and anything else gives Custom. The
+                // The SMTP type rule: ZeroConfig gives Automatic, otherwise a server name exactly
+                // equal to "smtp.gmail.com" gives GMail and anything else gives Custom. The
                 // match is ordinal and case-sensitive. A null SmtpServer with ZeroConfig off
                 // throws here; the catch below logs it and rethrows. Full and Folder notifications
                 // are always switched on. Diff and Tran follow the legacy flags.
@@ -62,9 +63,9 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business.Ext
                     EmailAdvancedSettingsInfo = new EmailAdvancedSettingsInfo
                     {
                         EmailType = jobInfo.Email.ZeroConfig
-                            ? EmailType.Default
+                            ? EmailType.Automatic
                             : smtpInfo.SmtpServer.Equals("smtp.gmail.com")
-                                ? EmailType.GoogleMail
+                                ? EmailType.GMail
                                 : EmailType.Custom,
                         EnableSsl = smtpInfo.EnableSsl,
                         Password = smtpInfo.XmlPassword,
@@ -429,7 +430,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business.Ext
                     Password = sqlServerInfo.XmlPassword,
                     UserName = sqlServerInfo.UserName,
                     IsIntegratedSecurity = sqlServerInfo.IntegratedSecurity,
-                    ServerType = sqlServerInfo.Server.Contains("database.windows.net") ? ServerType.AzureMsSqlServer : ServerType.LocalMsSqlServer
+                    ServerType = sqlServerInfo.Server.Contains("database.windows.net") ? ServerType.AzureSqlServer : ServerType.LocalSqlServer
                 };
             }
             catch (Exception exception)
@@ -500,13 +501,13 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business.Ext
                             SshPort = mySqlServerInfo.TcpIpServerOptions.SshOptions.SshPort,
                             SshUserName = mySqlServerInfo.TcpIpServerOptions.SshOptions.SshUserName,
                             UseSsh = mySqlServerInfo.TcpIpServerOptions.SshOptions.UseSshTunnel,
-                            ServerType = ServerType.MySql
+                            ServerType = ServerType.MySqlServer
                         };
                         break;
                     case SqlServerType.PhpMyAdmin:
                         var i = new PhpMyAdminCredentialsInfo
                         {
-                            ServerType = ServerType.PhpMyAdmin,
+                            ServerType = ServerType.PhpMyAdminServer,
                             Name = mySqlServerInfo.PhpMyAdminServerOptions.Server,
                             HostName = mySqlServerInfo.PhpMyAdminServerOptions.Server,
                             UserName = mySqlServerInfo.PhpMyAdminServerOptions.UserName,

@@ -1,5 +1,7 @@
 using System.Xml.Serialization;
 using Net.Tortevik.BackupCore.XSerialization;
+using FtpDataConnection = PRINORA.Channel.Contract.DataContract.Destination.Ftp.FtpConnectionType;
+using FtpProtocol = PRINORA.Channel.Contract.DataContract.Destination.Ftp.FtpProtocol;
 
 namespace Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType.Destination
 {

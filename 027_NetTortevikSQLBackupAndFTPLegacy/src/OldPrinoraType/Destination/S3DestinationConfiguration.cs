@@ -1,5 +1,6 @@
 using System.Xml.Serialization;
 using Net.Tortevik.BackupCore.XSerialization;
+using S3StorageClass = PRINORA.Channel.Contract.DataContract.Destination.AmazonS3.AmazonS3StorageClass;
 
 namespace Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType.Destination
 {

@@ -1,5 +1,7 @@
 using System.ComponentModel;
 using System.Xml.Serialization;
+using SqlCompatibility = PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.MySql.MySqlCompatibility;
+using FileCharSet = PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.PhpMyAdmin.PhpMyAdminFileCharSet;
 
 namespace Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType.MySql
 {
@@ -440,7 +442,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType.MySql
             SQLIncludeComments = true;
             SqlUseTransaction = false;
             SqlDisableFk = false;
-            SQLCompatibility = SqlCompatibility.NONE; 
+            SQLCompatibility = SqlCompatibility.None; 
             SqlDropDatabase = false;
             SqlStructure = true;
             SqlDropTable = false;

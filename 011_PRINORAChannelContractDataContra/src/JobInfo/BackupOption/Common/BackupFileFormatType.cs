@@ -22,6 +22,9 @@ namespace PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.Common
         DayOfWeek,
 
         [EnumMember]
-        NameOnly
+        NameOnly,
+
+        [EnumMember]
+        NotSet
     }
 }

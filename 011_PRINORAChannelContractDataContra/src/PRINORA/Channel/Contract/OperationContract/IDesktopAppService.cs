@@ -21,6 +21,7 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using Credentials = PRINORA.Channel.Contract.DataContract.Credentials;
+using BackupType = PRINORA.Channel.Contract.DataContract.BackupType;
 
 namespace PRINORA.Channel.Contract.OperationContract
 {

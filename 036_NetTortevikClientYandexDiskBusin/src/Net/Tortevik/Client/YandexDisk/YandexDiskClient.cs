@@ -38,7 +38,7 @@ namespace Net.Tortevik.Client.YandexDisk
         /// The trailing slash is trimmed so callers can append "/resource" paths without doubling
         /// the slash.
         /// </summary>
-        public string BaseUrl => "https://cloud-api.yandex.net/v1/".TrimEnd('/');
+        public string BaseUrl => ServiceDefs.ApiLocation.TrimEnd('/');
 
         public IAuthenticator Authenticator { get; }
 
@@ -574,7 +574,7 @@ namespace Net.Tortevik.Client.YandexDisk
             // Clamps the thread count to between 1 and
             // ServiceDefs.Const.MaxParallelTransferringThreads. A requested value of 0 becomes 1,
             // and a value above the limit becomes the limit.
-            var maxParallelTransferringThreads = (byte)Math.Max(1, Math.Min(maxhThreads ?? ServiceDefs.Const.MaxParallelTransferringThreads, ServiceDefs.Const.MaxParallelTransferringThreads));
+            var maxParallelTransferringThreads = (byte)Math.Max((byte)1, Math.Min(maxhThreads ?? ServiceDefs.Const.MaxParallelTransferringThreads, ServiceDefs.Const.MaxParallelTransferringThreads));
 
             // The + 1 keeps the number of ranges at or below the thread count when the size does
             // not divide evenly. For example, size 1000 with 4 threads gives a chunk of 251 and

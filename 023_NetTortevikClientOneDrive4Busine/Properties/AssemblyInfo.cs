@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The tests point the service addresses in ServiceDefs at the local stand-in.
+[assembly: InternalsVisibleTo("CloudClients.Tests")]

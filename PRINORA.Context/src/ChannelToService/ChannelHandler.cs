@@ -1,0 +1,98 @@
+using System;
+using System.ServiceModel;
+using NLog;
+using PRINORA.Channel.Contract.OperationContract;
+using PRINORA.Channel.Contract.Tools;
+
+namespace Net.Tortevik.PRINORA.Context.ChannelToService
+{
+    /// <summary>
+    /// The duplex channel to the backup service. The channel is opened on first use and made anew by Reopen.
+    /// </summary>
+    public class ChannelHandler : IDesktopChannel, IDisposable
+    {
+        private readonly object _syncRoot = new object();
+        private readonly TimeSpan _timeout;
+        private DuplexChannelFactory<IDesktopAppService> _factory;
+        private IDesktopAppService _clientService;
+        private bool _reopen;
+
+        public ChannelHandler(TimeSpan timeout)
+        {
+            _timeout = timeout;
+        }
+
+        public IDesktopAppService ClientService
+        {
+            get
+            {
+                lock (_syncRoot)
+                {
+                    // A channel that faulted or closed (the service went away), or that Reopen dropped, is made anew.
+                    if (_reopen || (_clientService is ICommunicationObject channel
+                                    && (channel.State == CommunicationState.Faulted || channel.State == CommunicationState.Closed)))
+                    {
+                        Close();
+                        _reopen = false;
+                    }
+
+                    if (_clientService == null)
+                    {
+                        _factory = CreateFactory();
+                        _clientService = _factory.CreateChannel();
+                    }
+
+                    return _clientService;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Drops the channel: the next read of ClientService opens a new one. A call still running on the old
+        /// channel is left to end.
+        /// </summary>
+        public void Reopen()
+        {
+            Log.Debug(nameof(Reopen));
+            lock (_syncRoot)
+            {
+                _reopen = true;
+            }
+        }
+
+        public void Dispose()
+        {
+            lock (_syncRoot)
+            {
+                Close();
+            }
+        }
+
+        private DuplexChannelFactory<IDesktopAppService> CreateFactory()
+        {
+            var binding = new NetTcpBinding(SecurityMode.None)
+            {
+                MaxReceivedMessageSize = int.MaxValue,
+                OpenTimeout = _timeout,
+                SendTimeout = _timeout,
+                ReceiveTimeout = TimeSpan.MaxValue
+            };
+            return new DuplexChannelFactory<IDesktopAppService>(new InstanceContext(new CallbackHandler()), binding,
+                new EndpointAddress(ChannelSettings.Address));
+        }
+
+        private void Close()
+        {
+            if (_clientService is ICommunicationObject channel)
+            {
+                channel.Abort();
+            }
+
+            _factory?.Abort();
+            _clientService = null;
+            _factory = null;
+        }
+
+        private static Logger Log => LogManager.GetCurrentClassLogger();
+    }
+}

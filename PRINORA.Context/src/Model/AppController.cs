@@ -1,0 +1,15 @@
+using System;
+using Net.Tortevik.PRINORA.Context.ChannelToService;
+
+namespace Net.Tortevik.PRINORA.Context.Model
+{
+    /// <summary>
+    /// The channels to the backup service: one for ordinary calls, one with a long timeout for long requests.
+    /// </summary>
+    public class AppController
+    {
+        public ChannelHandler ChannelHandler { get; } = new ChannelHandler(TimeSpan.FromMinutes(1));
+
+        public ChannelHandler LongRequestChannelHandler { get; } = new ChannelHandler(TimeSpan.FromMinutes(30));
+    }
+}

@@ -1,0 +1,24 @@
+using Net.Tortevik.PRINORA.Context.Legacy;
+using Net.Tortevik.PRINORA.Context.Model.Common;
+using Net.Tortevik.PRINORA.Context.Model.Tools.Service;
+
+namespace Net.Tortevik.PRINORA.Context.Model
+{
+    /// <summary>
+    /// The model of the desktop program, one per process.
+    /// </summary>
+    public class AppModel : ModelBase
+    {
+        public static AppModel Instance { get; } = new AppModel();
+
+        private AppModel()
+        {
+        }
+
+        public AppController AppController { get; } = new AppController();
+
+        public ServiceMonitor ServiceMonitor { get; } = new ServiceMonitor();
+
+        public ProgressImportModel ProgressImport { get; } = new ProgressImportModel();
+    }
+}

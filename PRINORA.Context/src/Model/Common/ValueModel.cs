@@ -1,0 +1,21 @@
+namespace Net.Tortevik.PRINORA.Context.Model.Common
+{
+    /// <summary>
+    /// One bindable value.
+    /// </summary>
+    public class ValueModel<T> : ModelBase
+    {
+        private T _value;
+
+        public ValueModel(T value)
+        {
+            _value = value;
+        }
+
+        public T Value
+        {
+            get => _value;
+            set => SetProperty(ref _value, value);
+        }
+    }
+}

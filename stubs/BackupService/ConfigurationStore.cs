@@ -1,0 +1,89 @@
+// Stand-in for the backup service's configuration: the settings folder, one file per saved job under Jobs\.
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
+using PRINORA.Channel.Contract.DataContract;
+using PRINORA.Channel.Contract.DataContract.Enum;
+
+namespace BackupService
+{
+    public class ConfigurationStore
+    {
+        /// <summary>The marker file that an export writes into the settings folder.</summary>
+        public const string MarkerFileName = "cfg.info";
+        private const string JobsFolder = "Jobs";
+        private readonly object _syncRoot = new object();
+
+        public ConfigurationStore(string settingsPath)
+        {
+            SettingsPath = settingsPath;
+            Directory.CreateDirectory(Path.Combine(SettingsPath, JobsFolder));
+        }
+
+        public string SettingsPath { get; }
+
+        public int SaveJob(SavedJob job)
+        {
+            lock (_syncRoot)
+            {
+                var folder = Path.Combine(SettingsPath, JobsFolder);
+                var id = Directory.GetFiles(folder, "*.xml")
+                    .Select(file => int.TryParse(Path.GetFileNameWithoutExtension(file), out var n) ? n : 0)
+                    .DefaultIfEmpty(0).Max() + 1;
+                job.JobId = id;
+                using (var stream = File.Create(Path.Combine(folder, id + ".xml")))
+                {
+                    new DataContractSerializer(typeof(SavedJob)).WriteObject(stream, job);
+                }
+
+                return id;
+            }
+        }
+
+        /// <summary>
+        /// Takes the unpacked configuration in <paramref name="folder"/> in place of the current one. A folder
+        /// without the export's marker file is not a configuration and is refused.
+        /// </summary>
+        public InoutConfigurationInfo Import(string folder)
+        {
+            var result = new InoutConfigurationInfo { OperationType = ConfigurationOperationType.Import, PathOfFile = folder };
+            try
+            {
+                if (!File.Exists(Path.Combine(folder, MarkerFileName)))
+                {
+                    throw new InvalidDataException("The folder holds no exported configuration: " + folder);
+                }
+
+                lock (_syncRoot)
+                {
+                    Directory.Delete(SettingsPath, true);
+                    CopyFolder(folder, SettingsPath);
+                    Directory.CreateDirectory(Path.Combine(SettingsPath, JobsFolder));
+                }
+
+                result.IsSuccess = true;
+            }
+            catch (Exception e)
+            {
+                result.ErrorMessage = e.Message;
+            }
+
+            return result;
+        }
+
+        private static void CopyFolder(string source, string destination)
+        {
+            Directory.CreateDirectory(destination);
+            foreach (var file in Directory.GetFiles(source))
+            {
+                File.Copy(file, Path.Combine(destination, Path.GetFileName(file)), true);
+            }
+
+            foreach (var folder in Directory.GetDirectories(source))
+            {
+                CopyFolder(folder, Path.Combine(destination, Path.GetFileName(folder)));
+            }
+        }
+    }
+}

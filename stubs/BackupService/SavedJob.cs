@@ -1,0 +1,22 @@
+// Stand-in for the backup service's job store: a job as SaveFullJob received it.
+using System.Runtime.Serialization;
+using PRINORA.Channel.Contract.DataContract;
+using PRINORA.Channel.Contract.DataContract.Credentials;
+using PRINORA.Channel.Contract.DataContract.Destination;
+using PRINORA.Channel.Contract.DataContract.JobInfo;
+using PRINORA.Channel.Contract.DataContract.ScheduleInfo;
+
+namespace BackupService
+{
+    [DataContract]
+    public class SavedJob
+    {
+        [DataMember] public int JobId { get; set; }
+        [DataMember] public JobMetaInfo Meta { get; set; }
+        [DataMember] public CredentialsShortInfo Credentials { get; set; }
+        [DataMember] public BackupJobInfo Job { get; set; }
+        [DataMember] public ScheduleInfo Schedule { get; set; }
+        [DataMember] public BaseJobDestintionInfo[] Destinations { get; set; }
+        [DataMember] public JobCommonSettingsInfo CommonSettings { get; set; }
+    }
+}
