@@ -18,3 +18,5 @@ IF COL_LENGTH(N'dbo.Recipes', N'ColdLoss') IS NULL ALTER TABLE [dbo].[Recipes] A
 IF COL_LENGTH(N'dbo.Recipes', N'HotLoss') IS NULL ALTER TABLE [dbo].[Recipes] ADD [HotLoss] [float] NULL
 IF COL_LENGTH(N'dbo.Bonuses', N'BonusSum') IS NULL ALTER TABLE [dbo].[Bonuses] ADD [BonusSum] [float] NULL
 IF COL_LENGTH(N'dbo.CashBook', N'UserOffer') IS NULL ALTER TABLE [dbo].[CashBook] ADD [UserOffer] [nvarchar](255) NULL
+IF COL_LENGTH(N'dbo.GoodsBarcodes', N'Ratio') IS NULL ALTER TABLE [dbo].[GoodsBarcodes] ADD [Ratio] [float] NULL
+IF COL_LENGTH(N'dbo.GoodsBarcodes', N'Measure') IS NULL ALTER TABLE [dbo].[GoodsBarcodes] ADD [Measure] [nvarchar](50) NULL

@@ -1,6 +1,7 @@
 using System;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using LormeVan.BusinesLogic;
 using LormeVan.Database;
 using Xunit;
@@ -82,6 +83,21 @@ namespace LormeVan.Tests
 
             Assert.Equal((int)ELogStatus.Warning, Convert.ToInt32(Scalar(CurrentSettings_v2.ConnectionString,
                 "SELECT [Status] FROM [ApplicationLog] WHERE [MessageSource] = 'Tests' AND [Message] = N'Проверка журнала'")));
+        }
+
+        [Fact]
+        public void BusinessClassWritesAndReadsBack()
+        {
+            CurrentSettings_v2.ConnectionString = NewDatabase();
+            var barcode = new GoodBarcode { GoodID = 1, Barcode = "4600000000017", Ratio = 6, Measure = "уп" };
+
+            Assert.True(barcode.Add());
+            Assert.True(GoodBarcode.GetAll());
+
+            var read = TeltaRexData.Barcodes.Single(b => b.ID == barcode.ID);
+            Assert.Equal("4600000000017", read.Barcode);
+            Assert.Equal(6m, read.Ratio);
+            Assert.Equal("уп", read.Measure);
         }
 
         [Fact]
