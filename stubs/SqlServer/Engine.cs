@@ -57,9 +57,45 @@ namespace SqlServerStandIn
             return parts.Count > 0 ? parts[parts.Count - 1].Value : name.Trim();
         }
 
+        /// <summary>A variable's value while a row-by-row assignment SELECT runs (__var).</summary>
+        public object ReadVariable(string name) => Lookup(name);
+
+        /// <summary>Assigns a variable while a row-by-row assignment SELECT runs (__assign).</summary>
+        public object AssignVariable(string name, object value)
+        {
+            if (!vars.TryGetValue(name.ToLowerInvariant(), out Var v))
+                throw new TSqlException(137, $"Must declare the scalar variable \"{name}\".", 15);
+            v.Value = Coerce(value, v.Type);
+            return v.Value;
+        }
+
         public SqlType VariableType(string name) => vars.TryGetValue(name.ToLowerInvariant(), out Var v) ? v.Type : null;
 
         public string AttachName(string database) => database;
+
+        private HashSet<string> textColumns;
+        private long textColumnsVersion = -1;
+
+        /// <summary>The columns declared with a character type (and with no other type) in this database: + between them joins text.</summary>
+        public HashSet<string> TextColumns()
+        {
+            long version = (long)Scalar("PRAGMA schema_version");
+            if (version != textColumnsVersion || textColumns == null)
+            {
+                var text = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                var other = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                var tr = new Translation { Sql = "SELECT p.name, p.type FROM main.sqlite_master m JOIN pragma_table_info(m.name, 'main') p WHERE m.type = 'table' AND m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name NOT LIKE '!_!_%' ESCAPE '!'" };
+                foreach (object[] r in Query(tr, out _, out _))
+                {
+                    SqlType type = SqlType.Parse(r[1] as string);
+                    if (type != null) (type.IsText ? text : other).Add((string)r[0]);
+                }
+                text.ExceptWith(other);
+                textColumns = text;
+                textColumnsVersion = version;
+            }
+            return textColumns;
+        }
 
         private void OpenDatabase(string database)
         {
@@ -114,7 +150,6 @@ namespace SqlServerStandIn
         public static void ApplyDeclarations(string declarations, List<Param> parameters)
         {
             var toks = Lexer.Tokenize(declarations);
-            var parser = new Parser(declarations, toks, 0);
             int index = 0;
             for (int i = 0; i < toks.Count; i++)
             {
@@ -153,8 +188,9 @@ namespace SqlServerStandIn
             catch (ReturnSignal) { }
             catch (TSqlException e) { outputs.Add(new ErrorOutput { Error = e }); }
             catch (BreakSignal) { }
+            catch (Exception e) when (!(e is System.IO.IOException)) { outputs.Add(new ErrorOutput { Error = new TSqlException(50000, e.Message) }); }
             foreach (Param p in parameters)
-                if (p.IsOutput && vars.TryGetValue(p.Name.ToLowerInvariant(), out Var v))
+                if (p.IsOutput && p.Name != null && vars.TryGetValue(p.Name.ToLowerInvariant(), out Var v))
                     p.Value = FromSqlite(v.Value, p.Type);
             return outputs;
         }
@@ -171,6 +207,10 @@ namespace SqlServerStandIn
             catch (TSqlException e)
             {
                 outputs.Add(new ErrorOutput { Error = e });
+            }
+            catch (Exception e) when (!(e is ReturnSignal || e is BreakSignal))
+            {
+                outputs.Add(new ErrorOutput { Error = new TSqlException(50000, e.Message) });
             }
             finally
             {

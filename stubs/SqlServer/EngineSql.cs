@@ -75,6 +75,17 @@ namespace SqlServerStandIn
                 case "UPDATE":
                     if (second == "STATISTICS") { Done(outputs); return; }
                     break;
+                case "DBCC" when second == "CHECKDB":
+                    {
+                        // CHECKDB is SQLite's integrity check of the database file.
+                        var problems = Query(new Translation { Sql = "PRAGMA main.integrity_check" }, out _, out _).Select(r => Convert.ToString(r[0], CultureInfo.InvariantCulture)).ToList();
+                        if (problems.Count == 1 && problems[0] == "ok")
+                            outputs.Add(new InfoOutput { Message = $"CHECKDB found 0 allocation errors and 0 consistency errors in database '{Database}'." });
+                        else
+                            throw new TSqlException(8939, $"CHECKDB found consistency errors in database '{Database}': {string.Join("; ", problems)}");
+                        Done(outputs);
+                        return;
+                    }
                 case "DBCC": case "GRANT": case "DENY": case "REVOKE": case "CHECKPOINT": case "WAITFOR": case "DISABLE": case "ENABLE":
                     Done(outputs);
                     return;
@@ -90,16 +101,7 @@ namespace SqlServerStandIn
                 rows.Clear();
             if (tr.Assign != null)
             {
-                if (rows.Count > 0)
-                {
-                    object[] last = rows[rows.Count - 1];
-                    for (int i = 0; i < tr.Assign.Count && i < last.Length; i++)
-                    {
-                        if (!vars.TryGetValue(tr.Assign[i], out Var v))
-                            throw new TSqlException(137, $"Must declare the scalar variable \"{tr.Assign[i]}\".", 15);
-                        v.Value = Coerce(last[i], v.Type);
-                    }
-                }
+                // The values were assigned row by row by __assign while the query ran.
                 rowCount = rows.Count;
                 outputs.Add(new CountOutput { Cmd = 0xC1, Count = rows.Count, HasCount = !noCount });
                 return;
@@ -366,7 +368,7 @@ namespace SqlServerStandIn
                 return sb.ToString();
             }
             sb.Append(' ').Append(declared);
-            string collation = type?.IsText == true || collate != null
+            string collation = type?.IsText == true || type?.Name == "uniqueidentifier" || collate != null
                 ? (collate != null && (collate.Contains("_CS_") || collate.EndsWith("BIN") || collate.EndsWith("BIN2")) ? " COLLATE BINARY" : " COLLATE NOCASE")
                 : "";
             plain = sb.ToString() + collation;
@@ -648,6 +650,21 @@ namespace SqlServerStandIn
             return rows;
         }
 
+        /// <summary>The column names a query gives, from preparing it only.</summary>
+        public List<string> ColumnsOf(string sql)
+        {
+            sqlite3 db3 = conn.Handle;
+            if (raw.sqlite3_prepare_v2(db3, sql, out sqlite3_stmt stmt, out _) != raw.SQLITE_OK)
+                throw MapError(raw.sqlite3_errmsg(db3).utf8_to_string(), sql);
+            using (stmt)
+            {
+                var names = new List<string>();
+                for (int c = 0; c < raw.sqlite3_column_count(stmt); c++)
+                    names.Add(raw.sqlite3_column_name(stmt, c).utf8_to_string());
+                return names;
+            }
+        }
+
         private object ParameterValue(string name)
         {
             if (name == null) return null;
@@ -696,6 +713,8 @@ namespace SqlServerStandIn
                 return new TSqlException(208, $"Invalid object name '{m.Groups[1].Value}'.");
             if ((m = Regex.Match(message, @"^no such column: ""?([^""]+)""?( - should this be a string literal.*)?$")).Success)
                 return new TSqlException(207, $"Invalid column name '{m.Groups[1].Value}'.");
+            if ((m = Regex.Match(message, @"^table \S+ has no column named (.+)$")).Success)
+                return new TSqlException(207, $"Invalid column name '{m.Groups[1].Value}'.");
             if ((m = Regex.Match(message, @"^(?:table|index|view) ""?([^""]+)""? already exists")).Success)
                 return new TSqlException(2714, $"There is already an object named '{m.Groups[1].Value}' in the database.");
             if ((m = Regex.Match(message, @"^UNIQUE constraint failed: (\w+)\.")).Success)
@@ -706,6 +725,8 @@ namespace SqlServerStandIn
                 return new TSqlException(2705, $"Column names in each table must be unique. Column name '{m.Groups[1].Value}' is specified more than once.");
             if ((m = Regex.Match(message, @"^no such function: (.+)$")).Success)
                 return new TSqlException(195, $"'{m.Groups[1].Value}' is not a recognized built-in function name.", 15);
+            if (message.StartsWith("Conversion failed"))
+                return new TSqlException(245, message);
             if (message.StartsWith("FOREIGN KEY constraint failed"))
                 return new TSqlException(547, "The statement conflicted with a FOREIGN KEY constraint.");
             if ((m = Regex.Match(message, @"^near ""(.*)"": syntax error")).Success)
@@ -739,7 +760,8 @@ namespace SqlServerStandIn
                         for (int r = 0; r < rows.Count; r++)
                             converted[r][c] = type.Convert(rows[r][c]);
                         string name = names[c];
-                        if (!Regex.IsMatch(name ?? "", @"^[\p{L}_#@][\p{L}\p{N}_#@$ ]*$") || Regex.IsMatch(name, @"^(last_insert_rowid|strftime)", RegexOptions.IgnoreCase)) name = "";
+                        // A column with no alias gets SQLite's text of its expression; SQL Server names it "".
+                        if (name == null || Regex.IsMatch(name, @"\w\(|[""']|\|\||^[\d.\-]+$| [-+*/%=<>] ") ) name = "";
                         result.Columns.Add(new Column { Name = name, Type = type.Name == "nvarchar" && type.Length > 4000 ? SqlType.Of("nvarchar", -1) : type, IsIdentity = decl == "INTEGER" });
                         break;
                     }

@@ -23,6 +23,14 @@ namespace SqlServerStandIn
             void F(string name, Func<object[], object> f) =>
                 c.CreateFunction<object>(name, args => f(args.Select(N).ToArray()), isDeterministic: false);
 
+            // T-SQL LIKE: case-insensitive beyond ASCII (the server's collation is _CI_), with [abc] and [^abc] classes.
+            // (Registered with their exact argument counts, so that they replace SQLite's built-in ones.)
+            c.CreateFunction<object, object, object>("like", (p, v) => N(p) == null || N(v) == null ? null : (object)(LikeRegex(S(p), null).IsMatch(S(v)) ? 1L : 0L), isDeterministic: true);
+            c.CreateFunction<object, object, object, object>("like", (p, v, e) => N(p) == null || N(v) == null ? null : (object)(LikeRegex(S(p), S(e)).IsMatch(S(v)) ? 1L : 0L), isDeterministic: true);
+            c.CreateFunction<object, object>("upper", v => N(v) == null ? null : S(v).ToUpperInvariant(), isDeterministic: true);
+            c.CreateFunction<object, object>("lower", v => N(v) == null ? null : S(v).ToLowerInvariant(), isDeterministic: true);
+            F("__var", a => engine.ReadVariable(S(a[0])));
+            F("__assign", a => engine.AssignVariable(S(a[0]), a[1]));
             F("__objname", a => a[0] == null ? null : Engine.ObjName(S(a[0])));
             F("__len", a => a[0] == null ? null : (object)(long)S(a[0]).TrimEnd(' ').Length);
             F("__datalength", a => a[0] == null ? null : a[0] is byte[] b ? b.Length : a[0] is string s ? (object)(long)(s.Length * 2) : 8L);
@@ -88,7 +96,7 @@ namespace SqlServerStandIn
             F("__reverse", a => a[0] == null ? null : new string(S(a[0]).Reverse().ToArray()));
             F("__stuff", a =>
             {
-                if (a.Any(x => x == null && a[3] != x)) return null;
+                if (a[0] == null || a[1] == null || a[2] == null) return null;
                 string s = S(a[0]);
                 int start = (int)L(a[1]) - 1, len = (int)L(a[2]);
                 if (start < 0 || start > s.Length) return null;
@@ -173,6 +181,44 @@ namespace SqlServerStandIn
                     _ => DatePartText(S(a[0]), d)
                 };
             });
+        }
+
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, System.Text.RegularExpressions.Regex> likes = new();
+
+        private static System.Text.RegularExpressions.Regex LikeRegex(string pattern, string escape) => likes.GetOrAdd(pattern + "\u0001" + escape, _ =>
+        {
+            var sb = new StringBuilder("^");
+            for (int i = 0; i < pattern.Length; i++)
+            {
+                char c = pattern[i];
+                if (escape != null && escape.Length == 1 && c == escape[0] && i + 1 < pattern.Length)
+                    sb.Append(System.Text.RegularExpressions.Regex.Escape(pattern[++i].ToString()));
+                else if (c == '%') sb.Append(".*");
+                else if (c == '_') sb.Append('.');
+                else if (c == '[' && pattern.IndexOf(']', i + 1) > i + 1)
+                {
+                    int end = pattern.IndexOf(']', i + 1);
+                    string set = pattern.Substring(i + 1, end - i - 1);
+                    bool negate = set.StartsWith("^");
+                    if (negate) set = set.Substring(1);
+                    sb.Append('[').Append(negate ? "^" : "").Append(set.Replace("\\", "\\\\").Replace("[", "\\[")).Append(']');
+                    i = end;
+                }
+                else sb.Append(System.Text.RegularExpressions.Regex.Escape(c.ToString()));
+            }
+            return new System.Text.RegularExpressions.Regex(sb.Append('$').ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.CultureInvariant);
+        });
+
+        /// <summary>NOCASE as the server's _CI_ collation: letters of every alphabet compare without case.</summary>
+        public static int CompareNoCase(string x, string y)
+        {
+            int n = Math.Min(x.Length, y.Length);
+            for (int i = 0; i < n; i++)
+            {
+                char a = char.ToLowerInvariant(x[i]), b = char.ToLowerInvariant(y[i]);
+                if (a != b) return a < b ? -1 : 1;
+            }
+            return x.Length.CompareTo(y.Length);
         }
 
         private static string DatePartText(string part, DateTime d) => Part(part) switch

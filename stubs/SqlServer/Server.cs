@@ -117,6 +117,7 @@ namespace SqlServerStandIn
         {
             var conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = FileOf(database), Pooling = false, DefaultTimeout = 30 }.ToString());
             conn.Open();
+            conn.CreateCollation("NOCASE", Functions.CompareNoCase);
             Exec(conn, "PRAGMA busy_timeout = 30000");
             Exec(conn, "PRAGMA journal_mode = WAL");
             Exec(conn, "CREATE TABLE IF NOT EXISTS __procedures(name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT NOT NULL, create_date TEXT NOT NULL)");

@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 
 namespace SqlServerStandIn
 {
-    public enum TK { Word, Quoted, String, Number, Var, SysVar, Op, Semi, Hex }
+    public enum TK { Word, Quoted, String, Number, Var, SysVar, Op, Semi, Hex, Raw }
 
     public class Tok
     {
@@ -473,7 +473,6 @@ namespace SqlServerStandIn
         {
             var toks = new List<Tok> { t[p++] };
             string head = toks[0].Up;
-            string second = Peek()?.Up;
             int depth = 0, cases = 0;
             bool sawValues = false, sawSelect = head == "SELECT", sawSet = false, sawDml = head != "WITH";
             while (Peek() != null)

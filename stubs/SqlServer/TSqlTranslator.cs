@@ -113,7 +113,7 @@ namespace SqlServerStandIn
             string returning = null;
             if (head == "INSERT" || head == "UPDATE" || head == "DELETE")
                 returning = TakeOutput();
-            tr.Sql = prefix + Seq(t, 0, t.Count) + (returning != null ? " RETURNING " + returning : "");
+            tr.Sql = tr.Assign != null ? AssignmentSelect() : prefix + Seq(t, 0, t.Count) + (returning != null ? " RETURNING " + returning : "");
             return tr;
         }
 
@@ -181,9 +181,35 @@ namespace SqlServerStandIn
             if (assign.Count > 0)
             {
                 tr.Assign = assign;
-                for (int k = remove.Count - 1; k >= 0; k--)
-                    t.RemoveRange(remove[k], 2);
+                assignItems = items;
             }
+        }
+
+        private List<(int A, int B)> assignItems;
+        private bool varsAsFunctions;
+
+        /// <summary>
+        /// SELECT @a = expr, ... FROM ...: T-SQL assigns row by row, so that @s = @s + Name gathers every row. Each item
+        /// becomes __assign('@a', expr), and variables are read through __var('@a') so that each row sees the last value.
+        /// </summary>
+        private string AssignmentSelect()
+        {
+            varsAsFunctions = true;
+            int first = assignItems[0].A, end = assignItems[assignItems.Count - 1].B;
+            var head = new StringBuilder("SELECT");
+            string limit = null;
+            int i = 1;
+            if (t[i].Is("DISTINCT") || t[i].Is("ALL")) head.Append(' ').Append(t[i++].Up);
+            if (t[i].Is("TOP"))
+            {
+                i++;
+                if (t[i].IsOp("(")) { int close = Match(t, i); limit = Seq(t, i + 1, close); }
+                else limit = Seq(t, i, i + 1);
+            }
+            var items = assignItems.Select(it => t[it.A].Kind == TK.Var && t[it.A + 1].IsOp("=")
+                ? $"__assign({Literal(t[it.A].Value.ToLowerInvariant())}, {Seq(t, it.A + 2, it.B)})"
+                : Seq(t, it.A, it.B));
+            return head + " " + string.Join(", ", items) + (end < t.Count ? " " + Seq(t, end, t.Count) : "") + (limit != null ? " LIMIT " + limit : "");
         }
 
         private SqlType Hint(int a, int b)
@@ -317,18 +343,138 @@ namespace SqlServerStandIn
         public static string Literal(string s) => s == null ? "NULL" : "'" + s.Replace("'", "''") + "'";
 
         /// <summary>Translates tokens [a, b) as one query level: TOP and OFFSET/FETCH become LIMIT at its end.</summary>
+        /// <summary>
+        /// A select list with T-SQL's "alias = expression" items: those become "expression AS alias". Gives the index where
+        /// the list ends when it had such items (the list is then emitted), else the index it was given.
+        /// </summary>
+        private int AliasItems(List<Tok> tk, int i, int b, Action<string> emit)
+        {
+            var items = new List<(int A, int B)>();
+            int start = i, depth = 0, k = i;
+            for (; k <= b; k++)
+            {
+                if (k == b || (depth == 0 && (tk[k].IsOp(",") || tk[k].Is("FROM") || tk[k].Is("INTO") || tk[k].Is("WHERE") || tk[k].Is("GROUP") || tk[k].Is("ORDER") || tk[k].Is("UNION") || tk[k].Is("HAVING") || tk[k].Is("EXCEPT") || tk[k].Is("INTERSECT") || tk[k].Is("OPTION"))))
+                {
+                    items.Add((start, k));
+                    if (k == b || !tk[k].IsOp(",")) break;
+                    start = k + 1;
+                    continue;
+                }
+                if (tk[k].IsOp("(")) depth++;
+                if (tk[k].IsOp(")")) depth--;
+            }
+            bool IsAlias((int A, int B) it) => it.B - it.A >= 3 && tk[it.A].IsName && tk[it.A + 1].IsOp("=");
+            if (!items.Any(IsAlias)) return i;
+            emit(string.Join(", ", items.Select(it => IsAlias(it) ? Seq(tk, it.A + 2, it.B) + " AS " + Quote(tk[it.A].Value) : Seq(tk, it.A, it.B))));
+            return k;
+        }
+
+        /// <summary>
+        /// source [AS] s PIVOT (agg(value) FOR column IN ([a], [b])) [AS] p becomes a grouped subquery with one
+        /// agg(CASE WHEN column = 'a' THEN value END) per listed value, grouped by the source's other columns.
+        /// </summary>
+        private List<Tok> Pivot(List<Tok> tk, int a, int b)
+        {
+            int depth = 0, at = -1;
+            for (int k = a; k < b; k++)
+            {
+                if (tk[k].IsOp("(")) depth++;
+                else if (tk[k].IsOp(")")) depth--;
+                else if (depth == 0 && tk[k].Is("PIVOT") && k + 1 < b && tk[k + 1].IsOp("(")) { at = k; break; }
+            }
+            if (at < 0) return null;
+            int j = at - 1;
+            string sourceAlias = null;
+            bool sourceBefore = j - 1 >= a && (tk[j - 1].Is("AS") || tk[j - 1].IsOp(")") || (tk[j - 1].IsName && !tk[j - 1].Is("FROM") && !tk[j - 1].Is("JOIN")));
+            if (tk[j].IsName && sourceBefore) { sourceAlias = tk[j].Value; j--; }
+            if (j >= a && tk[j].Is("AS")) j--;
+            int srcStart;
+            if (tk[j].IsOp(")"))
+            {
+                int level = 0;
+                srcStart = j;
+                for (; srcStart >= a; srcStart--)
+                {
+                    if (tk[srcStart].IsOp(")")) level++;
+                    else if (tk[srcStart].IsOp("(")) { level--; if (level == 0) break; }
+                }
+            }
+            else
+            {
+                srcStart = j;
+                while (srcStart - 2 >= a && tk[srcStart - 1].IsOp(".") && tk[srcStart - 2].IsName) srcStart -= 2;
+            }
+            string source = Seq(tk, srcStart, j + 1);
+            int open = at + 1, close = Match(tk, open);
+            int forAt = tk.FindIndex(open, x => x.Is("FOR"));
+            int inAt = tk.FindIndex(forAt, x => x.Is("IN"));
+            // agg(value)
+            string agg = tk[open + 1].Value;
+            int aggClose = Match(tk, open + 2);
+            string value = Seq(tk, open + 3, aggClose);
+            string valueName = tk[aggClose - 1].Value;
+            string column = Seq(tk, forAt + 1, inAt);
+            string columnName = tk[inAt - 1].Value;
+            int listClose = Match(tk, inAt + 1);
+            var values = new List<string>();
+            for (int k = inAt + 2; k < listClose; k++)
+                if (tk[k].IsName || tk[k].Kind == TK.Number || tk[k].Kind == TK.String) values.Add(tk[k].Value);
+            int after = close + 1;
+            string alias = null;
+            if (after < b && tk[after].Is("AS")) after++;
+            if (after < b && tk[after].IsName && !tk[after].Is("LEFT") && !tk[after].Is("JOIN") && !tk[after].Is("INNER") && !tk[after].Is("WHERE") && !tk[after].Is("ORDER") && !tk[after].Is("GROUP") && !tk[after].Is("CROSS") && !tk[after].Is("RIGHT") && !tk[after].Is("FULL")) { alias = tk[after].Value; after++; }
+            var grouping = engine.ColumnsOf($"SELECT * FROM {source}{(sourceAlias != null ? " AS " + Quote(sourceAlias) : "")}")
+                .Where(c => !c.Equals(valueName, StringComparison.OrdinalIgnoreCase) && !c.Equals(columnName, StringComparison.OrdinalIgnoreCase))
+                .Select(Quote).ToList();
+            string from = source + (sourceAlias != null ? " AS " + Quote(sourceAlias) : "");
+            string select = string.Join(", ", grouping.Concat(values.Select(v => $"{agg}(CASE WHEN {column} = {Literal(v)} THEN {value} END) AS {Quote(v)}")));
+            string raw = $"(SELECT {select} FROM {from}{(grouping.Count > 0 ? " GROUP BY " + string.Join(", ", grouping) : "")}) AS {Quote(alias ?? "pvt")}";
+            var result = tk.GetRange(a, srcStart - a);
+            result.Add(new Tok { Kind = TK.Raw, Text = raw, Value = raw });
+            result.AddRange(tk.GetRange(after, b - after));
+            return result;
+        }
+
+        /// <summary>SELECT expr FROM ... FOR XML PATH(''): the rows' text joined, as group_concat gives it.</summary>
+        private string ForXmlPath(List<Tok> tk, int a, int b)
+        {
+            if (b - a < 6 || !tk[a].Is("SELECT")) return null;
+            int depth = 0, forAt = -1, from = -1;
+            for (int k = a; k < b; k++)
+            {
+                if (tk[k].IsOp("(")) depth++;
+                else if (tk[k].IsOp(")")) depth--;
+                else if (depth == 0 && from < 0 && tk[k].Is("FROM")) from = k;
+                else if (depth == 0 && tk[k].Is("FOR") && k + 3 < b && tk[k + 1].Is("XML") && tk[k + 2].Is("PATH")) { forAt = k; break; }
+            }
+            if (forAt < 0 || from < 0) return null;
+            var inner = tk.GetRange(a, from - a);
+            inner.Add(new Tok { Kind = TK.Raw, Text = "AS \"__x\"", Value = "" });
+            inner.AddRange(tk.GetRange(from, forAt - from));
+            return $"SELECT group_concat(\"__x\", '') FROM ({Seq(inner, 0, inner.Count)})";
+        }
+
         public string Seq(List<Tok> tk, int a, int b)
         {
+            var pivoted = Pivot(tk, a, b);
+            if (pivoted != null)
+                return Seq(pivoted, 0, pivoted.Count);
+            string joined = ForXmlPath(tk, a, b);
+            if (joined != null)
+                return joined;
             var sb = new StringBuilder();
             string limit = null, offset = null;
             bool lastText = false;
+            string lastName = null;
             void Emit(string s) { if (sb.Length > 0) sb.Append(' '); sb.Append(s); }
             int i = a;
             while (i < b)
             {
                 Tok x = tk[i];
                 bool wasText = lastText;
+                string wasName = lastName;
                 lastText = false;
+                lastName = null;
                 switch (x.Kind)
                 {
                     case TK.String:
@@ -347,13 +493,23 @@ namespace SqlServerStandIn
                     case TK.Var:
                         {
                             string v = x.Value.ToLowerInvariant();
-                            tr.Vars.Add(v);
-                            Emit(v);
+                            if (varsAsFunctions)
+                                Emit($"__var({Literal(v)})");
+                            else
+                            {
+                                tr.Vars.Add(v);
+                                Emit(v);
+                            }
+                            lastText = engine.VariableType(v)?.IsText == true;
                             i++;
                             continue;
                         }
                     case TK.SysVar:
                         Emit(SysVar(x.Value));
+                        i++;
+                        continue;
+                    case TK.Raw:
+                        Emit(x.Text);
                         i++;
                         continue;
                     case TK.Semi:
@@ -375,7 +531,8 @@ namespace SqlServerStandIn
                         }
                         if (x.Text == "+")
                         {
-                            bool nextText = i + 1 < b && (tk[i + 1].Kind == TK.String || TextCast(tk, i + 1));
+                            bool nextText = i + 1 < b && (tk[i + 1].Kind == TK.String || TextCast(tk, i + 1) || TextOperand(tk, i + 1, b));
+                            wasText |= wasName != null && IsTextColumn(wasName);
                             if (!wasText && i > a && tk[i - 1].Is("END"))
                             {
                                 // CASE ... THEN 'x' ... END + ...: a CASE that gives text
@@ -419,6 +576,7 @@ namespace SqlServerStandIn
                         if (i < b && tk[i].Is("PERCENT")) i++;
                         if (i + 1 < b && tk[i].Is("WITH") && tk[i + 1].Is("TIES")) i += 2;
                     }
+                    i = AliasItems(tk, i, b, Emit);
                     continue;
                 }
                 if (u == "WITH" && i + 1 < b && tk[i + 1].IsOp("(") && i + 2 < b && TableHints.Contains(tk[i + 2].Value ?? ""))
@@ -466,6 +624,7 @@ namespace SqlServerStandIn
                     else break;
                 }
                 Emit(Name(parts));
+                lastName = parts.Count > 0 && parts[parts.Count - 1] != null && parts[parts.Count - 1].IsName ? parts[parts.Count - 1].Value : null;
                 i = j;
             }
             if (limit != null) Emit("LIMIT " + limit);
@@ -484,6 +643,19 @@ namespace SqlServerStandIn
             if (prev.IsOp(".")) return false;
             return true;
         }
+
+        /// <summary>A variable of a character type, or a column (alias.column) that the database declares with one.</summary>
+        private bool TextOperand(List<Tok> tk, int i, int b)
+        {
+            if (tk[i].Kind == TK.Var) return engine.VariableType(tk[i].Value)?.IsText == true;
+            if (!tk[i].IsName || (i + 1 < b && tk[i + 1].IsOp("("))) return false;
+            int j = i;
+            while (j + 2 < b && tk[j + 1].IsOp(".") && tk[j + 2].IsName) j += 2;
+            return IsTextColumn(tk[j].Value);
+        }
+
+        private HashSet<string> textColumns;
+        private bool IsTextColumn(string name) => (textColumns ??= engine.TextColumns()).Contains(name);
 
         private bool TextCast(List<Tok> tk, int i)
         {
@@ -638,7 +810,7 @@ namespace SqlServerStandIn
                     }
             }
             string name = Renamed.TryGetValue(u, out string r) ? r : tk[i].Value;
-            isText = u == "LEFT" || u == "RIGHT" || u == "SUBSTRING" || u == "REPLACE" || u == "LTRIM" || u == "RTRIM" || u == "UPPER" || u == "LOWER" || u == "CONCAT" || u == "FORMAT" || u == "STR";
+            isText = u == "ISNULL" && args.Count > 1 && Seq(tk, args[1].A, args[1].B).StartsWith("'") || u == "LEFT" || u == "RIGHT" || u == "SUBSTRING" || u == "REPLACE" || u == "LTRIM" || u == "RTRIM" || u == "UPPER" || u == "LOWER" || u == "CONCAT" || u == "FORMAT" || u == "STR";
             return name + "(" + Seq(tk, i + 2, close) + ")";
         }
     }

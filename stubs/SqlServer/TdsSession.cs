@@ -57,11 +57,12 @@ namespace SqlServerStandIn
                             default: return;
                         }
                     }
-                    catch (TSqlException e)
+                    catch (Exception e) when (!(e is IOException))
                     {
+                        // An error answers the request; the connection stays open.
                         var ms = new MemoryStream();
                         var w = new BinaryWriter(ms);
-                        WriteError(w, e);
+                        WriteError(w, e as TSqlException ?? new TSqlException(50000, e.Message));
                         w.Write(Done(0xFD, DoneError, 0, 0));
                         Send(ms.ToArray());
                     }
@@ -302,6 +303,7 @@ namespace SqlServerStandIn
                         break;
                     }
                     string name = TdsValueReader.ReadBVarchar(r);
+                    if (name.Length > 0 && name[0] != '@') name = "@" + name;
                     byte flags = r.ReadByte();
                     SqlType type = TdsValueReader.ReadTypeInfo(r, out byte tds, out int maxLen);
                     object value = TdsValueReader.ReadValue(r, type, tds, maxLen);

@@ -273,7 +273,7 @@ namespace SqlServerStandIn
                 case 0x6A: case 0x6C: case 0x37: case 0x3F:
                     { maxLen = r.ReadByte(); byte p = r.ReadByte(); byte s = r.ReadByte(); return SqlType.Of("decimal", precision: p, scale: s); }
                 case 0x28: return SqlType.Of("date");
-                case 0x29: r.ReadByte(); return SqlType.Of("time", scale: 7);
+                case 0x29: { byte s = r.ReadByte(); maxLen = s; return SqlType.Of("time", scale: s); }
                 case 0x2A: { byte s = r.ReadByte(); maxLen = s; return SqlType.Of("datetime2", scale: s); }
                 case 0x2B: { byte s = r.ReadByte(); maxLen = s; return SqlType.Of("datetimeoffset", scale: s); }
                 case 0x25: case 0x2D: maxLen = r.ReadByte(); return SqlType.Of("varbinary", maxLen);
