@@ -85,18 +85,6 @@ namespace LormeVan.Database
         }
 
         /// <summary>
-        /// Текст запроса, очищающего таблицы данных перед конвертацией (isAll - также справочники объектов и пользователей)
-        /// </summary>
-        public string QueryClearTables(bool isAll)
-        {
-            string query = "DELETE FROM [Operations]; DELETE FROM [Payments]; DELETE FROM [Store]; DELETE FROM [GoodsPrices]; DELETE FROM [GoodsAttributes]; " +
-                "DELETE FROM [Recipes]; DELETE FROM [Goods]; DELETE FROM [Partners] WHERE [ID] > 1;";
-            if (isAll)
-                query += " DELETE FROM [Objects] WHERE [ID] > 1; DELETE FROM [Users] WHERE [ID] > 1;";
-            return query;
-        }
-
-        /// <summary>
         /// Дата последней синхронизации репликации; false - база не в репликации
         /// </summary>
         public bool GetLastSync(out DateTime lastSync, out int status)

@@ -20,3 +20,6 @@ IF COL_LENGTH(N'dbo.Bonuses', N'BonusSum') IS NULL ALTER TABLE [dbo].[Bonuses] A
 IF COL_LENGTH(N'dbo.CashBook', N'UserOffer') IS NULL ALTER TABLE [dbo].[CashBook] ADD [UserOffer] [nvarchar](255) NULL
 IF COL_LENGTH(N'dbo.GoodsBarcodes', N'Ratio') IS NULL ALTER TABLE [dbo].[GoodsBarcodes] ADD [Ratio] [float] NULL
 IF COL_LENGTH(N'dbo.GoodsBarcodes', N'Measure') IS NULL ALTER TABLE [dbo].[GoodsBarcodes] ADD [Measure] [nvarchar](50) NULL
+IF COL_LENGTH(N'dbo.PricesGroups', N'Status') IS NULL ALTER TABLE [dbo].[PricesGroups] ADD [Status] [int] NULL
+IF COL_LENGTH(N'dbo.Operations', N'ReferenceID') IS NULL ALTER TABLE [dbo].[Operations] ADD [ReferenceID] [int] NULL
+IF COL_LENGTH(N'dbo.Operations', N'GUID') IS NULL ALTER TABLE [dbo].[Operations] ADD [GUID] [nvarchar](50) NULL

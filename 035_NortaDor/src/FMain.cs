@@ -1,8 +1,6 @@
 using System;
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.Model;
-using LormeVan.Common;
-using LormeVan.Database.Model;
+using LormeVan.Database;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
