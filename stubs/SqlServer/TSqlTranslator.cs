@@ -692,19 +692,15 @@ namespace SqlServerStandIn
             if (parts.Count == 1)
             {
                 Tok x = parts[0];
-                if (x.Kind == TK.Word)
+                string v = x.Value;
+                if (v.StartsWith("#")) return "temp." + Quote(v);
+                string lower = v.ToLowerInvariant();
+                if (lower == "sysindexes" || lower == "sysobjects" || lower == "syscolumns" || lower == "sysdatabases" || lower == "syscomments")
                 {
-                    string v = x.Value;
-                    if (v.StartsWith("#")) return "temp." + Quote(v);
-                    string lower = v.ToLowerInvariant();
-                    if (lower == "sysindexes" || lower == "sysobjects" || lower == "syscolumns" || lower == "sysdatabases" || lower == "syscomments")
-                    {
-                        if (lower == "sysdatabases") tr.NeedsDatabases = true;
-                        return "sys_" + lower;
-                    }
-                    return v;
+                    if (lower == "sysdatabases") tr.NeedsDatabases = true;
+                    return "sys_" + lower;
                 }
-                return x.Value.StartsWith("#") ? "temp." + Quote(x.Value) : Quote(x.Value);
+                return x.Kind == TK.Word ? v : Quote(v);
             }
             string first = parts[0]?.Value ?? "";
             // schema.object

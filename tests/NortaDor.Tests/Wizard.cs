@@ -46,20 +46,13 @@ namespace NortaDor.Tests
         public void Click(string handler, object sender = null) => Call(handler, sender, EventArgs.Empty);
 
         /// <summary>
-        /// Lists the server's databases and picks the source and the target by name (one server, as the wizard starts).
-        /// The source's test button (bTestMi_Click) reads [sysdatabases] in brackets, which the SQL Server stand-in
-        /// does not know yet; the target's button reads it bare, so its list is given to the source list too, as
-        /// the source's button does in one-server mode.
+        /// Lists the server's databases through both test buttons and picks the source and the target by name.
         /// </summary>
         public void SelectDatabases(string source, string target)
         {
+            Click("bTestMi_Click");
             Click("bTestMd_Click");
-            var list = Control<ComboBox>("cbMdDbName");
-            var sourceList = Control<ComboBox>("cbMiDbName");
-            sourceList.DataSource = ((System.Data.DataTable)list.DataSource).Copy();
-            sourceList.ValueMember = "dbid";
-            sourceList.DisplayMember = "name";
-            sourceList.Text = source;
+            Control<ComboBox>("cbMiDbName").Text = source;
             Control<ComboBox>("cbMdDbName").Text = target;
         }
 
