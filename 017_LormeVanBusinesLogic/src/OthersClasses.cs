@@ -733,6 +733,8 @@ namespace LormeVan.BusinesLogic
         public FormCheckPrice FormCheckPrice { get; set; }
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public FormDisplayClient FormDisplayClient { get; set; }
+        public FormStartScreen FormStartScreen { get; set; }
+        public FormAddCashRecord FormAddCashRecord { get; set; }
     }
 
     /// <summary>
@@ -763,6 +765,22 @@ namespace LormeVan.BusinesLogic
         public List<ListValue> FastButtons { get; set; }
         public bool IsNewsOpen { get; set; } = true;
         public string LastTabName { get; set; }
+        public int Theme { get; set; }
+    }
+
+    public class FormStartScreen
+    {
+        public int ObjectID { get; set; }
+        public int NumberOfDecimal { get; set; } = 2;
+        public bool IsVisibleNews { get; set; } = true;
+    }
+
+    public class FormAddCashRecord
+    {
+        public int OperationType { get; set; }
+        public int CashType { get; set; }
+        public int VatGroupId { get; set; }
+        public string DeviceGuid { get; set; }
     }
 
     public class FormEDO
@@ -811,6 +829,7 @@ namespace LormeVan.BusinesLogic
         public List<ListValue> GroupSort { get; set; }
         public List<DictMenu> GridHeaderMenu { get; set; }
         public List<DictMenu> OrderGridHeaderMenu { get; set; }
+        public List<Setting> Settings { get; set; } = new List<Setting>();
     }
 
     public class FormDisplayClient

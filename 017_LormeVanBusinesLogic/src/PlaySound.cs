@@ -16,6 +16,25 @@ namespace LormeVan.BusinesLogic
 			int ResultLength,
 			IntPtr hwndCallback);
 
+		/// <summary>
+		/// Путь к звуку для настроек: относительно папки программы, если файл лежит в ней
+		/// </summary>
+		public static string ToStoredPath(string fullPath)
+		{
+			string baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
+			return fullPath.StartsWith(baseDirectory, StringComparison.OrdinalIgnoreCase) ? fullPath.Substring(baseDirectory.Length) : fullPath;
+		}
+
+		/// <summary>
+		/// Полный путь к звуку из значения настройки
+		/// </summary>
+		public static string ResolvePath(string storedPath)
+		{
+			if (string.IsNullOrWhiteSpace(storedPath) || System.IO.Path.IsPathRooted(storedPath))
+				return storedPath;
+			return AppDomain.CurrentDomain.BaseDirectory + storedPath;
+		}
+
 		public static void GetGoodSound()
 		{
 			try

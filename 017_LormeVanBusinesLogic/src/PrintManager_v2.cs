@@ -26,6 +26,8 @@ namespace LormeVan.BusinesLogic {
         public string Priority { get; set; }
         public int OperType { get; set; } = 0;
         public int DocType { get; set; } = 0;
+        public string OtherType { get; set; } = string.Empty;
+        public int OtherTypeInt { get; set; } = 0;
         /// <summary>
         /// The default is taken from the current settings when the object is created, including
         /// during deserialization, for elements that have no Country.
