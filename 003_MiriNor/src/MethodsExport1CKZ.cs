@@ -157,7 +157,7 @@ namespace MiriNor
                                                 "and createddatetime<@dtStart ORDER BY [CreatedDateTime] DESC", connection);
 
                     cmd.Parameters.AddWithValue("@DeviceName", deviceName);
-                    cmd.Parameters.AddWithValue("@ReceiptType", (int)EReceiptType.ReceiptZ);
+                    cmd.Parameters.AddWithValue("@ReceiptType", (int)LormeVan.DeviceManager.EReceiptType.ReportZ);
                     cmd.Parameters.AddWithValue("@MachineName", machineName);
                     cmd.Parameters.AddWithValue("@dtStart", dtStart);
                     object obj = cmd.ExecuteScalar();
@@ -193,7 +193,7 @@ namespace MiriNor
                                                 "and createddatetime>@dtStart  ORDER BY [CreatedDateTime]", connection);
 
                     cmd.Parameters.AddWithValue("@DeviceName", deviceName);
-                    cmd.Parameters.AddWithValue("@ReceiptType", (int)EReceiptType.ReceiptZ);
+                    cmd.Parameters.AddWithValue("@ReceiptType", (int)LormeVan.DeviceManager.EReceiptType.ReportZ);
                     cmd.Parameters.AddWithValue("@MachineName", machineName);
                     cmd.Parameters.AddWithValue("@dtStart", dtStart);
                     object obj = cmd.ExecuteScalar();

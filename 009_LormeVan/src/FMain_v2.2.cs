@@ -4,6 +4,7 @@ using Krypton.Toolkit;
 using ZalvaLio;
 using ZalvaLio.Models;
 using LormeVan.BusinesLogic;
+using static LormeVan.BusinesLogic.CurrentSettings_v2;
 using LormeVan.Database;
 using LormeVan.Plugins;
 using LormeVan.Properties;
@@ -470,7 +471,7 @@ namespace LormeVan
 
             // Sorting by name before building the menus makes items in every group and submenu
             // appear in alphabetical order.
-            templateReports.ApplySort("NameValue", ListSortDirection.Ascending);
+            templateReports.ApplySort("Name", ListSortDirection.Ascending);
 
             KryptonContextMenu cParentContext = null;
 
@@ -485,9 +486,9 @@ namespace LormeVan
                     continue;
                 }
 
-                // GroupValue is a path such as "Sales/Daily/Cash". The first part picks or creates
+                // Group is a path such as "Sales/Daily/Cash". The first part picks or creates
                 // the ribbon group button, and each later part goes one submenu deeper.
-                var groupValueArr = templateReports[i].GroupValue.Split('/');
+                var groupValueArr = templateReports[i].Group.Split('/');
                 AddButtonReport(ref cParentContext, groupValueArr[0], ref menuGUI, rootMenu);
 
                 // AddButtonReport always gives cParentContext one KryptonContextMenuItems at index
@@ -504,7 +505,7 @@ namespace LormeVan
 
                 var tsmiReport = new KryptonContextMenuItem
                 {
-                    Text = templateReports[i].NameValue,
+                    Text = templateReports[i].Name,
                     Tag = templateReports[i].Path,
                     Visible = templateReports[i].IsVisible
                 };

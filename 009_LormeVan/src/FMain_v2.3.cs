@@ -1,8 +1,10 @@
 using LormeVan.BusinesLogic;
+using static LormeVan.BusinesLogic.CurrentSettings_v2;
 using LormeVan.DeviceManager.BarcodeInput_v2;
 using LormeVan.TeltaRex;
 using LormeVan.TeltaRex.Modules.EGAIS;
 using LormeVan.TeltaRex.Settings;
+using LormeVan.TeltaRex.FormsInformation;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Controllers;
@@ -643,7 +645,7 @@ namespace LormeVan
             name = name.Replace("tsmi", string.Empty);
             // The tag with "tsmi" removed must be a member name of ECodeOperationType, otherwise
             // Enum.Parse throws and the click handler fails.
-            FOperations frmDocuments = new FOperations((int)Enum.Parse(typeof(ECodeOperationType), name), null, this) 
+            FOperations frmDocuments = new FOperations(CurrentSettings_v2.dsGlobalData, (int)Enum.Parse(typeof(ECodeOperationType), name), null, this) 
             {
                 TopLevel = false,
                 FormBorderStyle = FormBorderStyle.None,

@@ -12,8 +12,6 @@ namespace LormeVan
     using LormeVan.Resources;
     using CylaRen;
     using IxvaTo;
-    using TaldaVio;
-    using static LormeVan.Authorization.Authorization_v3;
     using LormeVan.DeviceManager.BarcodeInput_v2;
 
     public partial class FMain_v2 : Krypton.Toolkit.KryptonForm

@@ -7,7 +7,6 @@ using Krypton.Navigator;
 using Krypton.Workspace;
 using LormeVan.BusinesLogic;
 using DorroTra;
-using TaldaVio;
 using RestSharp;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;

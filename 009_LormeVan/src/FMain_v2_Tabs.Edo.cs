@@ -5,6 +5,7 @@ using Krypton.Ribbon;
 using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
 using LormeVan.Modules.TelraTix;
+using LormeVan.TeltaRex.Modules.TelraTix;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Controllers;
@@ -262,18 +263,18 @@ namespace LormeVan
                     #endregion
 
                     #region Сохранение или печать в окне FastReport
-                    if (frm is LormeVan.UI.FPreviewFastReport)
+                    if (frm is FPreviewFastReport)
                     {
                         if (iDataType == 2)
                         {
-                            if (((LormeVan.UI.FPreviewFastReport)frm).SaveRep())
+                            if (((FPreviewFastReport)frm).SaveRep())
                             {
                                 return;
                             }
                         }
                         else if (iDataType == 3)
                         {
-                            if (((LormeVan.UI.FPreviewFastReport)frm).ShowRep())
+                            if (((FPreviewFastReport)frm).ShowRep())
                             {
                                 return;
                             }
@@ -383,7 +384,7 @@ namespace LormeVan
             #endregion
 
             KryptonRibbonGroupButton clickedButton = (KryptonRibbonGroupButton)sender;
-            FScheduler frm = new FScheduler
+            FScheduler frm = new FScheduler(CurrentSettings_v2.dsGlobalData)
             {
                 TopLevel = false,
                 FormBorderStyle = FormBorderStyle.None,
@@ -566,7 +567,7 @@ namespace LormeVan
             }
             #endregion
 
-            using FTelraTix frm = new FTelraTix();
+            using FTelraTix frm = new FTelraTix(this, CurrentSettings_v2.dsGlobalData);
 
             frm.ShowDialog(this);
         }
@@ -613,7 +614,7 @@ namespace LormeVan
             #region Проверка доступа
             // Electronic documents are offered only for the two listed countries; for others the
             // click does nothing and shows no message.
-            if (CurrentSettings_v2.Country != ECountry.Rossia && CurrentSettings_v2.Country != ECountry.Belarus)
+            if (CurrentSettings_v2.Country != (int)LormeVan.Plugins.ECountry.Russia && CurrentSettings_v2.Country != (int)LormeVan.Plugins.ECountry.Belarus)
             {
                 return;
             }
@@ -636,7 +637,7 @@ namespace LormeVan
             #endregion
             #region Проверка доступа
             // E-waybills are offered only for Rossia.
-            if (CurrentSettings_v2.Country != ECountry.Rossia)
+            if (CurrentSettings_v2.Country != (int)LormeVan.Plugins.ECountry.Russia)
             {
                 return;
             }
@@ -804,7 +805,7 @@ namespace LormeVan
             Object_v3.GetObjects();
             #endregion
             #region Получаем привязанные горячие клавиши
-            AppSettings.GetHotKeys(false);
+            AppSettings.GetHotKeys(CurrentSettings_v2.dsGlobalData, false);
             #endregion
 
         }

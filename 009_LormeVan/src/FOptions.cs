@@ -18,6 +18,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using ZalvaLio.Models;
 
 namespace LormeVan
 {
@@ -548,7 +549,7 @@ namespace LormeVan
                             AppLogs.MessageLog(Resources.Lang.ДляПолученияБалансаДляOlegonТребуетсяУказатьAPIКлюч, ELogStatus.Information);
                             return;
                         }
-                        string balans = Olegon.GetBalans(textBox.Text);
+                        string balans = Olegon_api.GetBalans(textBox.Text);
                         if (string.IsNullOrWhiteSpace(balans)) return;
                         AppLogs.MessageLog("Баланс:" + balans, ELogStatus.Information);
                         break;
@@ -564,7 +565,7 @@ namespace LormeVan
                     using (FDictionary dict = new FDictionary())
                     {
                         dict.TypeData = (int)ECodeDataType.ПользовательскиеЭлементы;
-                        dict.TypeChange = (int)EChangeData.Add;
+                        dict.TypeChange = (int)TypesChanges.Select;
 
                         if (dict.ShowDialog(this) != DialogResult.OK) return;
                         if (dict.selectedItems == null || dict.selectedItems.Count == 0) return;
@@ -578,7 +579,7 @@ namespace LormeVan
                     using (FDictionary dict = new FDictionary())
                     {
                         dict.TypeData = (int)ECodeDataType.ПользовательскиеЭлементы;
-                        dict.TypeChange = (int)EChangeData.Add;
+                        dict.TypeChange = (int)TypesChanges.Select;
 
                         if (dict.ShowDialog(this) != DialogResult.OK) return;
                         if (dict.selectedItems == null || dict.selectedItems.Count == 0) return;
@@ -592,7 +593,7 @@ namespace LormeVan
                     using (FDictionary dict = new FDictionary())
                     {
                         dict.TypeData = (int)ECodeDataType.ПользовательскиеЭлементы;
-                        dict.TypeChange = (int)EChangeData.Add;
+                        dict.TypeChange = (int)TypesChanges.Select;
 
                         if (dict.ShowDialog(this) != DialogResult.OK) return;
                         if (dict.selectedItems == null || dict.selectedItems.Count == 0) return;
@@ -683,7 +684,7 @@ namespace LormeVan
                             "TablesGroups" => new FDictionaryGroups(ECodeDataType.ЗоныОбслуживания, CurrentSettings_v2.TablesGroups),
                             "MenuGuestMenu" => new FDictionaryGroups(ECodeDataType.ГруппыМеню, CurrentSettings_v2.MenuGuestMenu),
                             "MenuUWaiter" => new FDictionaryGroups(ECodeDataType.ГруппыМеню, CurrentSettings_v2.MenuUWaiter),
-                            "GoodsGroupsCookMonitor" => new FDictionaryGroups(ECodeDataType.GoodsGroups, CurrentSettings_v2.GoodsGroupsCookMonitor),
+                            "GoodsGroupsCookMonitor" => new FDictionaryGroups(ECodeDataType.GoodsGroups, CurrentSettings_v2.GoodsGroupsCookMonitor.ToString()),
                             "EmployeesGroups" => new FDictionaryGroups(ECodeDataType.ГруппыСотрудников, CurrentSettings_v2.EmployeesGroups),
                             _ => throw new Exception($"Было получено не предвиденное имя группы настроек: {name}"),
                         };

@@ -77,22 +77,32 @@ namespace LormeVan
         /// Сохранить отчет
         /// </summary>
 
-        public void SaveRep()
+        public bool SaveRep()
         {
             // Saving and previewing work only in designer mode and do nothing otherwise.
             if (designer == null)
-                return;
+                return false;
             designer.cmdSave.Invoke();
+            return true;
         }
 
         /// <summary>
         /// Показ отчета
         /// </summary>
-        public void ShowRep()
+        public bool ShowRep()
         {
             if (designer == null)
-                return;
+                return false;
             designer.cmdPreview.Invoke();
+            return true;
+        }
+
+        /// <summary>
+        /// Печать отчета
+        /// </summary>
+        public void PrintRep()
+        {
+            rpt.Print();
         }
 
         private void FPreviewFastReport_FormClosed(object sender, FormClosedEventArgs e)

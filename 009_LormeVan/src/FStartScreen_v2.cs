@@ -1,9 +1,11 @@
 using Krypton.Navigator;
 using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
+using static LormeVan.BusinesLogic.CurrentSettings_v2;
 using LormeVan.BusinesLogic.API;
 using LormeVan.Components;
 using LormeVan.Modules.TelraTix;
+using LormeVan.TeltaRex.Modules.TelraTix;
 using LormeVan.Resources;
 using LormeVan.UI.Components;
 using Newtonsoft.Json;
@@ -95,7 +97,7 @@ namespace LormeVan
             if (!Object_v3.GetObjects())
                 return;
 
-            using (FTelraTix fo = new FTelraTix())
+            using (FTelraTix fo = new FTelraTix(this))
                 fo.ShowDialog(this);
         }
 
@@ -721,8 +723,8 @@ namespace LormeVan
                 ch.ChartAreas[0].AxisY.MajorGrid.LineColor = Color.Gainsboro;
                 ch.ChartAreas[0].AxisY.IsMarginVisible = false;
 
-                ch.BackColor = Color.FromArgb(Diagram.BackColor);
-                ch.ChartAreas[0].BackColor = Color.FromArgb(Diagram.ChartBackColor);
+                ch.BackColor = Color.FromName(Diagram.BackColor);
+                ch.ChartAreas[0].BackColor = Color.FromName(Diagram.ChartBackColor);
                 ch.ChartAreas[0].Area3DStyle.Enable3D = Diagram.Enable3D;
 
                 ch.DataSource = dt;

@@ -1,7 +1,6 @@
 namespace LormeVan
 {
     using BusinesLogic;
-    using TeltaRex.FormsOperations;
     using TeltaRex.Modules.EGAIS;
     using System;
     using System.Data;

@@ -6,8 +6,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
-using LormeVan.Devices.Fiscal.Atol;
-using LormeVan.Devices.Fiscal;
 
 namespace PelvoZa
 {

@@ -532,7 +532,7 @@ namespace PelvoZa
         /// </summary>
         public bool CheckConfiguration(out string UTM)
         {
-            IEnumerable<Devices_v2> utmList = Devices_v2.AllDevices.Where(d => d.GroupID == EDeviceType.UTM && d.Status == true);
+            IEnumerable<Devices_v2> utmList = Devices_v2.AllDevices.Where(d => d.GroupID == EDeviceType.Utm && d.Status == true);
             UTM = string.Empty;
             if (utmList == null || utmList.Any() == false)
             {
@@ -554,7 +554,7 @@ namespace PelvoZa
                 return true;
             }
 
-            FDictionaryDevices finfoUtm = new FDictionaryDevices(EDeviceType.UTM);
+            FDictionaryDevices finfoUtm = new FDictionaryDevices(EDeviceType.Utm);
             if (finfoUtm.ShowDialog(this) == DialogResult.OK)
             {
                 UTM = finfoUtm.selectedDevice.IPPort;

@@ -88,7 +88,7 @@ namespace PelvoZa
             this.tbNasPunktOrg = new System.Windows.Forms.TextBox();
             this.tpObjects = new System.Windows.Forms.TabPage();
             this.tlpObjects = new System.Windows.Forms.TableLayoutPanel();
-            this.dgvObjects = new LormeVan.UI.Components.MiDaysDataGridView();
+            this.dgvObjects = new LormeVan.UI.Components.TeltaRexDataGridView();
             this.DisplayName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.tlpObjectInfo = new System.Windows.Forms.TableLayoutPanel();
             this.btnSaveObject = new System.Windows.Forms.Button();
@@ -139,12 +139,12 @@ namespace PelvoZa
             this.tlpPartners = new System.Windows.Forms.TableLayoutPanel();
             this.lblProducers = new System.Windows.Forms.Label();
             this.lblSuppliers = new System.Windows.Forms.Label();
-            this.dgvProducers = new LormeVan.UI.Components.MiDaysDataGridView();
+            this.dgvProducers = new LormeVan.UI.Components.TeltaRexDataGridView();
             this.ProducerID = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Partner = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ProducerINN = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ProducerKPP = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.dgvSuppliers = new LormeVan.UI.Components.MiDaysDataGridView();
+            this.dgvSuppliers = new LormeVan.UI.Components.TeltaRexDataGridView();
             this.ID = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.PartnerName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.IdentityNumber = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -154,7 +154,7 @@ namespace PelvoZa
             this.tlpOperations = new System.Windows.Forms.TableLayoutPanel();
             this.btnPlusOpProducer = new System.Windows.Forms.Button();
             this.lblOperationsText = new System.Windows.Forms.Label();
-            this.dgvOperations = new LormeVan.UI.Components.MiDaysDataGridView();
+            this.dgvOperations = new LormeVan.UI.Components.TeltaRexDataGridView();
             this.ObIDOper = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ObFSRSRID = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.PID = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -178,7 +178,7 @@ namespace PelvoZa
             this.Object = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.tlpPurchase = new System.Windows.Forms.TableLayoutPanel();
             this.btnPlusOpSupplier = new System.Windows.Forms.Button();
-            this.dgvPurchase = new LormeVan.UI.Components.MiDaysDataGridView();
+            this.dgvPurchase = new LormeVan.UI.Components.TeltaRexDataGridView();
             this.ObID = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.OperType = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ProdID = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -204,7 +204,7 @@ namespace PelvoZa
             this.lblErrCurrent = new System.Windows.Forms.Label();
             this.lblErrFSRAR = new System.Windows.Forms.Label();
             this.fctbXML = new FastColoredTextBoxNS.FastColoredTextBox();
-            this.dgvErrors = new LormeVan.UI.Components.MiDaysDataGridView();
+            this.dgvErrors = new LormeVan.UI.Components.TeltaRexDataGridView();
             this.ErrNumber = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.RowNumber = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ErrorText = new System.Windows.Forms.DataGridViewTextBoxColumn();

@@ -10,7 +10,6 @@ using LormeVan.UI.Components;
 using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
 using System.Xml.Serialization;
-using LormeVan.BusinesLogic.Repositories;
 using FastColoredTextBoxNS;
 
 namespace PelvoZa

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using LormeVan.UI.Components;
-using TeltaRexMG.Common;
 
 namespace PelvoZa
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using TeltaRexUI;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using LormeVan.BusinesLogic;

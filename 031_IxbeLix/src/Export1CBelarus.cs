@@ -60,7 +60,7 @@ namespace IxbeLix
     public class OperationItemsList
     {
         [XmlElement(ElementName = "OperationItem")]
-        public List<ExportOpGoods> ExportOpGoods { get; set; }
+        public List<OperationItem> ExportOpGoods { get; set; }
     }
 
 

@@ -800,9 +800,9 @@ namespace IxbeLix
         /// rows only when a type-1 receipt from the same machine exists. Types 2 and 101 return
         /// nothing from the second half.
         /// </summary>
-        public static bool GetOperationsGoodsBase(string docNumber, int operType, int objectID, out List<ExportOpGoods> opGoods)
+        public static bool GetOperationsGoodsBase(string docNumber, int operType, int objectID, out List<OperationItem> opGoods)
         {
-            opGoods = new List<ExportOpGoods>();
+            opGoods = new List<OperationItem>();
             string connectionString = CurrentSettings_v2.ConnectionString;
 
             try
@@ -859,7 +859,7 @@ namespace IxbeLix
                         opertype = operType,
                         objectid = objectID,
                         };
-                    opGoods = connection.Query<ExportOpGoods>(
+                    opGoods = connection.Query<OperationItem>(
                                         strSql.ToString()
                                         , queryParams
                                         , commandTimeout: 0

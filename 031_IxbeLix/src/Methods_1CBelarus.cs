@@ -384,7 +384,7 @@ namespace IxbeLix
                 i++;
                 countPayments++;
                 LormeVan.BusinesLogic.Payments.InsertPayment(paym.OperType, string.Empty, Convert.ToInt32(paym.Acct), PayPartnerID, ObjectID, paym.qtty,
-                                paym.Type, paym.Sign, paym.TransactionNumber, "", "", "", Convert.ToDateTime(paym.Date));
+                                paym.Type, paym.Sign, paym.TransactionNumber, "", "", Convert.ToDateTime(paym.Date));
             }
         }
 

@@ -2,7 +2,7 @@ using System.Data;
 
 namespace LormeVan.DeviceManager
 {
-    public static partial class ATOLDTO10
+    public partial class ATOLDTO10
     {
         /// <summary>
         /// Maps the numeric TaxSystem code (1 to 6) to a tax regime value written under parameter

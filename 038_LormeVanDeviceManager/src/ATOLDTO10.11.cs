@@ -2,7 +2,7 @@ using System.Data;
 
 namespace LormeVan.DeviceManager
 {
-    public static partial class ATOLDTO10
+    public partial class ATOLDTO10
     {
         private static void SendAgentData(DataRow good, byte[] supplierInfo)
         {

@@ -6,12 +6,12 @@ using System.Linq;
 
 namespace LormeVan.DeviceManager
 {
-    public static partial class ATOLDTO10
+    public partial class ATOLDTO10
     {
         /// <summary>
         /// Продажа: открытие чека продажи, регистрация покупаемого товара, вывод чека об оплате
         /// </summary>
-        public static bool Sale(EPrintTypeCode TypePrint, ref DataTemplate data, BusinesLogic.TemplateReceipt Template, bool isElectronicReceipt = false)
+        public static bool Sale(EPrintTypeCode TypePrint, ref DataTemplate data, TemplateReceipt Template, bool isElectronicReceipt = false)
         {
             bool flag1 = string.IsNullOrEmpty(data.Response);
             MethodsFiscalPrint methodsFiscalPrint = new MethodsFiscalPrint();

@@ -10,10 +10,10 @@ namespace LormeVan.DeviceManager
     /// <summary>
     /// Печать фискального документа на кассовом аппарате.
     /// </summary>
-	public static partial class ATOLDTO10
+	public partial class ATOLDTO10
     {
 
-        public static bool RefundSale(EPrintTypeCode TypePrint, ref Scripts.DataTemplate data, LormeVan.BusinesLogic.TemplateReceipt Template, bool isElectronicReceipt = false)
+        public static bool RefundSale(EPrintTypeCode TypePrint, ref Scripts.DataTemplate data, TemplateReceipt Template, bool isElectronicReceipt = false)
         {
             // Captured before any device call, so it records whether a response text was already
             // set on entry.

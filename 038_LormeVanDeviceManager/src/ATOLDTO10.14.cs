@@ -6,7 +6,7 @@ using static LormeVan.DeviceManager.Scripts;
 
 namespace LormeVan.DeviceManager
 {
-    public static partial class ATOLDTO10
+    public partial class ATOLDTO10
     {
         #region "Общие методы для фискального регистратора"
 

@@ -5,7 +5,7 @@ using RestSharp.Authenticators;
 
 namespace LormeVan.DeviceManager
 {
-    public static partial class ATOLDTO10
+    public partial class ATOLDTO10
     {
         #region ATOL Methods
 
@@ -30,14 +30,14 @@ namespace LormeVan.DeviceManager
         {
             switch ((ECodeTypePay)PayType)
             {
-                case ECodeTypePay.cashe:
+                case ECodeTypePay.Cash:
                     return FPC.LIBFPTR_PT_CASH;
-                case ECodeTypePay.companyAccount:
-                case ECodeTypePay.bankCard:
+                case ECodeTypePay.Account:
+                case ECodeTypePay.Card:
                     return FPC.LIBFPTR_PT_ELECTRONICALLY;
-                case ECodeTypePay.prepaid:
+                case ECodeTypePay.Prepay:
                     return FPC.LIBFPTR_PT_PREPAID;
-                case ECodeTypePay.credit:
+                case ECodeTypePay.Credit:
                     return FPC.LIBFPTR_PT_CREDIT;
                 default:
                     return FPC.LIBFPTR_PT_CASH;

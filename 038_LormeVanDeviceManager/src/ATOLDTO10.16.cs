@@ -14,7 +14,7 @@ using System.Windows.Forms;
 
 namespace LormeVan.DeviceManager
 {
-    public static partial class ATOLDTO10
+    public partial class ATOLDTO10
     {
         /// <summary>
         /// Each value is the fiscal tag number sent to the register, so the numbers must stay

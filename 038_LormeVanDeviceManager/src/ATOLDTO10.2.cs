@@ -4,7 +4,7 @@ using LormeVan.BusinesLogic;
 
 namespace LormeVan.DeviceManager
 {
-    public static partial class ATOLDTO10
+    public partial class ATOLDTO10
     {
         /// <summary>
         /// Syncs the register clock to this computer's local time. Returns false without touching

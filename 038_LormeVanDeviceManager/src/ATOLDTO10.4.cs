@@ -2,7 +2,7 @@ using System;
 
 namespace LormeVan.DeviceManager
 {
-    public static partial class ATOLDTO10
+    public partial class ATOLDTO10
     {
         /// <summary>
         /// Records a cash deposit or payout on the device; the sign of SumMoneyInOut picks the

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 
 namespace LormeVan.DeviceManager
 {
-	public static partial class ATOLDTO10
+	public partial class ATOLDTO10
 	{
 		/// <summary>
 		/// Maps the device's last error code to a cashier message in data.Response and returns true
@@ -53,7 +53,7 @@ namespace LormeVan.DeviceManager
 					AppLogs.MessageLog("АТОЛ. Смена превысила 24 часа. Будет предпринята попытка снятия Z отчета.", ELogStatus.Error, false);
 					// A failed Z report returns false with whatever ReportZ put in data; the retry
 					// prompt is set only after it succeeds.
-					if (!ReportZ(ref data, ShowBoolMessage: true))
+					if (!ReportZ(ref data, IsAuto: true))
 					{
 						return false;
 					}

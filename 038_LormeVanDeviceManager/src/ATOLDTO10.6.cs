@@ -2,7 +2,7 @@ using System.Security.Cryptography.X509Certificates;
 
 namespace LormeVan.DeviceManager
 {
-    public static partial class ATOLDTO10
+    public partial class ATOLDTO10
     {
         /// <summary>
         /// Maps the shop's internal VAT group code to the register driver's tax constant; any code

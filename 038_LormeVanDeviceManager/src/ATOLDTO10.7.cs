@@ -4,7 +4,7 @@ using System.Data;
 
 namespace LormeVan.DeviceManager
 {
-    public static partial class ATOLDTO10
+    public partial class ATOLDTO10
     {
         private static bool CheckMarksFfd120(DataRow[] goods, int status = 1)
         {

@@ -3,7 +3,7 @@ using LormeVan.BusinesLogic;
 
 namespace LormeVan.DeviceManager
 {
-    public static partial class ATOLDTO10
+    public partial class ATOLDTO10
     {
         /// <summary>
         /// Проверка кода маркировки алкогольной продукции

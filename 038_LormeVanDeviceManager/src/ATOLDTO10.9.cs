@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 
 namespace LormeVan.DeviceManager
 {
-    public static partial class ATOLDTO10
+    public partial class ATOLDTO10
     {
         /// <summary>
         /// Marks the current item for the older fiscal data format. Returns false under format 1.20

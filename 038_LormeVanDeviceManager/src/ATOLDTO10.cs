@@ -9,7 +9,7 @@ using Newtonsoft.Json;
 
 namespace LormeVan.DeviceManager
 {
-    public static partial class ATOLDTO10
+    public partial class ATOLDTO10
     {
         private static Type FPObject;
         private static dynamic FPC;

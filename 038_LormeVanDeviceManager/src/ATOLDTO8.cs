@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace LormeVan.DeviceManager
 {
     //ATOL DTO8
-    public static class ATOLDTO8
+    public static partial class ATOLDTO8
     {
         //Объект фискального регистратора
         static Type FPObject;
@@ -166,7 +166,7 @@ namespace LormeVan.DeviceManager
                 // Only an automatic close from SetMode records a Z entry in the receipts table.
                 if (IsAuto)
                 {
-                    Receipts.InsertReceipt(ECodeOperationType.Sale, (int)EPayType.None, data.ReceiptNumber, (int)EStatusReceipt.Z, data.FiscalPrinterName, 0, "");
+                    Receipts.InsertReceipt(ECodeOperationType.Sale, (int)ECodeTypePay.NotDefined, data.ReceiptNumber, (int)EStatusReceipt.Z, data.FiscalPrinterName, 0, "");
                 }
 
                 AppLogs.MessageLog("АТОЛ. Z отчет снят успешно.", ELogStatus.Success);
@@ -699,11 +699,11 @@ namespace LormeVan.DeviceManager
             // Any pay type other than bank or card, including unknown IDs, is printed as cash.
             switch (PayType)
             {
-                case (int)EPayType.EMoney:
+                case (int)ECodeTypePay.Electron:
                     return (int)TypePayFP.Cash;
 
-                case (int)EPayType.Bank:
-                case (int)EPayType.Card:
+                case (int)ECodeTypePay.Account:
+                case (int)ECodeTypePay.Card:
                     return (int)TypePayFP.NotCash;
 
                 default:

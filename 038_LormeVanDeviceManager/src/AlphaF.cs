@@ -1962,7 +1962,7 @@ namespace LormeVan.DeviceManager
                 (int)ECodeTypePay.Payment => Encoding.ASCII.GetBytes("2"),  // предоплата 
                 (int)ECodeTypePay.Credit => Encoding.ASCII.GetBytes("2"),  // в кредит 
                 (int)ECodeTypePay.Addition => Encoding.ASCII.GetBytes("2"),  // зачет предоплаты 
-                (int)ECodeTypePay.Gift => Encoding.ASCII.GetBytes("3"),  // подарочный сертификат 
+                (int)ECodeTypePay.Certificate => Encoding.ASCII.GetBytes("3"),  // подарочный сертификат 
                 _ => Encoding.ASCII.GetBytes("4"),  // другая форма
             };
         }

@@ -51,7 +51,7 @@ namespace LormeVan.DeviceManager
         /// <summary>
         /// Шаблон документа
         /// </summary>
-        private BusinesLogic.TemplateReceipt Template;
+        private TemplateReceipt Template;
 
         /// <summary>
         /// Печатаемая строка
@@ -73,7 +73,7 @@ namespace LormeVan.DeviceManager
         /// receipt numbers and Response, are written into that same object, not through the ref
         /// parameter.
         /// </summary>
-        public AlphaTK(BusinesLogic.TemplateReceipt Template, ref Scripts.DataTemplate data, string COMNumber, int BaudRate)
+        public AlphaTK(TemplateReceipt Template, ref Scripts.DataTemplate data, string COMNumber, int BaudRate)
         {
             this.Template = Template;
             this.data = data;
@@ -1006,7 +1006,7 @@ namespace LormeVan.DeviceManager
             switch (ePart)
             {
                 case EPartTemplate.Header:
-                    foreach (BusinesLogic.TemplateRow item in Template.Header.ToArray())
+                    foreach (TemplateRow item in Template.Header.ToArray())
                     {
                         PrintLine = item.Line;
 
@@ -1019,7 +1019,7 @@ namespace LormeVan.DeviceManager
                     }
                     break;
                 case EPartTemplate.Details:
-                    foreach (BusinesLogic.TemplateRow item in Template.Detail.ToArray())
+                    foreach (TemplateRow item in Template.Detail.ToArray())
                     {
                         PrintLine = item.Line;
                         Alpha.TextString textString = new Alpha.TextString()
@@ -1031,7 +1031,7 @@ namespace LormeVan.DeviceManager
                     }
                     break;
                 case EPartTemplate.Footer:
-                    foreach (BusinesLogic.TemplateRow item in Template.Footer.ToArray())
+                    foreach (TemplateRow item in Template.Footer.ToArray())
                     {
                         PrintLine = item.Line;
                         // The [PayTypeSum] line is replaced by one "Name: sum" line for each

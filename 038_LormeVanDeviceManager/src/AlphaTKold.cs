@@ -5,7 +5,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using LormeVan.DeviceManager.AlphaOld;
+using LormeVan.DeviceManager.Alpha;
+using Document = LormeVan.DeviceManager.Alpha.Document;
+using Payments = LormeVan.DeviceManager.Alpha.Payments;
 
 namespace LormeVan.DeviceManager
 {
@@ -561,10 +563,10 @@ namespace LormeVan.DeviceManager
                     // MOBILLE 200 gives ElectronicPayment = 200.
                     switch ((ECodeTypePay)cb.PayType)
                     {
-                        case ECodeTypePay.CASH:
+                        case ECodeTypePay.Cash:
                             payments.Cash = cb.PaySum;
                             break;
-                        case ECodeTypePay.ELECTRON:
+                        case ECodeTypePay.Electron:
                         case ECodeTypePay.MOBILLE:
                             payments.ElectronicPayment = cb.PaySum;
                             break;
@@ -573,7 +575,7 @@ namespace LormeVan.DeviceManager
                         case ECodeTypePay.VOUCHER:
                             payments.AdvancePayment = cb.PaySum;
                             break;
-                        case ECodeTypePay.CREDIT:
+                        case ECodeTypePay.Credit:
                             payments.Credit = cb.PaySum;
                             break;
                         // Any pay type not listed is sent as cash and replaces a cash sum already
@@ -973,14 +975,14 @@ namespace LormeVan.DeviceManager
                             {
                                 foreach (var line in print_str.Split('\n'))
                                 {
-                                    TextString dp = new DeviceManager.AlphaOld.TextString();
+                                    TextString dp = new DeviceManager.Alpha.TextString();
                                     dp.Text = line;
                                     listText.Add(dp);
                                 }
                             }
                             else
                             {
-                                TextString row1 = new DeviceManager.AlphaOld.TextString();
+                                TextString row1 = new DeviceManager.Alpha.TextString();
                                 row1.Text = print_str;
                                 listText.Add(row1);
                             }

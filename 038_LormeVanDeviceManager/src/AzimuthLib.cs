@@ -386,10 +386,10 @@ namespace LormeVan.DeviceManager
             // number. Any value not listed, including unknown casts, becomes tender 0.
             byte payType = (ECodeTypePay)type switch
             {
-                ECodeTypePay.Наличные => 0,
+                ECodeTypePay.Cash => 0,
                 ECodeTypePay.Выплата => 2,
                 ECodeTypePay.Внесение => 2,
-                ECodeTypePay.Кредит => 1,
+                ECodeTypePay.Credit => 1,
                 _ => 0,
             };
             // The amount is sent in kopecks, for example 150.25 becomes 15025. Convert.ToInt32

@@ -426,11 +426,11 @@ namespace LormeVan.DeviceManager
                 // payment type keeps 80 and is sent as cash.
                 switch ((ECodeTypePay)item.PayType)
                 {
-                    case ECodeTypePay.Наличные:
+                    case ECodeTypePay.Cash:
                         payType = 80; //10 недоступна в 1.1.8
                         bPayType = Encoding.ASCII.GetBytes(item.PaySum.ToString().Replace(',', '.'));
                         break;
-                    case ECodeTypePay.БанковскиеКарты:
+                    case ECodeTypePay.Card:
                         payType = 78;
                         bPayType = Encoding.ASCII.GetBytes(item.PaySum.ToString().Replace(',', '.'));
                         break;

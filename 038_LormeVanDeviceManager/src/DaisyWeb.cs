@@ -362,11 +362,11 @@ namespace LormeVan.DeviceManager
                     switch ((ECodeTypePay)typeMoney.PayType)
                     {
                         // Cash is sent as payment code "P" and card as "N".
-                        case ECodeTypePay.Наличный:
+                        case ECodeTypePay.Cash:
                             payMsg.ReqCommand.CmdData = new CmdData { AmountIn = typeMoney.PaySum, Payment = "P" };
                             break;
 
-                        case ECodeTypePay.Безналичный:
+                        case ECodeTypePay.Card:
                             payMsg.ReqCommand.CmdData = new CmdData { AmountIn = typeMoney.PaySum, Payment = "N" };
                             break;
                     }

@@ -12,7 +12,7 @@ using LormeVan.BusinesLogic;
 
 namespace LormeVan.DeviceManager
 {
-    public static class Devices
+    public static partial class Devices
     {
         #region Поля
         /// <summary>
@@ -22,7 +22,7 @@ namespace LormeVan.DeviceManager
         /// <summary>
         /// Фактический остаток суммы оплаты (возникает при несколько контрольной ленты)
         /// </summary>
-        private static decimal RestSum { get; set; }
+        internal static decimal RestSum { get; set; }
         #endregion
         #region Методы
         /// <summary>
@@ -727,7 +727,7 @@ namespace LormeVan.DeviceManager
                 foreach (DataRow dr in data.dtPayClientSum.Rows)
                 {
                     // исключение условия предоплаты
-                    if ((ECodeTypePay)dr["ID"] != ECodeTypePay.Advance && !dr["Name"].ToString().Contains("Пред. оплата (аванс)"))
+                    if ((ECodeTypePay)dr["ID"] != ECodeTypePay.Prepay && !dr["Name"].ToString().Contains("Пред. оплата (аванс)"))
                         SumPayAllFP += string.IsNullOrWhiteSpace(dr["Sum"].ToString()) ? 0m : Convert.ToDecimal(dr["Sum"]);
                     dr["Sum"] = string.IsNullOrWhiteSpace(dr["SumGroupPay"].ToString()) ? 0m : dr["SumGroupPay"];
                 }
@@ -884,7 +884,7 @@ namespace LormeVan.DeviceManager
                 foreach (DataRow dr in data.dtPayClientSum.Rows)
                 {
                     // Unlike a sale, advances are matched only by ID here.
-                    if ((ECodeTypePay)dr["ID"] != ECodeTypePay.Advance)
+                    if ((ECodeTypePay)dr["ID"] != ECodeTypePay.Prepay)
                         SumPayAllFP += string.IsNullOrWhiteSpace(dr["Sum"].ToString()) ? 0m : Convert.ToDecimal(dr["Sum"]);
                     dr["Sum"] = string.IsNullOrWhiteSpace(dr["SumGroupPay"].ToString()) ? 0m : dr["SumGroupPay"];
                 }
@@ -1319,7 +1319,7 @@ namespace LormeVan.DeviceManager
         /// <param name="GUID"></param>
         /// <param name="bsDevices"></param>
         /// <returns></returns>
-        public static decimal GetScaleWeight(string GUID, BindingSource bsDevices)
+        public static decimal GetScaleWeight(string GUID, BindingSource bsDevices, decimal price = 0)
         {
             // Sorting by GUID is needed for Find. If the GUID is missing, Find returns -1, and
             // Position then stays on a nearby row.
@@ -1353,31 +1353,31 @@ namespace LormeVan.DeviceManager
             bool IsLoad = false;
             switch (device.Model)
             {
-                case (int)EModelScale.МассаКВВПм:
+                case (int)EModelScale.Massa_K_VPM:
                     MassaVPM MassaVPM = new MassaVPM(bsDictionary, bsProperties, CurrentSettings_v2.PrefixWeightMain, device.IPPort, device.IsCodeInPLU);
                     IsLoad = MassaVPM.LoadGoodsScale();
                     break;
-                case (int)EModelScale.МассаКВВПрMNN:
+                case (int)EModelScale.Massa_R:
                     MassaR MassaR = new MassaR(bsDictionary, bsProperties, device.IPPort);
                     IsLoad = MassaR.LoadGoodsScale();
                     break;
-                case (int)EModelScale.ШТРИХ_СТАР:
+                case (int)EModelScale.CasLP:
                     CASLP16 CASLP16 = new CASLP16(bsDictionary, bsProperties, device.IPPort, device.COM, device.BaudRate, device.ConnectType);
                     IsLoad = CASLP16.LoadGoodsScale();
                     break;
-                case (int)EModelScale.СертусСМ100:
+                case (int)EModelScale.Digi:
                     DigiSM100 DigiSM100 = new DigiSM100(bsDictionary, bsProperties, CurrentSettings_v2.PathOffline);
                     IsLoad = DigiSM100.LoadGoodsScale();
                     break;
-                case (int)EModelScale.МассаПринтер:
+                case (int)EModelScale.Shtrih_PRINT:
                     ShtrihPrint ShtrihPrint = new ShtrihPrint(bsDictionary, bsProperties, device.ID);
                     IsLoad = ShtrihPrint.LoadGoodsScale();
                     break;
-                case (int)EModelScale.МеттлерТигр:
+                case (int)EModelScale.MetlerToledoII_1_MARTA_DP:
                     MettlerToledoTiger MettTiger = new MettlerToledoTiger(bsDictionary, bsProperties, device.IPPort, false);
                     IsLoad = MettTiger.LoadGoodsScale();
                     break;
-                case (int)EModelScale.МеттлерТигр_v2:
+                case (int)EModelScale.MetlerToledoII_2:
                     MettlerToledoTiger MettTigerV2 = new MettlerToledoTiger(bsDictionary, bsProperties, device.IPPort, true);
                     IsLoad = MettTigerV2.LoadGoodsScale();
                     break;
@@ -1446,31 +1446,31 @@ namespace LormeVan.DeviceManager
                     bsTempDict.Filter = string.Format("GroupID IN ({0}) AND Barcode LIKE '%wc%' AND Status > 0", printGroups);
                 switch (eScaleModel)
                 {
-                    case EModelScale.МассаКВВПм:
+                    case EModelScale.Massa_K_VPM:
                         MassaVPM MassaVPM = new MassaVPM(bsTempDict, bsTemplProp, CurrentSettings_v2.PrefixWeightMain, tcpIpAddress, IsCodeInPLU);
                         isLoad = MassaVPM.LoadGoodsScale();
                         break;
-                    case EModelScale.МассаКВВПрMNN:
+                    case EModelScale.Massa_R:
                         MassaR MassaR = new MassaR(bsTempDict, bsTemplProp, tcpIpAddress);
                         isLoad = MassaR.LoadGoodsScale();
                         break;
-                    case EModelScale.ШТРИХ_СТАР:
+                    case EModelScale.CasLP:
                         CASLP16 CASLP16 = new CASLP16(bsTempDict, bsTemplProp, tcpIpAddress, comPort, baudRate, connectType);
                         isLoad = CASLP16.LoadGoodsScale();
                         break;
-                    case EModelScale.СертусСМ100:
+                    case EModelScale.Digi:
                         DigiSM100 DigiSM100 = new DigiSM100(bsTempDict, bsTemplProp, CurrentSettings_v2.PathOffline);
                         isLoad = DigiSM100.LoadGoodsScale();
                         break;
-                    case EModelScale.МассаПринтер:
+                    case EModelScale.Shtrih_PRINT:
                         ShtrihPrint ShtrihPrint = new ShtrihPrint(bsTempDict, bsTemplProp, deviceID);
                         isLoad = ShtrihPrint.LoadGoodsScale();
                         break;
-                    case EModelScale.МеттлерТигр:
+                    case EModelScale.MetlerToledoII_1_MARTA_DP:
                         MettlerToledoTiger MettTiger = new MettlerToledoTiger(bsTempDict, bsTemplProp, tcpIpAddress, false);
                         isLoad = MettTiger.LoadGoodsScale();
                         break;
-                    case EModelScale.МеттлерТигр_v2:
+                    case EModelScale.MetlerToledoII_2:
                         MettlerToledoTiger MettTigerV2 = new MettlerToledoTiger(bsTempDict, bsTemplProp, tcpIpAddress, true);
                         isLoad = MettTigerV2.LoadGoodsScale();
                         break;

@@ -10,7 +10,7 @@ namespace LormeVan.DeviceManager
     /// above zero or an empty port name have no port, so OpenPort and ClosePort return false, while
     /// both ExecuteCommand overloads dereference the port and throw.
     /// </summary>
-    public class DevicesCOM
+    public partial class DevicesCOM
     {
         private SerialPort _serialPort;
         private int _timeOut;
@@ -29,6 +29,7 @@ namespace LormeVan.DeviceManager
         /// </summary>
         public string AdvertisingText1 { get; set; }
         public string AdvertisingText2 { get; set; }
+        public string ClosePosText { get; set; }
 
         /// <summary>
         /// Номер устройства

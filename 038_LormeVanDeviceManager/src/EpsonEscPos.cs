@@ -15,7 +15,7 @@ namespace LormeVan.DeviceManager
     /// write. The printer connection is opened and closed inside Print, so Dispose has nothing of
     /// its own to release.
     /// </summary>
-    public class EpsonEscPos : IDisposable
+    public class EpsonEscPos : FiscalPrintBase
     {
         #region Objects
         private TemplateReceipt template;
@@ -30,10 +30,23 @@ namespace LormeVan.DeviceManager
         private bool disposed = false;
 
         /// <summary>
+        /// Принтер из контекста: подключение (COM или адрес IP:Port) берётся из настроек устройства.
+        /// </summary>
+        public EpsonEscPos(IFiscalPrinterContext context)
+            : this(new Devices_v2 { Name = context.Device.Name, ConnectType = context.Device.ConnectType, COM = context.Device.COM, BaudRate = context.Device.BaudRate, IPPort = context.Device.Address },
+                   context.Data, context.Template, context.PaperWidth, context)
+        {
+        }
+
+        /// <summary>
         /// Only stores its inputs. No connection is made here, so a bad port or address only shows
         /// up when Print is called.
         /// </summary>
-        public EpsonEscPos(Devices_v2 device, Scripts.DataTemplate data, TemplateReceipt template, int paperWidth)
+        public EpsonEscPos(Devices_v2 device, Scripts.DataTemplate data, TemplateReceipt template, int paperWidth) : this(device, data, template, paperWidth, null)
+        {
+        }
+
+        private EpsonEscPos(Devices_v2 device, Scripts.DataTemplate data, TemplateReceipt template, int paperWidth, IFiscalPrinterContext context) : base(context)
         {
             this.device = device;
             this.data = data;
@@ -76,7 +89,7 @@ namespace LormeVan.DeviceManager
         /// at once. It returns false and sets data.Response on any exception. Nothing is sent until
         /// every part has been built.
         /// </summary>
-        public bool Print()
+        public override bool Print()
         {
             try
             {
@@ -683,6 +696,10 @@ namespace LormeVan.DeviceManager
                 AppLogs.MessageLog(ex, "Метод [EpsonEscPos.PrintString]", ELogStatus.Error, false, true);
             }
         }
+
+        /// <summary>Печать шаблона; вид печати у принтера ESC/POS один</summary>
+        public override bool Print(EPrintTypeCode ePrintTypeCode) => Print();
+
         #region Dispose Object
         /// <summary>
         /// The standard dispose pattern. The disposing branch is empty, because the printer is

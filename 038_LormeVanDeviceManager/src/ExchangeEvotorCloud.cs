@@ -678,9 +678,9 @@ namespace LormeVan.DeviceManager
             switch (payType)
             {
                 case "CASH": // Наличные
-                    return (int)EPayType.Cash;
+                    return (int)ECodeTypePay.Cash;
                 default:
-                    return (int)EPayType.Cash;
+                    return (int)ECodeTypePay.Cash;
             }
         }
 

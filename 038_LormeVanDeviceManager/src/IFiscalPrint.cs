@@ -29,5 +29,7 @@ namespace LormeVan.DeviceManager
         bool ChangeDateTime();
         bool ForcedOpenShift();
         FiscalPrintInfo GetInfo();
+        void GetDocs();
+        void SetShiftClose();
     }
 }

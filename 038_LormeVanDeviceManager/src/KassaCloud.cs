@@ -173,7 +173,7 @@ namespace LormeVan.DeviceManager
                     };
                     // Maps the local payment kind to the service codes: cash is 0, cashless is 1,
                     // and IdCode is 2.
-                    switch (payment.PayType)
+                    switch ((ECodeTypePay)payment.PayType)
                     {
                         case ECodeTypePay.Cash:
                             paymentItem.Type = 0;

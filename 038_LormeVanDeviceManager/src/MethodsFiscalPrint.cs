@@ -6,7 +6,7 @@ using static LormeVan.DeviceManager.Scripts;
 
 namespace LormeVan.DeviceManager
 {
-    public class MethodsFiscalPrint
+    public partial class MethodsFiscalPrint
     {
 
 
@@ -87,7 +87,7 @@ namespace LormeVan.DeviceManager
         /// <summary>
         /// Получить сумму округления
         /// </summary>
-        public int GetRoundSum(decimal Total, DataTemplate data, bool IsOnlyPayCard)
+        public int GetRoundSum(decimal Total, DataTemplate data, bool IsOnlyPayCard = false)
         {
             // Card-only payments need no cash rounding, so these checks come before MethodRound.
             if (IsOnlyPayCard)
@@ -114,7 +114,7 @@ namespace LormeVan.DeviceManager
         /// <summary>
         /// Получить  сумму округления в строку
         /// </summary>
-        public decimal GetTotalRoundSum(decimal Total, DataTemplate data, bool IsOnlyPayCard)
+        public decimal GetTotalRoundSum(decimal Total, DataTemplate data, bool IsOnlyPayCard = false)
         {
             if (IsOnlyPayCard)
             {

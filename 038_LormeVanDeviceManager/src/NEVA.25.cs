@@ -25,17 +25,17 @@ namespace LormeVan.DeviceManager
                     return FPC.LIBFPTR_PT_CASH;
 
                 case ECodeTypePay.Card:
-                case ECodeTypePay.Electronic:
+                case ECodeTypePay.Electron:
                     return FPC.LIBFPTR_PT_ELECTRONICALLY;
 
                 // These three shop payment kinds all share the printer's prepaid code, so the
                 // printer's reports cannot tell them apart.
                 case ECodeTypePay.CardRecurs:
                 case ECodeTypePay.FoodVoucher:
-                case ECodeTypePay.NonCash:
+                case ECodeTypePay.Account:
                     return FPC.LIBFPTR_PT_PREPAID;
 
-                case ECodeTypePay.BankQR:
+                case ECodeTypePay.QRCode:
                     return FPC.LIBFPTR_PT_CREDIT;
 
                 default:

@@ -613,14 +613,14 @@ namespace LormeVan.DeviceManager
                 {
                     new Payment_v2() { PaySum = response.AmountOfCash, PayType = (byte)ECodeTypePay.Cash },
                     new Payment_v2() { PaySum = response.AmountOfCard, PayType = (byte)ECodeTypePay.Card },
-                    new Payment_v2() { PaySum = response.AmountOfAnother, PayType = (byte)ECodeTypePay.Missing }
+                    new Payment_v2() { PaySum = response.AmountOfAnother, PayType = (byte)ECodeTypePay.NotDefined }
                 },
                 TotalRefund = response.AmountOfRefunds,
                 TotalRefundPayments = new List<Payment_v2>()
                 {
                     new Payment_v2() { PaySum = 0M, PayType = (byte)ECodeTypePay.Cash },
                     new Payment_v2() { PaySum = 0M, PayType = (byte)ECodeTypePay.Card },
-                    new Payment_v2() { PaySum = 0M, PayType = (byte)ECodeTypePay.Missing }
+                    new Payment_v2() { PaySum = 0M, PayType = (byte)ECodeTypePay.NotDefined }
                 },
             };
         }

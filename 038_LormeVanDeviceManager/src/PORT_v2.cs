@@ -12,11 +12,25 @@ namespace LormeVan.DeviceManager
     /// Wraps the driver's COM component for one receipt or report run. The component is held in
     /// static fields, so every instance shares one driver object until Disconnect clears it.
     /// </summary>
-    public class PORT_v2 : IDisposable
+    public class PORT_v2 : FiscalPrintBase
     {
         #region Constructors
 
-        public PORT_v2(LormeVan.BusinesLogic.TemplateReceipt Template, Scripts.DataTemplate data, Devices_v2 device)
+        /// <summary>
+        /// ККТ ПОРТ из контекста: подключение (COM или адрес IP:Port) берётся из настроек устройства.
+        /// </summary>
+        public PORT_v2(IFiscalPrinterContext context)
+            : this(context.Template, context.Data,
+                   new Devices_v2 { Name = context.Device.Name, ConnectType = context.Device.ConnectType, COM = context.Device.COM, BaudRate = context.Device.BaudRate, IPPort = context.Device.Address, IsUnloadDriver = context.Device.IsUnloadDriver },
+                   context)
+        {
+        }
+
+        public PORT_v2(TemplateReceipt Template, Scripts.DataTemplate data, Devices_v2 device) : this(Template, data, device, null)
+        {
+        }
+
+        private PORT_v2(TemplateReceipt Template, Scripts.DataTemplate data, Devices_v2 device, IFiscalPrinterContext context) : base(context)
         {
             this.Template = Template;
             this.data = data;
@@ -226,7 +240,7 @@ namespace LormeVan.DeviceManager
         /// <summary>
         /// Структура шаблона
         /// </summary>
-        LormeVan.BusinesLogic.TemplateReceipt Template;
+        TemplateReceipt Template;
 
         /// <summary>
         /// Структура данных
@@ -1223,7 +1237,7 @@ namespace LormeVan.DeviceManager
         /// <summary>
         /// Открытие денежного ящика. Прокол устройства
         /// </summary>
-        public void OpenDrawer()
+        public override void OpenDrawer()
         {
             if (!LoadFP())
                 return;
@@ -1241,7 +1255,7 @@ namespace LormeVan.DeviceManager
         /// <summary>
         /// Проверка даты и времени в кассе
         /// </summary>
-        public bool CheckDateTime()
+        public override bool CheckDateTime()
         {
             try
             {
@@ -1295,7 +1309,7 @@ namespace LormeVan.DeviceManager
         /// <summary>
         /// Смена даты и времени в кассе
         /// </summary>
-        public bool ChangeDateTime()
+        public override bool ChangeDateTime()
         {
             if (!LoadFP())
                 return false;
@@ -1967,7 +1981,23 @@ namespace LormeVan.DeviceManager
         /// <summary>
         /// Внесение\выплата денег из кассы
         /// </summary>
-        public bool MoneyInOut()
+        /// <summary>Чек: возврат для возврата от покупателя, иначе продажа</summary>
+        public override bool Print(EPrintTypeCode ePrintTypeCode)
+        {
+            return data.opData?.OperType == ECodeOperationType.RefundClient ? RefundSale((int)ePrintTypeCode) : Sale((int)ePrintTypeCode);
+        }
+
+        public override bool PrintReport(LormeVan.DeviceManager.EReceiptType receiptType)
+        {
+            switch (receiptType)
+            {
+                case LormeVan.DeviceManager.EReceiptType.ReportX: return ReportX();
+                case LormeVan.DeviceManager.EReceiptType.ReportZ: return ReportZ();
+                default: return Unsupported(nameof(PrintReport));
+            }
+        }
+
+        public override bool MoneyInOut()
         {
             bool IsResponse = string.IsNullOrEmpty(data.Response);
             if (!LoadFP())

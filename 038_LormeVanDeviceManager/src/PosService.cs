@@ -167,7 +167,7 @@ namespace LormeVan.DeviceManager
             // Only the first card payment counts that is either not part of a multi-card split or
             // already approved. Payments with any other split status are ignored here.
             var payment = data?.opData?.Payments?.FirstOrDefault(
-                p => p.PayType == (int)EPayType.PaymentCard &&
+                p => p.PayType == (int)ECodeTypePay.Card &&
                      (p.StatusMultiCardPay == EStatusMultiCardPay.None ||
                       p.StatusMultiCardPay == EStatusMultiCardPay.ApprovedPay));
 
@@ -391,7 +391,7 @@ namespace LormeVan.DeviceManager
 
             // Sberbank goes to SBRF because Get returns null for it.
             if (device.Driver == (int)EPosModel.Sberbank)
-                isAnyActionExecuted = SBRF.ReportZ(data, device.IsControlReport);
+                isAnyActionExecuted = SBRF.ReportZ(ref data, device.IsControlReport);
             else
                 isAnyActionExecuted = posTerminal?.ReportZ() ?? false;
 
@@ -410,7 +410,7 @@ namespace LormeVan.DeviceManager
             bool isAnyActionExecuted;
 
             if (device.Driver == (int)EPosModel.Sberbank)
-                isAnyActionExecuted = SBRF.ReportX(data);
+                isAnyActionExecuted = SBRF.ReportX(ref data);
             else
                 isAnyActionExecuted = posTerminal?.ReportX() ?? false;
 
@@ -429,7 +429,7 @@ namespace LormeVan.DeviceManager
             bool isAnyActionExecuted;
 
             if (device.Driver == (int)EPosModel.Sberbank)
-                isAnyActionExecuted = SBRF.ControlReport(data);
+                isAnyActionExecuted = SBRF.ControlReport(ref data);
             else
                 isAnyActionExecuted = posTerminal?.ControlReport() ?? false;
 

@@ -705,7 +705,7 @@ namespace LormeVan.DeviceManager
                 // Despite the mode's name, the prompt appears when a cash payment above zero is
                 // present.
                 case EAskPrint.AskIf_PayNonCash:
-                    if ((data.opData?.Payments?.Any(p => p.PayType == (int)EPayType.Cash && p.PaySum > 0) ?? false)
+                    if ((data.opData?.Payments?.Any(p => p.PayType == (int)ECodeTypePay.Cash && p.PaySum > 0) ?? false)
                         && !data.opData.SetResponse(string.Format(Lang._0ТребуетсяЛиПечатьЧека, printer.Name), (int)EResponseCodeDevice.AskRequire))
                     {
                         string message = string.Format(Lang._0ПользовательОтказалсяОтПечатиЧека, printer.Name);
@@ -717,7 +717,7 @@ namespace LormeVan.DeviceManager
                 // Despite the mode's name, the prompt appears when a card payment above zero is
                 // present.
                 case EAskPrint.AskIf_PayForeignCurrency:
-                    if ((data.opData?.Payments?.Any(p => p.PayType == (int)EPayType.Card && p.PaySum > 0) ?? false)
+                    if ((data.opData?.Payments?.Any(p => p.PayType == (int)ECodeTypePay.Card && p.PaySum > 0) ?? false)
                         && !data.opData.SetResponse(string.Format(Lang._0ТребуетсяЛиПечатьЧека, printer.Name), (int)EResponseCodeDevice.AskRequire))
                     {
                         string message = string.Format(Lang._0ПользовательОтказалсяОтПечатиЧека, printer.Name);
@@ -1530,7 +1530,7 @@ namespace LormeVan.DeviceManager
                 return;
 
             decimal totalItems = data.GetReceiptPrintItems(true).OrderBy(g => g.Good.GroupID).Sum(i => i.Total);
-            var payCard = data.opData.Payments.FirstOrDefault(p => p.PayType == (int)EPayType.Card);
+            var payCard = data.opData.Payments.FirstOrDefault(p => p.PayType == (int)ECodeTypePay.Card);
             // The card is applied first. Example: card 30, lines 20. On a non-last register PaySum
             // becomes 20 and SumGroupPay 10. On the last register PaySum stays 30 and SumGroupPay
             // is 10. Any card balance covers the whole receipt, so the other payments are
@@ -1562,7 +1562,7 @@ namespace LormeVan.DeviceManager
 
             foreach (var payment in data.opData.Payments)
             {
-                if (payment.PayType == (int)EPayType.Card) continue;
+                if (payment.PayType == (int)ECodeTypePay.Card) continue;
 
                 decimal paySum = payment.PaySum;
                 if (paySum == 0)
@@ -1851,7 +1851,7 @@ namespace LormeVan.DeviceManager
                 if (!PosService.RequestPOS(fiscalHost, data, out bool isPrinted, fiscal.DepartmentPOS, fiscal.PosTerminalID, out var posDevice))
                 {
                     ReceiptPrintItem.SetStatus(rpis, EStatusPrintItem.RequestTerminal);
-                    var payment = data.opData.Payments.FirstOrDefault(p => p.PayType == (int)EPayType.Card);
+                    var payment = data.opData.Payments.FirstOrDefault(p => p.PayType == (int)ECodeTypePay.Card);
                     // This assumes a card payment exists whenever the terminal was asked. With no
                     // card payment this line dereferences null.
                     payment.SumDefault = payment.PaySum;
@@ -1951,7 +1951,7 @@ namespace LormeVan.DeviceManager
                 if (!PosService.RequestPOS(fiscalHost, data, out bool isPrinted, fiscal.DepartmentPOS, fiscal.PosTerminalID, out var posDevice))
                 {
                     ReceiptPrintItem.SetStatus(rpis, EStatusPrintItem.RequestTerminal);
-                    var payment = data.opData.Payments.FirstOrDefault(p => p.PayType == (int)EPayType.Card);
+                    var payment = data.opData.Payments.FirstOrDefault(p => p.PayType == (int)ECodeTypePay.Card);
                     payment.SumDefault = payment.PaySum;
                     ApplicationLog.AddWarning("{0}. Не успешная передача данных в терминал. Операция не завершена.{1}", posDevice.Name, data.Response);
                     CancelReceipt(fiscal, data);

@@ -153,16 +153,15 @@ namespace LormeVan.DeviceManager
                         // payment branch.
                         arrPayments[0] = Convert.ToDouble(payment.PaySum) - marksTotal;
                         break;
-                    case ECodeTypePay.CreditCard:
+                    case ECodeTypePay.Card:
                     case ECodeTypePay.VouchBankCard:
                         arrPayments[1] = Convert.ToDouble(payment.PaySum) - marksTotal;
                         break;
-                    case ECodeTypePay.Sbp:
-                    case ECodeTypePay.OnlineForInternet:
-                    case ECodeTypePay.OnlineFoSite:
+                    case ECodeTypePay.SBP:
+                    case ECodeTypePay.PlusSite:
                         arrPayments[13] = Convert.ToDouble(payment.PaySum) - marksTotal;
                         break;
-                    case ECodeTypePay.Сertificate:
+                    case ECodeTypePay.Certificate:
                         arrPayments[14] = Convert.ToDouble(payment.PaySum) - marksTotal;
                         break;
                 }

@@ -71,15 +71,14 @@ namespace LormeVan.DeviceManager
                 if (item.PaySum == 0) continue;
                 switch ((ECodeTypePay)item.PayType)
                 {
-                    case ECodeTypePay.Bons:
+                    case ECodeTypePay.Bonus:
                         break;
                     case ECodeTypePay.Cash:
                         // Example: cash 100 with 30 of unprinted items sends 70, matching the
                         // printed items.
                         Payments[0] = Convert.ToDouble(item.PaySum) - PayNotPrint;
                         break;
-                    case ECodeTypePay.Plastic:
-                    case ECodeTypePay.CreditCard:
+                    case ECodeTypePay.Card:
                         Payments[1] = Convert.ToDouble(item.PaySum) - PayNotPrint;
                         break;
                     case ECodeTypePay.Cash2:

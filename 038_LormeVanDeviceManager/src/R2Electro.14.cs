@@ -76,7 +76,7 @@ namespace LormeVan.DeviceManager
                     case ECodeTypePay.WriteOff:
                     // WriteOff and BonusPayment share slot 2, so when both are present the later
                     // one in the list replaces the earlier.
-                    case ECodeTypePay.BonusPayment: payments[2] = Convert.ToDouble(payment.PaySum) - amount; break;
+                    case ECodeTypePay.Bonus: payments[2] = Convert.ToDouble(payment.PaySum) - amount; break;
                     // Other payment types are left out. Slot 3 is never filled, so Summ4 is always
                     // 0.
                     default: continue;

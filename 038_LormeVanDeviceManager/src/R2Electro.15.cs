@@ -160,7 +160,7 @@ namespace LormeVan.DeviceManager
                             // by a share of it.
                             PaymentSums[0] = Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
                             break;
-                        case (int)ECodeTypePay.Elect:
+                        case (int)ECodeTypePay.Electron:
                         case (int)ECodeTypePay.GallebexNeft:
                             PaymentSums[1] = Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
                             break;
@@ -169,7 +169,7 @@ namespace LormeVan.DeviceManager
                         case (int)ECodeTypePay.Regulation:
                             PaymentSums[13] = Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
                             break;
-                        case (int)ECodeTypePay.Sertificate:
+                        case (int)ECodeTypePay.Certificate:
                             PaymentSums[14] = Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
                             break;
                     }

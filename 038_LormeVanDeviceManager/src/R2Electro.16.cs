@@ -100,7 +100,7 @@ namespace LormeVan.DeviceManager
                     if (pm.PaySum == 0) { continue; }
 
                     //2015-03-09 дробим оплату2 для R2Electro в соответствии с новыми правилами, до этого была ошибка
-                    switch (pm.PayType)
+                    switch ((ECodeTypePay)pm.PayType)
                     {
                         case ECodeTypePay.Cash:
                             // Each case assigns rather than adds, so two payments of types sharing
@@ -112,7 +112,7 @@ namespace LormeVan.DeviceManager
                         case ECodeTypePay.Сredentials:
                             pays[1] = Convert.ToDouble(pm.PaySum);
                             break;
-                        case ECodeTypePay.Цертификат:
+                        case ECodeTypePay.Certificate:
                         case ECodeTypePay.СпособОплаты5:
                         case ECodeTypePay.СпособОплаты6:
                             // Certificate and methods 5 and 6 share slot 13 (Summ14); method 7

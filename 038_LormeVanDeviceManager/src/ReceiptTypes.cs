@@ -18,7 +18,19 @@ namespace LormeVan.DeviceManager
     public enum EReceiptProperty
     {
         PartnerName = 1227,
-        PartnerIdentity = 1228
+        PartnerIdentity = 1228,
+        OperatorName = 1021,
+        OperatorIdentityNumber = 1203,
+        SupplierPhone = 1171,
+        SupplierName = 1225,
+        SupplierIdentity = 1226,
+        SupplierData = 1224,
+        AgentType = 1222,
+        RefundSignDoc = 1192,
+        IdentityFOIV = 1262,
+        DateFoundationDoc = 1263,
+        NumberFoundationDoc = 1264,
+        ValueSpecial = 1265
     }
 
     /// <summary>

@@ -7,6 +7,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
+using static LormeVan.DeviceManager.Scripts;
 
 namespace LormeVan.DeviceManager
 {
@@ -155,7 +156,7 @@ namespace LormeVan.DeviceManager
                         {
                             switch ((ECodeTypePay)row[DataTemplate.ClientSum.IDClassifier])
                             {
-                                case ECodeTypePay.NonCashMoney:
+                                case ECodeTypePay.Account:
                                     // The same not-printed total is subtracted from every matching
                                     // payment row, not split between them.
                                     iSum1[0] = Convert.ToDouble(row[DataTemplate.ClientSum.Sum]) - lTotalSumEncash;
@@ -194,7 +195,7 @@ namespace LormeVan.DeviceManager
                         {
                             switch ((ECodeTypePay)row[DataTemplate.ClientSum.IDClassifier])
                             {
-                                case ECodeTypePay.NonCashMoney:
+                                case ECodeTypePay.Account:
                                     iSum1[0] = Convert.ToDouble(row[DataTemplate.ClientSum.Sum]) - lTotalSumEncash;
                                     break;
                                 case ECodeTypePay.Card:

@@ -20,7 +20,7 @@ namespace LormeVan.DeviceManager
         /// Сверка дата\время
         /// </summary>
         /// <returns></returns>
-        public bool CheckDateTime()
+        public override bool CheckDateTime()
         {
             // Активируем фискальник
             if (!LoadFP())
@@ -66,7 +66,7 @@ namespace LormeVan.DeviceManager
         /// Автовыравнивание даты и времени
         /// </summary>
         /// <returns></returns>
-        public bool ChangeDateTime()
+        public override bool ChangeDateTime()
         {
             // Активируем фискальник
             if (!LoadFP())

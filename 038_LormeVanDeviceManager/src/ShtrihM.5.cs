@@ -97,7 +97,7 @@ namespace LormeVan.DeviceManager
         }
         #endregion
         #region Внесение/выплата
-        public bool MoneyInOut()
+        public override bool MoneyInOut()
         {
             var isFirst = String.IsNullOrEmpty(data.Response);
             if (!ConnectionOpen(EPrintTypeCode.Fiscal)) return false;
@@ -130,7 +130,7 @@ namespace LormeVan.DeviceManager
             {
                 case ErrorFP.NotError:
                     return true;
-                case ErrorFP.NotConnection:
+                case ErrorFP.NotConn:
                 case ErrorFP.NotTimeout:
                 case ErrorFP.NotCorrectData:
                     data.Response = AppLogs.MessageLog("ШтрихМ. Отсутствует соединения с устройством", ELogStatus.Warning, isFirst);

@@ -183,7 +183,7 @@ namespace LormeVan.DeviceManager
                                 // of either kind overwrites an earlier one instead of adding to
                                 // it.
                                 case ECodeTypePay.PlusSite:
-                                case ECodeTypePay.Cashless:
+                                case ECodeTypePay.Account:
                                     {
                                         pays[1] = Convert.ToDouble(pay["Sum"]) - NotPrintGoodSum;
                                         // Marks that card was used; it is passed to the rounding
@@ -230,7 +230,7 @@ namespace LormeVan.DeviceManager
                                         break;
                                     }
                                 case ECodeTypePay.PlusSite:
-                                case ECodeTypePay.Cashless:
+                                case ECodeTypePay.Account:
                                     {
                                         pays[1] = Convert.ToDouble(pay["Sum"]) - NotPrintGoodSum;
                                         break;

@@ -9,7 +9,7 @@ namespace LormeVan.DeviceManager
 {
     public partial class ShtrihM : IDisposable
     {
-        private LormeVan.BusinesLogic.TemplateReceipt Template;
+        private TemplateReceipt Template;
         private Scripts.DataTemplate data;
         private MethodsFiscalPrint methodsFiscal;
         /// <summary>
@@ -54,10 +54,10 @@ namespace LormeVan.DeviceManager
         /// </summary>
         /// <param name="DeviceID">Номер драйвера фискального устройства</param>
           public ShtrihM(
-            LormeVan.BusinesLogic.TemplateReceipt Template,
+            TemplateReceipt Template,
             ref Scripts.DataTemplate data,
             string DeviceID = "1",
-            bool IsUnloadDriver = true)
+            bool IsUnloadDriver = true) : base(null)
         {
             this.Template = Template;
             // A DeviceID that does not parse leaves the field 0, not the default "1".
@@ -68,7 +68,7 @@ namespace LormeVan.DeviceManager
         }
 
         public ShtrihM(string DeviceID = "1",
-            Scripts.DataTemplate data = null)
+            Scripts.DataTemplate data = null) : base(null)
         {
             // This constructor leaves methodsFiscal and Template null and IsUnloadDriver true.
             int.TryParse(DeviceID, out this.DeviceID);
@@ -176,7 +176,7 @@ namespace LormeVan.DeviceManager
         /// <summary>
         /// Открытие денежного ящика
         /// </summary> 
-        public void OpenDrawer()
+        public override void OpenDrawer()
         {
             if (!LoadFP())
                 return;

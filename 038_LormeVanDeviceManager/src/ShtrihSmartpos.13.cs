@@ -139,7 +139,7 @@ namespace LormeVan.DeviceManager
                     continue;
                 switch ((ECodeTypePay)payment.PayType)
                 {
-                    case ECodeTypePay.cash:
+                    case ECodeTypePay.Cash:
                         // Cash, salary/compensation, card/e-money/SBP and generic cashless each
                         // subtract the whole non-printed total, so with two such payment types it
                         // is deducted twice. Example: cash 500, card 300, non-printed 100 sends
@@ -150,13 +150,13 @@ namespace LormeVan.DeviceManager
                     case ECodeTypePay.compensation:
                         a[1] = Convert.ToDouble(payment.PaySum) - nonPrintTotal;
                         break;
-                    case ECodeTypePay.cashLessCard:
-                    case ECodeTypePay.cashLessEmoney:
-                    case ECodeTypePay.cashLessSBP:
+                    case ECodeTypePay.Card:
+                    case ECodeTypePay.Electron:
+                    case ECodeTypePay.SBP:
                         a[13] = Convert.ToDouble(payment.PaySum) - nonPrintTotal;
                         break;
                     // получаем сумму безналичного расчета
-                    case ECodeTypePay.cashLess:
+                    case ECodeTypePay.Account:
                         a[14] = Convert.ToDouble(payment.PaySum) - nonPrintTotal;
                         break;
                 }

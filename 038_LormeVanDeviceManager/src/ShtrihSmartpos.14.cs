@@ -105,12 +105,12 @@ namespace LormeVan.DeviceManager
                         // sends 380.
                         summAll[0] = Convert.ToDouble(payment.PaySum) - totalNotPrint;
                         break;
-                    case ECodeTypePay.BankCard:
+                    case ECodeTypePay.Card:
                     case ECodeTypePay.BarclayCard:
                         summAll[1] = Convert.ToDouble(payment.PaySum) - totalNotPrint;
                         break;
                     case ECodeTypePay.Bonus:
-                    case ECodeTypePay.GiftCard:
+                    case ECodeTypePay.Certificate:
                         summAll[13] = Convert.ToDouble(payment.PaySum) - totalNotPrint;
                         break;
                     case ECodeTypePay.Credit:

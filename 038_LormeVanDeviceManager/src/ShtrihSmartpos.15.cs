@@ -89,21 +89,21 @@ namespace LormeVan.DeviceManager
                         continue;
                     switch ((ECodeTypePay) payment.PayType)
                     {
-                        case ECodeTypePay.Наличнальне:
+                        case ECodeTypePay.Cash:
                             receiptSumm[0] += Convert.ToDouble(payment.PaySum);
                             break;
-                        case ECodeTypePay.ПлатежПлатежнаяКарта:
+                        case ECodeTypePay.Card:
                         // Card and this bank payment share slot 1, so paying 100 by card and 50
                         // this way sends Summ2 = 150.
                         case ECodeTypePay.ПлатежПриватБанк:
                             receiptSumm[1] += Convert.ToDouble(payment.PaySum);
                             break;
                         case ECodeTypePay.УПлате:
-                        case ECodeTypePay.ПодарочныйСертификат:
-                        case ECodeTypePay.СкидкаПоБонусам:
+                        case ECodeTypePay.Certificate:
+                        case ECodeTypePay.Bonus:
                             receiptSumm[13] += Convert.ToDouble(payment.PaySum);
                             break;
-                        case ECodeTypePay.ПлатежКредит:
+                        case ECodeTypePay.Credit:
                             receiptSumm[14] += Convert.ToDouble(payment.PaySum);
                             break;
                     }

@@ -110,14 +110,14 @@ namespace LormeVan.DeviceManager
                     TotalSale = GetCashReg(TotalSaleRegister),
                     TotalSalePayments = new List<Payment_v2>()
                         {
-                            new Payment_v2{PaySum = GetCashReg(SaleCashRegister) , PayType = (int)EPaymentType.PaymentCash},
-                            new Payment_v2{PaySum = GetCashReg(SaleCardRegister) , PayType = (int)EPaymentType.PaymentCard}
+                            new Payment_v2{PaySum = GetCashReg(SaleCashRegister) , PayType = (int)EPaymentType.Cash},
+                            new Payment_v2{PaySum = GetCashReg(SaleCardRegister) , PayType = (int)EPaymentType.Card}
                         },
                     TotalRefund = GetCashReg(123),
                     TotalRefundPayments = new List<Payment_v2>
                         {
-                            new Payment_v2{PaySum = GetCashReg(123) , PayType = (int)EPaymentType.PaymentCash},
-                            new Payment_v2{PaySum = GetCashReg(RefundCardRegister) , PayType = (int)EPaymentType.PaymentCard}
+                            new Payment_v2{PaySum = GetCashReg(123) , PayType = (int)EPaymentType.Cash},
+                            new Payment_v2{PaySum = GetCashReg(RefundCardRegister) , PayType = (int)EPaymentType.Card}
                         },
                     TotalMoneyIn = GetCashReg(TotalMoneyInRegister),
                     TotalMoneyOut = GetCashReg(TotalMoneyOutRegister)

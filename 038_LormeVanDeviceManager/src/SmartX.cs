@@ -516,7 +516,7 @@ namespace LormeVan.DeviceManager
                         case ECodeTypePay.Cash:
                             body.Cash = payItem.PaySum;
                             break;
-                        case ECodeTypePay.POSTerminal:
+                        case ECodeTypePay.Card:
                             body.Cashless = payItem.PaySum;
                             body.PaymentMethod = CashlessType.INTERNAL;
                             break;
@@ -616,7 +616,7 @@ namespace LormeVan.DeviceManager
                         case ECodeTypePay.Cash:
                             body.Cash = payItem.PaySum;
                             break;
-                        case ECodeTypePay.POSTerminal:
+                        case ECodeTypePay.Card:
                             body.PaymentMethod = CashlessType.INTERNAL;
                             body.Cashless = payItem.PaySum;
                             // A card refund sends the original operation's ReceiptNumberRefund as

@@ -619,14 +619,14 @@ namespace LormeVan.DeviceManager
                     switch (payment.Type)
                     {
                         case "Cash":
-                            order.Payments.Add(new Payment_v2((int)ECodeTypePay.CASH_PAYMENT)
+                            order.Payments.Add(new Payment_v2((int)ECodeTypePay.Cash)
                             {
                                 PaySum = ConvertString.ToDecimal(payment.Sum),
                                 SumDefault = ConvertString.ToDecimal(payment.Sum)
                             });
                             break;
                         case "Cashless":
-                            order.Payments.Add(new Payment_v2((int)ECodeTypePay.CARD_PAYMENT)
+                            order.Payments.Add(new Payment_v2((int)ECodeTypePay.Card)
                             {
                                 PaySum = ConvertString.ToDecimal(payment.Sum),
                                 SumDefault = ConvertString.ToDecimal(payment.Sum)
@@ -634,7 +634,7 @@ namespace LormeVan.DeviceManager
                             break;
                         // Payment types other than Cash and Cashless are recorded as cash.
                         default:
-                            order.Payments.Add(new Payment_v2((int)ECodeTypePay.CASH_PAYMENT)
+                            order.Payments.Add(new Payment_v2((int)ECodeTypePay.Cash)
                             {
                                 PaySum = ConvertString.ToDecimal(payment.Sum),
                                 SumDefault = ConvertString.ToDecimal(payment.Sum)
@@ -788,12 +788,12 @@ namespace LormeVan.DeviceManager
                     {
                         // Each payment type sets its field, it does not add to it. Two non-zero
                         // payments of the same type leave only the last amount.
-                        case ECodeTypePay.CASH_PAYMENT: model.Cash = payment.PaySum; break;
-                        case ECodeTypePay.CARD_PAYMENT:
+                        case ECodeTypePay.Cash: model.Cash = payment.PaySum; break;
+                        case ECodeTypePay.Card:
                             model.Cashless = payment.PaySum;
                             model.PaymentMethod = CashlessType.INTERNAL;
                             break;
-                        case ECodeTypePay.CERT_PAYMENT:
+                        case ECodeTypePay.Certificate:
 
                             model.Certificate = payment.PaySum;
                             break;
@@ -909,8 +909,8 @@ namespace LormeVan.DeviceManager
                     
                     switch ((ECodeTypePay)payment.PayType)
                     {
-                        case ECodeTypePay.CASH_PAYMENT: model.Cash = payment.PaySum; break;
-                        case ECodeTypePay.CARD_PAYMENT:
+                        case ECodeTypePay.Cash: model.Cash = payment.PaySum; break;
+                        case ECodeTypePay.Card:
                             model.PaymentMethod = CashlessType.INTERNAL;
                             model.Cashless = payment.PaySum; 
                             // A card refund passes ReceiptNumberRefund as the RRN, which links it
@@ -1120,8 +1120,8 @@ namespace LormeVan.DeviceManager
                 // part can still roll back the ones already charged. The order inside each group
                 // stays as in opData.Payments. Zero-sum payments are dropped first, so with card
                 // 30.00, cash 0.00 and cash 20.00 the requests go card 30.00, then cash 20.00.
-                List<Payment_v2> orderedPayments = payments.Where(p => p.PayType != ((int)ECodeTypePay.CASH_PAYMENT))
-                    .Concat(payments.Where(p => p.PayType == ((int)ECodeTypePay.CASH_PAYMENT)))
+                List<Payment_v2> orderedPayments = payments.Where(p => p.PayType != ((int)ECodeTypePay.Cash))
+                    .Concat(payments.Where(p => p.PayType == ((int)ECodeTypePay.Cash)))
                     .ToList();
 
                 bool isFiscalized = false;
@@ -1315,14 +1315,14 @@ namespace LormeVan.DeviceManager
 
                 switch ((ECodeTypePay)payment.PayType)
                 {
-                    case ECodeTypePay.CASH_PAYMENT:
+                    case ECodeTypePay.Cash:
                         model.Cash = $"{payment.PaySum:0.00}";
                         break;
-                    case ECodeTypePay.CARD_PAYMENT:
+                    case ECodeTypePay.Card:
                         model.Cashless = $"{payment.PaySum:0.00}";
                         model.PaymentMethod = CashlessType.INTERNAL;
                         break;
-                    case ECodeTypePay.CERT_PAYMENT:
+                    case ECodeTypePay.Certificate:
                         model.Certificate = $"{payment.PaySum:0.00}";
                         break;
                     // Any payment type other than cash, card or certificate stops the whole sale
@@ -1611,18 +1611,18 @@ namespace LormeVan.DeviceManager
 
                 TotalSalePayments = new List<Payment_v2>
                     {
-                        new Payment_v2 { PaySum = ConvertString.ToDecimal(response.SumSaleCashPerShift), PayType = (int)ECodeTypePay.CASH_PAYMENT },  // Тип оплаты Наличные
-                        new Payment_v2 { PaySum = ConvertString.ToDecimal(response.SumSaleCardPerShift), PayType = (int)ECodeTypePay.CARD_PAYMENT },   // Тип оплаты Банковская карта
-                        new Payment_v2 { PaySum = ConvertString.ToDecimal(response.SumSaleOtherPerShift), PayType = (int)ECodeTypePay.PAY_NOT_DEFINED }// Тип оплаты Прочие платежи
+                        new Payment_v2 { PaySum = ConvertString.ToDecimal(response.SumSaleCashPerShift), PayType = (int)ECodeTypePay.Cash },  // Тип оплаты Наличные
+                        new Payment_v2 { PaySum = ConvertString.ToDecimal(response.SumSaleCardPerShift), PayType = (int)ECodeTypePay.Card },   // Тип оплаты Банковская карта
+                        new Payment_v2 { PaySum = ConvertString.ToDecimal(response.SumSaleOtherPerShift), PayType = (int)ECodeTypePay.NotDefined }// Тип оплаты Прочие платежи
                     },
 
                 TotalRefund = ConvertString.ToDecimal(response.SumMoneyBackPerShift),
 
                 TotalRefundPayments = new List<Payment_v2>
                     {
-                        new Payment_v2 { PaySum = ConvertString.ToDecimal(response.SumMoneyBackCashPerShift), PayType =  (int)ECodeTypePay.CASH_PAYMENT },  // Тип оплаты Наличные
-                        new Payment_v2 { PaySum = ConvertString.ToDecimal(response.SumMoneyBackCardPerShift), PayType = (int)ECodeTypePay.CARD_PAYMENT },   // Тип оплаты Банковская карта
-                        new Payment_v2 { PaySum = ConvertString.ToDecimal(response.SumMoneyBackOtherPerShift), PayType = (int)ECodeTypePay.PAY_NOT_DEFINED }// Тип оплаты Прочие платежи
+                        new Payment_v2 { PaySum = ConvertString.ToDecimal(response.SumMoneyBackCashPerShift), PayType =  (int)ECodeTypePay.Cash },  // Тип оплаты Наличные
+                        new Payment_v2 { PaySum = ConvertString.ToDecimal(response.SumMoneyBackCardPerShift), PayType = (int)ECodeTypePay.Card },   // Тип оплаты Банковская карта
+                        new Payment_v2 { PaySum = ConvertString.ToDecimal(response.SumMoneyBackOtherPerShift), PayType = (int)ECodeTypePay.NotDefined }// Тип оплаты Прочие платежи
                     }
             };
         }

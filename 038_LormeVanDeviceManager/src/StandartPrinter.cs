@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 
 namespace LormeVan.DeviceManager
 {
-    public class StandartPrinter
+    public class StandartPrinter : FiscalPrintBase
     {
         private TemplateReceipt Template;
         private FastReport.Report receipt;
@@ -23,7 +23,18 @@ namespace LormeVan.DeviceManager
         /// </summary>
         private float Line { get; set; } // Счет печатаемых строк 
 
-        public StandartPrinter(Scripts.DataTemplate data, string PrinterName, TemplateReceipt Template, int PaperWidth)
+        /// <summary>
+        /// Принтер Windows из контекста: имя принтера хранится в адресе устройства.
+        /// </summary>
+        public StandartPrinter(IFiscalPrinterContext context) : this(context.Data, context.Device.Address, context.Template, context.PaperWidth, context)
+        {
+        }
+
+        public StandartPrinter(Scripts.DataTemplate data, string PrinterName, TemplateReceipt Template, int PaperWidth) : this(data, PrinterName, Template, PaperWidth, null)
+        {
+        }
+
+        private StandartPrinter(Scripts.DataTemplate data, string PrinterName, TemplateReceipt Template, int PaperWidth, IFiscalPrinterContext context) : base(context)
         {
             this.data = data;
             this.Template = Template;
@@ -107,7 +118,7 @@ namespace LormeVan.DeviceManager
             }
         }
 
-        public bool Print(EPrintTypeCode ePrintTypeCode)
+        public override bool Print(EPrintTypeCode ePrintTypeCode)
         {
             try
             {

@@ -16,6 +16,9 @@ namespace LormeVan.DeviceManager
         public List<TemplateRow> Header { get; set; }
         public List<TemplateRow> Detail { get; set; }
         public List<TemplateRow> Footer { get; set; }
+
+        /// <summary>Копия шаблона (строки копируются)</summary>
+        public TemplateReceipt Clone() => Newtonsoft.Json.JsonConvert.DeserializeObject<TemplateReceipt>(Newtonsoft.Json.JsonConvert.SerializeObject(this));
     }
     public class TemplateRow
     {

@@ -573,11 +573,11 @@ namespace LormeVan.DeviceManager
         {
             switch ((LANGUAGE)CurrentSettings_v2.Language)
             {
-                case LANGUAGE.GEORGIAN:
+                case LANGUAGE.ქართული:
                     return "GE";
-                case LANGUAGE.RUSSIAN:
+                case LANGUAGE.Русский:
                     return "RU";
-                case LANGUAGE.ENGLISH:
+                case LANGUAGE.English:
                     return "EN";
             }
 

@@ -1341,19 +1341,19 @@ namespace LormeVan.DeviceManager
 			string payMode;
 			switch ((ECodeTypePay)payType)
 			{
-				case ECodeTypePay.CASHE:
+				case ECodeTypePay.Cash:
 					payMode = "CASH";
 					break;
 				case ECodeTypePay.COMPUTER:
 					payMode = "CASHLESS";
 					break;
-				case ECodeTypePay.CERTIFICATE:
+				case ECodeTypePay.Certificate:
 					payMode = "CASHLESS";
 					break;
-				case ECodeTypePay.ADVANCE:
+				case ECodeTypePay.Prepay:
 					payMode = "ADVANCE";
 					break;
-				case ECodeTypePay.CREDIT:
+				case ECodeTypePay.Credit:
 					payMode = "ADVANCE";
 					break;
 				case ECodeTypePay.EXCHANGE:

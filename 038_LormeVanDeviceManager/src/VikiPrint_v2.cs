@@ -912,9 +912,9 @@ namespace LormeVan.DeviceManager
             // Cash maps to 0 and card to 1. Any other payment type is sent as cash.
             switch ((ECodeTypePay)PayType)
             {
-                case ECodeTypePay.NaliPayment:
+                case ECodeTypePay.Cash:
                     return 0;
-                case ECodeTypePay.CartPayment:
+                case ECodeTypePay.Card:
                     return 1;
 
                 default:

@@ -9,7 +9,7 @@ namespace LormeVan.DeviceManager
     /// success it returns a sample slip in BankSlip and a message in Response. On failure it
     /// returns false, and Response holds the error code.
     /// </summary>
-    public class VirtualTestPOS
+    public partial class VirtualTestPOS
     {
         /// <summary>
         /// Объект содержит ссылку на раннее переданный объект управления устройством

@@ -188,7 +188,7 @@ namespace LormeVan.DeviceManager
                 if (opHelper == null)
                 {
                     opHelper = new OperationHelper(dtOperations).Init(
-                        ECodeOperationType.SaleIn, opData, MaxDocNumber, EDocStatusType.Closed);
+                        ECodeOperationType.SaleIn, opData, MaxDocNumber, EDocStatusType.Pay);
                 }
                 opHelper.AddRow(c, "Импортировано из " + exchange.Name);
             }
@@ -243,7 +243,7 @@ namespace LormeVan.DeviceManager
             var products = await wc.Product.GetAll();
             foreach (var good in goods)
             {
-                if (good.TypeID != (int)EGoodType.Product)
+                if (good.TypeID != (int)EGoodType.GoodBase)
                     continue;
                 var p = new Product
                 {

@@ -59,6 +59,76 @@ namespace LormeVan.Properties {
             }
         }
         
+        internal static global::System.Drawing.Bitmap ClearTable48 {
+            get {
+                object obj = ResourceManager.GetObject("ClearTable48", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap EGAIS {
+            get {
+                object obj = ResourceManager.GetObject("EGAIS", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap GoodReceipt48 {
+            get {
+                object obj = ResourceManager.GetObject("GoodReceipt48", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap GoodsStopList48 {
+            get {
+                object obj = ResourceManager.GetObject("GoodsStopList48", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap LineVerticalGray2 {
+            get {
+                object obj = ResourceManager.GetObject("LineVerticalGray2", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Refresh32 {
+            get {
+                object obj = ResourceManager.GetObject("Refresh32", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap btnDownOrange {
+            get {
+                object obj = ResourceManager.GetObject("btnDownOrange", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap btnLock {
+            get {
+                object obj = ResourceManager.GetObject("btnLock", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap btnPriceRules {
+            get {
+                object obj = ResourceManager.GetObject("btnPriceRules", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap btnUpOrange {
+            get {
+                object obj = ResourceManager.GetObject("btnUpOrange", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static global::System.Drawing.Bitmap _9May {
             get {
                 object obj = ResourceManager.GetObject("9May", resourceCulture);

@@ -695,7 +695,7 @@ namespace LormeVan.TeltaRex
             // The form stays disabled while the note dialog is open, and is enabled again on both
             // paths.
             Enabled = false;
-            using FNote f = new(tbNote.Text, ENoteType.Заказ);
+            using FNote f = new(tbNote.Text, ENoteType.Order);
 
             if (f.ShowDialog(this) != WForms.DialogResult.OK)
             {

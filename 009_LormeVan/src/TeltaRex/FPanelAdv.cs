@@ -73,7 +73,7 @@ namespace LormeVan.TeltaRex
             Button buttonReport = (Button)sender;
             // The caller reads eAdvPanelAction, pathReport and nameReport after OK, so all three
             // must be set before DialogResult.
-            eAdvPanelAction = EAdvPanelAction.openFrontReport;
+            eAdvPanelAction = EAdvPanelAction.OpenReports;
             // The Tag holds only the template's file name, as passed in by LoadFrontReports, not a
             // full path. Whoever reads pathReport has to resolve it against the FrontReports
             // folder.
@@ -254,7 +254,7 @@ namespace LormeVan.TeltaRex
                 // cannot be set up.
                 switch (eAdvPanelAction)
                 {
-                    case EAdvPanelAction.clearOperation:
+                    case EAdvPanelAction.ClearOperation:
                         if (serData.FormShopStatic.IsClearOperation)
                         {
                             btn.BackColor = System.Drawing.Color.Tomato;
@@ -266,7 +266,7 @@ namespace LormeVan.TeltaRex
                             serData.FormShopStatic.IsClearOperation = true;
                         }
                         break;
-                    case EAdvPanelAction.deleteRow:
+                    case EAdvPanelAction.DeletePosition:
                         if (serData.FormShopStatic.IsDeleteRow)
                         {
                             btn.BackColor = System.Drawing.Color.Tomato;
@@ -278,7 +278,7 @@ namespace LormeVan.TeltaRex
                             serData.FormShopStatic.IsDeleteRow = true;
                         }
                         break;
-                    case EAdvPanelAction.changeUser:
+                    case EAdvPanelAction.ChangeUser:
                         if (serData.FormShopStatic.IsChangeUser)
                         {
                             btn.BackColor = System.Drawing.Color.Tomato;
@@ -290,7 +290,7 @@ namespace LormeVan.TeltaRex
                             serData.FormShopStatic.IsChangeUser = true;
                         }
                         break;
-                    case EAdvPanelAction.documentsManager:
+                    case EAdvPanelAction.OpenDocuments:
                         if (serData.FormShopStatic.IsDocuments)
                         {
                             btn.BackColor = System.Drawing.Color.Tomato;
@@ -302,7 +302,7 @@ namespace LormeVan.TeltaRex
                             serData.FormShopStatic.IsDocuments = true;
                         }
                         break;
-                    case EAdvPanelAction.refundClient:
+                    case EAdvPanelAction.RefundClient:
                         if (serData.FormShopStatic.IsRefundClient)
                         {
                             btn.BackColor = System.Drawing.Color.Tomato;
@@ -314,7 +314,7 @@ namespace LormeVan.TeltaRex
                             serData.FormShopStatic.IsRefundClient = true;
                         }
                         break;
-                    case EAdvPanelAction.goodsReceipt:
+                    case EAdvPanelAction.PrintGoodRecipt:
                         if (serData.FormShopStatic.IsPrintGoodReceipt)
                         {
                             btn.BackColor = System.Drawing.Color.Tomato;
@@ -326,7 +326,7 @@ namespace LormeVan.TeltaRex
                             serData.FormShopStatic.IsPrintGoodReceipt = true;
                         }
                         break;
-                    case EAdvPanelAction.choiceEmployee:
+                    case EAdvPanelAction.OpenEmployee:
                         if (serData.FormShopStatic.IsEmployee)
                         {
                             btn.BackColor = System.Drawing.Color.Tomato;
@@ -338,7 +338,7 @@ namespace LormeVan.TeltaRex
                             serData.FormShopStatic.IsEmployee = true;
                         }
                         break;
-                    case EAdvPanelAction.deferReceipts:
+                    case EAdvPanelAction.OpenDeferReceipts:
                         if (serData.FormShopStatic.IsDeferReceipt)
                         {
                             btn.BackColor = System.Drawing.Color.Tomato;
@@ -350,7 +350,7 @@ namespace LormeVan.TeltaRex
                             serData.FormShopStatic.IsDeferReceipt = true;
                         }
                         break;
-                    case EAdvPanelAction.note:
+                    case EAdvPanelAction.OpenNote:
                         if (serData.FormShopStatic.IsNote)
                         {
                             btn.BackColor = System.Drawing.Color.Tomato;

@@ -169,7 +169,7 @@ namespace LormeVan.TeltaRex
             flpMain.SuspendLayout();
             foreach (DataRowView item in bsData)
             {
-                var btn = new Components.ButtonNotFocus
+                var btn = new UI.Components.ButtonNotFocus
                 {
                     FlatStyle = FlatStyle.Flat,
                     BackColor = Color.YellowGreen,
@@ -231,7 +231,7 @@ namespace LormeVan.TeltaRex
             flpMain.SuspendLayout();
             foreach (DataRowView item in bsData)
             {
-                var btn = new Components.ButtonNotFocus
+                var btn = new UI.Components.ButtonNotFocus
                 {
                     FlatStyle = FlatStyle.Flat,
                     BackColor = Color.YellowGreen,
@@ -266,7 +266,7 @@ namespace LormeVan.TeltaRex
                     // The first location becomes the initially shown tab; tables in other
                     // locations start hidden.
                     if (location == null) location = item.Key;
-                    var btn = new Components.ButtonNotFocus
+                    var btn = new UI.Components.ButtonNotFocus
                     {
                         FlatStyle = FlatStyle.Flat,
                         BackColor = Color.DarkOrange,
@@ -297,7 +297,7 @@ namespace LormeVan.TeltaRex
                 // get a button; an empty setting shows all tables.
                 if (!string.IsNullOrWhiteSpace(CurrentSettings_v2.TablesGroups) && Array.IndexOf(CurrentSettings_v2.TablesGroups.Split(new[] { ',' }).ToArray(), item.GroupID.ToString()) == -1)
                     continue;
-                var btn = new Components.ButtonNotFocus
+                var btn = new UI.Components.ButtonNotFocus
                 {
                     FlatStyle = FlatStyle.Flat,
                     BackColor = Color.YellowGreen,
@@ -338,19 +338,19 @@ namespace LormeVan.TeltaRex
                     // Each mode's handler casts sender and Tag to the type its loader put there: a
                     // Table in mode 0, a user ID string in mode 1, a DataRowView in mode 2. The
                     // loader and this switch must change together.
-                    selectedTable = (Table)((Components.ButtonNotFocus)sender).Tag;
+                    selectedTable = (Table)((UI.Components.ButtonNotFocus)sender).Tag;
                     ApplicationLog.AddRecord("Выбран " + selectedTable.DisplayName);
                     break;
                 case 1:
-                    recordID = Convert.ToInt32(((Components.ButtonNotFocus)sender).Tag);
-                    recordValue = ((Components.ButtonNotFocus)sender).Text;
+                    recordID = Convert.ToInt32(((UI.Components.ButtonNotFocus)sender).Tag);
+                    recordValue = ((UI.Components.ButtonNotFocus)sender).Text;
                     ApplicationLog.AddRecord("Выбран консультант " + recordValue);
                     break;
                 case 2:
                     // The deferred receipt is stored as JSON in the row's "JSON" column; its
                     // "Path" column goes back to the caller in recordValue.
-                    deferReceipt = JsonConvert.DeserializeObject<DeferReceipt>(((DataRowView)((Components.ButtonNotFocus)sender).Tag)["JSON"].ToString());
-                    recordValue = ((DataRowView)((Components.ButtonNotFocus)sender).Tag)["Path"].ToString();
+                    deferReceipt = JsonConvert.DeserializeObject<DeferReceipt>(((DataRowView)((UI.Components.ButtonNotFocus)sender).Tag)["JSON"].ToString());
+                    recordValue = ((DataRowView)((UI.Components.ButtonNotFocus)sender).Tag)["Path"].ToString();
                     break;
                 // Modifier checkboxes only toggle; the result is collected when the multi-action
                 // button is pressed, so the dialog must not close here.
@@ -363,11 +363,11 @@ namespace LormeVan.TeltaRex
         }
         private void BtnLocation_Click(object sender, EventArgs e)
         {
-            foreach (Components.ButtonNotFocus item in flpMain.Controls)
+            foreach (UI.Components.ButtonNotFocus item in flpMain.Controls)
             {
                 // Every control in flpMain must carry a Table in Tag, which holds because this is
                 // wired only in table mode.
-                item.Visible = ((Table)item.Tag).Location==((Components.ButtonNotFocus)sender).Text;
+                item.Visible = ((Table)item.Tag).Location==((UI.Components.ButtonNotFocus)sender).Text;
             }
         }
         private void btnCancel_Click(object sender, EventArgs e)

@@ -835,7 +835,7 @@ namespace LormeVan.DeviceManager.BarcodeInput_v2
 
             private static bool IsReturnMessage(Message m)
             {
-                if ((int)m.WParam.ToInt64() != KeyboardWedge_v2.VK_RETURN)
+                if ((int)m.WParam.ToInt64() != User32Native.VK_RETURN)
                 {
                     return false;
                 }

@@ -273,7 +273,7 @@ namespace LormeVan.TeltaRex.DialogForms
             btnNextDay.FlatStyle = FlatStyle.Flat;
             btnNextDay.Font = new Font("Century Gothic", 9F, FontStyle.Regular, GraphicsUnit.Point, 204);
             btnNextDay.ForeColor = Color.White;
-            btnNextDay.Image = Resources.btnRight48;
+            btnNextDay.Image = Properties.Resources.btnRight48;
             btnNextDay.Location = new Point(411, 0);
             btnNextDay.Margin = new Padding(0);
             btnNextDay.Name = "btnNextDay";
@@ -292,7 +292,7 @@ namespace LormeVan.TeltaRex.DialogForms
             btnPrevDay.FlatStyle = FlatStyle.Flat;
             btnPrevDay.Font = new Font("Century Gothic", 9F, FontStyle.Regular, GraphicsUnit.Point, 204);
             btnPrevDay.ForeColor = Color.White;
-            btnPrevDay.Image = Resources.btnLeft48;
+            btnPrevDay.Image = Properties.Resources.btnLeft48;
             btnPrevDay.Location = new Point(0, 0);
             btnPrevDay.Margin = new Padding(0);
             btnPrevDay.Name = "btnPrevDay";

@@ -13,7 +13,6 @@ using LormeVan.DeviceManager.Models.Devices_v3;
 using static LormeVan.DeviceManager.Scripts;
 using LormeVan.TeltaRex.FormsInformation;
 using LormeVan.Resources;
-using LormeVan.Scheduler.Tasks;
 using LormeVan.UI;
 using LormeVan.UI.Components;
 using Newtonsoft.Json;
@@ -273,7 +272,7 @@ public partial class FShopStatic : TeltaRexFormFront
 		{
 			return;
 		}
-		if (!OpenNote(ENoteType.DeleteRow))
+		if (!OpenNote(ENoteType.DeletePosition))
 		{
 			MessageFront.Show(LormeVan.Resources.Lang.УказаниеПричиныУдаленияПозицииИзЧекаОбязательно, "", "", "Понятно", "");
 			return;

@@ -22,7 +22,6 @@ using Newtonsoft.Json.Linq;
 using Dadata;
 using Dadata.Model;
 using static System.Net.WebRequestMethods;
-using static LormeVan.BusinesLogic.TelraTix.TelraTix_api;
 
 namespace LormeVan.TeltaRex.FrontOffice
 {

@@ -17,7 +17,6 @@ using LormeVan.Properties;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Components;
-using Object = LormeVan.BusinesLogic.Object;
 
 namespace LormeVan.TeltaRex.FrontOffice
 {
@@ -41,7 +40,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 Height = tlpMain.Height - Convert.ToInt32(tlpMain.RowStyles[0].Height)
             })
             {
-                f.UseSettlementImage(Resources.ReceiptWhite32);
+                f.UseSettlementImage(Properties.Resources.ReceiptWhite32);
                 if (f.ShowDialog(this) != DialogResult.OK)
                 {
                     // When interface editing is on, the panel may have changed which buttons are
@@ -599,7 +598,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 return;
             }
 
-            if (!OpenNote(ENoteType.ChangePrice))
+            if (!OpenNote(ENoteType.ChangedPositionPrice))
             {
                 MessageFront.Show(Lang.УказаниеПричиныИзмененияСкидкиИлиЦеныОбязательно);
                 return;

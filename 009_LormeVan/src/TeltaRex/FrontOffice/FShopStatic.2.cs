@@ -32,7 +32,6 @@ using LormeVan.Modules.FrontOffice.Models;
 using static LormeVan.BusinesLogic.CurrentSettings_v2;
 using Newtonsoft.Json.Linq;
 using Krypton.Navigator;
-using Body = LormeVan.BusinesLogic.Body;
 
 
 #endregion
@@ -51,7 +50,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 		private SemaphoreSlim checkServicesLock = new SemaphoreSlim(1, 1);
 
 
-		DisountItem mh = new DisountItem();
+		LormeVan.Modules.TelraTix.TelraTixDiscount mh = new LormeVan.Modules.TelraTix.TelraTixDiscount();
 
 		BindingSource bsMenuPostions = new BindingSource();
 		BindingSource bsCurrentOperation = new BindingSource();

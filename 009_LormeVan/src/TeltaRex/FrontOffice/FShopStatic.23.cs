@@ -508,7 +508,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         return;
       }
       // проверка, есть ли активные окна
-      if (Application.OpenForms.Cast<Form>().Any(form => form.Visible && !(form is FShopStatic) && !(form is LormeVan.Modules.FrontOffice.FDisplayClient)))
+      if (Application.OpenForms.Cast<Form>().Any(form => form.Visible && !(form is FShopStatic) && !(form is FDisplayClient)))
       {
         return;
       }

@@ -435,52 +435,6 @@ namespace LormeVan.TeltaRex.FrontOffice
 			return Task.CompletedTask;
 		}
 
-		private async Task AppendToPrint(PrintModel message)
-		{
-			if (message == null)
-			{
-				AppLogs.MessageLog(new Exception("PrintModel is null"), "Ошибка печати", ELogStatus.Error);
-				return;
-			}
-
-			// The work is posted to the UI thread as an async lambda. AppendToPrint returns before
-			// printing finishes, and errors are only logged inside the lambda.
-			Action action = async () =>
-			{
-				try
-				{
-					var receipt = new ReceiptDetail(message.WorkPlaceId ?? "", "Печать")
-					{
-						ReceiptId = message.ReceiptId,
-						Comment = ""
-					};
-
-					// Only print requests addressed to this workplace's Id are printed. All others
-					// are dropped without a trace.
-					if (Utilities.CurrentPlaceOfWork.Id == message.WorkPlaceId)
-					{
-						await ProcessOrder(receipt).ConfigureAwait(false);
-					}
-				}
-				catch (Exception ex)
-				{
-					AppLogs.MessageLog(ex, "Ошибка при обработке чека", ELogStatus.Error);
-				}
-			};
-
-			// Если мы не на UI-потоке
-			if (InvokeRequired)
-				BeginInvoke(action);
-			else
-				action();
-		}
-
-		private async Task ProcessOrder(ReceiptDetail ord)
-		{
-			// Remote print requests are always passed with the Отмена printing reason.
-			await CheckFastPrint(ord, EPrintingReason.Отмена);
-		}
-
 		private void btnNotifications_Click(object sender, EventArgs e)
 		{
 			Point point;

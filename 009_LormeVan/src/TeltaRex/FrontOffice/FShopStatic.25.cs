@@ -484,7 +484,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             lblCheckService.Dock = DockStyle.Fill;
             lblCheckService.Font = new Font("Calibri", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
             lblCheckService.ForeColor = Color.White;
-            lblCheckService.Image = Resources.Happy16;
+            lblCheckService.Image = Properties.Resources.Happy16;
             lblCheckService.ImageAlign = ContentAlignment.MiddleRight;
             lblCheckService.Location = new Point(1240, 0);
             lblCheckService.Margin = new Padding(0);
@@ -1306,7 +1306,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             btnNextDay.FlatStyle = FlatStyle.Flat;
             btnNextDay.Font = new Font("Century Gothic", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
             btnNextDay.ForeColor = Color.White;
-            btnNextDay.Image = Resources.btnRight48;
+            btnNextDay.Image = Properties.Resources.btnRight48;
             btnNextDay.Location = new Point(297, 0);
             btnNextDay.Margin = new Padding(0);
             btnNextDay.Name = "btnNextDay";
@@ -1323,7 +1323,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             btnPrevDay.FlatStyle = FlatStyle.Flat;
             btnPrevDay.Font = new Font("Century Gothic", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
             btnPrevDay.ForeColor = Color.White;
-            btnPrevDay.Image = Resources.btnLeft48;
+            btnPrevDay.Image = Properties.Resources.btnLeft48;
             btnPrevDay.Location = new Point(0, 0);
             btnPrevDay.Margin = new Padding(0);
             btnPrevDay.Name = "btnPrevDay";

@@ -20,7 +20,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using LormeVan.TeltaRex.FormsInformation;
-using LormeVan.TeltaRex.FormsOperations;
 
 using Timer = System.Threading.Timer;
 using static System.Net.WebRequestMethods;
@@ -412,21 +411,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         }
         #endregion
 
-        #region Структуры
 
-        /// <summary>
-        /// Sequential layout keeps field order matching the native structure for interop; cbSize
-        /// must be set to the struct size before use.
-        /// </summary>
-        [StructLayout(LayoutKind.Sequential)]
-        private struct LASTINPUTINFO
-        {
-            public uint cbSize;
-
-            public int dwTime;
-        }
-
-        #endregion
     }
 
     //Методы событий
@@ -455,51 +440,5 @@ namespace LormeVan.TeltaRex.FrontOffice
         }
     }
 
-    #region Прочие скрипты для маркершной
-    public partial class FShopStatic
-    {
-        #region Процедуры
 
-        /// <summary> Асинхронный запрос на отправку отчета по полученным чекам </summary>
-        private async void Transfer()
-        {
-            try
-            {
-                // Запрос полученных чеков которые стоят в очереди на передачу 
-                DataTemplate template = new DataTemplate
-                {
-                    opData = opData
-                };
-                // Only orders in the Redeem state are requested.
-                var orderTypes = new List<int>
-                {
-                    (int)EOrderState.Redeem,
-                };
-
-                // Запрос всех заказов для склада с учетом предварительнорго выбранного статуса(-ов)
-                var request = Order.GetOrders(opData, string.Join(",", orderTypes), true);
-                bsOrders.DataSource = request;
-
-                // Заказы со статусом выкупа, по которым не проведена оплата
-                var ordersRedeemPaid = new List<Order>(request.Where(o => !o.IsPaid && o.Status == (int)EOrderState.Redeem));
-                template.opData.orders = ordersRedeemPaid;
-
-                // Запрос на чеки полученные
-                PrinterService.GetReceipts(template);
-                // This message is shown after every GetReceipts call regardless of its outcome.
-                MessageFront.Show("Обмен не выполнен. Не корректный ответ на запрос полученных чеков.", "", "", "Понятно", "");
-                // Re-applies the order status filter so the grid is refreshed.
-                btnOrdersStatusFilter_Click(null, null);
-            }
-            catch (Exception exc)
-            {
-                // Because the method is async void, exceptions are logged here rather than
-                // propagated to the caller.
-                AppLogs.MessageLog(exc, "Method [FShopStatic.Transfer]");
-            }
-        }
-
-        #endregion
-    }
-    #endregion
 }

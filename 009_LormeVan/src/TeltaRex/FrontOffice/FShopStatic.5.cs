@@ -14,7 +14,6 @@ using System.Runtime.CompilerServices;
 using System.ServiceModel;
 using System.Threading;
 using System.Windows.Forms;
-using static LormeVan.Modules.RestClient;
 
 namespace LormeVan.TeltaRex.FrontOffice
 {

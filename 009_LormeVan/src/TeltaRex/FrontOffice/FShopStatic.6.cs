@@ -10,7 +10,7 @@ using LormeVan.DeviceManager.BarcodeInput_v2;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Components;
-using Message = LormeVan.UI.Message;
+using Message = LormeVan.UI.MessageFront;
 
 namespace LormeVan.TeltaRex.FrontOffice
 {

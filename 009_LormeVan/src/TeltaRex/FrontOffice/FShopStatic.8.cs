@@ -18,9 +18,6 @@ using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 using Size = System.Drawing.Size;
 using Screen = System.Windows.Forms.Screen;
 using System.Xml.Serialization;
-using static LormeVan.BusinesLogic.TeltarexDataHelper;
-using static LormeVan.BusinesLogic.OperationsHelper;
-using static LormeVan.BusinesLogic.PrintedTemplateTags;
 
 namespace LormeVan.TeltaRex.FrontOffice
 {

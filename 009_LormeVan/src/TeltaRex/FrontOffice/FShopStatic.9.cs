@@ -12,7 +12,6 @@ using LormeVan.UI.Components;
 using LormeVan.Resources;
 using LormeVan.DeviceManager;
 using LormeVan.Plugins;
-using LormeVan.Scheduler.Parser;
 using Krypton.Toolkit;
 using LormeVan.Modules.FrontOffice;
 using LormeVan.Modules.FrontOffice.Models;

@@ -60,7 +60,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         // Хранит картинку заднего фона
         System.Drawing.Bitmap image;
 
-        LormeVan.Modules.FrontOffice.FDisplayClient fDisplayClient;
+        FDisplayClient fDisplayClient;
 
         System.Windows.Forms.ContextMenuStrip cmsOperations;
 

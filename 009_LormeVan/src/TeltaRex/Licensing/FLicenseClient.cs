@@ -256,7 +256,7 @@ namespace LormeVan.TeltaRex.Licensing
             // 
             // bsaSearch
             // 
-            bsaSearch.Image = Resources.Search16;
+            bsaSearch.Image = Properties.Resources.Search16;
             bsaSearch.Style = PaletteButtonStyle.Inherit;
             bsaSearch.Text = "Поиск";
             bsaSearch.ToolTipStyle = LabelStyle.ToolTip;

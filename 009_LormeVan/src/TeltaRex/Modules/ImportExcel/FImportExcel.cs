@@ -15,6 +15,7 @@ using LormeVan.TeltaRex.Modules.ImportExcel;
 using LormeVan.Properties;
 using LormeVan.Resources;
 using LormeVan.UI;
+using ZalvaLio.Models;
 
 #endregion
 
@@ -40,7 +41,7 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
         public static DataTable DTPriceGroups = new DataTable();
 
         private int PartnerID = 1;
-        private int OperType = (int)EOperType.CLIENT_ORDER;
+        private int OperType = (int)ECodeOperationType.OrderClient;
         private int ObjectID = 1;
 
         public FImportExcel()
@@ -1228,8 +1229,8 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
         {
             using (FDictionary fDictionary = new FDictionary("", "", false))
             {
-                fDictionary.TypeData = (int)TypeMegaObject.Partner;
-                fDictionary.TypeChange = (int)EFormMethod.SELECT_DATA;
+                fDictionary.TypeData = (int)ECodeDataType.Partners;
+                fDictionary.TypeChange = (int)TypesChanges.Select;
 
                 if (fDictionary.ShowDialog(this) != DialogResult.OK)
                     return;
@@ -1245,7 +1246,7 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
 
         private void btnOperType_Click(object sender, EventArgs e)
         {
-            using (FSelectOperType fBonus = new FSelectOperType(EFormMethod.SELECT_DATA))
+            using (FSelectOperType fBonus = new FSelectOperType(EFormMethod.emView))
             {
                 if (fBonus.ShowDialog() != DialogResult.OK)
                     return;
@@ -1259,8 +1260,8 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
         {
             using (FDictionary fDictionary = new FDictionary("", "", false))
             {
-                fDictionary.TypeData = (int)TypeMegaObject.PartnerObject;
-                fDictionary.TypeChange = (int)EFormMethod.SELECT_DATA;
+                fDictionary.TypeData = (int)ECodeDataType.Objects;
+                fDictionary.TypeChange = (int)TypesChanges.Select;
 
                 if (fDictionary.ShowDialog(this) != DialogResult.OK)
                     return;

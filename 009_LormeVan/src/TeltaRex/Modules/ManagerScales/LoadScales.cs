@@ -85,11 +85,11 @@ namespace LormeVan.TeltaRex.Modules.ManagerScales
             // A null device yields an empty string and leaves the wait window as it is.
             if (device == null)
                 return string.Empty;
-            // Success and failure both go through AppLogs with onlyRegister false, and each result
+            // Success and failure both go through AppLogs with showMessage false, and each result
             // ends in a newline.
             var returnMessage = ScaleService.Programming(device)
-                ? $"{AppLogs.MessageLog(ScaleService.WithLoadSummary(string.Format(Lang.ВыгрузкаУспешноЗавершена, device.Name)), ELogStatus.Information, onlyRegister: false)}\n"
-                : $"{AppLogs.MessageLog(string.Format(Lang.НеУдалосьЗавершитьВыгрузку, device.Name), ELogStatus.Error, onlyRegister: false)}\n";
+                ? $"{AppLogs.MessageLog(ScaleService.WithLoadSummary(string.Format(Lang.ВыгрузкаУспешноЗавершена, device.Name)), ELogStatus.Information, showMessage: false)}\n"
+                : $"{AppLogs.MessageLog(string.Format(Lang.НеУдалосьЗавершитьВыгрузку, device.Name), ELogStatus.Error, showMessage: false)}\n";
             if (isMessage)
                 WaitPlease.Close();
             return returnMessage;

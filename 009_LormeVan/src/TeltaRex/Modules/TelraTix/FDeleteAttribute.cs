@@ -153,7 +153,7 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
             if (cntRows == 0)
                 MessageBox.Show("Товар не найден", "Внимание", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             else if (cntRows > 1)
-                AppLogs.MessageLog($"С таким ШК найдено несколько товаров. Обратитесь к специалисту.", ELogStatus.Information, showMsg: true);
+                AppLogs.MessageLog($"С таким ШК найдено несколько товаров. Обратитесь к специалисту.", ELogStatus.Information, showMessage: true);
             else if (cntRows == 1)
             {
                 DataRow dr = DTRes.Rows[0];
@@ -177,7 +177,7 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
         {
             if (RemoveGood() == false)
             {
-                AppLogs.MessageLog($"Не удалось удалить характеристики товаров", ELogStatus.Information, showMsg: true);
+                AppLogs.MessageLog($"Не удалось удалить характеристики товаров", ELogStatus.Information, showMessage: true);
             }
             else
             {

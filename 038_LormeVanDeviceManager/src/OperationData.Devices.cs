@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using LormeVan.DeviceManager;
+
+namespace LormeVan.BusinesLogic
+{
+    /// <summary>
+    /// Члены OperationData, которые читает и заполняет печать на устройствах (038).
+    /// </summary>
+    public partial class OperationData
+    {
+        /// <summary>Строки документа для печати</summary>
+        public List<ReceiptPrintItem> PrintItems { get; set; } = new List<ReceiptPrintItem>();
+
+        /// <summary>Номер транзакции (RRN) эквайринга</summary>
+        public long TransactionNumber { get; set; }
+
+        /// <summary>Данные разрешительного режима по маркам (код марки -> параметры запроса)</summary>
+        public Dictionary<string, string> ReqData { get; set; } = new Dictionary<string, string>();
+
+        /// <summary>Остаток округления суммы</summary>
+        public decimal RemainRoundSum { get; set; }
+
+        /// <summary>Данные чека возврата и чека коррекции</summary>
+        public ReceiptRefund ReceiptRefund { get; set; }
+        public ReceiptCorrection ReceiptCorrection { get; set; }
+
+        /// <summary>Наименование типа операции</summary>
+        public string OperTypeName { get; set; }
+
+        /// <summary>Тип шаблона чека операции</summary>
+        public EReceiptTemplateType TemplateType { get; set; }
+    }
+}

@@ -1,0 +1,53 @@
+using System.IO;
+using System.Linq;
+using LormeVan.BusinesLogic;
+using LormeVan.DeviceManager;
+using LormeVan.DeviceManager.Models.Devices_v3;
+using Xunit;
+
+namespace LormeVan.Devices.Tests
+{
+    [Collection("Devices")]
+    public class DevicesRegistryTests
+    {
+        public DevicesRegistryTests()
+        {
+            AppLogs.ShowMessage = (message, status) => { };
+            Directory.CreateDirectory(Paths.PathDataApp);
+            Directory.CreateDirectory(Path.GetDirectoryName(DevicesRegistry.GetDevicesJsonPath()));
+            File.Delete(DevicesRegistry.GetDevicesJsonPath());
+            DevicesRegistry.AllDevices.Clear();
+        }
+
+        [Fact]
+        public void SavedDevicesComeBackFromDevicesJsonAsTheirOwnTypes()
+        {
+            DevicesRegistry.Upsert(new PrinterDevice
+            {
+                GUID = "fp-1", Name = "Касса", GroupID = EDeviceType.FiscalPrinter, Driver = (int)EModelDevice.Custom, Priority = 2,
+                Connection = new ConnectionSettings { ConnectType = (int)EConnectType.TCP, IP = "127.0.0.1", Port = 9100 }
+            });
+            DevicesRegistry.Upsert(new ScaleDevice { GUID = "sc-1", Name = "Весы", Driver = (int)EModelScale.Fictitious, Priority = 1 });
+
+            DevicesRegistry.Save();
+            DevicesRegistry.AllDevices.Clear();
+            DevicesRegistry.Load();
+
+            Assert.Equal(new[] { "sc-1", "fp-1" }, DevicesRegistry.AllDevices.Select(d => d.GUID));
+            var printer = DevicesRegistry.FindByGuid<PrinterDevice>("fp-1");
+            Assert.Equal("127.0.0.1:9100", printer.Address);
+            Assert.IsType<ScaleDevice>(DevicesRegistry.FindByGuid("sc-1"));
+        }
+
+        [Fact]
+        public void DocumentWithUnknownGroupLeavesRegistryEmpty()
+        {
+            File.WriteAllText(DevicesRegistry.GetDevicesJsonPath(), "{\"Devices\":[{\"GroupID\":999,\"GUID\":\"x\"}]}");
+            DevicesRegistry.Upsert(new ScaleDevice { GUID = "old" });
+
+            DevicesRegistry.Load();
+
+            Assert.Empty(DevicesRegistry.AllDevices);
+        }
+    }
+}
