@@ -1,5 +1,7 @@
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
+using TemplateReceipt = LormeVan.DeviceManager.TemplateReceipt;
+using TemplateRow = LormeVan.DeviceManager.TemplateRow;
 using static LormeVan.DeviceManager.Scripts;
 using Newtonsoft.Json;
 using System;

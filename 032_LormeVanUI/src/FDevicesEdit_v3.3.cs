@@ -9,6 +9,8 @@ using System.Text;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
+using TemplateReceipt = LormeVan.DeviceManager.TemplateReceipt;
+using TemplateRow = LormeVan.DeviceManager.TemplateRow;
 using Newtonsoft.Json;
 using LormeVan.Resources;
 

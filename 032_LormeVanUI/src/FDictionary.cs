@@ -56,14 +56,15 @@ namespace LormeVan.UI
 
         /// <summary>
         /// Filter starts the form with a preset search (the duplicate goods filter); specialFilter
-        /// replaces the typed search entirely and retitles the window. dsGlobalData is required; a
-        /// null value throws on the first table access.
+        /// replaces the typed search entirely and retitles the window. A null dsGlobalData means the
+        /// program's global data set (CurrentSettings_v2.dsGlobalData).
         /// </summary>
         public FDictionary(string Filter = "", DataSet dsGlobalData = null, object msMain = null, string specialFilter = "")
         {
             // The wait form is shown before any data access.
             ShowWaitForm(string.Empty);
 
+            dsGlobalData = dsGlobalData ?? CurrentSettings_v2.dsGlobalData;
             this.dsGlobalData = dsGlobalData;
             this.msMain = msMain;
             this.specialFilter = specialFilter;

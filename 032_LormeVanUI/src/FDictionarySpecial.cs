@@ -840,6 +840,7 @@ namespace LormeVan.UI
         {
             if(e.Button == MouseButtons.Left)
             {
+                if (isSelect && SelectRecord()) return;
                 EditRecord();
             }
         }

@@ -111,7 +111,7 @@ namespace LormeVan.UI
             ShowHideOptions(true, true, true, true, true);
 
             // Лого выбранного устройства
-            pbLogoDevice.BackgroundImage = Resources.NoImage;
+            pbLogoDevice.BackgroundImage = Properties.Resources.NoImage;
 
             tvGoodsGroups.Enabled = true;
             chbAllGroups.Enabled = true;
@@ -127,33 +127,33 @@ namespace LormeVan.UI
                 case EExchangeDevice.Loyverse:
 
                     ShowHideOptions(true, false, false, false, false);
-                    pbLogoDevice.BackgroundImage = Resources.loyverse_logo;
+                    pbLogoDevice.BackgroundImage = Properties.Resources.loyverse_logo;
                     btnFirstExport.Visible = false;
                     break;
 
                 case EExchangeDevice.Portt:
 
                     ShowHideOptions(false, false, false, true, false);
-                    pbLogoDevice.BackgroundImage = Resources.port_logo;
+                    pbLogoDevice.BackgroundImage = Properties.Resources.port_logo;
                     btnFirstExport.Visible = false;
                     break;
 
                 case EExchangeDevice.Atol:
 
                     ShowHideOptions(true, false, false, false, false);
-                    pbLogoDevice.BackgroundImage = Resources.atol_logo;
+                    pbLogoDevice.BackgroundImage = Properties.Resources.atol_logo;
                     break;
 
                 case EExchangeDevice.Evotor:
 
                     ShowHideOptions(false, true, true, false, false);
-                    pbLogoDevice.BackgroundImage = Resources.evotor_logo;
+                    pbLogoDevice.BackgroundImage = Properties.Resources.evotor_logo;
                     break;
 
                 case EExchangeDevice.Uniko:
 
                     ShowHideOptions(true, false, false, true, false);
-                    pbLogoDevice.BackgroundImage = Resources.uniko_apteka_logo;
+                    pbLogoDevice.BackgroundImage = Properties.Resources.uniko_apteka_logo;
                     btnFirstExport.Visible = false;
                     btnExport.Visible = false;
                     tvGoodsGroups.Enabled = false;
@@ -163,7 +163,7 @@ namespace LormeVan.UI
                 case EExchangeDevice.Cleverence:
 
                     ShowHideOptions(false, false, false, true, true);
-                    pbLogoDevice.BackgroundImage = Resources.cleverence_logo;
+                    pbLogoDevice.BackgroundImage = Properties.Resources.cleverence_logo;
                     btnFirstExport.Visible = false;
                     break;
             }

@@ -64,11 +64,11 @@ namespace LormeVan.UI
             InitializeComponent();
             TranslateUI();
 
-            countries.Add(new ItemSimple((int)Country.Россия, Lang.Россия));
-            countries.Add(new ItemSimple((int)Country.Беларусь, Lang.Беларусь));
-            countries.Add(new ItemSimple((int)Country.Болгария, Lang.Болгария));
-            countries.Add(new ItemSimple((int)Country.Грузия, Lang.Грузия));
-            countries.Add(new ItemSimple((int)Country.Казахстан, Lang.Казахстан));
+            countries.Add(new ItemSimple((int)COUNTRY.Россия, Lang.Россия));
+            countries.Add(new ItemSimple((int)COUNTRY.Беларусь, Lang.Беларусь));
+            countries.Add(new ItemSimple((int)COUNTRY.Болгария, Lang.Болгария));
+            countries.Add(new ItemSimple((int)COUNTRY.Грузия, Lang.Грузия));
+            countries.Add(new ItemSimple((int)COUNTRY.Казахстан, Lang.Казахстан));
 
             languages.Add(new ItemSimple((int)LANGUAGE.Български, LANGUAGE.Български.ToString()));
             languages.Add(new ItemSimple((int)LANGUAGE.ქართული, LANGUAGE.ქართული.ToString()));
@@ -608,7 +608,7 @@ namespace LormeVan.UI
 
         private void btnTables_Click(object sender, EventArgs e)
         {
-            new FDictionary("", "",false) { TypeData = Type_v3.TableFree }.ShowDialog(this);
+            new FDictionary("", "",false) { TypeData = (int)ECodeDataType.Tables }.ShowDialog(this);
         }
 
         /// <summary>
@@ -640,8 +640,8 @@ namespace LormeVan.UI
             {
                 return;
             }
-            btnTables.Visible = ((int)cbInterface.SelectedValue == (int)InterfaceMode.POSAtGame) ||
-                ((int)cbInterface.SelectedValue == (int)InterfaceMode.RestaurantCashier);
+            btnTables.Visible = ((int)cbInterface.SelectedValue == (int)EFrontMode.AtGame) ||
+                ((int)cbInterface.SelectedValue == (int)EFrontMode.Restaurant);
         }
 
         private void kbFirstInstall_Click(object sender, EventArgs e)
@@ -802,11 +802,11 @@ namespace LormeVan.UI
             countries.Clear();
             var index = cbSelectCountry.SelectedIndex;
             cbSelectCountry.DataSource = null;
-            countries.Add(new ItemSimple((int)Country.Россия, Lang.Россия));
-            countries.Add(new ItemSimple((int)Country.Беларусь, Lang.Беларусь));
-            countries.Add(new ItemSimple((int)Country.Болгария, Lang.Болгария));
-            countries.Add(new ItemSimple((int)Country.Грузия, Lang.Грузия));
-            countries.Add(new ItemSimple((int)Country.Казахстан, Lang.Казахстан));
+            countries.Add(new ItemSimple((int)COUNTRY.Россия, Lang.Россия));
+            countries.Add(new ItemSimple((int)COUNTRY.Беларусь, Lang.Беларусь));
+            countries.Add(new ItemSimple((int)COUNTRY.Болгария, Lang.Болгария));
+            countries.Add(new ItemSimple((int)COUNTRY.Грузия, Lang.Грузия));
+            countries.Add(new ItemSimple((int)COUNTRY.Казахстан, Lang.Казахстан));
             cbSelectCountry.DataSource = countries;
             cbSelectCountry.ValueMember = "ID";
             cbSelectCountry.DisplayMember = "Name";

@@ -15,8 +15,6 @@ namespace LormeVan.UI
 {
     public partial class FOperations : Form
     {
-        public OperationData opData;
-
         #region Пакупатель
         /// <summary>
         /// Matches on ID alone; o, opData and its ObjectTransfer must be non-null, or this throws.

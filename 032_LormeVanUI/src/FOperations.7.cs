@@ -1,6 +1,6 @@
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.Resources;
 using LormeVan.UI.Controllers;
 using System;
@@ -10,6 +10,7 @@ using System.Data;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Krypton.Toolkit;
 using System.Transactions;
 using System.Windows.Forms;
 
@@ -443,7 +444,7 @@ namespace LormeVan.UI
         /// функция проведения операции
         /// </summary>
         /// <returns>Возвращает true в случае успешного завершения операции</returns>
-        private bool SaveApplyOperation(bool isFiscalPrint)
+        private bool SaveApplyOperation(bool isFiscalPrint = false)
         {
             // Rows and print items are cleared first, so a retry after a failed attempt does not
             // duplicate them.

@@ -1,10 +1,10 @@
-using Dadata.Models;
+using Dadata.Model;
 using DataGridViewAutoFilter;
 using Krypton.Navigator;
 using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.Resources;
 using Ookii.Dialogs.WinForms;
 using System;

@@ -1,6 +1,6 @@
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using System;
 using System.Data;
 using System.Windows.Forms;

@@ -104,7 +104,7 @@ namespace LormeVan.UI
 		/// </summary>
 		bool SelectOperType()
 		{
-			using (FSelectOperType frm = new FSelectOperType(EFormMethod.SelectOperType))
+			using (FSelectOperType frm = new FSelectOperType(EFormMethod.emView))
 			{
 				if (frm.ShowDialog() == DialogResult.OK)
 				{
@@ -123,7 +123,7 @@ namespace LormeVan.UI
 		/// </summary>
 		bool SelectedPayType()
 		{
-			using (FSelectOperType frm = new FSelectOperType(EFormMethod.SelectedPayType))
+			using (FSelectOperType frm = new FSelectOperType(EFormMethod.emNew))
 			{
 				if (frm.ShowDialog() == DialogResult.OK)
 				{
@@ -746,7 +746,7 @@ namespace LormeVan.UI
 
 				case "ChangeTaxSystem":
 					{
-						using (FSelectOperType frm = new FSelectOperType(EFormMethod.SelectedTaxSystem))
+						using (FSelectOperType frm = new FSelectOperType(EFormMethod.emMarkSelect))
 						{
 							if (frm.ShowDialog() != DialogResult.OK)
 								return;

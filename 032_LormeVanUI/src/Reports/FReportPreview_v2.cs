@@ -714,7 +714,7 @@ public partial class FReportPreview_v2 : Form
 			Location = new Point(3, 3),
 			Margin = new Padding(3, 3, 3, 0),
 			Tag = headerText,
-			LabelStyle = LabelStyle.AlternateControl
+			LabelStyle = Krypton.Toolkit.LabelStyle.AlternateControl
 		};
 		kryptonLabel.StateCommon.ShortText.TextH = PaletteRelativeAlign.Far;
 		kryptonLabel.StateCommon.ShortText.TextV = PaletteRelativeAlign.Far;
