@@ -1,4 +1,3 @@
-using LormeVan.Data;
 using System;
 
 namespace LormeVan.Modules.ObleVia

@@ -1,5 +1,3 @@
-using LormeVan.Data;
-
 namespace LormeVan.Modules.ObleVia
 {
    /// <summary>

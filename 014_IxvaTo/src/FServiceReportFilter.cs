@@ -53,8 +53,10 @@ namespace IxvaTo
 
                 switch (s)
                 {
-                    case ELogStatus.Information: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_INTERNET, SHGSI.SHGSI_ICON, ref info)); break;
+                    case ELogStatus.Success: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_INTERNET, SHGSI.SHGSI_ICON, ref info)); break;
+                    case ELogStatus.Debug:
                     case ELogStatus.Information: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_INFO, SHGSI.SHGSI_ICON, ref info)); break;
+                    case ELogStatus.Critical:
                     case ELogStatus.Error: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_ERROR, SHGSI.SHGSI_ICON, ref info)); break;
                     case ELogStatus.Warning: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_WARNING, SHGSI.SHGSI_ICON, ref info)); break;
                 }
@@ -222,7 +224,7 @@ namespace IxvaTo
 
             using (FDictionary fd = new FDictionary("", "", false))
             {
-                fd.TypeData = 1;
+                fd.TypeData = (int)ECodeDataType.Users;
                 fd.TypeChange = 5;
                 
                 if (fd.ShowDialog(this) == DialogResult.OK)

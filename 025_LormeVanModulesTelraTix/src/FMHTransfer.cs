@@ -96,11 +96,11 @@ namespace LormeVan.Modules.TelraTix
         }
 
 
-        private TeltaRexBindingList<TelraTixGood> GetGoods(string DocNumbers)
+        private TeltaRexBindingList<TelraTixGoods> GetGoods(string DocNumbers)
         {
             try
             {
-                var list = new TeltaRexBindingList<TelraTixGood>();
+                var list = new TeltaRexBindingList<TelraTixGoods>();
                 using (SqlConnection connection = new SqlConnection(CurrentSettings_v2.ConnectionString))
                 {
                     connection.Open();
@@ -119,7 +119,7 @@ namespace LormeVan.Modules.TelraTix
                     var reader = command.ExecuteReader();
                     while (reader.Read())
                     {
-                        var good = new TelraTixGood
+                        var good = new TelraTixGoods
                         {
                             Displayname = reader["Displayname"].ToString(),
                             Weight = reader["Weight"].ToString(),
@@ -155,7 +155,7 @@ namespace LormeVan.Modules.TelraTix
                 ApplicationLog.AddRecord($"Начато перемещение товаров из [{tbTransferCity.Text}]", ELogStatus.Information,
                     "TeltaRex Commerce");
                 FileStream fs = new FileStream(ofdOpenFile.FileName, FileMode.OpenOrCreate, FileAccess.Read);
-                TeltaRexBindingList<TelraTixGood> lst = new TeltaRexBindingList<TelraTixGood>();
+                TeltaRexBindingList<TelraTixGoods> lst = new TeltaRexBindingList<TelraTixGoods>();
 
                 Object_v3.GetObjects();
                 Organization_v3.GetOrganizations();
@@ -185,7 +185,7 @@ namespace LormeVan.Modules.TelraTix
                     IXLWorksheet ws = wb.Worksheet("Main");
                     for (int i = 1; i <= ws.RowsUsed().Count(); i++)
                     {
-                        var good = new TelraTixGood
+                        var good = new TelraTixGoods
                         {
                             Displayname = ws.Cell($"A{i}").Value.ToString(),
                             Weight = ws.Cell($"B{i}").Value.ToString(),
@@ -264,7 +264,8 @@ namespace LormeVan.Modules.TelraTix
                     operation.Note = $"Перемещение из [{tbTransferCity.Text}]";
                     operation.Status = 1;
 
-                    methodsOperations.AddRowTableOperations(NewTable, out decimal GoodCount, docdata,
+                    decimal GoodCount = 0;
+                    methodsOperations.AddRowTableOperations(NewTable, ref GoodCount, docdata,
                         operation, docdata.BaseDocNumber, operation.Quantity);
                 }
 

@@ -6,9 +6,11 @@ using System.Linq;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.UI;
 using LormeVan.UI.Components;
+using LormeVan.TeltaRex.FrontOffice;
+using LormeVan.TeltaRex.Settings;
 
 
 
@@ -28,7 +30,7 @@ namespace LormeVan.Modules.FrontOffice
             TranslateUI();
             // The back office list leaves out scales. Both lists leave out payment devices marked
             // IsSBP and any device whose Status is false.
-            var FiscalRegisters = isBackOffice ? Devices_v2.AllDevices.Where(d => d.Status && (d.GroupID == EDeviceType.Касса || d.GroupID == EDeviceType.ПриёмПлатежей && !d.IsSBP)).ToList() : Devices_v2.AllDevices.Where(d => d.Status && (d.GroupID == EDeviceType.Касса || (d.GroupID == EDeviceType.ПриёмПлатежей && !d.IsSBP) || d.GroupID == EDeviceType.Весы)).ToList();
+            var FiscalRegisters = isBackOffice ? Devices_v2.AllDevices.Where(d => d.Status && (d.GroupID == EDeviceType.FiscalPrinter || d.GroupID == EDeviceType.Pos && !d.IsSBP)).ToList() : Devices_v2.AllDevices.Where(d => d.Status && (d.GroupID == EDeviceType.FiscalPrinter || (d.GroupID == EDeviceType.Pos && !d.IsSBP) || d.GroupID == EDeviceType.Scale)).ToList();
             // The handler is attached before DataSource is set. Binding the list then raises
             // CurrentItemChanged for the first device, so the right buttons are already visible
             // when the form opens.
@@ -77,7 +79,7 @@ namespace LormeVan.Modules.FrontOffice
             btnReportZ.Visible = false;
             switch (device.GroupID)
             {
-                case EDeviceType.Касса:
+                case EDeviceType.FiscalPrinter:
                     pMoneyInOut.Visible = true;
                     btnReportX.Visible = true;
                     btnReportZ.Visible = true;
@@ -85,12 +87,12 @@ namespace LormeVan.Modules.FrontOffice
                     // once.
                     tbSum.Focus();
                     break;
-                case EDeviceType.ПриёмПлатежей:
+                case EDeviceType.Pos:
                     btnTerminalControlReport.Visible = true;
                     btnTerminalReportX.Visible = true;
                     btnTerminalReportZ.Visible = true;
                     break;
-                case EDeviceType.Весы:
+                case EDeviceType.Scale:
                     btnLoadScale.Visible = true;
                     break;
             }
@@ -175,7 +177,7 @@ namespace LormeVan.Modules.FrontOffice
             if (!Front.CheckAccessClient(this, "AccessReportX")) return;
 
             var device = (Devices_v2)bsDeviceTemp.Current;
-            if (device == null || device.GroupID != EDeviceType.Касса) return;
+            if (device == null || device.GroupID != EDeviceType.FiscalPrinter) return;
             // IsFiscalReportPrintResult is a global flag, so it is reset to true on every run.
             // When FiscalReportShow is 2, the cashier is asked and the flag becomes false if they
             // decline.
@@ -197,7 +199,7 @@ namespace LormeVan.Modules.FrontOffice
             // For this register model with IsUnloadDriver set, the shift summary is shown whenever
             // receipts were returned, whatever FiscalReportShow says. For other devices it is
             // shown only when FiscalReportShow is not 0.
-            if (device.Model == (byte)EDeviceModel.КассаЭлвес_MK2_Ф && device.IsUnloadDriver)
+            if (device.Model == (byte)EModelDevice.КассаЭлвес_MK2_Ф && device.IsUnloadDriver)
             {
                 if (data.Receipts != null)
                     using (FShiftInfo f = new FShiftInfo(data.Receipts))
@@ -245,7 +247,7 @@ namespace LormeVan.Modules.FrontOffice
             Devices_v2 device = (Devices_v2)bsDeviceTemp.Current;
             // The device checks come after the dialogs, so a wrong selection is found only after
             // the cashier has answered them.
-            if (device == null || device.GroupID != EDeviceType.Касса) return;
+            if (device == null || device.GroupID != EDeviceType.FiscalPrinter) return;
             CheckEvent(device);
             DataTemplate data = new DataTemplate { opData = opData, Response = device.Name + ": " + Resources.Lang.ВыполняетсяПечатьZОтчёта };
             this.Enabled = false;
@@ -256,7 +258,7 @@ namespace LormeVan.Modules.FrontOffice
                 return;
             }
             device.SetResponse(string.Empty, 998);
-            if (device.Model == (byte)EDeviceModel.КассаЭлвес_MK2_Ф && device.IsUnloadDriver)
+            if (device.Model == (byte)EModelDevice.КассаЭлвес_MK2_Ф && device.IsUnloadDriver)
             {
                 if (data.Receipts != null)
                     using (FShiftInfo f = new FShiftInfo(data.Receipts))
@@ -298,7 +300,7 @@ namespace LormeVan.Modules.FrontOffice
             if (!decimal.TryParse(ConvertString.ChangeSeparator(tbSum.Text), out SumMoneyInOut)) return;
             if (SumMoneyInOut == decimal.Zero) return;
             Devices_v2 device = (Devices_v2)bsDeviceTemp.Current;
-            if (device == null || device.GroupID != EDeviceType.Касса) return;
+            if (device == null || device.GroupID != EDeviceType.FiscalPrinter) return;
             CheckEvent(device);
             // A withdrawal goes to the device as a negative amount, while Receipt gets the
             // positive sum and MoneyOut sets the direction. For example, 150.00 withdrawn gives
@@ -331,7 +333,7 @@ namespace LormeVan.Modules.FrontOffice
             if (!Front.CheckAccessClient(this, "AccessReportZ")) return;
             if (!Front.MessageBoxShow(this, Resources.Lang.ВыДействительноХотитеВыполнитьСверкуПоТерминалу, EPanelType.ВопросДаНет, ELogStatus.Information)) return;
             Devices_v2 device = (Devices_v2)bsDeviceTemp.Current;
-            if (device == null || device.GroupID != EDeviceType.ПриёмПлатежей) return;
+            if (device == null || device.GroupID != EDeviceType.Pos) return;
             CheckEvent(device);
             // Terminal operations build DataTemplate without opData. The result is carried in data
             // to the print step.
@@ -348,7 +350,7 @@ namespace LormeVan.Modules.FrontOffice
             // The terminal result is printed on the first active register in AllDevices, which
             // need not be the selected row. If there is no active register, the print step is
             // skipped.
-            Devices_v2 fiscalPrint = Devices_v2.AllDevices.FirstOrDefault(d => d.Status && d.GroupID == EDeviceType.Касса);
+            Devices_v2 fiscalPrint = Devices_v2.AllDevices.FirstOrDefault(d => d.Status && d.GroupID == EDeviceType.FiscalPrinter);
             if (fiscalPrint == null) return;
             CheckEvent(fiscalPrint);
             data.Response = AppLogs.MessageLog(Resources.Lang.НачатаПроцедураПечатиСверкиИтоговПоТерминалуНа + fiscalPrint.Name, ELogStatus.Information);
@@ -384,7 +386,7 @@ namespace LormeVan.Modules.FrontOffice
             if (!Front.CheckAccessClient(this, "AccessReportX")) return;
             
             Devices_v2 device = (Devices_v2)bsDeviceTemp.Current;
-            if (device == null || device.GroupID != EDeviceType.ПриёмПлатежей) return;
+            if (device == null || device.GroupID != EDeviceType.Pos) return;
             CheckEvent(device);
             DataTemplate data = new DataTemplate { Response = Resources.Lang.НачатаПроцедураСнятияКраткогоОтчётаПоТерминалу + ": " + device.Name };
             this.Enabled = false;
@@ -398,7 +400,7 @@ namespace LormeVan.Modules.FrontOffice
             this.Enabled = false;
             // The short report uses the same print path as the reconciliation, including the same
             // receipt template type.
-            Devices_v2 fiscalPrint = Devices_v2.AllDevices.FirstOrDefault(d => d.Status && d.GroupID == EDeviceType.Касса);
+            Devices_v2 fiscalPrint = Devices_v2.AllDevices.FirstOrDefault(d => d.Status && d.GroupID == EDeviceType.FiscalPrinter);
             if (fiscalPrint == null) return;
             CheckEvent(fiscalPrint);
             data.Response = AppLogs.MessageLog(Resources.Lang.НачатаПроцедураПечатиКраткогоОтчётаПоТерминалуНа + fiscalPrint.Name, ELogStatus.Information);
@@ -417,7 +419,7 @@ namespace LormeVan.Modules.FrontOffice
             if (!Front.CheckAccessClient(this, "AccessReportX")) return;
 
             Devices_v2 device = (Devices_v2)bsDeviceTemp.Current;
-            if (device == null || device.GroupID != EDeviceType.ПриёмПлатежей) return;
+            if (device == null || device.GroupID != EDeviceType.Pos) return;
             CheckEvent(device);
             DataTemplate data = new DataTemplate { Response = Resources.Lang.НачатаПроцедураСнятияПолногоОтчётаПоТерминалу + ": " + device.Name };
             this.Enabled = false;
@@ -430,7 +432,7 @@ namespace LormeVan.Modules.FrontOffice
             device.SetResponse(data.Response, 998);
             this.Enabled = false;
             // The full report is printed in the same way, on the first active register.
-            Devices_v2 fiscalPrint = Devices_v2.AllDevices.FirstOrDefault(d => d.Status && d.GroupID == EDeviceType.Касса);
+            Devices_v2 fiscalPrint = Devices_v2.AllDevices.FirstOrDefault(d => d.Status && d.GroupID == EDeviceType.FiscalPrinter);
             if (fiscalPrint == null) return;
             CheckEvent(fiscalPrint);
             data.Response = AppLogs.MessageLog(Resources.Lang.НачатаПроцедураПечатиПолногоОтчётаПоТерминалуНа + fiscalPrint.Name, ELogStatus.Information);
@@ -447,7 +449,7 @@ namespace LormeVan.Modules.FrontOffice
         private async void btnLoadScale_Click(object sender, EventArgs e)
         {
             Devices_v2 device = (Devices_v2)bsDeviceTemp.Current;
-            if (device == null || device.GroupID != EDeviceType.Весы) return;
+            if (device == null || device.GroupID != EDeviceType.Scale) return;
             CheckEvent(device);
             DataTemplate data = new DataTemplate { Response = Resources.Lang.НачатаПроцедураЗагрузкиВесов + ": " + device.Name };
             this.Enabled = false;
@@ -470,9 +472,9 @@ namespace LormeVan.Modules.FrontOffice
         /// </summary>
         private void FDeviceManager_KeyDown(object sender, KeyEventArgs e)
         {
-            HotKeyModifiers Modifiers = e.Control ? HotKeyModifiers.Control : HotKeyModifiers.Nothing;
-            Modifiers |= e.Alt ? HotKeyModifiers.Alt : HotKeyModifiers.Nothing;
-            Modifiers |= e.Shift ? HotKeyModifiers.Shift : HotKeyModifiers.Nothing;
+            HotKeyModifiers Modifiers = e.Control ? HotKeyModifiers.Control : HotKeyModifiers.None;
+            Modifiers |= e.Alt ? HotKeyModifiers.Alt : HotKeyModifiers.None;
+            Modifiers |= e.Shift ? HotKeyModifiers.Shift : HotKeyModifiers.None;
             string HotKey = HotKeyConverter.Keys2String(e.KeyCode, Modifiers);
             int pos = bsKeys.Find("Value", HotKey);
             if (pos == -1) return;

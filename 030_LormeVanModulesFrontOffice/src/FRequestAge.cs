@@ -16,6 +16,20 @@ namespace LormeVan.Modules.FrontOffice
         private readonly bool isSelfService;
         private bool isRequestPassword;
 
+        /// <summary>
+        /// The age was confirmed by the MAX digital ID check.
+        /// </summary>
+        public bool ConfirmedByMax { get; private set; }
+
+        /// <summary>
+        /// Benefit flags of the customer from the MAX check; null when the check gave none.
+        /// </summary>
+        public MaxBenefitFlags BenefitFlags { get; private set; }
+
+        public FRequestAge(bool isReadBarcode, bool isViewCheckBoxConfirmedByMax, bool isOpenRulesMax) : this(false)
+        {
+        }
+
         public FRequestAge(bool isSelfService = false)
         {
             this.isSelfService = isSelfService;
@@ -83,6 +97,7 @@ namespace LormeVan.Modules.FrontOffice
                 ktbQR.Clear();
                 return;
             }
+            ConfirmedByMax = true;
             DialogResult = DialogResult.OK;
         }
 

@@ -2,6 +2,7 @@ using LormeVan.BusinesLogic;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Properties;
+using LormeVan.TeltaRex.FrontOffice;
 
 using System.Linq;
 using System.Windows.Forms;

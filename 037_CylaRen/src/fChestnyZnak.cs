@@ -146,8 +146,8 @@ namespace CylaRen
         {
             using (FDictionary fOrg = new FDictionary("", "", false))
             {
-                fOrg.TypeData = (int)EDataType.Dis_Organization;
-                fOrg.TypeChange = (int)EDataType.Dis_Organization;
+                fOrg.TypeData = (int)ECodeDataType.Organizations;
+                fOrg.TypeChange = (int)ECodeDataType.Organizations;
                 if (fOrg.ShowDialog(this) != DialogResult.OK)
                     return;
 
@@ -165,8 +165,8 @@ namespace CylaRen
         {
             using (FDictionary fObj = new FDictionary("", "", false))
             {
-                fObj.TypeData = (int)EDataType.Dis_Object;
-                fObj.TypeChange = (int)EDataType.Dis_Organization;
+                fObj.TypeData = (int)ECodeDataType.Objects;
+                fObj.TypeChange = (int)ECodeDataType.Organizations;
                 if (fObj.ShowDialog(this) != DialogResult.OK)
                     return;
 
