@@ -73,28 +73,31 @@ namespace SqlServerStandIn
 
         public string AttachName(string database) => database;
 
-        private HashSet<string> textColumns;
-        private long textColumnsVersion = -1;
+        private Dictionary<string, string> columnTypes;
+        private long columnTypesVersion = -1;
 
-        /// <summary>The columns declared with a character type (and with no other type) in this database: + between them joins text.</summary>
-        public HashSet<string> TextColumns()
+        /// <summary>
+        /// The columns of this database by name, each with its type (nvarchar for every character type, int, datetime...), or
+        /// null where tables declare one name with different types: + between text columns joins text, a datetime column
+        /// compares with a string as a date.
+        /// </summary>
+        public Dictionary<string, string> ColumnTypes()
         {
             long version = (long)Scalar("PRAGMA schema_version");
-            if (version != textColumnsVersion || textColumns == null)
+            if (version != columnTypesVersion || columnTypes == null)
             {
-                var text = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-                var other = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                var types = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
                 var tr = new Translation { Sql = "SELECT p.name, p.type FROM main.sqlite_master m JOIN pragma_table_info(m.name, 'main') p WHERE m.type = 'table' AND m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name NOT LIKE '!_!_%' ESCAPE '!'" };
                 foreach (object[] r in Query(tr, out _, out _))
                 {
                     SqlType type = SqlType.Parse(r[1] as string);
-                    if (type != null) (type.IsText ? text : other).Add((string)r[0]);
+                    if (type != null)
+                        types[(string)r[0]] = types.TryGetValue((string)r[0], out string known) && known != type.Name ? null : type.Name;
                 }
-                text.ExceptWith(other);
-                textColumns = text;
-                textColumnsVersion = version;
+                columnTypes = types;
+                columnTypesVersion = version;
             }
-            return textColumns;
+            return columnTypes;
         }
 
         private void OpenDatabase(string database)

@@ -108,6 +108,7 @@ namespace SqlServerStandIn
             }
             if (names.Count > 0)
             {
+                if (tr.Probe != null) ProbeHints(tr);
                 outputs.Add(BuildResult(names, decls, rows, tr.Hints));
                 rowCount = rows.Count;
                 if (tr.Cmd == 0xC1 || tr.Cmd == 0) return;
@@ -119,6 +120,21 @@ namespace SqlServerStandIn
             }
             else
                 Done(outputs);
+        }
+
+        /// <summary>ISNULL(column, ...) has the column's type: the statement with the bare columns in their place is prepared, and SQLite names their declared types.</summary>
+        private void ProbeHints(Translation tr)
+        {
+            long changes = lastChanges;
+            try
+            {
+                List<string> declared = ColumnsOf(new Translator(this).Statement(tr.Probe).Sql, declared: true);
+                foreach (int c in tr.ProbeColumns)
+                    if (c < declared.Count && c < tr.Hints.Count)
+                        tr.Hints[c] = SqlType.Parse(declared[c]);
+            }
+            catch (TSqlException) { }
+            finally { lastChanges = changes; }
         }
 
         /// <summary>
@@ -292,6 +308,49 @@ namespace SqlServerStandIn
                 else constraints.Add("PRIMARY KEY (" + string.Join(", ", primaryKey.Select(Translator.Quote)) + ")");
             }
             Raw($"CREATE TABLE {table} ({string.Join(", ", columns.Concat(constraints))})");
+            DateTriggers(table, create: true);
+        }
+
+        /// <summary>
+        /// SQL Server keeps a datetime as a date, whatever text it came as ('yyyy-MM-ddTHH:mm:ss', 'yyyyMMdd', ...). Here dates
+        /// are text, which compares and sorts as dates in one form only: a table's triggers turn what an INSERT or UPDATE puts
+        /// into a datetime column into "yyyy-MM-dd HH:mm:ss.fff", the form of GETDATE() and of datetime parameters.
+        /// Drops the table's such triggers (which ALTER TABLE DROP COLUMN needs first), then creates them for its datetime columns unless told not to.
+        /// </summary>
+        private void DateTriggers(string table, bool create)
+        {
+            Match m = Regex.Match(table, @"^(?:(""(?:[^""]|"""")*""|[^"".]+)\.)?(""(?:[^""]|"""")*""|[^"".]+)$");
+            if (!m.Success) return;
+            static string Unquote(string s) => s.StartsWith("\"") ? s.Substring(1, s.Length - 2).Replace("\"\"", "\"") : s;
+            string schema = m.Groups[1].Success ? Unquote(m.Groups[1].Value) : "main";
+            string bare = Unquote(m.Groups[2].Value), on = Translator.Quote(bare), qs = Translator.Quote(schema);
+            var saved = vars;
+            List<object[]> columns, triggers;
+            try
+            {
+                vars = new Dictionary<string, Var>(saved) { ["@t"] = new Var { Value = bare }, ["@s"] = new Var { Value = schema } };
+                var tr = new Translation { Sql = $"SELECT name FROM {qs}.sqlite_master WHERE type = 'trigger' AND tbl_name = @t COLLATE NOCASE AND name LIKE '!_!_datetime!_%' ESCAPE '!'" };
+                tr.Vars.Add("@t");
+                triggers = Query(tr, out _, out _);
+                tr = new Translation { Sql = "SELECT name, type FROM pragma_table_info(@t, @s)" };
+                tr.Vars.Add("@t");
+                tr.Vars.Add("@s");
+                columns = Query(tr, out _, out _);
+            }
+            finally { vars = saved; }
+            foreach (object[] r in triggers)
+                Raw($"DROP TRIGGER {qs}.{Translator.Quote((string)r[0])}");
+            if (!create) return;
+            foreach (object[] r in columns)
+            {
+                if (!(SqlType.Parse(r[1] as string)?.Name is "datetime" or "datetime2")) continue;
+                string c = Translator.Quote((string)r[0]);
+                string when = $"WHEN NEW.{c} IS NOT NULL AND NOT (typeof(NEW.{c}) = 'text' AND NEW.{c} GLOB '[0-9][0-9][0-9][0-9]-[0-9][0-9]-[0-9][0-9] [0-9][0-9]:[0-9][0-9]:[0-9][0-9].[0-9][0-9][0-9]')";
+                string body = $"BEGIN UPDATE {on} SET {c} = __convert('datetime', NEW.{c}, NULL) WHERE rowid = NEW.rowid; END";
+                string head = schema.Equals("temp", StringComparison.OrdinalIgnoreCase) ? "CREATE TEMP TRIGGER " : $"CREATE TRIGGER {qs}.";
+                Raw($"{head}{Translator.Quote("__datetime_" + bare + "_" + r[0] + "_insert")} AFTER INSERT ON {on} {when} {body}");
+                Raw($"{head}{Translator.Quote("__datetime_" + bare + "_" + r[0] + "_update")} AFTER UPDATE OF {c} ON {on} {when} {body}");
+            }
         }
 
         private static List<string> ColumnList(List<Tok> toks, int open)
@@ -478,6 +537,7 @@ namespace SqlServerStandIn
                     }
                     finally { Raw("PRAGMA writable_schema = OFF"); }
                 }
+                DateTriggers(table, create: true);
                 return;
             }
             if (toks[i].Is("DROP"))
@@ -485,8 +545,10 @@ namespace SqlServerStandIn
                 i++;
                 if (toks[i].Is("CONSTRAINT")) return;
                 if (toks[i].Is("COLUMN")) i++;
+                DateTriggers(table, create: false);
                 foreach (var el in SplitArgs(toks.GetRange(i, toks.Count - i)))
                     Raw($"ALTER TABLE {table} DROP COLUMN {Translator.Quote(el[0].Value)}");
+                DateTriggers(table, create: true);
                 return;
             }
             // ALTER COLUMN, CHECK CONSTRAINT, NOCHECK CONSTRAINT, SET (...): nothing to change in SQLite.
@@ -650,8 +712,8 @@ namespace SqlServerStandIn
             return rows;
         }
 
-        /// <summary>The column names a query gives, from preparing it only.</summary>
-        public List<string> ColumnsOf(string sql)
+        /// <summary>The column names (or their declared types) a query gives, from preparing it only.</summary>
+        public List<string> ColumnsOf(string sql, bool declared = false)
         {
             sqlite3 db3 = conn.Handle;
             if (raw.sqlite3_prepare_v2(db3, sql, out sqlite3_stmt stmt, out _) != raw.SQLITE_OK)
@@ -660,7 +722,7 @@ namespace SqlServerStandIn
             {
                 var names = new List<string>();
                 for (int c = 0; c < raw.sqlite3_column_count(stmt); c++)
-                    names.Add(raw.sqlite3_column_name(stmt, c).utf8_to_string());
+                    names.Add((declared ? raw.sqlite3_column_decltype(stmt, c) : raw.sqlite3_column_name(stmt, c)).utf8_to_string());
                 return names;
             }
         }

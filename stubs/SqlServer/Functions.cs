@@ -16,7 +16,11 @@ namespace SqlServerStandIn
         private static string S(object v) => N(v) == null ? null : v is double d ? d.ToString("R", Inv) : Convert.ToString(v, Inv);
         private static long L(object v) => v is string s ? (long)double.Parse(s, Inv) : Convert.ToInt64(v, Inv);
         private static double D(object v) => v is string s ? double.Parse(s, Inv) : Convert.ToDouble(v, Inv);
-        private static DateTime T(object v) => v is string s ? SqlType.ParseDate(s) : new DateTime(1900, 1, 1).AddDays(D(v));
+        // A date: text, an empty string (1900-01-01), days since 1900-01-01, or a 'yyyyMMdd' string that a datetime column's
+        // numeric affinity kept as a number (beyond the last day a datetime holds, so no day count).
+        private static DateTime T(object v) => v is string s ? (s.Trim().Length == 0 ? new DateTime(1900, 1, 1) : SqlType.ParseDate(s))
+            : v is long l && l > 2958463 && DateTime.TryParseExact(l.ToString(Inv), "yyyyMMdd", Inv, DateTimeStyles.None, out DateTime ymd) ? ymd
+            : new DateTime(1900, 1, 1).AddDays(D(v));
 
         public static void Register(SqliteConnection c, Engine engine)
         {
@@ -265,6 +269,9 @@ namespace SqlServerStandIn
             string format = style == null ? null : Styles.FirstOrDefault(s => s.Style == L(style)).Format;
             try
             {
+                // An empty string converts to 0 (as the int types below do; T makes it 1900-01-01 for the dates).
+                if (v is string blank && blank.Trim().Length == 0 && type.Name is "bit" or "float" or "real")
+                    v = 0L;
                 switch (type.Name)
                 {
                     case "int":

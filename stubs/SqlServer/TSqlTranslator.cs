@@ -17,6 +17,9 @@ namespace SqlServerStandIn
         public HashSet<string> Attach = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         public bool NeedsDatabases;
         public ushort Cmd;
+        /// <summary>The statement with the bare column in place of each ISNULL(column, ...) of its select list, and those items' positions.</summary>
+        public List<Tok> Probe;
+        public List<int> ProbeColumns;
     }
 
     public class Translator
@@ -68,6 +71,7 @@ namespace SqlServerStandIn
                     t.RemoveRange(into, end - into);
                     tr.Cmd = 0xC3;
                     tr.Hints.Clear();
+                    tr.Probe = null;
                 }
             }
             if (head == "INSERT" && t.Count > 1 && !t[1].Is("INTO"))
@@ -177,12 +181,35 @@ namespace SqlServerStandIn
                 }
                 if (b - a >= 1 && (t[b - 1].IsOp("*"))) star = true;
                 tr.Hints.Add(star ? null : Hint(a, b));
+                if (!star && tr.Hints[tr.Hints.Count - 1] == null && IsNullOfColumn(a, b, out int close, out int argEnd))
+                {
+                    // ISNULL(column, ...) has the column's type, which SQLite names for the bare column only.
+                    tr.Probe ??= new List<Tok>(t);
+                    tr.ProbeColumns ??= new List<int>();
+                    tr.ProbeColumns.Add(tr.Hints.Count - 1);
+                    int shift = tr.Probe.Count - t.Count;
+                    tr.Probe.RemoveRange(a + shift, close - a + 1);
+                    tr.Probe.InsertRange(a + shift, t.GetRange(a + 2, argEnd - a - 2));
+                }
             }
             if (assign.Count > 0)
             {
                 tr.Assign = assign;
                 assignItems = items;
             }
+        }
+
+        /// <summary>ISNULL(name, ...) [AS alias] as a select item, name a column (alias.column).</summary>
+        private bool IsNullOfColumn(int a, int b, out int close, out int argEnd)
+        {
+            close = argEnd = -1;
+            if (!t[a].Is("ISNULL") || a + 1 >= b || !t[a + 1].IsOp("(")) return false;
+            close = Match(t, a + 1);
+            if (close + 1 < b && !(t[close + 1].Is("AS") || t[close + 1].IsName)) return false;
+            int k = a + 2;
+            while (k + 2 < close && t[k].IsName && t[k + 1].IsOp(".")) k += 2;
+            argEnd = k + 1;
+            return t[k].IsName && argEnd < close && t[argEnd].IsOp(",");
         }
 
         private List<(int A, int B)> assignItems;
@@ -478,7 +505,7 @@ namespace SqlServerStandIn
                 switch (x.Kind)
                 {
                     case TK.String:
-                        Emit(Literal(x.Value));
+                        Emit(ComparedWithDate(tk, i, a, b) ? $"__convert('datetime', {Literal(x.Value)}, NULL)" : Literal(x.Value));
                         lastText = true;
                         i++;
                         continue;
@@ -493,13 +520,12 @@ namespace SqlServerStandIn
                     case TK.Var:
                         {
                             string v = x.Value.ToLowerInvariant();
+                            string read = v;
                             if (varsAsFunctions)
-                                Emit($"__var({Literal(v)})");
+                                read = $"__var({Literal(v)})";
                             else
-                            {
                                 tr.Vars.Add(v);
-                                Emit(v);
-                            }
+                            Emit(ComparedWithDate(tk, i, a, b) ? $"__convert('datetime', {read}, NULL)" : read);
                             lastText = engine.VariableType(v)?.IsText == true;
                             i++;
                             continue;
@@ -633,6 +659,32 @@ namespace SqlServerStandIn
             return sb.ToString();
         }
 
+        /// <summary>
+        /// A string or variable compared with a datetime column (col = 'yyyy-MM-ddTHH:mm:ss', @p <= col, col BETWEEN @a AND @b):
+        /// SQL Server converts it to datetime, here to the text form the column keeps its dates in.
+        /// </summary>
+        private bool ComparedWithDate(List<Tok> tk, int i, int a, int b)
+        {
+            static bool Comparison(Tok x) => x.Kind == TK.Op && x.Text is "=" or "<>" or "!=" or "<" or ">" or "<=" or ">=" or "!<" or "!>";
+            bool Arithmetic(int k) => k >= a && k < b && tk[k].Kind == TK.Op && tk[k].Text is "+" or "-" or "*" or "/" or "%" or "||" or ".";
+            bool DateColumn(int k) => k >= a && k < b && tk[k].IsName && ColumnType(tk[k].Value) is "datetime" or "datetime2";
+            if (Arithmetic(i - 1) || Arithmetic(i + 1)) return false;
+            // column op x, column [NOT] BETWEEN x AND y
+            int op = i - 1;
+            if (op - 2 >= a && tk[op].Is("AND") && tk[op - 2].Is("BETWEEN")) op -= 2;
+            if (op >= a && tk[op].Is("BETWEEN"))
+                return DateColumn(op - 1) || op - 1 >= a && tk[op - 1].Is("NOT") && DateColumn(op - 2);
+            if (op >= a && Comparison(tk[op]) && DateColumn(op - 1)) return true;
+            // x op column
+            if (i + 2 < b && Comparison(tk[i + 1]))
+            {
+                int j = i + 2;
+                while (j + 2 < b && tk[j].IsName && tk[j + 1].IsOp(".") && tk[j + 2].IsName) j += 2;
+                return DateColumn(j) && !(j + 1 < b && (tk[j + 1].IsOp("(") || Arithmetic(j + 1)));
+            }
+            return false;
+        }
+
         private static bool IsFunctionPosition(List<Tok> tk, int i)
         {
             // A name followed by ( is a function unless it is a table or column list: INSERT INTO t (...), CREATE TABLE t (...), REFERENCES t(...), ON t(...)
@@ -654,8 +706,59 @@ namespace SqlServerStandIn
             return IsTextColumn(tk[j].Value);
         }
 
-        private HashSet<string> textColumns;
-        private bool IsTextColumn(string name) => (textColumns ??= engine.TextColumns()).Contains(name);
+        private static readonly HashSet<string> TextFunctions = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "LEFT", "RIGHT", "SUBSTRING", "REPLACE", "LTRIM", "RTRIM", "UPPER", "LOWER", "CONCAT", "FORMAT", "STR", "QUOTENAME", "DB_NAME", "OBJECT_NAME"
+        };
+
+        /// <summary>An expression that gives text: a string, a character variable or column, a cast to a character type, a function of text.</summary>
+        private bool TextExpression(List<Tok> tk, int a, int b)
+        {
+            for (int k = a; k < b; k++)
+            {
+                if (tk[k].Kind == TK.String || TextCast(tk, k) || TextOperand(tk, k, b)) return true;
+                if (tk[k].Is("CASE"))
+                {
+                    // CASE ... THEN 'x' ... END: a CASE that gives text (the strings of its conditions do not count)
+                    int level = 0;
+                    for (k++; k < b; k++)
+                    {
+                        if (tk[k].Is("CASE")) level++;
+                        else if (tk[k].Is("END")) { if (level == 0) break; level--; }
+                        else if (level == 0 && (tk[k].Is("THEN") || tk[k].Is("ELSE")) && k + 1 < b && tk[k + 1].Kind == TK.String) return true;
+                    }
+                    continue;
+                }
+                if (tk[k].IsName && k + 1 < b && tk[k + 1].IsOp("("))
+                {
+                    int close = Match(tk, k + 1);
+                    if (TextFunctions.Contains(tk[k].Value)) return true;
+                    if (tk[k].Is("ISNULL") || tk[k].Is("COALESCE"))
+                    {
+                        var args = Args(tk, k + 1, close);
+                        if (args.Count > 0 && TextExpression(tk, args[0].A, args[0].B)) return true;
+                    }
+                    k = close;
+                }
+                else if (tk[k].IsOp("(") && k + 1 < b && tk[k + 1].Is("SELECT"))
+                    k = Match(tk, k);
+            }
+            return false;
+        }
+
+        /// <summary>A number, or a variable or column of a type other than a character one.</summary>
+        private bool NonTextOperand(List<Tok> tk, int a, int b)
+        {
+            if (b - a == 1 && tk[a].Kind == TK.Number) return true;
+            if (b - a == 1 && tk[a].Kind == TK.Var) return engine.VariableType(tk[a].Value) is SqlType type && !type.IsText;
+            int j = a;
+            while (j + 2 < b && tk[j].IsName && tk[j + 1].IsOp(".") && tk[j + 2].IsName) j += 2;
+            return j + 1 == b && tk[j].IsName && ColumnType(tk[j].Value) is string column && column != "nvarchar";
+        }
+
+        private Dictionary<string, string> columnTypes;
+        private string ColumnType(string name) => name != null && (columnTypes ??= engine.ColumnTypes()).TryGetValue(name, out string type) ? type : null;
+        private bool IsTextColumn(string name) => ColumnType(name) == "nvarchar";
 
         private bool TextCast(List<Tok> tk, int i)
         {
@@ -806,7 +909,8 @@ namespace SqlServerStandIn
                     }
             }
             string name = Renamed.TryGetValue(u, out string r) ? r : tk[i].Value;
-            isText = u == "ISNULL" && args.Count > 1 && Seq(tk, args[1].A, args[1].B).StartsWith("'") || u == "LEFT" || u == "RIGHT" || u == "SUBSTRING" || u == "REPLACE" || u == "LTRIM" || u == "RTRIM" || u == "UPPER" || u == "LOWER" || u == "CONCAT" || u == "FORMAT" || u == "STR";
+            // ISNULL gives its first argument's type: text when that is text, or when that is of no known type and the replacement is a string.
+            isText = u == "ISNULL" && args.Count > 1 && (TextExpression(tk, args[0].A, args[0].B) || tk[args[1].A].Kind == TK.String && !NonTextOperand(tk, args[0].A, args[0].B)) || u == "LEFT" || u == "RIGHT" || u == "SUBSTRING" || u == "REPLACE" || u == "LTRIM" || u == "RTRIM" || u == "UPPER" || u == "LOWER" || u == "CONCAT" || u == "FORMAT" || u == "STR";
             return name + "(" + Seq(tk, i + 2, close) + ")";
         }
     }

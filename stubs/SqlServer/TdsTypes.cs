@@ -102,6 +102,9 @@ namespace SqlServerStandIn
         {
             if (v == null || v is DBNull) return null;
             var inv = CultureInfo.InvariantCulture;
+            // An empty string converts to 0, and to 1900-01-01 as a date.
+            if (v is string blank && blank.Trim().Length == 0 && Name is "int" or "bigint" or "smallint" or "tinyint" or "real" or "float" or "bit" or "datetime" or "datetime2" or "date")
+                v = Name.StartsWith("date") ? "1900-01-01" : (object)0L;
             switch (Name)
             {
                 case "int":

@@ -82,21 +82,12 @@ namespace NortaDor.Tests
             Assert.Equal(0, Count(name, "Operations"));
         }
 
-        /// <summary>
-        /// The LormeVan copy reads every column as ISNULL(col, ''): SQL Server gives that the column's type (0, 1900-01-01),
-        /// the SQL Server stand-in gives text, which the bulk copy can't put into a number column. The NULLs a new
-        /// database leaves in such columns are filled in the source.
-        /// </summary>
-        private void FillNullNumbers(string database)
-            => Execute(database, "UPDATE [Partners] SET [VatGroupID] = 0, [Blacklisted] = 0, [Birthday] = GETDATE() UPDATE [GoodsGroups] SET [MenuID] = 0, [Sort] = 0 UPDATE [PricesGroups] SET [Status] = 1");
-
         [Fact]
         public void LormeVanDatabaseIsCopiedIntoAnother()
         {
             string source = CreateThroughWizard();
             string target = CreateThroughWizard();
             Execute(source, "INSERT INTO [Partners] ([Code], [DisplayName], [PrintName], [TypeID], [PriceGroupID], [GroupID], [Status]) VALUES ('P2', N'Поставщик', N'Поставщик', 0, 2, 1, 1)");
-            FillNullNumbers(source);
             Execute(target, "INSERT INTO [Partners] ([Code], [DisplayName], [PrintName]) VALUES ('X', N'Старый', N'Старый')");
 
             using (var wizard = new Wizard(sql))
@@ -119,7 +110,6 @@ namespace NortaDor.Tests
         {
             string source = CreateThroughWizard();
             string target = CreateThroughWizard();
-            FillNullNumbers(source);
             Execute(source, @"INSERT INTO [Goods] ([Code], [DisplayName], [PrintName], [Barcode], [MeasureMain], [Ratio], [IsWeight], [VatGroupID], [GroupID], [TypeID], [Status])
                 VALUES ('001', N'Сок', N'Сок', '', N'шт', 1, 0, 1, 1, 1, 1)
                 INSERT INTO [GoodsPrices] ([GoodID], [PriceGroupID], [Price]) VALUES (1, 1, 60), (1, 2, 120)
