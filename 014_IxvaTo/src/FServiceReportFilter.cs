@@ -53,7 +53,7 @@ namespace IxvaTo
 
                 switch (s)
                 {
-                    case ELogStatus.Success: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_INTERNET, SHGSI.SHGSI_ICON, ref info)); break;
+                    case ELogStatus.Normal: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_INTERNET, SHGSI.SHGSI_ICON, ref info)); break;
                     case ELogStatus.Debug:
                     case ELogStatus.Information: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_INFO, SHGSI.SHGSI_ICON, ref info)); break;
                     case ELogStatus.Critical:

@@ -16,6 +16,8 @@ namespace LormeVan.BusinesLogic
         /// <summary>Успешно</summary>
         Success = 4,
         /// <summary>Отладка</summary>
-        Debug = 5
+        Debug = 5,
+        /// <summary>Обычное сообщение</summary>
+        Normal = 6
     }
 }

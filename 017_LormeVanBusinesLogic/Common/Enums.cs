@@ -119,6 +119,39 @@ namespace LormeVan.BusinesLogic
         ПереносВПрочемРасход = 261,
         Прихранивание = 262,
         РанжированиеНаСпи = 263,
+        Acceptance = 264,
+        TradeReceiptFromCounterparty = 265,
+        ProductionReceiptMaterials = 266,
+        Приход_Ранний = 267,
+        Приход_Ранний2 = 268,
+        IncomingPrihod = 269,
+        RevaluationItem = 270,
+        RevaluationPrice = 271,
+        Assembly = 272,
+        Verifying = 273,
+        TransferGoods = 274,
+        ReturnVending = 275,
+        ВерсийноеПеремещение = 276,
+        OPER_STORAGE_MOV = 277,
+        TransferBranchOfficeWarehouse = 278,
+        Defect = 279,
+        Outlay = 280,
+
+        // Виды операций, которые называют только старые формы операций 009 (FormsOperations, вне сборки)
+        RemainCorrectCutting = 281,
+        Markup = 282,
+        Revaluation = 283,
+        Оприходование = 284,
+        COMING_SERVICE_GOODS = 285,
+        USER_RECEPTION = 286,
+        SALE_SERVICE_GOODS = 287,
+        SaleOutlet = 288,
+        Retail = 289,
+        SaleComitent = 290,
+        TOut = 291,
+        Передача = 292,
+        MoveToUser = 293,
+        ConsumptionLowCost = 294,
     }
 
     /// <summary>
@@ -171,6 +204,7 @@ namespace LormeVan.BusinesLogic
         InventoryDoc = 11,
         PurchaseDoc = 12,
         Корректный = 13,
+        DraftEDO = 14,
     }
 
     /// <summary>

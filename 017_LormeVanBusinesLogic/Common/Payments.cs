@@ -67,6 +67,10 @@ namespace LormeVan.BusinesLogic
         СпособОплаты6 = 130,
         СпособОплаты7 = 131,
         УПлате = 132,
+        PayAvans = 133,
+        InDebt = 134,
+        Plastic = 135,
+        OnlineForInternet = 136,
     }
 
     /// <summary>

@@ -98,7 +98,7 @@ namespace LormeVan.UI
                             return isStatus;
                     }
 
-                case ECodeOperationType.Purchase:
+                case ECodeOperationType.Acceptance:
                     switch (columnName)
                     {
                         case "VatIn":
@@ -112,9 +112,9 @@ namespace LormeVan.UI
                 case ECodeOperationType.Inventory:
                     return true;
                 case ECodeOperationType.Production:
-                case ECodeOperationType.Production:
+                case ECodeOperationType.ProductionReceiptMaterials:
                 // These receipt types unlock every column asked about.
-                case ECodeOperationType.Purchase:
+                case ECodeOperationType.TradeReceiptFromCounterparty:
                     return false;
 
                 case ECodeOperationType.Purchase:
@@ -505,10 +505,10 @@ namespace LormeVan.UI
 
                 case ECodeOperationType.Sale:
                 case ECodeOperationType.Production:
+                case ECodeOperationType.Acceptance:
+                case ECodeOperationType.ProductionReceiptMaterials:
                 case ECodeOperationType.Purchase:
-                case ECodeOperationType.Production:
-                case ECodeOperationType.Purchase:
-                case ECodeOperationType.Purchase:
+                case ECodeOperationType.TradeReceiptFromCounterparty:
                 case ECodeOperationType.WaybillOfServices:
                     lblTotalNotVat.Text = string.Format(Lang.СуммаЗначение, totalVatIn, opData.Currency.CodeISO);
                     lblTotalVat.Text = string.Format(Lang.НДСЗначение, totalPriceIn - totalVatIn,

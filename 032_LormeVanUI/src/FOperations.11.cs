@@ -494,7 +494,7 @@ namespace LormeVan.UI
             {
                 // Transfer documents cannot be saved without a target object; the tick is skipped
                 // with a warning.
-                case ECodeOperationType.Transfer or ECodeOperationType.Transfer when opData.ObjectTransfer ==
+                case ECodeOperationType.Transfer or ECodeOperationType.ВерсийноеПеремещение when opData.ObjectTransfer ==
                                                  null || opData.ObjectTransfer.ID == 0:
                     AppLogs.MessageLog($"{Resources.Lang.НеВыбранОбъектДляПеремещенияАвтосохранениеНевозможно}", ELogStatus.Warning, false);
                     return;

@@ -59,9 +59,9 @@ namespace LormeVan.UI
             switch (this.opData.OperType)
             {
                 case ECodeOperationType.Inventory:
-                case ECodeOperationType.Transfer:
+                case ECodeOperationType.TransferGoods:
                 case ECodeOperationType.Production:
-                case ECodeOperationType.RefundClient:
+                case ECodeOperationType.ReturnVending:
                     this.chbPartner.Visible = false;
                     // A row is collapsed by giving it zero height rather than hiding its controls,
                     // so the table does not keep the empty space.
@@ -78,12 +78,12 @@ namespace LormeVan.UI
                     this.tlpAdvData.Visible = false;
                     // The lower grid panel stays open only for Productions and TransferGoods.
                     // Inventory and ReturnVending work with the main grid alone.
-                    this.scMain.Panel2Collapsed = (this.opData.OperType != ECodeOperationType.Production) && (this.opData.OperType != ECodeOperationType.Transfer);
+                    this.scMain.Panel2Collapsed = (this.opData.OperType != ECodeOperationType.Production) && (this.opData.OperType != ECodeOperationType.TransferGoods);
                     // Productions uses row-header selection in the sub grid so single cells can be
                     // selected and edited. TransferGoods selects whole rows.
                     this.dgvSubOperation.SelectionMode = this.opData.OperType == ECodeOperationType.Production ? DataGridViewSelectionMode.RowHeaderSelect : DataGridViewSelectionMode.FullRowSelect;
-                    this.khgGridOperations.HeaderVisiblePrimary = this.opData.OperType == ECodeOperationType.Production || this.opData.OperType == ECodeOperationType.Transfer;
-                    this.khgGridSubOperations.HeaderVisiblePrimary = this.opData.OperType == ECodeOperationType.Production || this.opData.OperType == ECodeOperationType.Transfer;
+                    this.khgGridOperations.HeaderVisiblePrimary = this.opData.OperType == ECodeOperationType.Production || this.opData.OperType == ECodeOperationType.TransferGoods;
+                    this.khgGridSubOperations.HeaderVisiblePrimary = this.opData.OperType == ECodeOperationType.Production || this.opData.OperType == ECodeOperationType.TransferGoods;
                     // Headers are visible only for Productions and TransferGoods, so the second
                     // heading in each pair is the TransferGoods one.
                     this.khgGridOperations.ValuesPrimary.Heading = this.opData.OperType == ECodeOperationType.Production ? Lang.Составляющие : Lang.RecipesGood;
@@ -206,7 +206,7 @@ namespace LormeVan.UI
             if ((object)dgv
                 == (object)this.dgvSubOperation
                && this.opData.OperType != ECodeOperationType.Production
-               && this.opData.OperType != ECodeOperationType.Transfer)
+               && this.opData.OperType != ECodeOperationType.TransferGoods)
             {
                 return;
             }
@@ -315,7 +315,7 @@ namespace LormeVan.UI
                         _dataGridViewColumn.DefaultCellStyle.NullValue = null;
                         _dataGridViewColumn.Width = 70;
                         // ReturnVending hides the quantity column and keeps it out of the menu.
-                        if ((ECodeOperationType)this.opData.TypeOperation == ECodeOperationType.RefundClient)
+                        if ((ECodeOperationType)this.opData.TypeOperation == ECodeOperationType.ReturnVending)
                         {
                             _dataGridViewColumn.Visible = false;
                             continue;
@@ -334,11 +334,11 @@ namespace LormeVan.UI
                         switch ((ECodeOperationType)this.opData.TypeOperation)
                         {
                             case ECodeOperationType.Inventory:
-                            case ECodeOperationType.Transfer:
+                            case ECodeOperationType.TransferGoods:
                             case ECodeOperationType.MoveReturn:
                             case ECodeOperationType.CommitReturn:
                             case ECodeOperationType.Production:
-                            case ECodeOperationType.RefundClient:
+                            case ECodeOperationType.ReturnVending:
                                 // In the sub grid, RealQuantity is hidden. The break here only
                                 // leaves the inner switch.
                                 if ((object)dgv
@@ -508,7 +508,7 @@ namespace LormeVan.UI
                         _dataGridViewColumn.DefaultCellStyle.Format = "N" + CurrentSettings_v2.NumberOfDecimal;
                         _dataGridViewColumn.DefaultCellStyle.NullValue = null;
                         // The price before the change is shown only for ReturnVending.
-                        if ((ECodeOperationType)this.opData.TypeOperation == ECodeOperationType.RefundClient)
+                        if ((ECodeOperationType)this.opData.TypeOperation == ECodeOperationType.ReturnVending)
                         {
                             _dataGridViewColumn.HeaderText = Lang.ЦенаДоИзменения;
                             _dataGridViewColumn.Visible = true;
@@ -530,11 +530,11 @@ namespace LormeVan.UI
                         switch ((ECodeOperationType)this.opData.TypeOperation)
                         {
                             case ECodeOperationType.Inventory:
-                            case ECodeOperationType.Transfer:
+                            case ECodeOperationType.TransferGoods:
                             case ECodeOperationType.MoveReturn:
                             case ECodeOperationType.CommitReturn:
                             case ECodeOperationType.Production:
-                            case ECodeOperationType.RefundClient:
+                            case ECodeOperationType.ReturnVending:
                                 _dataGridViewColumn.Visible = false;
                                 continue;
 

@@ -257,7 +257,7 @@ namespace LormeVan.UI
 				LoadDataLockedObject();
 				TeltaRexData.LoadGoods(opData.PriceGroupID, null);
 			}
-			else if (opData.OperType == ECodeOperationType.Transfer)
+			else if (opData.OperType == ECodeOperationType.OPER_STORAGE_MOV)
 			{
 				// Uses opData.CurrentDocDate as it stands on entry. The document's own date is
 				// only read from its rows further down.
@@ -492,7 +492,7 @@ namespace LormeVan.UI
 				operation.PriceFirstSupplier = Convert.ToDecimal(row["PriceFirstSupplier"]);
 				operation.Note = row["Note"].ToString();
 				break;
-			case ECodeOperationType.Transfer:
+			case ECodeOperationType.OPER_STORAGE_MOV:
 			case ECodeOperationType.RefundClient:
 			case ECodeOperationType.Transfer:
 			case ECodeOperationType.Cutting:

@@ -85,7 +85,7 @@ namespace LormeVan.UI
 							continue;
 						}
 						break;
-					case ECodeTypePay.Prepay:
+					case ECodeTypePay.PayAvans:
 						if (!Configuration_v2.GetBool("PayAvans", true, -1))
 						{
 							continue;

@@ -563,8 +563,8 @@ namespace LormeVan.UI
                     }
                     break;
 
-                case (int)ECodeOperationType.Purchase:
-                case (int)ECodeOperationType.Purchase:
+                case (int)ECodeOperationType.Приход_Ранний:
+                case (int)ECodeOperationType.Приход_Ранний2:
                 case (int)ECodeOperationType.RefundSupplier:
                     op.GoodAnotherTotal = GlobalCommon.GetTotalWithDiscount(op.PriceOut, op.Discount, op.Quantity);
                     op.GoodVatTotal = GlobalCommon.GetTotalWithDiscount(op.VatIn, op.Discount, op.Quantity);

@@ -146,7 +146,7 @@ namespace LormeVan.UI
                 case ECodeOperationType.WriteOff:
                 case ECodeOperationType.Production:
                 case ECodeOperationType.Cutting:
-                case ECodeOperationType.Production:
+                case ECodeOperationType.Assembly:
                     // These types derive only the in prices from the totals, and only for rows
                     // without a discount.
                     if (dgvOperation["GoodVatTotal", rowInd].ColumnIndex == colInd &&

@@ -669,7 +669,7 @@ namespace LormeVan.UI
             switch (opData.OperType)
             {
                 case ECodeOperationType.Transfer:
-                case ECodeOperationType.Transfer:
+                case ECodeOperationType.TransferBranchOfficeWarehouse:
                     // Transfers need a target object before a document number is assigned.
                     if (opData.ObjectTransfer == null || opData.ObjectTransfer.ID == 0)
                     {

@@ -60,10 +60,10 @@ namespace LormeVan.UI
             switch ((ECodeOperationType)opData.TypeOperation)
             {
                 case ECodeOperationType.IncomeErrorAccount:
-                case ECodeOperationType.Inventory:
+                case ECodeOperationType.Verifying:
                 case ECodeOperationType.Transfer:
                 case ECodeOperationType.Waste:
-                case ECodeOperationType.Waste:
+                case ECodeOperationType.Defect:
                 case ECodeOperationType.Production:
                 case ECodeOperationType.Invoice:
                 case ECodeOperationType.RefundSupplier:
@@ -193,7 +193,7 @@ namespace LormeVan.UI
             switch (opData.OperType)
             {
                 case ECodeOperationType.IncomeErrorAccount:
-                case ECodeOperationType.Inventory:
+                case ECodeOperationType.Verifying:
                 case ECodeOperationType.Inventory:
                 case ECodeOperationType.OrderExpense:
                     {
@@ -260,7 +260,7 @@ namespace LormeVan.UI
                     switch (opData.OperType)
                     {
                         case ECodeOperationType.IncomeErrorAccount:
-                        case ECodeOperationType.Inventory:
+                        case ECodeOperationType.Verifying:
                         case ECodeOperationType.Inventory:
                         case ECodeOperationType.OrderExpense:
                             {

@@ -275,7 +275,7 @@ namespace LormeVan.UI
 
             switch (opData.OperType)
             {
-                case ECodeOperationType.Sale:
+                case ECodeOperationType.Purchase:
                 case ECodeOperationType.Sale:
                     {
                         op.PriceFirstSupplier = Operations.GetPriceFirstSupplier(opData, op);
@@ -387,7 +387,7 @@ namespace LormeVan.UI
         {
             switch ((ECodeOperationType)opData.TypeOperation)
             {
-                case ECodeOperationType.Sale:
+                case ECodeOperationType.Purchase:
                 case ECodeOperationType.ReceiptOrder:
                     {
                         // Receipt margins ignore the discount.
@@ -533,7 +533,7 @@ namespace LormeVan.UI
                     {
                         switch (opData.OperType)
                         {
-                            case ECodeOperationType.Sale:
+                            case ECodeOperationType.Purchase:
                             case ECodeOperationType.Pruffing:
                             case ECodeOperationType.Production:
                             case ECodeOperationType.Transfer:

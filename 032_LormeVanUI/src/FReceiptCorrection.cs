@@ -87,10 +87,10 @@ namespace LormeVan.UI
                     case ECodeTypePay.Account:
                         pay = Configuration_v2.GetBool("PayBank");
                         break;
-                    case ECodeTypePay.Prepay:
+                    case ECodeTypePay.PayAvans:
                         pay = Configuration_v2.GetBool("PayAvans");
                         break;
-                    case ECodeTypePay.Credit:
+                    case ECodeTypePay.InDebt:
                         pay = Configuration_v2.GetBool("PayCredit");
                         break;
                     case ECodeTypePay.Prepay:

@@ -126,7 +126,7 @@ namespace LormeVan.DeviceManager
             if (!CheckCode("X отчёт"))
                 return false;
               else   
-              AppLogs.MessageLog("Фиктивный. X отчет снят успешно.", ELogStatus.Information, false);
+              AppLogs.MessageLog("Фиктивный. X отчет снят успешно.", ELogStatus.Normal, false);
 
             return true;
         }
@@ -136,7 +136,7 @@ namespace LormeVan.DeviceManager
 
                 return false;
             else
-                AppLogs.MessageLog("Фиктивный. Z отчет снят успешно.", ELogStatus.Information, false);
+                AppLogs.MessageLog("Фиктивный. Z отчет снят успешно.", ELogStatus.Normal, false);
 
             return true;
         }

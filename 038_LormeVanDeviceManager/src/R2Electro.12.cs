@@ -158,6 +158,7 @@ namespace LormeVan.DeviceManager
                         arrPayments[1] = Convert.ToDouble(payment.PaySum) - marksTotal;
                         break;
                     case ECodeTypePay.SBP:
+                    case ECodeTypePay.OnlineForInternet:
                     case ECodeTypePay.PlusSite:
                         arrPayments[13] = Convert.ToDouble(payment.PaySum) - marksTotal;
                         break;

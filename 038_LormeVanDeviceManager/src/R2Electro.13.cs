@@ -78,6 +78,7 @@ namespace LormeVan.DeviceManager
                         // printed items.
                         Payments[0] = Convert.ToDouble(item.PaySum) - PayNotPrint;
                         break;
+                    case ECodeTypePay.Plastic:
                     case ECodeTypePay.Card:
                         Payments[1] = Convert.ToDouble(item.PaySum) - PayNotPrint;
                         break;

@@ -71,7 +71,7 @@ namespace LormeVan.DeviceManager
                     return false;
                 }
 
-                AppLogs.MessageLog(string.Format("{0}. Напечатана копия документа ФД {1}.", _context.Device.Name, documentNumber), ELogStatus.Information);
+                AppLogs.MessageLog(string.Format("{0}. Напечатана копия документа ФД {1}.", _context.Device.Name, documentNumber), ELogStatus.Normal);
 
                 return true;
             }

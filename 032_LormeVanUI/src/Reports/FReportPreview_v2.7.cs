@@ -499,7 +499,7 @@ namespace LormeVan.UI.Reports
             // asks for a partner and falls back to ID 1 if the dialog is not confirmed.
             switch (operType)
             {
-                case (int)ECodeOperationType.WriteOff:
+                case (int)ECodeOperationType.Outlay:
                 case (int)ECodeOperationType.RefundClient:
                 case (int)ECodeOperationType.WriteOff:
                 case (int)ECodeOperationType.Transfer:

@@ -251,7 +251,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 			// Проверка каждого типа документа
 			switch (opData.OperType)
 			{
-				case ECodeOperationType.Production:
+				case ECodeOperationType.Assembly:
 				case ECodeOperationType.Cutting:
 					// Assembly and disassembly documents can't be saved without a transfer object,
 					// so autosave stops and warns without a modal dialog.

@@ -26,7 +26,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 			// other operation types it keeps its default columns and adds nothing to the column
 			// menu.
 			if ((dgv == dgvSubOperation) &&
-			    ((opData.OperType != ECodeOperationType.Cutting) &&
+			    ((opData.OperType != ECodeOperationType.RemainCorrectCutting) &&
 			     (opData.OperType != ECodeOperationType.Cutting)))
 					return;
 			//Стандартное выравнивание колонок
@@ -112,7 +112,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                         // every other type hides it, and the sub-grid always hides it.
                         switch ((ECodeOperationType)opData.TypeOperation)
                         {
-                            case ECodeOperationType.Cutting:                            
+                            case ECodeOperationType.RemainCorrectCutting:                            
                             case ECodeOperationType.Cutting:
                             case ECodeOperationType.Sale:
                             case ECodeOperationType.RefundClient:
@@ -209,14 +209,14 @@ namespace LormeVan.TeltaRex.FormsOperations
                         // it but still offers it in the menu.
                         switch ((ECodeOperationType)opData.TypeOperation)
                         {
-                            case ECodeOperationType.PriceChange:
+                            case ECodeOperationType.Markup:
                                 _column.HeaderText = "Наценка (%)";
                                 break;
                             case ECodeOperationType.Sale:
                             case ECodeOperationType.RefundClient:
                             case ECodeOperationType.Purchase:
                             case ECodeOperationType.PriceChange:
-                            case ECodeOperationType.Cutting:
+                            case ECodeOperationType.RemainCorrectCutting:
                             case ECodeOperationType.Cutting:
                                 _column.Visible = false;
                                 continue;
@@ -353,7 +353,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 					// Only drafts open with saving and the grid enabled for editing; every other
 					// status opens read-only.
 					case EDocStatusType.Draft:
-					case EDocStatusType.Draft:
+					case EDocStatusType.DraftEDO:
 						{
 							tsbSave.Enabled = true;
 							tsbSaveApply.Enabled = true;

@@ -208,7 +208,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                     tsmiPartner.Visible = false;
                     tsmiDialogQuestion.Visible = false;
                     break;
-                case ECodeOperationType.Transfer:
+                case ECodeOperationType.TOut:
                 case ECodeOperationType.Sale:
                 case ECodeOperationType.OrderImport:
                     tsmiReCalcPriceCurrency.Visible = bsCurrencies.Count > 1;
@@ -731,7 +731,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 
             ECodeOperationType[] paramNotOpened =
             {
-                ECodeOperationType.Transfer
+                ECodeOperationType.TOut
             };
 
             // TOut operations never choose a batch automatically.

@@ -31,7 +31,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             {
                 case (int) ECodeOperationType.Purchase:
                 case (int) ECodeOperationType.RefundClient:
-                case (int) ECodeOperationType.Purchase:
+                case (int) ECodeOperationType.Оприходование:
                 {
                     // A purchase ignores the row discount in its totals, because for a purchase
                     // that field holds the markup percent; returns and write-ins apply it.
@@ -301,7 +301,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                             (int) ECodeOperationType.Purchase, opData.ObjectTransfer.ID, op.Quantity, opData.Object.DocPrefix,
                             opData.Partner.ID, opData.CurrentDocDate, 0, 0, 0, opData.Employee.ID, opData.Note, opData);
                         break;
-                    case ECodeOperationType.Transfer:
+                    case ECodeOperationType.Передача:
                         methodsOperations.AddRowTableOperations(dtOperations, ref result, op, opData.CurrentDoc,
                             opData.TypeOperation, opData.Object.ID, op.Quantity, opData.Object.DocPrefix, opData.Partner.ID,
                             opData.CurrentDocDate, 0, GetSign.SignDoc(opData.TypeOperation, 0, 1), 0, opData.Employee.ID, opData.Note, opData);
@@ -315,7 +315,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                 }
             }
 
-            if (opData.OperType == ECodeOperationType.Transfer)
+            if (opData.OperType == ECodeOperationType.Передача)
             {
                 // For this type, sub-rows are saved too, with the opposite sign to the main rows.
                 foreach (Operation op in bsSubOperation)

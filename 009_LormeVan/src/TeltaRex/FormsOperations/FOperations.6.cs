@@ -109,7 +109,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 
                     // Revaluation rows come from AddRowProduction. Only the purchase price is
                     // updated, and it is used without currency conversion.
-                    case ECodeOperationType.PriceChange:
+                    case ECodeOperationType.Revaluation:
                         if (op.PriceIn != op.GoodLastPriceIn)
                         {
                             Price_v3.ChangePrice(op.Good.ID, op.PriceIn, 1, -1);

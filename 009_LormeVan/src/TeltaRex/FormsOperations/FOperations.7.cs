@@ -226,7 +226,7 @@ public partial class FOperations : Form
                 case ECodeOperationType.Purchase://Приход тов
                 case ECodeOperationType.Sale://Продажа тов
                 case ECodeOperationType.Inventory:
-                case ECodeOperationType.Sale:
+                case ECodeOperationType.SALE_SERVICE_GOODS:
                 case ECodeOperationType.RefundClient:
 
                     if (!SavePayments(maxDocNumber, isRequestDevice))
@@ -285,7 +285,7 @@ public partial class FOperations : Form
 
         // Выполняем печать чека на фискальном принтере
         if (opData.TypeOperation == (int)(ECodeOperationType.Sale) ||
-            opData.TypeOperation == (int)(ECodeOperationType.Sale))
+            opData.TypeOperation == (int)(ECodeOperationType.SALE_SERVICE_GOODS))
         {
             if (bsDevices.Count > 0)
             {
@@ -525,7 +525,7 @@ public partial class FOperations : Form
             case ECodeOperationType.COST_ITEM_TURNOVER:
             case ECodeOperationType.TRANSFER_OF_MONEY:
 
-            case ECodeOperationType.Purchase:
+            case ECodeOperationType.COMING_SERVICE_GOODS:
             case ECodeOperationType.Purchase:
 
                 if (!SaveApplyOperation(false))
@@ -535,7 +535,7 @@ public partial class FOperations : Form
             // Если текущая операция - это прием пользователя, то нужно завершить операцию
             // и перейти к вызову операции прихода денежных средств для обработки авансового 
             // полученного платежа.
-            case ECodeOperationType.Purchase:
+            case ECodeOperationType.USER_RECEPTION:
                 {
                     // The partner is captured before saving because ClearOperation resets the form
                     // data, and the top-up dialog needs it afterwards.

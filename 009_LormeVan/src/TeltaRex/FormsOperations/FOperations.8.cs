@@ -266,7 +266,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             // Receipts ignore any discount; other documents reduce the selling price by a
             // percentage, e.g. price 200, discount 10, cost 150, quantity 2 gives (180 − 150) × 2
             // = 60.
-            if (opData.TypeOperation == (int) ECodeOperationType.Purchase || opData.TypeOperation == (int) ECodeOperationType.Purchase)
+            if (opData.TypeOperation == (int) ECodeOperationType.Purchase || opData.TypeOperation == (int) ECodeOperationType.Оприходование)
             {
                 calcMargin = (op.PriceOut * op.Quantity) - (op.PriceIn * op.Quantity);
             }
@@ -517,7 +517,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             switch (ecode)
             {
                 case ECodeOperationType.Purchase:
-                case ECodeOperationType.Purchase:
+                case ECodeOperationType.Оприходование:
                 case ECodeOperationType.ВозвратТары:
                     if (columnName == "GoodTotal" || columnName == "GoodVatTotal" || columnName == "VatIn" ||
                     columnName == "PriceIn")

@@ -351,7 +351,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                 case (int)ECodeOperationType.Transfer:
                 case (int)ECodeOperationType.ScrapRefund:
                 case (int)ECodeOperationType.RequestSupplier:
-                case (int)ECodeOperationType.WriteOff:
+                case (int)ECodeOperationType.ConsumptionLowCost:
                 case (int)ECodeOperationType.Output:
                     lblTotalNotVat.Text = $"Сумма: {vat:0.00} {opData.Currency.CodeISO}";
                     lblTotalVat.Text = $"НДС: {sumPurchase - vat:0.00} {opData.Currency.CodeISO}";

@@ -329,9 +329,9 @@ namespace LormeVan.TeltaRex.FormsOperations
             switch ((ECodeOperationType)opData.TypeOperation)
             {
                 //расходная все что требут выбирать объект с той стороны
-                case ECodeOperationType.Sale:
+                case ECodeOperationType.SaleOutlet:
                 case ECodeOperationType.Inventory:
-                case ECodeOperationType.Sale:
+                case ECodeOperationType.Retail:
                 case ECodeOperationType.Sale:
                     {
                         lblPartner.Visible = false;
@@ -355,15 +355,15 @@ namespace LormeVan.TeltaRex.FormsOperations
                         // The sub-operation panel stays open only for Retail and InventoryOutlet.
                         // This reads opData.OperType, not the TypeOperation the switch uses, so
                         // both must agree.
-                        scMain.Panel2Collapsed = opData.OperType != ECodeOperationType.Sale && opData.OperType != ECodeOperationType.Inventory;
+                        scMain.Panel2Collapsed = opData.OperType != ECodeOperationType.Retail && opData.OperType != ECodeOperationType.Inventory;
                         // Retail uses row-header selection in the sub-operation grid, while other
                         // types select the full row.
-                        dgvSubOperation.SelectionMode = opData.OperType == ECodeOperationType.Sale ? DataGridViewSelectionMode.RowHeaderSelect : DataGridViewSelectionMode.FullRowSelect;
+                        dgvSubOperation.SelectionMode = opData.OperType == ECodeOperationType.Retail ? DataGridViewSelectionMode.RowHeaderSelect : DataGridViewSelectionMode.FullRowSelect;
                         break;
                     }
 
                 //перемещение пользователь выбирае 2 объекта
-                case ECodeOperationType.Transfer:
+                case ECodeOperationType.MoveToUser:
                 case ECodeOperationType.Transfer:
                     {
                         lblPartner.Visible = false;
@@ -422,7 +422,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                     break;
                 //КОМИССИОННАЯ СПИСАНИЕ
                 case ECodeOperationType.RefundSupplier:
-                case ECodeOperationType.Sale:
+                case ECodeOperationType.SaleComitent:
                 case ECodeOperationType.ReturnComitent:
                 case ECodeOperationType.Invoice:
                     lblDocInNote.Visible = false;

@@ -462,10 +462,10 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                         // good is only updated.
                         switch ((ECodeOperationType)OperType)
                         {
+                            case ECodeOperationType.RevaluationItem:
+                            case ECodeOperationType.RevaluationPrice:
                             case ECodeOperationType.PriceChange:
-                            case ECodeOperationType.PriceChange:
-                            case ECodeOperationType.PriceChange:
-                            case ECodeOperationType.Purchase:
+                            case ECodeOperationType.IncomingPrihod:
                             case ECodeOperationType.ImprotFromExcel:
                                 break;
                             case ECodeOperationType.Purchase:
@@ -818,10 +818,10 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                     decimal summ = 0;
                     switch ((ECodeOperationType)OperType)
                     {
+                        case ECodeOperationType.RevaluationItem:
+                        case ECodeOperationType.RevaluationPrice:
                         case ECodeOperationType.PriceChange:
-                        case ECodeOperationType.PriceChange:
-                        case ECodeOperationType.PriceChange:
-                        case ECodeOperationType.Purchase:
+                        case ECodeOperationType.IncomingPrihod:
                         case ECodeOperationType.ImprotFromExcel:
                             break;
                         case ECodeOperationType.Purchase:
