@@ -723,8 +723,8 @@ namespace LormeVan
                 ch.ChartAreas[0].AxisY.MajorGrid.LineColor = Color.Gainsboro;
                 ch.ChartAreas[0].AxisY.IsMarginVisible = false;
 
-                ch.BackColor = Color.FromName(Diagram.BackColor);
-                ch.ChartAreas[0].BackColor = Color.FromName(Diagram.ChartBackColor);
+                ch.BackColor = Color.FromArgb(Diagram.BackColor);
+                ch.ChartAreas[0].BackColor = Color.FromArgb(Diagram.ChartBackColor);
                 ch.ChartAreas[0].Area3DStyle.Enable3D = Diagram.Enable3D;
 
                 ch.DataSource = dt;

@@ -21,8 +21,14 @@ namespace LormeVan.BusinesLogic
         /// Записать сообщение в лог и при необходимости показать его пользователю
         /// </summary>
         /// <returns>Текст сообщения</returns>
-        public static string MessageLog(string message, ELogStatus status = ELogStatus.Information, bool showMessage = true, bool writeLogFile = true)
+        /// <param name="isShow">то же, что showMessage (имя, которым его передают окна)</param>
+        /// <param name="isCloseMsgBox">то же, что showMessage (имя, которым его передают драйверы устройств)</param>
+        /// <param name="showInfo">то же, что showMessage</param>
+        public static string MessageLog(string message, ELogStatus status = ELogStatus.Information, bool showMessage = true, bool writeLogFile = true,
+            bool? isShow = null, bool? isCloseMsgBox = null, bool? showInfo = null)
         {
+            showMessage = isShow ?? isCloseMsgBox ?? showInfo ?? showMessage;
+
             if (writeLogFile)
                 WriteFile(status, message);
 
@@ -36,8 +42,23 @@ namespace LormeVan.BusinesLogic
         /// Записать исключение в лог и при необходимости показать его пользователю
         /// </summary>
         /// <returns>Текст сообщения</returns>
-        public static string MessageLog(Exception ex, string caption = "", ELogStatus status = ELogStatus.Error, bool showMessage = true, bool writeLogFile = true)
+        /// <param name="LogHeader">то же, что caption</param>
+        /// <param name="showInfo">то же, что showMessage</param>
+        /// <param name="isShowInTrayForm">показать сообщение пользователю</param>
+        /// <param name="isFirstError">ошибка первая в операции (нет ответа устройства); иначе сообщение пользователю не показывается</param>
+        /// <param name="isError">запись со статусом ошибки</param>
+        /// <param name="addInResult">текст возвращается для ответа устройства (он возвращается всегда)</param>
+        /// <param name="debugDisplay">показать сообщение только в отладочной сборке</param>
+        public static string MessageLog(Exception ex, string caption = "", ELogStatus status = ELogStatus.Error, bool showMessage = true, bool writeLogFile = true,
+            string LogHeader = null, bool? showInfo = null, bool isShowInTrayForm = false, bool isFirstError = true, bool isError = false, bool addInResult = false, bool debugDisplay = false)
         {
+            caption = LogHeader ?? caption;
+            showMessage = (showInfo ?? showMessage || isShowInTrayForm) && isFirstError;
+            if (isError)
+                status = ELogStatus.Error;
+#if DEBUG
+            showMessage |= debugDisplay;
+#endif
             string message = string.IsNullOrWhiteSpace(caption) ? ex?.Message : caption + Environment.NewLine + ex?.Message;
 
             if (writeLogFile)

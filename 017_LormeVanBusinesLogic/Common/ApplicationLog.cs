@@ -71,6 +71,11 @@ namespace LormeVan.BusinesLogic
         /// </summary>
         public static bool AddWithSource(string message, string source) => AddRecord(message, ELogStatus.Information, source);
 
+        /// <summary>
+        /// Добавить информационную запись с указанием источника; message - строка формата для args
+        /// </summary>
+        public static bool AddWithSource(string message, string source, params object[] args) => AddRecord(Format(message, args), ELogStatus.Information, source);
+
         private static string Format(string message, object[] args) => args == null || args.Length == 0 ? message : string.Format(message, args);
     }
 }

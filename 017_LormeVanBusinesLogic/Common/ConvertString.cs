@@ -26,7 +26,7 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Строка в целое; при ошибке 0 (isMessage - записать ошибку в лог)
         /// </summary>
-        public static int ToInt(string value, bool isMessage = true)
+        public static int ToInt(this string value, bool isMessage = true)
         {
             if (int.TryParse(value?.Trim(), out int result))
                 return result;
@@ -36,9 +36,14 @@ namespace LormeVan.BusinesLogic
         }
 
         /// <summary>
+        /// Значение (SelectedValue, Tag и т.п.) в целое; null - 0
+        /// </summary>
+        public static int ToInt(object value) => ToInt(value?.ToString());
+
+        /// <summary>
         /// Строка в long; при ошибке 0
         /// </summary>
-        public static long ToLong(string value)
+        public static long ToLong(this string value)
         {
             long.TryParse(value?.Trim(), out long result);
             return result;
@@ -47,11 +52,21 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Строка в decimal с любым разделителем; при ошибке 0
         /// </summary>
-        public static decimal ToDecimal(string value)
+        public static decimal ToDecimal(this string value)
         {
             decimal.TryParse(ChangeSeparator(value?.Trim().Replace(" ", "")), NumberStyles.Any, CultureInfo.CurrentCulture, out decimal result);
             return result;
         }
+
+        /// <summary>
+        /// Значение (ячейка строки данных и т.п.) в decimal; null и DBNull - 0
+        /// </summary>
+        public static decimal ToDecimal(this object value) => value == null || value == DBNull.Value ? 0 : ToDecimal(value.ToString());
+
+        /// <summary>
+        /// Строка шаблона чека - команда отрезки ([Cut], [CutFeed]...)
+        /// </summary>
+        public static bool IsCutSymbol(this string value) => Validations.IsCutSymbol(value);
 
         /// <summary>
         /// Строка в bool: "1"/"true" - истина
@@ -90,7 +105,7 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Строка в Base64 (UTF8)
         /// </summary>
-        public static string Base64Encode(string value) => Convert.ToBase64String(Encoding.UTF8.GetBytes(value ?? string.Empty));
+        public static string Base64Encode(this string value) => Convert.ToBase64String(Encoding.UTF8.GetBytes(value ?? string.Empty));
 
         /// <summary>
         /// Байты в шестнадцатеричную строку
@@ -112,12 +127,12 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Строка в шестнадцатеричное представление её байтов (UTF8)
         /// </summary>
-        public static string ToHexString(string value) => ByteArrayToString(Encoding.UTF8.GetBytes(value ?? string.Empty));
+        public static string ToHexString(this string value) => ByteArrayToString(Encoding.UTF8.GetBytes(value ?? string.Empty));
 
         /// <summary>
         /// Адрес с префиксом http:// (или https:// при isHttps), если префикса нет
         /// </summary>
-        public static string ToWithHttp(string address, bool isHttps = false)
+        public static string ToWithHttp(this string address, bool isHttps = false)
         {
             if (string.IsNullOrWhiteSpace(address))
                 return address;

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.ComponentModel;
 using System.Data.SqlClient;
 using System.Linq;
@@ -27,6 +28,39 @@ namespace LormeVan.BusinesLogic
         public string Token { get; set; } = string.Empty;
 
         public override string ToString() => DisplayName;
+
+        private Organization_v3 backupData;
+
+        /// <summary>
+        /// Начало редактирования: снимок полей (повторный вызов до EndEdit/CancelEdit игнорируется)
+        /// </summary>
+        public void BeginEdit()
+        {
+            if (backupData == null)
+                backupData = (Organization_v3)MemberwiseClone();
+        }
+
+        /// <summary>
+        /// Отмена редактирования: поля возвращаются к снимку BeginEdit
+        /// </summary>
+        public void CancelEdit()
+        {
+            if (backupData == null) return;
+            for (Type type = GetType(); type != typeof(object); type = type.BaseType)
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    field.SetValue(this, field.GetValue(backupData));
+            backupData = null;
+        }
+
+        /// <summary>
+        /// Конец редактирования: снимок больше не нужен
+        /// </summary>
+        public void EndEdit() => backupData = null;
+
+        /// <summary>
+        /// Записать изменения в базу
+        /// </summary>
+        public bool Update() => UpdateOrganization() != null;
 
         /// <summary>
         /// Загрузить организации в TeltaRexData.Organizations

@@ -20,7 +20,7 @@ namespace LormeVan.BusinesLogic
     /// <summary>
     /// Элемент списка: значение и имя
     /// </summary>
-    public class ItemType
+    public partial class ItemType
     {
         public string Value { get; set; }
 

@@ -87,13 +87,13 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Объект в JSON
         /// </summary>
-        public static string ToSerializeJson(object data, Formatting formatting = Formatting.None)
+        public static string ToSerializeJson(this object data, Formatting formatting = Formatting.None)
             => JsonConvert.SerializeObject(data, formatting);
 
         /// <summary>
         /// Объект в JSON; ignoreNull - не выводить пустые свойства
         /// </summary>
-        public static string ToSerializeJson(object data, bool ignoreNull)
+        public static string ToSerializeJson(this object data, bool ignoreNull)
             => JsonConvert.SerializeObject(data, new JsonSerializerSettings { NullValueHandling = ignoreNull ? NullValueHandling.Ignore : NullValueHandling.Include });
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Data.SqlClient;
 using System.Linq;
 using Dapper;
@@ -10,6 +11,35 @@ namespace LormeVan.BusinesLogic
     /// </summary>
     public class User_v3 : User_v2, IDictionary_v2
     {
+
+        private User_v3 backupData;
+
+        /// <summary>
+        /// Начало редактирования: снимок полей (повторный вызов до EndEdit/CancelEdit игнорируется)
+        /// </summary>
+        public void BeginEdit()
+        {
+            if (backupData == null)
+                backupData = (User_v3)MemberwiseClone();
+        }
+
+        /// <summary>
+        /// Отмена редактирования: поля возвращаются к снимку BeginEdit
+        /// </summary>
+        public void CancelEdit()
+        {
+            if (backupData == null) return;
+            for (Type type = GetType(); type != typeof(object); type = type.BaseType)
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    field.SetValue(this, field.GetValue(backupData));
+            backupData = null;
+        }
+
+        /// <summary>
+        /// Конец редактирования: снимок больше не нужен
+        /// </summary>
+        public void EndEdit() => backupData = null;
+
         /// <summary>
         /// Роль пользователя
         /// </summary>

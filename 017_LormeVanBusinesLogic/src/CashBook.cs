@@ -53,6 +53,10 @@ namespace LormeVan.BusinesLogic
         /// ID сотрудника
         /// </summary>
         public int UserOffer { get; set; } = 0;
+        /// <summary>
+        /// Контрагент, от которого принята (которому выдана) сумма
+        /// </summary>
+        public int PartnerOffer { get; set; } = 0;
 
         /// <summary>
         /// Дата создания / Дата операции
@@ -100,11 +104,11 @@ namespace LormeVan.BusinesLogic
         /// Удаление записи из КУДиР
         /// </summary>
         /// <returns>Возвращает TRUE при успехе, или FALSE при ошибке удаления нового объекта из КУДиР</returns>
-        public bool DelCashRecord(int ID, bool IsOpenMessage = true)
+        public static bool DelCashRecord(int ID, bool IsOpenMessage = true)
         {
             // DelCashRecordBase reports success even when no row matched the ID, so false here
             // means only a SqlException.
-            bool res = DelCashRecordBase(ID);
+            bool res = new CashBook().DelCashRecordBase(ID);
             if (!res) AppLogs.MessageLog("Не удалось удалить запись в КУДиР", ELogStatus.Warning, IsOpenMessage);
             return res;
         }

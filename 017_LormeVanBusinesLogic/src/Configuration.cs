@@ -92,7 +92,7 @@ namespace LormeVan.BusinesLogic
         /// <param name="KeyValue">Новое значение</param>
         /// <param name="UserID">Пользователь, которому назначается параметр</param>
         /// <returns></returns>
-        static public int AddUpdateRecord(string KeyName, string KeyValue, int UserID)
+        static public int AddUpdateRecord(string KeyName, string KeyValue, int UserID = 0)
         {
             try
             {
@@ -141,7 +141,7 @@ namespace LormeVan.BusinesLogic
         /// </summary>
         /// <param name="KeyName">Имя параметра</param>
         /// <returns></returns>
-        static public string GetRecord(String KeyName, int UserID)
+        static public string GetRecord(String KeyName, int UserID = 0)
         {
             string Result = "NotConf";
             try

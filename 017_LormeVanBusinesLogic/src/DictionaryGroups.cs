@@ -408,7 +408,7 @@ namespace LormeVan.BusinesLogic
         /// <param name="Color">Цвет кнопки</param>
         /// <param name="FontColor">Цвет шрифта</param>
         /// <param name="Font">Шрифт</param>
-        public static void GetGroupButtonDesign(int GroupID, out int? Color, out string Font, out int? FontColor)
+        public static void GetGroupButtonDesign(int GroupID, ref int? Color, ref string Font, ref int? FontColor)
         {
             // Defaults are set before the try, so callers get null or empty values when the row is
             // missing or an error occurs.

@@ -15,5 +15,10 @@ namespace LormeVan.BusinesLogic
 
         //Грид
         public List<DictMenu> GridHeaderMenu { get; set; }
+        public List<DictMenu> GridSubHeaderMenu { get; set; }
+        /// <summary>Менять сумму предоплаты</summary>
+        public bool IsChangePrepay { get; set; }
+        /// <summary>Последний выбранный вид оплаты (ECodeTypePay)</summary>
+        public int LastPayType { get; set; }
     }
 }

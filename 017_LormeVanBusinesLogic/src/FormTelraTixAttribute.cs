@@ -15,5 +15,6 @@ namespace LormeVan.BusinesLogic
         public bool IsNumPad { get; set; }
         public bool IsTopPrices { get; set; }
         public bool IsCompressImage { get; set; } = true;
+        public string Measure { get; set; }
     }
 }

@@ -158,13 +158,13 @@ namespace LormeVan.BusinesLogic
 		/// Margin is a percent of price, rounded once after multiplying: price 10, margin 15,
 		/// quantity 3 gives 11.5 * 3 = 34.50.
 		/// </summary>
-		public static decimal GetTotalWithMargin(decimal price, decimal margin, decimal quantity) => Math.Round((price + ((price / 100) * margin)) * quantity, 2, MidpointRounding.AwayFromZero);
+		public static decimal GetTotalWithMargin(this decimal price, decimal margin, decimal quantity) => Math.Round((price + ((price / 100) * margin)) * quantity, 2, MidpointRounding.AwayFromZero);
 
 		/// <summary>
 		/// With isFront the unit price is rounded before multiplying, otherwise only the line total
 		/// is rounded: 9.99 at 33% times 3 gives 6.69 * 3 = 20.07 front, 20.08 otherwise.
 		/// </summary>
-		public static decimal GetTotalWithDiscount(decimal price, decimal discount, decimal quantity, bool isFront = false) =>
+		public static decimal GetTotalWithDiscount(this decimal price, decimal discount, decimal quantity, bool isFront = false) =>
 			Math.Round((isFront ? Math.Round(price - ((price / 100) * discount), 2, MidpointRounding.AwayFromZero) : price - ((price / 100) * discount)) * quantity, 2, MidpointRounding.AwayFromZero);
 
 		public static decimal GetFloorSum(decimal total)

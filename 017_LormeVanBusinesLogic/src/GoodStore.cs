@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace LormeVan.BusinesLogic
 {
-    public class GoodStore
+    public partial class GoodStore
     {
         /// <summary>
         /// ID объекта
@@ -77,7 +77,7 @@ namespace LormeVan.BusinesLogic
         /// </summary>
         /// <param name="objectID">ID объекта</param>
         /// <returns>Успешно/Исключение</returns>
-        private bool GetQuantitiesBase(out List<GoodStore> store, int objectID)
+        private bool GetQuantitiesBase(out List<GoodStore> store, int objectID, DateTime? before = null)
         {
             store = new List<GoodStore>();
 
@@ -85,12 +85,13 @@ namespace LormeVan.BusinesLogic
             {
                 using SqlConnection connection = new SqlConnection(CurrentSettings_v2.ConnectionString);
                 connection.Open();
-                SqlCommand command = new SqlCommand("sp_GetQuantity", connection)
+                SqlCommand command = new SqlCommand(before.HasValue ? "sp_GetQuantityOnDate" : "sp_GetQuantity", connection)
                 {
                     CommandTimeout = 0,
                     CommandType = CommandType.StoredProcedure
                 };
                 command.Parameters.AddWithValue("@ObjectID", objectID);
+                if (before.HasValue) command.Parameters.AddWithValue("@Before", before.Value);
                 SqlDataReader sqlReader = command.ExecuteReader();
 
                 // No rows counts as a failure here, unlike the stop list read; the out list is
@@ -110,7 +111,7 @@ namespace LormeVan.BusinesLogic
                         ObjectID = sqlReader.GetInt32(iObjectID),
                         GoodID = sqlReader.GetInt32(iGoodID),
                         AttributeID = sqlReader.GetInt32(iAttributeID),
-                        Quantity = sqlReader.GetDecimal(iQuantity)
+                        Quantity = Convert.ToDecimal(sqlReader.GetValue(iQuantity))
                     };
 
                     store.Add(goodStore);

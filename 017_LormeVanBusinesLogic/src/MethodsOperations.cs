@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 namespace LormeVan.BusinesLogic {
-    public class MethodsOperations {
+    public partial class MethodsOperations {
         /// <summary>
         ///     Метод возвращает таблицу источник для передачи данных на сервер
         ///     </summary>
@@ -465,7 +465,7 @@ namespace LormeVan.BusinesLogic {
         /// <summary>
         ///     Метод осуществляет расчет суммы НДС
         /// </summary>
-        public decimal CalcVat(decimal Price, decimal VatValue) {
+        public static decimal CalcVat(decimal Price, decimal VatValue) {
             // Same formula as above: the result is the price net of VAT, rounded to even.
             var VatSum = Math.Round(Price - Price * VatValue / (100 + VatValue), 2);
             return VatSum;
@@ -487,7 +487,7 @@ namespace LormeVan.BusinesLogic {
         public bool IsExistMarkCurrentOperation(BindingSource bsCurrentOperation, string Code) {
             foreach (Operation item in bsCurrentOperation) {
                 if (item.Marks == null || item.Marks.Count == 0) continue;
-                if (item.Marks.FindAll(p => p.Mark == Code).Count > 0) return true;
+                if (item.Marks.FindAll(p => p.Value == Code).Count > 0) return true;
             }
 
             return false;
@@ -532,9 +532,9 @@ namespace LormeVan.BusinesLogic {
                 foreach (var mark in row.Marks) {
                     // Operation type 34 sets status 2; every other type sets status 0.
                     var Status = opData.TypeOperation == 34 ? 2 : 0;
-                    Excises.UpdateExciseStatus(mark.Mark, Status, opData.Object.ID, mark.GoodID, 0, 0,
+                    Excises.UpdateExciseStatus(mark.Value, Status, opData.Object.ID, mark.GoodID, 0, 0,
                         $"Марка проведена по документу: {opData.CurrentDoc}");
-                    ApplicationLog.AddRecord($"Изменён статус марки [{mark.Mark}] на [{Status}]", ELogStatus.Information, "TeltaRex Commerce");
+                    ApplicationLog.AddRecord($"Изменён статус марки [{mark.Value}] на [{Status}]", ELogStatus.Information, "TeltaRex Commerce");
                 }
             }
         }

@@ -383,7 +383,7 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Маркировка товара.
         /// </summary>
-        public List<MarksGood> Marks { get; set; }
+        public List<ItemMark> Marks { get; set; }
         /// <summary>
         /// One marking code of a good. An Operation holding Marks is saved as one row per code, and
         /// its Quantity equals the number of codes.

@@ -236,17 +236,17 @@ namespace LormeVan.BusinesLogic
                 // The first marked row of a good becomes the parent. Its quantity stays as read
                 // from the row, which is 1 for marked rows as written by InsertUpdatePositionBase,
                 // and later rows add to it.
-                op.Marks = new List<Operation.MarksGood>() { new Operation.MarksGood() { GoodID = op.GoodID, Mark = mark } };
+                op.Marks = new List<ItemMark>() { new ItemMark() { GoodID = op.GoodID, Value = mark } };
                 return false;
             }
 
             if (opParent.Marks == null)
-                opParent.Marks = new List<Operation.MarksGood>();
+                opParent.Marks = new List<ItemMark>();
             
             // Each further mark counts as exactly one unit, matching the Quantity 1 stored per
             // marked row.
             opParent.Quantity++;
-            opParent.Marks.Add(new Operation.MarksGood() { GoodID = op.GoodID, Mark = mark });
+            opParent.Marks.Add(new ItemMark() { GoodID = op.GoodID, Value = mark });
             return true;                        
         }
 
@@ -628,7 +628,7 @@ namespace LormeVan.BusinesLogic
             {
                 foreach (var mark in op.Marks)
                 {
-                    if (!order.InsertUpdatePositionBase(op, mark.Mark))
+                    if (!order.InsertUpdatePositionBase(op, mark.Value))
                         return false;
                 }
                 return true;

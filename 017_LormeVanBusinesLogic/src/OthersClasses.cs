@@ -482,7 +482,7 @@ namespace LormeVan.BusinesLogic
         public string Note { get; set; }
     }
 
-    public class Receipts
+    public partial class Receipts
     {
         /// <summary>
         /// Возвращает кол-во чеков по дополнительному отчёту
@@ -570,7 +570,7 @@ namespace LormeVan.BusinesLogic
         public string Line { get; set; }
     }
 
-    public class TemplateReport
+    public partial class TemplateReport
     {
         /// <summary>
         /// Path and IsVisible are runtime-only and are never written to or read from the template
@@ -623,13 +623,13 @@ namespace LormeVan.BusinesLogic
         /// </summary>
         public string LegendText { get; set; } = "#VALX: #VALY";
         public string LabelText { get; set; } = "#VALX: #VALY";
-        public string BackColor { get; set; } = "White";
-        public string ChartBackColor { get; set; } = "White";
+        public int BackColor { get; set; } = -1;
+        public int ChartBackColor { get; set; } = -1;
         public bool Enable3D { get; set; } = true;
         public string Palette { get; set; } = "Pastel";
     }
 
-    public class TemplateFilters
+    public partial class TemplateFilters
     {
         public string Name { get; set; }
         public string Caption { get; set; }
@@ -656,7 +656,7 @@ namespace LormeVan.BusinesLogic
         public string Value { get; set; }
     }
 
-    public class Template
+    public partial class Template
     {
         [JsonProperty("QueryName", NullValueHandling = NullValueHandling.Ignore)]
         public string QueryName { get; set; }
@@ -671,7 +671,7 @@ namespace LormeVan.BusinesLogic
         [JsonProperty("HideColumn", NullValueHandling = NullValueHandling.Ignore)]
         public string[] HideColumn { get; set; }
         [JsonProperty("TemplateDiagram", NullValueHandling = NullValueHandling.Ignore)]
-        public List<Diagram> TemplateDiagram { get; set; }
+        public Diagram TemplateDiagram { get; set; }
         [JsonProperty("Query", NullValueHandling = NullValueHandling.Ignore)]
         public string Query { get; set; }
         public string SQL { get; set; }
@@ -683,7 +683,7 @@ namespace LormeVan.BusinesLogic
     /// windows that have saved something appear in the file, and windows that are absent read back
     /// as null.
     /// </summary>
-    public class SerializationData
+    public partial class SerializationData
     {
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public FormEdit FormEdit { get; set; }
@@ -805,7 +805,7 @@ namespace LormeVan.BusinesLogic
         public bool IsNumPad { get; set; }
     }
 
-    public class FormReportPreview
+    public partial class FormReportPreview
     {
         public List<DictMenu> GridHeaderMenu { get; set; }
     }

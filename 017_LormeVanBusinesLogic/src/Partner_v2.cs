@@ -53,6 +53,8 @@ namespace LormeVan.BusinesLogic
         public DateTime Birthday { get; set; } = new DateTime(1900, 1, 1, 0, 0, 0);
         public string Note { get; set; } = string.Empty;
         public bool Blacklisted { get; set; } = false;
+        /// <summary>Служебный партнёр (создаётся с базой, ID 1)</summary>
+        public bool IsService => ID == 1;
         #endregion
 
         #region ПАРТНЁР: Доп. поля

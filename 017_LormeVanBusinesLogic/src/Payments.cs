@@ -6,7 +6,7 @@ using static LormeVan.BusinesLogic.AppLogs;
 namespace LormeVan.BusinesLogic
 {
   /// <summary>Работа с платежами</summary>
-  public class Payments
+  public partial class Payments
   {
     #region Константы
     /// <summary>Добавление платежа</summary>
@@ -132,7 +132,7 @@ namespace LormeVan.BusinesLogic
     /// <param name="DatePay">Дата оплаты</param>
     /// <returns>Результат операции</returns>
     public static int InsertPayment(int OperType, string DocPrefix, int DocNumber, int PartnerID, int ObjectID,
-      decimal PaySum, int PayType, int Sign, string PayTransaction, string Note, string MachineName = "",
+      decimal PaySum, int PayType, int Sign, string PayTransaction = "", string Note = "", string MachineName = "",
       DateTime? DatePay = null)
     {
       int newPaymentID = 0;

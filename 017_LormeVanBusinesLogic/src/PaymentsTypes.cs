@@ -12,7 +12,7 @@ namespace LormeVan.BusinesLogic
     /// Reads and writes payment types in the [PaymentsTypes] table; every method opens its own
     /// connection, so there is no transaction across rows.
     /// </summary>
-    public class PaymentsTypes
+    public partial class PaymentsTypes
     {
         #region <Статический метод>
         public static DataTable GetTypes()

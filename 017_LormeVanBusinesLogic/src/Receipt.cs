@@ -24,6 +24,8 @@ namespace LormeVan.BusinesLogic
         public int CreatedUserID { get; set; } = CurrentSettings_v2.ActiveUser.ID;
         public string Note { get; set; } = string.Empty;
         public string MachineName { get; set; } = Environment.MachineName;
+        /// <summary>Признак способа расчёта фискального чека (тег 1214)</summary>
+        public int PaymentTypeSign { get; set; }
 
         public Receipt(decimal amount, string deviceName)
         {

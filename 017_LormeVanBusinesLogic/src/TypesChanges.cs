@@ -9,6 +9,20 @@ namespace LormeVan.BusinesLogic
         Редакция = 2,
         Копирование = 3,
         Remove = 4,
-        Select = 5
+        Select = 5,
+
+        // The same modes under the names the edit and dictionary windows use
+        New = Создание,
+        Add = Создание,
+        Insert = Создание,
+        Create = Создание,
+        Edit = Редакция,
+        Update = Редакция,
+        Change = Редакция,
+        Copy = Копирование,
+        ChooseRow = Select,
+        Choice = Select,
+        View = Select,
+        TC_Select = Select
     }
 }

@@ -12,6 +12,9 @@ namespace LormeVan.BusinesLogic
         public BindingSource bsDictionary;
         public string Position { get; set; } = string.Empty;
         public string Passport { get; set; } = string.Empty;
+
+        /// <summary>Поверхностная копия пользователя</summary>
+        public object Clone() => MemberwiseClone();
         public string Address { get; set; } = string.Empty;
         private string phone = string.Empty;
         public string Phone

@@ -3,7 +3,7 @@ namespace LormeVan.BusinesLogic
     /// <summary>
     /// Static checks for barcodes and tax numbers, driven by the current application settings.
     /// </summary>
-    public class Validations
+    public partial class Validations
     {
         /// <summary>
         /// Является ли префиксом весового кода

@@ -1,5 +1,5 @@
-IF COL_LENGTH(N'dbo.Partners', N'Blacklisted') IS NULL ALTER TABLE [dbo].[Partners] ADD [Blacklisted] [int] NULL
-IF COL_LENGTH(N'dbo.Partners', N'VatGroupID') IS NULL ALTER TABLE [dbo].[Partners] ADD [VatGroupID] [int] NULL
+IF COL_LENGTH(N'dbo.Partners', N'Blacklisted') IS NULL ALTER TABLE [dbo].[Partners] ADD [Blacklisted] [tinyint] NULL
+IF COL_LENGTH(N'dbo.Partners', N'VatGroupID') IS NULL ALTER TABLE [dbo].[Partners] ADD [VatGroupID] [int] NOT NULL DEFAULT (0)
 IF COL_LENGTH(N'dbo.Goods', N'Article') IS NULL ALTER TABLE [dbo].[Goods] ADD [Article] [nvarchar](255) NULL
 IF COL_LENGTH(N'dbo.Goods', N'BarcodeWeight') IS NULL ALTER TABLE [dbo].[Goods] ADD [BarcodeWeight] [nvarchar](50) NULL
 IF COL_LENGTH(N'dbo.Goods', N'Tags') IS NULL ALTER TABLE [dbo].[Goods] ADD [Tags] [nvarchar](max) NULL
@@ -20,6 +20,11 @@ IF COL_LENGTH(N'dbo.Bonuses', N'BonusSum') IS NULL ALTER TABLE [dbo].[Bonuses] A
 IF COL_LENGTH(N'dbo.CashBook', N'UserOffer') IS NULL ALTER TABLE [dbo].[CashBook] ADD [UserOffer] [nvarchar](255) NULL
 IF COL_LENGTH(N'dbo.GoodsBarcodes', N'Ratio') IS NULL ALTER TABLE [dbo].[GoodsBarcodes] ADD [Ratio] [float] NULL
 IF COL_LENGTH(N'dbo.GoodsBarcodes', N'Measure') IS NULL ALTER TABLE [dbo].[GoodsBarcodes] ADD [Measure] [nvarchar](50) NULL
-IF COL_LENGTH(N'dbo.PricesGroups', N'Status') IS NULL ALTER TABLE [dbo].[PricesGroups] ADD [Status] [int] NULL
+IF COL_LENGTH(N'dbo.PricesGroups', N'Status') IS NULL ALTER TABLE [dbo].[PricesGroups] ADD [Status] [tinyint] NULL
 IF COL_LENGTH(N'dbo.Operations', N'ReferenceID') IS NULL ALTER TABLE [dbo].[Operations] ADD [ReferenceID] [int] NULL
 IF COL_LENGTH(N'dbo.Operations', N'GUID') IS NULL ALTER TABLE [dbo].[Operations] ADD [GUID] [nvarchar](50) NULL
+IF COL_LENGTH(N'dbo.Partners', N'BankAddress') IS NULL ALTER TABLE [dbo].[Partners] ADD [BankAddress] [nvarchar](255) NOT NULL DEFAULT ('')
+IF COL_LENGTH(N'dbo.Partners', N'RecipientCode') IS NULL ALTER TABLE [dbo].[Partners] ADD [RecipientCode] [nvarchar](50) NOT NULL DEFAULT ('')
+IF COL_LENGTH(N'dbo.Operations', N'Total') IS NULL ALTER TABLE [dbo].[Operations] ADD [Total] [float] NULL
+IF COL_LENGTH(N'dbo.PricesGroups', N'Margin') IS NULL ALTER TABLE [dbo].[PricesGroups] ADD [Margin] [decimal](18, 2) NOT NULL DEFAULT (0)
+IF COL_LENGTH(N'dbo.Objects', N'AddressCode') IS NULL ALTER TABLE [dbo].[Objects] ADD [AddressCode] [nvarchar](50) NOT NULL DEFAULT ('')

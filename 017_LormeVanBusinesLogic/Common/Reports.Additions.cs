@@ -1,0 +1,183 @@
+using System.Collections.Generic;
+using LormeVan.Resources;
+using Newtonsoft.Json;
+
+// Report model that the report viewer (FReportPreview_v2, FReportManager_v2) reads from the report templates
+namespace LormeVan.BusinesLogic
+{
+    /// <summary>
+    /// Тип фильтра шаблона отчёта (TemplateFilters.Type); 100-602 - выбор из справочника (текстовое поле с кнопкой)
+    /// </summary>
+    public enum EFilterType
+    {
+        CheckBox = 0,
+        ComboBoxByReferance = 1,
+        NumberBox = 2,
+        NumberBoxIntevalC = 3,
+        NumberBoxInterval = 4,
+        DateBox = 5,
+        DateBoxBegEnd = 6,
+        DateBoxKvartal = 7,
+        DateBoxYear = 8,
+        TimeBox = 9,
+        TimeBoxBegEnd = 10,
+        ComboBoxList = 11,
+        ComboBoxListQuery = 12,
+        ComboBoxListData = 13,
+        ComboBoxListDataQuery = 14,
+        ComboBoxListDataType = 15,
+        Organization = 16,
+        OrganizationSingle = 17,
+        Object = 18,
+        ObjectSingle = 19,
+        ObjectGroup = 20,
+        Employee = 21,
+        EmployeeSingle = 22,
+        EmployeeGroup = 23,
+        Partner = 24,
+        PartnerSingle = 25,
+        PartnerGroup = 26,
+        Warehouse = 27,
+        WarehouseSingle = 28,
+        WarehouseGroup = 29,
+        ProductGood = 30,
+        ProductGoodSingle = 31,
+        ProductGoodGroup = 32,
+        ProductPart = 33,
+        ListItemsSingleStd = 34,
+        ListItemsSingleEx = 35,
+        ListItemsSingleWithEmptyStd = 36,
+        ListItemsSingleWithEmptyEx = 37,
+        ListItemsSingleEnumerationStd = 38,
+        SimpleText = 39,
+        SimpleNumber = 40,
+        NumberWithCondition = 41,
+        Number = 42,
+        TwoDateTime = 43,
+        DateTimeFrom = 44,
+        DateTimeTo = 45,
+        MonthAndYear = 46,
+        TimeFrom = 47,
+        TimeTo = 48,
+        Interval_Integer_NonStrict_Inequality = 49,
+        Interval_Integer_Equally = 50,
+        Interval_Integer_Strict_Inequality = 51,
+        Interval_Float_NonStrict_Inequality = 52,
+        Interval_Float_Equally = 53,
+        Interval_Float_Strict_Inequality = 54,
+        ListItemsSingleDynamicStd = 55,
+        Interval_Decimal_NonStrict_Inequality = 56,
+        Interval_Decimal_Equally = 57,
+        Interval_Decimal_Strict_Inequality = 58,
+        Interval_Date_NonStrict_Inequality = 59,
+        Interval_Date_Equally = 60,
+        Interval_Date_Strict_Inequality = 61,
+        Interval_Time_NonStrict_Inequality = 62,
+        Interval_Time_Equally = 63,
+        Interval_Time_Strick_Inequality = 64,
+        Interval_DateTime_NonStrict_Inequality = 65,
+        Interval_DateTime_Equally = 66,
+        Interval_DateTime_Strict_Inequality = 67,
+        TextBoxButton = 100,
+        TextBoxBegEnd = 101,
+        TextBoxButtonIncludeExclude = 102,
+        TextBoxButton1 = 200,
+        TextBoxBegEnd1 = 201,
+        TextBoxButtonIncludeExclude1 = 202,
+        TextBoxBegEndIncludeExclude1 = 203,
+        TextBoxButton2 = 300,
+        TextBoxBegEnd2 = 301,
+        TextBoxButtonIncludeExclude2 = 302,
+        TextBoxButton3 = 400,
+        TextBoxBegEnd3 = 401,
+        TextBoxButtonIncludeExclude3 = 402,
+        TextBoxButton4 = 500,
+        TextBoxBegEnd4 = 501,
+        TextBoxButtonIncludeExclude4 = 502,
+        TextBoxButton5 = 600,
+        TextBoxBegEnd7 = 601,
+        TextBoxButtonIncludeExclude7 = 602,
+    }
+
+    /// <summary>
+    /// Оформление колонки отчёта
+    /// </summary>
+    public class ColumnsProperties
+    {
+        public string Name { get; set; }
+        public string HeaderText { get; set; }
+        [JsonIgnore]
+        public string HeaderTextValue => Translate_v2.Get(HeaderText);
+        public bool IsHide { get; set; }
+        public bool IsTotal { get; set; }
+        public string Format { get; set; }
+        /// <summary>DataGridViewContentAlignment</summary>
+        public int Alignment { get; set; }
+        /// <summary>0 - шрифт таблицы</summary>
+        public decimal FontSize { get; set; }
+        /// <summary>ARGB; 0 - цвет таблицы</summary>
+        public int FontColor { get; set; }
+        /// <summary>ARGB; 0 - цвет таблицы</summary>
+        public int BackColor { get; set; }
+        public bool IsBold { get; set; }
+        public bool IsItalic { get; set; }
+        public bool IsUnderLine { get; set; }
+        public bool IsStrikeOut { get; set; }
+    }
+
+    public partial class TemplateReport
+    {
+        [JsonIgnore]
+        public string NameValue => Translate_v2.Get(Name);
+        [JsonIgnore]
+        public string GroupValue => Translate_v2.Get(Group) ?? string.Empty;
+    }
+
+    public partial class Template
+    {
+        [JsonIgnore]
+        public string QueryNameValue => Translate_v2.Get(QueryName);
+        [JsonProperty("FastReports", NullValueHandling = NullValueHandling.Ignore)]
+        public bool IsFastReports { get; set; }
+        [JsonProperty("NoFilters", NullValueHandling = NullValueHandling.Ignore)]
+        public bool NoFilters { get; set; }
+        [JsonProperty("NoSorting", NullValueHandling = NullValueHandling.Ignore)]
+        public bool NoSorting { get; set; }
+        [JsonProperty("Columns", NullValueHandling = NullValueHandling.Ignore)]
+        public List<ColumnsProperties> Columns { get; set; }
+        /// <summary>
+        /// Колонки результата, в которых лежит JSON (разворачиваются в отдельные колонки)
+        /// </summary>
+        [JsonProperty("DeserializeJson", NullValueHandling = NullValueHandling.Ignore)]
+        public string[] DeserializeJson { get; set; }
+    }
+
+    public partial class TemplateFilters
+    {
+        [JsonIgnore]
+        public string CaptionValue => Translate_v2.Get(Caption);
+    }
+
+    /// <summary>
+    /// Настройки таблицы отчёта для одного вида отчёта (Template) файла
+    /// </summary>
+    public class TypeReport
+    {
+        /// <summary>Номер вида отчёта (Template) в файле</summary>
+        public int UseReportType { get; set; }
+        public FormReportPreview FormReportPreview { get; set; }
+        public FormReportFilter FormReportFilter { get; set; }
+    }
+
+    public class FormReportPreview_v2
+    {
+        public int LastUseReportType { get; set; }
+        public List<TypeReport> ListReportType { get; set; }
+    }
+
+    public partial class FormReportPreview
+    {
+        public bool IsAlternativeStyle { get; set; }
+        public bool IsLandScape { get; set; }
+    }
+}
