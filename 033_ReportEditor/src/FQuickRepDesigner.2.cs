@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using FastColoredTextBoxNS;
 using Newtonsoft.Json;
+using LormeVan;
 using LormeVan.BusinesLogic;
 using LormeVan.Components;
 using LormeVan.TeltaRex.Modules.StartScreen;
@@ -53,8 +54,8 @@ namespace ReportEditor
 			Dictionary<string, int> type = new Dictionary<string, int>();
 			// Dictionary.Add throws if two enum values share the same description, so descriptions
 			// must be unique.
-			foreach (int type1 in Enum.GetValues(typeof(EnumDiagram.SeriesChartTypeTeltaRex)))
-				type.Add(((EnumDiagram.SeriesChartTypeTeltaRex)type1).GetDescription(), type1);
+			foreach (int type1 in Enum.GetValues(typeof(FReportDesigner.SeriesChartTypeTeltaRex)))
+				type.Add(((FReportDesigner.SeriesChartTypeTeltaRex)type1).GetDescription(), type1);
 			// Each item is a KeyValuePair: the description is shown and the enum value is stored
 			// as an int.
 			cbTypeChart.DisplayMember = "Key";

@@ -189,14 +189,14 @@ namespace ReportEditor
 
             if (AppSettings.IsConfigExists())
             {
-				var cnss = AppSettings.GetConnectionString_v2();
+				AppSettings.GetConnectionString_v2();
             }
 
 			AddDataTable();
 			FillDataSet(false);
 
 			List<RoleUser> stypes = null;
-			RoleUser.GetRoles(ref stypes);
+			RoleUser.GetRoles(out stypes);
 			cbRoleUserID.ValueMember = "ID";
 			cbRoleUserID.DisplayMember = "RoleName";
 			cbRoleUserID.DataSource = stypes;
@@ -1033,7 +1033,7 @@ namespace ReportEditor
 
 			if (tf.Type == (int)EFilterType.Combo)
 			{
-				tf.ComboFilter = new TeltaRexBindingList<ComboFilter>();
+				tf.ComboFilter = new List<ComboFilter>();
 				// The scan starts at row 7 and also checks RowCount itself, which covers the combo
 				// rows placed one past the last row by btnAddCombo_Click.
 				for (int i = 7; i <= tlpFilter.RowCount; i++)
@@ -1053,7 +1053,7 @@ namespace ReportEditor
 
 			if (((Template)cbVidReport.SelectedItem).Filters == null)
 			{
-				((Template)cbVidReport.SelectedItem).Filters = new TeltaRexBindingList<TemplateFilters>();
+				((Template)cbVidReport.SelectedItem).Filters = new List<TemplateFilters>();
 			}
 
 			// With no selection, tf is a new filter, so it is added to the view. Otherwise tf is
@@ -1246,7 +1246,7 @@ namespace ReportEditor
 			fctbSQL.Clear();
 			// Template must not be null, because btnAddVidReport_Click returns early on null and
 			// SaveTemlate adds to it.
-			template.Template = new TeltaRexBindingList<Template>();
+			template.Template = new List<Template>();
 
 
 			tsbSaveRep.Enabled = true;

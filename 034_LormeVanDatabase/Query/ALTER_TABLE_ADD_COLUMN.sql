@@ -28,3 +28,4 @@ IF COL_LENGTH(N'dbo.Partners', N'RecipientCode') IS NULL ALTER TABLE [dbo].[Part
 IF COL_LENGTH(N'dbo.Operations', N'Total') IS NULL ALTER TABLE [dbo].[Operations] ADD [Total] [float] NULL
 IF COL_LENGTH(N'dbo.PricesGroups', N'Margin') IS NULL ALTER TABLE [dbo].[PricesGroups] ADD [Margin] [decimal](18, 2) NOT NULL DEFAULT (0)
 IF COL_LENGTH(N'dbo.Objects', N'AddressCode') IS NULL ALTER TABLE [dbo].[Objects] ADD [AddressCode] [nvarchar](50) NOT NULL DEFAULT ('')
+IF COL_LENGTH(N'dbo.EGAISExcise', N'FsrarID') IS NULL ALTER TABLE [dbo].[EGAISExcise] ADD [FsrarID] [nvarchar](50) NULL
