@@ -1,5 +1,6 @@
 using LormeVan.BusinesLogic;
 using LormeVan.BusinesLogic.API;
+using LormeVan.BusinesLogic.API.TeltaRexMetrics;
 using LormeVan.UI;
 using System;
 using System.Collections.Generic;
@@ -47,7 +48,7 @@ namespace MiriNor
         {
             InitializeComponent();
 
-            Metrics.AddStatisticsAsync(new TeltaRexMetrics.ItemStatistics() { MethodName = Name, Note = "Открытие окна 1С Казахстан" });
+            Metrics.AddStatisticsAsync(new ItemStatistics() { MethodName = Name, Note = "Открытие окна 1С Казахстан" });
         }
 
         #region Function

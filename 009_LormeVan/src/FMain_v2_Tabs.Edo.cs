@@ -30,29 +30,10 @@ namespace LormeVan
             }
             #endregion
             #region Проверка на конфингурацию самих ЭДО
-            fEDOConnectorMain fedo = new fEDOConnectorMain(this);
-            // The form is constructed before the configuration check because CheckConfiguration is
-            // an instance method; when it fails the half-built form is disposed here, since it
-            // never reaches ShowPage and nothing else would release it.
-            if (!fedo.CheckConfiguration())
-            {
-                AppLogs.MessageLog(Lang.ЗагрузкаМодуляНеВозможнаПроверьтеНастройкиЭДО, ELogStatus.Error, true);
-                fedo.Dispose();
-                return;
-            }
+            // The EDO connector of part 037 (fEDOConnectorMain) is not part of this build: the menu
+            // stays and reports that the module is not available.
+            AppLogs.MessageLog("Модуль ЭДО недоступен в этой сборке программы.", ELogStatus.Error, true);
             #endregion
-            // A form hosted inside a page must stop being top-level before it is docked; setting
-            // TopLevel to false first lets the page host it as an ordinary child control without
-            // its own border.
-            fedo.TopLevel = false;
-            fedo.FormBorderStyle = FormBorderStyle.None;
-            fedo.Dock = DockStyle.Fill;
-            fedo.Visible = true;
-            // The handler is registered again on every open so that the module can raise its own
-            // pages through CommonUI; what repeated registration does depends on CommonUI, so keep
-            // this call paired with each ShowPage of a module form.
-            CommonUI.RegisterHandler(ShowPage);
-            ShowPage(fedo);
         }
         #endregion
 
@@ -116,9 +97,10 @@ namespace LormeVan
                             return;
                         }
 
-                        // The dialog may return a device of another type; the "as" cast turns that
-                        // into null, which ends the open without saving anything.
-                        device = fDevice.selectedDevice as DeviceManager.Models.Devices_v3.EpdDevice;
+                        // The dialog returns a v2 device record; it is found among the EPD devices by
+                        // its GUID, and a device of another type gives null, which ends the open
+                        // without saving anything.
+                        device = DeviceManager.Models.Devices_v3.DevicesRegistry.FindByGuid<DeviceManager.Models.Devices_v3.EpdDevice>(fDevice.selectedDevice?.GUID);
                         if (device == null)
                         {
                             return;

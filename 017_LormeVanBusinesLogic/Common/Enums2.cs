@@ -246,6 +246,16 @@ namespace LormeVan.BusinesLogic
     public enum EStatusExcise
     {
         WriteBeerTap = 1,
+        // Статусы марок пива на кране (Честный знак): Docs.GetMaxStatusExcise читает 0, 11, 12, 13;
+        // 13 — «Отправлено в ЧЗ».
+        NotUploadedChZ = 0,
+        ConnectedTap = 11,
+        RemovedFromTeltaRex = 12,
+        SendToChZ = 13,
+        PlacedAtCheckout = 13,
+        // 4 — марка в инвентаризации (032 FOperations.8: «состояние акцизов 4-Инвентаризация»).
+        InventoryRevision = 4,
+        InInventoryProcessing = 4,
     }
 
     /// <summary>

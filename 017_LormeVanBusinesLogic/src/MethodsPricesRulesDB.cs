@@ -8,7 +8,7 @@ namespace LormeVan.BusinesLogic
     /// Data access for the PricesRules table. Each method opens its own connection. Only
     /// SqlException is caught and logged, and a failure returns 0 or false instead of throwing.
     /// </summary>
-    public static class MethodsPricesRulesDB
+    public static partial class MethodsPricesRulesDB
     {
         public static void GetRecords()
         {

@@ -11,7 +11,7 @@ using FastReport;
 
 namespace LormeVan.BusinesLogic
 {
-    public static class Reporting
+    public static partial class Reporting
     {
         /// <summary>
         /// Fills the first three slots of ResultInfo with the template's name, description and
@@ -475,7 +475,7 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Коллекция меток товара
         /// </summary>
-        public List<Operation.MarksGood> Marks { get; set; }
+        public List<ItemMark> Marks { get; set; }
         /// <summary>
         /// Примечание для строки чека
         /// </summary>

@@ -88,14 +88,14 @@ namespace LormeVan.UI
 
                 MethodsOperations methodsOperations = new MethodsOperations();
                 DataTable dtOperations = null;
-                methodsOperations.GetDataTableOperations(out dtOperations);
+                methodsOperations.GetDataTableOperations(ref dtOperations);
 
                 decimal totalDocument = 0;
 
                 OperationData operationData = new OperationData();
                 operationData.TypeOperation = 4;
                 operationData.Object = obj;
-                operationData.Partner = new Partner_v2();
+                operationData.Partner = new Partner_v3();
                 operationData.CurrentDocDate = dtpOperations.Value;
                 operationData.Note = "Закрытие периода";
 

@@ -1,4 +1,5 @@
 using LormeVan.BusinesLogic;
+using LormeVan.DeviceManager;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -40,7 +40,7 @@ namespace LormeVan.UI
         /// <param name="specialFilter">Search that replaces the typed one.</param>
         /// <param name="isSelectGoods">True where goods are picked for an operation or the till; this
         /// catalogue returns them in selectedItems either way.</param>
-        public FDictionary(string filter, string specialFilter, bool isSelectGoods)
+        public FDictionary(string filter, string specialFilter, bool isSelectGoods = false)
             : this(filter, CurrentSettings_v2.dsGlobalData, null, specialFilter)
         {
         }

@@ -354,7 +354,7 @@ namespace LormeVan.UI
                     case "TypeGoodFPID":
                         // The fiscal type column is kept only for Kazakhstan; elsewhere it gets no
                         // menu entries.
-                        if (CurrentSettings_v2.Country != COUNTRY.Казахстан)
+                        if ((COUNTRY)CurrentSettings_v2.Country != COUNTRY.Казахстан)
                             continue;
                         Column.DisplayIndex = 10;
                         Column.Visible = false;
@@ -1328,10 +1328,10 @@ namespace LormeVan.UI
                                 case ECodeOperationType.Inventory:
                                     break;
                                 case ECodeOperationType.Production:
-                                    filter = string.Format("{0} AND TypeID = {1}", filter, (int)ECodeTypeGood.Complex);
+                                    filter = string.Format("{0} AND TypeID = {1}", filter, (int)EGoodType.Complex);
                                     break;
                                 default:
-                                    filter = string.Format("{0} AND TypeID <> {1}", filter, (int)ECodeTypeGood.Service);
+                                    filter = string.Format("{0} AND TypeID <> {1}", filter, (int)EGoodType.GoodService);
                                     break;
                             }
                         }
@@ -2319,7 +2319,7 @@ namespace LormeVan.UI
                 {
                     // Saved visibility never overrides the country rule or the HideGoodPriceIn
                     // setting.
-                    if ((item.Name == "TypeGoodFPID") && CurrentSettings_v2.Country != COUNTRY.Казахстан)
+                    if ((item.Name == "TypeGoodFPID") && (COUNTRY)CurrentSettings_v2.Country != COUNTRY.Казахстан)
                     {
                         dgwDictionary.Columns[item.Name].Visible = false;
                         continue;
@@ -2711,7 +2711,7 @@ namespace LormeVan.UI
                             break;
                     }
 
-                    if ((ECodeDataType)TypeData == ECodeDataType.Goods && (int)dgwRow.Cells["TypeID"].Value == (int)ECodeTypeGood.Complex)
+                    if ((ECodeDataType)TypeData == ECodeDataType.Goods && (int)dgwRow.Cells["TypeID"].Value == (int)EGoodType.Complex)
                     {
                         styleText = styleText == System.Drawing.FontStyle.Bold ? (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline) : System.Drawing.FontStyle.Underline;
                     }

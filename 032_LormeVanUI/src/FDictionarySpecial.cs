@@ -52,7 +52,7 @@ namespace LormeVan.UI
                     // Node keys are parsed as integers and cast to EDeviceType when adding or
                     // editing, so each key must equal an enum value. Key "6" is added only for
                     // RUS, and no key "5" is added.
-                    if (CurrentSettings_v2.Country == COUNTRY.Россия) tvDictionary.Nodes.Add("6", "УТМ");
+                    if ((COUNTRY)CurrentSettings_v2.Country == COUNTRY.Россия) tvDictionary.Nodes.Add("6", "УТМ");
                     tvDictionary.Nodes.Add("7", "Дисплеи покупателя");
                     tvDictionary.Nodes.Add("8", "Другое");
 
@@ -135,7 +135,7 @@ namespace LormeVan.UI
                     break;
                 case ECodeDataType.PricesRules:
                     scDictionary.Panel1Collapsed = true;
-                    MethodsPricesRulesDB.GetRecords(dsGlobalData);
+                    MethodsPricesRulesDB.GetRecords();
                     // The table is looked up by the enum name, so the loader must use the same
                     // name.
                     bsDSpecial.DataSource = dsGlobalData.Tables[ECodeDataType.PricesRules.ToString()];

@@ -144,7 +144,7 @@ namespace LormeVan.UI
             // font flag and DeviceID of the current row.
             switch (TypeChange)
             {
-                case (int)EChangeTypeAction.Add:
+                case (int)TypesChanges.Add:
                     bsDSpecial.AddNew();
                     ((DataRowView)bsDSpecial.Current)["GUID"] = Guid.NewGuid().ToString();
                     ((DataRowView)bsDSpecial.Current)["DeviceID"] = DeviceNumber.ToString();
@@ -182,7 +182,7 @@ namespace LormeVan.UI
         {
             switch (TypeChange)
             {
-                case (int)EChangeTypeAction.Edit:
+                case (int)TypesChanges.Edit:
                     // In edit mode the model is bound before LoadDeviceOptions runs, because
                     // LoadDeviceOptions switches on cbTypeDevice.SelectedValue.
                     cbTypeDevice.DataBindings.Add("Selectedvalue", bsDSpecial.Current, "DeviceType");

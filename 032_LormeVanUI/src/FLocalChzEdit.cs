@@ -175,8 +175,8 @@ namespace LormeVan.UI
         private void bsaSelectOrganization_Click(object sender, EventArgs e)
         {
             FDictionary dialog = new FDictionary("", "", false);
-            dialog.TypeData = (int)DictNames_v3.Organizations;
-            dialog.TypeChange = (int)DictNames_v3.Organizations;
+            dialog.TypeData = (int)ECodeDataType.Organizations;
+            dialog.TypeChange = (int)ECodeDataType.Organizations;
 
             if (dialog.ShowDialog(this) != DialogResult.OK)
             {

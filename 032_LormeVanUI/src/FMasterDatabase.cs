@@ -640,8 +640,8 @@ namespace LormeVan.UI
             {
                 return;
             }
-            btnTables.Visible = ((int)cbInterface.SelectedValue == (int)EFrontMode.AtGame) ||
-                ((int)cbInterface.SelectedValue == (int)EFrontMode.Restaurant);
+            btnTables.Visible = ((int)cbInterface.SelectedValue == (int)CurrentSettings_v2.EFrontMode.AtGame) ||
+                ((int)cbInterface.SelectedValue == (int)CurrentSettings_v2.EFrontMode.Restaurant);
         }
 
         private void kbFirstInstall_Click(object sender, EventArgs e)

@@ -353,7 +353,7 @@ namespace LormeVan.UI
 
             // A good that is not already of the attribute type cannot take attributes once it has
             // appeared in operations.
-            if (opRow.Good.TypeID != (int)ECodeGoodType.Attribute && opRow.Good.IsExistOperations() == true)
+            if (opRow.Good.TypeID != (int)EGoodType.ТоварСХарактеристикой && opRow.Good.IsExistOperations() == true)
             {
                 AppLogs.MessageLog(Lang.ТоварРанееУчаствовалВОперацияхНеВозможноИзменитьТипТовара, ELogStatus.Warning, true);
                 return;
@@ -374,7 +374,7 @@ namespace LormeVan.UI
                     item.Attribute = f.goodAttribute;
 
                     SelectGood_v2(
-                        bs: bsCurrentOperation,
+                        bsOperation: bsCurrentOperation,
                         item: item);
 
                     dgvOperation.Columns["AttributeValue"].Visible = true;

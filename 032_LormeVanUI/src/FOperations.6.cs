@@ -750,7 +750,7 @@ namespace LormeVan.UI
                                     Price_v3.ChangePrice(op.Good.ID, priceIn, 1, -1, "", op.Attribute.ID);
                                 }
 
-                                helper.AddRowPriceChange(op, 1, realQuantity: op.RealQuantity,
+                                helper.AddRowPriceChange(op, 1, quantity: op.RealQuantity,
                                                          note: Text + ", ЦГ: 1");
 
                                 Operation printOperation = Serializing_v2.GetDeepClone<Operation>(op);
@@ -790,7 +790,7 @@ namespace LormeVan.UI
 
                             // A row for the selected price group is added for every line, whether
                             // or not a price changed.
-                            helper.AddRowPriceChange(op, opData.PriceGroupID, realQuantity: op.RealQuantity,
+                            helper.AddRowPriceChange(op, opData.PriceGroupID, quantity: op.RealQuantity,
                                                      note: $"{Text}, ЦГ: {opData.PriceGroupID}");
 
                             // The print copy of the group row zeroes PriceIn, so the printout

@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
+using LormeVan.TeltaRex.FormsInformation;
 using LormeVan.Database;
 using LormeVan.UI.Controllers;
 using Ookii.Dialogs.WinForms;
@@ -459,7 +460,7 @@ namespace LormeVan.UI
             // The new document is based on the backup, the state as saved, and the user may pick a
             // different operation type. Cancelling creates nothing.
             int opType = (int)opData.backup.OperType;
-            using (FSelectObject f = new FSelectObject(opType))
+            using (FSelectObject f = new FSelectObject(new BindingSource { DataSource = OperationsTypes.GetRecords }, opType))
             {
                 if (f.ShowDialog() != DialogResult.OK)
                 {
@@ -628,7 +629,7 @@ namespace LormeVan.UI
             //Если операция - Инвентаризация и включена настройка для приведения состояния акцизов к состоянию 4-Инвентаризация
             if (opData.OperType == ECodeOperationType.Inventory && chbMarksInventory.Checked)
             {
-                Excises.UpdateExciseStatus(item.Mark.Value, EStatusExcise.InventoryRevision, opData.Object.ID);
+                Excises.UpdateExciseStatus(item.Mark.Value, (int)EStatusExcise.InventoryRevision, opData.Object.ID);
                 ApplicationLog.AddRecord(string.Format(Resources.Lang.ИзмененоСостоянияНаДляМарки, (int)EStatusExcise.InventoryRevision, item.Mark.Value));
             }
             return true;

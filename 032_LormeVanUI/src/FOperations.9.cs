@@ -142,7 +142,7 @@ namespace LormeVan.UI
                 // the purchase price.
                 var currentPriceChain = item.Attribute.Prices?.FirstOrDefault(x => x.PriceGroupID == opData.PriceGroupID);
 
-                var defaultPriceChain = item.Attribute.Prices?.FirstOrDefault(x => x.PriceGroupID == (int)EPriceGroup.TRADE);
+                var defaultPriceChain = item.Attribute.Prices?.FirstOrDefault(x => x.PriceGroupID == (int)EPriceGroup.PriceIn);
                 newPriceOut = currentPriceChain == null ? op.Attribute.PriceOut : currentPriceChain.Price;
                 op.PriceInNotEdit = defaultPriceChain == null ? op.PriceIn : defaultPriceChain.Price;
                 op.PriceIn = defaultPriceChain == null ? op.PriceIn : defaultPriceChain.Price;
@@ -500,7 +500,7 @@ namespace LormeVan.UI
 
                 // Alert and WindowOpen end the search here. Any other setting goes on to fast
                 // creation.
-                switch ((EOptionForNotFindGood)CurrentSettings_v2.MessageNotFindGood)
+                switch ((EOptionForNotFindGood)(CurrentSettings_v2.MessageNotFindGood ? 1 : 0))
                 {
                     case EOptionForNotFindGood.Alert:
                         {

@@ -240,7 +240,7 @@ namespace LormeVan.UI
                 bsCurrentOperation.PositionChanged += BsCurrentOperation_PositionChanged;
                 dgvSubOperation.DataSource = bsSubOperation;
 
-                methodsRules = new MethodsRules(true);
+                methodsRules = new MethodsRules(dsGlobalData);
 
                 kdtpDocInDate.Value = DateTime.Now;
 

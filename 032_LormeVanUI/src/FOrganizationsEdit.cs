@@ -35,8 +35,8 @@ namespace LormeVan.UI
             this.organization = organization;
             bsOrganizations.DataSource = organization.CacheData;
             InitializeComponent();
-            lblIdentityNumber.Text = Translate.GetString("strIdentityNumber", CurrentSettings_v2.Country);
-            lblTaxNumber.Text = Translate.GetString("strTaxNumber", CurrentSettings_v2.Country);
+            lblIdentityNumber.Text = Translate.GetString("strIdentityNumber", (COUNTRY)CurrentSettings_v2.Country);
+            lblTaxNumber.Text = Translate.GetString("strTaxNumber", (COUNTRY)CurrentSettings_v2.Country);
             dtVatsGroups = VATGood.GetVATGroups();
             // A "no link" row with ID 0 is added so a record with no VAT group still has an item
             // to bind to. Its values follow the column order of the table returned by
@@ -61,7 +61,7 @@ namespace LormeVan.UI
         /// </summary>
         private void RegionalOptions()
         {
-            if (CurrentSettings_v2.Country == COUNTRY.Россия)
+            if ((COUNTRY)CurrentSettings_v2.Country == COUNTRY.Россия)
             {
                  DataTable dt = Good_v2.TaxSystemTypes;
                 // A "no link" row with ID 0 is added so an empty tax regime can still bind. The

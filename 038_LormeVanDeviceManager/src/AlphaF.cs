@@ -7,6 +7,7 @@ using System.Globalization;
 using System.IO.Ports;
 using System.Linq;
 using System.Text;
+using LormeVan.DeviceManager.SpecialMethods;
 
 namespace LormeVan.DeviceManager
 {

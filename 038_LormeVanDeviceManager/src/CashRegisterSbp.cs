@@ -1,4 +1,5 @@
 using LormeVan.BusinesLogic;
+using LormeVan.DeviceManager.POS.RU.SBP;
 using LormeVan.DeviceManager.Models.Devices_v3;
 using LormeVan.Resources;
 using Newtonsoft.Json;

@@ -1,4 +1,5 @@
 using LormeVan.BusinesLogic;
+using LormeVan.DeviceManager.EposModel;
 using LormeVan.DeviceManager.Models;
 using LormeVan.Resources;
 using Newtonsoft.Json;

@@ -287,10 +287,10 @@ namespace LormeVan.DeviceManager
             switch (document.Type)
             {
                 case "SELL": // Нормальная продажа
-                    opData.TypeOperation = ECodesOperation.DocCheckOut; //2; 
+                    opData.TypeOperation = (int)ECodeOperationType.Sale; //2; 
                     break;
                 case "RETURN": //"Возврат продажи",
-                    opData.TypeOperation = ECodesOperation.DocRefund; //34;
+                    opData.TypeOperation = (int)ECodeOperationType.RefundClient; //34;
                     break;
                 default:
                     // Document types other than SELL and RETURN are skipped. Returning true keeps

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Newtonsoft.Json;
 using LormeVan.BusinesLogic;
 using LormeVan;
+using LormeVan.DeviceManager.SpecialMethods;
 
 namespace LormeVan.DeviceManager
 {

@@ -1,5 +1,6 @@
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Kassa4ek;
+using Item = LormeVan.DeviceManager.Kassa4ek.Item;
 using LormeVan.DeviceManager.Models;
 using Newtonsoft.Json;
 using RestSharp;

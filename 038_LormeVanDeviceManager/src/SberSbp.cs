@@ -1,7 +1,9 @@
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Models.Devices_v3;
+using LormeVan.DeviceManager.POS.RU.Sber;
 using LormeVan.Resources;
 using Newtonsoft.Json;
+using RestSharp;
 using System;
 using System.Net;
 using System.Net.Security;

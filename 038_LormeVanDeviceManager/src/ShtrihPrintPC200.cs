@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Models.Devices_v3;
+using LormeVan.DeviceManager.PC200;
 using LormeVan.Resources;
 
 namespace LormeVan.DeviceManager

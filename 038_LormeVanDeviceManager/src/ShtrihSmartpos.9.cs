@@ -3,6 +3,7 @@ using System.Drawing.Printing;
 using System.Linq;
 using LormeVan.BusinesLogic;
 using Newtonsoft.Json;
+using LormeVan.DeviceManager.SpecialMethods;
 using Payment_v2 = LormeVan.BusinesLogic.Payment_v2;
 
 namespace LormeVan.DeviceManager

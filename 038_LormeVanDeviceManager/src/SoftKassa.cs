@@ -9,6 +9,7 @@ using System.Linq;
 using System.Net;
 using static LormeVan.BusinesLogic.AppLogs;
 using LormeVan.DeviceManager.SoftKassaCommon;
+using Item = LormeVan.DeviceManager.SoftKassaCommon.Item;
 
 namespace LormeVan.DeviceManager
 {
@@ -791,7 +792,7 @@ namespace LormeVan.DeviceManager
                     {
                         SumChequeData = new SumChequeData()
                         {
-                            Header = new Header { Cashier = cashier },
+                            Header = new SoftKassaCommon.Header { Cashier = cashier },
                             Sum = $"{Math.Abs(data.SumMoneyInOut):0.00}"
                         }
                     }
@@ -833,7 +834,7 @@ namespace LormeVan.DeviceManager
                     {
                         SumChequeData = new SumChequeData()
                         {
-                            Header = new Header { Cashier = cashier },
+                            Header = new SoftKassaCommon.Header { Cashier = cashier },
                             Sum = $"{Math.Abs(data.SumMoneyInOut):0.00}"
                         }
                     }
@@ -879,7 +880,7 @@ namespace LormeVan.DeviceManager
                 }
                 jsonObject.Data = new SaleRequest();
                 jsonObject.Data.Sale = new Sale();
-                jsonObject.Data.Sale.Header = new Header { Cashier = cashier };
+                jsonObject.Data.Sale.Header = new SoftKassaCommon.Header { Cashier = cashier };
                 // An address is passed as e-mail only if it contains "@". Other addresses are
                 // ignored.
                 if (!string.IsNullOrWhiteSpace(data.ClientAddress) && data.ClientAddress.Contains("@"))
@@ -981,7 +982,7 @@ namespace LormeVan.DeviceManager
                 };
 
                 jsonObject.Data.Sale = new Sale();
-                jsonObject.Data.Sale.Header = new Header { Cashier = cashier };
+                jsonObject.Data.Sale.Header = new SoftKassaCommon.Header { Cashier = cashier };
                 if (!string.IsNullOrWhiteSpace(data.ClientAddress) && data.ClientAddress.Contains("@"))
                     jsonObject.Headers.Emails = data.ClientAddress;
 
@@ -1058,7 +1059,7 @@ namespace LormeVan.DeviceManager
                 }
                 jsonObject.Data = new SaleRequest();
                 jsonObject.Data.Refund = new Sale();
-                jsonObject.Data.Refund.Header = new Header { Cashier = cashier };
+                jsonObject.Data.Refund.Header = new SoftKassaCommon.Header { Cashier = cashier };
                 if (!string.IsNullOrWhiteSpace(data.ClientAddress) && data.ClientAddress.Contains("@"))
                     jsonObject.Headers.Emails = data.ClientAddress;
 

@@ -147,7 +147,7 @@ namespace LormeVan.DeviceManager
                 // закрываем смену
                 var data = new Base
                 {
-                    Header = new Header("CLOSEDAY"),
+                    Header = new POS.TransLink.Header("CLOSEDAY"),
                     Params = new Params
                     {
                         OperatorId   = string.Empty,
@@ -195,7 +195,7 @@ namespace LormeVan.DeviceManager
                 return Sale();
             }
 
-            if (!data.opData.SetResponse(string.Empty))
+            if (!data.opData.SetResponse(string.Empty, EResponseCodeDevice.GetTransactionNumber))
             {
                 data.Response = AppLogs.MessageLog(string.Format("{0}. Номер транзакции обязателен для ввода.", device.Name), ELogStatus.Warning, false);
                 return false;
@@ -523,7 +523,7 @@ namespace LormeVan.DeviceManager
 
             var qActive = new Base
             {
-                Header = new Header("AUTHORIZE"),
+                Header = new POS.TransLink.Header("AUTHORIZE"),
                 Params = new Params
                 {
                     Amount       = Convert.ToInt32(payment.PaySum * 100),
@@ -552,7 +552,7 @@ namespace LormeVan.DeviceManager
 
             var qActive = new Base
             {
-                Header = new Header("REMOVECARD"),
+                Header = new POS.TransLink.Header("REMOVECARD"),
                 Params = new Params
                 {
                     Text = "Please remove card"
@@ -599,7 +599,7 @@ namespace LormeVan.DeviceManager
             var payment = data?.opData?.Payments?.FirstOrDefault(p => p.PayType == 3);
             var opData = new Base
             {
-                Header = new Header("UNLOCKDEVICE"),
+                Header = new POS.TransLink.Header("UNLOCKDEVICE"),
                 Params = new Params
                 {
                     Amount        = Convert.ToInt32(payment?.PaySum * kf),
@@ -634,7 +634,7 @@ namespace LormeVan.DeviceManager
 
             var data = new Base
             {
-                Header = new Header("LOCKDEVICE"),
+                Header = new POS.TransLink.Header("LOCKDEVICE"),
                 Params = new Params
                 {
                     IdleText = "LockDevice"
@@ -659,7 +659,7 @@ namespace LormeVan.DeviceManager
             // закрываем документ
             var doc = new Base
             {
-                Header = new Header("CLOSEDOC"),
+                Header = new POS.TransLink.Header("CLOSEDOC"),
                 Params = new Params
                 {
                     DocumentNr = data.DocNumberWithoutPrefix.ToString()
@@ -692,7 +692,7 @@ namespace LormeVan.DeviceManager
 
             var data = new Base
             {
-                Header = new Header("PRINTTOTALS"),
+                Header = new POS.TransLink.Header("PRINTTOTALS"),
                 Params = new Params
                 {
                     OperatorId   = string.Empty,

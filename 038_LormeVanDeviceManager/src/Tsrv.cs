@@ -10,6 +10,8 @@ using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using LormeVan.DeviceManager.ModelTsrv;
+using Message = LormeVan.DeviceManager.ModelTsrv.Message;
+using Item = LormeVan.DeviceManager.ModelTsrv.Item;
 
 namespace LormeVan.DeviceManager
 {
@@ -784,7 +786,7 @@ namespace LormeVan.DeviceManager
                     {
                         SumChequeData = new SumChequeData()
                         {
-                            Header = new Header() { Cashier = cashier },
+                            Header = new ModelTsrv.Header() { Cashier = cashier },
                             Sum = $"{Math.Abs(_context.Data.SumMoneyInOut):0.00}"
                         }
                     }
@@ -823,7 +825,7 @@ namespace LormeVan.DeviceManager
                     {
                         SumChequeData = new SumChequeData()
                         {
-                            Header = new Header() { Cashier = cashier },
+                            Header = new ModelTsrv.Header() { Cashier = cashier },
                             Sum = $"{Math.Abs(_context.Data.SumMoneyInOut):0.00}"
                         }
                     }
@@ -865,7 +867,7 @@ namespace LormeVan.DeviceManager
 
                 message.Data = new SaleRequest();
                 ((SaleRequest)message.Data).Sale = new Sale();
-                ((SaleRequest)message.Data).Sale.Header = new Header() { Cashier = cashier };
+                ((SaleRequest)message.Data).Sale.Header = new ModelTsrv.Header() { Cashier = cashier };
 
                 // An email address is attached only when the client address contains "@". Other
                 // contact forms are ignored.
@@ -973,7 +975,7 @@ namespace LormeVan.DeviceManager
 
                 message.Data = new SaleRequest();
                 ((SaleRequest)message.Data).Sale = new Sale();
-                ((SaleRequest)message.Data).Sale.Header = new Header() { Cashier = cashier };
+                ((SaleRequest)message.Data).Sale.Header = new ModelTsrv.Header() { Cashier = cashier };
 
                 if (!string.IsNullOrWhiteSpace(_context.Data.ClientAddress) && _context.Data.ClientAddress.Contains("@"))
                     message.Headers.Emails = _context.Data.ClientAddress;
@@ -1044,7 +1046,7 @@ namespace LormeVan.DeviceManager
 
                 message.Data = new SaleRequest();
                 ((SaleRequest)message.Data).Refund = new Sale();
-                ((SaleRequest)message.Data).Refund.Header = new Header() { Cashier = cashier };
+                ((SaleRequest)message.Data).Refund.Header = new ModelTsrv.Header() { Cashier = cashier };
 
                 if (!string.IsNullOrWhiteSpace(_context.Data.ClientAddress) && _context.Data.ClientAddress.Contains("@"))
                     message.Headers.Emails = _context.Data.ClientAddress;

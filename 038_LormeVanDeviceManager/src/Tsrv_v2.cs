@@ -8,6 +8,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using LormeVan.Resources;
 using LormeVan.DeviceManager.ModelTsrv_v2;
+using Item = LormeVan.DeviceManager.ModelTsrv_v2.Item;
 
 namespace LormeVan.DeviceManager
 {
@@ -643,7 +644,7 @@ namespace LormeVan.DeviceManager
                     {
                         SumChequeData = new SumChequeData
                         {
-                            Header = new Header
+                            Header = new ModelTsrv_v2.Header
                             {
                                 Cashier = cashier
                             },
@@ -691,7 +692,7 @@ namespace LormeVan.DeviceManager
                     {
                         SumChequeData = new SumChequeData
                         {
-                            Header = new Header
+                            Header = new ModelTsrv_v2.Header
                             {
                                 Cashier = cashier
                             },
@@ -745,7 +746,7 @@ namespace LormeVan.DeviceManager
                 msg.Data = new SaleRequest();
 
                 msg.Data.Sale = new Sale();
-                msg.Data.Sale.Header = new Header {Cashier = cashier};
+                msg.Data.Sale.Header = new ModelTsrv_v2.Header {Cashier = cashier};
                 
                 // The receipt is sent by e-mail only if the client address contains "@". Other
                 // addresses are ignored.
@@ -871,7 +872,7 @@ namespace LormeVan.DeviceManager
                 msg.Data = new SaleRequest();
 
                 msg.Data.Sale = new Sale();
-                msg.Data.Sale.Header = new Header { Cashier = cashier };
+                msg.Data.Sale.Header = new ModelTsrv_v2.Header { Cashier = cashier };
 
                 if (!String.IsNullOrWhiteSpace(_context.Data.ClientAddress) && _context.Data.ClientAddress.Contains("@"))
                 {
@@ -950,7 +951,7 @@ namespace LormeVan.DeviceManager
                 msg.Data = new SaleRequest();
 
                 msg.Data.Refund = new Sale();
-                msg.Data.Refund.Header = new Header {Cashier = cashier};
+                msg.Data.Refund.Header = new ModelTsrv_v2.Header {Cashier = cashier};
 
                 if (!String.IsNullOrWhiteSpace(_context.Data.ClientAddress) && _context.Data.ClientAddress.Contains("@"))
                 {

@@ -8,7 +8,9 @@ using System.Net;
 using System.Text;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.Models;
+using LormeVan.DeviceManager.VikiDriver;
 using LormeVan.Resources;
+using LormeVan.DeviceManager.SpecialMethods;
 
 namespace LormeVan.DeviceManager
 {

@@ -158,7 +158,7 @@ namespace LormeVan.UI.Reports
 			tlpFilters.RowCount = 1;
 
 			template = templateReport.Template[queryIndex];
-			TeltaRexBindingList<TemplateFilters> filters = templateReport.Template[queryIndex].Filters;
+			var filters = templateReport.Template[queryIndex].Filters;
 			FastReportsName = templateReport.Template[queryIndex].FastReportsName;
 			IsNoFilters = templateReport.Template[queryIndex].NoFilters;
 

@@ -379,7 +379,7 @@ namespace LormeVan.UI.Reports
             {
                 case (int)ParamTypes.PriceGroup:
                     {
-                        bs.DataSource = MiDaysData.PriceGroups.Where(p => (int)p.Status != 0).ToList();
+                        bs.DataSource = TeltaRexData.PriceGroups.Where(p => (int)p.Status != 0).ToList();
                         break;
                     }
                 case (int)ParamTypes.OperationType:

@@ -16,6 +16,7 @@ using FastReport.Utils;
 using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
 using LormeVan.Resources;
+using LormeVan.TeltaRex.SpecialMethods;
 using LormeVan.UI.DialogForms;
 
 namespace LormeVan.UI.Reports

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
+using LormeVan.TeltaRex.FormsInformation;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Controllers;
@@ -287,7 +288,7 @@ namespace LormeVan.UI.Reports
             // dialog aborts the copy.
             int operType = (int)current["OperType"];
             #region Запрашиваем тип операции
-            using (var f = new FSelectObject(operType))
+            using (var f = new FSelectObject(new BindingSource { DataSource = OperationsTypes.GetRecords }, operType))
             {
                 if (f.ShowDialog() != DialogResult.OK) return;
                 operType = f.OperType;
@@ -468,7 +469,7 @@ namespace LormeVan.UI.Reports
                 }
             }
             //Запрашиваем тип операции
-            using (var f = new FSelectObject(operType))
+            using (var f = new FSelectObject(new BindingSource { DataSource = OperationsTypes.GetRecords }, operType))
             {
                 if (f.ShowDialog() != DialogResult.OK) return;
                 operType = f.OperType;
@@ -510,7 +511,7 @@ namespace LormeVan.UI.Reports
                         Partner_v3.GetAll();
                         partner = new Partner_v3 { ID = 1 };
                         using (var f = new FDictionary("", "", false) { 
-                            TypeData = (int)ECodeTypeData.Partners, 
+                            TypeData = (int)ECodeDataType.Partners, 
                             TypeChange = (int)TypesChanges.View 
                         })
                         {
@@ -532,7 +533,7 @@ namespace LormeVan.UI.Reports
             {
                 using (var f = new FDictionary("", "", false)
                 {
-                    TypeData = (int)ECodeTypeData.Objects_v3,
+                    TypeData = (int)ECodeDataType.Objects,
                     TypeChange = (int)TypesChanges.View
                 })
                 {

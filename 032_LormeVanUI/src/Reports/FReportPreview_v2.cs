@@ -659,7 +659,7 @@ public partial class FReportPreview_v2 : Form
 		return decimal.Round(result, 3);
 	}
 
-	private void AddLabel(DockStyle dock, bool isFilter = false)
+	private void AddLabel(DockStyle dock = DockStyle.Top, bool isButton = false)
 	{
 		Label label = new Label
 		{
@@ -678,7 +678,7 @@ public partial class FReportPreview_v2 : Form
 		label.Height = 2;
 		label.BackColor = Color.DarkGray;
 		label.BorderStyle = BorderStyle.None;
-		if (!isFilter)
+		if (!isButton)
 		{
 			pTotal.Controls.Add(label);
 		}
@@ -688,7 +688,7 @@ public partial class FReportPreview_v2 : Form
 		}
 	}
 
-	private void AddLabel(string headerText, decimal? totalSumRow, DockStyle dock, string labelName = "", bool isFilter = false, string txt = "")
+	private void AddLabel(string headerText, decimal? totalSumRow, DockStyle dock = DockStyle.Top, string labelName = "", bool isButton = false, string txt = "")
 	{
 		if (totalSumRow.HasValue)
 		{
@@ -732,7 +732,7 @@ public partial class FReportPreview_v2 : Form
 		{
 			((Control)(object)kryptonLabel).Name = labelName;
 		}
-		if (!isFilter)
+		if (!isButton)
 		{
 			pTotal.Controls.Add(kryptonLabel);
 		}

@@ -320,7 +320,7 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                                 int group = Convert.ToInt32(captions[0].Substring(10, captions[0].Length - 10));
                                 if (isChangePriceGood)
                                 {
-                                    Price_v3.ChangePrice(currentGood.ID, pr, group);
+                                    Price_v3.ChangePrice(currentGood.ID, pr, group, -1);
                                 }
                                     
                                 // A price for the object's own price group becomes the good's sale
@@ -417,7 +417,7 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                     Boolean editGroupGood = true; //изменяется отдеьно товар или только по группе
 
                     operation.Good = currentGood;
-                    operation.Sign = GetSign.SignDoc(OperType, 0, (int)eSignModule.Goods);
+                    operation.Sign = GetSign.SignDoc(OperType, 0, (int)EGoodType.GoodBase);
                     operation.PriceIn = currentGood.PriceIn;
                     operation.PriceOut = currentGood.PriceOut;
                     operation.PriceOutNotEdit = (decimal)0;
@@ -769,7 +769,7 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                 PropertyType.GetAll();
 
                 operation.Good = currentGood;
-                operation.Sign = GetSign.SignDoc(OperType, 0, (int)eSignModule.Goods);
+                operation.Sign = GetSign.SignDoc(OperType, 0, (int)EGoodType.GoodBase);
                 operation.PriceIn = currentGood.PriceIn;
                 operation.PriceOut = currentGood.PriceOut;
                 operation.PriceOutNotEdit = (decimal)0;
@@ -1008,7 +1008,7 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                             if (decimal.TryParse(dataRow[captions[1]].ToString().Replace(',', splitter).Replace('.', splitter), out decimal pr))
                             {
                                 int group = Convert.ToInt32(captions[0].Substring(10, captions[0].Length - 10));
-                                Price_v3.ChangePrice(currentGood.ID, pr, group);
+                                Price_v3.ChangePrice(currentGood.ID, pr, group, -1);
                                 // Group 1 sets the purchase price. Every other group overwrites
                                 // the sale price, so the last such column wins.
                                 currentGood.PriceIn = group == 1 ? pr : currentGood.PriceIn;

@@ -128,7 +128,7 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                         CurrencyValue = 1,
                         Note = "Операция создана автоматически при импорте оборота из Excel",
                         Status = 1,
-                        Partner = partner,
+                        Partner = new Partner_v2 { ID = partner.ID },
                         GoodTotal = oborot
                     };
                    // Only needed as the ref argument of AddRowSale; its value is not used
@@ -155,7 +155,7 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                        // but no payment.
                        if (oborot > 0)
                        {
-                           Payments.InsertPayment(operationType, _opData.Object.DocPrefix, _opData.BaseDocNumber, partner.ID, _opData.Object.ID, oborot, 1, 1, "", "", "", "", null);
+                           Payments.InsertPayment(operationType, _opData.Object.DocPrefix, _opData.BaseDocNumber, partner.ID, _opData.Object.ID, oborot, 1, 1, "", "", "", null);
                        }
                    } 
                 }

@@ -5,6 +5,7 @@ using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.Models.Devices_v3;
 using LormeVan.Resources;
+using LormeVan.UI;
 using LormeVan.UI.Components;
 
 namespace LormeVan.TeltaRex.Modules.ManagerScales

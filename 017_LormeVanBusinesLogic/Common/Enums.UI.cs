@@ -1,0 +1,67 @@
+namespace LormeVan.BusinesLogic
+{
+    /// <summary>
+    /// Что вводится в окне ввода значения (FCheckPrice)
+    /// </summary>
+    public enum ETypeEnterValue
+    {
+        Quantity = 0,
+    }
+
+    /// <summary>
+    /// Назначение окна оплаты (FPay), открытого для контрагента
+    /// </summary>
+    public enum EPayFormAction
+    {
+        Prepayment = 0,
+    }
+
+    /// <summary>
+    /// Режим справочника (FDictionary.TypeChange) без изменения записей
+    /// </summary>
+    public enum EChangeCodeType
+    {
+        Disabled = 0,
+    }
+
+    /// <summary>
+    /// Действие, если товар не найден (CurrentSettings_v2.MessageNotFindGood: 1 - вывести сообщение, 0 - открыть справочник)
+    /// </summary>
+    public enum EOptionForNotFindGood
+    {
+        WindowOpen = 0,
+        Alert = 1,
+    }
+
+    /// <summary>
+    /// Виды оплаты в строках оплаты операции (Payment_v2.PayType, номера ECodeTypePay)
+    /// </summary>
+    public static class EPayType
+    {
+        public const int Наличный = (int)ECodeTypePay.Cash;
+        public const int Терминал = (int)ECodeTypePay.Card;
+        public const int Предоплата = (int)ECodeTypePay.Prepay;
+        /// <summary>Бонусами с карты покупателя</summary>
+        public const int ЛиснаяКартаПокупателя = (int)ECodeTypePay.Bonus;
+        /// <summary>Оплата, подтверждённая кодом из СМС (номера в ECodeTypePay нет: следующий свободный)</summary>
+        public const int СМС = 137;
+    }
+
+    /// <summary>
+    /// Данные выпадающего списка фильтра отчёта (TemplateFilters.Type списков ComboBoxListData, -Query, -Type)
+    /// </summary>
+    public enum ParamTypes
+    {
+        PriceGroup = EFilterType.ComboBoxListData,
+        OperationType = EFilterType.ComboBoxListDataQuery,
+        PaymentsType = EFilterType.ComboBoxListDataType,
+    }
+
+    /// <summary>
+    /// Строка баланса для GetSign.SignDoc (row): 0 - расход (знак -1 у переучёта и перемещения)
+    /// </summary>
+    public enum EMainBalance
+    {
+        Out = 0,
+    }
+}

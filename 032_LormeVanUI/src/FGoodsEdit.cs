@@ -1,0 +1,95 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using LormeVan.BusinesLogic;
+
+namespace LormeVan.UI
+{
+    /// <summary>
+    /// Карточка товара: код, наименование, штрихкод и цены. OK записывает товар в базу:
+    /// Good_v2 из справочника (TypeChange 1/3 - AddGood, 2 - UpdateGood),
+    /// Good_v3 (новая запись - Add, иначе Update).
+    /// </summary>
+    public class FGoodsEdit : Form
+    {
+        private readonly Good_v2 goodV2;
+        private readonly Good_v3 goodV3;
+        private readonly TableLayoutPanel tlpMain = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
+        /// <summary>
+        /// Тип изменения (1 - создание, 2 - редакция, 3 - копирование)
+        /// </summary>
+        public int TypeChange = 0;
+
+        public FGoodsEdit(Good_v2 good, BindingSource bsGoodsBarcodes, DataSet dsGlobalData) : this((object)good)
+        {
+            goodV2 = good;
+        }
+
+        public FGoodsEdit(Good_v3 good, TypesChanges typeChange) : this((object)good)
+        {
+            goodV3 = good;
+            TypeChange = (int)typeChange;
+        }
+
+        private FGoodsEdit(object good)
+        {
+            Text = "Товар";
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            StartPosition = FormStartPosition.CenterParent;
+            MinimizeBox = false;
+            MaximizeBox = false;
+            ShowInTaskbar = false;
+            ClientSize = new Size(460, 260);
+
+            foreach (var (caption, property, isPrice) in new[] { ("Код", "Code", false), ("Наименование", "DisplayName", false),
+                ("Наименование для печати", "PrintName", false), ("Штрихкод", "Barcode", false), ("Цена прихода", "PriceIn", true), ("Цена продажи", "PriceOut", true) })
+            {
+                Control control = isPrice ? new NumericUpDown { DecimalPlaces = 2, Maximum = 1000000000 } : (Control)new TextBox();
+                control.Dock = DockStyle.Fill;
+                control.DataBindings.Add(isPrice ? "Value" : "Text", good, property, false, DataSourceUpdateMode.OnPropertyChanged);
+                tlpMain.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left });
+                tlpMain.Controls.Add(control);
+            }
+
+            Button btnOK = new Button { Text = "OK" };
+            Button btnCancel = new Button { Text = "Отмена", DialogResult = DialogResult.Cancel };
+            btnOK.Click += BtnOK_Click;
+            FlowLayoutPanel flpButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
+            flpButtons.Controls.Add(btnCancel);
+            flpButtons.Controls.Add(btnOK);
+            AcceptButton = btnOK;
+            CancelButton = btnCancel;
+            Controls.Add(tlpMain);
+            Controls.Add(flpButtons);
+
+            Load += (s, e) =>
+            {
+                if (goodV2 != null && TypeChange != 2 && string.IsNullOrWhiteSpace(goodV2.Code)) goodV2.Code = goodV2.GetMaxCode();
+                foreach (Control control in tlpMain.Controls)
+                {
+                    foreach (Binding binding in control.DataBindings) binding.ReadValue();
+                }
+            };
+        }
+
+        private void BtnOK_Click(object sender, EventArgs e)
+        {
+            bool isSaved;
+            if (goodV2 != null)
+            {
+                isSaved = (TypeChange == 2 ? goodV2.UpdateGood(true) : goodV2.AddGood(true)) != null;
+            }
+            else
+            {
+                isSaved = goodV3.ID > 0 ? goodV3.Update() : goodV3.Add();
+            }
+            if (!isSaved)
+            {
+                AppLogs.MessageLog("Сохранение товара завершилось не успешно. Возможна проблема с доступом к базе данных.", ELogStatus.Warning, true);
+                return;
+            }
+            DialogResult = DialogResult.OK;
+        }
+    }
+}
