@@ -77,6 +77,18 @@ namespace LormeVan.Tests
         public string ConnectionString(string database, string password = null)
             => $"Data Source={Server};Initial Catalog={database};User ID=sa;Password={password ?? Password};Connect Timeout=10";
 
+        /// <summary>A new shop database as the database wizard makes it (create, objects, verification); returns its connection string.</summary>
+        public string NewDatabase()
+        {
+            string name = "Shop" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var manager = new LormeVan.Database.DatabaseManager();
+            Assert.True(manager.CreateDataBase(ConnectionString("master"), name));
+            LormeVan.Database.DatabaseManager.GetConnectionString(out string cs, false, false, "sa", Password, Server, name);
+            Assert.True(manager.CreateTables(cs, name));
+            Assert.True(manager.VerifyingObjectsDB(cs));
+            return cs;
+        }
+
         public void Dispose()
         {
             try

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
 using LormeVan.BusinesLogic;
+using LormeVan.Tests;
 using Xunit;
 
 namespace Plugins.Tests
