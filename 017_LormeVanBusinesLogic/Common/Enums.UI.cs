@@ -64,4 +64,32 @@ namespace LormeVan.BusinesLogic
     {
         Out = 0,
     }
+
+    /// <summary>
+    /// Новый статус акцизных марок объекта после проведения (Excises.UpdateStatusExcises NewStatus):
+    /// 2 - как в том же вызове формы операций 009 (FOperations.7)
+    /// </summary>
+    public enum EExciseOperationType
+    {
+        ВПути = 2,
+    }
+
+    /// <summary>
+    /// Тип товара строки (Operation.TypeID) в подсветке строк документа: 2 - с характеристикой (красным, если
+    /// характеристика не выбрана), 3 - без остатка (количество не сверяется); как в форме операций 009 (FOperations.9)
+    /// </summary>
+    public enum ECategoryDocument
+    {
+        ГотоваяПродукция = 2,
+        Ничего = 3,
+    }
+
+    /// <summary>
+    /// Тип характеристики товара (GoodAttribute_v3.TypeID): 4 - введённая вручную с датой в Grouping,
+    /// как в форме операций 009 (FOperations.10)
+    /// </summary>
+    public enum EGoodAttributeType
+    {
+        РучнойВводДата = 4,
+    }
 }

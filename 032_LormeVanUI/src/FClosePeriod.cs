@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Transactions;
 using System.Windows.Forms;
 
@@ -94,7 +95,8 @@ namespace LormeVan.UI
 
                 OperationData operationData = new OperationData();
                 operationData.TypeOperation = 4;
-                operationData.Object = obj;
+                Object_v3.GetObjects();
+                operationData.Object = TeltaRexData.Objects.FirstOrDefault(o => o.ID == obj.ID);
                 operationData.Partner = new Partner_v3();
                 operationData.CurrentDocDate = dtpOperations.Value;
                 operationData.Note = "Закрытие периода";

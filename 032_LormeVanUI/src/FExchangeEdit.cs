@@ -233,7 +233,7 @@ namespace LormeVan.UI
 
         private bool SearchPartner(string TextSearch, int PartnerID = 0)
         {
-            Dictionarу partner = new Partner_v2() { bsDictionary = bsPartners };
+            Partner_v2 partner = new Partner_v2() { bsDictionary = bsPartners };
 
             partner.Find(TextSearch, PartnerID);
 

@@ -560,9 +560,9 @@ namespace LormeVan.UI
                     break;
 
                 case 2:
-                    Object_v3.GetObjects();
-                    data = TeltaRexData.Objects.FirstOrDefault(o => o.ID == 1);
-                    if (data == null)
+                    data = new Object_v2 { ID = 1, CacheData = Object_v2.GetObjects() };
+                    data.Find(new BindingSource(data.CacheData, null));
+                    if (data.Code == string.Empty)
                     {
                         return;
                     }
@@ -571,6 +571,7 @@ namespace LormeVan.UI
                     {
                         return;
                     }
+                    Object_v3.GetObjects();
                     krbObjects.Values.ExtraText = TeltaRexData.Objects.FirstOrDefault(
                         x => x.ID == 1).DisplayName;
                     break;

@@ -223,7 +223,7 @@ namespace LormeVan.UI
 				}
 			}
 			opData.Object = ((opData.Object == null || opData.Object.ID == 0) ? new Object_v3() : TeltaRexData.Objects.FirstOrDefault((Object_v3 o) => o.ID == opData.Object.ID));
-			SelectedOrganizations(opData.Organization);
+			SelectedOrganizations((Organization_v3)opData.Organization);
 			if (CurrentSettings_v2.ActiveUser.ObjectID != 0)
 			{
 				ktbObject.Enabled = false;

@@ -891,7 +891,7 @@ namespace LormeVan.UI
                 printData.Organizations.Add(orgTransfer);
             }
 
-            printData.Organizations.Add(opData.Organization);
+            printData.Organizations.Add((Organization_v3)opData.Organization);
 
             // All users and VAT groups are copied into the print data.
             printData.Users.AddRange(TeltaRexData.Users.ToList());

@@ -87,9 +87,9 @@ namespace LormeVan.UI
                 if (string.IsNullOrEmpty(groups[0]))
                     LGoods = TeltaRexData.Goods;
                 else
-                    LGoods = TeltaRexData.Goods.Where(x => x.GroupIDs.Contains(z=>z.ID.Equals(Convert.ToInt32(groups[0]))));
+                    LGoods = TeltaRexData.Goods.Where(x => x.GroupID == Convert.ToInt32(groups[0]));
             }else
-                LGoods = TeltaRexData.Goods.Where(x => groups.Any(z=> x.GroupIDs.Contains(item=> item.ID == Convert.ToInt32(z))));
+                LGoods = TeltaRexData.Goods.Where(x => groups.Any(z=> x.GroupID == Convert.ToInt32(z)));
 
             var opH = new OperationHelper(dtOperations).Init(ECodeOperationType.Inventory, opData,MaxDocNumber);
 
@@ -120,7 +120,7 @@ namespace LormeVan.UI
                 // pass.
                 if (good.TypeID == 2)
                 {
-                    foreach (var attr in TeltaRexData.Attributes.Where(x => x.CharacterID == good.CharacterID))
+                    foreach (var attr in TeltaRexData.Attributes.Where(x => x.GoodID == good.ID))
                     {
                         op.AttributeID = attr.ID;
                         // A good and attribute pair that already has a Sign = 1 row in the

@@ -327,7 +327,7 @@ namespace LormeVan.UI
                 {
                     if (!CurrentSettings_v2.AlcoholMinus && GetSign.SignDoc(opData.TypeOperation, 2, 1) == -1)
                     {
-                        if (TeltaRexData.GoodProperties.FirstOrDefault(p => p.GoodID == op.Good.ID && p.TypeID == (int)EPropertyGood.SignAlcohol && p.Value == 1.ToString()) != null)
+                        if (TeltaRexData.GoodProperties.FirstOrDefault(p => p.GoodID == op.Good.ID && p.TypeID == (int)EPropertyType.GoodType && p.Value == 1.ToString()) != null)
                         {
                             GoodStore store = opData.store.FirstOrDefault(s => s.GoodID == op.Good?.ID && s.AttributeID == op.AttributeID);
                             if (store != null)

@@ -465,7 +465,7 @@ namespace LormeVan.UI
 
             if (!GetDataGood(good, barcode.ToString(), CurrentSettings_v2.Language))
             {
-                using (var frmChangeText = new FChangeText(string.Empty, false, "", ""))
+                using (var frmChangeText = new FChangeText(string.Empty, false))
                 {
                     if (frmChangeText.ShowDialog(this) != DialogResult.OK) return false;
 

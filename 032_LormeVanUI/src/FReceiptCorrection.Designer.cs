@@ -662,7 +662,7 @@ namespace LormeVan.UI
         private System.Windows.Forms.Label lblHeader;
         private System.Windows.Forms.TableLayoutPanel tlpOperationData;
         private System.Windows.Forms.BindingSource bsCurrentOperation = new System.Windows.Forms.BindingSource();
-        private MethodsOperations methodsOperations = new MethodsOperations();
+        private BusinesLogic.MethodsOperations methodsOperations = new BusinesLogic.MethodsOperations();
         private System.Windows.Forms.DataGridViewTextBoxColumn dataGridViewTextBoxColumn1;
         private System.Windows.Forms.DataGridViewTextBoxColumn dataGridViewTextBoxColumn2;
         private System.Windows.Forms.DataGridViewTextBoxColumn dataGridViewTextBoxColumn3;

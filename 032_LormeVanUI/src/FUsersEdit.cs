@@ -177,7 +177,8 @@ namespace LormeVan.UI
                         // Обновление данных текущего активного пользователя
                         if (CurrentSettings_v2.ActiveUserID == user.ID)
                         {
-                            CurrentSettings_v2.ActiveUser = (User_v2)user.Clone();
+                            User_v3.GetUsers();
+                            CurrentSettings_v2.ActiveUser = new User_v3 { ID = user.ID }.GetUser();
                             CurrentSettings_v2.ObjectID = (int)cbObjects.SelectedValue;
                             CurrentSettings_v2.ObjectDisplayName = cbObjects.Text;
                         }

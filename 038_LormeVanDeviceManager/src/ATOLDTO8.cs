@@ -166,7 +166,7 @@ namespace LormeVan.DeviceManager
                 // Only an automatic close from SetMode records a Z entry in the receipts table.
                 if (IsAuto)
                 {
-                    Receipts.InsertReceipt(ECodeOperationType.Sale, (int)ECodeTypePay.NotDefined, data.ReceiptNumber, (int)EStatusReceipt.Z, data.FiscalPrinterName, 0, "");
+                    Receipts.InsertReceipt(ECodeOperationType.Sale, (int)ECodeTypePay.NotDefined, data.ReceiptNumber, (int)EReceiptType.ReportZ, data.FiscalPrinterName, 0, "");
                 }
 
                 AppLogs.MessageLog("АТОЛ. Z отчет снят успешно.", ELogStatus.Success);

@@ -713,7 +713,7 @@ namespace LormeVan.DeviceManager
             }
 
             // Every print type other than fiscal is printed as a non-fiscal service document.
-            if (ePrintType == EPrintTypeCode.Фискальный)
+            if (ePrintType == EPrintTypeCode.Fiscal)
             {
                 return CreateSale();
             }

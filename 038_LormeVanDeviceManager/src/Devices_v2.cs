@@ -868,7 +868,7 @@ namespace LormeVan.DeviceManager
                 // A register without a tax system, or any country other than RF, makes the whole
                 // result empty, not just skip that register.
                 if (taxSystem == 0) return string.Empty;
-                if (CurrentSettings_v2.Country != (int)ECountry.RUSSIAN_FEDERATION) return string.Empty;
+                if (CurrentSettings_v2.Country != (int)LormeVan.Plugins.ECountry.Russia) return string.Empty;
 
                 decimal Total = 0;
                 foreach (Operation op in bsOperation)
@@ -878,11 +878,11 @@ namespace LormeVan.DeviceManager
                     // coming from "0", matches nothing.
                     int findGroup = Array.IndexOf(PrintGroups.Split(',').ToArray(), op.GroupID.ToString());
                     if (findGroup == -1) continue;
-                    bsGoodProperty.Filter = string.Format("GoodID = {0} AND TypeID = {1}", op.GoodID, (int)EProperty.TAX_RATE);
+                    bsGoodProperty.Filter = string.Format("GoodID = {0} AND TypeID = {1}", op.GoodID, (int)EPropertyType.TaxSystem);
                     // Only goods whose TAX_RATE property equals the register's tax system are
                     // counted. bsGoodProperty.Current is assumed to exist after filtering, so a
                     // good with no such property throws.
-                    if ((Convert.ToInt32(((DataRowView)bsGoodProperty.Current)["Value"]) != taxSystem) && (CurrentSettings_v2.Country == (int)ECountry.RUSSIAN_FEDERATION))
+                    if ((Convert.ToInt32(((DataRowView)bsGoodProperty.Current)["Value"]) != taxSystem) && (CurrentSettings_v2.Country == (int)LormeVan.Plugins.ECountry.Russia))
                         continue;
                     // Each line is rounded on its own, away from zero, before summing. For example
                     // 0.125 × 3 = 0.375 rounds to 0.38, so the total is the sum of rounded lines,
@@ -1118,7 +1118,7 @@ namespace LormeVan.DeviceManager
             // loop below still runs.
             foreach (DataRow row in data.dtPayClientSum.Rows)
             {
-                if (Convert.ToInt32(row["ID"]) != (int)EPayForm.POSTerminal) continue;
+                if (Convert.ToInt32(row["ID"]) != EPayType.Терминал) continue;
                 if (Convert.ToDecimal(row["Sum"]) == 0) return true;
             }
 

@@ -63,7 +63,7 @@ namespace LormeVan.DeviceManager
         {
             // Declining is not an error, so true is returned and nothing is created.
             if (!exchange.SetResponse("Будет выполнено создание данных в базе на основании данных Эвотор Облако. Желаете продолжить?",
-                EResultMessBox.YesNo))
+                (int)DialogResult.OK))
                 return true;
 
             if (!GetStores(out List<Exchanges.EvotorCloud.EvotorCloudStores> stores, isCreate: true))
@@ -74,7 +74,7 @@ namespace LormeVan.DeviceManager
 
             // Declining here still leaves the stores and users created above in place.
             if (!exchange.SetResponse("Желаете создать товары в баре из Эвотор Облако?",
-                EResultMessBox.YesNo))
+                (int)DialogResult.OK))
                 return true;
 
             // Each store's goods are added separately, and a failure for one store does not stop
@@ -94,7 +94,7 @@ namespace LormeVan.DeviceManager
         public bool ExportData()
         {
             if (!exchange.SetResponse("Будет выполнен экспорт товаров в Эвотор Облако. Желаете продолжить?",
-                EResultMessBox.YesNo))
+                (int)DialogResult.OK))
                 return true;
 
             if (!GetStores(out List<EvotorCloudStores> stores))
@@ -123,7 +123,7 @@ namespace LormeVan.DeviceManager
         public bool ImportData()
         {
             if (!exchange.SetResponse("Будет выполнен импорт документов из Эвотор Облако. Желаете продолжить?",
-                EResultMessBox.YesNo))
+                (int)DialogResult.OK))
                 return true;
 
             if (!GetStores(out List<EvotorCloudStores> stores))
@@ -220,7 +220,7 @@ namespace LormeVan.DeviceManager
                 DataTable dtOperations = null; //список операций для внесения в базу
                 methodsOperations.GetDataTableOperations(ref dtOperations);
                 DataTable dtPayments = null; //список оплат для внесения в базу
-                Payment_v2.PreparingTablePayments(ref dtPayments);
+                Payment_v2.PreparingTablePayments(out dtPayments);
 
                 // The counter only drives the progress message.
                 int i = 1;

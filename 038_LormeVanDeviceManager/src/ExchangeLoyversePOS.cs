@@ -153,7 +153,7 @@ namespace LormeVan.DeviceManager
 
             // Document numbers start from the value returned here and rise by one for each
             // distinct receipt number.
-            int DocNumber = Operations.MaxDocNumber(exchange.ObjectID, (int)EOperType.Expense);
+            int DocNumber = Operations.MaxDocNumber(exchange.ObjectID, (int)ECodeOperationType.Expense);
 
             // Every row is revisited for every receipt, so the work grows as receipts times rows.
             // The numbering condition below ensures each row ends with the number of its own
@@ -209,7 +209,7 @@ namespace LormeVan.DeviceManager
             foreach (DataRow row in dtImport.Rows)
             {
                 DataRow DR = dt.NewRow();
-                DR["OperType"] = (int)EOperType.Expense;
+                DR["OperType"] = (int)ECodeOperationType.Expense;
                 DR["ParentDoc"] = "";
                 DR["DocPrefix"] = row["DocPrefix"];
                 DR["DocNumber"] = row["DocNumber"];

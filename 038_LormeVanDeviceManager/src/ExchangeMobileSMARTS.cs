@@ -385,7 +385,7 @@ namespace LormeVan.DeviceManager
                 DataTable dtOperations = null;
                 methodsOperations.GetDataTableOperations(ref dtOperations);
                 DataTable dtPayments = null;
-                Payment_v2.PreparingTablePayments(ref dtPayments);
+                Payment_v2.PreparingTablePayments(out dtPayments);
 
                 int errGood = 0;
 

@@ -57,7 +57,7 @@ namespace LormeVan.DeviceManager
             currentData.url = string.Empty;
             currentData.goodsGroups = string.Empty;
             currentData.pathExchange = string.Empty;
-            currentData.status = (int)EObjectStatus.Actived;
+            currentData.status = (int)EStatus.Active;
             currentData.periodStart = DateTime.Now;
             currentData.periodEnd = DateTime.Now;
             currentData.objectID = 1;

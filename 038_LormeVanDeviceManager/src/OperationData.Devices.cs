@@ -14,8 +14,8 @@ namespace LormeVan.BusinesLogic
         /// <summary>Номер транзакции (RRN) эквайринга</summary>
         public long TransactionNumber { get; set; }
 
-        /// <summary>Данные разрешительного режима по маркам (код марки -> параметры запроса)</summary>
-        public Dictionary<string, string> ReqData { get; set; } = new Dictionary<string, string>();
+        /// <summary>Данные разрешительного режима по маркам (система налогообложения -> параметры запроса)</summary>
+        public Dictionary<int, string> ReqData { get; set; } = new Dictionary<int, string>();
 
         /// <summary>Остаток округления суммы</summary>
         public decimal RemainRoundSum { get; set; }

@@ -140,7 +140,7 @@ namespace LormeVan.DeviceManager
         {
             try
             {
-                data.opData.SetResponse($"{device.Name}. Запрос к сервису для отмены операции.", (int)EMessageColor.Wait);
+                data.opData.SetResponse($"{device.Name}. Запрос к сервису для отмены операции.", (int)EResponseCodeDevice.Process);
 
                 // The refund number of the original receipt is used as the payment id in the
                 // reversal URL, so it must hold the id returned when that payment was sent.
@@ -226,7 +226,7 @@ namespace LormeVan.DeviceManager
         /// <returns>Статус транзакции</returns>
         private async Task<bool> Pay()
         {
-            data.opData.SetResponse($"{device.Name}. Создание QR-кода.", (int)EMessageColor.Wait);
+            data.opData.SetResponse($"{device.Name}. Создание QR-кода.", (int)EResponseCodeDevice.Process);
 
             // The QR request also stores the sessionId that the scan polling below depends on, so
             // it must succeed before any polling starts.
@@ -249,7 +249,7 @@ namespace LormeVan.DeviceManager
 
                 // The counter shown to the user starts at zero, so the last displayed attempt is
                 // 19 of 20.
-                data.opData.SetResponse($"{device.Name}. Ожидание подтверждения начала оплаты по QR от клиента.\nПопытка {tryCount} из 20.", (int)EMessageColor.Wait);
+                data.opData.SetResponse($"{device.Name}. Ожидание подтверждения начала оплаты по QR от клиента.\nПопытка {tryCount} из 20.", (int)EResponseCodeDevice.Process);
 
                 if (await GetStatusAsync())
                 {
@@ -265,7 +265,7 @@ namespace LormeVan.DeviceManager
                 tryCount++;
             }
 
-            data.opData.SetResponse($"{device.Name}. Отправка данных для оплаты", (int)EMessageColor.Wait);
+            data.opData.SetResponse($"{device.Name}. Отправка данных для оплаты", (int)EResponseCodeDevice.Process);
             // The payment is sent only after the buyer's app has confirmed the scan, using the
             // sessionId of that QR.
             var isSend = await PaymentSendAsync();
@@ -306,7 +306,7 @@ namespace LormeVan.DeviceManager
                     return false;
                 }
 
-                data.opData.SetResponse($"{device.Name}. Ожидание подтверждения оплаты клиентом.\nПопытка {tryCount} из 20.", (int)EMessageColor.Wait);
+                data.opData.SetResponse($"{device.Name}. Ожидание подтверждения оплаты клиентом.\nПопытка {tryCount} из 20.", (int)EResponseCodeDevice.Process);
 
                 var isStatus = await PaymentSendStatusAsync();
 

@@ -932,7 +932,7 @@ namespace LormeVan.DeviceManager
 
                     OperationData operation = new OperationData()
                     {
-                        TypeOperation = (int)EOperation.Buy, // Поступление
+                        TypeOperation = (int)ECodeOperationType.Purchase, // Поступление
                         Object = _Object,
                         Partner = _Partner
                     };

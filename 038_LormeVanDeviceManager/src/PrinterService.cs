@@ -122,7 +122,7 @@ namespace LormeVan.DeviceManager
         /// </summary>
         public static bool CheckDataUtm(DataTemplate data)
         {
-            if (CurrentSettings_v2.Country != ECountry.Belarus)
+            if (CurrentSettings_v2.Country != (int)LormeVan.Plugins.ECountry.Belarus)
             {
                 return true;
             }
@@ -307,7 +307,7 @@ namespace LormeVan.DeviceManager
                     {
                         // Outside Belarus the regime is ignored and only the product group
                         // decides.
-                        if (ReceiptTaxSystem(op, opData) == taxSystem || CurrentSettings_v2.Country != ECountry.Belarus)
+                        if (ReceiptTaxSystem(op, opData) == taxSystem || CurrentSettings_v2.Country != (int)LormeVan.Plugins.ECountry.Belarus)
                             sum += op.GoodTotal;
                     }
                 }
@@ -838,7 +838,7 @@ namespace LormeVan.DeviceManager
             if (printer == null || printer.IsNotFiscalPrint || data?.opData == null || data.opData.IsNotFiscalPrint)
                 return;
             // Фиксация нужна только для схлопывания выбора на бэке, которое есть в Беларуси
-            if (CurrentSettings_v2.Country != ECountry.Belarus)
+            if (CurrentSettings_v2.Country != (int)LormeVan.Plugins.ECountry.Belarus)
                 return;
             // Схлопывание нужно только для чеков продажи и возврата продажи
             if (data.opData.OperType != ECodeOperationType.Sale && data.opData.OperType != ECodeOperationType.RefundClient)
@@ -2136,7 +2136,7 @@ namespace LormeVan.DeviceManager
         private static void PrintEgaisSlip(PrinterDevice printer, DataTemplate data)
         {
             // EGAIS slips are skipped for Belarus and need both the UTM URL and the signature.
-            if (!CurrentSettings_v2.IsEgaisSlipPrint || CurrentSettings_v2.Country == ECountry.Belarus)
+            if (!CurrentSettings_v2.IsEgaisSlipPrint || CurrentSettings_v2.Country == (int)LormeVan.Plugins.ECountry.Belarus)
                 return;
             if (string.IsNullOrWhiteSpace(data.UrlUTM) || string.IsNullOrWhiteSpace(data.SignUTM))
                 return;

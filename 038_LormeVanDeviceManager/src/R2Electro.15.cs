@@ -102,7 +102,7 @@ namespace LormeVan.DeviceManager
                             FPC.PaymentItemSign = printItem.FPID;
                         }
 
-                        bool isService = printItem.Good.TypeID == (int)ECodeTypeGood.Services;
+                        bool isService = printItem.Good.TypeID == (int)EGoodType.GoodService;
 
                         FPC.PaymentTypeSign = MethodsFiscalPrint.GetPaymentTypeSign(_context.Data.opData.Payments, _context.Data.opData, isService);
 

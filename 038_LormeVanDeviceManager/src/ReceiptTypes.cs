@@ -30,7 +30,11 @@ namespace LormeVan.DeviceManager
         IdentityFOIV = 1262,
         DateFoundationDoc = 1263,
         NumberFoundationDoc = 1264,
-        ValueSpecial = 1265
+        ValueSpecial = 1265,
+        /// <summary>Сведения о покупателе: блок из тегов 1227 и 1228</summary>
+        PartnerInfo = 1256,
+        /// <summary>Отраслевой реквизит предмета расчёта: блок из тегов 1262-1265 (разрешительный режим)</summary>
+        ForSendCheckMark = 1260
     }
 
     /// <summary>

@@ -15,6 +15,7 @@ namespace LormeVan.DeviceManager
             NotConn = (-1),
             NotAvailablePort = (-2),
             PortUsed = (-3),
+            NotTimeout = (-8),
             NotLoginOperator = 196,
             /// <summary>
             /// Hex and decimal literals are mixed here; compare codes by value, not by how they are

@@ -82,7 +82,7 @@ namespace LormeVan.DeviceManager
                 data.ReportCashSum = GetCashReg();
                 // Only the automatic close, started from CheckError, records the Z report as a
                 // receipt with the current cash total.
-                if (IsAuto) Receipts.InsertReceipt(ECodeOperationType.REG, 0, data.ReceiptNumber, ReceiptType.ZReport, data.FiscalPrinterName, data.ReportCashSum);
+                if (IsAuto) Receipts.InsertReceipt(ECodeOperationType.REG, 0, data.ReceiptNumber, (int)EReceiptType.ReportZ, data.FiscalPrinterName, data.ReportCashSum);
 
                 AppLogs.MessageLog("ШтрихМ. Z отчет снят успешно.", ELogStatus.Success);
                 CloseConnection();

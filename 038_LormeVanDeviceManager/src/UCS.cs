@@ -432,7 +432,7 @@ namespace LormeVan.DeviceManager
 				// Amount in minor units: a card payment of 12.34 becomes 1234 and is sent as
 				// "000000001234". If no card payment exists, FirstOrDefault returns null and this
 				// line throws.
-				int sumByPlastic = Convert.ToInt32(data.opData.Payments.FirstOrDefault(p => p.PayType == (int)ECodeOperationPayment.PlasticCard).PaySum * 100m);
+				int sumByPlastic = Convert.ToInt32(data.opData.Payments.FirstOrDefault(p => p.PayType == (int)ECodeTypePay.Card).PaySum * 100m);
 
 				var operation = PreparingOperation("1", "0", string.Format("{0:D12}", sumByPlastic));
 				string response, responseData;
@@ -545,7 +545,7 @@ namespace LormeVan.DeviceManager
 
 				var receipt = new StringBuilder();
 
-				int sumByPlastic = Convert.ToInt32(data.opData.Payments.FirstOrDefault(p => p.PayType == (int)ECodeOperationPayment.PlasticCard).PaySum * 100m);
+				int sumByPlastic = Convert.ToInt32(data.opData.Payments.FirstOrDefault(p => p.PayType == (int)ECodeTypePay.Card).PaySum * 100m);
 
 				var operation = PreparingOperation("1", "A", string.Format("{0:D12}{1:D12}", data.opData.TransactionNumber, sumByPlastic));
 				string response, responseData;
@@ -641,7 +641,7 @@ namespace LormeVan.DeviceManager
 
 				var receipt = new StringBuilder();
 
-				int sumByPlastic = Convert.ToInt32(data.opData.Payments.FirstOrDefault(p => p.PayType == (int)ECodeOperationPayment.PlasticCard).PaySum * 100m);
+				int sumByPlastic = Convert.ToInt32(data.opData.Payments.FirstOrDefault(p => p.PayType == (int)ECodeTypePay.Card).PaySum * 100m);
 
 				var operation = PreparingOperation("1", "4", string.Format("{0:D12}", sumByPlastic));
 				string response, responseData;

@@ -169,17 +169,12 @@ namespace LormeVan.UI.Reports
                 AppLogs.MessageLog(Lang.УВашегоПользователяНедостаточноПравДляЭтойОперации);
                 return;
             }
-            Object_v3.GetObjects();
-            var p = TeltaRexData.Objects.FirstOrDefault(o => o.ID == Convert.ToInt32(((DataRowView)bsReport.Current)["ObjectID"]));
-            if (p == null) return;
-            p.BeginEdit();
+            var p = new Object_v2 { ID = Convert.ToInt32(((DataRowView)bsReport.Current)["ObjectID"]), CacheData = Object_v2.GetObjects() };
+            p.Find(new BindingSource(p.CacheData, null));
+            if (p.Code == string.Empty) return;
             using (var f = new FObjectsEdit(p, TypesChanges.Edit))
             {
-                if (f.ShowDialog(this) != DialogResult.OK)
-                {
-                    p.CancelEdit(); return;
-                }
-                p.EndEdit();
+                f.ShowDialog(this);
             }
             #endregion
         }
