@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
+using LormeVan.Tests;
 using Xunit;
 
 namespace NortaDor.Tests

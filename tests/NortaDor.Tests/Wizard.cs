@@ -1,4 +1,5 @@
 using System;
+using LormeVan.Tests;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
