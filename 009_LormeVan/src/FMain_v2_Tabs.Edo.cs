@@ -549,9 +549,8 @@ namespace LormeVan
             }
             #endregion
 
-            using FTelraTix frm = new FTelraTix(this, CurrentSettings_v2.dsGlobalData);
-
-            frm.ShowDialog(this);
+            // The old second-hand window (FTelraTix: built on the old typed data set) is not part of this build: the menu stays and reports that the module is not available.
+            AppLogs.MessageLog("Модуль «Мега Хенд» недоступен в этой сборке программы.", ELogStatus.Error, true);
         }
 
         private void tsmiTelraTixLogistReport_Click(object sender, EventArgs e)

@@ -45,6 +45,9 @@ namespace LormeVan.BusinesLogic
         public const int ЛиснаяКартаПокупателя = (int)ECodeTypePay.Bonus;
         /// <summary>Оплата, подтверждённая кодом из СМС (номера в ECodeTypePay нет: следующий свободный)</summary>
         public const int СМС = 137;
+        /// <summary>Расходы на учёт и скидка: в сумму чека не входят (PrinterService; номеров нет: следующие свободные)</summary>
+        public const int AccountingExpenses = 138;
+        public const int Discount = 139;
     }
 
     /// <summary>

@@ -256,6 +256,8 @@ namespace LormeVan.BusinesLogic
         // 4 — марка в инвентаризации (032 FOperations.8: «состояние акцизов 4-Инвентаризация»).
         InventoryRevision = 4,
         InInventoryProcessing = 4,
+        /// <summary>Марка учтена за объектом; при проведении её статус меняют на 2 (032 FOperations.7). Значение нигде не видно: следующее свободное.</summary>
+        Учтён = 14,
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ namespace LormeVan.BusinesLogic
     /// throwaway instance and delegate to the private *Base methods, which open their own
     /// connection per call.
     /// </summary>
-    public class CashBook
+    public partial class CashBook
     {
         /// <summary>
         /// ID записи (Primary Key)

@@ -11,7 +11,7 @@ namespace LormeVan.BusinesLogic
     /// Класс содержит реализацию, позволяющую создавать, работать и записывать документ "Заказа Ресторан".
     /// </summary>
     [Serializable]
-    public class Order : ICloneable
+    public partial class Order : ICloneable
     {
         #region "Вспомогательные функции и методы"
 

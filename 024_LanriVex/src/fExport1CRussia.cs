@@ -304,7 +304,7 @@ namespace LanriVex
 
         private void btnOperType_Click(object sender, EventArgs e)
         {
-            using (var frm = new FSelectOperType(EFormMethod.Export))
+            using (var frm = new FSelectOperType(EFormMethod.emChildView))
             {
                 frm.CurrentSelect = operType;
                 if (frm.ShowDialog(this) == DialogResult.OK)

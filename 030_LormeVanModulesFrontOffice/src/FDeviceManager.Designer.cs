@@ -385,7 +385,7 @@ namespace LormeVan.Modules.FrontOffice
             this.teltaRexNumPad1.Size = new System.Drawing.Size(194, 258);
             this.teltaRexNumPad1.SizeButtons = 64;
             this.teltaRexNumPad1.TabIndex = 14;
-            this.teltaRexNumPad1.TypeNumPad = LormeVan.UI.Components.TeltaRexNumPad.ETypeNumPad.Дробный;
+            this.teltaRexNumPad1.TypeNumPad = LormeVan.UI.Components.TeltaRexNumPad.ETypeNumPad.Numeric;
             // 
             // FDeviceManager
             // 

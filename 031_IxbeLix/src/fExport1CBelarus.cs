@@ -213,7 +213,7 @@ namespace IxbeLix
         //выбор типа операции
         private void btnOperType_Click(object sender, EventArgs e)
         {
-            using (FSelectOperType fp = new FSelectOperType(EFormMethod.EXPORTPRICE))
+            using (FSelectOperType fp = new FSelectOperType(EFormMethod.emChildView))
             {
                 // The current selection is handed in, so the dialog opens with what was chosen
                 // before.

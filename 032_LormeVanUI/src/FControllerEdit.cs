@@ -57,7 +57,7 @@ namespace LormeVan.UI
         private void FControllerEdit_Load(object sender, EventArgs e)
         {
             // The item order is COM, Ethernet, so the index is used directly as the
-            // EConnectionType value.
+            // EConnectType value.
             cbConnectionType.SelectedIndex = device.ConnectType;
             cbTypeDevice.SelectedValue = device.Model;
             tbDisplayName.Text = device.Name;
@@ -104,8 +104,8 @@ namespace LormeVan.UI
         {
             // Only NaNTO8 on a COM link needs a port name. Virtual is always forced to COM and
             // never reaches this check.
-            if ((EModelController)cbTypeDevice.SelectedValue == EModelController.NaNTO8 &&
-                cbConnectionType.SelectedIndex != (int)EConnectionType.Ethernet && string.IsNullOrWhiteSpace(cbCOMNumber.Text))
+            if ((EModelController)cbTypeDevice.SelectedValue == EModelController.Microinvest &&
+                cbConnectionType.SelectedIndex != (int)EConnectType.TCP && string.IsNullOrWhiteSpace(cbCOMNumber.Text))
             {
                 AppLogs.MessageLog(Lang.СохранениеНеВозможноНетДоступныхCOMПортов, ELogStatus.Warning, true);
                 return;
@@ -230,13 +230,13 @@ namespace LormeVan.UI
             pEthernet.Enabled = true;
             switch ((EModelController)cbTypeDevice.SelectedValue)
             {
-                case EModelController.NaNTO8:
+                case EModelController.Microinvest:
                     ConnectionCotrolsChange();
                     break;
-                case EModelController.Virtual:
+                case EModelController.Fictitious:
                     // Setting the index in code does not raise SelectionChangeCommitted, so the
                     // panels are updated explicitly below.
-                    cbConnectionType.SelectedIndex = (int)EConnectionType.COM;
+                    cbConnectionType.SelectedIndex = (int)EConnectType.COM;
                     ConnectionCotrolsChange();
                     pConnectionType.Enabled = false;
                     pEthernet.Enabled = false;
@@ -246,9 +246,9 @@ namespace LormeVan.UI
 
         private void ConnectionCotrolsChange()
         {
-            switch ((EConnectionType)cbConnectionType.SelectedIndex)
+            switch ((EConnectType)cbConnectionType.SelectedIndex)
             {
-                case EConnectionType.COM:
+                case EConnectType.COM:
                     // Row 3 holds pEthernet and row 4 holds pCOM. A height of 0 collapses the
                     // unused row, and 46 matches the designer height.
                     tlpCommon.RowStyles[3].Height = 0;
@@ -256,7 +256,7 @@ namespace LormeVan.UI
                     tlpCommon.RowStyles[4].Height = 46;
                     pCOM.Visible = true;
                     break;
-                case EConnectionType.Ethernet:
+                case EConnectType.TCP:
                     tlpCommon.RowStyles[3].Height = 46;
                     pEthernet.Visible = true;
                     tlpCommon.RowStyles[4].Height = 0;

@@ -38,7 +38,7 @@ namespace LormeVan.UI
             // that row of the table layout, and setting a tab page's Parent to null removes the
             // tab from the control. The print type is fixed to value 1 before its combo box is
             // hidden.
-            if (device.GroupID == EDeviceType.Another)
+            if (device.GroupID == EDeviceType.NotFiscalPrinter)
             {
                 tlpOptions.RowStyles[0].Height = 0F;
                 lblPrintType.Visible = false;
@@ -66,7 +66,7 @@ namespace LormeVan.UI
                     pbLogoDevice.BackgroundImage = Properties.Resources.OnlineKassa4ek_logo;
                     bshgDownloadDriver.Tag = "https://www.4ek.by";
                     bshgDownloadDriver.Text = Resources.Lang.Сайт + " www.4ek.by";
-                    device.Connection.ConnectType = DeviceConnectType_v2.Network;
+                    device.Connection.ConnectType = (int)EConnectType.TCP;
                     ConnectionCotrolsChange();
                     // Each default connection value below is written only when the stored one is
                     // blank or whitespace, so a value the user entered is never replaced.
@@ -79,7 +79,7 @@ namespace LormeVan.UI
                     pbLogoDevice.BackgroundImage = Properties.Resources.OnlineKassa4ek_logo;
                     bshgDownloadDriver.Tag = "https://www.4ek.by";
                     bshgDownloadDriver.Text = Resources.Lang.Сайт + " www.4ek.by";
-                    device.Connection.ConnectType = DeviceConnectType_v2.Network;
+                    device.Connection.ConnectType = (int)EConnectType.TCP;
                     ConnectionCotrolsChange();
                     device.IPPort = string.IsNullOrWhiteSpace(device.IPPort) ? "localhost:18081" : device.IPPort;
                     cbPrintType.Items.Add(Resources.Lang.БезПередачиИмениТовара);
@@ -93,44 +93,44 @@ namespace LormeVan.UI
                     pbLogoDevice.BackgroundImage = Properties.Resources.multisoft_logo;
                     bshgDownloadDriver.Tag = "https://multisoft.ru";
                     bshgDownloadDriver.Text = Resources.Lang.Сайт + " multisoft.ru";
-                    device.Connection.ConnectType = DeviceConnectType_v2.COM;
+                    device.Connection.ConnectType = (int)EConnectType.COM;
                     ConnectionCotrolsChange();
                     break;
 
-                case EModelDevice.MertechM1:
+                case EModelDevice.NEVA_03F:
                     pbLogoDevice.BackgroundImage = Properties.Resources.mertrade_logo;
                     bshgDownloadDriver.Tag = "https://docs.kkt-neva.ru/releases/index.html";
                     bshgDownloadDriver.Text = Resources.Lang.СкачатьДрайвера;
-                    device.Connection.ConnectType = DeviceConnectType_v2.COM;
+                    device.Connection.ConnectType = (int)EConnectType.COM;
                     ConnectionCotrolsChange(true);
                     // The button text is set after ConnectionCotrolsChange. The reset at the top
                     // of the method restores the shared text for the next model.
                     bshgConnection.Text = "Открыть утилиту";
                     break;
 
-                case EModelDevice.FPrintV8Driver:
+                case EModelDevice.ATOL_DTO_8:
                     pbLogoDevice.BackgroundImage = Properties.Resources.atol_logo;
                     bshgDownloadDriver.Tag = "http://fs.atol.ru";
                     bshgDownloadDriver.Text = Resources.Lang.СкачатьДрайвера;
-                    device.Connection.ConnectType = DeviceConnectType_v2.COM;
+                    device.Connection.ConnectType = (int)EConnectType.COM;
                     ConnectionCotrolsChange(true);
                     bshgConnection.Text = Resources.Lang.СвойстваДрайвера;
                     break;
 
-                case EModelDevice.FPrintV10Driver:
+                case EModelDevice.ATOL_DTO_10:
                     pbLogoDevice.BackgroundImage = Properties.Resources.atol_logo;
                     bshgDownloadDriver.Tag = "http://fs.atol.ru";
                     bshgDownloadDriver.Text = Resources.Lang.СкачатьДрайвера;
-                    device.Connection.ConnectType = DeviceConnectType_v2.COM;
+                    device.Connection.ConnectType = (int)EConnectType.COM;
                     ConnectionCotrolsChange(true);
                     bshgConnection.Text = Resources.Lang.СвойстваДрайвера;
                     break;
 
-                case EModelDevice.FPrintV10NET:
+                case EModelDevice.ATOL_Web_Server:
                     pbLogoDevice.BackgroundImage = Properties.Resources.atol_logo;
                     bshgDownloadDriver.Tag = "http://fs.atol.ru";
                     bshgDownloadDriver.Text = Resources.Lang.СкачатьДрайвера;
-                    device.Connection.ConnectType = DeviceConnectType_v2.Network;
+                    device.Connection.ConnectType = (int)EConnectType.TCP;
 
                     // A timeout of 0 is taken as unset and gets this model's default. Any other
                     // value is kept.
@@ -145,7 +145,7 @@ namespace LormeVan.UI
 
                 case EModelDevice.FPrintVirtual:
                     pbLogoDevice.BackgroundImage = null;
-                    device.Connection.ConnectType = DeviceConnectType_v2.Network;
+                    device.Connection.ConnectType = (int)EConnectType.TCP;
                     ConnectionCotrolsChange();
                     if (device.Connection.TimeOut == 0)
                         device.Connection.TimeOut = 500;
@@ -153,13 +153,13 @@ namespace LormeVan.UI
                     khgConnection.HeaderVisibleSecondary = false;
                     break;
 
-                case EModelDevice.Max_Shtrih:
-                case EModelDevice.AS8_Shtrih:
-                case EModelDevice.AS10_Shtrih:
+                case EModelDevice.Shtrih_Light:
+                case EModelDevice.vchs201:
+                case EModelDevice.Shtrih_SmartPOS:
                     pbLogoDevice.BackgroundImage = Properties.Resources.shtrihm_logo;
                     bshgDownloadDriver.Tag = "https://doc.shtrih-m.ru/";
                     bshgDownloadDriver.Text = Resources.Lang.СкачатьДрайвера;
-                    device.Connection.ConnectType = DeviceConnectType_v2.COM;
+                    device.Connection.ConnectType = (int)EConnectType.COM;
                     ConnectionCotrolsChange(true);
                     // The unload-driver option is shown only for the models that turn it on in
                     // their case.
@@ -167,12 +167,12 @@ namespace LormeVan.UI
                     bshgConnection.Text = Resources.Lang.СвойстваДрайвера;
                     break;
 
-                case EModelDevice.R2ElectroShtrih_ON:
+                case EModelDevice.РР_Электро:
                     pbLogoDevice.BackColor = System.Drawing.Color.DimGray;
                     pbLogoDevice.BackgroundImage = Properties.Resources.rrElectro_logo;
                     bshgDownloadDriver.Tag = "https://knowledge-base.rr-electro.com/";
                     bshgDownloadDriver.Text = Resources.Lang.СкачатьДрайвера;
-                    device.Connection.ConnectType = DeviceConnectType_v2.COM;
+                    device.Connection.ConnectType = (int)EConnectType.COM;
                     ConnectionCotrolsChange(true);
                     bshgIsUnloadDriver.Visible = true;
                     bshgConnection.Text = Resources.Lang.СвойстваДрайвера;
@@ -199,16 +199,16 @@ namespace LormeVan.UI
                     ConnectionCotrolsChange();
                     break;
 
-                case EModelDevice.FelixR_F:
+                case EModelDevice.Feliks_RMF:
                     pbLogoDevice.BackgroundImage = Properties.Resources.incotex_logo;
                     bshgDownloadDriver.Tag = "https://incotexkkm.ru";
                     bshgDownloadDriver.Text = Resources.Lang.Cайт + " incotexkkm.ru";
-                    device.Connection.ConnectType = DeviceConnectType_v2.COM;
+                    device.Connection.ConnectType = (int)EConnectType.COM;
                     ConnectionCotrolsChange();
                     break;
 
-                case EModelDevice.F_K:
-                case EModelDevice.K:
+                case EModelDevice.Standart_57:
+                case EModelDevice.Standart_80:
                     pbLogoDevice.BackgroundImage = Properties.Resources.NoImage;
                     ConnectionCotrolsChange(true);
                     // This must come after the ConnectionCotrolsChange call above, which would
@@ -227,7 +227,7 @@ namespace LormeVan.UI
 
                 case EModelDevice.FilePrinter:
                     pbLogoDevice.BackgroundImage = Properties.Resources.NoImage;
-                    device.Connection.ConnectType = DeviceConnectType_v2.Network;
+                    device.Connection.ConnectType = (int)EConnectType.TCP;
                     ConnectionCotrolsChange();
                     device.Connection.IPPort = string.IsNullOrWhiteSpace(device.Connection.IPPort) ? "localhost" : device.Connection.IPPort;
                     cbPrintType.Items.Add(Resources.Lang.ФискальнаяСумма);
@@ -239,7 +239,7 @@ namespace LormeVan.UI
 
                 case EModelDevice.XReport:
                     pbLogoDevice.BackgroundImage = Properties.Resources.ikassa_logo;
-                    device.Connection.ConnectType = DeviceConnectType_v2.Network;
+                    device.Connection.ConnectType = (int)EConnectType.TCP;
                     ConnectionCotrolsChange();
                     device.Connection.IPPort = string.IsNullOrWhiteSpace(device.Connection.IPPort) ? "localhost:1828" : device.Connection.IPPort;
                     cbPrintType.Items.Add(Resources.Lang.БезПередачиИмениТовара);
@@ -252,7 +252,7 @@ namespace LormeVan.UI
 
                 case EModelDevice.InfoKassa2:
                     pbLogoDevice.BackgroundImage = Properties.Resources.ikassa_logo;
-                    device.Connection.ConnectType = DeviceConnectType_v2.Network;
+                    device.Connection.ConnectType = (int)EConnectType.TCP;
                     ConnectionCotrolsChange();
                     device.Connection.IPPort = string.IsNullOrWhiteSpace(device.Connection.IPPort) ? "192.168.1.2:37015" : device.Connection.IPPort;
                     cbPrintType.Items.Add(Resources.Lang.БезПередачиИмениТовара);
@@ -265,18 +265,18 @@ namespace LormeVan.UI
                     pbLogoDevice.BackgroundImage = Properties.Resources.schetmash_logo;
                     bshgDownloadDriver.Tag = "https://schetmash.com";
                     bshgDownloadDriver.Text = Resources.Lang.Cайт + " schetmash.com";
-                    device.Connection.ConnectType = DeviceConnectType_v2.COM;
+                    device.Connection.ConnectType = (int)EConnectType.COM;
                     ConnectionCotrolsChange();
                     if (device.Connection.TimeOut == 0)
                         device.Connection.TimeOut = 5000;
                     bshgTest.Visible = false;
                     break;
 
-                case EModelDevice.Dream:
+                case EModelDevice.Viki_Print_57_ENG:
                     pbLogoDevice.BackgroundImage = Properties.Resources.dreamkas_logo;
                     bshgDownloadDriver.Tag = "https://dreamkas.ru";
                     bshgDownloadDriver.Text = Resources.Lang.Cайт + " Dreamkas.ru";
-                    device.Connection.ConnectType = DeviceConnectType_v2.COM;
+                    device.Connection.ConnectType = (int)EConnectType.COM;
                     ConnectionCotrolsChange();
                     break;
 
@@ -314,18 +314,18 @@ namespace LormeVan.UI
                     khgConnection.HeaderVisibleSecondary = false;
                     break;
 
-                case EModelDevice.Dream2:
+                case EModelDevice.Vega:
                     pbLogoDevice.BackgroundImage = Properties.Resources.dreamkas_logo;
                     bshgDownloadDriver.Tag = "https://dreamkas.ru/vikidriver-updates/";
                     bshgDownloadDriver.Text = Resources.Lang.СкачатьДрайвера;
-                    device.Connection.ConnectType = DeviceConnectType_v2.Network;
+                    device.Connection.ConnectType = (int)EConnectType.TCP;
                     device.Connection.IPPort = string.IsNullOrWhiteSpace(device.Connection.IPPort) ? "127.0.0.1:8088" : device.Connection.IPPort;
                     ConnectionCotrolsChange();
                     break;
 
-                case EModelDevice.InfoKassa3:
+                case EModelDevice.iKassa_KassaCloud:
                     pbLogoDevice.BackgroundImage = Properties.Resources.ikassa_logo;
-                    device.Connection.ConnectType = DeviceConnectType_v2.Network;
+                    device.Connection.ConnectType = (int)EConnectType.TCP;
                     ConnectionCotrolsChange();
                     device.Connection.IPPort = string.IsNullOrWhiteSpace(device.Connection.IPPort) ? "https://accounts.dev.imlab.by" : device.Connection.IPPort;
                     pLinkedDevice.Visible = true;
@@ -335,16 +335,16 @@ namespace LormeVan.UI
                     break;
 
                 case EModelDevice.OnlineKassa:
-                    device.Connection.ConnectType = DeviceConnectType_v2.COM;
+                    device.Connection.ConnectType = (int)EConnectType.COM;
                     ConnectionCotrolsChange();
                     break;
 
-                case EModelDevice.OnlineKassa7_1:
+                case EModelDevice.EPOS:
                     pbLogoDevice.BackgroundImage = Properties.Resources.epos_logo;
                     bshgDownloadDriver.Tag = "https://epos.uz";
                     bshgDownloadDriver.Text = Resources.Lang.Cайт + " epos.uz";
                     pLinkedDevice.Visible = true;
-                    device.Connection.ConnectType = DeviceConnectType_v2.Network;
+                    device.Connection.ConnectType = (int)EConnectType.TCP;
                     device.Connection.IPPort = string.IsNullOrWhiteSpace(device.Connection.IPPort) ? "localhost:8347" : device.Connection.IPPort;
                     ConnectionCotrolsChange();
                     break;
@@ -376,37 +376,37 @@ namespace LormeVan.UI
 
                 switch ((EModelDevice)device.Model)
                 {
-                    case EModelDevice.MertechM1:
-                        deviceId = DeviceManager.NEVA.ShowProperties(device);
+                    case EModelDevice.NEVA_03F:
+                        deviceId = DeviceManager.NEVA.ShowProperties(DeviceManager.Models.Devices_v3.DeviceMapper_v3.ToV3(device) as DeviceManager.Models.Devices_v3.PrinterDevice);
                         break;
 
-                    case EModelDevice.FPrintV10Driver:
-                        deviceId = DeviceManager.ATOLDTO10.ShowProperties(device);
+                    case EModelDevice.ATOL_DTO_10:
+                        deviceId = DeviceManager.ATOLDTO10.ShowProperties();
                         break;
 
-                    case EModelDevice.FPrintV8Driver:
+                    case EModelDevice.ATOL_DTO_8:
                         deviceId = DeviceManager.ATOLDTO8.ShowProperties();
                         break;
 
-                    case EModelDevice.Max_Shtrih:
+                    case EModelDevice.Shtrih_Light:
 
-                    case EModelDevice.AS8_Shtrih:
+                    case EModelDevice.vchs201:
                         AppLogs.MessageLog(Resources.Lang.ДляЗаписиНастроекМожетПотребоватьсяЗапускПрограммыИлиДрайвераШтрихаОтИмениАдминистратораДрайверИспользуетЗаписьНастроекЛогическихУстройствВРеестр);
                         // The using block disposes the driver wrapper as soon as its properties
                         // dialog returns.
-                        using (var shtrihDriver = new DeviceManager.ShtrihM(new DeviceManager.FiscalPrinterContext(device: device)))
+                        using (var shtrihDriver = new DeviceManager.ShtrihM(new DeviceManager.FiscalPrinterContext(null, new DeviceManager.Scripts.DataTemplate(), DeviceManager.Models.Devices_v3.DeviceMapper_v3.ToV3(device) as DeviceManager.Models.Devices_v3.PrinterDevice)))
                             deviceId = shtrihDriver.ShowProperties();
                         break;
 
-                    case EModelDevice.AS10_Shtrih:
+                    case EModelDevice.Shtrih_SmartPOS:
                         AppLogs.MessageLog(Resources.Lang.ДляЗаписиНастроекМожетПотребоватьсяЗапускПрограммыИлиДрайвераШтрихаОтИмениАдминистратораДрайверИспользуетЗаписьНастроекЛогическихУстройствВРеестр);
-                        using (var shtrihDriver = new DeviceManager.ShtrihSmartpos(new DeviceManager.FiscalPrinterContext(device: device)))
+                        using (var shtrihDriver = new DeviceManager.ShtrihSmartpos(new DeviceManager.FiscalPrinterContext(null, new DeviceManager.Scripts.DataTemplate(), DeviceManager.Models.Devices_v3.DeviceMapper_v3.ToV3(device) as DeviceManager.Models.Devices_v3.PrinterDevice)))
                             deviceId = shtrihDriver.ShowProperties();
                         break;
 
-                    case EModelDevice.R2ElectroShtrih_ON:
+                    case EModelDevice.РР_Электро:
                         AppLogs.MessageLog(Resources.Lang.ДляЗаписиНастроекМожетПотребоватьсяЗапускПрограммыИлиДрайвераШтрихаОтИмениАдминистратораДрайверИспользуетЗаписьНастроекЛогическихУстройствВРеестр);
-                        using (var r2ElectroDriver = new DeviceManager.R2Electro(new DeviceManager.FiscalPrinterContext(device: device)))
+                        using (var r2ElectroDriver = new DeviceManager.R2Electro(new DeviceManager.FiscalPrinterContext(null, new DeviceManager.Scripts.DataTemplate(), DeviceManager.Models.Devices_v3.DeviceMapper_v3.ToV3(device) as DeviceManager.Models.Devices_v3.PrinterDevice)))
                             deviceId = r2ElectroDriver.ShowProperties();
                         break;
 

@@ -23,7 +23,7 @@ namespace LormeVan.UI
 
             // This reads the model the device already had. cbTypeDevice is only copied into
             // device.Model further down.
-            if (device.Model == (int)EModelDevice.ЛВЕ_МОШ || device.Model == (int)EModelDevice.ЛВЕ_МФР)
+            if (device.Model == (int)EModelDevice.Standart_57 || device.Model == (int)EModelDevice.Standart_80)
             {
                 if (string.IsNullOrWhiteSpace(cbPrinterName.Text) || cbPrinterName.Text == Lang.ПринтерНеВыбран)
                 {
@@ -110,7 +110,7 @@ namespace LormeVan.UI
             {
                 switch (t.Type)
                 {
-                    case EReceiptTemplateType.Fiscal:
+                    case EReceiptTemplateType.Sale:
                         device.Template = t.Guid;
                         break;
                     case EReceiptTemplateType.NotFiscal:
@@ -119,13 +119,13 @@ namespace LormeVan.UI
                     case EReceiptTemplateType.Precheque:
                         device.TemplatePrecheque = t.Guid;
                         break;
-                    case EReceiptTemplateType.Service:
+                    case EReceiptTemplateType.ServiceApplicationPOS:
                         device.TemplateService = t.Guid;
                         break;
-                    case EReceiptTemplateType.Fixation:
+                    case EReceiptTemplateType.FixationSlip:
                         device.TemplateFixation = t.Guid;
                         break;
-                    case EReceiptTemplateType.GoodsReceipt:
+                    case EReceiptTemplateType.GoodReceipt:
                         device.TemplateGoodReceipt = t.Guid;
                         break;
                     default:
@@ -137,14 +137,14 @@ namespace LormeVan.UI
             // dialog with OK.
             switch ((EModelDevice)cbTypeDevice.SelectedValue)
             {
-                case EModelDevice.АТОЛ:
+                case EModelDevice.ATOL_DTO_10:
                 {
-                    ATOLDTO10.SaveSettings(device);
+                    ATOLDTO10.SaveSettings();
                     break;
                 }
-                case EModelDevice.МобильнаяТорговля:
+                case EModelDevice.NEVA_03F:
                 {
-                    NEVA.SaveSettings(device);
+                    NEVA.SaveSettings(DeviceManager.Models.Devices_v3.DeviceMapper_v3.ToV3(device) as DeviceManager.Models.Devices_v3.PrinterDevice);
                     break;
                 }
             }
@@ -215,7 +215,7 @@ namespace LormeVan.UI
                 chbAllPrintGroups.Checked = false;
             }
 
-            DictionaryGroups.GetAll(out List<DictionaryGroups> goodsGroups, 0, false);
+            DictionaryGroups.GetAll(out List<DictionaryGroups> goodsGroups);
             FillTreeView(tvGoodsGroups, goodsGroups);
 
             LoadDeviceOptions_v2();
@@ -291,7 +291,7 @@ namespace LormeVan.UI
         {
             string templateName = string.Empty;
 
-            using (FChangeText fChange = new FChangeText(templateName, true, "Новый шаблон", "Название"))
+            using (FChangeText fChange = new FChangeText(templateName) { Text = "Новый шаблон" })
             {
                 if (fChange.ShowDialog(this) != DialogResult.OK)
                     return;

@@ -177,25 +177,25 @@ namespace LormeVan.UI
             TranslateUI();
 
             bsDevices.DataSource = device.ModelFP;
-            if (device.GroupID == EDeviceType.FiscalPrinters)
+            if (device.GroupID == EDeviceType.FiscalPrinter)
             {
                 // Only active POS terminals can be linked. ToList gives a separate list, so the
                 // extra entry added next goes into that list and not into Devices_v2.AllDevices.
-                List<Devices_v2> linkedDevices = Devices_v2.AllDevices.Where(d => d.Status && d.GroupID == EDeviceType.PosTerminals).GetDeepClone().ToList();
+                List<Devices_v2> linkedDevices = Devices_v2.AllDevices.Where(d => d.Status && d.GroupID == EDeviceType.LinkedDevice).GetDeepClone().ToList();
                 // GUID "0" is the "no binding" choice. It is appended last, so it shows at the end
                 // of the drop-down.
-                linkedDevices.Add(new Devices_v2 { GUID = "0", Name = Lang.БезПривязки, GroupID = EDeviceType.PosTerminals }); ;
+                linkedDevices.Add(new Devices_v2 { GUID = "0", Name = Lang.БезПривязки, GroupID = EDeviceType.LinkedDevice }); ;
 
                 cbLinkedDevice.DataSource = linkedDevices;
                 cbLinkedDevice.ValueMember = "GUID";
                 cbLinkedDevice.DisplayMember = "Name";
             }
-            else if (device.GroupID == EDeviceType.Printers)
+            else if (device.GroupID == EDeviceType.NotFiscalPrinter)
             {
                 // This replaces the title set by TranslateUI. Fiscal printers keep that title.
                 this.Text = Lang.Принтеры;
             }
-            else if (device.GroupID == EDeviceType.PosTerminals)
+            else if (device.GroupID == EDeviceType.LinkedDevice)
             {
                 // Setting Parent to null removes the tab page from tcMain, so POS terminals show
                 // neither print groups nor the "other" options.

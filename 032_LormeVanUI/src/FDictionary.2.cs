@@ -36,6 +36,13 @@ namespace LormeVan.UI
         /// </summary>
         public int selectedRecordId { get => SelectedRecordID; set => SelectedRecordID = value; }
 
+        /// <summary>
+        /// Several records are ticked at once (024 export: outlets marked IsChecked beforehand). Here the
+        /// ticks are the grid's selected rows: the marked outlets open selected, the chosen rows come back
+        /// in selectedItems.
+        /// </summary>
+        public bool isCheckBoxColumn { get; set; }
+
         /// <param name="filter">Preset search (see DuplicateGoodsFilter).</param>
         /// <param name="specialFilter">Search that replaces the typed one.</param>
         /// <param name="isSelectGoods">True where goods are picked for an operation or the till; this
@@ -43,6 +50,15 @@ namespace LormeVan.UI
         public FDictionary(string filter, string specialFilter, bool isSelectGoods = false)
             : this(filter, CurrentSettings_v2.dsGlobalData, null, specialFilter)
         {
+            Shown += (s, e) =>
+            {
+                if (!isCheckBoxColumn || (ECodeDataType)TypeData != ECodeDataType.Objects) return;
+                dgwDictionary.ClearSelection();
+                foreach (DataGridViewRow row in dgwDictionary.Rows)
+                {
+                    row.Selected = TeltaRexData.Objects.Any(x => x.IsChecked && x.ID.Equals(row.Cells["ID"].Value));
+                }
+            };
         }
 
         List<IDictionary_v2> SelectedItems()

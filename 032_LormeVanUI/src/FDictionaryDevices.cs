@@ -98,7 +98,7 @@ namespace LormeVan.UI
             else if (e.ColumnIndex == colSelect.Index) // Выбор устройства
             {
                 selectedDevice = bsDevices.Current as Devices_v2;
-                if(selectedDevice.GroupID == EDeviceType.ServiceUTM)
+                if(selectedDevice.GroupID == EDeviceType.Utm)
                 {
                     if (!selectedDevice.IPPort.Contains("http://"))
                         selectedDevice.IPPort = "http://" + selectedDevice.IPPort;
@@ -156,9 +156,9 @@ namespace LormeVan.UI
 
             switch (device.GroupID) // Открытие нужной формы редактирования устройства/сервиса
             {
-                case EDeviceType.FiscalPrint:
-                case EDeviceType.Printer:
-                case EDeviceType.LinkedPrinter:
+                case EDeviceType.FiscalPrinter:
+                case EDeviceType.NotFiscalPrinter:
+                case EDeviceType.LinkedDevice:
                     using (var f = new FDevicesEdit_v3(device))
                     {
                         if (f.ShowDialog(this) != DialogResult.OK)
@@ -166,40 +166,34 @@ namespace LormeVan.UI
                     }
                     break;
                 case EDeviceType.Scale:
-                    using (var f = new FScalesEdit_v2(device))
+                    // The scale editor also writes its row of the legacy device table
+                    // (Devices.GetDevices): the row with this GUID, or a new one.
+                    var bsLegacy = new BindingSource { DataSource = Devices.GetDevices, Sort = "GUID" };
+                    int legacyRow = bsLegacy.Find("GUID", device.GUID);
+                    bsLegacy.Position = legacyRow;
+                    device.bsDevices = bsLegacy;
+                    using (var f = new FScalesEdit_v2(device, legacyRow < 0 ? TypesChanges.Create : TypesChanges.Update))
                     {
                         if (f.ShowDialog(this) != DialogResult.OK)
                             return;
                     }
                     break;
-                case EDeviceType.POS:
-                    using (var f = new FPOSEdit(device))
-                    {
-                        if (f.ShowDialog(this) != DialogResult.OK)
-                            return;
-                    }
-                    break;
-                case EDeviceType.ServiceUTM:
-                    using (var f = new FUTMEdit(device))
-                    {
-                        if (f.ShowDialog(this) != DialogResult.OK)
-                            return;
-                    }
-                    break;
+                case EDeviceType.Pos:
+                    // This editor edits rows of the legacy device table (FDictionarySpecial), not a Devices_v2.
+                    AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
+                    return;
+                case EDeviceType.Utm:
+                    // This editor edits rows of the legacy device table (FDictionarySpecial), not a Devices_v2.
+                    AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
+                    return;
                 case EDeviceType.DisplayClient:
-                    using (var f = new FDisplayClientEdit(device))
-                    {
-                        if (f.ShowDialog(this) != DialogResult.OK)
-                            return;
-                    }
-                    break;
-                case EDeviceType.ServiceEDO:
-                    using (var f = new FEDOEdit(device))
-                    {
-                        if (f.ShowDialog(this) != DialogResult.OK)
-                            return;
-                    }
-                    break;
+                    // This editor edits rows of the legacy device table (FDictionarySpecial), not a Devices_v2.
+                    AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
+                    return;
+                case EDeviceType.EDO:
+                    // This editor is not in the sources.
+                    AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
+                    return;
                 case EDeviceType.Controller:
                     using (var f = new FControllerEdit(device))
                     {
@@ -207,34 +201,25 @@ namespace LormeVan.UI
                             return;
                     }
                     break;
-                case EDeviceType.ServiceVetIS:
-                    using (var f = new FVetisEdit(device))
-                    {
-                        if (f.ShowDialog(this) != DialogResult.OK)
-                            return;
-                    }
-                    break;
-                case EDeviceType.ServiceLocalChz:
+                case EDeviceType.VETIS:
+                    // This editor is not in the sources.
+                    AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
+                    return;
+                case EDeviceType.LocalChz:
                     using (var f = new FLocalChzEdit(device))
                     {
                         if (f.ShowDialog(this) != DialogResult.OK)
                             return;
                     }
                     break;
-                case EDeviceType.ServiceDMDK:
-                    using (var f = new FDMDKEdit(device))
-                    {
-                        if (f.ShowDialog(this) != DialogResult.OK)
-                            return;
-                    }
-                    break;
-                case EDeviceType.ServiceTspiot:
-                    using (var f = new FTspiotEdit(device))
-                    {
-                        if (f.ShowDialog(this) != DialogResult.OK)
-                            return;
-                    }
-                    break;
+                case EDeviceType.DMDK:
+                    // This editor is not in the sources.
+                    AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
+                    return;
+                case EDeviceType.TSPIOT:
+                    // This editor is not in the sources.
+                    AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
+                    return;
                 case EDeviceType.Camera:
                     return;
                 default:
@@ -292,7 +277,7 @@ namespace LormeVan.UI
         {
             Devices_v2.GetTemplates();
             Devices_v2.Load();
-            MethodsFiscalPrint.ShiftStatus = new Dictionary<string, DateTime>();
+            MethodsFiscalPrint.ShiftStatus.Clear();
         }
 
         /// <summary>

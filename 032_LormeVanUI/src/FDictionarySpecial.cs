@@ -349,16 +349,15 @@ namespace LormeVan.UI
                     bsDSpecial.Filter = $"GroupID = {(int)device.GroupID}";
                     switch (device.GroupID)
                     {
-                        case EDeviceType.FiscalReg:
-                        case EDeviceType.Printer:
+                        case EDeviceType.FiscalPrinter:
+                        case EDeviceType.NotFiscalPrinter:
                             {
-                                using (FDevicesEdit_v2 deviceEdit = new FDevicesEdit_v2(device, typeChange))
-                                {
-                                    if (deviceEdit.ShowDialog() != DialogResult.OK) return;
-                                }
-                                break;
+                                // The printer editor of this table (FDevicesEdit_v2) is an older version left out
+                                // of the build; printers are edited in FDictionaryDevices (FDevicesEdit_v3).
+                                AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
+                                return;
                             }
-                        case EDeviceType.Scales:
+                        case EDeviceType.Scale:
                             {
                                 using (FScalesEdit_v2 scalesEdit = new FScalesEdit_v2(device, typeChange))
                                 {
@@ -367,7 +366,7 @@ namespace LormeVan.UI
                                 }
                                 break;
                             }
-                        case EDeviceType.POSTerminal:
+                        case EDeviceType.Pos:
                             {
                                 using (FPOSEdit posEdit = new FPOSEdit(bsDSpecial))
                                 {
@@ -377,44 +376,13 @@ namespace LormeVan.UI
                                 }
                                 break;
                             }
-                        case EDeviceType.ReaderScaner:
+                        case EDeviceType.Scanner:
                             {
-                                using (FReaderScanerEdit editReaderScaner = new FReaderScanerEdit(bsDSpecial))
-                                {
-                                    if (editReaderScaner.ShowDialog() != DialogResult.OK) return;
-                                    //Добавление устройства в DataTable
-                                    bsDSpecial.AddNew();
-                                    // AddNew makes the new row current, so Current is the row to
-                                    // fill. The cast holds only while the data source is a
-                                    // DataTable.
-                                    DataRowView newItem = bsDSpecial.Current as DataRowView;
-                                    newItem["GUID"] = Guid.NewGuid().ToString();
-                                    newItem["Name"] = editReaderScaner.DeviceName;
-                                    newItem["DeviceType"] = editReaderScaner.DeviceType;
-                                    newItem["DeviceID"] = editReaderScaner.DeviceID;
-                                    newItem["PrintType"] = editReaderScaner.DevicePrintType;
-                                    newItem["Priority"] = editReaderScaner.DevicePriority;
-                                    newItem["IPPort"] = editReaderScaner.DeviceIPPort;
-                                    newItem["Login"] = editReaderScaner.DeviceLogin;
-                                    newItem["Password"] = editReaderScaner.DevicePassword;
-                                    newItem["COMNumber"] = editReaderScaner.DeviceCOM;
-                                    newItem["BaudRate"] = editReaderScaner.DeviceBaudRate;
-                                    newItem["TimeOut"] = editReaderScaner.DeviceTimeOut;
-                                    // The group is taken from the selected node key as a string;
-                                    // the row's column type handles the conversion.
-                                    newItem["GroupID"] = tvDictionary.SelectedNode.Name;
-                                    // New devices start enabled.
-                                    newItem["Status"] = true;
-                                    bsDSpecial.EndEdit();
-                                    dgvDictionarySpecial.Refresh();
-
-                                    // Writes the table back to the shared device store so other
-                                    // parts of the program see the new device.
-                                    Devices.GetDevices = (DataTable)bsDSpecial.DataSource;
-                                }
-                                break;
+                                // The scanner editor (FReaderScanerEdit) is not in the sources.
+                                AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
+                                return;
                             }
-                        case EDeviceType.UTM:
+                        case EDeviceType.Utm:
                             {
                                 bsDSpecial.Filter = "GroupID=" + tvDictionary.SelectedNode.Name;
                                 using (FUTMEdit utmWindows = new FUTMEdit(bsDSpecial))
@@ -508,16 +476,15 @@ namespace LormeVan.UI
                     device.GetDevice();
                     switch (device.GroupID)
                     {
-                        case EDeviceType.FiscalReg:
-                        case EDeviceType.Printer:
+                        case EDeviceType.FiscalPrinter:
+                        case EDeviceType.NotFiscalPrinter:
                             {
-                                using (FDevicesEdit_v2 deviceEdit = new FDevicesEdit_v2(device, typeChange))
-                                {
-                                    if (deviceEdit.ShowDialog() != DialogResult.OK) return;
-                                }
-                                break;
+                                // The printer editor of this table (FDevicesEdit_v2) is an older version left out
+                                // of the build; printers are edited in FDictionaryDevices (FDevicesEdit_v3).
+                                AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
+                                return;
                             }
-                        case EDeviceType.Scales:
+                        case EDeviceType.Scale:
                             {
                                 using (FScalesEdit_v2 scalesEdit = new FScalesEdit_v2(device, typeChange))
                                 {
@@ -526,7 +493,7 @@ namespace LormeVan.UI
                                 }
                                 break;
                             }
-                        case EDeviceType.POSTerminal:
+                        case EDeviceType.Pos:
                             {
                                 using (FPOSEdit posEdit = new FPOSEdit(bsDSpecial))
                                 {
@@ -535,7 +502,7 @@ namespace LormeVan.UI
                                 }
                                 break;
                             }
-                        case EDeviceType.UTM:
+                        case EDeviceType.Utm:
                             {
                                 using (FUTMEdit utmWindows = new FUTMEdit(bsDSpecial))
                                 {

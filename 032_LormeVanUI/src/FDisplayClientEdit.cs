@@ -84,7 +84,7 @@ namespace LormeVan.UI
 
             switch ((EModelDisplayClient)cbTypeDevice.SelectedValue)
             {
-                case EModelDisplayClient.StandartDisplayClient:
+                case EModelDisplayClient.ATOL_PD2800_EPSON:
                     chbLoadFonts.Visible = true;
                     gbComCon.Visible = true;
                     chbLoadFonts.Visible = true;
@@ -94,7 +94,7 @@ namespace LormeVan.UI
                     if (cbCOMNumber.Items.Count == 0)
                         btnTest.Enabled = false;
                     break;
-                case EModelDisplayClient.QRCode:
+                case EModelDisplayClient.MERTECH_QR_PAY:
                     lblTestLine2.Visible = false;
                     tbTestLine2.Visible = false;
                     lblClosePOS.Visible = false;
@@ -128,8 +128,8 @@ namespace LormeVan.UI
             // list, so its text is empty only when no port was found or selected.
             switch ((EModelDisplayClient)cbTypeDevice.SelectedValue)
             {
-                case EModelDisplayClient.StandartDisplayClient:
-                case EModelDisplayClient.QRCode:
+                case EModelDisplayClient.ATOL_PD2800_EPSON:
+                case EModelDisplayClient.MERTECH_QR_PAY:
                     if (string.IsNullOrEmpty(cbCOMNumber.Text))
                     {
                         AppLogs.MessageLog("Сохранение не возможно, нет доступных COM портов!", ELogStatus.Warning, true);
@@ -345,12 +345,12 @@ namespace LormeVan.UI
         {
             switch ((EModelDisplayClient)cbTypeDevice.SelectedValue)
             {
-                case EModelDisplayClient.StandartDisplayClient:
+                case EModelDisplayClient.ATOL_PD2800_EPSON:
                 case EModelDisplayClient.SHTRIH_T_D3:
                 case EModelDisplayClient.SHTRIH_M_T13_PN_K:
                     TestDisplayClient();
                     break;
-                case EModelDisplayClient.QRCode:
+                case EModelDisplayClient.MERTECH_QR_PAY:
                     TestDisplayQR();
                     break;
                 default:

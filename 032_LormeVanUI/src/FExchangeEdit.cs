@@ -124,33 +124,33 @@ namespace LormeVan.UI
 
             switch(exchange.ExchangeDevice)
             {
-                case EExchangeDevice.Loyverse:
+                case EExchangeDevice.LOYVERSEPOS:
 
                     ShowHideOptions(true, false, false, false, false);
                     pbLogoDevice.BackgroundImage = Properties.Resources.loyverse_logo;
                     btnFirstExport.Visible = false;
                     break;
 
-                case EExchangeDevice.Portt:
+                case EExchangeDevice.PORT:
 
                     ShowHideOptions(false, false, false, true, false);
                     pbLogoDevice.BackgroundImage = Properties.Resources.port_logo;
                     btnFirstExport.Visible = false;
                     break;
 
-                case EExchangeDevice.Atol:
+                case EExchangeDevice.ATOLEXCEL:
 
                     ShowHideOptions(true, false, false, false, false);
                     pbLogoDevice.BackgroundImage = Properties.Resources.atol_logo;
                     break;
 
-                case EExchangeDevice.Evotor:
+                case EExchangeDevice.EVOTOR:
 
                     ShowHideOptions(false, true, true, false, false);
                     pbLogoDevice.BackgroundImage = Properties.Resources.evotor_logo;
                     break;
 
-                case EExchangeDevice.Uniko:
+                case EExchangeDevice.UNICOAPTEKA:
 
                     ShowHideOptions(true, false, false, true, false);
                     pbLogoDevice.BackgroundImage = Properties.Resources.uniko_apteka_logo;

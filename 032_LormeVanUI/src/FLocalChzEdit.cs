@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
+using LormeVan.DeviceManager.Models.Devices_v3;
 using LormeVan.Resources;
 using System.Linq;
 
@@ -57,7 +58,7 @@ namespace LormeVan.UI
             tbPasswordApi.Text = device.Password;
             // The version list has only two entries (index 0 and 1), so any stored type above 1
             // falls back to the first entry.
-            cbVersion.SelectedIndex = device.DeviceType > 1 ? 0 : device.DeviceType;
+            cbVersion.SelectedIndex = device.Model > 1 ? 0 : device.Model;
 
             // Zero means no organisation, so the key comes from the global settings. An unknown
             // organisation ID leaves the key blank and the organisation box empty.
@@ -102,7 +103,7 @@ namespace LormeVan.UI
             // Tag is set only when an organisation was loaded or picked, and otherwise stays
             // unset.
             device.OrganizationID = ConvertString.ToInt(ktbOrganization.Tag);
-            device.DeviceType = cbVersion.SelectedIndex;
+            device.Model = cbVersion.SelectedIndex;
 
             // Setting DialogResult closes the modal form.
             DialogResult = DialogResult.OK;
@@ -121,7 +122,7 @@ namespace LormeVan.UI
                 ID = tbApiKey.Text,
                 Login = tbLoginApi.Text,
                 Password = tbPasswordApi.Text,
-                DeviceType = cbVersion.SelectedIndex
+                Model = cbVersion.SelectedIndex
             };
         }
 
@@ -139,7 +140,7 @@ namespace LormeVan.UI
 
             UniversalResponse controlReply;
             if (!LmChzHelper.Init(
-                module,
+                DeviceMapper_v3.ToV3(module) as LocalChzDevice,
                 out controlReply))
             {
                 MessageExtra.ShowWarning(this, module.Name, controlReply.Header, controlReply.Description, controlReply.Note);
@@ -156,7 +157,7 @@ namespace LormeVan.UI
 
             UniversalResponse controlReply;
             if (!LmChzHelper.GetStatus(
-                module,
+                DeviceMapper_v3.ToV3(module) as LocalChzDevice,
                 out controlReply,
                 true))
             {

@@ -520,7 +520,7 @@ namespace LormeVan.UI
 
             if (item.IsOpenDictionary)
             {
-                return OpenDictionaryGoods(bsOperation, 0, textSearch, isOpenAttribute: true);
+                return OpenDictionaryGoods(bsOperation, 0, textSearch);
             }
 
             switch ((EGoodType)item.Good.TypeID)

@@ -187,7 +187,7 @@ namespace LormeVan.UI
             // A tax system of 0 on the organization means the good's own tax system decides which
             // active cash register is matched.
             var taxSytemId = opData.Organization.TaxSystemID == 0 ? op.Good.Property.TaxSystem : opData.Organization.TaxSystemID;
-            var device = Devices_v2.AllDevices.FirstOrDefault(d => d.Status == true && d.GroupID == EDeviceType.Cashbox && d.TaxSystem == taxSytemId);
+            var device = Devices_v2.AllDevices.FirstOrDefault(d => d.Status == true && d.GroupID == EDeviceType.FiscalPrinter && d.TaxSystem == taxSytemId);
             var taxType = ItemType.TaxTypes().FirstOrDefault(t => t.ID == op.Good.Property.TaxSystem).Name;
             // device may be null, in which case the brackets stay empty.
             op.DisplayName += $"\n{taxType} ({device?.Name})";

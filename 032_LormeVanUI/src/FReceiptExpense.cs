@@ -93,7 +93,7 @@ namespace LormeVan.UI
             kcbVatGroup.DisplayMember = "DisplayName";
             kcbVatGroup.ValueMember = "ID";
             kcbVatGroup.DataSource = TeltaRexData.VATs;                        
-            var devices = Devices_v2.AllDevices.Where(d => d.GroupID == EDeviceType.Frontol && d.Status).ToList();
+            var devices = Devices_v2.AllDevices.Where(d => d.GroupID == EDeviceType.FiscalPrinter && d.Status).ToList();
             kcbPrintDevice.DisplayMember = "Name";
             kcbPrintDevice.ValueMember = "GUID";
             kcbPrintDevice.DataSource = devices;

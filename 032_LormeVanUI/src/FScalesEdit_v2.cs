@@ -183,8 +183,8 @@ namespace LormeVan.UI
                     // Both the device and the combo box are set. The combo box is bound to
                     // ConnectType, and the value must be on the device before
                     // ConnectionCotrolsChange reads it.
-                    device.ConnectType = (int)ConnectType.COM;
-                    cbConnectType.SelectedIndex = (int)ConnectType.COM;
+                    device.ConnectType = (int)EConnectType.COM;
+                    cbConnectType.SelectedIndex = (int)EConnectType.COM;
                     // Must run after ConnectType is fixed, because the COM or LAN fields are
                     // chosen from device.ConnectType.
                     ConnectionCotrolsChange();
@@ -200,15 +200,15 @@ namespace LormeVan.UI
                     device.IPPort = (string.IsNullOrWhiteSpace(device.IPPort)) ? "192.168.0.254:5001" : device.IPPort;
                     break;
                 case EModelScale.Massa_CL5200_B:
-                    device.ConnectType = (int)ConnectType.LAN;
-                    cbConnectType.SelectedIndex = (int)ConnectType.LAN;
+                    device.ConnectType = (int)EConnectType.TCP;
+                    cbConnectType.SelectedIndex = (int)EConnectType.TCP;
                     ConnectionCotrolsChange();
                     chbCodeInPLU.Visible = true;
                     tlpMain.RowStyles[1].Height = 0;
                     break;
                 case EModelScale.MassaR_P:
-                    device.ConnectType = (int)ConnectType.LAN;
-                    cbConnectType.SelectedIndex = (int)ConnectType.LAN;
+                    device.ConnectType = (int)EConnectType.TCP;
+                    cbConnectType.SelectedIndex = (int)EConnectType.TCP;
                     ConnectionCotrolsChange();
                     // The connection type is hidden again after ConnectionCotrolsChange shows it.
                     // This model takes its address from the driver properties button.
@@ -222,8 +222,8 @@ namespace LormeVan.UI
                     break;
                 case EModelScale.Atol_V30:
                 case EModelScale.Aura_LP_13:
-                    device.ConnectType = (int)ConnectType.LAN;
-                    cbConnectType.SelectedIndex = (int)ConnectType.LAN;
+                    device.ConnectType = (int)EConnectType.TCP;
+                    cbConnectType.SelectedIndex = (int)EConnectType.TCP;
                     ConnectionCotrolsChange();
                     tlpMain.RowStyles[1].Height = 0;
                     chbExportFile.Visible = true;
@@ -231,16 +231,16 @@ namespace LormeVan.UI
                     break;
                 case EModelScale.CAS_CL5200_P_A_B:
                     cbTest.Text = "Экспорт в файл";
-                    device.ConnectType = (int)ConnectType.LAN;
-                    cbConnectType.SelectedIndex = (int)ConnectType.LAN;
+                    device.ConnectType = (int)EConnectType.TCP;
+                    cbConnectType.SelectedIndex = (int)EConnectType.TCP;
                     ConnectionCotrolsChange();
                     lblInfo.Text = "Обмен с весами поддерживается только через файл";
                     tlpMain.RowStyles[1].Height = 0;
                     device.IPPort = (string.IsNullOrWhiteSpace(device.IPPort)) ? "192.168.0.1" : device.IPPort;
                     break;
                 case EModelScale.Shtrih_Flash:
-                    device.ConnectType = (int)ConnectType.COM;
-                    cbConnectType.SelectedIndex = (int)ConnectType.COM;
+                    device.ConnectType = (int)EConnectType.COM;
+                    cbConnectType.SelectedIndex = (int)EConnectType.COM;
                     // Driver mode hides every connection field and the type selector and shows
                     // only the driver properties button.
                     ConnectionCotrolsChange(true);

@@ -773,6 +773,26 @@ namespace LormeVan.DeviceManager
             //Отчет Z
             ReportZ = 3,
         }
+
+        /// <summary>
+        /// Тип закрытия чека (свойство TypeClose), выбирается PaidMode по типу оплаты
+        /// </summary>
+        enum TypePayFP : int
+        {
+            /// Наличные (также все типы оплаты кроме карты и безнала)
+            Cash = 0,
+            /// Безналичные (карта, счёт)
+            NotCash = 1,
+        }
+
+        /// <summary>
+        /// Номер регистра (свойство RegisterNumber) перед GetRegister
+        /// </summary>
+        enum RegisterNumberFP : int
+        {
+            /// Регистр состояния смены, читается перед открытием чека (SessionExceedLimit)
+            OpenStateRegister = 0,
+        }
         #endregion ----- Константы ------
     }
 }

@@ -4,7 +4,7 @@ using static LormeVan.DeviceManager.Scripts;
 
 namespace LormeVan.DeviceManager
 {
-    public class Arcus2
+    public class Arcus2 : IPos
     {
         private const int CodeSale = 1;
         private const int CodeRefundSale = 3;
@@ -35,6 +35,41 @@ namespace LormeVan.DeviceManager
         {
             this.CurrencyCode = string.IsNullOrWhiteSpace(CurrencyCode) ? "643" : CurrencyCode;
         }
+
+        private readonly DataTemplate data;
+        private readonly Models.Devices_v3.PosDevice device;
+
+        /// <summary>
+        /// Терминал из PosService: валюта устройства, данные чека data
+        /// </summary>
+        public Arcus2(Models.Devices_v3.PosDevice device, DataTemplate data) : this(device?.CurrencyCode)
+        {
+            this.device = device;
+            this.data = data;
+        }
+
+        #region IPos
+
+        public bool Send() { var d = data; return Sale(ref d); }
+
+        public bool ReportX() { var d = data; return ReportX(ref d); }
+
+        public bool ReportZ() { var d = data; return ReportZ(ref d); }
+
+        public bool ControlReport() { var d = data; return ControlReport(ref d); }
+
+        public void CheckTransaction(bool isSuccessfully)
+        {
+            //НЕ ИСПОЛЬЗУЕТСЯ
+        }
+
+        public System.Threading.Tasks.Task<bool> PayQrAsync(System.Threading.CancellationToken token)
+        {
+            data.Response = string.Format(Resources.Lang._0НеПоддерживаемаяКоманда1ДляДанногоУстройства, device?.Name, "PayQrAsync");
+            return System.Threading.Tasks.Task.FromResult(false);
+        }
+
+        #endregion
 
         /// <summary>
         /// Creates the connector once and reuses it; returns false with a message in data.Response

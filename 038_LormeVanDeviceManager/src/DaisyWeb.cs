@@ -331,14 +331,14 @@ namespace LormeVan.DeviceManager
                 foreach (DataRow row in data.dsDetails.Tables["Details"].Select(data.PrintGroups))
                 {
                     // если позиция печатается только в нефискальном чеке его пропускаем
-                    if (!string.IsNullOrWhiteSpace(row[nameof(Products.NotPrint)].ToString()))
-                        if ((bool)row[nameof(Products.NotPrint)])
+                    if (!string.IsNullOrWhiteSpace(row[Scripts.DataTemplate.DeclarationDetails.IsNotPrint].ToString()))
+                        if ((bool)row[Scripts.DataTemplate.DeclarationDetails.IsNotPrint])
                         {
                             continue;
                         }
                     // FillDataRow loads GoodName, PriceOut and Quantity into data for the current
                     // row. The next line reads them, so the call must come first.
-                    methodsFiscal.FillDataRow(row, data);
+                    methodsFiscal.FillDataRow(row, ref data);
 
                     // выводим строку
                     COMPortMsg productMsg = new COMPortMsg(FDSaleItem);
@@ -450,13 +450,13 @@ namespace LormeVan.DeviceManager
                     foreach (DataRow row in data.dsDetails.Tables["Details"].Select(data.PrintGroups))
                     {
                         // если позиция печатается только в нефискальном чеке его пропускаем
-                        if (!string.IsNullOrWhiteSpace(row[nameof(Products.NotPrint)].ToString()))
-                            if ((bool)row[nameof(Products.NotPrint)])
+                        if (!string.IsNullOrWhiteSpace(row[Scripts.DataTemplate.DeclarationDetails.IsNotPrint].ToString()))
+                            if ((bool)row[Scripts.DataTemplate.DeclarationDetails.IsNotPrint])
                             {
                                 continue;
                             }
 
-                        methodsFiscal.FillDataRow(row, data);
+                        methodsFiscal.FillDataRow(row, ref data);
 
                         PrintString(EPartTemplate.Details, webSrvCmd.WebSrvCmd.Cmd.COMPortMsgList);
                     }

@@ -38,6 +38,22 @@ namespace LormeVan.BusinesLogic
         TradeStore = 18,
         Camera = 19,
     }
+
+    public partial class ItemType
+    {
+        /// <summary>
+        /// Типы шаблонов чека устройства (FDevicesEdit_v3: шаблоны, которые сохраняются в полях устройства)
+        /// </summary>
+        public static System.Collections.Generic.List<ItemType> GetReceiptTemplateTypes() => new System.Collections.Generic.List<ItemType>
+        {
+            new ItemType((int)DeviceManager.EReceiptTemplateType.Sale, "Фискальный чек"),
+            new ItemType((int)DeviceManager.EReceiptTemplateType.NotFiscal, "Нефискальный чек"),
+            new ItemType((int)DeviceManager.EReceiptTemplateType.Precheque, "Пречек"),
+            new ItemType((int)DeviceManager.EReceiptTemplateType.ServiceApplicationPOS, "Служебный документ"),
+            new ItemType((int)DeviceManager.EReceiptTemplateType.FixationSlip, "Фиксация"),
+            new ItemType((int)DeviceManager.EReceiptTemplateType.GoodReceipt, "Товарный чек"),
+        };
+    }
 }
 
 namespace LormeVan.DeviceManager
@@ -69,6 +85,8 @@ namespace LormeVan.DeviceManager
         /// <summary>QR-код (печатается только первая строка заголовка)</summary>
         QRCode = 16,
         Gift = 17,
+        /// <summary>Служебный документ по итогам POS-терминала (FDeviceManager: сверка итогов, X/Z отчёт терминала)</summary>
+        ВнесениеВыплатаСуммы = 18,
     }
 
     /// <summary>
@@ -191,6 +209,45 @@ namespace LormeVan.DeviceManager
         RISCOM_Drayver = 105,
         СлужебныйПринтер = 106,
         ЭтикеточныйПринтер = 107,
+        // Модели из формы настройки FDevicesEdit_v3 / FDeviceManager (номеров нет в коде: следующие свободные)
+        /// <summary>Онлайн касса 4ек (АТОЛ), localhost:8080</summary>
+        OnlineKassa4ek_Atol = 108,
+        /// <summary>Онлайн касса 4ек (Штрих), localhost:18081</summary>
+        OnlineKassa4ek_Shtrih = 109,
+        /// <summary>Мультисофт, COM</summary>
+        AS7_KKL = 110,
+        /// <summary>Мультисофт, COM</summary>
+        AS8_KKL_TIII = 111,
+        /// <summary>Виртуальный ФР АТОЛ (сеть, без теста связи)</summary>
+        FPrintVirtual = 112,
+        /// <summary>ПОРТ (Штрих-М, 54-ФЗ)</summary>
+        PortShtrihM_fz54 = 113,
+        /// <summary>ПОРТ (Штрих, 57-ФЗ)</summary>
+        PortShtrih_fz57 = 114,
+        /// <summary>Инкотекс (сеть, 127.0.0.1:49152)</summary>
+        Felix_R4F = 115,
+        /// <summary>Печать в файл</summary>
+        FilePrinter = 116,
+        /// <summary>iKassa, localhost:1828</summary>
+        M = 117,
+        /// <summary>iKassa, localhost:1828</summary>
+        XReport = 118,
+        /// <summary>iKassa, 192.168.1.2:37015</summary>
+        InfoKassa = 119,
+        /// <summary>iKassa, 192.168.1.2:37015</summary>
+        InfoKassa2 = 120,
+        /// <summary>Счетмаш, COM</summary>
+        Scheme = 121,
+        /// <summary>Вики Мини (сеть, кодовая страница)</summary>
+        Viki_Mini_FZ = 122,
+        /// <summary>Эмулятор ФР (сканер чеков)</summary>
+        Viki_Skaner = 123,
+        /// <summary>Эмулятор ФР (папка с чеками)</summary>
+        MKassa1_scaner = 124,
+        /// <summary>Онлайн касса, COM</summary>
+        OnlineKassa = 125,
+        /// <summary>Касса с выгрузкой чеков смены (FShiftInfo после X/Z отчёта при IsUnloadDriver)</summary>
+        КассаЭлвес_MK2_Ф = 126,
     }
 }
 
@@ -233,6 +290,35 @@ namespace LormeVan.DeviceManager
         Mertech = 22,
         /// <summary>Rongta RLS1100</summary>
         Rongta = 23,
+        // Модели из формы настройки FScalesEdit_v2 (номеров нет в коде: следующие свободные)
+        /// <summary>Получение веса, COM</summary>
+        Massa_T = 24,
+        /// <summary>Получение веса, COM</summary>
+        Massa_K = 25,
+        /// <summary>Получение веса, COM</summary>
+        VIBE = 26,
+        /// <summary>Получение веса, COM</summary>
+        CAS = 27,
+        /// <summary>Получение веса, COM</summary>
+        CAS_AP = 28,
+        /// <summary>Получение веса, COM</summary>
+        Shtrih_MAG10 = 29,
+        /// <summary>Получение веса, 192.168.0.254:5001</summary>
+        DP_150P = 30,
+        /// <summary>LAN, код в PLU</summary>
+        Massa_CL5200_B = 31,
+        /// <summary>LAN, адрес из свойств драйвера</summary>
+        MassaR_P = 32,
+        Massa_D = 33,
+        CAS_CL5000_LP = 34,
+        /// <summary>LAN, экспорт в файл, 192.168.0.254:3001</summary>
+        Atol_V30 = 35,
+        /// <summary>LAN, экспорт в файл, 192.168.0.254:3001</summary>
+        Aura_LP_13 = 36,
+        /// <summary>Обмен только через файл</summary>
+        CAS_CL5200_P_A_B = 37,
+        /// <summary>Через драйвер, COM</summary>
+        Shtrih_Flash = 38,
     }
 
     /// <summary>Модель дисплея покупателя; номера - как в списке DisplayClientService.</summary>
@@ -248,6 +334,8 @@ namespace LormeVan.DeviceManager
         Nixdorf_BA63 = 7,
         PosCenter_PCP220 = 8,
         AURES_ADM_08C = 9,
+        /// <summary>Дисплей Штрих-М (FDisplayClientEdit); номера в списке нет - следующий свободный</summary>
+        SHTRIH_M_T13_PN_K = 10,
     }
 
     /// <summary>Модель POS-терминала (эквайринг, СБП); номера - как в списке PosService.PosTerminals.</summary>
@@ -319,6 +407,26 @@ namespace LormeVan.DeviceManager
     {
         OK = 0,
         YesNo = 1,
+    }
+
+    /// <summary>Код события обмена (DevicesEventArgs.ResponseCode): вопрос - (int)DialogResult.OK, как спрашивает ExchangeUnicoApteka; сообщение - SetResponse(text) с кодом 0.</summary>
+    public enum EResponseServer
+    {
+        Information = 0,
+        Confirm = 1,
+    }
+
+    /// <summary>Тип записи служебной операции устройства в Receipts (ReceiptType; 1-9 заняты EReceiptType).</summary>
+    public enum EDeviceServices
+    {
+        /// <summary>Сверка итогов POS-терминала</summary>
+        CheckTotalsBank = 10,
+    }
+
+    /// <summary>Отбор товаров для выгрузки в весы (FScalesEdit_v2); Devices.cs выгружает весы с тем же значением 1.</summary>
+    public enum EModelGoods
+    {
+        Весовой_товар = 1,
     }
 
     /// <summary>Ставка НДС (тег 1199).</summary>

@@ -1436,7 +1436,7 @@ namespace LormeVan.DeviceManager
                 {
                     DataSet dataSet = new System.Data.DataSet();
                     dataSet.Tables.Add("Goods");
-                    Good_v2.GetGoods(dataSet, 1, priceGroupID == 0 ? (int)ETypeMemoryGood.General : priceGroupID);
+                    Good_v2.GetGoods(dataSet, 1, priceGroupID == 0 ? (int)EPriceGroup.Retail : priceGroupID);
                     bsTempDict.DataSource = dataSet.Tables["Goods"];
                 }
                 // Выгрузка только весовых товаров (в них содержится префикс 'wc')

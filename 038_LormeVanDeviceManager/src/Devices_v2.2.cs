@@ -1,4 +1,12 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+using System.Xml.Serialization;
+using LormeVan.BusinesLogic;
+using LormeVan.DeviceManager.Models.Devices_v3;
+using Newtonsoft.Json;
+using ZalvaLio.Models;
+using static LormeVan.DeviceManager.Scripts;
 
 namespace LormeVan.DeviceManager
 {
@@ -10,6 +18,86 @@ namespace LormeVan.DeviceManager
         public Devices_v2()
         {
         }
+
+        /// <summary>Параметры связи на время правки в форме настройки (FDevicesEdit_v3 копирует их из полей устройства и обратно).</summary>
+        [XmlIgnore, JsonIgnore]
+        public Connection Connection { get; set; }
+
+        static List<Devices_v2> allDevices;
+
+        /// <summary>Все устройства из Devices.xml (справочник оборудования).</summary>
+        public static List<Devices_v2> AllDevices
+        {
+            get
+            {
+                if (allDevices == null)
+                    Load();
+                return allDevices;
+            }
+        }
+
+        /// <summary>Чтение Devices.xml в AllDevices и реестра v3 (Devices.json).</summary>
+        public static void Load()
+        {
+            allDevices = new List<Devices_v2>();
+            try
+            {
+                string path = DevicesRegistry.GetDevicesXmlPath();
+                if (File.Exists(path))
+                    allDevices = Serializing_v2.DeserializeFromXmlString<TeltaRex>(File.ReadAllText(path))?.Devices ?? allDevices;
+            }
+            catch (System.Exception ex)
+            {
+                AppLogs.MessageLog(ex, "Method [Devices_v2.Load]", ELogStatus.Error, false);
+            }
+            DevicesRegistry.Load();
+        }
+
+        /// <summary>Запись AllDevices в Devices.xml и в реестр v3 (Devices.json), которым пользуются драйверы.</summary>
+        public static void Save()
+        {
+            Serializing_v2.SerializeXmlFile(new TeltaRex(AllDevices), DevicesRegistry.GetDevicesXmlPath());
+            DevicesRegistry.SyncFromV2(AllDevices);
+            DevicesRegistry.Save();
+        }
+
+        /// <summary>Перечитать шаблоны чеков.</summary>
+        public static void GetTemplates() => PrinterService.LoadTemplates();
+
+        /// <summary>Список кодовых страниц.</summary>
+        public static List<ItemSimple> CodePages => DeviceUiCatalog.CodePages;
+
+        /// <summary>Список драйверов контроллеров.</summary>
+        public static List<DeviceItem> Controllers => ControllerService.Controllers;
+
+        /// <summary>Вес с активных весов.</summary>
+        public static decimal GetWeight(decimal price = 0) => ScaleService.GetWeight(price);
+
+        /// <summary>POS-терминал оплаты по СБП.</summary>
+        public bool IsSBP => GroupID == EDeviceType.Pos && PosService.IsSbp(Model);
+
+        /// <summary>Сбор данных чека; оплаты - из opData.dtPayClientSum.</summary>
+        public static void ReceiptDataCollection(DataTemplate data, OperationData opData, int DocNumber, decimal TotalSaleSum) =>
+            ReceiptDataCollection(data, opData, opData.dtPayClientSum, DocNumber, TotalSaleSum);
+
+        /// <summary>Печать чека коррекции.</summary>
+        public bool ReceiptCorrect(DataTemplate data) => PrinterService.ReceiptCorrect(data);
+
+        /// <summary>Открыть денежный ящик.</summary>
+        public void OpenDrawer() => PrinterService.OpenDrawer(DeviceMapper_v3.ToV3(this) as PrinterDevice);
+
+        /// <summary>Тестовое включение/выключение мест контроллером.</summary>
+        public void ControllerTest(bool isEnabled) => ControllerService.Test(DeviceMapper_v3.ToV3(this) as ControllerDevice, isEnabled);
+
+        /// <summary>Выгрузка товаров в весы (товары берёт ScaleService).</summary>
+        public Task<bool> ProgrammingScaleAsync(DataTemplate data)
+        {
+            SetResponse(data.Response);
+            return ScaleService.ProgrammingAsync(DeviceMapper_v3.ToV3(this) as ScaleDevice, data);
+        }
+
+        /// <summary>Печать служебного документа (тип шаблона не выбирает шаблон: как docName по умолчанию).</summary>
+        public Task<bool> PrintServiceDocAsync(DataTemplate data, EReceiptTemplateType templateType) => PrintServiceDocAsync(data);
 
         /// <summary>COM-порт (старое имя поля)</summary>
         public string COMNumber { get; set; }
@@ -26,7 +114,7 @@ namespace LormeVan.DeviceManager
         public bool IsPrintReport { get; set; }
         public bool IsCut { get; set; }
         public string LinkedGUID { get; set; }
-        public int CodePage { get; set; }
+        public int CodePage { get; set; } = DeviceUiCatalog.DefaultCodePage;
         public int PayType { get; set; }
         public int WidthPaper { get; set; }
         public int RightMargin { get; set; }

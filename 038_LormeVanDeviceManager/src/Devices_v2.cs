@@ -102,6 +102,7 @@ namespace LormeVan.DeviceManager
         public bool IsCodeInPLU { get; set; } = false;
         public string CurrencyCode { get; set; } = string.Empty;
         public bool Status { get; set; } = true;
+        [System.Xml.Serialization.XmlIgnore, JsonIgnore]
         public BindingSource bsDevices;
         OperationData opData;
         DataTemplate data;
@@ -427,7 +428,7 @@ namespace LormeVan.DeviceManager
         #region Методы печати
 
         /// <summary> Печать "X" отчета на фискальном регистраторе </summary>
-        private bool PrintDeviceX(DataTemplate data)
+        public bool PrintDeviceX(DataTemplate data)
         {
             bool isPrintX = false;
             data.FiscalPrinterName = Name;
@@ -503,7 +504,7 @@ namespace LormeVan.DeviceManager
         }
 
         /// <summary> Печать "Z" отчета на фискальном регистраторере </summary>
-        private bool PrintDeviceZ(DataTemplate data)
+        public bool PrintDeviceZ(DataTemplate data)
         {           
             bool isPrintZ = false;
             data.FiscalPrinterName = Name;
@@ -577,7 +578,7 @@ namespace LormeVan.DeviceManager
         }
 
         /// <summary> Операции внесения и выплаты из ккм В ККМ выполняется подтверждения фискального признака </summary>
-        private bool MoneyInOut(DataTemplate data)
+        public bool MoneyInOut(DataTemplate data)
         {
             try
             {
@@ -966,7 +967,13 @@ namespace LormeVan.DeviceManager
             data.TypeOperation = opData.TypeOperation;
             data.dtPayClientSum = dtPayClientSum.Copy();
             data.Organization = opData.Organization;
-            data.Partner = opData.Partner;
+            // Шаблон печати хранит покупателя как Partner_v2 (драйверы читают его через Dictionarу)
+            data.Partner = opData.Partner == null ? null : new Partner_v2
+            {
+                ID = opData.Partner.ID, PrintName = opData.Partner.PrintName, IdentityNumber = opData.Partner.IdentityNumber,
+                TaxNumber = opData.Partner.TaxNumber, Address = opData.Partner.Address, Phone = opData.Partner.Phone,
+                CardNumber = opData.Partner.CardNumber, Bonuses = opData.Partner.Bonuses, BonusesAfter = opData.Partner.BonusesAfter
+            };
             data.ReceiptNumberRefund = opData.ReceiptNumberRefund;
             data.DocNumber = opData.Object.DocPrefix + DocNumber.ToString();
             data.DocNumberWithoutPrefix = DocNumber;
@@ -1380,13 +1387,15 @@ namespace LormeVan.DeviceManager
                     data.Response = "Не удалось получить шаблон чека для отчёта";
                     return false;
                 }
+                // The report file's receipt template has the same fields as the printer's TemplateReceipt.
+                TemplateReceipt templateReceipt = JsonConvert.DeserializeObject<TemplateReceipt>(JsonConvert.SerializeObject(report.TemplateReceipt));
                 switch ((EModelDevice)Model)
                 {
                     case EModelDevice.Standart_57:
-                        StandartPrinter standart = new StandartPrinter(data, IPPort, report.TemplateReceipt, 57);
+                        StandartPrinter standart = new StandartPrinter(data, IPPort, templateReceipt, 57);
                         return standart.PrintReport();
                     case EModelDevice.Standart_80:
-                        StandartPrinter standart80 = new StandartPrinter(data, IPPort, report.TemplateReceipt, 80);
+                        StandartPrinter standart80 = new StandartPrinter(data, IPPort, templateReceipt, 80);
                         return standart80.PrintReport();
                     // Other models skip report printing and report success.
                     default:

@@ -235,8 +235,8 @@ namespace LormeVan.DeviceManager
                     {
                         MachineName = $"Терминал:{document.DeviceId}",
                         GUID = document.Uuid,
-                        Partner = partner,
-                        Object = obj,
+                        Partner = TeltaRexData.Partners?.FirstOrDefault(p => p.ID == partner.ID),
+                        Object = TeltaRexData.Objects?.FirstOrDefault(o => o.ID == obj.ID),
                         Employee = user
                     };
                     // A failed lookup of a product makes the whole store's batch fail. The
@@ -354,7 +354,7 @@ namespace LormeVan.DeviceManager
                     good.GetGood(dtProperties, false, false);
                     var operation = new Operation
                     {
-                        Good = good,
+                        Good = Good_v3.Get(good.ID),
                         GroupID = good.GroupID,
                         GoodID = good.ID,
                         PriceOut = transaction.Price,
@@ -365,8 +365,8 @@ namespace LormeVan.DeviceManager
                     // is at most one code per position.
                     if (!string.IsNullOrWhiteSpace(transaction.Mark))
                     {
-                        operation.Marks = new List<Operation.MarksGood>();
-                        operation.Marks.Add(new Operation.MarksGood() { Mark = transaction.Mark });
+                        operation.Marks = new List<ItemMark>();
+                        operation.Marks.Add(new ItemMark() { Value = transaction.Mark });
                     }
 
                     // The quantity is passed as the sign-independent count. The direction of stock

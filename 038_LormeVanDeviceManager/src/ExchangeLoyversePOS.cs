@@ -246,8 +246,12 @@ namespace LormeVan.DeviceManager
                 dt.Rows.Add(DR);
             }
             if (Operations.NewOperation(dt))
-                AppLogs.MessageLog(Resources.DataWasSavedSuccessfully, ELogStatus.Information, true);
+                AppLogs.MessageLog("Данные успешно импортированы.", ELogStatus.Information, true);
         }
+        // Значения - как в копии этого обмена в 009 (Sign = 0, Status = 2 у загруженных чеков)
+        enum EGoodsTransaction { EXPENSE = 0 }
+        enum EDocStatus { Checked = 2 }
+
         #region Dispose
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace LormeVan.DeviceManager
         private BindingSource bsPartners;
         private BindingSource bsObjects;
         private int MaxDocNumber = 0;
-        private List<GoodAttribute> tempAttributes;
+        private List<GoodAttribute_v3> tempAttributes;
 
         public ExchangeMobileSMARTS(ExchangeOptions exchange)
         {
@@ -225,9 +225,9 @@ namespace LormeVan.DeviceManager
                 if (bsGoods.Count == 0)
                     return true;
 
-                List<GoodAttribute> attributes = null;
-                if (!GoodAttribute.GetAll(ref attributes))
+                if (!GoodAttribute_v3.GetAll())
                     return false;
+                List<GoodAttribute_v3> attributes = TeltaRexData.Attributes;
 
                 int tempId = 1;
                 foreach (DataRowView row in bsGoods)
@@ -334,8 +334,9 @@ namespace LormeVan.DeviceManager
 
                 // Attributes are cached in a field so that RegisterDoc can look up variant prices
                 // for every scanned line without reloading them.
-                if (!GoodAttribute.GetAll(ref tempAttributes))
+                if (!GoodAttribute_v3.GetAll())
                     return false;
+                tempAttributes = TeltaRexData.Attributes;
 
                 // Declining the prompt returns true, so a cancelled import is not reported as a
                 // failure.
@@ -394,8 +395,8 @@ namespace LormeVan.DeviceManager
                     var opData = new OperationData
                     {
                         TypeOperation = 19,
-                        Partner = partner,
-                        Object = objects,
+                        Partner = TeltaRexData.Partners?.FirstOrDefault(p => p.ID == partner.ID),
+                        Object = TeltaRexData.Objects?.FirstOrDefault(o => o.ID == objects.ID),
                         Employee = employee
                     };
 
@@ -518,7 +519,7 @@ namespace LormeVan.DeviceManager
 
                 var operation = new Operation
                 {
-                    Good = good,
+                    Good = Good_v3.Get(good.ID),
                     AttributeID = attributeId,
                     GroupID = good.GroupID,
                     GoodID = good.ID,

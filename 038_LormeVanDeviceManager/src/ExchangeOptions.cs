@@ -166,7 +166,7 @@ namespace LormeVan.DeviceManager
                         return bRes;
 
                     case EExchangeDevice.PORT:
-                        Good_v2.GetGoods(dsGlobalData, this.ObjectID, (int)EGoodsType.Goods);
+                        Good_v2.GetGoods(dsGlobalData, this.ObjectID, (int)EPriceGroup.Retail);
                         bsGoods = new BindingSource
                         {
                             DataSource = dsGlobalData.Tables[ECodeDataType.Goods.ToString()],
@@ -187,7 +187,7 @@ namespace LormeVan.DeviceManager
                         break;
 
                     case EExchangeDevice.ATOLEXCEL:
-                        Good_v2.GetGoods(dsGlobalData, this.ObjectID, (int)EGoodsType.Goods);
+                        Good_v2.GetGoods(dsGlobalData, this.ObjectID, (int)EPriceGroup.Retail);
                         // The row filter stays on the shared goods table after the export, so
                         // later users of its default view see only these groups.
                         dsGlobalData.Tables[ECodeDataType.Goods.ToString()].DefaultView.RowFilter = string.IsNullOrWhiteSpace(GoodsGroups) ? string.Empty : "GroupID IN (" + GoodsGroups + ")";
@@ -198,7 +198,7 @@ namespace LormeVan.DeviceManager
 
                     case EExchangeDevice.EVOTOR:
                         SetResponse("Состояние: загрузка справочников");
-                        Good_v2.GetGoods(dsGlobalData, ObjectID, (int)EGoodsType.Goods);
+                        Good_v2.GetGoods(dsGlobalData, ObjectID, (int)EPriceGroup.Retail);
                         dsGlobalData.Tables[ECodeDataType.Goods.ToString()].DefaultView.RowFilter = string.IsNullOrWhiteSpace(GoodsGroups)? string.Empty : "GroupID IN (" + GoodsGroups + ")";
                         Lazy<ExchangeEvotorCloud> EvotorCloud = new Lazy<ExchangeEvotorCloud>(() => new ExchangeEvotorCloud(this, dsGlobalData));
                         bRes = EvotorCloud.Value.ExportData();
@@ -207,7 +207,7 @@ namespace LormeVan.DeviceManager
 
                     case EExchangeDevice.MINIDAYSRN:
                         SetResponse("Состояние: загрузка справочников");
-                        Good_v2.GetGoods(dsGlobalData, ObjectID, (int)EGoodsType.Goods);
+                        Good_v2.GetGoods(dsGlobalData, ObjectID, (int)EPriceGroup.Retail);
                         dsGlobalData.Tables[ECodeDataType.Goods.ToString()].DefaultView.RowFilter = string.IsNullOrWhiteSpace(GoodsGroups) ? string.Empty : "GroupID IN (" + GoodsGroups + ")";
                         Lazy<ExchangeMobileSMARTS> MobileSMARTS = new Lazy<ExchangeMobileSMARTS>(() => new ExchangeMobileSMARTS(this, dsGlobalData));
                         // The handler result is kept but the method still returns true for this
@@ -246,13 +246,13 @@ namespace LormeVan.DeviceManager
 
                     case EExchangeDevice.PORT:
                         SetResponse("Состояние: загрузка справочников");
-                        Good_v2.GetGoods(dsGlobalData, ObjectID, (int)EGoodsType.Goods);
+                        Good_v2.GetGoods(dsGlobalData, ObjectID, (int)EPriceGroup.Retail);
                         Object_v2.GetObjects(dsGlobalData);
                         PORT_v2.ImportDataDevices(this, dsGlobalData);
                         break;
 
                     case EExchangeDevice.ATOLEXCEL:
-                        Good_v2.GetGoods(dsGlobalData, this.ObjectID, (int)EGoodsType.Goods);
+                        Good_v2.GetGoods(dsGlobalData, this.ObjectID, (int)EPriceGroup.Retail);
                         Object_v2.GetObjects(dsGlobalData);
                         // The filter is cleared so the import can match every good, including
                         // those outside GoodsGroups.
@@ -264,7 +264,7 @@ namespace LormeVan.DeviceManager
                         break;
 
                     case EExchangeDevice.EVOTOR:
-                        Good_v2.GetGoods(dsGlobalData, ObjectID, (int)EGoodsType.Goods);
+                        Good_v2.GetGoods(dsGlobalData, ObjectID, (int)EPriceGroup.Retail);
                         Object_v2.GetObjects(dsGlobalData);
                         Lazy<ExchangeEvotorCloud> EvotorCloud = new Lazy<ExchangeEvotorCloud>(() => new ExchangeEvotorCloud(this, dsGlobalData));
                         EvotorCloud.Value.ImportData();
@@ -273,7 +273,7 @@ namespace LormeVan.DeviceManager
 
                     case EExchangeDevice.UNICOAPTEKA:
                         SetResponse("Состояние: загрузка справочников");
-                        Good_v2.GetGoods(dsGlobalData, this.ObjectID, (int)EGoodsType.Goods);
+                        Good_v2.GetGoods(dsGlobalData, this.ObjectID, (int)EPriceGroup.Retail);
                         Object_v2.GetObjects(dsGlobalData);
                         Lazy<ExchangeUnicoApteka> UnicoApteka = new Lazy<ExchangeUnicoApteka>(() => new ExchangeUnicoApteka(this, dsGlobalData));
                         UnicoApteka.Value.ImportData();
@@ -282,7 +282,7 @@ namespace LormeVan.DeviceManager
 
                     case EExchangeDevice.MINIDAYSRN:
                         SetResponse("Состояние: загрузка справочников");
-                        Good_v2.GetGoods(dsGlobalData, ObjectID, (int)EGoodsType.Goods);
+                        Good_v2.GetGoods(dsGlobalData, ObjectID, (int)EPriceGroup.Retail);
                         dsGlobalData.Tables[ECodeDataType.Goods.ToString()].DefaultView.RowFilter = string.IsNullOrWhiteSpace(GoodsGroups) ? string.Empty : "GroupID IN (" + GoodsGroups + ")";
                         Lazy<ExchangeMobileSMARTS> MobileSMARTS = new Lazy<ExchangeMobileSMARTS>(() => new ExchangeMobileSMARTS(this, dsGlobalData));
                         MobileSMARTS.Value.ImportData();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Odbc;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
@@ -132,8 +133,8 @@ namespace LormeVan.DeviceManager
                         var operation = new OperationData
                         {
                             TypeOperation = 1,
-                            Object = ObjectItem,
-                            Partner = PartnerItem,
+                            Object = TeltaRexData.Objects?.FirstOrDefault(o => o.ID == ObjectItem.ID),
+                            Partner = TeltaRexData.Partners?.FirstOrDefault(p => p.ID == PartnerItem.ID),
                             GUID = pos[0].DocNumber + "_" + pos[0].DocDate.ToShortDateString() + "_" + FileUmk.Name
                         };
                         var dtOperations = null as DataTable;
@@ -252,7 +253,7 @@ namespace LormeVan.DeviceManager
 
             Operation pNewLine = new Operation
             {
-                Good = pNewGood,
+                Good = Good_v3.Get(pNewGood.ID),
                 GroupID = pNewGood.GroupID,
                 GoodID = pNewGood.ID,
                 PriceIn = position.PriceIn,

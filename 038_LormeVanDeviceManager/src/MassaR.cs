@@ -6,7 +6,7 @@ using LormeVan.BusinesLogic;
 
 namespace LormeVan.DeviceManager
 {
-    public class MassaR : IDisposable
+    public class MassaR : IDisposable, IScale
     {
         Type FPObject;
         Type GoodsObject;
@@ -60,6 +60,17 @@ namespace LormeVan.DeviceManager
         /// ShowProperties; LoadGoodsScale needs bsDictionary.
         /// </summary>
         public MassaR() { }
+
+        public MassaR(Models.Devices_v3.ScaleDevice device, IDeviceResponse responseHost = null) : this(null, null, device.Connection?.ToAddress() ?? string.Empty) { scaleDevice = device; }
+
+        Models.Devices_v3.ScaleDevice scaleDevice;
+
+        public bool IsRequestWeight { get; set; }
+
+        /// <summary>
+        /// Товары для выгрузки (ScaleService): справочник и свойства - как при выгрузке из Devices.ProgrammingAllScales
+        /// </summary>
+        public void Inizialization(System.Collections.Generic.List<Good_v3> goods) => ScaleService.ToBindingSources(scaleDevice, goods, out bsDictionary, out bsProperties);
 
         #region "Загрузка компонентов"
 

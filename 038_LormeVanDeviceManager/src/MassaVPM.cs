@@ -14,10 +14,10 @@ namespace LormeVan.DeviceManager
     /// Uploads products to a scale over the network: a UDP probe, then a TCP status request, then
     /// one file-write packet per product, each with a CRC16.
     /// </summary>
-    public class MassaVPM
+    public class MassaVPM : IScale
     {
-        private readonly BindingSource bsDictionary;
-        private readonly BindingSource bsProperties;
+        private BindingSource bsDictionary;
+        private BindingSource bsProperties;
         // Префикс весового кода
         private byte PrefixWeight { get; set; }
         // Признак кодирования PLU 
@@ -60,6 +60,20 @@ namespace LormeVan.DeviceManager
             // until LoadGoodsScale or Disconnect closes it.
             udpClient.Connect(IPAddress.Parse(Host), Port);
         }
+        public MassaVPM(Models.Devices_v3.ScaleDevice device, int Port, IDeviceResponse responseHost = null)
+            : this(null, null, CurrentSettings_v2.PrefixWeightMain, device.Connection?.ToAddress() ?? string.Empty, device.IsCodeInPLU, Port) { scaleDevice = device; }
+
+        Models.Devices_v3.ScaleDevice scaleDevice;
+
+        public bool IsRequestWeight { get; set; }
+
+        /// <summary>
+        /// Товары для выгрузки (ScaleService): справочник и свойства - как при выгрузке из Devices.ProgrammingAllScales
+        /// </summary>
+        public void Inizialization(List<Good_v3> goods) => ScaleService.ToBindingSources(scaleDevice, goods, out bsDictionary, out bsProperties);
+
+        public void Dispose() => udpClient?.Close();
+
         /// <summary>
         /// Пустое тело команды с 8-ми байтами
         /// </summary>

@@ -11,6 +11,9 @@ namespace LormeVan.BusinesLogic
         /// <summary>Строки документа для печати</summary>
         public List<ReceiptPrintItem> PrintItems { get; set; } = new List<ReceiptPrintItem>();
 
+        /// <summary>Заказы, оплату которых сверяет касса SmartX_v2</summary>
+        public List<Order> orders { get; set; } = new List<Order>();
+
         /// <summary>Номер транзакции (RRN) эквайринга</summary>
         public long TransactionNumber { get; set; }
 

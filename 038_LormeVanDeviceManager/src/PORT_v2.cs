@@ -896,7 +896,7 @@ namespace LormeVan.DeviceManager
                 BindingSource bsDevices = new BindingSource()
                 {
                     DataSource = Devices.GetDevices,
-                    Filter = string.Format("DeviceType = {0}", (int)EDeviceTypeInFilter.FP)
+                    Filter = string.Format("DeviceType = {0}", (int)EModelDevice.Port)
                 };
 
                 bool res = false;
@@ -933,8 +933,8 @@ namespace LormeVan.DeviceManager
                     OperationData operation = new OperationData()
                     {
                         TypeOperation = (int)ECodeOperationType.Purchase, // Поступление
-                        Object = _Object,
-                        Partner = _Partner
+                        Object = TeltaRexData.Objects?.FirstOrDefault(o => o.ID == _Object.ID),
+                        Partner = TeltaRexData.Partners?.FirstOrDefault(p => p.ID == _Partner.ID)
                     };
 
                     // Every row of this device's document shares this number and dtReg.
@@ -996,7 +996,7 @@ namespace LormeVan.DeviceManager
 
                             Operation operation1 = new Operation()
                             {
-                                Good = _Good,
+                                Good = Good_v3.Get(_Good.ID),
                                 GroupID = _Good.GroupID,
                                 GoodID = _Good.ID,
                                 PriceOutNotEdit = _Good.PriceOut,

@@ -17,6 +17,11 @@ namespace LormeVan.DeviceManager
         /// document as the device holds it, apart from the cancel made when the global cheque send
         /// fails.
         /// </summary>
+        /// <summary>
+        /// Возврат для онлайн ККТ: тот же порядок, что у продажи (SaleOnline), позиции с типом 2 (возврат), как в ShtrihSmartpos.RefundSale
+        /// </summary>
+        private bool RefundSaleOnline() => SaleOnline();
+
         private bool SaleOnline()
         {
             _context.Data.TotalDiscountSum = 0;
@@ -68,7 +73,7 @@ namespace LormeVan.DeviceManager
                     methodsFiscal.FillDataRow(prodPrintItem, _context.Data);
 
                     FPC.Password = DEFAULT_PASSWORD;
-                    FPC.CheckType = 1;
+                    FPC.CheckType = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 2 : 1;
                     FPC.Quantity = Convert.ToDouble(prodPrintItem.Quantity);
                     // The measure unit is sent only for FFD 1.2 and is cleared otherwise, so a
                     // unit from an earlier item is not carried over.

@@ -82,9 +82,9 @@ namespace LormeVan.DeviceManager
             switch ((ErrorFP)ResultCode)
             {
                 case ErrorFP.ConnectTimeout:
-                case ErrorFP.PrinterConnectionFailed:
-                case ErrorFP.PrinterDisconnected:
-                case ErrorFP.PortNotOpened:
+                case ErrorFP.PortUsed:
+                case ErrorFP.NotAvailablePort:
+                case ErrorFP.NotConn:
                     _context.Data.Response = AppLogs.MessageLog(string.Format(Resources.Lang.ОтсутствуетСоединенияСУстройством, _context.Device.Name));
                     CloseConnection();
                     return false;

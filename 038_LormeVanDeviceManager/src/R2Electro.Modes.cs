@@ -24,6 +24,11 @@ namespace LormeVan.DeviceManager
         private enum EStatusNamber
         {
             SharpClosed = ErrorFP.SessionClose,
+
+            /// <summary>Коды, на которых X-отчёт перестаёт ждать WaitForPrinting: те же -34, 0x50 и 0, что в CheckPrint (R2Electro.17)</summary>
+            Busy = ErrorFP.NotPaper34,
+            Printing = 0x50,
+            OK = ErrorFP.NotError,
         }
     }
 }

@@ -216,6 +216,16 @@ namespace LormeVan.DeviceManager
             }
         }
 
+        /// <summary>
+        /// Оплата из PosService: Sale, вопрос кассиру (возврат с отменой) передаётся в данные операции (opData.SetResponse)
+        /// </summary>
+        public static bool Send(DataTemplate data, int DepartmentPOS = 0)
+        {
+            var device = new Devices_v2();
+            device.ChangeResponse += (sender, e) => e.IsResult = data.opData?.SetResponse(e.Response, e.ResponseCode) ?? false;
+            return Sale(ref data, device, DepartmentPOS);
+        }
+
         public static bool Sale(ref DataTemplate data, Devices_v2 device, int DepartmentPOS = 0)
         {
             try

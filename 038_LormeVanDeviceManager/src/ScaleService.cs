@@ -237,7 +237,7 @@ namespace LormeVan.DeviceManager
                 ScaleDevice device = weightScales.First();
 
                 var conn = device.Connection ?? new ConnectionSettings();
-                return SPHandler.GetScaleWeight(conn.ConnectType, device.Driver, conn.COM, conn.BaudRate, conn.ToAddress(), 300, device.ID, price, device.Divider);
+                return SPHandler.GetScaleWeight(conn.ConnectType, device.Driver, conn.COM, conn.BaudRate, conn.ToAddress(), 300);
             }
             catch (Exception ex)
             {
@@ -292,6 +292,21 @@ namespace LormeVan.DeviceManager
                 AppLogs.MessageLog(ex, "Метод GetWeight.Quantity(int)");
                 return result;
             }
+        }
+
+        /// <summary>
+        /// Справочник и свойства товаров для драйверов весов, работающих с BindingSource (ShtrihPrint, MassaR, MassaVPM):
+        /// товары по группе цен весов (0 - розничная), только переданные позиции
+        /// </summary>
+        internal static void ToBindingSources(ScaleDevice device, System.Collections.Generic.List<Good_v3> goods, out System.Windows.Forms.BindingSource bsDictionary, out System.Windows.Forms.BindingSource bsProperties)
+        {
+            var ids = (goods ?? new System.Collections.Generic.List<Good_v3>()).Select(g => g.ID).ToList();
+            bsDictionary = new System.Windows.Forms.BindingSource
+            {
+                DataSource = Good_v2.GetGoods(1, device?.PriceGroupID > 0 ? device.PriceGroupID : (int)EPriceGroup.Retail),
+                Filter = ids.Any() ? $"ID IN ({string.Join(",", ids)})" : "ID = 0"
+            };
+            bsProperties = new System.Windows.Forms.BindingSource { DataSource = Good_v2.GetAllProperties() };
         }
     }
 }

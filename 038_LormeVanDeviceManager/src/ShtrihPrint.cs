@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace LormeVan.DeviceManager
 {
-    public class ShtrihPrint : IDisposable
+    public class ShtrihPrint : IDisposable, IScale
     {
         enum ErrorFP
         {
@@ -45,6 +45,17 @@ namespace LormeVan.DeviceManager
         public ShtrihPrint(BindingSource bsDictionary, BindingSource bsProperties, string DeviceID) { this.DeviceID = DeviceID; this.bsDictionary = bsDictionary; this.bsProperties = bsProperties; }
         /// <param name="DeviceID">Путь подключения оборудования</param>
         public ShtrihPrint(string DeviceID) { this.DeviceID = DeviceID; }
+
+        public ShtrihPrint(Models.Devices_v3.ScaleDevice device, IDeviceResponse responseHost = null) : this(device.ID) { scaleDevice = device; }
+
+        Models.Devices_v3.ScaleDevice scaleDevice;
+
+        public bool IsRequestWeight { get; set; }
+
+        /// <summary>
+        /// Товары для выгрузки (ScaleService): справочник и свойства - как при выгрузке из Devices.ProgrammingAllScales
+        /// </summary>
+        public void Inizialization(List<Good_v3> goods) => ScaleService.ToBindingSources(scaleDevice, goods, out bsDictionary, out bsProperties);
 
         #region Работа с Драйвером
         /// <summary>

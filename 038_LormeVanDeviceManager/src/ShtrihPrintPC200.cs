@@ -64,7 +64,7 @@ namespace LormeVan.DeviceManager
 
                 string[] groupsId = device.GoodGroups.Split(',');
 
-                DictionaryGroups.GetAll(out List<DictionaryGroups> dictionaryGroups, 0, false);
+                DictionaryGroups.GetAll(out List<DictionaryGroups> dictionaryGroups);
 
                 // GoodGroups "0" exports all groups; otherwise only the IDs in the comma-separated
                 // list are exported.

@@ -16,6 +16,9 @@ namespace LormeVan.DeviceManager
         public List<TemplateRow> Header { get; set; }
         public List<TemplateRow> Detail { get; set; }
         public List<TemplateRow> Footer { get; set; }
+        /// <summary>Шрифт печати шаблона (форма настройки устройства)</summary>
+        public string FontName { get; set; } = "Courier New";
+        public float FontSize { get; set; } = 8.25f;
 
         /// <summary>Копия шаблона (строки копируются)</summary>
         public TemplateReceipt Clone() => Newtonsoft.Json.JsonConvert.DeserializeObject<TemplateReceipt>(Newtonsoft.Json.JsonConvert.SerializeObject(this));

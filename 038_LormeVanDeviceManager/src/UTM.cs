@@ -218,6 +218,44 @@ namespace LormeVan.DeviceManager
             }
         }
 
+        /// <summary>
+        /// Чек не напечатан (PrinterService.FiscalPrint): продажа, уже зарегистрированная в УТМ (есть ссылка),
+        /// отправляется повторно как возврат - цены со знаком минус, как GetBottle делает для операций кроме продажи.
+        /// </summary>
+        public static bool SendChequeForFail(DataTemplate data)
+        {
+            if (data == null || data.TypeOperation != (int)ECodeOperationType.Sale || string.IsNullOrWhiteSpace(data.UrlUTM))
+                return true;
+
+            int typeOperation = data.TypeOperation;
+            data.TypeOperation = (int)ECodeOperationType.RefundClient;
+            try
+            {
+                return SendCheque(ref data);
+            }
+            finally
+            {
+                data.TypeOperation = typeOperation;
+            }
+        }
+
+        /// <summary>
+        /// Ответ УТМ по его адресу (FDictionaryDevices: пустой ответ - УТМ недоступен)
+        /// </summary>
+        public static string GetHash(string url)
+        {
+            try
+            {
+                IRestResponse response = new RestClient(url) { Timeout = 5000 }.Execute(new RestRequest(Method.GET));
+                return response.IsSuccessful ? response.Content : string.Empty;
+            }
+            catch (Exception exceptionResult)
+            {
+                AppLogs.MessageLog(exceptionResult, "GetHash", ELogStatus.Information, false, false);
+                return string.Empty;
+            }
+        }
+
         private static string GetCheque(ref DataTemplate data)
         {
             string result = string.Empty;

@@ -11,7 +11,7 @@ namespace LormeVan.DeviceManager
     /// Thin wrapper over PiritLib: every public operation opens the port, syncs the device clock,
     /// runs its command sequence and closes the port again. Nothing stays open between calls.
     /// </summary>
-    public class VikiPrint_v2 : IDisposable
+    public class VikiPrint_v2 : FiscalPrintBase
     {
         /// <summary>
         /// Result codes returned by PiritLib calls and handled in CheckError. Any code not listed
@@ -57,20 +57,51 @@ namespace LormeVan.DeviceManager
         /// </summary>
         string ffdVersion = string.Empty;
 
-        public VikiPrint_v2(Devices_v2 device, ref Scripts.DataTemplate data)
+        public VikiPrint_v2(Devices_v2 device, ref Scripts.DataTemplate data) : base(null)
         {
             this.device = device;
             this.data = data;
             IsOpenMsgBox = string.IsNullOrEmpty(data.Response);
         }
 
-        public VikiPrint_v2(Devices_v2 device, ref Scripts.DataTemplate data, TemplateReceipt Template)
+        public VikiPrint_v2(Devices_v2 device, ref Scripts.DataTemplate data, TemplateReceipt Template) : this(device, data, Template, null)
+        {
+        }
+
+        /// <summary>
+        /// ККТ из контекста (PrinterService): порт и скорость берутся из настроек устройства, как у PORT_v2.
+        /// </summary>
+        public VikiPrint_v2(IFiscalPrinterContext context)
+            : this(new Devices_v2 { Name = context.Device.Name, ConnectType = context.Device.ConnectType, COM = context.Device.COM, BaudRate = context.Device.BaudRate, IPPort = context.Device.Address, IsUnloadDriver = context.Device.IsUnloadDriver },
+                   context.Data, context.Template, context)
+        {
+        }
+
+        private VikiPrint_v2(Devices_v2 device, Scripts.DataTemplate data, TemplateReceipt Template, IFiscalPrinterContext context) : base(context)
         {
             this.device = device;
             this.data = data;
             this.Template = Template;
             IsOpenMsgBox = string.IsNullOrEmpty(data.Response);
         }
+
+        /// <summary>Чек: возврат для возврата от покупателя, иначе продажа</summary>
+        public override bool Print(EPrintTypeCode ePrintTypeCode)
+        {
+            return data.opData?.OperType == ECodeOperationType.RefundClient ? RefundSale(ePrintTypeCode) : Sale(ePrintTypeCode);
+        }
+
+        public override bool PrintReport(EReceiptType receiptType)
+        {
+            switch (receiptType)
+            {
+                case EReceiptType.ReportX: return ReportX();
+                case EReceiptType.ReportZ: return ReportZ();
+                default: return Unsupported(nameof(PrintReport));
+            }
+        }
+
+        public bool PrintFnDocument(int documentNumber) => Unsupported(nameof(PrintFnDocument));
 
         #region Internal/Privat Methods
 
@@ -419,7 +450,7 @@ namespace LormeVan.DeviceManager
         ///  Метод для внесения/выплаты денежной суммы.
         /// </summary>
         /// <returns>Результат выполнения печати операции</returns>
-        public bool MoneyInOut()
+        public override bool MoneyInOut()
         {
             try
             {
@@ -1060,7 +1091,7 @@ namespace LormeVan.DeviceManager
         /// Освобождение ресурсов по вызову из деструктора (обычно сборщиком мусора).
         /// </summary>
         /// <param name="disposing">Если true - вызов из Dispose.</param>
-        protected virtual void Dispose(bool disposing)
+        protected override void Dispose(bool disposing)
         {
             if (!disposed)
             {

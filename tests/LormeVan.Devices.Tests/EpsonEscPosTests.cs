@@ -8,6 +8,8 @@ using System.Threading.Tasks;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
 using Xunit;
+using TemplateReceipt = LormeVan.DeviceManager.TemplateReceipt;
+using TemplateRow = LormeVan.DeviceManager.TemplateRow;
 
 namespace LormeVan.Devices.Tests
 {

@@ -52,7 +52,7 @@ namespace LormeVan.Devices.Tests
         [Fact]
         public void NoConnectionFailsThePrintWithItsMessage()
         {
-            var data = new Scripts.DataTemplate { Response = "печать", opData = new OperationData { TypeOperation = (int)ECodeOperationType.RefundClient } };
+            var data = new Scripts.DataTemplate { Response = "печать", opData = new OperationData { TypeOperation = (int)ECodeOperationType.Sale } };
             using (Answer(1))
             using (var device = Device(data))
                 Assert.False(device.Print(EPrintTypeCode.Fiscal));

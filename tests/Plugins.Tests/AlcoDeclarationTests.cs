@@ -86,7 +86,7 @@ namespace Plugins.Tests
             Assert.Equal(1.5m, decimal.Parse(movement.Attribute("П100000000019").Value, System.Globalization.CultureInfo.InvariantCulture));
 
             // The checks the form runs on a finished file (FAlcoDecl_v2 "Проверка"): schema, then the sums.
-            var errors = new List<ErrorsValidate>();
+            var errors = new List<PelvoZa.ErrorsValidate>();
             PelvoZa.Schems07.Файл file = Read(organization.fileName);
             new GetErrorsText().XmlValidate_v2(organization.fileName, file, ref errors);
             Assert.Empty(errors);
@@ -101,10 +101,10 @@ namespace Plugins.Tests
             OrganizationAlco organization = Organization(3m);
             new Method07_v2 { organization = organization }.CreateXML();
 
-            var errors = new List<ErrorsValidate>();
+            var errors = new List<PelvoZa.ErrorsValidate>();
             new GetErrorsText().GetMath07_v2(Read(organization.fileName), ref errors);
 
-            ErrorsValidate error = Assert.Single(errors);
+            var error = Assert.Single(errors);
             Assert.Contains("сумма поступлений по накладным не равна", error.Error);
         }
 
@@ -117,7 +117,7 @@ namespace Plugins.Tests
             xml.Root.Element("ФормаОтч").Attribute("НомФорм").Value = "99";
             xml.Save(organization.fileName);
 
-            var errors = new List<ErrorsValidate>();
+            var errors = new List<PelvoZa.ErrorsValidate>();
             new GetErrorsText().XmlValidate_v2(organization.fileName, new PelvoZa.Schems07.Файл(), ref errors);
 
             Assert.NotEmpty(errors);

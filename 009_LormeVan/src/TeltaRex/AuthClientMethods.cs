@@ -29,11 +29,11 @@ namespace LormeVan.TeltaRex
             SMSServiceLogin = BusinesLogic.Configuration_v2.Get("SMSServiceLogin");
             // Stored values are encrypted; a blank setting becomes an empty string instead of
             // being passed to Decrypt.
-            SMSServiceLogin = string.IsNullOrWhiteSpace(SMSServiceLogin) ? string.Empty : Crypto.Decrypt(SMSServiceLogin);
+            SMSServiceLogin = string.IsNullOrWhiteSpace(SMSServiceLogin) ? string.Empty : BusinesLogic.Crypto.Decrypt(SMSServiceLogin);
 
             SMSServicePassword = BusinesLogic.Configuration_v2.Get("SMSServicePassword");
             // Same rule as the login: blank stays empty, anything else is decrypted.
-            SMSServicePassword = string.IsNullOrWhiteSpace(SMSServicePassword) ? string.Empty : Crypto.Decrypt(SMSServicePassword);
+            SMSServicePassword = string.IsNullOrWhiteSpace(SMSServicePassword) ? string.Empty : BusinesLogic.Crypto.Decrypt(SMSServicePassword);
         }
 
         /// <summary>

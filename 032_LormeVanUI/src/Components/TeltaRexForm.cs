@@ -7,5 +7,13 @@ namespace LormeVan.UI.Components
     /// </summary>
     public class TeltaRexForm : KryptonForm
     {
+        /// <summary>
+        /// Окно ожидания (картинка imgIndex), пока форма загружается; закрывается, когда форма показана.
+        /// </summary>
+        protected void ShowWaitForm(string message, int imgIndex)
+        {
+            WaitPlease.ShowAsync(imgIndex, message);
+            Shown += (s, e) => WaitPlease.Close();
+        }
     }
 }

@@ -34,6 +34,8 @@ namespace LormeVan.UI
         public int typeOperation;
         public Document selectedDocument;
         public List<object> selectedItems = new List<object>();
+        /// <summary>Документ изменён в другом окне (FOperations): журнал перечитывается, когда снова станет активным</summary>
+        public bool isNeedRefresh;
 
         public FDocuments(EDocOpen docOpen, Form mainForm = null) : this(null, docOpen, mainForm)
         {
@@ -56,6 +58,7 @@ namespace LormeVan.UI
             Controls.Add(dgvDocuments);
 
             Load += (s, e) => LoadDocuments();
+            Activated += (s, e) => { if (isNeedRefresh) { isNeedRefresh = false; LoadDocuments(); } };
         }
 
         private void LoadDocuments()

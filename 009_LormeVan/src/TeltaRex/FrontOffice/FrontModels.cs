@@ -24,6 +24,8 @@ namespace LormeVan.BusinesLogic
     /// </summary>
     public class ReceiptModifier
     {
+        public int GoodID { get; set; }
+        public decimal Quantity { get; set; }
     }
 }
 

@@ -305,7 +305,7 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
                                     {
                                         CurrentDoc = currentDocNumber,
                                         Object = TeltaRexData.Objects.FirstOrDefault(o => o.ID == ConvertString.ToInt(kcbObject.SelectedValue)),
-                                        TypeOperation = operation_type.doc_in,
+                                        TypeOperation = (int)ECodeOperationType.Purchase,
                                         Partner = (partner == null ? new Partner_v3() : partner)
                                     },
                            TaxSystem = printer.TaxSystem
@@ -331,10 +331,10 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
                                              Ratio = 1,
                                              Property = new GoodProperty_v3
                                                         {
-                                                            GoodFPID     = (int) TeltaRexData.operTypeBetweenPayType.service,
+                                                            GoodFPID     = 4, // Good_v2.GoodFPTypes: 4 - Услуга
                                                             TaxSystem    = printer.TaxSystem
                                                         },
-                                             TypeID = (int) ETypeGood.service
+                                             TypeID = (int) EGoodType.GoodService
                                          },
                                   DisplayName = ktbDocUdost.Text,
                                   PrintName = ktbDocUdost.Text,
@@ -363,7 +363,7 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
 
             // The receipt data must be collected before PrintExpense, which reports its result in
             // data.Response.
-            DataTemplateExtensions.ReceiptDataCollection(data, data.opData, currentDocNumber, ConvertString.ToDecimal(ktbPaySum.Text));
+            Devices_v2.ReceiptDataCollection(data, data.opData, currentDocNumber, ConvertString.ToDecimal(ktbPaySum.Text));
             if (!PrinterService.PrintExpense(printer, data))
             {
                 AppLogs.MessageLog(data.Response, ELogStatus.Warning);
@@ -478,7 +478,7 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
             var f = new FDictionary("", "", false)
                     {
                         TypeData   = (int) dataType,
-                        TypeChange = (int) typeChange.doc
+                        TypeChange = (int) TypesChanges.Select
                     };
 
             if (f.ShowDialog(this) != DialogResult.OK)

@@ -528,7 +528,7 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
                 {
                     // ActionType may be empty, so it is checked as text before the cast. A single
                     // ShowSelect template is enough to show the picker for the whole list.
-                    if (!string.IsNullOrWhiteSpace(row["ActionType"].ToString()) && (int)row["ActionType"] == (int)PrintAction.ShowSelect)
+                    if (!string.IsNullOrWhiteSpace(row["ActionType"].ToString()) && (int)row["ActionType"] == 2)
                     {
                         showDocuments = true;
                         break;
@@ -539,12 +539,15 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
                 if (showDocuments)
                 {
 
-                    using (var formSelect = new UI.FSelectPrintDocument(BsAllDocuments))
+                    List<string> filterList = new List<string>();
+                    var documents = BsAllDocuments.Cast<DataRowView>().Select(r => new PrintManager_v2 { GUID = r["GUID"].ToString(), DocName = r["DocName"].ToString() }).ToList();
+                    using (var formSelect = new UI.FSelectPrintDocument(documents, ref filterList))
                     {
-                        // Cancelling the picker prints nothing. On OK, the picker's choice becomes
-                        // Current of the same binding source, which is read below.
-                        if (formSelect.ShowDialog() != DialogResult.OK) { return; }
+                        // Cancelling the picker, or choosing nothing, prints nothing. On OK, the first
+                        // chosen template becomes Current of the same binding source, which is read below.
+                        if (formSelect.ShowDialog() != DialogResult.OK || filterList.Count == 0) { return; }
                     }
+                    BsAllDocuments.Position = BsAllDocuments.Find("GUID", filterList[0]);
                 }
 
 

@@ -330,7 +330,7 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
                 TeltaRexBindingList<Itogi> listItogi = new TeltaRexBindingList<Itogi>();
                 StringBuilder stb = new StringBuilder();
 
-                if (CurrentSettings_v2.DatabaseType == DatabaseType.PostgreSQL)
+                if (CurrentSettings_v2.DatabaseType == 2)
                 {
                     stb.Append("SELECT paytype, sign, SUM(paynal) AS paynal, SUM(paycard) AS paycard, SUM(paybank) AS paybank FROM (SELECT paytype, sign, COALESCE(CASE WHEN paytype = 1 THEN paysum END, 0) AS paynal, COALESCE(CASE WHEN paytype <> 1 AND cashtype <> 101 THEN paysum END, 0) AS paycard, COALESCE(CASE WHEN paytype <> 1 AND cashtype = 101 THEN paysum END, 0) AS paybank FROM cashbook WHERE createddatetime >= :DateStart AND createddatetime <= :DateEnd ");
                     // A zero id means "no filter". The parameter is still added below in every
@@ -407,7 +407,7 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
             try
             {
                 string sql = string.Empty;
-                if (CurrentSettings_v2.DatabaseType == DatabaseType.PostgreSQL)
+                if (CurrentSettings_v2.DatabaseType == 2)
                 {
                     sql = $@"WITH quarters AS (SELECT 1 AS quarter UNION ALL SELECT 2 UNION ALL SELECT 3 UNION ALL SELECT 4) SELECT q.quarter, COALESCE(SUM(c.paysum * c.sign), 0) AS totalsum FROM quarters q LEFT JOIN cashbook c ON EXTRACT(QUARTER FROM c.createddatetime) = q.quarter AND EXTRACT(YEAR FROM c.createddatetime) = {year} GROUP BY q.quarter ORDER BY q.quarter";
                 }

@@ -298,7 +298,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
                     LoadGoods();
                     // Hidden goods are left out. Each remaining good gets a print count of
                     // QtyPrint, which is always 1 here.
-                    foreach (Good_v3 good in TeltaRexData.Goods.Where(g => g.Status != Good_v3.EStatus.hidden))
+                    foreach (Good_v3 good in TeltaRexData.Goods.Where(g => g.Status != (int)EStatus.Deleted))
                         AddDictionary(good, QtyPrint);
                     lblInfoPrint.Text = Lang.ПриСозданииИлиРедакцииШаблонаДляДемонстрацииПолейБудутИспользоватьсяВыбранныеПозиции;
                     btnRightAction.Visible = true;

@@ -700,7 +700,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
         {
             if (string.IsNullOrWhiteSpace(textSearch))
             {
-                OpenDictionary();
+                OpenDictionary(ECodeDataType.Articles);
                 return;
             }
 
@@ -708,7 +708,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
             bool res = Good_v3.Find(null, out item, textSearch);
             if (!res)
             {
-                OpenDictionary();
+                OpenDictionary(ECodeDataType.Articles);
                 return;
             }
 
@@ -716,7 +716,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
             // instead of adding one good.
             if (item.IsOpenDictionary)
             {
-                OpenDictionary();
+                OpenDictionary(ECodeDataType.Articles);
                 return;
             }
 
@@ -754,7 +754,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
             ListDisplayName = new AutoCompleteStringCollection();
 
             // Deleted goods are left out of the suggestions.
-            string[] displayNameGoods = TeltaRexData.Goods.Where(g => g.Status != EStatus.DELETED).Select(g => g.DisplayName).ToArray();
+            string[] displayNameGoods = TeltaRexData.Goods.Where(g => g.Status != (int)EStatus.Deleted).Select(g => g.DisplayName).ToArray();
 
             ListDisplayName.AddRange(displayNameGoods);
 

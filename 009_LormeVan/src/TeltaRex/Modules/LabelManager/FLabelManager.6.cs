@@ -16,9 +16,9 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
         {
             // Matching is by ordinal string equality on GroupID.ToString(), so "07" never matches
             // group 7.
-            FGoods = Goods.Where(g => { return g.Status != State.Hide && groupsArray.Any(s => s == g.GroupID.ToString()); }).ToList();
-            FPartners = Partners.Where(p => { return p.Status != State.Hide && groupsArray.Any(s => s == p.GroupID.ToString()); }).ToList();
-            FUsers = Users.Where(u => { return u.Status != State.Hide && groupsArray.Any(s => s == u.GroupID.ToString()); }).ToList();
+            FGoods = Goods.Where(g => { return g.Status != (int)EStatus.Deleted && groupsArray.Any(s => s == g.GroupID.ToString()); }).ToList();
+            FPartners = Partners.Where(p => { return p.Status != (int)EStatus.Deleted && groupsArray.Any(s => s == p.GroupID.ToString()); }).ToList();
+            FUsers = Users.Where(u => { return u.Status != (int)EStatus.Deleted && groupsArray.Any(s => s == u.GroupID.ToString()); }).ToList();
         }
     }
 }
