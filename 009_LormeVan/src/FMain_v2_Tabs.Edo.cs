@@ -774,7 +774,7 @@ namespace LormeVan
         private void FillDataSet(bool reload)
         {
             #region Загружаем пользователей если необходимо
-            // Users and organizations are reloaded only on request; objects and hot keys are
+            // Users and organizations are reloaded only on request; objects, price groups and hot keys are
             // always refreshed. Load results are not checked here.
             if (reload)
             {
@@ -784,6 +784,7 @@ namespace LormeVan
             #endregion
             #region Получение списка обьектов
             Object_v3.GetObjects();
+            PricesGroups.FillPricesGroups();
             #endregion
             #region Получаем привязанные горячие клавиши
             AppSettings.GetHotKeys(CurrentSettings_v2.dsGlobalData, false);

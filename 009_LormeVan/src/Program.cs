@@ -64,8 +64,6 @@ namespace LormeVan
 
             Configuration_v2.GetAll();
             Setting.PreparingGlobalOptions();
-            TeltaRexData.LoadConfiguration();
-            TeltaRexData.LoadGoods();
             DevicesRegistry.Load();
             BarcodeInput_v2.Start();
 
@@ -74,6 +72,10 @@ namespace LormeVan
                 if (form.ShowDialog() != DialogResult.OK)
                     return;
             }
+
+            // Настройки пользователя читаются по активному пользователю - после входа
+            TeltaRexData.LoadConfiguration();
+            TeltaRexData.LoadGoods();
 
             if (!LicenseAPI.CheckLicense())
             {

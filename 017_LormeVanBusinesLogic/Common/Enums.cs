@@ -445,7 +445,8 @@ namespace LormeVan.BusinesLogic
     {
         None = 0,
         TextBox = 1,
-        ComboBox = 2,
+        /// <summary>Настройка без особого элемента (None): список, флажок, поле или число - по типу значения (FOptions)</summary>
+        ComboBox = None,
         MaskedTextBox = 3,
         Button = 4,
         TextboxWithButton = 5,

@@ -232,12 +232,12 @@ namespace LormeVan.BusinesLogic
     /// </summary>
     public enum ETaxSystem
     {
-        Osn = 0,
-        UsnDown = 1,
-        UsnDownExpenses = 2,
-        Envd = 3,
-        Esn = 4,
-        Patent = 5,
+        Osn = 1,
+        UsnDown = 2,
+        UsnDownExpenses = 3,
+        Envd = 4,
+        Esn = 5,
+        Patent = 6,
     }
 
     /// <summary>

@@ -31,7 +31,7 @@ namespace LormeVan.BusinesLogic
         }
 
         /// <summary>
-        /// Свойства товара из строк [GoodsProperties] (столбцы TypeID и Value)
+        /// Свойства товара из строк [GoodsProperties] (столбцы TypePropertyID и Value, как их отдаёт Good_v2.Properties)
         /// </summary>
         public GoodProperty(Good_v2 good, DataTable dtProperty)
         {
@@ -40,7 +40,7 @@ namespace LormeVan.BusinesLogic
             foreach (DataRow row in dtProperty.Rows)
             {
                 string value = row["Value"]?.ToString() ?? string.Empty;
-                switch ((EPropertyType)ConvertString.ToInt(row["TypeID"]?.ToString(), false))
+                switch ((EPropertyType)ConvertString.ToInt(row["TypePropertyID"]?.ToString(), false))
                 {
                     case EPropertyType.GUID: GUID = value; break;
                     case EPropertyType.GoodType: GoodType = value; break;

@@ -51,6 +51,15 @@ namespace LormeVan.BusinesLogic
             hotKeys.Columns.Add("ActionName", typeof(string));
             hotKeys.Columns.Add("Value", typeof(string));
 
+            // The goods catalogue lists the sites from here before the sites catalogue has loaded them (Object_v2.GetObjects).
+            DataTable objects = Tables.Add(ECodeDataType.Objects.ToString());
+            objects.Columns.Add("ID", typeof(int));
+            objects.Columns.Add("DisplayName", typeof(string));
+            objects.Columns.Add("Status", typeof(int));
+
+            // The price rules (MethodsPricesRulesDB.GetRecords) are cleared and refilled in place.
+            Tables.Add("PricesRules");
+
             DataTable settingApp = Tables.Add(ECodeDataType.Type_SettingApp.ToString());
             settingApp.Columns.Add("ID", typeof(int));
             settingApp.Columns.Add("Name", typeof(string));

@@ -2229,10 +2229,8 @@ namespace LormeVan.BusinesLogic
                         {
                             goods = goods.GroupJoin(minQuantities, good => good.ID, minQuantity => minQuantity.GoodID, (good, minJoined) =>
                             {
-                                // A good with no minimum-quantity row makes FirstOrDefault return
-                                // null, and reading Quantity from it throws. The catch then
-                                // returns false.
-                                good.MinQuantity = minJoined.FirstOrDefault().Quantity;
+                                // A good with no minimum-quantity row gets a minimum of 0.
+                                good.MinQuantity = minJoined.FirstOrDefault()?.Quantity ?? 0;
                                 return good;
                             });
                         }

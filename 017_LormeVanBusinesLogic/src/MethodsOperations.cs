@@ -45,6 +45,16 @@ namespace LormeVan.BusinesLogic {
             dtOperations.Columns.Add("GUID", typeof(string));
             dtOperations.Columns.Add("MachineName", typeof(string));
             dtOperations.Columns.Add("Status", typeof(int));
+            // The row fields OperationHelper fills besides those above (they are not bulk-copied).
+            dtOperations.Columns.Add("Total", typeof(decimal));
+            dtOperations.Columns.Add("OrganizationID", typeof(int));
+            dtOperations.Columns.Add("PriceInNotEdit", typeof(decimal));
+            dtOperations.Columns.Add("PriceFirstSupplier", typeof(decimal));
+            dtOperations.Columns.Add("VatInGroupID", typeof(int));
+            dtOperations.Columns.Add("VatInRate", typeof(decimal));
+            dtOperations.Columns.Add("VatOutGroupID", typeof(int));
+            dtOperations.Columns.Add("VatOutRate", typeof(decimal));
+            dtOperations.Columns.Add("IsShipped", typeof(bool));
         }
 
         /// <summary>

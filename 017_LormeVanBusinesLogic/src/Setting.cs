@@ -229,7 +229,7 @@ namespace LormeVan.BusinesLogic
                     new Setting(19, "FastSearchGood", false, MAIN),
                     new Setting(20, "HideSymbolCardNumber", string.Empty, MAIN),
                     new Setting(21, "CutSymbol", "~S", MAIN),
-                    new Setting(22, "PrefixWeight", "28", MAIN),
+                    new Setting(22, "RangePrefixWeight", "28", MAIN),
                     new Setting(23, "DublicationGoodByBarcode", true, MAIN),
                     new Setting(24, "ShippedWork", 0, MAIN),
                     new Setting(25, "IsReSaleCertificate", false, MAIN),

@@ -285,7 +285,7 @@ namespace LormeVan.UI
 
 
                 //Если атрибут не выбран
-                if (op.TypeID == (int)EGoodType.GoodBase)
+                if (op.TypeID == (int)EGoodType.ТоварСХарактеристикой)
                 {
                     if (op.AttributeID == 0 || op.AttributeID == -1)
                     {

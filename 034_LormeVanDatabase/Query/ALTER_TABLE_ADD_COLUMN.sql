@@ -29,3 +29,8 @@ IF COL_LENGTH(N'dbo.Operations', N'Total') IS NULL ALTER TABLE [dbo].[Operations
 IF COL_LENGTH(N'dbo.PricesGroups', N'Margin') IS NULL ALTER TABLE [dbo].[PricesGroups] ADD [Margin] [decimal](18, 2) NOT NULL DEFAULT (0)
 IF COL_LENGTH(N'dbo.Objects', N'AddressCode') IS NULL ALTER TABLE [dbo].[Objects] ADD [AddressCode] [nvarchar](50) NOT NULL DEFAULT ('')
 IF COL_LENGTH(N'dbo.EGAISExcise', N'FsrarID') IS NULL ALTER TABLE [dbo].[EGAISExcise] ADD [FsrarID] [nvarchar](50) NULL
+IF COL_LENGTH(N'dbo.Receipts', N'ObjectID') IS NULL ALTER TABLE [dbo].[Receipts] ADD [ObjectID] [int] NOT NULL DEFAULT (0)
+IF COL_LENGTH(N'dbo.GoodsPrices', N'AttributeID') IS NULL ALTER TABLE [dbo].[GoodsPrices] ADD [AttributeID] [int] NOT NULL DEFAULT (0)
+IF COL_LENGTH(N'dbo.GoodsAttributes', N'Measure') IS NULL ALTER TABLE [dbo].[GoodsAttributes] ADD [Measure] [nvarchar](50) NULL
+IF COL_LENGTH(N'dbo.GoodsAttributes', N'PriceIn') IS NULL ALTER TABLE [dbo].[GoodsAttributes] ADD [PriceIn] [float] NULL
+IF COL_LENGTH(N'dbo.GoodsAttributes', N'ExpirationDate') IS NULL ALTER TABLE [dbo].[GoodsAttributes] ADD [ExpirationDate] [datetime] NULL

@@ -398,6 +398,12 @@ namespace LormeVan.Database
                 if (!ExecuteQuery("CashBook", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("CashTypes", TypesObjects.CreateTable, connectionString)) return true;
 
+                if (!ExecuteQuery("Equipment", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("Rates", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("GoodsModifiers", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("GoodsAnalogs", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("GoodsAlcohol", TypesObjects.CreateTable, connectionString)) return true;
+
                 //========================================ДАЛЬШЕ ИДЕТ ВЫЗОВ НЕПОСРЕДСТВЕННО РЕЗУЛЬТАТОВ ВАЛИДАЦИИ И ОБНОВЛЕНИЙ=================================//
 
                 if (!ExecuteQuery("[Column]", TypesObjects.AddColumn, connectionString)) return true;
@@ -867,6 +873,10 @@ namespace LormeVan.Database
                     command.ExecuteNonQuery();
 
                     command.CommandText = GetQuery("DocumentsFiles", TypesObjects.CreateTable);
+                    command.ExecuteNonQuery();
+
+                    // The columns the readers need that the tables above lack (the wizard reads them before the first verification).
+                    command.CommandText = GetQuery("[Column]", TypesObjects.AddColumn);
                     command.ExecuteNonQuery();
 
 

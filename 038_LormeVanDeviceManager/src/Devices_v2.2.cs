@@ -113,7 +113,7 @@ namespace LormeVan.DeviceManager
         public int AskPrint { get; set; }
         public bool IsPrintReport { get; set; }
         public bool IsCut { get; set; }
-        public string LinkedGUID { get; set; }
+        public string LinkedGUID { get; set; } = "0";
         public int CodePage { get; set; } = DeviceUiCatalog.DefaultCodePage;
         public int PayType { get; set; }
         public int WidthPaper { get; set; }

@@ -30,6 +30,7 @@ namespace LormeVan.DeviceManager
         /// <summary> Ответ взаимодействия с драйвером ККМ и фискальным регистратором. </summary>
         public event DevicesHandler ChangeResponse;
 
+        [System.Xml.Serialization.XmlIgnore]
         public string Response { get; private set; }
 
         /// <summary> Событие изменения ответа. </summary>

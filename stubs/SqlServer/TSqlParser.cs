@@ -215,6 +215,16 @@ namespace SqlServerStandIn
             {
                 while (Peek()?.Kind == TK.Semi) p++;
                 if (Peek() == null) break;
+                // A batch that begins with a procedure's name runs it, as EXEC does
+                if (list.Count == 0 && Peek().IsName && !StartWords.Contains(Peek().Value)
+                    && (Peek(1) == null || Peek(1).Kind == TK.Semi || Peek(1).Kind == TK.Var || Peek(1).IsOp(".")))
+                {
+                    int startPos = Peek().Pos;
+                    var exec = new ExecStmt { Toks = ReadExpression() };
+                    exec.Text = source.Substring(startPos, (p < t.Count ? t[p].Pos : source.Length) - startPos).Trim();
+                    list.Add(exec);
+                    continue;
+                }
                 list.Add(ParseStatement());
             }
             return list;

@@ -197,6 +197,17 @@ namespace SqlServerStandIn
                 tr.Assign = assign;
                 assignItems = items;
             }
+            else if (FindDepth0(0, "ORDER") >= 0)
+            {
+                // SQL Server resolves an ORDER BY name against the select list first; SQLite does so only for an alias,
+                // so alias.column items get their column name as alias (ORDER BY [ID] after G.[ID] and a join with an ID).
+                for (int k = items.Count - 1; k >= 0; k--)
+                {
+                    var (a, b) = items[k];
+                    if (b - a >= 3 && t[b - 1].IsName && t[b - 2].IsOp("."))
+                        t.InsertRange(b, new[] { new Tok { Kind = TK.Word, Text = "AS", Value = "AS" }, new Tok { Kind = TK.Quoted, Text = "[" + t[b - 1].Value + "]", Value = t[b - 1].Value } });
+                }
+            }
         }
 
         /// <summary>ISNULL(name, ...) [AS alias] as a select item, name a column (alias.column).</summary>

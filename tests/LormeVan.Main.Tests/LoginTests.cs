@@ -23,7 +23,10 @@ namespace LormeVan.Main.Tests
             this.sql = sql;
         }
 
-        private void NewDatabase()
+        private void NewDatabase() => NewDatabase(sql);
+
+        /// <summary>A fresh database made as the database wizard makes it, set as the program's connection, with no user logged in.</summary>
+        internal static void NewDatabase(SqlServerFixture sql)
         {
             string name = "Main" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var manager = new DatabaseManager();
@@ -37,7 +40,7 @@ namespace LormeVan.Main.Tests
         }
 
         /// <summary>Shows the login, types the password and presses its OK button.</summary>
-        private static DialogResult Login(FAuthorization form, string password)
+        internal static DialogResult Login(FAuthorization form, string password)
         {
             form.Show();
             form.Controls.OfType<TextBox>().Single().Text = password;

@@ -83,7 +83,7 @@ namespace Plugins.Tests
             => Directory.GetFiles(Path.GetDirectoryName(folder.TrimEnd(Path.DirectorySeparatorChar)), pattern, SearchOption.AllDirectories)
                 .Where(f => f.Contains(Path.GetFileName(folder.TrimEnd(Path.DirectorySeparatorChar)))).ToArray();
 
-        [Fact(Skip = "Blocked outside the plug-in: 017 Object_v3.GetObjects reads Objects.AddressCode, which the 034 schema lacks, so no store is loaded; the SQL Server stand-in compares a datetime column with the string date parameter as text")]
+        [Fact(Skip = "Blocked outside the plug-in: the SQL Server stand-in resolves an unqualified column of a JOIN's ON clause against the later joins too (MinQuantity's PIVOT query: 'ambiguous column name: goodid'), so Good_v3.GetAll loads no goods and no goods file is written")]
         public void RussiaExportWritesTheDaysOperationsAndLeavesOutNonFiscalSalesOnRequest()
         {
             var date = new DateTime(2024, 3, 5, 12, 0, 0);
@@ -93,7 +93,7 @@ namespace Plugins.Tests
             // "Все операции": the sale without a fiscal receipt goes out with its goods.
             string all = NewFolder();
             Assert.True(new LanriVex.MethodsExport1CRussia { Paths = all.TrimEnd(Path.DirectorySeparatorChar) }.GetFile_New2(date.Date, date.Date, "1", 1, isFiscal: true));
-            JArray operations = JArray.Parse(File.ReadAllText(Assert.Single(Written(all, "*ExportTeltaRexToOneS_INN*_Operations_*.json"))));
+            JArray operations = JArray.Parse(File.ReadAllText(Assert.Single(Written(all, "*ExportTeltaRexToOneS_Operations_*.json"))));
             JToken sale = Assert.Single(operations);
             Assert.Equal("77", (string)sale["Docnumber"]);
             Assert.Equal(3m, (decimal)sale["Goods"][0]["Quantity"]);
@@ -105,7 +105,7 @@ namespace Plugins.Tests
             Assert.Empty(Written(fiscal, "*_Operations_*"));
         }
 
-        [Fact(Skip = "Blocked outside the plug-in: the SQL Server stand-in compares a datetime column with the string date parameter ('yyyy-MM-ddT00:00:00') as text instead of converting it")]
+        [Fact]
         public void BelarusExportWritesTheFiscalSaleIntoTheOperationsFile()
         {
             var date = new DateTime(2024, 3, 5, 12, 0, 0);

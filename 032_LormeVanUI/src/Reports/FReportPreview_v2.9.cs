@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
@@ -20,6 +21,13 @@ public partial class FReportPreview_v2 : Form
 		this.mainForm = mainForm;
 		this.reportType = reportType ?? string.Empty;
 		InitializeComponent();
+
+		// Значения фильтров: имя элемента фильтра, номер фильтра в шаблоне, значение
+		dtVariables = new DataTable();
+		dtVariables.Columns.Add("Name");
+		dtVariables.Columns.Add("Index", typeof(int));
+		dtVariables.Columns.Add("Value");
+		bsVariables = new BindingSource { DataSource = dtVariables };
 
 		templateReport = JsonConvert.DeserializeObject<TemplateReport>(File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "Reports\\" + reportFile));
 		templateReport.Path = reportFile;

@@ -234,7 +234,7 @@ public partial class FReportPreview_v2 : Form
 	private int CurrentTypeReport { get; set; } = 0;
 
 
-	private int CurrentIndex { get; set; } = -1;
+	private int CurrentIndex { get; set; } = 0;
 
 
 	[DllImport("user32.dll", EntryPoint = "SendMessage")]

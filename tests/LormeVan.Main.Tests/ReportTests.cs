@@ -1,0 +1,117 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Krypton.Ribbon;
+using Krypton.Toolkit;
+using LormeVan.BusinesLogic;
+using LormeVan.Tests;
+using LormeVan.UI.Reports;
+using Xunit;
+
+namespace LormeVan.Main.Tests
+{
+    /// <summary>
+    /// A template report (Reports\*.json beside the program) run from the reports tab of the main window.
+    /// </summary>
+    [Collection("SqlServer")]
+    public class ReportTests
+    {
+        private readonly SqlServerFixture sql;
+
+        public ReportTests(SqlServerFixture sql)
+        {
+            this.sql = sql;
+        }
+
+        /// <summary>Puts a one-query template into the program's Reports folder, where the main window and the report manager read them.</summary>
+        private static void WriteTemplate(string file, string name, string query)
+        {
+            // The folder as the program names it (base directory + "Reports\\"; under the test host the base directory has no closing slash).
+            string folder = AppDomain.CurrentDomain.BaseDirectory + "Reports";
+            Directory.CreateDirectory(folder);
+            var template = new TemplateReport
+            {
+                Name = name,
+                Group = "Продажи",
+                Template = new System.Collections.Generic.List<Template> { new Template { QueryName = name, SQL = query, Filters = new System.Collections.Generic.List<TemplateFilters>() } },
+            };
+            File.WriteAllText(Path.Combine(folder, file), Newtonsoft.Json.JsonConvert.SerializeObject(template));
+        }
+
+        /// <summary>A posted sale of 3 pieces at 10.00, document 7.</summary>
+        private static void PostSale()
+        {
+            using (var connection = new SqlConnection(CurrentSettings_v2.ConnectionString))
+            using (var command = new SqlCommand(
+                "INSERT INTO [Operations] ([OperType], [DocPrefix], [DocNumber], [PartnerID], [GoodID], [AttributeID], [ObjectID], [Quantity], [Sign], " +
+                "[PriceIn], [PriceOut], [PriceOutNotEdit], [Discount], [VatIn], [VatOut], [RoundSum], [CurrencyID], [CurrencyValue], [CreatedUserID], " +
+                "[CreatedDateTime], [EditedUserID], [EditedDateTime], [EmployeeID], [DocInNote], [DocInDate], [Note], [MachineName], [Status], [Total]) " +
+                "VALUES (2, '', @DocNumber, 1, 1, 0, 1, 3, -1, 0, 10, 10, 0, 0, 0, 0, 1, 1, 1, @Date, 1, @Date, 1, '', @Date, '', '', 1, 30)", connection))
+            {
+                command.Parameters.AddWithValue("@DocNumber", 7);
+                command.Parameters.AddWithValue("@Date", DateTime.Now);
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
+        private static void Invoke(object form, string handler, object sender)
+            => form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new[] { sender, EventArgs.Empty });
+
+        /// <summary>The report's item in the drop-down of its group button on the reports tab.</summary>
+        private static KryptonContextMenuItem ReportItem(FMain_v2 form, string file)
+        {
+            var group = (KryptonRibbonGroup)typeof(FMain_v2).GetField("krgReportsOther", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return group.Items.OfType<KryptonRibbonGroupTriple>().SelectMany(t => t.Items.OfType<KryptonRibbonGroupButton>())
+                .SelectMany(b => ((KryptonContextMenuItems)b.KryptonContextMenu.Items[0]).Items.OfType<KryptonContextMenuItem>())
+                .Single(i => (string)i.Tag == file);
+        }
+
+        [Fact]
+        public void Report_FromTheReportsTab_ShowsTheRowsOfItsQuery()
+        {
+            WriteTemplate("SalesByDocument.json", "Продажи по документам",
+                "SELECT [DocNumber], [Quantity], [PriceOut] FROM [Operations] WHERE [OperType] = 2");
+            MainWindowTests.StartProgram(sql);
+            PostSale();
+
+            using (var form = new FMain_v2())
+            {
+                form.Show();
+                string thrown = MainWindowTests.ThrownWhile(() => Invoke(form, "Report_Click", ReportItem(form, "SalesByDocument.json")));
+                Assert.True(thrown == "", thrown);
+                var preview = MainWindowTests.Find<FReportPreview_v2>(form);
+
+                Invoke(preview, "btnApply_Click", null);
+
+                DataRow row = preview.dsReport.Tables["Report"].Rows.Cast<DataRow>().Single();
+                Assert.Equal(7, Convert.ToInt32(row["DocNumber"]));
+                Assert.Equal(3m, Convert.ToDecimal(row["Quantity"]));
+                Assert.Equal(1, MainWindowTests.Find<DataGridView>(preview).Rows.Count);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void Report_WhoseQueryFails_IsReportedNotThrown()
+        {
+            WriteTemplate("Broken.json", "Сломанный отчёт", "SELECT [Nothing] FROM [NoSuchTable]");
+            MainWindowTests.StartProgram(sql);
+            int seen = sql.Messages.Length;
+
+            using (var preview = new FReportPreview_v2("Broken.json", null))
+            {
+                preview.Show();
+                Invoke(preview, "btnApply_Click", null);
+
+                Assert.False(preview.dsReport.Tables.Contains("Report"));
+            }
+
+            Assert.Contains("Не удается сформировать отчёт", sql.Messages.Substring(seen));
+        }
+    }
+}

@@ -1,0 +1,98 @@
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LormeVan.BusinesLogic;
+using LormeVan.Tests;
+using Xunit;
+
+namespace LormeVan.UI.Tests
+{
+    /// <summary>
+    /// A stock document as the main menu opens it (FOperations, button "Приход"), posted with its own "save and apply" button.
+    /// </summary>
+    [Collection("SqlServer")]
+    public class OperationTests
+    {
+        private readonly SqlServerFixture sql;
+
+        public OperationTests(SqlServerFixture sql) => this.sql = sql;
+
+        [Fact]
+        public void Purchase_IsPostedWithItsGoodAndQuantity()
+        {
+            int goodID;
+            using (var main = MainMenu.Open(sql))
+            {
+                // The supplier and the good are in the catalogues already.
+                Assert.True(new Partner_v3 { Code = "1", DisplayName = "ООО Молокозавод", PrintName = "ООО Молокозавод" }.Add());
+                var good = new Good_v2 { Code = "1", DisplayName = "Молоко 1л", PrintName = "Молоко 1л", Barcode = "4600000000015", VatGroupID = 1, Status = 1 };
+                good.GoodProperty = new GoodProperty(good, good.Properties);
+                Assert.NotNull(good.AddGood(true));
+                goodID = good.ID;
+                TeltaRexData.LoadGoods();
+                // The user has turned off the "create a document based on this one" question after a save.
+                Configuration_v2.AddUpdate("CreateDocCopyInOperation", "False", CurrentSettings_v2.ActiveUser.ID);
+
+                var purchase = MainMenu.Press<FOperations>(main, "tsmiPurchase", "tsmiOperation_Click");
+                Assert.True(purchase != null, sql.Messages + MainMenu.Faults);
+
+                // The supplier is typed and confirmed with Enter, the good is found by its barcode as the grid's Enter does.
+                Field<Control>(purchase, "ktbPartner").Text = "ООО Молокозавод";
+                Call(purchase, "tbPartner_KeyDown", purchase, new KeyEventArgs(Keys.Return));
+                Assert.True((bool)Call(purchase, "SearchGood_v2", "4600000000015", null, false), sql.Messages + MainMenu.Faults);
+                var rows = Field<BindingSource>(purchase, "bsCurrentOperation");
+                ((Operation)rows.Current).Quantity = 3;
+                // The receipt is not sent by e-mail/SMS (the user switches that button off).
+                Field<Krypton.Toolkit.ButtonSpecAny>(purchase, "bshgReceiptEmailSMS").Checked = Krypton.Toolkit.ButtonCheckState.Unchecked;
+
+                // The payment dialog opens filled with the whole sum in cash; the user confirms it.
+                using (Confirm<FPay>())
+                    MainMenu.Handler(purchase, "tsbSaveApply_Click");
+            }
+
+            object posted = MainMenu.Scalar("SELECT SUM([Quantity]) FROM [Operations] WHERE [GoodID] = @ID AND [OperType] = @Type",
+                ("@ID", goodID), ("@Type", (int)ECodeOperationType.Purchase));
+            Assert.True(!(posted is System.DBNull) && System.Convert.ToDecimal(posted) == 3m, posted + sql.Messages + MainMenu.Faults);
+        }
+
+        /// <summary>Presses OK on the dialog of type T as soon as it opens.</summary>
+        private static Timer Confirm<T>() where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog == null) return;
+                timer.Stop();
+                ((Button)dialog.AcceptButton).PerformClick();
+                if (dialog.Visible) dialog.Close();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static T Field<T>(Form form, string name)
+            => (T)typeof(FOperations).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+
+        private static object Call(Form form, string method, params object[] args)
+            => typeof(FOperations).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+
+        [Fact]
+        public void Purchase_WithoutSupplier_IsNotPosted()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                var purchase = MainMenu.Press<FOperations>(main, "tsmiPurchase", "tsmiOperation_Click");
+                Assert.True(purchase != null, sql.Messages + MainMenu.Faults);
+                int seen = sql.Messages.Length;
+
+                MainMenu.Handler(purchase, "tsbSaveApply_Click");
+
+                Assert.Contains(Resources.Lang.НеВыбранПартнёрВОперации, sql.Messages.Substring(seen));
+                main.Close();
+            }
+
+            Assert.Equal(0, MainMenu.Scalar("SELECT COUNT(*) FROM [Operations]"));
+        }
+    }
+}
