@@ -55,6 +55,7 @@ namespace SqlServerStandIn
         {
             tr = new Translation();
             t = new List<Tok>(toks);
+            QualifyJoinedNames(t);
             string head = t[0].Up;
             tr.Cmd = head switch { "SELECT" => (ushort)0xC1, "INSERT" => (ushort)0xC3, "DELETE" => (ushort)0xC4, "UPDATE" => (ushort)0xC5, "WITH" => (ushort)0xC1, _ => (ushort)0 };
             string prefix = "";
@@ -139,6 +140,53 @@ namespace SqlServerStandIn
                 else if (depth == 0 && t[i].Is(word)) return i;
             }
             return -1;
+        }
+
+        private static readonly HashSet<string> OnWords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "AND", "OR", "NOT", "IS", "NULL", "LIKE", "IN", "BETWEEN", "EXISTS", "CASE", "WHEN", "THEN", "ELSE", "END", "COLLATE"
+        };
+
+        /// <summary>
+        /// JOIN (SELECT ... name ...) alias ON ... name ...: SQL Server looks a bare name of the ON clause up in the tables joined
+        /// so far, SQLite in every table of the FROM, so a name that a later table also has is ambiguous there. A bare name that
+        /// the derived table puts out is qualified with its alias.
+        /// </summary>
+        private static void QualifyJoinedNames(List<Tok> tk)
+        {
+            for (int j = 0; j + 1 < tk.Count; j++)
+            {
+                if (!tk[j].Is("JOIN") || !tk[j + 1].IsOp("(") || j + 2 >= tk.Count || !tk[j + 2].Is("SELECT")) continue;
+                int close = Match(tk, j + 1);
+                int k = close + 1;
+                if (k < tk.Count && tk[k].Is("AS")) k++;
+                if (k + 1 >= tk.Count || !tk[k].IsName || !tk[k + 1].Is("ON")) continue;
+                Tok alias = tk[k];
+                // the derived table's output names: an alias, or the last part of a column
+                var names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                int depth = 0;
+                for (int i = j + 3; i < close; i++)
+                {
+                    if (tk[i].IsOp("(")) depth++;
+                    else if (tk[i].IsOp(")")) depth--;
+                    else if (depth == 0 && (tk[i].IsOp(",") || tk[i].Is("FROM")) && tk[i - 1].IsName) names.Add(tk[i - 1].Value);
+                    if (depth == 0 && tk[i].Is("FROM")) break;
+                }
+                depth = 0;
+                for (int i = k + 2; i < tk.Count; i++)
+                {
+                    if (tk[i].IsOp("(")) depth++;
+                    else if (tk[i].IsOp(")")) { if (--depth < 0) break; }
+                    else if (depth == 0 && tk[i].Kind == TK.Word && (tk[i].Is("JOIN") || tk[i].Is("LEFT") || tk[i].Is("RIGHT") || tk[i].Is("INNER") || tk[i].Is("CROSS")
+                        || tk[i].Is("FULL") || tk[i].Is("OUTER") || tk[i].Is("WHERE") || tk[i].Is("GROUP") || tk[i].Is("ORDER") || tk[i].Is("UNION"))) break;
+                    else if (tk[i].IsName && !OnWords.Contains(tk[i].Value) && names.Contains(tk[i].Value) && !tk[i - 1].IsOp(".")
+                        && !(i + 1 < tk.Count && (tk[i + 1].IsOp(".") || tk[i + 1].IsOp("("))))
+                    {
+                        tk.InsertRange(i, new[] { alias, new Tok { Kind = TK.Op, Text = ".", Value = "." } });
+                        i += 2;
+                    }
+                }
+            }
         }
 
         /// <summary>Finds the select list's items: type hints (CAST, CONVERT, COUNT, SCOPE_IDENTITY, variables) and @var = assignments.</summary>

@@ -83,11 +83,12 @@ namespace Plugins.Tests
             => Directory.GetFiles(Path.GetDirectoryName(folder.TrimEnd(Path.DirectorySeparatorChar)), pattern, SearchOption.AllDirectories)
                 .Where(f => f.Contains(Path.GetFileName(folder.TrimEnd(Path.DirectorySeparatorChar)))).ToArray();
 
-        [Fact(Skip = "Blocked outside the plug-in: the SQL Server stand-in resolves an unqualified column of a JOIN's ON clause against the later joins too (MinQuantity's PIVOT query: 'ambiguous column name: goodid'), so Good_v3.GetAll loads no goods and no goods file is written")]
+        [Fact]
         public void RussiaExportWritesTheDaysOperationsAndLeavesOutNonFiscalSalesOnRequest()
         {
             var date = new DateTime(2024, 3, 5, 12, 0, 0);
             ShopWithOperation(2, 77, 3m, date);
+            AppSettings.IsConfigExists(); // the program's settings (weight prefix of the goods file), as at its start
             Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
 
             // "Все операции": the sale without a fiscal receipt goes out with its goods.
