@@ -774,7 +774,7 @@ namespace LormeVan
         private void FillDataSet(bool reload)
         {
             #region Загружаем пользователей если необходимо
-            // Users and organizations are reloaded only on request; objects, price groups and hot keys are
+            // Users and organizations are reloaded only on request; settings, objects, price groups and hot keys are
             // always refreshed. Load results are not checked here.
             if (reload)
             {
@@ -782,6 +782,7 @@ namespace LormeVan
                 Organization_v3.GetOrganizations();
             }
             #endregion
+            Configuration.GetAllRecords(CurrentSettings_v2.dsGlobalData);
             #region Получение списка обьектов
             Object_v3.GetObjects();
             PricesGroups.FillPricesGroups();

@@ -25,7 +25,7 @@ namespace LormeVan.BusinesLogic
         /// <param name="isCloseMsgBox">то же, что showMessage (имя, которым его передают драйверы устройств)</param>
         /// <param name="showInfo">то же, что showMessage</param>
         public static string MessageLog(string message, ELogStatus status = ELogStatus.Information, bool showMessage = true, bool writeLogFile = true,
-            bool? isShow = null, bool? isCloseMsgBox = null, bool? showInfo = null)
+            bool? isShow = null, bool? isCloseMsgBox = null, bool? showInfo = null, bool isThrowException = false)
         {
             showMessage = isShow ?? isCloseMsgBox ?? showInfo ?? showMessage;
 
@@ -34,6 +34,9 @@ namespace LormeVan.BusinesLogic
 
             if (showMessage)
                 ShowMessage(message, status);
+
+            if (isThrowException)
+                throw new Exception(message);
 
             return message;
         }
@@ -49,11 +52,15 @@ namespace LormeVan.BusinesLogic
         /// <param name="isError">запись со статусом ошибки</param>
         /// <param name="addInResult">текст возвращается для ответа устройства (он возвращается всегда)</param>
         /// <param name="debugDisplay">показать сообщение только в отладочной сборке</param>
+        /// <param name="isLocalLog">записать в локальный файл лога</param>
+        /// <param name="silent">не показывать сообщение пользователю</param>
         public static string MessageLog(Exception ex, string caption = "", ELogStatus status = ELogStatus.Error, bool showMessage = true, bool writeLogFile = true,
-            string LogHeader = null, bool? showInfo = null, bool isShowInTrayForm = false, bool isFirstError = true, bool isError = false, bool addInResult = false, bool debugDisplay = false)
+            string LogHeader = null, bool? showInfo = null, bool isShowInTrayForm = false, bool isFirstError = true, bool isError = false, bool addInResult = false, bool debugDisplay = false,
+            bool isThrowException = false, bool isLocalLog = true, bool silent = false)
         {
             caption = LogHeader ?? caption;
-            showMessage = (showInfo ?? showMessage || isShowInTrayForm) && isFirstError;
+            showMessage = (showInfo ?? showMessage || isShowInTrayForm) && isFirstError && !silent;
+            writeLogFile &= isLocalLog;
             if (isError)
                 status = ELogStatus.Error;
 #if DEBUG
@@ -66,6 +73,9 @@ namespace LormeVan.BusinesLogic
 
             if (showMessage)
                 ShowMessage(message, status);
+
+            if (isThrowException)
+                throw ex;
 
             return message;
         }

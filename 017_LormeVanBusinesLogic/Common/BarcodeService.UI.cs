@@ -4,7 +4,7 @@ namespace LormeVan.BusinesLogic.API
     /// Наименование товара по штрих-коду из веб-сервиса штрих-кодов. Из таких сервисов в коде есть один: Olegon
     /// (при заданном ключе OlegonAPI), как в том же поиске формы операций 009 (FOperations.8, GetDataGood).
     /// </summary>
-    public class BarcodeService
+    public partial class BarcodeService
     {
         /// <summary>
         /// Наименование найдено

@@ -166,7 +166,7 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Шрифт из строки вида "Century Gothic; 10pt; style=Regular"; при ошибке defaultFont
         /// </summary>
-        public static Font ToFont(string value, Font defaultFont = null)
+        public static Font ToFont(this string value, Font defaultFont = null)
         {
             try
             {
@@ -183,7 +183,7 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Шрифт из строки настройки
         /// </summary>
-        public static Font GetFont(string value) => ToFont(value);
+        public static Font GetFont(this string value) => ToFont(value);
 
         /// <summary>
         /// Строка настройки из шрифта

@@ -53,6 +53,12 @@ namespace LormeVan.BusinesLogic
             Списание = 25,
             Столы = 26,
             Торговое_место_Без_кухни = 27,
+            /// <summary>Торговля: проверка права на изменение количества учитывает кэш печати</summary>
+            Trading = 28,
+            /// <summary>Продуктовый магазин: строки чека сразу пишутся в открытый заказ (FShopStatic)</summary>
+            FoodStore = 29,
+            /// <summary>Касса быстрого питания (FShopStatic)</summary>
+            FastfoodStore = 30,
         }
 
         /// <summary>

@@ -6,6 +6,22 @@ namespace LormeVan.BusinesLogic
     public enum ETypeEnterValue
     {
         Quantity = 0,
+        /// <summary>Скидка на строку</summary>
+        Discount = 1,
+        /// <summary>Цена строки</summary>
+        Price = 2,
+        /// <summary>Сумма строки (FShopStatic)</summary>
+        Sum = 3,
+        /// <summary>Объём (количество) разливного товара (FShopStatic)</summary>
+        Amount = 4,
+        /// <summary>Номер сертификата (FShopStatic, FCheckPrice.NewValueSpecial)</summary>
+        NumberCertificate = 5,
+        /// <summary>Скидка на весь чек (FShopStatic)</summary>
+        CommonDiscount = 6,
+        /// <summary>Число с клавиатуры, результат в NewValueSpecial (скидка на чек по горячей клавише, FShopStatic)</summary>
+        Numeric = 7,
+        /// <summary>Дробное число (количество на кассе самообслуживания, SelfServiceBase)</summary>
+        FloatingNumericInput = 8,
     }
 
     /// <summary>
@@ -31,6 +47,12 @@ namespace LormeVan.BusinesLogic
     {
         WindowOpen = 0,
         Alert = 1,
+        /// <summary>0 - открывать справочник (Setting.cs)</summary>
+        ShowDictionary = 0,
+        /// <summary>1 - вывести сообщение и не добавлять (Setting.cs)</summary>
+        Skip = 1,
+        /// <summary>2 - быстрое создание товара (Setting.cs)</summary>
+        ShowApiCreate = 2,
     }
 
     /// <summary>

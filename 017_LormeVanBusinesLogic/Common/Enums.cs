@@ -188,14 +188,15 @@ namespace LormeVan.BusinesLogic
     /// <summary>
     /// Статус документа
     /// </summary>
+    /// <remarks>Written as [Operations].[Status]: a posted document is saved with Pay, which the Store view counts (Status = 1); Draft is 2, Reserve 3.</remarks>
     public enum EDocStatusType
     {
         NotDefined = 0,
-        New = 1,
+        New = 5,
         Draft = 2,
         Reserve = 3,
         Revoked = 4,
-        Pay = 5,
+        Pay = 1,
         NotPay = 6,
         PartPay = 7,
         Overpay = 8,
@@ -234,6 +235,10 @@ namespace LormeVan.BusinesLogic
         Пополнение = 18,
         Серт_Посуд = 19,
         ТоварСХарактеристикой = 20,
+        /// <summary>Тариф (время): количество не меняется на кассе</summary>
+        Tariff = 21,
+        /// <summary>Работа сотрудника (услуга с исполнителем)</summary>
+        WorkForAnEmployee = 22,
     }
 
     /// <summary>

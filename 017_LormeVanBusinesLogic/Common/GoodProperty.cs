@@ -135,6 +135,10 @@ namespace LormeVan.BusinesLogic.API.Yagoda
     /// </summary>
     public class Profile
     {
+        public string Name { get; set; }
+        public string BirthDate { get; set; }
+        public string Sex { get; set; }
+        public string Comment { get; set; }
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ namespace LormeVan.BusinesLogic
     /// hold per-user values. All lookups read the in-memory TeltaRexData.Configurations cache, not
     /// the database.
     /// </summary>
-    public class Configuration_v2
+    public partial class Configuration_v2
     {
         public int ID { get; set; }
         public string KeyName { get; set; }

@@ -11,7 +11,7 @@ namespace LormeVan.BusinesLogic
     /// A currency entry that can also act on a BindingSource of the currency table, keeping the
     /// grid rows in step with database changes.
     /// </summary>
-    public class Currency : Dictionarу, INotifyPropertyChanged
+    public partial class Currency : Dictionarу, INotifyPropertyChanged
     {
         #region Public Poperties
 

@@ -455,7 +455,7 @@ namespace LormeVan.BusinesLogic
         /// </summary>
         static public Boolean UsePricesRules { get; set; }
 
-        static public Boolean MessageNotFindGood { get; set; }
+        static public Int32 MessageNotFindGood { get; set; }
 
         /// <summary>
         /// Номер объекта
@@ -635,7 +635,7 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Авто-обновление товаров, если истекло время действия цены на сегодня
         /// </summary>
-        static public Boolean AutoRefreshPrices { get; set; }
+        static public Int32 AutoRefreshPrices { get; set; }
 
         /// <summary>
         /// Выводить на кнопки цены товаров

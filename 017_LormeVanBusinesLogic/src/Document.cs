@@ -14,7 +14,7 @@ namespace LormeVan.BusinesLogic
     /// <summary>
     /// Класс - Документ
     /// </summary>
-    public class Document : INotifyPropertyChanged
+    public partial class Document : INotifyPropertyChanged
     {
         #region Реализация интерфейса INotifyPropertyChanged
 

@@ -5,7 +5,7 @@ namespace LormeVan.BusinesLogic;
 /// <summary>
 /// Генерация ШК
 /// </summary>
-public static class GeneratedBarcode {
+public static partial class GeneratedBarcode {
     /// <summary>
     /// Builds prefix(2) + "9" + rowAttribute(3) + number(6), then the check digit. rowAttribute
     /// must stay within 0..999 and the number within 0..999999, or the code grows past 13 digits.

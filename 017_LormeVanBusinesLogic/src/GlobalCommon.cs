@@ -25,7 +25,7 @@ using Svg;
 
 namespace LormeVan.BusinesLogic
 {
-	public static class GlobalCommon
+	public static partial class GlobalCommon
 	{
 		private static SqlConnection sqlConnection;
 		private static BackgroundJobServer hangfireServer;
@@ -56,7 +56,7 @@ namespace LormeVan.BusinesLogic
 		internal static extern IntPtr SendMessage(IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam);
 		#endregion //"SYSTEM"
 
-		public static int GetSizeFontPixel(Control control, Font font)
+		public static int GetSizeFontPixel(this Control control, Font font)
 		{
 			using Graphics graphics = control.CreateGraphics();
 			// Points are 1/72 inch, so 12 pt at 96 DPI gives 12 * 96 / 72 = 16 px; Ceiling rounds

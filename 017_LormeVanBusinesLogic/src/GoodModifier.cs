@@ -8,7 +8,7 @@ namespace LormeVan.BusinesLogic
     /// One row of GoodsModifiers: an add-on good (ModifierID) attached to a good (GoodID) with a
     /// quantity. The pair GoodID and ModifierID is the key used by update and delete.
     /// </summary>
-    public class GoodModifier
+    public partial class GoodModifier
     {
         public int GoodID { get; set; }
         public int ModifierID { get; set; }

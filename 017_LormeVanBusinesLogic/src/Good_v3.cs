@@ -988,7 +988,7 @@ namespace LormeVan.BusinesLogic
                 if (!string.IsNullOrWhiteSpace(message) && opData != null)
                 {
                     // The message is only shown to the user when MessageNotFindGood is 1.
-                    if (CurrentSettings_v2.MessageNotFindGood) opData.SetResponse(message, 1);
+                    if (CurrentSettings_v2.MessageNotFindGood == 1) opData.SetResponse(message, 1);
                 }
             }
         }

@@ -17,7 +17,7 @@ using System.Net.WebSockets;
 
 namespace LormeVan.BusinesLogic
 {
-	public class ItemService : ItemSimple
+	public partial class ItemService : ItemSimple
 	{
 		public string Host { get; set; }
 		/// <summary>

@@ -35,7 +35,7 @@ namespace LormeVan.BusinesLogic
         /// <param name="KeyName">Имя параметра</param>
         /// <param name="UserID">ID пользователя</param>
         /// <returns></returns>
-        public object GetValue(string KeyName, int UserID = 0)
+        public dynamic GetValue(string KeyName, int UserID = 0)
         {
             string Value = String.Empty;
 

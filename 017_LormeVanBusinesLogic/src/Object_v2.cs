@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace LormeVan.BusinesLogic
 {
-    public class Object_v2 : Dictionarу
+    public partial class Object_v2 : Dictionarу
     {
         #region GetData      
         /// <summary>

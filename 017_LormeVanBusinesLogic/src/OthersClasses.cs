@@ -431,7 +431,7 @@ namespace LormeVan.BusinesLogic
         }
     }
 
-    public class ReceiptDetail
+    public partial class ReceiptDetail
     {
         /// <summary>
         /// Код товара
@@ -815,7 +815,7 @@ namespace LormeVan.BusinesLogic
         public List<ListValue> ListValues { get; set; }
     }
 
-    public class FormShopStatic : GlobalForm
+    public partial class FormShopStatic : GlobalForm
     {
         public bool IsDeleteRow { get; set; } = true;
         public bool IsClearOperation { get; set; }

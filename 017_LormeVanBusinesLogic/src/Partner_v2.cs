@@ -13,7 +13,7 @@ namespace LormeVan.BusinesLogic
     /// Holds one trading partner's fields and the database operations on partners, their contacts
     /// and their extra fields. Most methods act on the current ID.
     /// </summary>
-    public class Partner_v2 : Dictionarу
+    public partial class Partner_v2 : Dictionarу
     {
         private const string TableName = "Partners";
 

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace LormeVan.BusinesLogic
 {
-    public sealed class TeltaRexData
+    public sealed partial class TeltaRexData
     {
         /// <summary>
         /// Lazy creates the single instance once on first access and is thread-safe by default.

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using LormeVan;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.Resources;
 
 namespace LormeVan.Modules.FrontOffice

@@ -2,7 +2,7 @@ using System;
 using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.Resources;
 
 namespace LormeVan.Modules.FrontOffice

@@ -31,7 +31,7 @@ namespace LormeVan.Modules.FrontOffice
             {
                 lblRightInfo.Text = "Сканируйте\nQR";
                 kbApply.Text = "Подтвердить без MAX";
-                kgbImage.StateCommon.Back.Image = Resources.MaxRequestAge;
+                kgbImage.StateCommon.Back.Image = Properties.Resources.MaxRequestAge;
                 kgbQR.Visible = true;
                 ktbQR.Select();
             }

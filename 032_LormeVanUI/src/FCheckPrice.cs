@@ -9,14 +9,14 @@ namespace LormeVan.UI
     /// Окно ввода значения (количество товара). OK возвращает введённое значение в NewValue;
     /// границы minValue/maxValue действуют, если заданы (не 0).
     /// </summary>
-    public class FCheckPrice : Form
+    public partial class FCheckPrice : Form
     {
         private readonly NumericUpDown nudValue = new NumericUpDown { DecimalPlaces = 3, Maximum = 1000000000, Dock = DockStyle.Top };
 
         /// <summary>
         /// Введённое значение
         /// </summary>
-        public decimal NewValue { get; private set; }
+        public decimal NewValue { get; set; }
 
         public FCheckPrice(ETypeEnterValue typeEnterValue, bool isFront = false, string goodName = "", Good_v3 good = null, decimal minValue = 0, decimal maxValue = 0)
         {

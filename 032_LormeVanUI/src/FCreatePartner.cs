@@ -9,6 +9,8 @@ namespace LormeVan.UI
 {
     public class FCreatePartner : Form
     {
+        /// <summary>Созданный клиент (FNewOrder)</summary>
+        public Partner_v3 partner;
         private EBonusesService eBonusesService;
         private TableLayoutPanel tlpMain;
         private Label lblCaption;
@@ -147,6 +149,7 @@ namespace LormeVan.UI
             };
             // On failure the dialog stays open with the entered data so the operator can retry.
             if (!Yagoda_api.CreateCustomer(customer)) return;
+            partner = new Partner_v3 { DisplayName = tbDisplayName.Text, Phone = mtbPhone.Text };
             DialogResult = DialogResult.OK;
         }
 

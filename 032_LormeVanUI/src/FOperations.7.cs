@@ -511,6 +511,8 @@ namespace LormeVan.UI
             Text = opData.OperTypeName;
             khgCommon.ValuesPrimary.Heading = Text;
             PrintDocs();
+            // The saved document, which "create based on this" reads after ClearOperation has reset opData.
+            opData.backup = new OperationData { TypeOperation = opData.TypeOperation, CurrentDoc = opData.CurrentDoc, MachineName = opData.MachineName, Object = opData.Object, Organization = opData.Organization };
 
             IsNewOperation = true;
             ClearOperation();

@@ -500,7 +500,7 @@ namespace LormeVan.UI
 
                 // Alert and WindowOpen end the search here. Any other setting goes on to fast
                 // creation.
-                switch ((EOptionForNotFindGood)(CurrentSettings_v2.MessageNotFindGood ? 1 : 0))
+                switch ((EOptionForNotFindGood)CurrentSettings_v2.MessageNotFindGood)
                 {
                     case EOptionForNotFindGood.Alert:
                         {

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
@@ -46,6 +48,21 @@ namespace LormeVan.UI
             CancelButton = btnCancel;
             Controls.Add(clbDocuments);
             Controls.Add(flpButtons);
+        }
+
+        /// <summary>
+        /// Выбор из строк PrintManager (GUID, DocName): OK оставляет в printDocuments только отмеченные документы.
+        /// </summary>
+        public FSelectPrintDocument(BindingSource printDocuments)
+            : this(printDocuments.Cast<DataRowView>().Select(r => new PrintManager_v2 { GUID = r["GUID"].ToString(), DocName = r["DocName"].ToString() }).ToList(),
+                  ref new List<string>[] { new List<string>() }[0])
+        {
+            FormClosed += (s, e) =>
+            {
+                if (DialogResult != DialogResult.OK) return;
+                var guids = clbDocuments.CheckedItems.Cast<PrintManager_v2>().Select(d => "'" + d.GUID + "'").DefaultIfEmpty("''");
+                printDocuments.Filter = $"({printDocuments.Filter}) AND GUID IN ({string.Join(",", guids)})";
+            };
         }
     }
 }

@@ -403,6 +403,7 @@ namespace LormeVan.Database
                 if (!ExecuteQuery("GoodsModifiers", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("GoodsAnalogs", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("GoodsAlcohol", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("MenuGoods", TypesObjects.CreateTable, connectionString)) return true;
 
                 //========================================ДАЛЬШЕ ИДЕТ ВЫЗОВ НЕПОСРЕДСТВЕННО РЕЗУЛЬТАТОВ ВАЛИДАЦИИ И ОБНОВЛЕНИЙ=================================//
 

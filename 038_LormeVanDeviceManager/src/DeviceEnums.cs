@@ -87,6 +87,18 @@ namespace LormeVan.DeviceManager
         Gift = 17,
         /// <summary>Служебный документ по итогам POS-терминала (FDeviceManager: сверка итогов, X/Z отчёт терминала)</summary>
         ВнесениеВыплатаСуммы = 18,
+        /// <summary>Заказ на кухню при открытии заказа (FShopStatic)</summary>
+        Prepare = 19,
+        /// <summary>Чек на виртуальный принтер (ресторан, FShopStatic)</summary>
+        virtualPrint = 20,
+        /// <summary>Кухонный чек по заказу (FShopStatic)</summary>
+        KitchenReceipt = 21,
+        /// <summary>Сервисная печать позиций заказа в ресторане (FShopStatic, PrintAfterSelectGood)</summary>
+        RestaurantPrintReceipt = 22,
+        /// <summary>Чек до оплаты (FShopStatic)</summary>
+        Receipt = 23,
+        /// <summary>Печать позиций заказа, присланных сервером уведомлений (FShopStatic.AppendToPrint)</summary>
+        KitchenOrder = 24,
     }
 
     /// <summary>

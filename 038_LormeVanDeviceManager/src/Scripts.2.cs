@@ -62,6 +62,9 @@ namespace LormeVan.DeviceManager
 
         public partial class DataTemplate
         {
+            /// <summary>Сумма чека при оплате бонусами округлена особым образом (остаток округления - opData.RemainRoundSum)</summary>
+            public bool IsSpecialRoundSum { get; set; }
+
             /// <summary>Колонки таблицы оплат клиента (dtPayClientSum)</summary>
             public static class ClientSum
             {
@@ -88,7 +91,7 @@ namespace LormeVan.DeviceManager
             public string DeviceName { get; set; } = string.Empty;
 
             /// <summary>Фактическое фискальное время документа из ответа устройства</summary>
-            public DateTime FiscalDateTime { get; set; }
+            public DateTime? FiscalDateTime { get; set; }
 
             /// <summary>Выбранный для печати фискальный регистратор</summary>
             public PrinterDevice SelectedDevicePrint { get; set; }

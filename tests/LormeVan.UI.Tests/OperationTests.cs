@@ -30,8 +30,6 @@ namespace LormeVan.UI.Tests
                 Assert.NotNull(good.AddGood(true));
                 goodID = good.ID;
                 TeltaRexData.LoadGoods();
-                // The user has turned off the "create a document based on this one" question after a save.
-                Configuration_v2.AddUpdate("CreateDocCopyInOperation", "False", CurrentSettings_v2.ActiveUser.ID);
 
                 var purchase = MainMenu.Press<FOperations>(main, "tsmiPurchase", "tsmiOperation_Click");
                 Assert.True(purchase != null, sql.Messages + MainMenu.Faults);
@@ -45,14 +43,18 @@ namespace LormeVan.UI.Tests
                 // The receipt is not sent by e-mail/SMS (the user switches that button off).
                 Field<Krypton.Toolkit.ButtonSpecAny>(purchase, "bshgReceiptEmailSMS").Checked = Krypton.Toolkit.ButtonCheckState.Unchecked;
 
-                // The payment dialog opens filled with the whole sum in cash; the user confirms it.
+                // The payment dialog opens filled with the whole sum in cash; the user confirms it, then declines
+                // the question to create another document based on the saved one.
                 using (Confirm<FPay>())
+                using (Decline(Resources.Lang.СоздатьНаОсновании + "?"))
                     MainMenu.Handler(purchase, "tsbSaveApply_Click");
             }
 
             object posted = MainMenu.Scalar("SELECT SUM([Quantity]) FROM [Operations] WHERE [GoodID] = @ID AND [OperType] = @Type",
                 ("@ID", goodID), ("@Type", (int)ECodeOperationType.Purchase));
             Assert.True(!(posted is System.DBNull) && System.Convert.ToDecimal(posted) == 3m, posted + sql.Messages + MainMenu.Faults);
+            // The posted purchase raises the stock of the good (the Store view counts posted operations only).
+            Assert.Equal(3m, System.Convert.ToDecimal(MainMenu.Scalar("SELECT SUM([Quantity]) FROM [Store] WHERE [GoodID] = @ID", ("@ID", goodID))));
         }
 
         /// <summary>Presses OK on the dialog of type T as soon as it opens.</summary>
@@ -66,6 +68,21 @@ namespace LormeVan.UI.Tests
                 timer.Stop();
                 ((Button)dialog.AcceptButton).PerformClick();
                 if (dialog.Visible) dialog.Close();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>Closes the question window with the given caption as soon as it opens.</summary>
+        private static Timer Decline(string caption)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var question = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Visible && f.Text == caption);
+                if (question == null) return;
+                timer.Stop();
+                question.Close();
             };
             timer.Start();
             return timer;

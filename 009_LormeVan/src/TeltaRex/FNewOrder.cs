@@ -5,6 +5,7 @@ using Dadata.Model;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager.BarcodeInput_v2;
 using LormeVan.Modules.FrontOffice;
+using LormeVan.TeltaRex.FrontOffice;
 using LormeVan.Properties;
 using LormeVan.Resources;
 using LormeVan.UI;

@@ -1,4 +1,5 @@
 using LormeVan.BusinesLogic;
+using static LormeVan.BusinesLogic.CurrentSettings_v2;
 using LormeVan.UI.Components;
 using Newtonsoft.Json;
 using System;

@@ -78,7 +78,7 @@ namespace LormeVan.TeltaRex
                         }
                     }
 
-                    if (!TelraTix_api.AddBalance(opData.Partner.CardNumber, opData.Partner.Phone, currentSum, opData.Object.DisplayName, immediatePosting: immediatePosting))
+                    if (!MethodsTelraTix.AddBalance(opData.Partner.CardNumber, opData.Partner.Phone, currentSum, opData.Object.DisplayName))
                     {
                         ApplicationLog.AddRecord($"Неуспешное изменение бонусов {currentSum:0.00} на счете партнера [{opData.Partner.CardNumber}] для МегаХенд", ELogStatus.Error);
                         auri = EBonuseStatus.ERROR;

@@ -7,9 +7,10 @@ using System.Transactions;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
-using LormeVan.DeviceManager.Scripts;
+using static LormeVan.DeviceManager.Scripts;
 using LormeVan.Modules.TelraTix;
 using LormeVan.Resources;
+using LormeVan.TeltaRex.FrontOffice;
 using LormeVan.UI;
 using ZalvaLio.Models;
 
@@ -48,7 +49,7 @@ namespace LormeVan.Modules.FrontOffice.Models
 		public BindingSource bsCurrentOperation = new BindingSource();
 		public BindingSource bsMenuPostions = new BindingSource();
 		public MethodsOperations methodsOperations = new MethodsOperations();
-		public DisountItem mh = new DisountItem();
+		public TelraTixDiscount mh = new TelraTixDiscount();
 		public int accessUserID = 0;
 		private DataTable dtOperations;
 		private decimal totalSaleSum;
@@ -451,7 +452,7 @@ namespace LormeVan.Modules.FrontOffice.Models
 	        {
 	            if (!op.Marks.Any()) op.Marks.Add(item.Mark);
 	        }
-	        else if (op.Good.Property.GoodSubType == EGoodSubType.Cigarette && op.Good.TypeID == (int)Good_v3.EViewType.Усл)
+	        else if (op.Good.Property.GoodSubType == EGoodSubType.Cigarette && op.Good.TypeID == (int)EGoodType.GoodService)
 	        {
 	            if (!op.Marks.Any()) op.Marks.Add(item.Mark);
 	        }
@@ -510,7 +511,7 @@ namespace LormeVan.Modules.FrontOffice.Models
 				_uiService.ShowOk(Lang.ПожалуйстаОтложитеТоварВСторонуЕгоНельзяДобавитьВКорзинуДублируетсяШтрихкод);
 				return false;
 			}
-			if (item.Good.TypeID == (int)Good_v3.EViewType.Товар && item.Attribute == null)
+			if (item.Good.TypeID == (int)EGoodType.GoodBase && item.Attribute == null)
 			{
 				PlaySound.GetErrorSound();
 				_uiService.ShowOk(Lang.ПожалуйсаОтложитеТоварВСторонуЕгоНельзяДобавитьВКорзинуТоварНеСодержитХарактеристику);

@@ -73,7 +73,15 @@ namespace LormeVan.UI.Components
             FrontDefault,
             OkCancel,
             OkCancelBackspace,
-            Numeric
+            Numeric,
+            /// <summary>Фронт: две колонки круглых кнопок (FShopStatic)</summary>
+            TwoColumnRound,
+            /// <summary>Фронт: одна колонка больших кнопок (FShopStatic)</summary>
+            Big,
+            /// <summary>Фронт магазина: цифры с кнопками поиска и количества (FShopStatic)</summary>
+            Shop,
+            /// <summary>Ввод кода клиента с OK/Отмена (FAuthClient)</summary>
+            Code
         }
 
         #endregion

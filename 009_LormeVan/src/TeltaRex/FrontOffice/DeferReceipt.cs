@@ -12,7 +12,7 @@ namespace LormeVan.TeltaRex.FrontOffice
     /// Parked receipt; the whole object, including receiptDetails, is serialized to one JSON file
     /// per receipt, and the file is read back into this same type.
     /// </summary>
-    public class DeferReceipt
+    public partial class DeferReceipt
     {
         public string GUID { get; set; }
         public DateTime DateTimeReceipt { get; set; }

@@ -1,4 +1,5 @@
 using LormeVan.BusinesLogic;
+using static LormeVan.BusinesLogic.CurrentSettings_v2;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.Models.Devices_v3;
 using static LormeVan.DeviceManager.Scripts;
@@ -68,11 +69,11 @@ namespace LormeVan.TeltaRex.FrontOffice
 
                 // Despite the name, this list holds the items that printed; their goods are the
                 // ones dropped from the partial save below.
-                var failPrintItems = opData.PrintItems.Where(p => p.Status != EStatusPrintItem.FailPrint).ToList();
+                var failPrintItems = opData.PrintItems.Where(p => p.Status != EStatusPrintItem.LineNotPrinted).ToList();
                 if (!failPrintItems.Any()) { return false; }
                 // Partial save needs a mix: at least one printed and at least one failed item; all
                 // printed or all failed returns false.
-                if (!opData.PrintItems.Where(p => p.Status == EStatusPrintItem.FailPrint).ToList().Any()) { return false; }
+                if (!opData.PrintItems.Where(p => p.Status == EStatusPrintItem.LineNotPrinted).ToList().Any()) { return false; }
 
                 var msg = "Возникла проблема при печати чека. " + data.Response + "\nВыполняется попытка частичного сохранения операции.";
                 ApplicationLog.AddRecord(msg, ELogStatus.Warning, "TeltaRex Commerce");
@@ -170,7 +171,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     return false;
                 }
 
-                ReceiptDataCollection(data, opData, MaxDocNumber, opData.TotalSum);
+                Devices_v2.ReceiptDataCollection(data, opData, MaxDocNumber, opData.TotalSum);
 
                 // QR payment is taken before printing, so a failed print after a successful QR
                 // charge goes on to the print-failure handling with the money already taken.
@@ -343,7 +344,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                             // nonzero cash entry is never recorded.
                             if (payment == 0) { break; }
                             PercentBonusGood = CurrentSettings_v2.IsSecondHand && CurrentSettings_v2.UseBonuses ? (decimal)TelraTix.TelraTixCardBonusPercent : PercentBonusGood;
-                            Payments.Add(opData, MaxDocNumber, payment, pays.PayType);
+                            Payments.AddPayment(opData, MaxDocNumber, payment, pays.PayType);
                             // Only the first cash payment with a nonzero sum is recorded, and that
                             // amount leaves sum before the non-cash payments are split.
                             sum -= payment;
@@ -371,11 +372,11 @@ namespace LormeVan.TeltaRex.FrontOffice
                                 // deferral of 300 records 200 and leaves sum unchanged.
                                 if (sum - payment <= 0)
                                 {
-                                    Payments.Add(opData, MaxDocNumber, sum, pays.PayType);
+                                    Payments.AddPayment(opData, MaxDocNumber, sum, pays.PayType);
                                 }
                                 else
                                 {
-                                    Payments.Add(opData, MaxDocNumber, payment, pays.PayType);
+                                    Payments.AddPayment(opData, MaxDocNumber, payment, pays.PayType);
                                     sum -= payment;
                                 }
                                 CalcBonuses(null, payment);
@@ -392,12 +393,12 @@ namespace LormeVan.TeltaRex.FrontOffice
                                     {
                                         // SBP and QR payments get a payment row only, with no
                                         // cash-book entry.
-                                        Payments.Add(opData, MaxDocNumber, sum - opData.RestSum, pays.PayType, 0);
+                                        Payments.AddPayment(opData, MaxDocNumber, sum - opData.RestSum, pays.PayType, 0);
                                         continue;
                                     }
                                     if (pays.PayType == (int)ECodeTypePay.Certificate)
                                     {
-                                        Payments.Add(opData, MaxDocNumber, sum - opData.RestSum, pays.PayType, pays.Note);
+                                        Payments.AddPayment(opData, MaxDocNumber, sum - opData.RestSum, pays.PayType, pays.Note);
                                         // Note is split on ';' into two fields; the first is read
                                         // as an integer and the second as a string, and both go
                                         // into a certificate record with the spent amount.
@@ -411,7 +412,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                                         // Prepayment use is recorded as a negative prepayment
                                         // equal to the amount spent, tied to this document and
                                         // partner.
-                                        Payments.Add(opData, MaxDocNumber, sum, pays.PayType);
+                                        Payments.AddPayment(opData, MaxDocNumber, sum, pays.PayType);
                                         var prepayment = new Prepayment
                                         {
                                             DocNumber = MaxDocNumber,
@@ -424,7 +425,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                                         prepayment.Add();
                                         continue;
                                     }
-                                    Payments.Add(opData, MaxDocNumber, sum - opData.RestSum, pays.PayType);
+                                    Payments.AddPayment(opData, MaxDocNumber, sum - opData.RestSum, pays.PayType);
                                     // Cash is skipped before this switch, so this check holds for
                                     // every type that reaches it.
                                     if (pays.PayType != (int)ECodeTypePay.Cash)
@@ -446,12 +447,12 @@ namespace LormeVan.TeltaRex.FrontOffice
                                 {
                                     if (pays.PayType == (int)ECodeTypePay.SBP || pays.PayType == (int)ECodeTypePay.QRCode)
                                     {
-                                        Payments.Add(opData, MaxDocNumber, payment - opData.RestSum, pays.PayType, 0);
+                                        Payments.AddPayment(opData, MaxDocNumber, payment - opData.RestSum, pays.PayType, 0);
                                         continue;
                                     }
                                     if (pays.PayType == (int)ECodeTypePay.Certificate)
                                     {
-                                        Payments.Add(opData, MaxDocNumber, payment - opData.RestSum, pays.PayType, pays.Note);
+                                        Payments.AddPayment(opData, MaxDocNumber, payment - opData.RestSum, pays.PayType, pays.Note);
                                         string[] ar = pays.Note.Split(new char[] { ';' });
                                         var cert = new Certificate(ConvertString.ToInt(ar[0]), ar[1], payment - opData.RestSum, -1);
                                         cert.Add();
@@ -459,7 +460,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                                     }
                                     if (pays.PayType == (int)ECodeTypePay.GameCoin)
                                     {
-                                        Payments.Add(opData, MaxDocNumber, payment - opData.RestSum, pays.PayType);
+                                        Payments.AddPayment(opData, MaxDocNumber, payment - opData.RestSum, pays.PayType);
                                         var prepayment = new Prepayment
                                         {
                                             DocNumber = MaxDocNumber,
@@ -472,7 +473,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                                         prepayment.Add();
                                         continue;
                                     }
-                                    Payments.Add(opData, MaxDocNumber, payment - opData.RestSum, pays.PayType);
+                                    Payments.AddPayment(opData, MaxDocNumber, payment - opData.RestSum, pays.PayType);
                                     CashBook ccb = new CashBook
                                     {
                                         CashType = opData.TypeOperation,
@@ -489,7 +490,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                                 {
                                     if (pays.PayType == (int)ECodeTypePay.SBP || pays.PayType == (int)ECodeTypePay.QRCode)
                                     {
-                                        Payments.Add(opData, MaxDocNumber, payment, pays.PayType, 0);
+                                        Payments.AddPayment(opData, MaxDocNumber, payment, pays.PayType, 0);
                                         // Partial payment: sum shrinks, and the next payment in
                                         // the list is compared with the smaller remainder. For
                                         // example sum 1000 with a 300 card payment leaves 700.
@@ -498,7 +499,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                                     }
                                     if (pays.PayType == (int)ECodeTypePay.Certificate)
                                     {
-                                        Payments.Add(opData, MaxDocNumber, payment, pays.PayType, pays.Note);
+                                        Payments.AddPayment(opData, MaxDocNumber, payment, pays.PayType, pays.Note);
                                         string[] ar = pays.Note.Split(new char[] { ';' });
                                         var cert = new Certificate(ConvertString.ToInt(ar[0]), ar[1], payment, -1);
                                         cert.Add();
@@ -507,7 +508,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                                     }
                                     if (pays.PayType == (int)ECodeTypePay.GameCoin)
                                     {
-                                        Payments.Add(opData, MaxDocNumber, payment, pays.PayType);
+                                        Payments.AddPayment(opData, MaxDocNumber, payment, pays.PayType);
                                         sum -= payment;
                                         var prepayment = new Prepayment
                                         {
@@ -521,7 +522,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                                         prepayment.Add();
                                         continue;
                                     }
-                                    Payments.Add(opData, MaxDocNumber, payment, pays.PayType);
+                                    Payments.AddPayment(opData, MaxDocNumber, payment, pays.PayType);
                                     CashBook ccb = new CashBook
                                     {
                                         CashType = opData.TypeOperation,
@@ -584,8 +585,8 @@ namespace LormeVan.TeltaRex.FrontOffice
 
             var order = new Order
             {
-                Partner = opData.Partner,
-                Object = opData.Object,
+                Partner = new Partner_v2 { ID = opData.Partner.ID },
+                Object = new Object_v2 { ID = opData.Object.ID },
                 User = CurrentSettings_v2.ActiveUser,
                 Table = new Table(),
                 Status = 2,

@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
+using static LormeVan.BusinesLogic.CurrentSettings_v2;
+using LormeVan.Plugins;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.Models.Devices_v3;
 using static LormeVan.DeviceManager.Scripts;
@@ -90,7 +92,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         /// </summary>
         private void ChangeStatusOrderRestaurant()
         {
-            if (CurrentSettings_v2.FrontMode != (byte)EMode.Restaurant)
+            if (CurrentSettings_v2.FrontMode != (byte)EFrontMode.Restaurant)
                 return;
 
             if (opData.Order == null)
@@ -112,7 +114,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
             // Only for orders moved to a non-closed status: they leave the open-orders list, and
             // the position handler is called by hand to refresh the selection.
-            if (CurrentSettings_v2.StatusOrderAfterPay != (byte) EOrderStatus.Closed && CurrentSettings_v2.FrontMode == (byte) EMode.Restaurant)
+            if (CurrentSettings_v2.StatusOrderAfterPay != (byte) EOrderStatus.Closed && CurrentSettings_v2.FrontMode == (byte) EFrontMode.Restaurant)
             {
                 bsOrders.Remove(opData.Order);
                 BsOrders_PositionChanged(null, null);
@@ -135,7 +137,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 currentSum = Math.Abs(currentSum); // Вернуть бонусы - со знаком плюс
             }
 
-            LormeVan.BusinesLogic.Bonuses.AddBalance(opData, currentSum, TotalSaleSum);
+            new MethodsBonuses().AddBalance(opData, currentSum, TotalSaleSum);
         }
         #endregion
 
@@ -316,7 +318,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     : BonusesSum * PercentBonusGood / 100
                 : initialBeforeAccrual;
 
-            if (Configuration_v2.GetBool(key: "RoundBonuses", defaultValue: false))
+            if (Configuration_v2.GetBool(keyName: "RoundBonuses", isDefault: false))
                 bonusesAmount = Math.Round(bonusesAmount, 0);
 
             // Compound assignment: BonusesAfter grows by the current balance plus this accrual, so
@@ -365,7 +367,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                         if (string.IsNullOrWhiteSpace(row["ActionType"].ToString()))
                             continue;
 
-                        if ((int)row["ActionType"] == (int)EReceiptType.GoodsReceipt)
+                        if ((int)row["ActionType"] == 2)
                         {
                             isTorgTicket = true;
                             break;
@@ -416,7 +418,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
                     // A successful print moves on to the next printer. The first failure shows its
                     // response and stops the remaining printers.
-                    if (  await PrinterService.PrintServiceDocAsync(printer, data, EReceiptTemplateType.GoodsReceipt) )
+                    if (  await PrinterService.PrintServiceDocAsync(printer, data, EReceiptTemplateType.GoodReceipt) )
                         continue;
 
                     opData.Note = string.Empty;
@@ -485,7 +487,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
             printData.Partners.Add(opData.Partner);
             printData.Objects.Add(opData.Object);
-            printData.Organizations.Add(opData.Organization);
+            printData.Organizations.Add((Organization_v3)opData.Organization);
             printData.Users.AddRange(TeltaRexData.Users.ToList());
             printData.VATs.AddRange(TeltaRexData.VATs.ToList());
         }
@@ -646,7 +648,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
             printData.Partners.Add(opData.Partner);
             printData.Objects.Add(opData.Object);
-            printData.Organizations.Add(opData.Organization);
+            printData.Organizations.Add((Organization_v3)opData.Organization);
             printData.Users.AddRange(TeltaRexData.Users.ToList());
             printData.VATs.AddRange(TeltaRexData.VATs.ToList());
             return true;

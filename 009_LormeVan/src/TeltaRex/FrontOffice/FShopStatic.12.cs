@@ -1,4 +1,5 @@
 using LormeVan.BusinesLogic;
+using static LormeVan.BusinesLogic.CurrentSettings_v2;
 using LormeVan.BusinesLogic.API.ChestnyZnak;
 using LormeVan.BusinesLogic.TelraTix;
 using LormeVan.DeviceManager;
@@ -70,7 +71,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             }
             printData.Partners.Add(opData.Partner);
             printData.Objects.Add(opData.Object);
-            printData.Organizations.Add(opData.Organization);
+            printData.Organizations.Add((Organization_v3)opData.Organization);
             printData.Users.AddRange(TeltaRexData.Users.ToList());
             printData.VATs.AddRange(TeltaRexData.VATs.ToList());
             return true;
@@ -165,7 +166,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
             // The external balance is changed first. If that fails, nothing is written locally, so
             // the local record never runs ahead of the card service.
-            if (!TelraTix_api.AddBalance(opData.Partner.CardNumber, opData.Partner.UniqueCode, payment_v.PaySum, opData.Object.DisplayName, false))
+            if (!LormeVan.BusinesLogic.TelraTix.MethodsTelraTix.AddBalance(opData.Partner.CardNumber, opData.Partner.UniqueCode, payment_v.PaySum, opData.Object.DisplayName, false))
             {
                 string text = string.Format(Lang.НеуспешноеВнесениеСписаниеБонусовНаСчетПартнераДляМегаХенд, payment_v.PaySum, opData.Partner.CardNumber);
                 ApplicationLog.AddRecord(text, ELogStatus.Error, "TeltaRex Commerce");
@@ -362,7 +363,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             ApplicationLog.AddWarning(Lang.ОтменаОплаты);
             opData.Payments = new List<Payment_v2>();
             opData.ReceiptNumberRefund = string.Empty;
-            BlockControls(enable: true, ebarcode: false);
+            BlockControls(true, false);
             opData.Rest(0m);
             // When the benefit was active, the cached total still includes the benefit discounts.
             // So the totals are rebuilt from the restored rows instead of being taken from
@@ -449,7 +450,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                         MessageFront.Show(rulesBlockMessage, "", "", "Понятно", "");
                         return false;
                     }
-                    if (!methodsOperations.CheckAlcoholSaleTime(op, ref rulesBlockMessage))
+                    if (!methodsOperations.CheckAlcoholSaleTime(op, opData.bsGoodProperty, out rulesBlockMessage))
                     {
                         MessageFront.Show(rulesBlockMessage, "", "", "Понятно", "");
                         return false;
@@ -461,7 +462,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                         if (op.Good.Property.GoodSubType == EGoodSubType.AlcoholicBeverageByBatch && opData.OperType == ECodeOperationType.Sale)
                         {
                             List<OperationAlcohol> gcDocs = new List<OperationAlcohol>();
-                            if (!OperationAlcohol.GetQuantities(ref gcDocs, op.Good.ID, opData.Object.ID))
+                            if (!OperationAlcohol.GetQuantities(out gcDocs, op.Good.ID, opData.Object.ID))
                             {
                                 MessageFront.Show(string.Format(Lang.НеУдалосьПолучитьКоличествоТовараПоПартии, op.Good.DisplayName), "", "", "Понятно");
                                 return false;
@@ -650,7 +651,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 // whatever the cashier does in that dialog.
                 case 3:
                     {
-                        using (FCheckMarkRR fCheckMarkRR = new LormeVan.UI.FCheckMarkRR((Code)universalResponse.Data, universalResponse.Note, universalResponse.Description))
+                        using (FCheckMarkRR fCheckMarkRR = new FCheckMarkRR((Code)universalResponse.Data, universalResponse.Note, universalResponse.Description, false))
                         {
                             fCheckMarkRR.ShowDialog(this);
                             return false;

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using FastReport;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
+using EReceiptType = LormeVan.DeviceManager.EReceiptType;
 using LormeVan.DeviceManager.Models.Devices_v3;
 using static LormeVan.DeviceManager.Scripts;
 using LormeVan.TeltaRex.FormsInformation;
@@ -161,7 +162,7 @@ public partial class FShopStatic : TeltaRexFormFront
 	/// </summary>
 	private async void OpenPayPanel_v2(int payType, bool notFiscalPrint = false)
 	{
-		if (!CheckOrderStatus(hasReturn: false))
+		if (!CheckOrderStatus(isChangeOrder: false))
 		{
 			return;
 		}
@@ -200,12 +201,12 @@ public partial class FShopStatic : TeltaRexFormFront
 		if (!ApplicationLog.AddRecord(isWriteLog: false, info, ELogStatus.Success))
 		{
 			RestoreMaxBenefit();
-			CheckRow(bsOpWithRules, isFrom: false);
+			CheckRow(bsOpWithRules, IsCalcDiscount: false);
 			MessageFront.Show(LormeVan.Resources.Lang.ПроблемыСДоступомКБазеДанныхПожалуйстаОбратитесьКСпециалисту, "", "", "Понятно", "");
 			return;
 		}
 		GetDarkPanel();
-		opData.InfoTotalSumInFP = PrinterService.GetTotalSumInFP(bsOpWithRules, isPrepayment: false, opData);
+		opData.InfoTotalSumInFP = PrinterService.GetTotalSumInFP(bsOpWithRules, isNotFiscalPrint: false, opData);
 		opData.InfoSumWithoutFP = PrinterService.GetSumWithoutFP(bsOpWithRules, notFiscalPrint, opData);
 		opData.operations = (BindingSource)dgvOperation.DataSource;
 		selectedDevicePrint = null;
@@ -218,8 +219,8 @@ public partial class FShopStatic : TeltaRexFormFront
 		}
 		selectedDevicePrint = payForm.selectedDevicePrint;
 		HideDarkPanel();
-		BlockControls(block: false);
-		if (!(await SaveApplyOperation(isPrint: true)))
+		BlockControls(false);
+		if (!(await SaveApplyOperation(isClear: true)))
 		{
 			// On a failed save the change is cleared and the cached total is put back on the
 			// customer display.
@@ -231,7 +232,7 @@ public partial class FShopStatic : TeltaRexFormFront
 		// TypeOperation returns to 2 whether or not the save worked, which also ends a refund of
 		// type 34.
 		opData.TypeOperation = 2;
-		BlockControls();
+		BlockControls(true);
 		tbSearch.Focus();
 	}
 
@@ -330,7 +331,7 @@ public partial class FShopStatic : TeltaRexFormFront
 		if (bsCurrentOperation.Count == 0)
 		{
 			AdvertisingDisplayClient();
-			CheckRow(null, isFrom: false);
+			CheckRow(null, IsCalcDiscount: false);
 		}
 		else
 		{
@@ -338,10 +339,10 @@ public partial class FShopStatic : TeltaRexFormFront
 			// remain.
 			bsCurrentOperation.MoveLast();
 			dgvOperation.Rows[bsCurrentOperation.Position].Selected = true;
-			CheckRow(null, isFrom: false);
+			CheckRow(null, IsCalcDiscount: false);
 			DeviceDisplay.RequestDisplayClient(LormeVan.Resources.Lang.УбранаПозиция, LormeVan.Resources.Lang.Итого + $": {opData.TotalSum:F2}");
 		}
-		LormeVan.Modules.FrontOffice.Models.DeferReceipt.SetDeferReceipt(opData, bsCurrentOperation);
+		DeferReceipt.SetDeferReceipt(opData, bsCurrentOperation);
 		ApplicationLog.AddRecord(LormeVan.Resources.Lang.УбранТоварИзОперации + ": " + infoRow, ELogStatus.Warning);
 	}
 
@@ -357,7 +358,7 @@ public partial class FShopStatic : TeltaRexFormFront
 			return true;
 		}
 		ApplicationLog.AddRecord(message, ELogStatus.Success);
-		if (!UserLogin(isExtAccess: true))
+		if (!UserLogin(isExtendAccess: true))
 		{
 			message = LormeVan.Resources.Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
 			ApplicationLog.AddRecord(message, ELogStatus.Success);
@@ -405,7 +406,7 @@ public partial class FShopStatic : TeltaRexFormFront
 				if (fRefundClient.ReceiptNumberRefund != 0L)
 				{
 					// In front mode 3 a table must be open before refund lines are added.
-					if (CurrentSettings_v2.FrontMode == 3 && bsOrders.Current == null && !OpenSelectedTable(out var _, isSyncData: false))
+					if (CurrentSettings_v2.FrontMode == 3 && bsOrders.Current == null && !OpenSelectedTable(out var _, isReturn: false))
 					{
 						return;
 					}
@@ -422,7 +423,7 @@ public partial class FShopStatic : TeltaRexFormFront
 							OpenDocuments(result.ToString());
 							return;
 						}
-						foreach (Item item in Document.GetByReceipt(result, opData.Object.ID, 2))
+						foreach (Item item in BusinesLogic.Document.GetByReceipt(result, opData.Object.ID, 2))
 						{
 							AddItemInOperation(item, null, 0);
 						}
@@ -431,7 +432,7 @@ public partial class FShopStatic : TeltaRexFormFront
 				opData.ReceiptNumberRefund = fRefundClient.ReceiptNumberRefund.ToString();
 				opData.ReceiptRefund = fRefundClient.receiptRefund;
 			}
-			CheckRow(null, isFrom: false);
+			CheckRow(null, IsCalcDiscount: false);
 			if (bsCurrentOperation.Count >= 1)
 			{
 				opData.TypeOperation = 34;
@@ -524,7 +525,7 @@ public partial class FShopStatic : TeltaRexFormFront
 			data.FiscalDateTime = null;
 			data.Response = LormeVan.Resources.Lang.ПроверкаДатыИВремениМеждуКассойИКомпьютером;
 			MessageFront.ShowInfo(data.Response, opData, device.Name);
-			if (!(await Task.Run(() => PrinterService.CheckDateTime(device, data, isEqualize: true)).ConfigureAwait(continueOnCapturedContext: true)))
+			if (!(await Task.Run(() => PrinterService.CheckDateTime(device, data, isCheck: true)).ConfigureAwait(continueOnCapturedContext: true)))
 			{
 				switch (CurrentSettings_v2.CheckDateTimeFP)
 				{
@@ -562,7 +563,7 @@ public partial class FShopStatic : TeltaRexFormFront
 						return;
 					}
 					MessageFront.ShowInfo(LormeVan.Resources.Lang.ВыполняетсяАвтоматическоеВыравниваниеДатыИВремениМеждуКассойИКомпьютером, opData, device.Name);
-					if (!(await Task.Run(() => PrinterService.CheckDateTime(device, data, isEqualize: false))))
+					if (!(await Task.Run(() => PrinterService.CheckDateTime(device, data, isCheck: false))))
 					{
 						MessageFront.CloseInfo(opData);
 						MessageFront.Show(data.Response, "", "", "Понятно", "");
@@ -575,7 +576,7 @@ public partial class FShopStatic : TeltaRexFormFront
 						return;
 					}
 					MessageFront.ShowInfo(LormeVan.Resources.Lang.ВыполняетсяАвтоматическоеВыравниваниеДатыИВремениМеждуКассойИКомпьютером, opData, device.Name);
-					if (!(await Task.Run(() => PrinterService.CheckDateTime(device, data, isEqualize: false))))
+					if (!(await Task.Run(() => PrinterService.CheckDateTime(device, data, isCheck: false))))
 					{
 						MessageFront.CloseInfo(opData);
 						MessageFront.Show(data.Response, device.Name, "", "Понятно", "");

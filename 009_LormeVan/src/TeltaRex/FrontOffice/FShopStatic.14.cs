@@ -16,6 +16,7 @@ using LormeVan.BusinesLogic;
 
 using LormeVan.Database;
 using LormeVan.DeviceManager;
+using EReceiptType = LormeVan.DeviceManager.EReceiptType;
 using LormeVan.DeviceManager.Models.Devices_v3;
 using static LormeVan.DeviceManager.Scripts;
 using LormeVan.Modules.FrontOffice;
@@ -75,7 +76,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
                 MessageFront.CloseInfo(opData);
                 //Вывод информационного окна со сменой для Штриха-М
-                if (device.Driver == (int)EModelDriver.DrvSHTRIH && device.IsUnloadDriver)
+                if (device.Driver == (int)EModelDevice.Shtrih_Light && device.IsUnloadDriver)
                 {
                     var rc = new Receipts();
                     if (rc.GetShiftInfo(device.Name, opData.Object.ID))
@@ -129,7 +130,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
                 MessageFront.ShowInfo(dataTemp.Response, opData, fiscalPrintDevice.Name);
 
-                ok = await PrinterService.PrintServiceDocAsync(fiscalPrintDevice, dataTemp, EReceiptTemplateType.TerminalReportZPrint);
+                ok = await PrinterService.PrintServiceDocAsync(fiscalPrintDevice, dataTemp, EReceiptTemplateType.ВнесениеВыплатаСуммы);
                 if (!ok)
                 {
                     MessageFront.CloseInfo(opData);
@@ -167,7 +168,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         {
             try
             {
-                var document = Document.GetDocument(DocPrefix, DocNumber, DocObjectID, DocOperType, MachineName);
+                var document = BusinesLogic.Document.GetDocument(DocPrefix, DocNumber, DocObjectID, DocOperType, MachineName);
                 foreach (var f in document.Items)
                 {
                     if (!Good_v3.Get(f.GoodID, out var good))
@@ -339,7 +340,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
             bsOpWithRules.EndEdit();
 
-            LoyalityRule.ActivateRules(bsOpWithRules, opData, sbActiveRules: sbActiveRules);
+            new MethodsRules(CurrentSettings_v2.dsGlobalData).ActivateRules(bsOpWithRules, opData);
 
             // If a rule stopped the operation, the preview is abandoned before the grid is
             // switched, so the screen keeps showing the real lines.
@@ -423,7 +424,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
         private void OpenDocuments(string filter = "")
         {
-            if (!Modules.FrontOffice.Front.CheckAccessClient(this, "DocumentManagerFront"))
+            if (!LormeVan.Modules.FrontOffice.Front.CheckAccessClient(this, "DocumentManagerFront"))
                 return;
 
             ApplicationLog.AddRecord(Resources.Lang.ОткрытиеМенеджераДокументовИзФронта);
@@ -588,7 +589,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
                 // A set line takes its name and price from the current set definition, replacing
                 // the stored price; if the set is gone the stored price stays.
-                if (item.Good.TypeID == (int)EGoodTypes.Set && receiptDetail.SetID > 0)
+                if (item.Good.TypeID == (int)EGoodType.GoodsSets && receiptDetail.SetID > 0)
                 {
                     item.Set = TeltaRexData.Sets
                         .FirstOrDefault(s => s.ID == receiptDetail.SetID);

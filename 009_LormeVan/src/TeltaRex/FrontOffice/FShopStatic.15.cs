@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Linq;
 using LormeVan.BusinesLogic;
+using static LormeVan.BusinesLogic.CurrentSettings_v2;
 using LormeVan.DeviceManager;
 using LormeVan.Modules.FrontOffice.Models;
 using LormeVan.UI;
@@ -75,7 +76,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 			var op = (Operation)bsCurrentOperation.Current;
 			var changeQuantity = Configuration_v2.GetInt("ChangeQuantity");
 
-			if (CurrentSettings_v2.FrontMode == (int)FrontMode.Trading)
+			if (CurrentSettings_v2.FrontMode == (int)EFrontMode.Trading)
 			{
 				var currentCacheGood = cacheGoodPrint.FirstOrDefault(g => g.GoodID == op.Good?.ID);
 				if (currentCacheGood == null)
@@ -129,20 +130,20 @@ namespace LormeVan.TeltaRex.FrontOffice
 			}
 
 			// Проверка на тариф
-			if (((Operation)bsCurrentOperation.Current).Good.TypeID == (int)EnumGoodType.Tariff)
+			if (((Operation)bsCurrentOperation.Current).Good.TypeID == (int)EGoodType.Tariff)
 			{
 				MessageFront.Show(LormeVan.Resources.Lang.ЗапрещеноИзменениеКоличестваДляТарифа);
 				return;
 			}
 
 			// Проверка на сертификат
-			if (((Operation)bsCurrentOperation.Current).Good.TypeID == (int)EnumGoodType.Certificate)
+			if (((Operation)bsCurrentOperation.Current).Good.TypeID == (int)EGoodType.Certificate)
 			{
 				MessageFront.Show(LormeVan.Resources.Lang.ЗапрещеноИзменениеКоличестваДляСертификата);
 				return;
 			}
 
-			if (!CheckOrderStatus(checkKP: true))
+			if (!CheckOrderStatus(true))
 			{
 				return;
 			}
@@ -237,7 +238,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
 			if (change.Contains("+"))
 			{
-				if (((Operation)bsCurrentOperation.Current).Good.TypeID == (int)EnumGoodType.WorkForAnEmployee)
+				if (((Operation)bsCurrentOperation.Current).Good.TypeID == (int)EGoodType.WorkForAnEmployee)
 				{
 					// For this goods type the total over all receipt lines of the same good, plus
 					// the addition, must not exceed the sets in stock.
@@ -319,7 +320,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 			}
 			else if (change.Contains("%"))
 			{
-				if (((Operation)bsCurrentOperation.Current).Good.TypeID == (int)EnumGoodType.WorkForAnEmployee)
+				if (((Operation)bsCurrentOperation.Current).Good.TypeID == (int)EGoodType.WorkForAnEmployee)
 				{
 					if (bsCurrentOperation.List.OfType<Operation>().ToList()
 					    .Where(o => o.Good.ID == ((Operation)bsCurrentOperation.Current).Good.ID).Sum(o => o.Quantity) +
@@ -344,7 +345,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 					return;
 				}
 
-				if (currentOp.Good.TypeID == (int)EnumGoodType.WorkForAnEmployee)
+				if (currentOp.Good.TypeID == (int)EGoodType.WorkForAnEmployee)
 				{
 					// An absolute value is compared alone against stock, unlike "+", which sums
 					// every line of the good.
@@ -491,14 +492,14 @@ namespace LormeVan.TeltaRex.FrontOffice
 
 			var good = op.Good;
 
-			if (good.TypeID == (int)EnumGoodType.Tariff)
+			if (good.TypeID == (int)EGoodType.Tariff)
 			{
 				MessageFront.Show(
 					string.Format(LormeVan.Resources.Lang.ЗапрещеноИзменениеКоличестваДляТарифаСНазванием, good.DisplayName));
 				return;
 			}
 			// Проверка на сертификат
-			if (good.TypeID == (int)EnumGoodType.Certificate)
+			if (good.TypeID == (int)EGoodType.Certificate)
 			{
 				MessageFront.Show(LormeVan.Resources.Lang.ЗапрещеноИзменениеКоличестваДляСертификата);
 				return;
@@ -539,7 +540,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				return;
 			}
 			
-			if (!CheckOrderStatus(checkKP: true))
+			if (!CheckOrderStatus(true))
 			{
 				return;
 			}
@@ -684,7 +685,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				return;
 
 			// Clearing also removes marks tied to the lines.
-			ClearOperation(isClearedMarks: true);
+			ClearOperation();
 			ApplicationLog.AddWarning(LormeVan.Resources.Lang.ОчищенаТаблицаВОперации);
 		}
 	}

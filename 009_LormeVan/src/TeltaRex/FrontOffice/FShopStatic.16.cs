@@ -16,6 +16,7 @@ using System.Transactions;
 using LormeVan.BusinesLogic.TelraTix;
 using LormeVan.DeviceManager.BarcodeInput_v2;
 using LormeVan.TeltaRex.FrontOffice;
+using LormeVan.TeltaRex.FormsInformation;
 using LormeVan.Modules.TelraTix;
 using System.Data.SqlClient;
 using Newtonsoft.Json.Linq;
@@ -103,7 +104,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             // Проверка условия 
             if (CurrentSettings_v2.WorkMethod != 1) return false;
             // Receipts bring stock in, so there is no existing batch to choose oldest-first.
-            if (opData.TypeOperation == (int)DataGridRow.ERow.rwReceipt) return false;
+            if (opData.TypeOperation == (int)ECodeOperationType.Purchase) return false;
             if (good.TypeID != (int)EGoodType.GoodBase) return false;
             var attributes = TeltaRexData.Attributes.Where(a => a.GoodID == good.ID);
             DataTable tmpTable = new DataTable();
@@ -254,7 +255,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             // customer's balance on the card.
             opData.Partner.Bonuses = 0;
             opData.Partner.CardNumber = textSearch;
-            Customer tmpCustomer = TelraTix_api.GetCustomer(opData.Partner.CardNumber);
+            Customer tmpCustomer = MethodsTelraTix.GetCustomer(opData.Partner.CardNumber);
 
             //Нет ответа
             if (tmpCustomer == null)
@@ -314,13 +315,13 @@ namespace LormeVan.TeltaRex.FrontOffice
                 return true;
             }
 
-            if (subscription.Status == (int)ESubscriptionStatus.ssLost)
+            if (subscription.Status == (int)ESubscriptionStatus.Lost)
             {
                 MessageFront.Show(string.Format(Lang.АбонементБылУтерян, textSearch));
                 return true;
             }
 
-            if (subscription.Status == (int)ESubscriptionStatus.ssCancel)
+            if (subscription.Status == (int)ESubscriptionStatus.Revoked)
             {
                 MessageFront.Show(string.Format(Lang.АбонементБылАннулирован, textSearch));
                 return true;

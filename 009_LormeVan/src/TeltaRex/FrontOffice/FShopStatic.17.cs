@@ -56,7 +56,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                         // The employee button stays hidden only in restaurant mode when
                         // EmployeeFront is set to FIO. In any other front mode it follows
                         // IsEmployee alone.
-                        btnEmployee.Visible = serData.FormShopStatic.IsEmployee && (!(CurrentSettings_v2.FrontMode == CurrentSettings_v2.EFrontMode.Restaurant) || !(Configuration_v2.GetInt("EmployeeFront", -1) == (int)Plugins.EEmployeeFront.FIO));
+                        btnEmployee.Visible = serData.FormShopStatic.IsEmployee && (!(CurrentSettings_v2.FrontMode == (int)CurrentSettings_v2.EFrontMode.Restaurant) || !(Configuration_v2.GetInt("EmployeeFront", -1) == (int)Plugins.EEmployeeFront.FIO));
                         btnDeferReceipts.Visible = serData.FormShopStatic.IsDeferReceipt;
                         btnNote.Visible = serData.FormShopStatic.IsNote;
                         btnReports.Visible = serData.FormShopStatic.IsReports;
@@ -66,7 +66,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                         btnOpenSets.Visible = serData.FormShopStatic.IsOpenSets;
                         // The orders button can appear only in restaurant mode, whatever
                         // IsOpenOrders says.
-                        btnOpenOrders.Visible = CurrentSettings_v2.FrontMode == CurrentSettings_v2.EFrontMode.Restaurant && serData.FormShopStatic.IsOpenOrders;
+                        btnOpenOrders.Visible = CurrentSettings_v2.FrontMode == (int)CurrentSettings_v2.EFrontMode.Restaurant && serData.FormShopStatic.IsOpenOrders;
                         btnOpenInformation.Visible = serData.FormShopStatic.IsOpenInformation;
                         // btnSettlement is checked for null before use, unlike the other buttons.
                         if (btnSettlement != null)
@@ -242,7 +242,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     // A zero operation type falls back to Receipt, and that type becomes the
                     // CashType of the cash record.
                     opParam.TypeOperation = opParam.TypeOperation == 0
-                        ? (int)ValueKeysCommerce.TypeDocument.Receipt
+                        ? (int)ECodeOperationType.Expense
                         : opParam.TypeOperation;
                     var device = f.device;
 
@@ -258,14 +258,14 @@ namespace LormeVan.TeltaRex.FrontOffice
 
                     // ReceiptDataCollection takes the document number from the form's opData, not
                     // from opParam.CurrentDoc, which was set just above.
-                    DeviceManager.Scripts.ReceiptDataCollection(dt, dt.opData, opData.CurrentDoc, dt.opData.TotalSum);
+                    Devices_v2.ReceiptDataCollection(dt, dt.opData, opData.CurrentDoc, dt.opData.TotalSum);
                     // Controls are blocked while printing. On the print-failure return they are
                     // not re-enabled in this method.
                     BlockControls(false, false);
                     MessageFront.ShowInfo(Lang.ВыполняетсяПечатьЧека, dt.opData);
                     dt.Response = $"{device.Name}. Выполняется печать чека [{"расхода"}].";
                     devRespHost.SetResponse(dt.Response);
-                    if (!PrinterService.PrintExpense(device, dt))
+                    if (!PrinterService.PrintExpense(PrinterService.FindByGuid(device.GUID), dt))
                     {
                         MessageFront.CloseInfo(dt.opData);
                         MessageFront.Show(AppLogs.MessageLog(dt.Response, ELogStatus.Critical, false));
@@ -676,8 +676,8 @@ namespace LormeVan.TeltaRex.FrontOffice
             var opData = new OperationData
             {
                 CurrentDoc = Operations.MaxDocNumber(
-                    0, (int)ValueKeysCommerce.TypeDocument.PriceChange),
-                TypeOperation = (int)ValueKeysCommerce.TypeDocument.PriceChange,
+                    0, (int)ECodeOperationType.PriceChange),
+                TypeOperation = (int)ECodeOperationType.PriceChange,
                 CurrentDocDate = DateTime.Now,
                 Object = this.opData.Object
             };

@@ -82,14 +82,14 @@ public partial class FShopStatic : TeltaRexFormFront
         lblTime.Text = opData.CommonDateTime.ToString("dd.MM.yy HH:mm");
         // The checks go through _taskManager by name, so a check that is still running from an
         // earlier tick is not started a second time every second.
-        _taskManager.RequestRun(new TaskDefinition("CheckFPAsync" , CheckFPAsync));
+        _taskManager.RequestRun(new TaskDefinition("CheckFPAsync" , () => CheckFPAsync()));
 
         //Проверка неправильной даты на ФР ККМ если не получилось при старте
         if (isLastStartAccepted)
         {
             // Retries the fiscal printer date check on every tick while isLastStartAccepted is
             // set.
-            _taskManager.RequestRun(new TaskDefinition("CheckDateTimeFPAsync", CheckDateTimeFPAsync));
+            _taskManager.RequestRun(new TaskDefinition("CheckDateTimeFPAsync", () => CheckDateTimeFPAsync()));
         }
 
         _taskManager.RequestRun(new TaskDefinition("CheckDrawer", () => CheckDrawer(), false, false));
@@ -583,7 +583,7 @@ public partial class FShopStatic : TeltaRexFormFront
         if (CurrentSettings_v2.VisualStyleFront == 0)
             HomeAction();
         else
-            CreateButtonsGoodMenu();
+            CreateButtonsGoodMenu(opData.ActiveGoodGroup, opData.IsFavouritesGroup);
     }
 
     ///<summary>
@@ -618,7 +618,7 @@ public partial class FShopStatic : TeltaRexFormFront
         if (CurrentSettings_v2.VisualStyleFront == 0)
             HomeAction();
         else
-            CreateButtonsGoodCommon();
+            CreateButtonsGoodCommon(opData.ActiveGoodGroup, opData.IsFavouritesGroup);
     }
 
     private void CurrentSettings_v2_ApplySettings(object sender, EventArgs e)

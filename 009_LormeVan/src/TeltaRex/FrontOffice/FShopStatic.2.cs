@@ -237,7 +237,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				bsCurrencies.DataSource = TeltaRexData.Currencies;
 
 				DictionaryGroups.GetAll(ref goodsGroups, CurrentSettings_v2.MenuTemplate, true);
-				bsMenuPostions.DataSource = MenuTemplate.GetPositions(CurrentSettings_v2.MenuTemplate);
+				bsMenuPostions.DataSource = BusinesLogic.MenuTemplate.GetPositions(CurrentSettings_v2.MenuTemplate);
 
 				bsCurrentOperation.DataSource = new System.Collections.ObjectModel.ObservableCollection<Operation>();
 				bsCurrentOperation.PositionChanged += new System.EventHandler(bsCurrentOperation_PositionChanged);
@@ -412,7 +412,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				return;
 			}
 
-			if (!MenuTemplate.IsExistMenu(CurrentSettings_v2.MenuTemplate))
+			if (!BusinesLogic.MenuTemplate.IsExistMenu(CurrentSettings_v2.MenuTemplate))
 			{
 				CurrentSettings_v2.MenuTemplate = 0;
 			}
@@ -446,7 +446,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 			ChangeDateOrders();
 
 			// обновляем список стоп-товаров для дальнейшей проверки при проведении в операции
-			GoodStopList.GetStopList(ref opData.stopList, opData.Object.ID);
+			GoodStopList.GetStopList(out opData.stopList, opData.Object.ID);
 
 			// Detaching before attaching keeps a single handler subscribed however many times the
 			// list is reloaded.

@@ -1,4 +1,5 @@
 using LormeVan.BusinesLogic;
+using static LormeVan.BusinesLogic.CurrentSettings_v2;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.BarcodeInput_v2;
 using static LormeVan.DeviceManager.Scripts;
@@ -98,9 +99,9 @@ namespace LormeVan.TeltaRex.FrontOffice
       switch ((EOrderStatus)order.Status)
       {
         case EOrderStatus.Авторизация:
-        case EOrderStatus.ОжиданиеОбработки:
+        case EOrderStatus.Pending:
         case EOrderStatus.Полученоиссборке:
-        case EOrderStatus.Вдоставке:
+        case EOrderStatus.OnTheWay:
         case EOrderStatus.Доставлен:
           MessageFront.Show(string.Format(Lang.ЗаказНаходитсяВСтатусеИНеМожетБытьИзменён, order.StatusName));
           return;
@@ -271,7 +272,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
       ApplyBonusesToPrice();
 
-      ReceiptDataCollection(data, opData, qualityGroups, opData.TotalSum);
+      Devices_v2.ReceiptDataCollection(data, opData, qualityGroups, opData.TotalSum);
 
       PrinterService.RequestPrinter(data, EReceiptTemplateType.KitchenReceipt);
       CancelPricesRules();
@@ -301,7 +302,7 @@ namespace LormeVan.TeltaRex.FrontOffice
           case 1:
             if (detail == null) return;
 
-            opData.Order.UpdateStatusOrder((int)EOrderStatus.Идётприготовление);
+            opData.Order.UpdateStatusOrder((int)EOrderStatus.Cooking);
             cacheGoodPrint.Add(detail);
             await FastPrintAsync(reason, EReceiptTemplateType.RestaurantPrintReceipt);
             cacheGoodPrint.Clear();
@@ -343,7 +344,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             // and later flushes return early.
             isStartFastPrint = true;
 
-            opData.Order.UpdateStatusOrder((int)EOrderStatus.Идётприготовление);
+            opData.Order.UpdateStatusOrder((int)EOrderStatus.Cooking);
             await FastPrintAsync(reason, EReceiptTemplateType.RestaurantPrintReceipt);
             cacheGoodPrint.Clear();
 
@@ -380,7 +381,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
       data = new DataTemplate();
 
-      ReceiptDataCollection(data, opData, qualityGroups, TotalSaleSum);
+      Devices_v2.ReceiptDataCollection(data, opData, qualityGroups, TotalSaleSum);
 
       await PrinterService.ServicePrintAsync(data, templateType);
     }
@@ -425,7 +426,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
         data = new DataTemplate();
         ApplyBonusesToPrice();
-        ReceiptDataCollection(data, opData, qualityGroups, TotalSaleSum);
+        Devices_v2.ReceiptDataCollection(data, opData, qualityGroups, TotalSaleSum);
 
         // The template type is switched to Receipt only while printing and is set back to
         // FiscalReceipt afterwards.
@@ -438,11 +439,11 @@ namespace LormeVan.TeltaRex.FrontOffice
           MessageFront.CloseInfo(opData);
           MessageFront.Show(AppLogs.MessageLog(data.Response, ELogStatus.Error, false));
           opData.IsNotFiscalPrint = notFiscal;
-          opData.TemplateType = EReceiptTemplateType.FiscalReceipt;
+          opData.TemplateType = EReceiptTemplateType.Sale;
           return;
         }
         opData.IsNotFiscalPrint = notFiscal;
-        opData.TemplateType = EReceiptTemplateType.FiscalReceipt;
+        opData.TemplateType = EReceiptTemplateType.Sale;
         CancelPricesRules();
       }
       finally
@@ -469,7 +470,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         data = new DataTemplate();
         data.Response = "Передача документа на устройство.";
         ApplyBonusesToPrice();
-        ReceiptDataCollection(data, opData, qualityGroups, TotalSaleSum);
+        Devices_v2.ReceiptDataCollection(data, opData, qualityGroups, TotalSaleSum);
         data.Order = opData.Order;
         MessageFront.ShowInfo(data.Response, opData);
 
@@ -492,7 +493,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
     private void btnKitchenPrint_Click(object sender, EventArgs e)
     {
-      if (!Modules.FrontOffice.Front.CheckAccessClient(this, "ServicePrintRestaurant"))
+      if (!LormeVan.Modules.FrontOffice.Front.CheckAccessClient(this, "ServicePrintRestaurant"))
         return;
       ApplicationLog.AddRecord(Lang.НажатаКнопкаКухонныйЧек, ELogStatus.Information, "TeltaRex Commerce");
       KitchenPrint();
@@ -534,7 +535,7 @@ namespace LormeVan.TeltaRex.FrontOffice
     #region Смена статуса
     private void btnChangeStatus_Click(object sender, EventArgs e)
     {
-      OpenChangeStatus();
+      UpdateStatus(sender, e);
     }
     #endregion
 

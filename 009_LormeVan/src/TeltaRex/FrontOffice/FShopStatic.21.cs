@@ -9,7 +9,6 @@ using LormeVan.UI.Components;
 using LormeVan.BusinesLogic;
 using LormeVan.Modules.FrontOffice;
 using LormeVan.Resources;
-using Models = LormeVan.Modules.FrontOffice.Models;
 
 namespace LormeVan.TeltaRex.FrontOffice
 {
@@ -53,7 +52,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 }
                 // Saves the consultant change into the current deferred receipt so that reopening
                 // it restores the same consultant.
-                Models.DeferReceipt.SetDeferReceipt(opData, bsCurrentOperation);
+                DeferReceipt.SetDeferReceipt(opData, bsCurrentOperation);
                 tbSearch.Text = string.Empty;
                 if (!lblEmployee.Visible) lblEmployee.Visible = true;
                 HideDarkPanel();
@@ -75,12 +74,12 @@ namespace LormeVan.TeltaRex.FrontOffice
             GetDarkPanel();
             // Saves the receipt on screen into the deferred list before the list is read, so the
             // receipt being left is shown and kept.
-            Models.DeferReceipt.SetDeferReceipt(opData, bsCurrentOperation);
+            DeferReceipt.SetDeferReceipt(opData, bsCurrentOperation);
 
             BindingSource bsDeferReceipts = new BindingSource();
             // Newest receipts come first. ToList takes a snapshot, so receipts deferred while the
             // dialog is open are not shown.
-            bsDeferReceipts.DataSource = Models.DeferReceipt.All.OrderByDescending(d => d.DateTimeReceipt).ToList();
+            bsDeferReceipts.DataSource = DeferReceipt.All.OrderByDescending(d => d.DateTimeReceipt).ToList();
             using (FSelectButton fSelectRec = new FSelectButton(bsDeferReceipts, 2, EBlockingTable.Show, ""))
             {
                 fSelectRec.Location = p;
@@ -99,18 +98,18 @@ namespace LormeVan.TeltaRex.FrontOffice
                 {
                     // A new receipt has no deferred record behind it, so later saves create a new
                     // deferred receipt instead of overwriting the previous one.
-                    Models.DeferReceipt.Current = null;
+                    DeferReceipt.Current = null;
                     ApplicationLog.Add(AppLogs.MessageLog(Lang.ЧекПереведенВОтложенные, ELogStatus.Information, false));
                     ClearOperation("", true, EDeferReceiptPath.Сбор);
                 }
                 else
                 {
-                    Models.DeferReceipt.Current = fSelectRec.deferReceipt;
+                    DeferReceipt.Current = fSelectRec.deferReceipt;
                     // The partner is looked up by ID; when none matches, LoadPartner receives
                     // null.
-                    Partner_v3 partner = TeltaRexData.Partners.FirstOrDefault(x => x.ID == Models.DeferReceipt.Current.PartnerID);
+                    Partner_v3 partner = TeltaRexData.Partners.FirstOrDefault(x => x.ID == DeferReceipt.Current.PartnerID);
                     LoadPartner(partner);
-                    FillDataReceipt(Models.DeferReceipt.Current);
+                    FillDataReceipt(DeferReceipt.Current);
                     ApplicationLog.Add(Lang.ЗагруженыТоварыИзОтложенногоЧека);
                 }
                 // Runs after both branches so the screen recalculates the receipt that is now

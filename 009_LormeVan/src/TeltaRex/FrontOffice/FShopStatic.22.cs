@@ -1,4 +1,5 @@
 using LormeVan.BusinesLogic;
+using static LormeVan.BusinesLogic.CurrentSettings_v2;
 using LormeVan.Modules.FrontOffice;
 using LormeVan.Resources;
 using LormeVan.UI.Components;
@@ -431,7 +432,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             GetActiveStatuses(out List<int> list);
             // A FrontMode of 4 loads game orders. Statuses go as a comma list, e.g. ids [1, 5]
             // become "1,5".
-            BindingList<Order> bind = CurrentSettings_v2.FrontMode == 4 ? Order.GetGameOrders(opData, string.Join(",", list)) : Order.GetOrders(opData, string.Join(",", list), true);
+            BindingList<Order> bind = new BindingList<Order>(CurrentSettings_v2.FrontMode == 4 ? Order.GetGameOrders(opData, string.Join(",", list)) : Order.GetOrders(opData, string.Join(",", list), true));
             bsOrders.DataSource = bind;
             PreparingOrderPanel();
         }

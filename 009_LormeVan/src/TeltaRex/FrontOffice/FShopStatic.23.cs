@@ -109,7 +109,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
         // Формируем список найденных товаров
         List<Good_v3> ltResult = TeltaRexData.Goods.
-                                 Where(g => g.Status != EDictionaryStatus.Deleted && g.DisplayName.ToLower().Contains(textSearch)).
+                                 Where(g => g.Status != (int)EDictionaryStatus.Deleted && g.DisplayName.ToLower().Contains(textSearch)).
                                  Take(closeColumn * 2).
                                  OrderBy(g => g.DisplayName).
                                  ToList();
@@ -318,12 +318,12 @@ namespace LormeVan.TeltaRex.FrontOffice
             // Формируем список найденных товаров в зависимости от настроек (с начала строки, как в кассе, или любым совпадением, как в ОС)
             // алфавитная (!) сортировка только по первым Take(quatity) элементам полного списка (то есть, если поиск по "а", то будут 25 самых верхних товаров по алфавиту
             List<Good_v3> ltResult = CurrentSettings_v2.FastSearchGoodFront == 2 ?
-                                     TeltaRexData.Goods.Where(g => g.Status != EDictionaryStatus.Deleted && g.DisplayName.ToLower().Contains(textSearch)).
+                                     TeltaRexData.Goods.Where(g => g.Status != (int)EDictionaryStatus.Deleted && g.DisplayName.ToLower().Contains(textSearch)).
                                      Take(maximumFoundGoods).
                                      OrderBy(g => g.DisplayName).
                                      ToList()
                                      :
-                                     TeltaRexData.Goods.Where(g => g.Status != EDictionaryStatus.Deleted && g.DisplayName.ToLower().StartsWith(textSearch)).
+                                     TeltaRexData.Goods.Where(g => g.Status != (int)EDictionaryStatus.Deleted && g.DisplayName.ToLower().StartsWith(textSearch)).
                                      Take(maximumFoundGoods).
                                      OrderBy(g => g.DisplayName).
                                      ToList();

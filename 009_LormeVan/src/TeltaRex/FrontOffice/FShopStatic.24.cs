@@ -1,4 +1,5 @@
 using LormeVan.BusinesLogic;
+using static LormeVan.BusinesLogic.CurrentSettings_v2;
 using LormeVan.TeltaRex;
 using LormeVan.TeltaRex.DialogForms;
 using LormeVan.Modules.FrontOffice;
@@ -52,7 +53,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 			// In sale mode a tap can start a new order when none is open. Registration and
 			// purchase need an existing order. Write-off always checks the status, without
 			// requiring an order.
-			switch (CurrentSettings_v2.FrontMode)
+			switch ((EFrontMode)CurrentSettings_v2.FrontMode)
 			{
 				case EFrontMode.Продажа:
 					{
@@ -121,118 +122,6 @@ namespace LormeVan.TeltaRex.FrontOffice
 			{
 				CheckServices();
 			}, null, TimeSpan.Zero, TimeSpan.FromSeconds(30));
-		}
-
-		/// <summary>
-		/// Runs on a thread-pool timer thread every 30 s.
-		/// FiscalCloudProvider.IsFiscalDataProcessing acts as a busy flag, so a tick that starts
-		/// while a check is still running skips its turn instead of overlapping it.
-		/// </summary>
-		private async void CheckServices()
-		{
-			if (IsDisposed || (FiscalCloudProvider.IsFiscalDataProcessing == true))
-				return;
-			FiscalCloudProvider.IsFiscalDataProcessing = true;
-
-			// The flag is cleared only in the finally of the connected branch. After a tick that
-			// takes the offline branch it stays true, so every later tick returns at the first
-			// check.
-			var internetConnected = SafeConnectionSocket.TryConnectToInternetHost("www.yandex.ru", port: 443);
-			if (internetConnected)
-			{
-				// выделенный сервер активен → проверяем ФСП
-				try
-				{
-					bool value = await FspService.CheckConnectionFsp();
-					SafeInvoke(tlpTopInfo, () =>
-					{
-						tlpTopInfo.BackColor =
-							value ? Color.DarkGreen : Color.FromArgb(48, 48, 48);
-					});
-
-					var result = await FspService.CheckConnectionFn();
-                    
-					// The label text always comes from the fiscal-drive check. The fiscal status
-					// only picks the colour: orange when it reports success, red otherwise.
-					if (result.State )
-					{
-						var message = await FspController.CheckFiscalStatus();
-						SafeInvoke(lblCheckService, () =>
-						{
-							lblCheckService.Text = result.Message;
-							lblCheckService.ForeColor = message.State ? Color.DarkOrange : Color.Red;
-						});
-					}
-					else
-					{
-						SafeInvoke(lblCheckService, () =>
-						{
-							lblCheckService.Text = result.Message;
-							lblCheckService.ForeColor = Color.Red;
-						});
-					}
-				}
-				catch (ObjectDisposedException) { return; }
-				catch (InvalidOperationException) { return; }
-				catch (Exception ex)
-				{
-					AppLogs.MessageLog(ex, "", ELogStatus.Error);
-				}
-				finally
-				{
-					FiscalCloudProvider.IsFiscalDataProcessing = false;
-				}
-			}
-			else
-			{
-				// ✅ выделенный сервер недоступен → fallback: проверка DNS + локальной сети
-				bool hasDns = SafeConnectionSocket.HasInternetToHost("ya.ru");
-				bool hasNetwork = SafeConnectionSocket.HasLocalNetworkConnectivity();
-				// The bar turns green if either the DNS lookup or the local-network check
-				// succeeds. The label below tests DNS first, so a DNS failure is the message shown
-				// even when the network is up.
-				bool hasValue = hasDns || hasNetwork;
-							
-				SafeInvoke(tlpTopInfo, () =>
-				{
-					tlpTopInfo.BackColor = hasValue ? Color.DarkGreen: Color.FromArgb(48, 48, 48);
-				});
-
-				if (hasDns == false)
-				{
-					SafeInvoke(lblCheckService, () =>
-					{
-						lblCheckService.Text = "🌍 DNS-сервер вашего интернет-провайдера сейчас недоступен.";
-						lblCheckService.ForeColor = Color.Red;
-					});
-				}
-				else if (hasNetwork == false)
-				{
-					SafeInvoke(lblCheckService, () =>
-					{
-						lblCheckService.Text = "🌐 Текущий интернет-провайдер сейчас недоступен.";
-						lblCheckService.ForeColor = Color.Red;
-					});
-				}
-				else
-				{
-					SafeInvoke(lblCheckService, () =>
-					{
-						lblCheckService.Text = "📶 Интернет-соединение стабильно.";
-						lblCheckService.ForeColor = Color.Chartreuse;
-					});
-
-					// This probe runs only when both DNS and the local network are up. Its result
-					// overwrites the "stable" text set just above.
-					var result = await ConnectionManager.CheckConnectionWithRetryAsync("https://api.orangedata.ru:12003/api/documents", "PING");
-
-					SafeInvoke(lblCheckService, () =>
-					{
-						lblCheckService.Text = result.Message;
-						lblCheckService.ForeColor = result.State ? Color.DarkOrange : Color.Red;
-					});
-				}
-			}
 		}
 
 		/// <summary>

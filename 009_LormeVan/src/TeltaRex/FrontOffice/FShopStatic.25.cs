@@ -2401,7 +2401,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             FormClosed += FShopStatic_FormClosed;
             Load += FShopStatic_Load;
             SizeChanged += FShopStatic_SizeChanged;
-            KeyDown += FShopStatic_KeyDown;
+            KeyDown += FShop_KeyDown;
             KeyPress += FShopStatic_KeyPress;
             Layout += FShopStatic_Layout;
             pTopInfo.ResumeLayout(false);

@@ -126,7 +126,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 					AppLogs.MessageLog(string.Format("[AppendToPrint] Нет валидных позиций для печати заказа {0}", message.OrderID), ELogStatus.Warning, false);
 					return;
 				}
-				Scripts.ReceiptDataCollection(template, data, 0, this.TotalSaleSum);
+				Devices_v2.ReceiptDataCollection(template, data, 0, this.TotalSaleSum);
 				template.User = data.Order.User?.PrintName ?? string.Empty;
 				await PrinterService.ServicePrintAsync(template, EReceiptTemplateType.KitchenOrder);
 			}

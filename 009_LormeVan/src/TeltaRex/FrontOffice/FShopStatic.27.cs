@@ -12,11 +12,6 @@ namespace LormeVan.TeltaRex.FrontOffice
 {
     public partial class FShopStatic : TeltaRexFormFront
     {
-        /// <summary>
-        /// Capacity 1 lets only one check run at a time; later calls skip rather than queue.
-        /// </summary>
-        private readonly SemaphoreSlim checkServicesLock = new SemaphoreSlim(1);
-
         private async void CheckServices()
         {
             // A zero timeout returns false at once when a check is already in progress, so
@@ -60,7 +55,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     {
                         var device = DevicesRegistry.OfTypeActive<LocalChzDevice>().FirstOrDefault();
                         UniversalResponse response = null;
-                        local.IsStatus = LmChzHelper.GetStatus(device, ref response, false);
+                        local.IsStatus = LmChzHelper.GetStatus(device, out response, false);
                         local.Response = response.Description;
                         local.LogIfChanged();
                     }
@@ -77,10 +72,10 @@ namespace LormeVan.TeltaRex.FrontOffice
                     SafeInvoke(this, () =>
                     {
                         lblCheckService.Visible = !isResult;
-                        lblCheckService.Values.Text =
+                        lblCheckService.Text =
                             string.Format(lb.Token("Форма.Фронт.Сервисы ({0})"), GetServices());
-                        lblCheckService.ToolTipValues.Description =
-                            string.Format(lb.Token("Форма.Фронт.Сервисы-подсказка"), GetServices());
+                        ttMain.SetToolTip(lblCheckService,
+                            string.Format(lb.Token("Форма.Фронт.Сервисы-подсказка"), GetServices()));
                     });
                 }
             }

@@ -8,6 +8,7 @@ using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.Models.Devices_v3;
 using LormeVan.TeltaRex;
 using LormeVan.TeltaRex.FormsInformation;
+using LormeVan.TeltaRex.Settings;
 using LormeVan.Modules;
 using LormeVan.Modules.FrontOffice;
 using LormeVan.Modules.FrontOffice.Models;
@@ -396,7 +397,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                         if (string.IsNullOrWhiteSpace(searchText))
                         {
                             using FCheckPrice fOperation =
-                                new FCheckPrice(ETypeEnterValue.Quantinity, true, "", ((Operation)bsCurrentOperation.Current)?.Good);
+                                new FCheckPrice(ETypeEnterValue.Quantity, true, "", ((Operation)bsCurrentOperation.Current)?.Good);
                             if (fOperation.ShowDialog() != DialogResult.OK)
                                 break;
                             decimal fOperationResult = fOperation.NewValue;
@@ -558,7 +559,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                         // While the open-bottle dialog is shown, barcode input is routed to that
                         // dialog through a delivery scope.
                         using (FOpenBottle openBottle = new FOpenBottle(opData))
-                        using (BarcodeInput_v2.BarcodeInput_v2.EnterDeliveryScope(openBottle))
+                        using (LormeVan.DeviceManager.BarcodeInput_v2.BarcodeInput_v2.EnterDeliveryScope(openBottle))
                             openBottle.ShowDialog(this);
                         break;
                     }

@@ -41,7 +41,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         /// <param name="item">Элемент поиска</param>
         /// <param name="textSearch">Текст поиска</param>
         /// <param name="isOpenAnalogs">Проверка открытия окна товаров аналогов</param>
-        private async void GoodAdd(Item item, string textSearch, bool isOpenAnalogs = false)
+        private async void SelectGood_v2(Item item, string textSearch, bool isOpenAnalogs = false)
         {
             // При отсутствии кода в БД
             opData.Rest(0);
@@ -109,8 +109,8 @@ namespace LormeVan.TeltaRex.FrontOffice
 
             // При сканировании обязательных марок
             if (item.IsRequiredMark  && 
-                item.Good.Property.GoodSubType != (int)EGoodSubType.SmokingMix && 
-                item.Good.Property.GoodSubType != (int)EGoodSubType.HeatNotBurn)
+                item.Good.Property.GoodSubType != EGoodSubType.SmokingMix && 
+                item.Good.Property.GoodSubType != EGoodSubType.HeatNotBurn)
             {
                 // Smoking mixes and heat-not-burn goods skip the mark prompt; others with a
                 // required mark cannot be added without one.
@@ -251,7 +251,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     operation.AttributeID = item.Attribute.ID;
                     operation.AttributeValue = item.Attribute.Value;
                     operation.ExpirationDate = item.Attribute.ExpirationDate;
-                    var priceAttributeOut = item.Attribute.Prices?.FirstOrDefault(x => x.PriceGroupID == opData.store.PriceGroupFOID);
+                    var priceAttributeOut = item.Attribute.Prices?.FirstOrDefault(x => x.PriceGroupID == opData.Object.PriceGroupID);
                     // Purchase price of the attribute is taken from price group 1; without it the
                     // good's PriceIn set above is kept.
                     var priceAttributeIn = item.Attribute.Prices?.FirstOrDefault(x => x.PriceGroupID == 1);
@@ -269,7 +269,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 // nor the attribute carries a price; if no price row exists the price stays 0.
                 if (item.PriceOut == 0 && attributePriceOut == 0)
                 {
-                    var priceGoodOut = TeltaRexData.Prices.FirstOrDefault(x => x.PriceGroupID == opData.store.PriceGroupFOID && x.GoodID == item.Good.ID);
+                    var priceGoodOut = TeltaRexData.Prices.FirstOrDefault(x => x.PriceGroupID == opData.Object.PriceGroupID && x.GoodID == item.Good.ID);
                     item.PriceOut = priceGoodOut == null ? 0 : priceGoodOut.Price;
                 }
 

@@ -2,6 +2,7 @@ using FastReport;
 using FastReport.Utils;
 using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
+using static LormeVan.BusinesLogic.CurrentSettings_v2;
 using LormeVan.Resources;
 using LormeVan.UI.Components;
 using Newtonsoft.Json;

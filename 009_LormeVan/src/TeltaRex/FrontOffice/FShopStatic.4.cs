@@ -426,7 +426,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         {
             // If settlement has no available modes, the button is never created and btnSettlement
             // stays null. The settlement methods below check for that null.
-            if (Modules.FrontOffice.FSettlement.AvailableModes().Count == 0) return;
+            if (LormeVan.Modules.FrontOffice.FSettlement.AvailableModes().Count == 0) return;
 
             btnSettlement = new ButtonNotFocus()
             {
@@ -495,7 +495,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 return;
             }
 
-            using (var frm = new Modules.FrontOffice.FSettlement(opData))
+            using (var frm = new LormeVan.Modules.FrontOffice.FSettlement(opData))
             {
                 if (frm.ShowDialog(this) != DialogResult.OK) return;
                 // After a confirmed settlement, the default partner is restored only if the

@@ -1,5 +1,6 @@
 using Krypton.Navigator;
 using LormeVan.BusinesLogic;
+using static LormeVan.BusinesLogic.CurrentSettings_v2;
 using LormeVan.DeviceManager;
 using LormeVan.Modules;
 using LormeVan.Resources;
@@ -33,9 +34,9 @@ namespace LormeVan.TeltaRex.FrontOffice
                 // created for the group, e.g. 20 stops the loop after the twentieth button.
                 if ((CurrentSettings_v2.GoodCountButtons != -1) && (CurrentSettings_v2.GoodCountButtons <= count)) break;
                 Good_v3 loadgood;
-                // The menu position is cast to Good_v3 only to read its ID; the button is built
-                // from the good that Good_v3.Get returns.
-                if (Good_v3.Get(((Good_v3)curpos).ID, out loadgood))
+                // Only the menu position's ID is read; the button is built from the good that
+                // Good_v3.Get returns.
+                if (Good_v3.Get(curpos.ID, out loadgood))
                 {
                     // A good whose MenuGroupID list already has entries has been placed by an
                     // earlier position, so only the group is recorded and no second button is
@@ -68,7 +69,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                             }
                         }
                         // The stop list hides goods in every front mode except Retail.
-                        if (CurrentSettings_v2.FrontMode != (int)LormeVan.BusinesLogic.EFrontMode.Shop
+                        if (CurrentSettings_v2.FrontMode != (int)CurrentSettings_v2.EFrontMode.Shop
                             && opData.stopList.FirstOrDefault(f => f.GoodID == loadgood.ID) != null)
                         {
                             button.Visible = false;
@@ -186,7 +187,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                         button.Visible = false;
                     }
                 }
-                if (CurrentSettings_v2.FrontMode != (int)LormeVan.BusinesLogic.EFrontMode.Shop
+                if (CurrentSettings_v2.FrontMode != (int)CurrentSettings_v2.EFrontMode.Shop
                     && opData.stopList.FirstOrDefault(f => f.GoodID == good.ID) != null)
                 {
                     button.Visible = false;
@@ -290,7 +291,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             // message instead of showing advertising.
             if (opData.RestSum > 0m) return;
 
-            DeviceDisplay.RequestDisplayClient(string.Empty, string.Empty, EMessageType.Advertising);
+            DeviceDisplay.RequestDisplayClient(string.Empty, string.Empty, EMessageType.ADVERTISING);
         }
 
         private void CloseMessageDisplayClient()
@@ -299,7 +300,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             // outstanding.
             if (opData.RestSum > 0m) return;
 
-            DeviceDisplay.RequestDisplayClient(string.Empty, string.Empty, EMessageType.CloseMessage);
+            DeviceDisplay.RequestDisplayClient(string.Empty, string.Empty, EMessageType.END_OF_THE_CHEQUE);
         }
 
         private void LoadParameters()
@@ -440,7 +441,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             Item item;
             // In interface edit mode a tap removes the good from the fast goods panel if it is
             // there; otherwise a font dialog is shown and no item is added.
-            if (Modules.FrontOffice.Front.IsEditInterface == true)
+            if (LormeVan.Modules.FrontOffice.Front.IsEditInterface == true)
             {
                 int id = ((Good_v3)(sender as Control).Tag).ID;
                 for (int i = 0; i < flpFastGoods.Controls.Count; i++)
@@ -459,7 +460,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             }
             else
             {
-                switch ((LormeVan.BusinesLogic.EFrontMode)CurrentSettings_v2.FrontMode)
+                switch ((CurrentSettings_v2.EFrontMode)CurrentSettings_v2.FrontMode)
                 {
                     // Retail allows adding without an order; only an existing order's status is
                     // checked.

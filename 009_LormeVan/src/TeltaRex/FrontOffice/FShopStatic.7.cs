@@ -91,7 +91,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
                 }
 
-                fDisplayClient = new FDisplayClient(opData, bsCurrentOperation)
+                fDisplayClient = new FDisplayClient(bsCurrentOperation, opData)
                 {
                     FormBorderStyle = FormBorderStyle.None,
                     Left = screens[displayIndex].Bounds.Left,
@@ -377,7 +377,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 case EMarkCodeType.Milk:
                 case EMarkCodeType.SetPackagedWater:
                 case EMarkCodeType.OrdinaryPerfumery:
-                    decimal price = MarkProduction.GetMRC_v2(item.Mark.Value, item.Mark.MarkCodeType);
+                    decimal price = MarkProduction.GetMRC_v2(item.Mark.Value);
                     if (CurrentSettings_v2.MethodSelectPrice == (int)EMethodSelectPrice.ESTMAXMRC)
                     {
                         item.PriceOut = price;
@@ -455,7 +455,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     break;
             }
 
-                AddRowOperation();
+                AddRowOperation(false);
 
             // The new row must be the current one in bsCurrentOperation; if no row is current, the
             // item is dropped silently.
@@ -647,7 +647,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
         private bool SelectGoodAtGame(Item item)
         {
-            if (CurrentSettings_v2.FrontMode != (int)EModes.NetClub)
+            if (CurrentSettings_v2.FrontMode != (int)CurrentSettings_v2.EFrontMode.AtGame)
                 return true;
 
             if (opData.Order == null)

@@ -146,7 +146,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 		///// <returns></returns> 
 		bool SelectGoodVeterinary(Item item)
 		{
-			if (CurrentSettings_v2.Country != Country.Russia)
+			if (CurrentSettings_v2.Country != (int)LormeVan.Plugins.ECountry.Russia)
 				return true;
 
 			if (item.Good.Property.GoodSubType != EGoodSubType.VeterinaryDrug &&
@@ -204,7 +204,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 		/// </summary>
 		bool SelectGoodAlcoRecipe(Item item)
 		{
-			if (CurrentSettings_v2.Country != Country.Russia)
+			if (CurrentSettings_v2.Country != (int)LormeVan.Plugins.ECountry.Russia)
 				return true;
 
 			if (item.Good.TypeID != (int)EGoodType.Recipe)
@@ -430,7 +430,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 		/// <returns></returns>
 		public bool IsCheckBarcodeAlcohol(Item item)
 		{
-			if (CurrentSettings_v2.Country != Country.Russia)
+			if (CurrentSettings_v2.Country != (int)LormeVan.Plugins.ECountry.Russia)
 				return true;
 
 			if (item.Good.Property.GoodSubType != EGoodSubType.Alcohol)
@@ -438,7 +438,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
 			if (string.IsNullOrWhiteSpace(item.Good.Barcode))
 			{
-				opData.SetResponse("Не заполнен основной штрихкод (EAN13) у товара. Для передачи в ЕГАИС требуется обязательно.", StatusCode.Error);
+				opData.SetResponse("Не заполнен основной штрихкод (EAN13) у товара. Для передачи в ЕГАИС требуется обязательно.", EResponseCodeDevice.Error);
 				return false;
 			}
 
@@ -452,7 +452,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 		/// <returns></returns>
 		private bool CheckCountMarks(Item item)
 		{
-			if (CurrentSettings_v2.Country != Country.Russia)
+			if (CurrentSettings_v2.Country != (int)LormeVan.Plugins.ECountry.Russia)
 				return true;
 
 			if (item.Mark == null)
@@ -462,7 +462,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 			// 10, adding is refused once 10 marks are present.
 			if ((from op in bsCurrentOperation.Cast<Operation>().Where(op => op.Marks != null) select op.Marks.Count).Sum() >= CurrentSettings_v2.MaxCountMarksInOperation)
 			{
-				opData.SetResponse($"В одном чеке может быть не более [{CurrentSettings_v2.MaxCountMarksInOperation}] марок.", StatusCode.Error);
+				opData.SetResponse($"В одном чеке может быть не более [{CurrentSettings_v2.MaxCountMarksInOperation}] марок.", EResponseCodeDevice.Error);
 				return false;
 			}
 
@@ -479,7 +479,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 			// allowed. The new line is refused when the limit is reached.
 			if (bsCurrentOperation.Count >= CurrentSettings_v2.MaxCountItemsInOperation)
 			{
-				opData.SetResponse($"В одном чеке может быть не более [{CurrentSettings_v2.MaxCountItemsInOperation}] позиций.", StatusCode.Error);
+				opData.SetResponse($"В одном чеке может быть не более [{CurrentSettings_v2.MaxCountItemsInOperation}] позиций.", EResponseCodeDevice.Error);
 				return false;
 			}
 
@@ -491,7 +491,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 		/// </summary>
 		private void PreparingAuthKeysForChZ()
 		{
-			if (CurrentSettings_v2.Country != Country.Russia)
+			if (CurrentSettings_v2.Country != (int)LormeVan.Plugins.ECountry.Russia)
 				return;
 
 			// Tokens are rebuilt from scratch each time. One token is kept per tax system, and the
@@ -593,7 +593,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 		/// <param name="op"></param>
 		private void PreparingPartnerInOperation(Operation op)
 		{
-			if (CurrentSettings_v2.Country != Country.Russia)
+			if (CurrentSettings_v2.Country != (int)LormeVan.Plugins.ECountry.Russia)
 				return;
 
 			// The partner dialog opens only when extended receipt info is on and the good has no
@@ -616,7 +616,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 		/// <param name="op"></param>
 		private void PreparingCookDetails(Item item, Operation op)
 		{
-			if (CurrentSettings_v2.FrontMode != (int)EFrontMode.Cooking)
+			if (CurrentSettings_v2.FrontMode != (int)CurrentSettings_v2.EFrontMode.Cooking)
 				return;
 
 			if (bsOrders.Current == null)

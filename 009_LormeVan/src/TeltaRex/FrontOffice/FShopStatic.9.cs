@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using LormeVan.UI;
 using LormeVan.BusinesLogic;
+using static LormeVan.BusinesLogic.CurrentSettings_v2;
 using LormeVan.UI.Components;
 using LormeVan.Resources;
 using LormeVan.DeviceManager;
@@ -227,7 +228,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
             using (FDictionary fdic = new FDictionary(filter, specialFilter, true)
             {
-                TypeData = (int)EDictionary.Товары
+                TypeData = (int)ECodeDataType.Goods
                 ,
                 PriceGroupID = opData.PriceGroupID
                 ,
@@ -744,7 +745,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                                 // The remaining sum is spread over the unit price, so a line of 3
                                 // at 50 with 30 left gets a price of 40.
                                 op.PriceOut = op.PriceOut - (FRDiscount / op.Quantity);
-                                op.VatOut = GlobalCommon.CalcVat(op.PriceOut, op.VatOutGroup.VatValue);
+                                op.VatOut = MethodsOperations.CalcVat(op.PriceOut, op.VatOutGroup.VatValue);
                                 sumDiscount = 0;
                             }
                             else if (FRDiscount == op.GoodTotal)
@@ -774,7 +775,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                             // Цена товара = остаток от разницы в процентном соотношении
                             var goodPrice = Math.Round(op.PriceOut - (op.PriceOut / 100) * discount, 2, MidpointRounding.AwayFromZero);
                             op.PriceOut = goodPrice;
-                            op.VatOut = GlobalCommon.CalcVat(op.PriceOut, op.VatOutGroup.VatValue);
+                            op.VatOut = MethodsOperations.CalcVat(op.PriceOut, op.VatOutGroup.VatValue);
                         }
                     }
                 }
@@ -804,7 +805,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
             // The deferred receipt is saved after the totals are recomputed, so it holds the
             // discounted lines.
-            LormeVan.Modules.FrontOffice.Models.DeferReceipt.SetDeferReceipt(opData, bsCurrentOperation);
+            DeferReceipt.SetDeferReceipt(opData, bsCurrentOperation);
 
             return true;
         }

@@ -143,7 +143,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         {
             // Restaurant layout only; the other modes have their own LoadDesign methods that guard
             // in the same way.
-            if (CurrentSettings_v2.FrontMode != (int)EOperatingMode.Restaurant)
+            if (CurrentSettings_v2.FrontMode != (int)CurrentSettings_v2.EFrontMode.Restaurant)
                 return;
 
             // The fixed-print button appears only when PrintAfterSelectGood is 2.
@@ -474,13 +474,13 @@ namespace LormeVan.TeltaRex.FrontOffice
         /// </summary>
         private void LoadGameOrders()
         {
-            if (CurrentSettings_v2.FrontMode != (int)EOperatingMode.AtGame)
+            if (CurrentSettings_v2.FrontMode != (int)CurrentSettings_v2.EFrontMode.AtGame)
                 return;
 
             // Rates and the stop list for the current object are loaded before the orders, so they
             // are ready when the order list binds and the position-change handler runs.
             Rate.GetAll();
-            GoodStopList.GetStopList(ref opData.stopList, opData.Object.ID);
+            GoodStopList.GetStopList(out opData.stopList, opData.Object.ID);
 
 
             // Unsubscribing before subscribing keeps exactly one handler attached, so repeated
@@ -541,7 +541,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             {
                 // Checked again on the background thread, so the loop never starts when the front
                 // mode is not AtGame, even if this method is called from elsewhere.
-                if (CurrentSettings_v2.FrontMode != (int)EOperatingMode.AtGame)
+                if (CurrentSettings_v2.FrontMode != (int)CurrentSettings_v2.EFrontMode.AtGame)
                     return;
                 // The loop ends only when the form is disposed or isStopTask becomes true; leaving
                 // both false keeps the background task alive for the life of the process.
@@ -565,7 +565,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
         private void LoadDesignAtGame()
         {
-            if (CurrentSettings_v2.FrontMode != (int)EOperatingMode.AtGame)
+            if (CurrentSettings_v2.FrontMode != (int)CurrentSettings_v2.EFrontMode.AtGame)
                 return;
 
             Text = Lang.AtGame;

@@ -18,15 +18,6 @@ namespace LormeVan.BusinesLogic
     public class MaxBenefitFlags
     {
     }
-
-    /// <summary>
-    /// Модификатор позиции чека
-    /// </summary>
-    public class ReceiptModifier
-    {
-        public int GoodID { get; set; }
-        public decimal Quantity { get; set; }
-    }
 }
 
 namespace LormeVan.TeltaRex.FrontOffice

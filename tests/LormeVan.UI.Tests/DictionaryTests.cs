@@ -1,0 +1,88 @@
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LormeVan.BusinesLogic;
+using LormeVan.Tests;
+using Xunit;
+
+namespace LormeVan.UI.Tests
+{
+    /// <summary>
+    /// A catalogue as the main menu opens it (FDictionary, button "Партнёры"): a group typed into its tree and a
+    /// record added into that group through the card the catalogue opens are written to the database; a user without
+    /// the right to change partners adds none.
+    /// </summary>
+    [Collection("SqlServer")]
+    public class DictionaryTests
+    {
+        private readonly SqlServerFixture sql;
+
+        public DictionaryTests(SqlServerFixture sql) => this.sql = sql;
+
+        /// <summary>Types the name on the card as soon as it opens and presses its OK button.</summary>
+        private static Timer FillCard<T>(string name) where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var card = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (card == null) return;
+                timer.Stop();
+                card.Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<TextBox>().ElementAt(1).Text = name;
+                card.AcceptButton.PerformClick();
+                if (card.Visible) card.Close();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void AddedPartner_IsSavedInItsGroup()
+        {
+            int groupID;
+            using (var main = MainMenu.Open(sql))
+            {
+                var partners = MainMenu.Press<FDictionary>(main, "tsmiPartners", "tsmiDictionary_Click");
+                Assert.True(partners != null, sql.Messages + MainMenu.Faults);
+
+                // The user makes a group (its name typed in the tree) and adds into it.
+                MainMenu.Handler(partners, "tsmiCreateGroup_Click");
+                var tree = partners.Controls.Find("tvDictionary", true).OfType<TreeView>().Single();
+                typeof(FDictionary).GetMethod("tvDictionary_AfterLabelEdit", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(partners, new object[] { tree, new NodeLabelEditEventArgs(tree.SelectedNode, "Поставщики") });
+                groupID = (int)tree.SelectedNode.Tag;
+
+                using (FillCard<FPartnersEdit>("ООО Молокозавод"))
+                    MainMenu.Handler(partners, "tsbAdd_ButtonClick");
+
+                main.Close();
+            }
+
+            Assert.Equal("Поставщики", MainMenu.Scalar("SELECT [Name] FROM [PartnersGroups] WHERE [ID] = @ID", ("@ID", groupID)));
+            Assert.True(groupID.Equals(MainMenu.Scalar("SELECT [GroupID] FROM [Partners] WHERE [DisplayName] = @Name", ("@Name", "ООО Молокозавод"))),
+                sql.Messages + MainMenu.Faults);
+        }
+
+        [Fact]
+        public void UserWithoutPartnerRights_CannotAddAPartner()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                // The user's "change partners" right is off; the settings are read again before and after, as FUserAccess does.
+                Configuration_v2.GetAll();
+                Configuration_v2.AddUpdate("ChangePartner", "False", CurrentSettings_v2.ActiveUser.ID);
+                Configuration.GetAllRecords(CurrentSettings_v2.dsGlobalData);
+                var partners = MainMenu.Press<FDictionary>(main, "tsmiPartners", "tsmiDictionary_Click");
+                Assert.True(partners != null, sql.Messages + MainMenu.Faults);
+
+                // The seeded group "Партнеры" is selected, so only the right stands between the user and the card.
+                Assert.IsType<int>(partners.Controls.Find("tvDictionary", true).OfType<TreeView>().Single().SelectedNode?.Tag);
+                using (FillCard<FPartnersEdit>("ООО Молокозавод"))
+                    MainMenu.Handler(partners, "tsbAdd_ButtonClick");
+                main.Close();
+            }
+
+            Assert.Null(MainMenu.Scalar("SELECT [ID] FROM [Partners] WHERE [DisplayName] = @Name", ("@Name", "ООО Молокозавод")));
+        }
+    }
+}
