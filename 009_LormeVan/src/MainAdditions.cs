@@ -31,7 +31,7 @@ namespace LormeVan.BusinesLogic
                     "WHERE [OperType] = @OperType AND [Status] <> @Revoked AND [DocInDate] < CAST(GETDATE() AS DATE)", connection))
                 {
                     cmd.Parameters.AddWithValue("@OperType", (int)ECodeOperationType.ReserveSale);
-                    cmd.Parameters.AddWithValue("@Revoked", (int)EDocStatusType.Revoked);
+                    cmd.Parameters.AddWithValue("@Revoked", 0); // аннулированный документ хранится с [Status] = 0 (Document.StatusType)
                     connection.Open();
                     using (SqlDataReader reader = cmd.ExecuteReader())
                     {

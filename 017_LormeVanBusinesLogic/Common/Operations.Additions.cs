@@ -87,7 +87,7 @@ namespace LormeVan.BusinesLogic
                     command.Parameters.AddWithValue("@OperType", (int)ECodeOperationType.ReserveSale);
                     command.Parameters.AddWithValue("@GoodID", goodId);
                     command.Parameters.AddWithValue("@ObjectID", objectId);
-                    command.Parameters.AddWithValue("@Revoked", (int)EDocStatusType.Revoked);
+                    command.Parameters.AddWithValue("@Revoked", 0); // аннулированный документ хранится с [Status] = 0 (Document.StatusType)
                     connection.Open();
                     return Convert.ToDecimal(command.ExecuteScalar());
                 }
