@@ -122,18 +122,6 @@ namespace LormeVan.BusinesLogic
         /// Папка настроек окон пользователя userID (как GetPathSerialization для активного пользователя)
         /// </summary>
         public static string GetSerializationByUser(int userID)
-        {
-            string path = string.Format(@"{0}Serialization\{1}\{2}\", PathDataApp, CurrentSettings_v2.DatabaseName, userID);
-            try
-            {
-                DirectoryInfo dirInfo = new DirectoryInfo(path);
-                if (!dirInfo.Exists) { dirInfo.Create(); }
-            }
-            catch (Exception ex)
-            {
-                AppLogs.MessageLog(ex, "", ELogStatus.Information, false, true);
-            }
-            return path;
-        }
+            => CreateFolder(string.Format(@"{0}Serialization\{1}\{2}\", PathDataApp, CurrentSettings_v2.DatabaseName, userID));
     }
 }

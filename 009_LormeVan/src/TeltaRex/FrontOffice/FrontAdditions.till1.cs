@@ -336,26 +336,34 @@ namespace LormeVan.TeltaRex
             flpMain.SuspendLayout();
             foreach (var beerTap in TeltaRexData.BeerTaps.Where(b => b.EStatus == EDictionaryStatus.Available && b.GoodID == goodID && !string.IsNullOrWhiteSpace(b.Mark)))
             {
-                var btn = new LormeVan.UI.Components.ButtonNotFocus
-                {
-                    FlatStyle = FlatStyle.Flat,
-                    BackColor = Color.YellowGreen,
-                    ForeColor = Color.White,
-                    Margin = new Padding(0),
-                    Width = 110,
-                    Height = CurrentSettings_v2.GoodButtonHeight,
-                    Tag = beerTap,
-                    Text = beerTap.DisplayName,
-                    Cursor = Cursors.Hand,
-                };
-                btn.Click += (s, e) =>
-                {
-                    selectedBeerTap = (BeerTap)((Control)s).Tag;
-                    DialogResult = DialogResult.OK;
-                };
-                flpMain.Controls.Add(btn);
+                AddChoiceButton(beerTap, beerTap.DisplayName, () => selectedBeerTap = beerTap);
             }
             flpMain.ResumeLayout();
+        }
+
+        /// <summary>
+        /// Кнопка выбора: нажатая запоминает выбор (select) и закрывает окно с OK
+        /// </summary>
+        private void AddChoiceButton(object tag, string text, System.Action select)
+        {
+            var btn = new LormeVan.UI.Components.ButtonNotFocus
+            {
+                FlatStyle = FlatStyle.Flat,
+                BackColor = Color.YellowGreen,
+                ForeColor = Color.White,
+                Margin = new Padding(0),
+                Width = 110,
+                Height = CurrentSettings_v2.GoodButtonHeight,
+                Tag = tag,
+                Text = text,
+                Cursor = Cursors.Hand,
+            };
+            btn.Click += (s, e) =>
+            {
+                select();
+                DialogResult = DialogResult.OK;
+            };
+            flpMain.Controls.Add(btn);
         }
     }
 }

@@ -134,24 +134,7 @@ namespace LormeVan.TeltaRex
             tlpMain.RowStyles[1].Height = 0;
             foreach (Set set in TeltaRexData.Sets.Where(s => s.Object == null || s.Object.ID == opData.Object.ID))
             {
-                var btn = new UI.Components.ButtonNotFocus
-                {
-                    FlatStyle = FlatStyle.Flat,
-                    BackColor = Color.YellowGreen,
-                    ForeColor = Color.White,
-                    Margin = new Padding(0),
-                    Width = 110,
-                    Height = CurrentSettings_v2.GoodButtonHeight,
-                    Tag = set,
-                    Text = set.Name,
-                    Cursor = Cursors.Hand,
-                };
-                btn.Click += (sender, e) =>
-                {
-                    selectedSet = (Set)((Control)sender).Tag;
-                    DialogResult = DialogResult.OK;
-                };
-                flpMain.Controls.Add(btn);
+                AddChoiceButton(set, set.Name, () => selectedSet = set);
             }
         }
 
