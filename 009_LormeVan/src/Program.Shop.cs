@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using LormeVan.BusinesLogic;
 using LormeVan.TeltaRex.FrontOffice;
 
 namespace LormeVan
@@ -7,6 +8,11 @@ namespace LormeVan
     {
         static partial void RunShop(ref bool isOpened, ref bool isNeedToReopen)
         {
+            // Партнёры (клиент по умолчанию), объекты (магазины) и их организации фронт берёт из TeltaRexData:
+            // загружаются, как при открытии фронта из главного окна (ShopOpen)
+            Partner_v3.GetAll();
+            Object_v3.GetObjects();
+            Organization_v3.GetOrganizations();
             var form = new FShopStatic();
             Application.Run(form);
             isOpened = true;

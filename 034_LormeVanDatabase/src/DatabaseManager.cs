@@ -404,6 +404,10 @@ namespace LormeVan.Database
                 if (!ExecuteQuery("GoodsAnalogs", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("GoodsAlcohol", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("MenuGoods", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("GoodsStopList", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("Sets", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("SetComponents", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("Orders", TypesObjects.CreateTable, connectionString)) return true;
 
                 //========================================ДАЛЬШЕ ИДЕТ ВЫЗОВ НЕПОСРЕДСТВЕННО РЕЗУЛЬТАТОВ ВАЛИДАЦИИ И ОБНОВЛЕНИЙ=================================//
 
