@@ -196,9 +196,15 @@ namespace LormeVan.BusinesLogic
         public static implicit operator Partner_v3(Partner_v2 partner) => partner == null ? null : TeltaRexData.Partners.FirstOrDefault(p => p.ID == partner.ID);
 
         /// <summary>
-        /// Покупатель справочника в модели заказа и строки операции: ID, наименование, ИНН
+        /// Покупатель справочника в модели заказа, строки операции и шаблона печати (драйверы читают его через Dictionarу):
+        /// ID, наименования, реквизиты, контакты, карта и бонусы
         /// </summary>
-        public static implicit operator Partner_v2(Partner_v3 partner) => partner == null ? null : new Partner_v2 { ID = partner.ID, DisplayName = partner.DisplayName, IdentityNumber = partner.IdentityNumber };
+        public static implicit operator Partner_v2(Partner_v3 partner) => partner == null ? null : new Partner_v2
+        {
+            ID = partner.ID, DisplayName = partner.DisplayName, PrintName = partner.PrintName, IdentityNumber = partner.IdentityNumber,
+            TaxNumber = partner.TaxNumber, Address = partner.Address, Phone = partner.Phone,
+            CardNumber = partner.CardNumber, Bonuses = partner.Bonuses, BonusesAfter = partner.BonusesAfter
+        };
     }
 
     public static partial class GlobalCommon

@@ -968,13 +968,7 @@ namespace LormeVan.DeviceManager
             data.TypeOperation = opData.TypeOperation;
             data.dtPayClientSum = dtPayClientSum.Copy();
             data.Organization = opData.Organization;
-            // Шаблон печати хранит покупателя как Partner_v2 (драйверы читают его через Dictionarу)
-            data.Partner = opData.Partner == null ? null : new Partner_v2
-            {
-                ID = opData.Partner.ID, PrintName = opData.Partner.PrintName, IdentityNumber = opData.Partner.IdentityNumber,
-                TaxNumber = opData.Partner.TaxNumber, Address = opData.Partner.Address, Phone = opData.Partner.Phone,
-                CardNumber = opData.Partner.CardNumber, Bonuses = opData.Partner.Bonuses, BonusesAfter = opData.Partner.BonusesAfter
-            };
+            data.Partner = opData.Partner;
             data.ReceiptNumberRefund = opData.ReceiptNumberRefund;
             data.DocNumber = opData.Object.DocPrefix + DocNumber.ToString();
             data.DocNumberWithoutPrefix = DocNumber;
