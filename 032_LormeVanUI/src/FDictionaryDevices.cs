@@ -179,21 +179,33 @@ namespace LormeVan.UI
                     }
                     break;
                 case EDeviceType.Pos:
-                    // This editor edits rows of the legacy device table (FDictionarySpecial), not a Devices_v2.
-                    AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
-                    return;
+                    using (var f = new FPOSEdit(device))
+                    {
+                        if (f.ShowDialog(this) != DialogResult.OK)
+                            return;
+                    }
+                    break;
                 case EDeviceType.Utm:
-                    // This editor edits rows of the legacy device table (FDictionarySpecial), not a Devices_v2.
-                    AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
-                    return;
+                    using (var f = new FUTMEdit(device))
+                    {
+                        if (f.ShowDialog(this) != DialogResult.OK)
+                            return;
+                    }
+                    break;
                 case EDeviceType.DisplayClient:
-                    // This editor edits rows of the legacy device table (FDictionarySpecial), not a Devices_v2.
-                    AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
-                    return;
+                    using (var f = new FDisplayClientEdit(device))
+                    {
+                        if (f.ShowDialog(this) != DialogResult.OK)
+                            return;
+                    }
+                    break;
                 case EDeviceType.EDO:
-                    // This editor is not in the sources.
-                    AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
-                    return;
+                    using (var f = new FEDOEdit(device))
+                    {
+                        if (f.ShowDialog(this) != DialogResult.OK)
+                            return;
+                    }
+                    break;
                 case EDeviceType.Controller:
                     using (var f = new FControllerEdit(device))
                     {
@@ -202,9 +214,12 @@ namespace LormeVan.UI
                     }
                     break;
                 case EDeviceType.VETIS:
-                    // This editor is not in the sources.
-                    AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
-                    return;
+                    using (var f = new FVetisEdit(device))
+                    {
+                        if (f.ShowDialog(this) != DialogResult.OK)
+                            return;
+                    }
+                    break;
                 case EDeviceType.LocalChz:
                     using (var f = new FLocalChzEdit(device))
                     {
@@ -213,13 +228,19 @@ namespace LormeVan.UI
                     }
                     break;
                 case EDeviceType.DMDK:
-                    // This editor is not in the sources.
-                    AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
-                    return;
+                    using (var f = new FDMDKEdit(device))
+                    {
+                        if (f.ShowDialog(this) != DialogResult.OK)
+                            return;
+                    }
+                    break;
                 case EDeviceType.TSPIOT:
-                    // This editor is not in the sources.
-                    AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
-                    return;
+                    using (var f = new FTspiotEdit(device))
+                    {
+                        if (f.ShowDialog(this) != DialogResult.OK)
+                            return;
+                    }
+                    break;
                 case EDeviceType.Camera:
                     return;
                 default:
@@ -277,7 +298,7 @@ namespace LormeVan.UI
         {
             Devices_v2.GetTemplates();
             Devices_v2.Load();
-            MethodsFiscalPrint.ShiftStatus.Clear();
+            MethodsFiscalPrint.ShiftStatus = new Dictionary<string, DateTime>();
         }
 
         /// <summary>

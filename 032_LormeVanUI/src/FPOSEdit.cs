@@ -38,6 +38,17 @@ namespace LormeVan.UI
             cbTypeDevice.DisplayMember = "Name";
         }
 
+        /// <summary>
+        /// Правка устройства из справочника оборудования (FDictionaryDevices): его строка в таблице устройств
+        /// (новая, если её там нет); после сохранения поля строки переносятся в устройство.
+        /// </summary>
+        public FPOSEdit(Devices_v2 device) : this(new BindingSource())
+        {
+            TypeChange = (int)(device.FindLegacyRow() ? TypesChanges.Update : TypesChanges.Add);
+            bsDSpecial = device.bsDevices;
+            FormClosed += (s, e) => { if (DialogResult == DialogResult.OK) device.GetDevice(); };
+        }
+
         private void btnCancel_Click(object sender, EventArgs e)
         {
             bsDSpecial.CancelEdit();

@@ -66,6 +66,17 @@ namespace LormeVan.UI
             cbTaxSystem.DataSource = Good_v2.TaxSystemTypes;
         }
 
+        /// <summary>
+        /// Правка устройства из справочника оборудования (FDictionaryDevices): его строка в таблице устройств
+        /// (новая, если её там нет); после сохранения поля строки переносятся в устройство.
+        /// </summary>
+        public FUTMEdit(Devices_v2 device) : this(new BindingSource())
+        {
+            TypeChange = (int)(device.FindLegacyRow() ? TypesChanges.Edit : TypesChanges.Add);
+            bsDSpecial = device.bsDevices;
+            FormClosed += (s, e) => { if (DialogResult == DialogResult.OK) device.GetDevice(); };
+        }
+
         private void btnCancel_Click(object sender, EventArgs e)
         {
             // This discards pending changes pushed into the row by the edit-mode bindings.

@@ -99,6 +99,27 @@ namespace LormeVan.DeviceManager
         /// <summary>Печать служебного документа (тип шаблона не выбирает шаблон: как docName по умолчанию).</summary>
         public Task<bool> PrintServiceDocAsync(DataTemplate data, EReceiptTemplateType templateType) => PrintServiceDocAsync(data);
 
+        /// <summary>
+        /// Строка устройства в таблице устройств (Devices.GetDevices), которую правят FPOSEdit, FUTMEdit и
+        /// FDisplayClientEdit, открытые из справочника оборудования: bsDevices стоит на строке с GUID устройства,
+        /// в неё переносятся поля, которые в Devices.xml записаны под другими именами. Возвращает false, если строки
+        /// нет (новое устройство); после сохранения формы GetDevice читает строку обратно в устройство.
+        /// </summary>
+        public bool FindLegacyRow()
+        {
+            bsDevices = new System.Windows.Forms.BindingSource { DataSource = Devices.GetDevices };
+            int position = bsDevices.Find("GUID", GUID);
+            if (position < 0) return false;
+            bsDevices.Position = position;
+            var row = (System.Data.DataRowView)bsDevices.Current;
+            row["GroupID"] = (int)GroupID;
+            row["DeviceType"] = Model;
+            row["DeviceID"] = ID;
+            row["COMNumber"] = COM ?? COMNumber;
+            row.EndEdit();
+            return true;
+        }
+
         /// <summary>COM-порт (старое имя поля)</summary>
         public string COMNumber { get; set; }
 

@@ -358,6 +358,21 @@ namespace LormeVan.DeviceManager
                 case EDeviceType.Utm:
                     IPPort = row["IPPort"].ToString();
                     TaxSystem = Convert.ToInt32(row["TaxSystem"]);
+                    // FUTMEdit writes these columns too; UtmDevice (v3) carries them.
+                    _ = bool.TryParse(row["UseUTMSale"].ToString(), out bool useUtmSale);
+                    UseUTMSale = useUtmSale;
+                    ObjectID = Convert.ToInt32(row["ObjectID"]);
+                    VatGroupID = Convert.ToInt32(row["VatGroupID"]);
+                    break;
+                case EDeviceType.DisplayClient:
+                    // The columns FDisplayClientEdit writes, under the names DisplayClientDevice (v3) reads.
+                    Model = Convert.ToInt32(row["DeviceType"]);
+                    ID = row["DeviceID"].ToString();
+                    COM = row["COMNumber"].ToString();
+                    BaudRate = Convert.ToInt32(row["BaudRate"]);
+                    Advertising = row["Advertising"].ToString();
+                    _ = bool.TryParse(row["IsLoadFont"].ToString(), out bool isLoadFont);
+                    IsLoadFont = isLoadFont;
                     break;
             }
         }

@@ -43,7 +43,7 @@ namespace LormeVan.DeviceManager
         /// <summary>
         /// Окончание открытой смены по GUID фискального устройства (кэш состояния смены).
         /// </summary>
-        public static Dictionary<string, DateTime> ShiftStatus { get; } = new Dictionary<string, DateTime>();
+        public static Dictionary<string, DateTime> ShiftStatus { get; set; } = new Dictionary<string, DateTime>();
 
         /// <summary>
         /// Признак способа расчёта (тег 1214) по оплатам документа: 4 - полный расчёт; 6 - передача в кредит

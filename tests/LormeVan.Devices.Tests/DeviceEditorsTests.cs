@@ -1,0 +1,252 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LormeVan.BusinesLogic;
+using LormeVan.DeviceManager;
+using LormeVan.DeviceManager.Models.Devices_v3;
+using LormeVan.Tests;
+using LormeVan.UI;
+using Xunit;
+
+namespace LormeVan.Devices.Tests
+{
+    /// <summary>
+    /// The editors the device list (FDictionaryDevices) opens for terminals, УТМ, displays and the services (ЭДО, ВЕТИС,
+    /// ДМДК, ТСПИоТ): a device added through its editor is saved to the device files and opens again with its fields.
+    /// </summary>
+    [Collection("SqlServer")]
+    public class DeviceEditorsTests
+    {
+        private readonly System.Text.StringBuilder messages = new System.Text.StringBuilder();
+
+        public DeviceEditorsTests(SqlServerFixture sql)
+        {
+            CurrentSettings_v2.ConnectionString = sql.NewDatabase();
+            CurrentSettings_v2.ActiveUser = new User_v3 { ID = 1, PrintName = "Кассир" };
+            AppLogs.ShowMessage = (message, status) => messages.AppendLine(message);
+            Directory.CreateDirectory(Paths.PathDataApp);
+            File.Delete(DevicesRegistry.GetDevicesXmlPath());
+            File.Delete(DevicesRegistry.GetDevicesJsonPath());
+            Devices_v2.Load();
+        }
+
+        private static T Field<T>(Form form, string name) =>
+            (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+
+        private static void Press(Form form, string handler, EventArgs args = null) =>
+            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, args ?? EventArgs.Empty });
+
+        /// <summary>Runs the steps on the editor T once it shows, then closes it if the steps left it open.</summary>
+        private static Timer When<T>(Action<T> steps) where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (form == null || !form.Visible) return;
+                timer.Stop();
+                steps(form);
+                if (form.Visible) form.Close();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>Opens the device list on a group; with edit false presses Add, else opens the group's first device.</summary>
+        private static void OpenEditor<T>(EDeviceType group, bool edit, Action<T> steps) where T : Form
+        {
+            using (var list = new FDictionaryDevices())
+            using (When(steps))
+            {
+                list.Show();
+                var groupBox = Field<Control>(list, "khgDevices");
+                groupBox.Tag = ((int)group).ToString();
+                Field<BindingSource>(list, "bsDevices").DataSource = Devices_v2.AllDevices.Where(d => d.GroupID == group).ToList();
+                if (edit)
+                    Press(list, "dgvDevices_CellDoubleClick", new DataGridViewCellEventArgs(Field<DataGridViewColumn>(list, "colName").Index, 0));
+                else
+                    Press(list, "bshgAdd_Click");
+                list.Close();
+            }
+        }
+
+        /// <summary>The saved device of the group, read back from the device files.</summary>
+        private static Devices_v2 Saved(EDeviceType group)
+        {
+            Devices_v2.Load();
+            return Devices_v2.AllDevices.Single(d => d.GroupID == group);
+        }
+
+        /// <summary>The text of the message window shown over the editor, which is then closed.</summary>
+        private static string CloseMessage(Form editor)
+        {
+            var message = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != editor && f.Owner == editor);
+            if (message == null) return string.Empty;
+            var text = string.Join("\n", message.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).Select(c => c.Text));
+            message.Close();
+            return text;
+        }
+
+        private static void Set(Form form, string field, string text) => Field<Control>(form, field).Text = text;
+
+        [Fact]
+        public void PosTerminalIsSavedAndOpensAgainWithItsFields()
+        {
+            OpenEditor<FPOSEdit>(EDeviceType.Pos, false, editor =>
+            {
+                Set(editor, "tbDisplayName", "Терминал 1");
+                Set(editor, "tbSerialNumber", "SN-42");
+                Set(editor, "tbCodeISO", "643");
+                Field<ComboBox>(editor, "cbTypeDevice").SelectedValue = (int)EPosModel.Sberbank;
+                Press(editor, "btnSave_Click");
+            });
+
+            var pos = Saved(EDeviceType.Pos);
+            Assert.Equal(("Терминал 1", "SN-42", "643", (int)EPosModel.Sberbank), (pos.Name, pos.SerialNumber, pos.CurrencyCode, pos.Model));
+            Assert.Equal("643", Assert.IsType<PosDevice>(DevicesRegistry.FindByGuid(pos.GUID)).CurrencyCode);
+
+            string shown = null;
+            OpenEditor<FPOSEdit>(EDeviceType.Pos, true, editor => shown = Field<Control>(editor, "tbSerialNumber").Text);
+            Assert.Equal("SN-42", shown);
+        }
+
+        [Fact]
+        public void UtmIsSavedWithItsAddressAndShopAndOpensAgain()
+        {
+            OpenEditor<FUTMEdit>(EDeviceType.Utm, false, editor =>
+            {
+                Set(editor, "tbDisplayName", "УТМ магазина");
+                Set(editor, "tbIPPort", "127.0.0.1:8080");
+                Field<CheckBox>(editor, "chbUseUTMSale").Checked = true;
+                Press(editor, "btnSave_Click");
+            });
+
+            var utm = Saved(EDeviceType.Utm);
+            Assert.Equal(("УТМ магазина", "127.0.0.1:8080", true), (utm.Name, utm.IPPort, utm.UseUTMSale));
+            Assert.True(Assert.IsType<UtmDevice>(DevicesRegistry.FindByGuid(utm.GUID)).UseUTMSale);
+
+            string shown = null;
+            OpenEditor<FUTMEdit>(EDeviceType.Utm, true, editor => shown = Field<Control>(editor, "tbIPPort").Text);
+            Assert.Equal("127.0.0.1:8080", shown);
+        }
+
+        [Fact]
+        public void DisplayIsSavedWithItsLinesAndOpensAgain()
+        {
+            OpenEditor<FDisplayClientEdit>(EDeviceType.DisplayClient, false, editor =>
+            {
+                var model = Field<ComboBox>(editor, "cbTypeDevice");
+                model.SelectedValue = (int)EModelDisplayClient.SHTRIH_T_D3;
+                Press(editor, "cbTypeDevice_SelectionChangeCommitted");
+                Set(editor, "tbDisplayName", "Дисплей");
+                Set(editor, "tbTestLine1", "Добро пожаловать");
+                Press(editor, "btnSave_Click");
+            });
+
+            var display = Saved(EDeviceType.DisplayClient);
+            Assert.Equal(("Дисплей", (int)EModelDisplayClient.SHTRIH_T_D3), (display.Name, display.Model));
+            Assert.StartsWith("Добро пожаловать;", display.Advertising);
+
+            string shown = null;
+            OpenEditor<FDisplayClientEdit>(EDeviceType.DisplayClient, true, editor => shown = Field<Control>(editor, "tbTestLine1").Text);
+            Assert.Equal("Добро пожаловать", shown);
+        }
+
+        [Fact]
+        public void DisplayOnAComPortIsNotSavedWithoutAPort()
+        {
+            OpenEditor<FDisplayClientEdit>(EDeviceType.DisplayClient, false, editor =>
+            {
+                Field<ComboBox>(editor, "cbTypeDevice").SelectedValue = (int)EModelDisplayClient.ATOL_PD2800_EPSON;
+                Field<ComboBox>(editor, "cbCOMNumber").SelectedIndex = -1;
+                Press(editor, "btnSave_Click");
+            });
+
+            Assert.Contains("нет доступных COM портов", messages.ToString());
+            Assert.Empty(Devices_v2.AllDevices);
+        }
+
+        [Fact]
+        public void EdoAccountIsSavedAndOpensAgain()
+        {
+            OpenEditor<FEDOEdit>(EDeviceType.EDO, false, editor =>
+            {
+                Field<ComboBox>(editor, "cbProvider").SelectedValue = 2;
+                Set(editor, "tbInn", "7700000000");
+                Set(editor, "tbLogin", "edo-user");
+                Field<CheckBox>(editor, "chbTestContur").Checked = true;
+                Press(editor, "btnSave_Click");
+            });
+
+            var edo = Saved(EDeviceType.EDO);
+            Assert.Equal(("ЭДО Контур", "2", "7700000000", "edo-user", true), (edo.Name, edo.EDOProvider, edo.INN_Org, edo.EDOLogin, edo.EDOIsTestContur));
+            var saved = Assert.IsType<EdoDevice>(DevicesRegistry.FindByGuid(edo.GUID));
+            Assert.Equal((2, "edo-user"), (saved.Driver, saved.Login));
+
+            string shown = null;
+            OpenEditor<FEDOEdit>(EDeviceType.EDO, true, editor => shown = Field<ComboBox>(editor, "cbProvider").Text);
+            Assert.Equal("Контур", shown);
+        }
+
+        [Fact]
+        public void VetisAccountIsSavedAndOpensAgain()
+        {
+            OpenEditor<FVetisEdit>(EDeviceType.VETIS, false, editor =>
+            {
+                Set(editor, "tbToken", "api-key");
+                Set(editor, "tbVetisLogin", "vet-user");
+                Set(editor, "tbCompanyGuid", "company-guid");
+                Press(editor, "btnSave_Click");
+            });
+
+            var vetis = Assert.IsType<VetisDevice>(DevicesRegistry.FindByGuid(Saved(EDeviceType.VETIS).GUID));
+            Assert.Equal(("api-key", "vet-user", "company-guid"), (vetis.Token, vetis.VetisLogin, vetis.CompanyGuid));
+
+            string shown = null;
+            OpenEditor<FVetisEdit>(EDeviceType.VETIS, true, editor => shown = Field<Control>(editor, "tbCompanyGuid").Text);
+            Assert.Equal("company-guid", shown);
+        }
+
+        [Fact]
+        public void DmdkModuleIsSavedAndItsStatusNeedsAnAddress()
+        {
+            string status = null;
+            OpenEditor<FDMDKEdit>(EDeviceType.DMDK, false, editor =>
+            {
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) => { var text = CloseMessage(editor); if (text != string.Empty) { status = text; timer.Stop(); } };
+                timer.Start();
+                Press(editor, "btnStatus_Click");
+                Set(editor, "tbIpPort", "127.0.0.1:8090");
+                Press(editor, "btnSave_Click");
+            });
+            Assert.Contains("Не указан адрес подключения", status);
+
+            var dmdk = Assert.IsType<DmdkDevice>(DevicesRegistry.FindByGuid(Saved(EDeviceType.DMDK).GUID));
+            Assert.Equal(("127.0.0.1", 8090), (dmdk.Connection.IP, dmdk.Connection.Port));
+        }
+
+        [Fact]
+        public void TspiotServiceIsSavedForItsProviderAndReportsNoConnection()
+        {
+            string check = null;
+            OpenEditor<FTspiotEdit>(EDeviceType.TSPIOT, false, editor =>
+            {
+                // Nothing listens on this port.
+                Set(editor, "tbIpPort", "127.0.0.1:9");
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) => { var text = CloseMessage(editor); if (text != string.Empty) { check = text; timer.Stop(); } };
+                timer.Start();
+                Press(editor, "btnCheck_Click");
+                Press(editor, "btnSave_Click");
+            });
+            Assert.Contains("Нет связи с сервисом ТСПИоТ", check);
+
+            Assert.True(Tspiot.IsAny);
+            var tspiot = Assert.IsType<TspiotDevice>(DevicesRegistry.FindByGuid(Saved(EDeviceType.TSPIOT).GUID));
+            Assert.Equal((int)ETspiotDriver.ESP, tspiot.Driver);
+        }
+    }
+}
