@@ -3,6 +3,7 @@ using LormeVan.DeviceManager;
 using TemplateReceipt = LormeVan.DeviceManager.TemplateReceipt;
 using TemplateRow = LormeVan.DeviceManager.TemplateRow;
 using static LormeVan.DeviceManager.Scripts;
+using ATOLWEBServer = LormeVan.DeviceManager.ATOLWEBServer;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -79,17 +80,17 @@ namespace LormeVan.UI
             this.device = device;
             TypeChanges = typesChanges;
             InitializeComponent();
-            FillTreeView(tvGoodsGroups, DictionaryGroups.GetGroups(ECodeDataType.Menu_ServiceGoods, 0));
+            FillTreeView(tvGoodsGroups, DictionaryGroups.GetGroups(ECodeDataType.Goods, 0));
             //загружаем перечень поддерживаемых устройств в поставщик данных
             bsDevices.DataSource = device.ModelFP;
-            if (device.GroupID == EDeviceType.Printer)
+            if (device.GroupID == EDeviceType.NotFiscalPrinter)
             {
                 // In printer mode only models with IDs 8, 13 and 14 can be chosen.
                 bsDevices.Filter = "ID IN (8,13,14)";
                 // A device still set to the default network model is switched to the ESC/POS
                 // printer model, so the printer list doesn't start on a model that is filtered
                 // out.
-                device.Model = device.Model == (int)EModelDevice.PortKKM ? (int)EModelDevice.Printer_ESCPOS : device.Model;
+                device.Model = device.Model == (int)EModelDevice.Port ? (int)EModelDevice.Standart_57 : device.Model;
                 Text = "Принтеры";
             }
             foreach (string printer in PrinterSettings.InstalledPrinters) cbPrinterName.Items.Add(printer);
@@ -216,7 +217,7 @@ namespace LormeVan.UI
             cbPrintType.Items.Remove("Фискальная сумма");
             switch ((EModelDevice)device.Model)
             {
-                case EModelDevice.Multisoft10:
+                case EModelDevice.AS7_KKL:
                     //Загружаем информацию о Multisoft
                     pbLogoDevice.BackgroundImage = Properties.Resources.multisoft_logo;
                     lblDownloadLink.Tag = "https://multisoft.ru";
@@ -233,7 +234,7 @@ namespace LormeVan.UI
                     tlpMain.RowStyles[1].Height = 0;
                     break;
 
-                case EModelDevice.ATOL:
+                case EModelDevice.ATOL_DTO_10:
                     //Загружаем информацию о АТОЛ DTO 10
                     pbLogoDevice.BackgroundImage = Properties.Resources.atol_logo;
                     lblDownloadLink.Tag = "http://fs.atol.ru";
@@ -245,7 +246,7 @@ namespace LormeVan.UI
                     btnTest.Visible = true;
                     break;
 
-                case EModelDevice.ATOL8:
+                case EModelDevice.ATOL_DTO_8:
                     //Загружаем информацию о АТОЛ DTO 8
                     pbLogoDevice.BackgroundImage = Properties.Resources.atol_logo;
                     lblDownloadLink.Tag = "http://fs.atol.ru";
@@ -256,7 +257,7 @@ namespace LormeVan.UI
                     ConnectionCotrolsChange(true);
                     break;
 
-                case EModelDevice.ATOL_WEBDriver:
+                case EModelDevice.ATOL_Web_Server:
                     //Загружаем информацию о АТОЛ WEB
                     pbLogoDevice.BackgroundImage = Properties.Resources.atol_logo;
                     lblDownloadLink.Tag = "http://fs.atol.ru";
@@ -284,7 +285,7 @@ namespace LormeVan.UI
                     tbDeviceID.Visible = true;
                     break;
 
-                case EModelDevice.Shtrih_m:
+                case EModelDevice.Shtrih_Light:
                     //Загружаем информацию о ШТРИХ-М
                     pbLogoDevice.BackgroundImage = Properties.Resources.shtrihm_logo;
                     lblDownloadLink.Tag = "https://exam.shtrih-m-partners.ru/base/";
@@ -298,7 +299,7 @@ namespace LormeVan.UI
                     btnTest.Visible = true;
                     break;
 
-                case EModelDevice.PortKKM:
+                case EModelDevice.Port:
                     //Загружаем информацию о КНКОМП
                     pbLogoDevice.BackgroundImage = Properties.Resources.port_logo;
                     lblDownloadLink.Tag = "https://kkmport.ru/";
@@ -318,8 +319,8 @@ namespace LormeVan.UI
                     device.IPPort = string.IsNullOrWhiteSpace(device.IPPort) ? "192.168.0.1:3999" : device.IPPort;
                     break;
 
-                case EModelDevice.INCOTEX:
-                case EModelDevice.INCOTEX2:
+                case EModelDevice.Incotex:
+                case EModelDevice.TP18KD:
                     //Загружаем информацию о Инкотекс
                     pbLogoDevice.BackgroundImage = Properties.Resources.incotex_logo;
                     lblDownloadLink.Tag = "https://incotexkkm.ru";
@@ -335,8 +336,8 @@ namespace LormeVan.UI
                     tlpMain.RowStyles[1].Height = 0;
                     break;
 
-                case EModelDevice.Printer_ESCPOS:
-                case EModelDevice.Printer_ESCPOS2:
+                case EModelDevice.Standart_57:
+                case EModelDevice.Standart_80:
                     //Загружаем информацию об ESC-POS
                     pbLogoDevice.BackgroundImage = Properties.Resources.NoImage;
                     lblDownloadLink.Tag = string.Empty;
@@ -352,7 +353,7 @@ namespace LormeVan.UI
                     // The printer name is kept in IPPort. If that printer is no longer installed,
                     // the placeholder entry is selected.
                     device.IPPort = cbPrinterName.Items.Contains(device.IPPort) ? device.IPPort : "Принтер не выбран";
-                    if (device.GroupID == EDeviceType.Printer)
+                    if (device.GroupID == EDeviceType.NotFiscalPrinter)
                     {
                         // Plain receipt printers are forced to non-fiscal print type 1. Report and
                         // "other" tabs are detached because X/Z reports and cash operations don't
@@ -367,7 +368,7 @@ namespace LormeVan.UI
                     }
                     break;
 
-                case EModelDevice.VikiPrint_v2:
+                case EModelDevice.FilePrinter:
                     //Загружаем информацию о ВикиПринт
                     pbLogoDevice.BackgroundImage = Properties.Resources.NoImage;
                     lblDownloadLink.Tag = string.Empty;
@@ -386,7 +387,7 @@ namespace LormeVan.UI
                     tlpMain.RowStyles[1].Height = 0;
                     break;
 
-                case EModelDevice.Schetmash:
+                case EModelDevice.Scheme:
                     //Загружаем информацию о Щетмаш
                     pbLogoDevice.BackgroundImage = Properties.Resources.schetmash_logo;
                     lblDownloadLink.Tag = "https://schetmash.com";
@@ -402,7 +403,7 @@ namespace LormeVan.UI
                     tlpMain.RowStyles[1].Height = 0;
                     break;
 
-                case EModelDevice.Dreamkas:
+                case EModelDevice.Viki_Print_57_ENG:
                     //Загружаем информацию о Dreamkas
                     pbLogoDevice.BackgroundImage = Properties.Resources.dreamkas_logo;
                     lblDownloadLink.Tag = "https://dreamkas.ru";
@@ -418,7 +419,7 @@ namespace LormeVan.UI
                     btnTest.Visible = true;
                     break;
 
-                case EModelDevice.ShtrihMKKT:
+                case EModelDevice.Viki_Mini_FZ:
                     //Загружаем информацию о ShtrihMKKT
                     pbLogoDevice.BackgroundImage = null;
                     lblDownloadLink.Tag = string.Empty;
@@ -435,7 +436,7 @@ namespace LormeVan.UI
                     device.IPPort = string.IsNullOrWhiteSpace(device.IPPort) ? "192.168.0.1:9000" : device.IPPort;
                     break;
 
-                case EModelDevice.Printer_Escpos_LPT:
+                case EModelDevice.Epson_ESCPOS:
                     //Загружаем информацию об ESC-POS
                     pbLogoDevice.BackgroundImage = null;
                     lblDownloadLink.Tag = string.Empty;
@@ -543,21 +544,21 @@ namespace LormeVan.UI
         {
             switch ((EModelDevice)cbTypeDevice.SelectedValue)
             {
-                case EModelDevice.ATOL_WEBDriver:
+                case EModelDevice.ATOL_Web_Server:
                     System.Diagnostics.Process.Start(@"http://" + device.IPPort);
                     break;
 
-                case EModelDevice.ATOL:
+                case EModelDevice.ATOL_DTO_10:
                     // The properties dialog returns the logical device number, which is stored as
                     // the device ID.
                     device.ID = ATOLDTO10.ShowProperties();
                     break;
 
-                case EModelDevice.ATOL8:
+                case EModelDevice.ATOL_DTO_8:
                     device.ID = ATOLDTO8.ShowProperties();
                     break;
 
-                case EModelDevice.Shtrih_m:
+                case EModelDevice.Shtrih_Light:
                     AppLogs.MessageLog("Для записи настроек может потребоваться запуск программы или драйвера штриха от имени администратора.\nДрайвер использует запись настроек логических устройств в реестр.", ELogStatus.Warning, true);
                     DataTemplate data = null;
                     // The driver object is disposed right after the properties window closes, so
@@ -591,7 +592,7 @@ namespace LormeVan.UI
                 UserUCode = string.IsNullOrWhiteSpace(tbUniqueCode.Text) ? CurrentSettings_v2.ActiveUser.UniqueCode : tbUniqueCode.Text,
                 ReportCashSum = decimal.Zero
             };
-            bool IsSuccess = Devices_v2.PrintDeviceX(ref data, device);
+            bool IsSuccess = Devices.PrintDeviceX(ref data, device);
             // A receipt row is recorded only after the device reports success. Code 7 marks an X
             // report here.
             if (IsSuccess) BusinesLogic.Receipts.InsertReceipt(ECodeOperationType.Sale, 0, 0, 7, cbTypeDevice.Text, data.ReportCashSum, "");
@@ -609,7 +610,7 @@ namespace LormeVan.UI
                 User = string.IsNullOrWhiteSpace(tbUserName.Text) ? CurrentSettings_v2.ActiveUser.PrintName : tbUserName.Text,
                 UserUCode = string.IsNullOrWhiteSpace(tbUniqueCode.Text) ? CurrentSettings_v2.ActiveUser.UniqueCode : tbUniqueCode.Text,
             };
-            bool IsSuccess = Devices_v2.PrintDeviceZ(ref data, device);
+            bool IsSuccess = Devices.PrintDeviceZ(ref data, device);
             // Code 6 marks a Z report; the receipt number returned by the device is recorded with
             // it.
             if (IsSuccess) BusinesLogic.Receipts.InsertReceipt(ECodeOperationType.Sale, 0, data.ReceiptNumber, 6, cbTypeDevice.Text, data.ReportCashSum, "");
@@ -667,21 +668,21 @@ namespace LormeVan.UI
             }
             switch ((EModelDevice)cbTypeDevice.SelectedValue)
             {
-                case EModelDevice.ATOL:
+                case EModelDevice.ATOL_DTO_10:
                     ATOLDTO10.SaveSettings();
                     break;
 
-                case EModelDevice.ATOL8:
-                case EModelDevice.Shtrih_m:
-                case EModelDevice.ATOL_WEBDriver:
-                case EModelDevice.VikiPrint_v2:
-                case EModelDevice.Printer_ESCPOS:
-                case EModelDevice.Printer_ESCPOS2:
-                case EModelDevice.Printer_Escpos_LPT:
+                case EModelDevice.ATOL_DTO_8:
+                case EModelDevice.Shtrih_Light:
+                case EModelDevice.ATOL_Web_Server:
+                case EModelDevice.FilePrinter:
+                case EModelDevice.Standart_57:
+                case EModelDevice.Standart_80:
+                case EModelDevice.Epson_ESCPOS:
                     //Сохраняем не проверяем
                     break;
 
-                case EModelDevice.INCOTEX:
+                case EModelDevice.Incotex:
                     if (string.IsNullOrEmpty(cbCOMNumber.Text))
                     {
                         AppLogs.MessageLog("Сохранение не возможно, нет доступных COM портов!", ELogStatus.Information, true);
@@ -689,7 +690,7 @@ namespace LormeVan.UI
                     }
                     break;
 
-                case EModelDevice.PortKKM:
+                case EModelDevice.Port:
                     // Network connection (index 1) skips the COM checks; only COM connection needs
                     // a real port.
                     if (device.ConnectType == 1) break;
@@ -707,7 +708,7 @@ namespace LormeVan.UI
                     }
                     break;
 
-                case EModelDevice.ShtrihMKKT:
+                case EModelDevice.Viki_Mini_FZ:
                     //Сохраняем с проверкой по COM
                     if (device.ConnectType == 1) break;
                     if (string.IsNullOrEmpty(cbCOMNumber.Text))
@@ -1055,8 +1056,8 @@ namespace LormeVan.UI
                 AppLogs.MessageLog("Не возможно сделать внесение нулевой суммы", ELogStatus.Warning, true);
                 return;
             }
-            bool IsSuccess = Devices_v2.MoneyInOut(device, ref data);
-            if (IsSuccess) BusinesLogic.Receipts.InsertReceipt(ECodeOperationType.Sale, 0, 0, (int)ETemplateReceipts.ReceiptInCash, cbTypeDevice.Text, sumMoneyInOut, "");
+            bool IsSuccess = Devices.MoneyInOut(device, ref data);
+            if (IsSuccess) BusinesLogic.Receipts.InsertReceipt(ECodeOperationType.Sale, 0, 0, (int)BusinesLogic.EReceiptType.MoneyIn, cbTypeDevice.Text, sumMoneyInOut, "");
         }
 
         /// <summary>
@@ -1083,8 +1084,8 @@ namespace LormeVan.UI
                 AppLogs.MessageLog("Не возможно сделать внесение нулевой суммы", ELogStatus.Warning, true);
                 return;
             }
-            bool IsSuccess = Devices_v2.MoneyInOut(device, ref data);
-            if (IsSuccess) BusinesLogic.Receipts.InsertReceipt(ECodeOperationType.Sale, 0, 0, (int)ETemplateReceipts.ReceiptOutCash, cbTypeDevice.Text, sumMoneyInOut, "");
+            bool IsSuccess = Devices.MoneyInOut(device, ref data);
+            if (IsSuccess) BusinesLogic.Receipts.InsertReceipt(ECodeOperationType.Sale, 0, 0, (int)BusinesLogic.EReceiptType.MoneyOut, cbTypeDevice.Text, sumMoneyInOut, "");
         }
 
         #region group printing
@@ -1426,7 +1427,7 @@ namespace LormeVan.UI
             DataTemplate data = new DataTemplate();
             switch ((EModelDevice)device.Model)
             {
-                case EModelDevice.ATOL_WEBDriver:
+                case EModelDevice.ATOL_Web_Server:
                     common = ATOLWEB.GetInfo(device.IPPort, device.ID);
                     // A missing reply or missing device info is treated as no connection.
                     if(common == null || common.DeviceInfo == null)
@@ -1440,7 +1441,7 @@ namespace LormeVan.UI
                     tbSerialNumber.Text = string.IsNullOrWhiteSpace(tbSerialNumber.Text) ? common.DeviceInfo?.Serial : tbSerialNumber.Text;
                     break;
 
-                case EModelDevice.ATOL:
+                case EModelDevice.ATOL_DTO_10:
                     common = ATOLDTO10.GetInfo(data);
                     if (common == null || common.DeviceInfo == null)
                     {
@@ -1451,7 +1452,7 @@ namespace LormeVan.UI
                     tbSerialNumber.Text = string.IsNullOrWhiteSpace(tbSerialNumber.Text) ? common.DeviceInfo?.Serial : tbSerialNumber.Text;
                     break;
 
-                case EModelDevice.Shtrih_m:
+                case EModelDevice.Shtrih_Light:
                     common = ShtrihM.GetInfo(device.ID, data);
                     if (common == null || common.DeviceInfo == null)
                     {
@@ -1462,7 +1463,7 @@ namespace LormeVan.UI
                     tbSerialNumber.Text = string.IsNullOrWhiteSpace(tbSerialNumber.Text) ? common.DeviceInfo?.Serial : tbSerialNumber.Text;
                     break;
 
-                case EModelDevice.Dreamkas:
+                case EModelDevice.Viki_Print_57_ENG:
                     // This model's info is requested through the shared v2 reader.
                     common = VikiPrint_v2.GetInfo(device);
                     if (common == null || common.DeviceInfo == null)

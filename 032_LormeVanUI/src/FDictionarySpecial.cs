@@ -49,9 +49,10 @@ namespace LormeVan.UI
                     tvDictionary.Nodes.Add("2", "Весы");
                     tvDictionary.Nodes.Add("3", "POS терминалы");
                     tvDictionary.Nodes.Add("4", "Принтеры");
+                    tvDictionary.Nodes.Add("5", "Сканеры, ТСД");
                     // Node keys are parsed as integers and cast to EDeviceType when adding or
                     // editing, so each key must equal an enum value. Key "6" is added only for
-                    // RUS, and no key "5" is added.
+                    // RUS.
                     if ((COUNTRY)CurrentSettings_v2.Country == COUNTRY.Россия) tvDictionary.Nodes.Add("6", "УТМ");
                     tvDictionary.Nodes.Add("7", "Дисплеи покупателя");
                     tvDictionary.Nodes.Add("8", "Другое");
@@ -352,10 +353,11 @@ namespace LormeVan.UI
                         case EDeviceType.FiscalPrinter:
                         case EDeviceType.NotFiscalPrinter:
                             {
-                                // The printer editor of this table (FDevicesEdit_v2) is an older version left out
-                                // of the build; printers are edited in FDictionaryDevices (FDevicesEdit_v3).
-                                AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
-                                return;
+                                using (FDevicesEdit_v2 deviceEdit = new FDevicesEdit_v2(device, typeChange))
+                                {
+                                    if (deviceEdit.ShowDialog() != DialogResult.OK) return;
+                                }
+                                break;
                             }
                         case EDeviceType.Scale:
                             {
@@ -378,9 +380,40 @@ namespace LormeVan.UI
                             }
                         case EDeviceType.Scanner:
                             {
-                                // The scanner editor (FReaderScanerEdit) is not in the sources.
-                                AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
-                                return;
+                                using (FReaderScanerEdit editReaderScaner = new FReaderScanerEdit(bsDSpecial))
+                                {
+                                    if (editReaderScaner.ShowDialog() != DialogResult.OK) return;
+                                    //Добавление устройства в DataTable
+                                    bsDSpecial.AddNew();
+                                    // AddNew makes the new row current, so Current is the row to
+                                    // fill. The cast holds only while the data source is a
+                                    // DataTable.
+                                    DataRowView newItem = bsDSpecial.Current as DataRowView;
+                                    newItem["GUID"] = Guid.NewGuid().ToString();
+                                    newItem["Name"] = editReaderScaner.DeviceName;
+                                    newItem["DeviceType"] = editReaderScaner.DeviceType;
+                                    newItem["DeviceID"] = editReaderScaner.DeviceID;
+                                    newItem["PrintType"] = editReaderScaner.DevicePrintType;
+                                    newItem["Priority"] = editReaderScaner.DevicePriority;
+                                    newItem["IPPort"] = editReaderScaner.DeviceIPPort;
+                                    newItem["Login"] = editReaderScaner.DeviceLogin;
+                                    newItem["Password"] = editReaderScaner.DevicePassword;
+                                    newItem["COMNumber"] = editReaderScaner.DeviceCOM;
+                                    newItem["BaudRate"] = editReaderScaner.DeviceBaudRate;
+                                    newItem["TimeOut"] = editReaderScaner.DeviceTimeOut;
+                                    // The group is taken from the selected node key as a string;
+                                    // the row's column type handles the conversion.
+                                    newItem["GroupID"] = tvDictionary.SelectedNode.Name;
+                                    // New devices start enabled.
+                                    newItem["Status"] = true;
+                                    bsDSpecial.EndEdit();
+                                    dgvDictionarySpecial.Refresh();
+
+                                    // Writes the table back to the shared device store so other
+                                    // parts of the program see the new device.
+                                    Devices.GetDevices = (DataTable)bsDSpecial.DataSource;
+                                }
+                                break;
                             }
                         case EDeviceType.Utm:
                             {
@@ -479,10 +512,11 @@ namespace LormeVan.UI
                         case EDeviceType.FiscalPrinter:
                         case EDeviceType.NotFiscalPrinter:
                             {
-                                // The printer editor of this table (FDevicesEdit_v2) is an older version left out
-                                // of the build; printers are edited in FDictionaryDevices (FDevicesEdit_v3).
-                                AppLogs.MessageLog("Редактор этого устройства недоступен.", ELogStatus.Warning, true);
-                                return;
+                                using (FDevicesEdit_v2 deviceEdit = new FDevicesEdit_v2(device, typeChange))
+                                {
+                                    if (deviceEdit.ShowDialog() != DialogResult.OK) return;
+                                }
+                                break;
                             }
                         case EDeviceType.Scale:
                             {

@@ -56,6 +56,13 @@ namespace LormeVan.DeviceManager
     {
         public ATOLWEB(IFiscalPrinterContext context) : base(context) { }
         public ATOLWEB(ref DataTemplate data, TemplateReceipt template, string ipPort, string deviceId, bool isElectronicReceipt = false) : base(data) { }
+
+        /// <summary>Сведения о ККТ с WEB-сервера АТОЛ (FDevicesEdit_v2): драйвера нет, сведений нет.</summary>
+        public static ATOLWEBServer.ATOLWEBCommon GetInfo(string ipPort, string deviceId)
+        {
+            AppLogs.Warning($"{nameof(ATOLWEB)}: драйвер устройства недоступен.");
+            return null;
+        }
     }
 
     public class TitanA : MissingFiscalDriver

@@ -248,5 +248,49 @@ namespace LormeVan.Devices.Tests
             var tspiot = Assert.IsType<TspiotDevice>(DevicesRegistry.FindByGuid(Saved(EDeviceType.TSPIOT).GUID));
             Assert.Equal((int)ETspiotDriver.ESP, tspiot.Driver);
         }
+            /// <summary>The legacy device dictionary on the given group's node, with Add pressed; then it closes.</summary>
+        private static void AddInDictionary<T>(string group, Action<T> steps) where T : Form
+        {
+            using (var dictionary = new FDictionarySpecial { TypeData = ECodeDataType.Devices })
+            using (When(steps))
+            {
+                dictionary.Show();
+                var tree = Field<TreeView>(dictionary, "tvDictionary");
+                tree.SelectedNode = tree.Nodes[group];
+                Press(dictionary, "AddRecord_Click");
+                dictionary.Close();
+            }
+        }
+
+        [Fact]
+        public void ScannerAddedInTheDeviceDictionaryIsWrittenToTheDeviceTable()
+        {
+            AddInDictionary<FReaderScanerEdit>("5", editor =>
+            {
+                Set(editor, "tbName", "Сканер кассы");
+                Field<ComboBox>(editor, "cbCOMNumber").Text = "/dev/ttyUSB0";
+                Press(editor, "btnSave_Click");
+            });
+            // A cancelled editor adds nothing.
+            AddInDictionary<FReaderScanerEdit>("5", editor => Field<Button>(editor, "btnCancel").PerformClick());
+
+            var scanner = DeviceManager.Devices.GetDevices.Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal(("Сканер кассы", "/dev/ttyUSB0", "9600", "5"), (scanner["Name"], scanner["COMNumber"], scanner["BaudRate"].ToString(), scanner["GroupID"].ToString()));
+        }
+
+        [Fact]
+        public void PrinterAddedInTheDeviceDictionaryOpensItsEditorAndIsWritten()
+        {
+            AddInDictionary<FDevicesEdit_v2>("4", editor =>
+            {
+                Assert.Equal((int)EModelDevice.Standart_57, Field<ComboBox>(editor, "cbTypeDevice").SelectedValue);
+                Field<Control>(editor, "tbDisplayName").Text = "Кухня";
+                editor.ValidateChildren();
+                Press(editor, "btnSave_Click");
+            });
+
+            var printer = DeviceManager.Devices.GetDevices.Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal(("Кухня", "4", "8"), (printer["Name"], printer["GroupID"].ToString(), printer["DeviceType"].ToString()));
+        }
     }
 }
