@@ -169,12 +169,17 @@ namespace LormeVan.UI.Reports
                 AppLogs.MessageLog(Lang.УВашегоПользователяНедостаточноПравДляЭтойОперации);
                 return;
             }
-            var p = new Object_v2 { ID = Convert.ToInt32(((DataRowView)bsReport.Current)["ObjectID"]), CacheData = Object_v2.GetObjects() };
-            p.Find(new BindingSource(p.CacheData, null));
-            if (p.Code == string.Empty) return;
+            Object_v3.GetObjects();
+            var p = TeltaRexData.Objects.FirstOrDefault(o => o.ID == Convert.ToInt32(((DataRowView)bsReport.Current)["ObjectID"]));
+            if (p == null) return;
+            p.BeginEdit();
             using (var f = new FObjectsEdit(p, TypesChanges.Edit))
             {
-                f.ShowDialog(this);
+                if (f.ShowDialog(this) != DialogResult.OK)
+                {
+                    p.CancelEdit(); return;
+                }
+                p.EndEdit();
             }
             #endregion
         }

@@ -661,6 +661,8 @@ public partial class FReportPreview_v2 : Form
 
 	private void AddLabel(DockStyle dock = DockStyle.Top, bool isButton = false)
 	{
+		// The callers name the flag isButton: the filter panel's labels (pnlSelectFilter).
+		bool isFilter = isButton;
 		Label label = new Label
 		{
 			AutoSize = false,
@@ -678,7 +680,7 @@ public partial class FReportPreview_v2 : Form
 		label.Height = 2;
 		label.BackColor = Color.DarkGray;
 		label.BorderStyle = BorderStyle.None;
-		if (!isButton)
+		if (!isFilter)
 		{
 			pTotal.Controls.Add(label);
 		}
@@ -690,6 +692,7 @@ public partial class FReportPreview_v2 : Form
 
 	private void AddLabel(string headerText, decimal? totalSumRow, DockStyle dock = DockStyle.Top, string labelName = "", bool isButton = false, string txt = "")
 	{
+		bool isFilter = isButton;
 		if (totalSumRow.HasValue)
 		{
 			// dtSumColumn keeps a single row with one column per summed header. The row is created
@@ -732,7 +735,7 @@ public partial class FReportPreview_v2 : Form
 		{
 			((Control)(object)kryptonLabel).Name = labelName;
 		}
-		if (!isButton)
+		if (!isFilter)
 		{
 			pTotal.Controls.Add(kryptonLabel);
 		}
