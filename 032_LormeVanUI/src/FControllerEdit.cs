@@ -256,7 +256,7 @@ namespace LormeVan.UI
                     tlpCommon.RowStyles[4].Height = 46;
                     pCOM.Visible = true;
                     break;
-                case EConnectType.TCP:
+                case EConnectType.Ethernet:
                     tlpCommon.RowStyles[3].Height = 46;
                     pEthernet.Visible = true;
                     tlpCommon.RowStyles[4].Height = 0;

@@ -377,11 +377,11 @@ namespace LormeVan.UI
                 switch ((EModelDevice)device.Model)
                 {
                     case EModelDevice.NEVA_03F:
-                        deviceId = DeviceManager.NEVA.ShowProperties(DeviceManager.Models.Devices_v3.DeviceMapper_v3.ToV3(device) as DeviceManager.Models.Devices_v3.PrinterDevice);
+                        deviceId = DeviceManager.NEVA.ShowProperties(device);
                         break;
 
                     case EModelDevice.ATOL_DTO_10:
-                        deviceId = DeviceManager.ATOLDTO10.ShowProperties();
+                        deviceId = DeviceManager.ATOLDTO10.ShowProperties(device);
                         break;
 
                     case EModelDevice.ATOL_DTO_8:

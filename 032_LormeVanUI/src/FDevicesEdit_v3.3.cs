@@ -139,12 +139,12 @@ namespace LormeVan.UI
             {
                 case EModelDevice.ATOL_DTO_10:
                 {
-                    ATOLDTO10.SaveSettings();
+                    ATOLDTO10.SaveSettings(device);
                     break;
                 }
                 case EModelDevice.NEVA_03F:
                 {
-                    NEVA.SaveSettings(DeviceManager.Models.Devices_v3.DeviceMapper_v3.ToV3(device) as DeviceManager.Models.Devices_v3.PrinterDevice);
+                    NEVA.SaveSettings(device);
                     break;
                 }
             }

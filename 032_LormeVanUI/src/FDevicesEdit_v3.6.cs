@@ -101,5 +101,35 @@ namespace LormeVan.UI
             if (!PrinterService.PrintServiceDoc(DeviceMapper_v3.ToV3(dev) as PrinterDevice, data, template))
                 AppLogs.MessageLog(data.Response, ELogStatus.Error, true);
         }
+
+        /// <summary>Что даёт номер терминала оплаты у фискального регистратора.</summary>
+        private void bsaHelpSerialNumberPos_Click(object sender, EventArgs e)
+        {
+            MessageExtra.Show(this, Text, lblTerminalID.Text,
+                "Позволяет сопоставить ФР с банковским терминалом. Укажите серийный номер настроенного терминала для связи.", "");
+        }
+
+        /// <summary>Справка по шаблону: подстановки, которые можно вписать в строки шаблона (их же даёт меню строк).</summary>
+        private void bshgHelp_Click(object sender, EventArgs e)
+        {
+            var macros = Scripts.GetMacros().Select(m => m.Item2 + (string.IsNullOrWhiteSpace(m.Item3) ? "" : " - " + m.Item3));
+            MessageExtra.Show(this, Text, Lang.Шаблон, string.Join(Environment.NewLine, macros), "");
+        }
+
+        /// <summary>Когда список шаблонов показан, в нём выбран шаблон устройства для выбранного типа чека.</summary>
+        private void dgvTemplates_VisibleChanged(object sender, EventArgs e)
+        {
+            if (dgvTemplates.Visible && bsTemplates.Count > 0 && cbReceiptTemplateType.SelectedValue != null)
+                cbReceiptTemplateType_SelectionChangeCommitted(sender, e);
+        }
+
+        /// <summary>Enter в списке шаблонов открывает выбранный шаблон, как щелчок по строке.</summary>
+        private void dgvTemplates_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode != Keys.Enter || bsTemplates.Current == null)
+                return;
+            e.Handled = true;
+            LoadTemplate();
+        }
     }
 }

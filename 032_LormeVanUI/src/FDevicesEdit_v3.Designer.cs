@@ -349,6 +349,7 @@ namespace LormeVan.UI
             this.bsaHelpSerialNumberPos.Style = Krypton.Toolkit.PaletteButtonStyle.Standalone;
             this.bsaHelpSerialNumberPos.Text = "?";
             this.bsaHelpSerialNumberPos.UniqueName = "c7009ac8be444853b56e831faa9ed77f";
+            this.bsaHelpSerialNumberPos.Click += new System.EventHandler(this.bsaHelpSerialNumberPos_Click);
             // 
             // lblTerminalID
             // 
@@ -989,6 +990,7 @@ namespace LormeVan.UI
             this.bshgHelp.Image = global::LormeVan.UI.Properties.Resources.Help32;
             this.bshgHelp.UniqueName = "2b00d5531a234e4abdf8af67dcac818f";
             this.bshgHelp.Visible = false;
+            this.bshgHelp.Click += new System.EventHandler(this.bshgHelp_Click);
             // 
             // tlpTemplateRight
             // 
@@ -1059,6 +1061,8 @@ namespace LormeVan.UI
             this.dgvTemplates.Size = new System.Drawing.Size(219, 215);
             this.dgvTemplates.TabIndex = 14;
             this.dgvTemplates.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvTemplates_CellClick);
+            this.dgvTemplates.VisibleChanged += new System.EventHandler(this.dgvTemplates_VisibleChanged);
+            this.dgvTemplates.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dgvTemplates_KeyDown);
             // 
             // colGuid
             // 

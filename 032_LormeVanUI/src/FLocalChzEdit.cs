@@ -140,7 +140,7 @@ namespace LormeVan.UI
 
             UniversalResponse controlReply;
             if (!LmChzHelper.Init(
-                DeviceMapper_v3.ToV3(module) as LocalChzDevice,
+                module,
                 out controlReply))
             {
                 MessageExtra.ShowWarning(this, module.Name, controlReply.Header, controlReply.Description, controlReply.Note);
@@ -157,7 +157,7 @@ namespace LormeVan.UI
 
             UniversalResponse controlReply;
             if (!LmChzHelper.GetStatus(
-                DeviceMapper_v3.ToV3(module) as LocalChzDevice,
+                module,
                 out controlReply,
                 true))
             {

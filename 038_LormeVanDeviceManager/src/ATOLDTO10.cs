@@ -148,6 +148,12 @@ namespace LormeVan.DeviceManager
             }
         }
 
+        /// <summary>Свойства драйвера для устройства справочника (FDevicesEdit_v3): у драйвера один файл настроек (Atol10.cfg).</summary>
+        public static string ShowProperties(Devices_v2 device) => ShowProperties();
+
+        /// <summary>Сохранение настроек драйвера для устройства справочника (FDevicesEdit_v3), в тот же файл Atol10.cfg.</summary>
+        public static bool SaveSettings(Devices_v2 device) => SaveSettings();
+
         public static string ShowProperties()
         {
             if (LoadFP())

@@ -387,6 +387,8 @@ namespace LormeVan.DeviceManager
     {
         COM = 0,
         TCP = 1,
+        /// <summary>Сеть: TCP под именем, которым его выбирает FControllerEdit.</summary>
+        Ethernet = TCP,
     }
 
     /// <summary>Печатать ли чек на устройстве (PrinterDevice.AskPrint).</summary>

@@ -20,6 +20,14 @@ namespace LormeVan.DeviceManager
         /// </summary>
         public static bool IsAny { get { return DevicesRegistry.OfTypeActive<LocalChzDevice>().Any(); } }
 
+        /// <summary>Состояние модуля, заданного полями устройства справочника (FLocalChzEdit).</summary>
+        public static Boolean GetStatus(Devices_v2 device, out UniversalResponse universalResponse, Boolean isAddLog = true) =>
+            GetStatus(DeviceMapper_v3.ToV3(device) as LocalChzDevice, out universalResponse, isAddLog);
+
+        /// <summary>Инициализация модуля, заданного полями устройства справочника (FLocalChzEdit).</summary>
+        public static Boolean Init(Devices_v2 device, out UniversalResponse universalResponse) =>
+            Init(DeviceMapper_v3.ToV3(device) as LocalChzDevice, out universalResponse);
+
         /// <summary>
         /// Получить состояние локального модуля "ЧЗ"
         /// </summary>

@@ -131,6 +131,12 @@ namespace LormeVan.DeviceManager
             }
         }
 
+        /// <summary>Настройки драйвера устройства справочника (FDevicesEdit_v3).</summary>
+        public static Boolean SaveSettings(Devices_v2 device) => SaveSettings(DeviceMapper_v3.ToV3(device) as PrinterDevice);
+
+        /// <summary>Свойства драйвера устройства справочника (FDevicesEdit_v3).</summary>
+        public static string ShowProperties(Devices_v2 device) => ShowProperties(DeviceMapper_v3.ToV3(device) as PrinterDevice);
+
         public static Boolean SaveSettings(PrinterDevice device)
         {
             // Clears the shared driver objects so LoadFP creates a new instance and getSettings
