@@ -549,8 +549,9 @@ namespace LormeVan
             }
             #endregion
 
-            // The old second-hand window (FTelraTix: built on the old typed data set) is not part of this build: the menu stays and reports that the module is not available.
-            AppLogs.MessageLog("Модуль «Мега Хенд» недоступен в этой сборке программы.", ELogStatus.Error, true);
+            using FTelraTix frm = new FTelraTix();
+
+            frm.ShowDialog(this);
         }
 
         private void tsmiTelraTixLogistReport_Click(object sender, EventArgs e)

@@ -97,8 +97,8 @@ namespace LormeVan
             if (!Object_v3.GetObjects())
                 return;
 
-            // The old second-hand window (FTelraTix: built on the old typed data set) is not part of this build: the menu stays and reports that the module is not available.
-            AppLogs.MessageLog("Модуль «Мега Хенд» недоступен в этой сборке программы.", ELogStatus.Error, true);
+            using (FTelraTix fo = new FTelraTix())
+                fo.ShowDialog(this);
         }
 
         // -------------------------------------------------------

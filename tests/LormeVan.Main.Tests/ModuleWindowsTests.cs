@@ -1,0 +1,59 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LormeVan.BusinesLogic;
+using LormeVan.TeltaRex.FormsInformation;
+using LormeVan.TeltaRex.Modules.TelraTix;
+using LormeVan.Tests;
+using Xunit;
+
+namespace LormeVan.Main.Tests
+{
+    /// <summary>
+    /// The module windows that FMain_v2's menus open (the second-hand intake "Мега Хенд", the windows of FModuleForms), on a fresh database.
+    /// </summary>
+    [Collection("SqlServer")]
+    public class ModuleWindowsTests
+    {
+        private readonly SqlServerFixture sql;
+
+        public ModuleWindowsTests(SqlServerFixture sql)
+        {
+            this.sql = sql;
+        }
+
+        /// <summary>Runs the action on the first shown open form of type T (one step of a dialog).</summary>
+        internal static Timer When<T>(Action<T> action) where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Stop();
+                action(form);
+            };
+            timer.Start();
+            return timer;
+        }
+
+        internal static void Press(object form, string handler, object sender = null) =>
+            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new[] { sender ?? form, EventArgs.Empty });
+
+        [Fact]
+        public void TelraTix_OpensFromTheMenu()
+        {
+            MainWindowTests.StartProgram(sql);
+            string title = null;
+            using (var main = new FMain_v2())
+            using (When<FSelectObject>(f => f.Close()))
+            using (When<FTelraTix>(f => { title = f.Text; f.Close(); }))
+            {
+                string thrown = MainWindowTests.ThrownWhile(() => Press(main, "tsmiTelraTix_Click"));
+                Assert.True(thrown == "", thrown);
+            }
+            Assert.NotNull(title);
+        }
+    }
+}
