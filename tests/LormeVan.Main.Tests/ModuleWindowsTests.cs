@@ -6,6 +6,8 @@ using LormeVan.BusinesLogic;
 using LormeVan.TeltaRex.FormsInformation;
 using LormeVan.TeltaRex.Modules.TelraTix;
 using LormeVan.Tests;
+using LormeVan.UI;
+using LormeVan.UI.Dictionaries.FormsEdit;
 using Xunit;
 
 namespace LormeVan.Main.Tests
@@ -54,6 +56,49 @@ namespace LormeVan.Main.Tests
                 Assert.True(thrown == "", thrown);
             }
             Assert.NotNull(title);
+        }
+
+        internal static object Field(object form, string name) =>
+            form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+
+        internal static ToolStripItem Button(Form form, string text) =>
+            MainWindowTests.Find<ToolStrip>(form).Items.Cast<ToolStripItem>().First(i => i.Text == text);
+
+        /// <summary>
+        /// A beer tap added in its editor from the tap list (FMain_v2's menu) is saved and listed; without a good the editor
+        /// refuses to save.
+        /// </summary>
+        [Fact]
+        public void BeerTapControl_AddsAndListsATap()
+        {
+            MainWindowTests.StartProgram(sql);
+            int seen = sql.Messages.Length;
+            bool refused = false;
+            int listed = 0;
+            using (var main = new FMain_v2())
+            using (When<FBeerTapControl>(list =>
+            {
+                using (When<FBeerTapEdit>(edit =>
+                {
+                    var tap = (BeerTap)Field(edit, "beerTap");
+                    Press(edit, "tsbSaveApply_Click");
+                    refused = edit.Visible && sql.Messages.Substring(seen).Contains("Не выбран товар");
+                    tap.GoodID = 1;
+                    tap.ObjectID = 1;
+                    Press(edit, "tsbSaveApply_Click");
+                }))
+                    Button(list, "Добавить").PerformClick();
+                listed = ((DataGridView)Field(list, "dgvTaps")).Rows.Count;
+                list.Close();
+            }))
+            {
+                string thrown = MainWindowTests.ThrownWhile(() => Press(main, "tsmiBeerTapControl_Click"));
+                Assert.True(thrown == "", thrown);
+            }
+            Assert.True(refused);
+            Assert.Equal(1, listed);
+            Assert.True(BeerTap.GetAll());
+            Assert.Contains(TeltaRexData.BeerTaps, t => t.GoodID == 1);
         }
     }
 }

@@ -1,0 +1,13 @@
+using System;
+using System.Windows.Forms;
+
+namespace LormeVan.UI
+{
+    /// <summary>
+    /// Меню фронта
+    /// </summary>
+    public class FMenuFront : FModuleWindow
+    {
+        public FMenuFront() : base("Меню фронта") { }
+    }
+}
