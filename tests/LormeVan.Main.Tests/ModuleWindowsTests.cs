@@ -100,5 +100,63 @@ namespace LormeVan.Main.Tests
             Assert.True(BeerTap.GetAll());
             Assert.Contains(TeltaRexData.BeerTaps, t => t.GoodID == 1);
         }
+
+        /// <summary>
+        /// A picture added in the advertising window goes to the media folder the customer display shows, and is listed;
+        /// a file that is neither picture nor video is refused.
+        /// </summary>
+        [Fact]
+        public void Advertising_AddsAPictureToTheCustomerDisplaysMedia()
+        {
+            MainWindowTests.StartProgram(sql);
+            int seen = sql.Messages.Length;
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(dir);
+            string picture = System.IO.Path.Combine(dir, "ad1.png"), text = System.IO.Path.Combine(dir, "ad2.txt");
+            using (var bitmap = new System.Drawing.Bitmap(4, 4))
+                bitmap.Save(picture);
+            System.IO.File.WriteAllText(text, "x");
+            object listed = null;
+            using (var main = new FMain_v2())
+            using (When<LormeVan.Modules.FrontOffice.FAdvertising>(f =>
+            {
+                f.GetType().GetMethod("AddFiles", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { new[] { picture, text } });
+                listed = ((ListBox)Field(f, "lbMedia")).DataSource;
+                f.Close();
+            }))
+            {
+                string thrown = MainWindowTests.ThrownWhile(() => Press(main, "tsmiAdvertisingManager_Click"));
+                Assert.True(thrown == "", thrown);
+            }
+            Assert.Equal(new[] { "ad1.png" }, (System.Collections.Generic.List<string>)listed);
+            Assert.True(System.IO.File.Exists(Paths.GetPathMedia + "ad1.png"));
+            Assert.Contains("ad2.txt", sql.Messages.Substring(seen));
+        }
+
+        /// <summary>
+        /// A notification added on the notifications page is stored and listed; one without text is refused.
+        /// </summary>
+        [Fact]
+        public void AdminNotifications_AddsANotification()
+        {
+            MainWindowTests.StartProgram(sql);
+            int seen = sql.Messages.Length;
+            using (var main = new FMain_v2())
+            {
+                main.Show();
+                string thrown = MainWindowTests.ThrownWhile(() =>
+                    Press(main, "tsmiNotifications_Click", new Krypton.Ribbon.KryptonRibbonGroupButton { TextLine1 = "Уведомления" }));
+                Assert.True(thrown == "", thrown);
+                var page = MainWindowTests.Find<FAdminNotifications>(main);
+                var add = page.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<Button>().First(b => b.Text == "Добавить");
+                add.PerformClick();
+                Assert.Contains("Введите текст уведомления", sql.Messages.Substring(seen));
+                ((TextBox)Field(page, "tbMessage")).Text = "Инвентаризация в пятницу";
+                add.PerformClick();
+                Assert.Equal(1, ((DataGridView)Field(page, "dgvNotifications")).Rows.Count);
+                main.Close();
+            }
+            Assert.Contains(Notification.GetAllActive(), n => n.Message == "Инвентаризация в пятницу");
+        }
     }
 }
