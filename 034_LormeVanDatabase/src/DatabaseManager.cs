@@ -409,6 +409,7 @@ namespace LormeVan.Database
                 if (!ExecuteQuery("SetComponents", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("Orders", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("Notifications", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("Menu", TypesObjects.CreateTable, connectionString)) return true;
 
                 //========================================ДАЛЬШЕ ИДЕТ ВЫЗОВ НЕПОСРЕДСТВЕННО РЕЗУЛЬТАТОВ ВАЛИДАЦИИ И ОБНОВЛЕНИЙ=================================//
 

@@ -158,5 +158,45 @@ namespace LormeVan.Main.Tests
             }
             Assert.Contains(Notification.GetAllActive(), n => n.Message == "Инвентаризация в пятницу");
         }
+
+        /// <summary>
+        /// A menu, its group and a good of that group made in the front menu window are what the till builds its buttons from
+        /// (MenuTemplate.GetPositions); a group without a name is refused.
+        /// </summary>
+        [Fact]
+        public void MenuFront_MakesTheTillsMenu()
+        {
+            MainWindowTests.StartProgram(sql);
+            int seen = sql.Messages.Length;
+            var good = new Good_v2 { Code = "1", DisplayName = "Кофе", PrintName = "Кофе", VatGroupID = 1, Status = 1 };
+            good.GoodProperty = new GoodProperty(good, good.Properties);
+            Assert.NotNull(good.AddGood(true));
+            int menuID = 0;
+            using (var main = new FMain_v2())
+            using (When<FMenuFront>(f =>
+            {
+                var name = (TextBox)Field(f, "tbName");
+                name.Text = "Кафе";
+                Invoke(f, "AddMenu");
+                Invoke(f, "AddGroup");
+                name.Text = "Напитки";
+                Invoke(f, "AddGroup");
+                Invoke(f, "AddPositions", new[] { good.ID });
+                menuID = ((MenuTemplate)((ListBox)Field(f, "lbMenus")).SelectedItem).ID;
+                f.Close();
+            }))
+            {
+                string thrown = MainWindowTests.ThrownWhile(() => Press(main, "tsmiMenuFront_Click"));
+                Assert.True(thrown == "", thrown);
+            }
+            Assert.Contains("Введите наименование", sql.Messages.Substring(seen));
+            var position = Assert.Single(MenuTemplate.GetPositions(menuID));
+            Assert.Equal(good.ID, position.ID);
+            Assert.Equal("Напитки", DictionaryGroups.GetGroups(ECodeDataType.Goods, menuID).Rows.Cast<System.Data.DataRow>()
+                .Single(r => (int)r["ID"] == position.MenuGroupID)["Name"]);
+        }
+
+        private static void Invoke(object form, string method, params object[] args) =>
+            form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
     }
 }
