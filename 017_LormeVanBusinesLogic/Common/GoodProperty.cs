@@ -13,7 +13,7 @@ namespace LormeVan.BusinesLogic
         public string GoodType { get; set; } = string.Empty;
         public int GoodFPID { get; set; } = 1;
         public bool NotPrintGood { get; set; }
-        public int TaxSystem { get; set; }
+        public int TaxSystem { get; set; } = 6;
         public string CodeUnique { get; set; } = string.Empty;
         public string AlcVolume { get; set; } = string.Empty;
         public string Producer { get; set; } = string.Empty;

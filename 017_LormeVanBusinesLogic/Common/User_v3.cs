@@ -61,9 +61,13 @@ namespace LormeVan.BusinesLogic
         public User_v3 GetUser() => TeltaRexData.Users.FirstOrDefault(u => u.ID == ID) ?? this;
 
         /// <summary>
-        /// Настройки прав пользователя по умолчанию
+        /// Настройки прав пользователя по умолчанию; Configuration_v2 reads them from TeltaRexData.Configurations, loaded again here
         /// </summary>
-        public void InsertConfigurationBase() => InsertBaseConfiguration();
+        public void InsertConfigurationBase()
+        {
+            InsertBaseConfiguration();
+            Configuration_v2.GetAll();
+        }
 
         /// <summary>
         /// Загрузить пользователей в TeltaRexData.Users

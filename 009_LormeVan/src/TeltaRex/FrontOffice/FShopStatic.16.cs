@@ -105,7 +105,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             if (CurrentSettings_v2.WorkMethod != 1) return false;
             // Receipts bring stock in, so there is no existing batch to choose oldest-first.
             if (opData.TypeOperation == (int)ECodeOperationType.Purchase) return false;
-            if (good.TypeID != (int)EGoodType.GoodBase) return false;
+            if (good.TypeID != (int)EGoodType.ТоварСХарактеристикой) return false;
             var attributes = TeltaRexData.Attributes.Where(a => a.GoodID == good.ID);
             DataTable tmpTable = new DataTable();
             tmpTable.Columns.Add("AttributeID", typeof(Int32));
@@ -171,7 +171,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         //Выбор атрибута товара
         private bool OpenAttributes_v2(Item item, string textSearch)
         {
-            if (item.Good.TypeID != (int)EGoodType.GoodBase) return false;
+            if (item.Good.TypeID != (int)EGoodType.ТоварСХарактеристикой) return false;
             if (item.Attribute != null) return false;
 
             // In FIFO mode the oldest batch is chosen automatically and no dialog is shown.

@@ -202,10 +202,20 @@ namespace LormeVan.Modules.FrontOffice
 
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            if (DialogResult == DialogResult.OK)
+            if (DialogResult == DialogResult.OK && opData.Payments.Sum(p => p.PaySum) < opData.TotalSum)
+            {
+                // Less than the receipt's total is not a payment: the window stays open
+                LormeVan.UI.MessageFront.Show(string.Format("Внесено {0:0.00} из {1:0.00}. Недостаточно средств для оплаты чека.", opData.Payments.Sum(p => p.PaySum), opData.TotalSum));
+                DialogResult = DialogResult.None;
+                e.Cancel = true;
+            }
+            else if (DialogResult == DialogResult.OK)
             {
                 opData.Payments.RemoveAll(p => p.PaySum == decimal.Zero);
                 opData.Rest(Math.Max(decimal.Zero, opData.Payments.Sum(p => p.PaySum) - opData.TotalSum));
+                // The cash handed over covers the receipt less the change (SumDefault is what the sale records)
+                foreach (Payment_v2 cash in opData.Payments.Where(p => p.PayType == (int)ECodeTypePay.Cash))
+                    cash.SumDefault = cash.PaySum - opData.RestSum;
                 opData.IsPrintFP = chbPrintFP.Checked;
             }
             base.OnFormClosing(e);
