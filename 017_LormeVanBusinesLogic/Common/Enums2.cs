@@ -258,6 +258,13 @@ namespace LormeVan.BusinesLogic
         InInventoryProcessing = 4,
         /// <summary>Марка учтена за объектом; при проведении её статус меняют на 2 (032 FOperations.7). Значение нигде не видно: следующее свободное.</summary>
         Учтён = 14,
+        // Статусы марок ЕГАИС в EGAISExcise (DataBaseEgaisManager: 0 продана, 1 вскрыта, 2 на балансе)
+        Sold = 0,
+        Open = 1,
+        OnBalance = 2,
+        OpenAndSell = 3,
+        InInventory = 4,
+        FindOnIventory = 5,
     }
 
     /// <summary>

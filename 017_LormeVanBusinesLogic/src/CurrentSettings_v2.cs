@@ -705,7 +705,7 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Активная организация
         /// </summary>
-        static public Object Egais_CurrentOrganization { get; set; } = 0;
+        static public Organization_v3 Egais_CurrentOrganization { get; set; }
 
         static public bool MainGUI { get; set; }
 

@@ -63,6 +63,60 @@ namespace LormeVan.BusinesLogic
         }
 
         /// <summary>
+        /// Есть ли уже закрытие партии (ActApply) по документу ЕГАИС
+        /// </summary>
+        public static bool TryExistsWriteOff(int docEditId, string formB, int goodId, int objectId, ref bool exists)
+        {
+            try
+            {
+                using (SqlConnection conn = new SqlConnection(CurrentSettings_v2.ConnectionString))
+                {
+                    conn.Open();
+                    SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM [OperationsAlcohol] WHERE [DocEditID] = @DocEditID AND [FormB] = @FormB " +
+                        "AND [GoodID] = @GoodID AND [ObjectID] = @ObjectID AND [OperType] = @OperType", conn);
+                    cmd.Parameters.AddWithValue("DocEditID", docEditId);
+                    cmd.Parameters.AddWithValue("FormB", formB ?? string.Empty);
+                    cmd.Parameters.AddWithValue("GoodID", goodId);
+                    cmd.Parameters.AddWithValue("ObjectID", objectId);
+                    cmd.Parameters.AddWithValue("OperType", (int)ECodeOperationType.ActApply);
+                    exists = Convert.ToInt32(cmd.ExecuteScalar()) > 0;
+                    return true;
+                }
+            }
+            catch (Exception ex)
+            {
+                AppLogs.MessageLog(ex, "OperationAlcohol. TryExistsWriteOff", ELogStatus.Error, false, false);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Остаток партии (справки Б) по товару в объекте
+        /// </summary>
+        public static bool TryGetFormBRemainder(string formB, int goodId, int objectId, ref decimal remainder)
+        {
+            try
+            {
+                using (SqlConnection conn = new SqlConnection(CurrentSettings_v2.ConnectionString))
+                {
+                    conn.Open();
+                    SqlCommand cmd = new SqlCommand("SELECT ISNULL(SUM([Quantity] * [Sign]), 0) FROM [OperationsAlcohol] " +
+                        "WHERE [FormB] = @FormB AND [GoodID] = @GoodID AND [ObjectID] = @ObjectID", conn);
+                    cmd.Parameters.AddWithValue("FormB", formB ?? string.Empty);
+                    cmd.Parameters.AddWithValue("GoodID", goodId);
+                    cmd.Parameters.AddWithValue("ObjectID", objectId);
+                    remainder = Convert.ToDecimal(cmd.ExecuteScalar());
+                    return true;
+                }
+            }
+            catch (Exception ex)
+            {
+                AppLogs.MessageLog(ex, "OperationAlcohol. TryGetFormBRemainder", ELogStatus.Error, false, false);
+                return false;
+            }
+        }
+
+        /// <summary>
         /// Spreads a stock movement across certificate batches, oldest first, inserting one
         /// OperationsAlcohol row per batch used. It applies only in the Russian setting and only to
         /// beer goods.

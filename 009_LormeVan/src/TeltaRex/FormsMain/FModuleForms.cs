@@ -194,36 +194,3 @@ namespace LormeVan.TeltaRex.Modules.Packing
         public FPacking() : base("Упаковка") { }
     }
 }
-
-namespace LormeVan.TeltaRex.Modules.EGAIS
-{
-    /// <summary>
-    /// ЕГАИС: документы, полученные от УТМ
-    /// </summary>
-    public class FEgais : LormeVan.UI.FTableEditor
-    {
-        public FEgais(Form mainForm) : base("EGAISUTMDoc", "ЕГАИС")
-        {
-            Name = "FEgais";
-            dgvData.ReadOnly = true;
-            FormClosed += (s, e) => isClose = true;
-        }
-
-        /// <summary>
-        /// Окно закрыто (вкладку можно убрать)
-        /// </summary>
-        public bool isClose;
-
-        /// <summary>
-        /// Задан адрес УТМ
-        /// </summary>
-        public bool CheckConfiguration()
-        {
-            if (!string.IsNullOrWhiteSpace(CurrentSettings_v2.Egais_UTM))
-                return true;
-
-            AppLogs.MessageLog("Не указан адрес УТМ ЕГАИС в настройках программы.", ELogStatus.Warning, true, false);
-            return false;
-        }
-    }
-}

@@ -1,3 +1,4 @@
+using LormeVan.TeltaRex.Modules.EGAIS.Models.GetData;
 using LormeVan.BusinesLogic;
 using LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions;
 using LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid;
@@ -13,6 +14,18 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
 {
     public class DataBaseEgaisManager
     {
+        /// <summary>Тип строк Operations, которые пишет документ (OperType)</summary>
+        public enum TypeDoc
+        {
+            ReturnTransferSendTicketConfirm = (int)ECodeOperationType.RefundSupplier,
+        }
+
+        /// <summary>Статус марки в EGAISExcise</summary>
+        public enum UpdateEgaisExciseStatus
+        {
+            ActiveSchet = (int)EnumerationStatus.OperationStatus.OnBalance,
+        }
+
         /// <summary>
         /// Saves a message received from the UTM and writes the new row id back into idbd.TTNUTMID.
         /// It returns true only when the id is positive, so a failed insert leaves the caller with

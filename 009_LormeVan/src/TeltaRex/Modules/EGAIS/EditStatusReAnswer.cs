@@ -113,7 +113,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                                 if (r1 != null && r1.url != null && !String.IsNullOrEmpty(r1.url[0].Text))
                                 {
                                     ReAnswNumFirstNotProc.Signatura = r1.url[0].Text;
-                                    ReAnswNumFirstNotProc.DocSendID = DataBaseEgaisManager.InsertSendUTM(ReAnswNumFirstNotProc.BaseEditDoc, (int)EnumInfoTypeDocs.InfoTypeDocs.GetNotProcessedTTN, ReAnswNumFirstNotProc.FileGetTTN, ReAnswNumFirstNotProc.Signatura, CurrentSettings_v2.Egais_ObjectID);
+                                    ReAnswNumFirstNotProc.DocSendID = DataBaseEgaisManager.InsertSendUTM(ReAnswNumFirstNotProc.BaseEditDoc, (int)EnumInfoTypeDocs.InfoTypeDocs.GetNotProcessed, ReAnswNumFirstNotProc.FileGetTTN, ReAnswNumFirstNotProc.Signatura, CurrentSettings_v2.Egais_ObjectID);
                                     ReAnswNumFirstNotProc.SendDate = DateTime.Now;
                                     // The request body is stored in the system's default ANSI code
                                     // page, not UTF-8.

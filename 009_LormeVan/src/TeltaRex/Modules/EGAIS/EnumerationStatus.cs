@@ -65,6 +65,14 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         /// SendUTM takes 1 implicitly. All later members are explicit, so the sequence runs 0 to 18
         /// without gaps.
         /// </summary>
+        /// <summary>Статус марки в EGAISExcise (0 продана, 1 вскрыта, 2 на балансе)</summary>
+        public enum OperationStatus
+        {
+            Sold = 0,
+            Open = 1,
+            OnBalance = 2,
+        }
+
         public enum StatusReturn
         {
             //Статусы документов возврат
@@ -190,6 +198,45 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             //УТМ отказала Поставщику отказ акта
             [Description("Отказ от акта не принят поставщиком")]
             ActRejectRejectSupplier,
+            // The waybill list (Purchases) and EditStatusTTN name the same numbers by the step reached
+            [Description("Отправлено подтверждение в УТМ")] Posted = SendAccept,
+            [Description("Отправлено отклонение в УТМ")] PostedError = SendReject,
+            [Description("Отправлено расхождение в УТМ")] PostedRepeat = SendDifference,
+            [Description("Подтверждение прошло проверку")] Sign = AcceptedAcceptUTM,
+            [Description("Расхождение прошло проверку")] Confirmed = DifferenceAcceptUTM,
+            [Description("Подтверждение принято в ЕГАИС")] SignFinish = AcceptedAccept,
+            [Description("Отклонение принято в ЕГАИС")] AnotherSignMistake = AcceptedReject,
+            [Description("Расхождение принято поставщиком")] Abbreviated = AcceptedDifference,
+            [Description("Отказ от УТМ")] FormBError = RejectedUTM,
+            [Description("Отказ расхождения поставщиком")] DivergenceError = RejectedSupplier,
+            [Description("Отправлен отказ от акта")] RepealSent = SendActRejectUTM,
+            [Description("Отказ от акта прошел проверку")] RepealTicket = ActRejectAcceptUTM,
+            [Description("Отказ от акта не прошел проверку")] RepealTicketError = ActRejectRejectUTM,
+            [Description("Отказ от акта принят поставщиком")] RepealFinish = ActRejectAcceptSupplier,
+            [Description("Отказ от акта не принят поставщиком")] RepealError = ActRejectRejectSupplier,
+            [Description("Совместная подача")] CoSubmission = 21,
+            [Description("Совместная подача подтверждена")] CoSubmissionConfirm = 22,
+            [Description("Не отправлено")] NoSend = 23,
+            // Return, transfer and wholesale documents (EditStatusReturnTransfer, ReturnTransfer)
+            [Description("Создан")] Create = 30,
+            [Description("Документ не отправлен")] CreateError,
+            [Description("Ожидает приемки")] WaitingReceipt,
+            [Description("Ошибка ожидания приемки")] WaitingReceiptError,
+            [Description("Подтвержден")] Confirm,
+            [Description("Подтверждение получено")] ConfirmedReceived,
+            [Description("Отклонен")] Rejected,
+            [Description("Расхождение подтверждено")] ConfirmDifferencesSuccess,
+            [Description("Ошибка подтверждения расхождения")] ConfirmDifferencesError,
+            [Description("Расхождение отклонено")] RejectDifferencesSuccess,
+            [Description("Ошибка отказа от расхождения")] RejectDifferencesError,
+            [Description("Ожидает подтверждения расхождения")] WaitingConfirmDifferences,
+            [Description("Ожидает отказа от расхождения")] WaitingRejectDifferences,
+            [Description("Расхождение")] Differences,
+            [Description("Отправлен отказ от подтверждения расхождения")] WaitingConfirmDifferencesRejectConfirm,
+            [Description("Распроведен")] RejectConfirmSuccess,
+            [Description("Ошибка распроведения")] RejectConfirmError,
+            [Description("Получено подтверждение расхождения")] ConfirmDifferencesReceived,
+            [Description("Отмена отправки подтверждения расхождения")] WaitingConfirmDifferencesÑanceltoSend,
             //Начат импорт в базу данных
             [Description("Начат импорт в базу данных")] NotSaved = 99
         }

@@ -76,7 +76,14 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             [Description("Не прошел проверку ЕГАИС")] RejectUTM = 2,
             [Description("Прошел проверку ЕГАИС")] AcceptUTM = 3,
             [Description("Принят в ЕГАИС")] Accepted = 4,
-            [Description("Не принят в ЕГАИС")] Rejected = 5
+            [Description("Не принят в ЕГАИС")] Rejected = 5,
+            // Names used by EditStatusActBalance for the same steps
+            [Description("Новый")] Edit = NewAct,
+            [Description("Отправлен в ЕГАИС")] ReadyForShipment = SendAct,
+            [Description("Не прошел проверку ЕГАИС")] SendToEGAIS = RejectUTM,
+            [Description("Прошел проверку ЕГАИС")] Agree = AcceptUTM,
+            [Description("Принят в ЕГАИС")] Received = Accepted,
+            [Description("Не принят в ЕГАИС")] Error = Rejected
         }
     }
 }

@@ -56,7 +56,14 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             [Description("Прошел проверку ЕГАИС")] AcceptUTM = 2,
             [Description("Не прошел проверку ЕГАИС")] RejectUTM = 3,
             [Description("Принят в ЕГАИС")] AcceptAccept = 4,
-            [Description("Не принят в ЕГАИС")] Rejected = 5
+            [Description("Не принят в ЕГАИС")] Rejected = 5,
+            // Names used by EditStatusTransferRegistr for the same steps
+            [Description("Новый")] InEdit = NewAct,
+            [Description("Отправлен в ЕГАИС")] Sent = SendAct,
+            [Description("Прошел проверку ЕГАИС")] Agree = AcceptUTM,
+            [Description("Не прошел проверку ЕГАИС")] Sended = RejectUTM,
+            [Description("Принят в ЕГАИС")] ConfirmedBuyer = AcceptAccept,
+            [Description("Не принят в ЕГАИС")] Error = Rejected
         }
 
         /// <summary>

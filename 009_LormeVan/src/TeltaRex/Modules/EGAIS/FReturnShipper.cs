@@ -962,7 +962,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         /// Replaces the rows with the beer lines of the chosen sale document and stores its number
         /// in tr.OperNumber. Lines not marked as beer are skipped and listed in the error report.
         /// </summary>
-        void GetGoodsFromOp(Document doc)
+        void GetGoodsFromOp(BusinesLogic.Document doc)
         {
             int errCount = 0;
             StringBuilder sbErrString = new StringBuilder();

@@ -10,6 +10,7 @@ using System.Xml.Serialization;
 using LormeVan.BusinesLogic;
 using LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid;
 using LormeVan.UI.Components;
+using Krypton.Toolkit;
 
 namespace LormeVan.TeltaRex.Modules.EGAIS
 {

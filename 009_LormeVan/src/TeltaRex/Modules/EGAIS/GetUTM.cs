@@ -44,7 +44,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             }
         }
 
-        public static string[] GetOutDoc(string url, string DocType, string replyID, string id)
+        public static string[] GetOutDoc(string url, string DocType, string replyID = null, string id = null)
         {
             var result = new List<string>();
             var hashResult = "";

@@ -1,3 +1,4 @@
+using LormeVan.TeltaRex.Modules.EGAIS.Models.GetData;
 using System;
 using System.Data;
 using System.Drawing;

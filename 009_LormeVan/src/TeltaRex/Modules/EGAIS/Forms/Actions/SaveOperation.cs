@@ -673,28 +673,28 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
 
             BusinesLogic.GoodProperty_v3 goodProperty = new BusinesLogic.GoodProperty_v3()
             {
-                TypeID = (int)BusinesLogic.PropertyTypes.GoodType,
+                TypeID = (int)BusinesLogic.EPropertyType.GoodType,
                 Value = good.Property.GoodType
             };
             good.Properties.Add(goodProperty);
 
             goodProperty = new BusinesLogic.GoodProperty_v3()
             {
-                TypeID = (int)BusinesLogic.PropertyTypes.VatType,
+                TypeID = (int)BusinesLogic.EPropertyType.TaxSystem,
                 Value = good.Property.TaxSystem.ToString()
             };
             good.Properties.Add(goodProperty);
 
             goodProperty = new BusinesLogic.GoodProperty_v3()
             {
-                TypeID = (int)BusinesLogic.PropertyTypes.PaymentMethod,
+                TypeID = (int)BusinesLogic.EPropertyType.GoodFPID,
                 Value = good.Property.GoodFPID.ToString()
             };
             good.Properties.Add(goodProperty);
 
             goodProperty = new BusinesLogic.GoodProperty_v3()
             {
-                TypeID = (int)BusinesLogic.PropertyTypes.AskAge,
+                TypeID = (int)BusinesLogic.EPropertyType.AskAge,
                 Value = true.ToString()
             };
             good.Properties.Add(goodProperty);
@@ -788,21 +788,21 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
 
             BusinesLogic.GoodProperty_v3 goodProperty = new BusinesLogic.GoodProperty_v3()
             {
-                TypeID = (int)BusinesLogic.PropertyTypes.GoodType,
+                TypeID = (int)BusinesLogic.EPropertyType.GoodType,
                 Value = good.Property.GoodType
             };
             good.Properties.Add(goodProperty);
 
             goodProperty = new BusinesLogic.GoodProperty_v3()
             {
-                TypeID = (int)BusinesLogic.PropertyTypes.VatType,
+                TypeID = (int)BusinesLogic.EPropertyType.TaxSystem,
                 Value = good.Property.TaxSystem.ToString()
             };
             good.Properties.Add(goodProperty);
 
             goodProperty = new BusinesLogic.GoodProperty_v3()
             {
-                TypeID = (int)BusinesLogic.PropertyTypes.AskAge,
+                TypeID = (int)BusinesLogic.EPropertyType.AskAge,
                 Value = true.ToString()
             };
             good.Properties.Add(goodProperty);
@@ -1054,7 +1054,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
                 // The tag joins the operation type, document number and object ID without
                 // separators.
                 string tag = $"{(int)BusinesLogic.ECodeOperationType.Inventory}{tempOper.DocNumber}{BusinesLogic.CurrentSettings_v2.Egais_ObjectID}";
-                UI.FOperations FOpers = new UI.FOperations((int)BusinesLogic.ECodeOperationType.Inventory, null, mainForm)
+                UI.FOperations FOpers = new UI.FOperations(BusinesLogic.CurrentSettings_v2.dsGlobalData, (int)BusinesLogic.ECodeOperationType.Inventory, null, mainForm)
                 {
                     Tag = tag,
                     Text = $"Редакция документа №{tempOper.DocNumber} (Переучет)",

@@ -1,3 +1,4 @@
+using LormeVan.TeltaRex.Modules.EGAIS.Models.GetData;
 using LormeVan.BusinesLogic;
 using Newtonsoft.Json;
 using System;

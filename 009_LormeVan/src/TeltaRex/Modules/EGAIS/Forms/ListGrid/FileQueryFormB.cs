@@ -1,3 +1,5 @@
+using LormeVan.BusinesLogic;
+using LormeVan.TeltaRex.Modules.EGAIS.Models.GetData;
 using LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid;
 using System;
 using System.Runtime.CompilerServices;

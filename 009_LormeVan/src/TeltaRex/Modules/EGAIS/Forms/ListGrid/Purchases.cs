@@ -13,6 +13,7 @@ using System.Threading.Tasks;
 
 namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
 {
+    using Document = LormeVan.TeltaRex.Modules.EGAIS;
     public class Purchases : INotifyPropertyChanged
     {
         public Action<Purchases> GetTicket;

@@ -1,3 +1,4 @@
+using LormeVan.TeltaRex.Modules.EGAIS.Models.GetData;
 using LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid;
 using System;
 

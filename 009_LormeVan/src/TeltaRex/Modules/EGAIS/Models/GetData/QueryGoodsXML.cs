@@ -52,6 +52,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Models.GetData {
         /// ШК товара
         /// </summary>
         public string CodeAP { get; set; }
+        /// <summary>Пиво и пивные напитки: код вида продукции из CodeAP_Beer</summary>
+        public bool IsBeer => Enum.GetValues(typeof(CodeAP_Beer)).Cast<int>().Any(c => c.ToString() == CodeAP);
         /// <summary>
         /// Код товара
         /// </summary>
@@ -248,7 +250,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Models.GetData {
                     }
                     // The reply identifier returned on sending is kept in Signature. getReportUtm
                     // later looks up the answer by it as replyId.
-                    s.Signature = result.url;
+                    s.Signature = result.url.FirstOrDefault()?.Text;
                     s.Status = EnumerationStatusQueryGoods.GetDescription(EnumerationStatusQueryGoods.StatusQueryGoods.SendAct);
                     s.StatusInt = (int)EnumerationStatusQueryGoods.StatusQueryGoods.SendAct;
                 }
