@@ -15,15 +15,25 @@ namespace Net.Tortevik.PRINORA.Context.Model.Tools.Service
     public class ServiceMonitor : ModelBase
     {
         private static readonly TimeSpan WatchPeriod = TimeSpan.FromSeconds(1);
+        private readonly ValueModel<ServiceStatus> _serviceStatus = new ValueModel<ServiceStatus>(Service.ServiceStatus.Unknown);
         private bool _isServiceMaintenance;
         private Timer _timer;
 
-        public ServiceMonitor()
+        /// <summary>
+        /// The service's status: the first read asks the service, so a caller never sees Unknown.
+        /// </summary>
+        public ValueModel<ServiceStatus> ServiceStatus
         {
-            ServiceStatus = new ValueModel<ServiceStatus>(Service.ServiceStatus.Unknown);
-        }
+            get
+            {
+                if (_serviceStatus.Value == Service.ServiceStatus.Unknown)
+                {
+                    RefreshStatus();
+                }
 
-        public ValueModel<ServiceStatus> ServiceStatus { get; }
+                return _serviceStatus;
+            }
+        }
 
         /// <summary>
         /// Set while a tool stops and starts the service on purpose.
@@ -39,7 +49,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Tools.Service
             var status = ServiceHandler.PingService()
                 ? Service.ServiceStatus.Running
                 : IsServiceProcessRunning() ? Service.ServiceStatus.Started : Service.ServiceStatus.Stopped;
-            if (ServiceStatus.Value != status)
+            if (_serviceStatus.Value != status)
             {
                 if (status == Service.ServiceStatus.Stopped)
                 {
@@ -48,7 +58,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Tools.Service
                     AppModel.Instance.AppController.LongRequestChannelHandler.Reopen();
                 }
 
-                ServiceStatus.Value = status;
+                _serviceStatus.Value = status;
                 OnPropertyChanged(nameof(ServiceStatus));
             }
         }
