@@ -32,12 +32,80 @@ namespace BackupService
                     .Select(file => int.TryParse(Path.GetFileNameWithoutExtension(file), out var n) ? n : 0)
                     .DefaultIfEmpty(0).Max() + 1;
                 job.JobId = id;
-                using (var stream = File.Create(Path.Combine(folder, id + ".xml")))
+                WriteJob(job);
+                return id;
+            }
+        }
+
+        /// <summary>Writes a job that already has its id.</summary>
+        public void WriteJob(SavedJob job)
+        {
+            lock (_syncRoot)
+            {
+                using (var stream = File.Create(Path.Combine(SettingsPath, JobsFolder, job.JobId + ".xml")))
                 {
                     new DataContractSerializer(typeof(SavedJob)).WriteObject(stream, job);
                 }
+            }
+        }
 
-                return id;
+        /// <summary>The job with this id, or null.</summary>
+        public SavedJob ReadJob(int jobId)
+        {
+            lock (_syncRoot)
+            {
+                var path = Path.Combine(SettingsPath, JobsFolder, jobId + ".xml");
+                if (!File.Exists(path))
+                {
+                    return null;
+                }
+
+                using (var stream = File.OpenRead(path))
+                {
+                    return (SavedJob)new DataContractSerializer(typeof(SavedJob)).ReadObject(stream);
+                }
+            }
+        }
+
+        public SavedJob[] ReadJobs()
+        {
+            lock (_syncRoot)
+            {
+                return Directory.GetFiles(Path.Combine(SettingsPath, JobsFolder), "*.xml")
+                    .Select(file => int.TryParse(Path.GetFileNameWithoutExtension(file), out var n) ? ReadJob(n) : null)
+                    .Where(job => job != null)
+                    .OrderBy(job => job.JobId)
+                    .ToArray();
+            }
+        }
+
+        public bool DeleteJob(int jobId)
+        {
+            lock (_syncRoot)
+            {
+                var path = Path.Combine(SettingsPath, JobsFolder, jobId + ".xml");
+                var exists = File.Exists(path);
+                File.Delete(path);
+                return exists;
+            }
+        }
+
+        /// <summary>
+        /// The key this installation runs jobs under: made once and kept in Client\ClientKey of the settings
+        /// folder; an imported configuration brings none (006 drops it), so a new one is made.
+        /// </summary>
+        public string GetApplicationKey()
+        {
+            lock (_syncRoot)
+            {
+                var path = Path.Combine(SettingsPath, "Client", "ClientKey");
+                if (!File.Exists(path))
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(path));
+                    File.WriteAllText(path, Guid.NewGuid().ToString("N"));
+                }
+
+                return File.ReadAllText(path).Trim();
             }
         }
 

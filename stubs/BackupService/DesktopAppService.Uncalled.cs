@@ -1,5 +1,6 @@
 // Stand-in for the backup service (the Windows service behind IDesktopAppService): the operations that the
-// configuration tools (006, 027, 022) never call. They refuse with NotSupportedException.
+// configuration tools (006, 027, 022) and the backup program's job, destination and licence models never call.
+// They refuse with NotSupportedException.
 using Tortevik.SqlServerMeta;
 using PRINORA.Channel.Contract.DataContract;
 using PRINORA.Channel.Contract.DataContract.Ads;
@@ -30,18 +31,12 @@ namespace BackupService
     public partial class DesktopAppService
     {
         public ResponseInfo<string[]> GetSqlSerevers() => throw NotCalled();
-        public ResponseInfo<JobShortInfo[]> GetAllJobs() => throw NotCalled();
         public ResponseInfo<bool> CheckEmailList(string[] emailList) => throw NotCalled();
         public ResponseInfo<JobCommonSettingsInfo> GetJobCommonInfo() => throw NotCalled();
         public ResponseInfo<bool> SaveJobCommonInfo(JobCommonSettingsInfo jobCommonInfo) => throw NotCalled();
-        public ResponseInfo<BaseJobSettingsInfo> LoadJobSettings(int jobId) => throw NotCalled();
         public ResponseInfo<SystemCredentialsInfo> LoadSystemCredentials(int jobId) => throw NotCalled();
         public ResponseInfo<BackupJobInfo> LoadLastJobInfo() => throw NotCalled();
-        public ResponseInfo<int> SaveJobMetaInfo(int? jobId, JobMetaInfo jobMetaInfo) => throw NotCalled();
         public ResponseInfo<int> SaveJobSystemCredentials(int jobId, SystemCredentialsInfo value) => throw NotCalled();
-        public ResponseInfo<int> SaveBackupJobInfo(int? jobId, BackupJobInfo jobInfo) => throw NotCalled();
-        public ResponseInfo<bool> DeleteJob(int jobId) => throw NotCalled();
-        public ResponseInfo<bool> SaveScheduleInfo(int jobId, ScheduleInfo scheduleInfo) => throw NotCalled();
         public ResponseInfo<JobExecInfo[]> LoadJobExecHistory(long offset, int limit, int jobId) => throw NotCalled();
         public ResponseInfo<int> GetCountJobExecHistory(long jobId) => throw NotCalled();
         public ResponseInfo<ServiceCredentialsInfo> GetServiceCredentials() => throw NotCalled();
@@ -61,7 +56,6 @@ namespace BackupService
         public ResponseInfo<string> StartDownloadBackup(long backupObjectId, int processId) => throw NotCalled();
         public ResponseInfo<string> StartDatabaseRestore(RestoreDatabaseInfo info) => throw NotCalled();
         public ResponseInfo<string> StartFolderRestore(RestoreFolderInfo info) => throw NotCalled();
-        public ResponseInfo<bool> RunJob(int jobId, BackupType backupType, string applicationKey) => throw NotCalled();
         public ResponseInfo<bool> CancelJob(long backupId) => throw NotCalled();
         public ResponseInfo<bool> CloseProcess(string processId) => throw NotCalled();
         public ResponseInfo<bool> CancelDownload(long backupObjectId) => throw NotCalled();
@@ -69,12 +63,7 @@ namespace BackupService
         public ResponseInfo<bool> SaveJobCredentials(int jobId, long credentialsId) => throw NotCalled();
         public ResponseInfo<DbInfo[]> GetDatabases(long credentialsId, string[] properties, int pId) => throw NotCalled();
         public TestResultInfo SendTestEmail(EmailInfo emailInfo) => throw NotCalled();
-        public ResponseInfo<BaseJobDestintionInfo> LoadDestinationSettings(int jobId, int destinationId, DestinationType destinationType, string tag) => throw NotCalled();
         public ResponseInfo<BaseJobDestintionInfo[]> GetAllDestinations() => throw NotCalled();
-        public ResponseInfo<bool> DeleteJobDestination(int jobId, int destinationId) => throw NotCalled();
-        public ResponseInfo<BaseJobDestintionInfo> LoadDefaultDestinationSettings(int jobId, DestinationType destinationType, string tag) => throw NotCalled();
-        public ResponseInfo<JobLinkDestinationShortInfo> SaveDestinationSettings(DestinationType destinationType, BaseJobDestintionInfo jobDestintionInfo) => throw NotCalled();
-        public ResponseInfo<TestResultInfo> TestDestination(DestinationType destinationType, BaseJobDestintionInfo jobDestintionInfo, Dictionary<string, string> parameters) => throw NotCalled();
         public ResponseInfo<string> GetAuthUrl(DestinationType destinationType, string endPoint) => throw NotCalled();
         public ResponseInfo<TokenInfo> ConfirmAuthorization(DestinationType destinationType, string code, string endPoint) => throw NotCalled();
         public ResponseInfo<Dictionary<long, double>> LoadRestoreState() => throw NotCalled();
@@ -88,9 +77,6 @@ namespace BackupService
         public ResponseInfo<string> GetUpdateString() => throw NotCalled();
         public ResponseInfo<AppInfo> GetAppInfo() => throw NotCalled();
         public ResponseInfo<AppInfo> UpdateAppInfo(AppInfo appInfo) => throw NotCalled();
-        public ResponseInfo<LicenseInfo> ActivateLicenseKey(string activationKey) => throw NotCalled();
-        public ResponseInfo<LicenseInfo> GetLicense(bool synkByServer) => throw NotCalled();
-        public ResponseInfo<LicenseInfo> RemoveLicense() => throw NotCalled();
         public ResponseInfo<bool> DeleteBackup(long backupId) => throw NotCalled();
         public ResponseInfo<AppOptionsInfo> GetAppOptions() => throw NotCalled();
         public ResponseInfo<AppOptionsInfo> SetAppOptions(AppOptionsInfo value) => throw NotCalled();
@@ -110,7 +96,6 @@ namespace BackupService
         public ResponseInfo<RestoreItemsSourceInfo> SearchOnDestination(int jobId, BackupType[] backupTypes = null) => throw NotCalled();
         public ResponseInfo<int> SaveRestoreJobInfo(int? jobId, RestoreJobInfo info) => throw NotCalled();
         public ResponseInfo<int> SaveMaintenanceJobInfo(int? jobId, MaintenanceJobInfo maintenanceJobInfo) => throw NotCalled();
-        public ResponseInfo<bool> RescheduleJob(int jobId) => throw NotCalled();
         public ResponseInfo<string> CorrectBackupName(string dbName) => throw NotCalled();
         public ResponseInfo<JobBackupSettings> GetDefaultBackupSettings() => throw NotCalled();
         public ResponseInfo<BaseBackupOptionsInfo> GetDefaultBackupOptions(ServerType serverType) => throw NotCalled();

@@ -18,5 +18,7 @@ namespace BackupService
         [DataMember] public ScheduleInfo Schedule { get; set; }
         [DataMember] public BaseJobDestintionInfo[] Destinations { get; set; }
         [DataMember] public JobCommonSettingsInfo CommonSettings { get; set; }
+        [DataMember] public PRINORA.Channel.Contract.DataContract.Enum.JobStatus Status { get; set; }
+        [DataMember] public long LastBackupId { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.ServiceModel;
 using Net.Tortevik.PRINORA.Context.Model;
 using NLog;
 using PRINORA.Channel.Contract.DataContract;
@@ -12,9 +13,11 @@ using PRINORA.Channel.Contract.OperationContract;
 namespace Net.Tortevik.PRINORA.Context.ChannelToService
 {
     /// <summary>
-    /// The desktop end of the service's callbacks. This part of the layer has no job, download, restore
-    /// or licence models, so those notifications are only logged; a stopping service refreshes the monitor.
+    /// The desktop end of the service's callbacks: job runs and statuses go to the job list, the licence to the
+    /// licence state, a stopping service refreshes the monitor; the download, restore and log notifications,
+    /// whose models are not in this layer yet, are only logged.
     /// </summary>
+    [CallbackBehavior(ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
     public class CallbackHandler : ICallbackDesktopAppService
     {
         private readonly string _identificator = Guid.NewGuid().ToString();
@@ -45,7 +48,7 @@ namespace Net.Tortevik.PRINORA.Context.ChannelToService
         }
 
         public void UpdateJobSchedulePoint(int jobId, NextExecutionPoint[] schedulePoints) => Log.Debug(nameof(UpdateJobSchedulePoint));
-        public void UpdateJobStatus(int jobId, JobStatus status, string message = null) => Log.Debug(nameof(UpdateJobStatus));
+        public void UpdateJobStatus(int jobId, JobStatus status, string message = null) => AppModel.Instance.AppController.JobsController.OnJobStatus(jobId, status);
         public void UpdateJobLogDetail(int jobId, long bakupId) => Log.Debug(nameof(UpdateJobLogDetail));
         public void StartFileDownload(long backupObjectId, string fileName, double percentOfDownload) => Log.Debug(nameof(StartFileDownload));
         public void CloseDownloadSession(long backupObjectId, DownloadEndInfo downloadEndInfo) => Log.Debug(nameof(CloseDownloadSession));
@@ -55,12 +58,12 @@ namespace Net.Tortevik.PRINORA.Context.ChannelToService
         public void ProgressRestore(long backupObjectId, double percentOfBackup) => Log.Debug(nameof(ProgressRestore));
         public void StartRestore(long backupObjectId) => Log.Debug(nameof(StartRestore));
         public void EndRestore(string processId, long backupObjectId, ActionResult actionResult, string errorMessage) => Log.Debug(nameof(EndRestore));
-        public void NotifyJobStartedManually(string key, int jobId, long backupId, JobStartManuallyResultState state) => Log.Debug(nameof(NotifyJobStartedManually));
+        public void NotifyJobStartedManually(string key, int jobId, long backupId, JobStartManuallyResultState state) => AppModel.Instance.AppController.JobsController.OnJobStartedManually(jobId, backupId, state);
         public void NewJob(int jobId) => Log.Debug(nameof(NewJob));
         public void CanUpdate() => Log.Debug(nameof(CanUpdate));
         public void ActiveLog(string pathOfConfiguration) => Log.Debug(nameof(ActiveLog));
         public void DeactiveLog(string pathOfConfiguration) => Log.Debug(nameof(DeactiveLog));
-        public void UpdateLicense(LicenseInfo licenseInfo) => Log.Debug(nameof(UpdateLicense));
+        public void UpdateLicense(LicenseInfo licenseInfo) => AppModel.Instance.LicenseState.Apply(licenseInfo);
         public void UpdateEmailValidationInfo(ValidationEmailResultInfo[] emailResultInfos) => Log.Debug(nameof(UpdateEmailValidationInfo));
         public void ErrorChangeDownAlertState(string errorMessage, bool isActiveDownAlert, string emailList) => Log.Debug(nameof(ErrorChangeDownAlertState));
         public void OnLazyUpdateJob(ConnectionResponseInfo connectionResponseInfo) => Log.Debug(nameof(OnLazyUpdateJob));

@@ -13,13 +13,16 @@ namespace Net.Tortevik.PRINORA.Context.ChannelToService
     {
         private readonly object _syncRoot = new object();
         private readonly TimeSpan _timeout;
+        private readonly bool _subscribe;
         private DuplexChannelFactory<IDesktopAppService> _factory;
         private IDesktopAppService _clientService;
         private bool _reopen;
 
-        public ChannelHandler(TimeSpan timeout)
+        /// <param name="subscribe">Subscribe each new channel to the service's callbacks (the program's own channel).</param>
+        public ChannelHandler(TimeSpan timeout, bool subscribe = false)
         {
             _timeout = timeout;
+            _subscribe = subscribe;
         }
 
         public IDesktopAppService ClientService
@@ -40,6 +43,10 @@ namespace Net.Tortevik.PRINORA.Context.ChannelToService
                     {
                         _factory = CreateFactory();
                         _clientService = _factory.CreateChannel();
+                        if (_subscribe)
+                        {
+                            _clientService.Subscribe();
+                        }
                     }
 
                     return _clientService;

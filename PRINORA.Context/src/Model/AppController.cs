@@ -1,5 +1,6 @@
 using System;
 using Net.Tortevik.PRINORA.Context.ChannelToService;
+using Net.Tortevik.PRINORA.Context.Model.Job.Controllers;
 
 namespace Net.Tortevik.PRINORA.Context.Model
 {
@@ -8,8 +9,12 @@ namespace Net.Tortevik.PRINORA.Context.Model
     /// </summary>
     public class AppController
     {
-        public ChannelHandler ChannelHandler { get; } = new ChannelHandler(TimeSpan.FromMinutes(1));
+        public ChannelHandler ChannelHandler { get; } = new ChannelHandler(TimeSpan.FromMinutes(1), true);
 
         public ChannelHandler LongRequestChannelHandler { get; } = new ChannelHandler(TimeSpan.FromMinutes(30));
+
+        public JobsController JobsController { get; } = new JobsController();
+
+        public UpdateController UpdateController { get; } = new UpdateController();
     }
 }

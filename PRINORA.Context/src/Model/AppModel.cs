@@ -1,5 +1,7 @@
 using Net.Tortevik.PRINORA.Context.Legacy;
 using Net.Tortevik.PRINORA.Context.Model.Common;
+using Net.Tortevik.PRINORA.Context.Model.Job;
+using Net.Tortevik.PRINORA.Context.Model.License;
 using Net.Tortevik.PRINORA.Context.Model.Tools.Service;
 
 namespace Net.Tortevik.PRINORA.Context.Model
@@ -20,5 +22,12 @@ namespace Net.Tortevik.PRINORA.Context.Model
         public ServiceMonitor ServiceMonitor { get; } = new ServiceMonitor();
 
         public ProgressImportModel ProgressImport { get; } = new ProgressImportModel();
+
+        /// <summary>Set at start by <c>-ignoreStatusService</c>.</summary>
+        public static bool IgnoreStatusService { get; set; }
+
+        public JobItemsModel JobItems { get; } = new JobItemsModel();
+
+        public LicenseModel LicenseState { get; } = new LicenseModel();
     }
 }

@@ -17,5 +17,8 @@ namespace Net.Tortevik.PRINORA.Context.Model.Common
             get => _value;
             set => SetProperty(ref _value, value);
         }
+
+        /// <summary>Lets a caller put a plain value in place of the model (<c>item.SaveJobStatus = SaveJobState.None</c>).</summary>
+        public static implicit operator ValueModel<T>(T value) => new ValueModel<T>(value);
     }
 }

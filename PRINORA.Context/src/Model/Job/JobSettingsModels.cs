@@ -1,0 +1,129 @@
+using System;
+using System.Linq;
+using Net.Tortevik.PRINORA.Context.Model.Common;
+using Net.Tortevik.PRINORA.Context.Model.Destination;
+using Net.Tortevik.PRINORA.Context.Model.Job.Commands.Ext;
+using Net.Tortevik.PRINORA.Context.Model.Job.Schedule;
+using PRINORA.Channel.Contract.DataContract;
+using PRINORA.Channel.Contract.DataContract.JobInfo;
+using PRINORA.Channel.Contract.Tools;
+
+namespace Net.Tortevik.PRINORA.Context.Model.Job
+{
+    /// <summary>A job's name.</summary>
+    public abstract class JobBaseModel : ModelBase
+    {
+        private string _jobName;
+
+        public string JobName
+        {
+            get => _jobName;
+            set => SetProperty(ref _jobName, value);
+        }
+    }
+
+    /// <summary>
+    /// The settings of the job opened in the editor. Saving the name of a new job makes it in the service and
+    /// gives it its id.
+    /// </summary>
+    public abstract class BaseJobSettingsModel : JobBaseModel
+    {
+        private int? _jobId;
+
+        protected BaseJobSettingsModel(JobItemsModel jobItems, int? jobId, string jobName, JobType jobType)
+        {
+            JobItems = jobItems;
+            _jobId = jobId;
+            JobName = jobName;
+            JobType = new ValueModel<JobType>(jobType);
+            SaveJobMetaInfoCommand = CommandFactory.Create(_ => SaveJobMetaInfo());
+        }
+
+        public JobItemsModel JobItems { get; }
+
+        public int? JobId
+        {
+            get => _jobId;
+            private set => SetProperty(ref _jobId, value);
+        }
+
+        public ValueModel<JobType> JobType { get; }
+
+        /// <summary>Saves the name and kind of the job; a new job gets its id, and so does its entry in the list.</summary>
+        public AbstractCommand SaveJobMetaInfoCommand { get; }
+
+        private void SaveJobMetaInfo()
+        {
+            var oldId = JobId;
+            var meta = new JobMetaInfo { Name = JobName, JobType = JobType.Value.ToServiceModel() };
+            var id = AppModel.Instance.AppController.ChannelHandler.RunF(service => service.SaveJobMetaInfo(oldId, meta));
+            var item = JobItems?.Jobs.FirstOrDefault(job => job.JobId == oldId);
+            JobId = id;
+            if (item != null)
+            {
+                item.JobId = id;
+                item.JobName = JobName;
+            }
+        }
+
+        internal static BaseJobSettingsModel Create(JobItemsModel jobItems, BaseJobSettingsInfo info)
+        {
+            if (info is JobSettingInfo backup)
+            {
+                return new BackupJobSettingsModel(jobItems, backup);
+            }
+
+            throw new NotSupportedException("The editor of " + info.JobType + " jobs is not in this build.");
+        }
+
+        internal static BaseJobSettingsModel CreateNew(JobItemsModel jobItems, JobItemModel job)
+        {
+            switch (job.JobType.Value)
+            {
+                case Job.JobType.DataBaseBackup:
+                case Job.JobType.FileBackup:
+                    return new BackupJobSettingsModel(jobItems, new JobSettingInfo { JobName = job.JobName, JobType = job.JobType.Value.ToServiceModel(), HasValue = true });
+                default:
+                    throw new NotSupportedException("The editor of " + job.JobType.Value + " jobs is not in this build.");
+            }
+        }
+
+        /// <summary>The job's id, or the error to show when the job was never saved.</summary>
+        internal int RequireJobId() => JobId ?? throw new InvalidOperationException("The job has not been saved yet.");
+    }
+
+    /// <summary>A database or folder backup job: what it backs up, its schedule and its destinations.</summary>
+    public class BackupJobSettingsModel : BaseJobSettingsModel, IWithDestinations
+    {
+        public BackupJobSettingsModel(JobItemsModel jobItems, JobSettingInfo info)
+            : base(jobItems, info.JobId, info.JobName, info.JobType.ToApplicationModel() == Job.JobType.Unknown ? Job.JobType.DataBaseBackup : info.JobType.ToApplicationModel())
+        {
+            JobInfo = new JobInfoModel(this, info.JobInfo ?? new BackupJobInfo());
+            ScheduleInfo = new ScheduleInfoModel(this, info.ScheduleInfo);
+            DestinationItems = new JobDestinationItemsModel(this, info.Destinations);
+        }
+
+        public JobInfoModel JobInfo { get; }
+
+        public ScheduleInfoModel ScheduleInfo { get; }
+
+        public JobDestinationItemsModel DestinationItems { get; }
+    }
+
+    /// <summary>What a backup job backs up, as the service keeps it.</summary>
+    public class JobInfoModel : ModelBase
+    {
+        private readonly BaseJobSettingsModel _job;
+
+        public JobInfoModel(BaseJobSettingsModel job, BackupJobInfo info)
+        {
+            _job = job;
+            Info = info;
+            SaveJobInfoCommand = CommandFactory.Create(_ => AppModel.Instance.AppController.ChannelHandler.RunF(service => service.SaveBackupJobInfo(_job.RequireJobId(), Info)));
+        }
+
+        public BackupJobInfo Info { get; }
+
+        public AbstractCommand SaveJobInfoCommand { get; }
+    }
+}
