@@ -17,5 +17,16 @@ namespace Net.Tortevik.BackupCore.XSerialization
                 return dp.Encrypt(data);
             }
         }
+
+        /// <summary>
+        /// Decrypts data that <see cref="EncryptWithMasterKey"/> encrypted.
+        /// </summary>
+        public static string DecryptWithMasterKey(string data)
+        {
+            using (var dp = new DataProtector(EncryptionKey.MasterKey))
+            {
+                return dp.Decrypt(data);
+            }
+        }
     }
 }

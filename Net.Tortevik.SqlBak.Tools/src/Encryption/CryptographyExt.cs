@@ -28,5 +28,26 @@ namespace Net.Tortevik.SqlBak.Tools.Encryption
                 return null;
             }
         }
+
+        /// <summary>
+        /// Decrypts what <see cref="EncryptString"/> made; when it fails, throws if <paramref name="throwOnError"/>
+        /// is set, otherwise returns null.
+        /// </summary>
+        public static string DecryptString(this string value, bool throwOnError)
+        {
+            try
+            {
+                return ProtectorUtils.DecryptWithMasterKey(value);
+            }
+            catch (Exception)
+            {
+                if (throwOnError)
+                {
+                    throw;
+                }
+
+                return null;
+            }
+        }
     }
 }

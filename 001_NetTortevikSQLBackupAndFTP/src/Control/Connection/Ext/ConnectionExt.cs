@@ -142,10 +142,10 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Connection.Ext
         {
             switch (serverType)
             {
-                case ServerType.MySQL:
+                case ServerType.MySqlServer:
                     return MyInstallationsRegisrtyPath;
 
-                case ServerType.POSTGRESQL:
+                case ServerType.PostgreSql:
                     return PgInstallationsRegisrtyPath;
 
                 default:
@@ -157,10 +157,10 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Connection.Ext
         {
             switch (serverType)
             {
-                case ServerType.MySQL:
+                case ServerType.MySqlServer:
                     return MyInstallationRegistryKeyStart;
 
-                case ServerType.POSTGRESQL:
+                case ServerType.PostgreSql:
                     return PgInstallationRegistryKeyStart;
 
                 default:
@@ -172,10 +172,10 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Connection.Ext
         {
             switch (serverType)
             {
-                case ServerType.MySQL:
+                case ServerType.MySqlServer:
                     return MyVersionRegistryValue;
 
-                case ServerType.POSTGRESQL:
+                case ServerType.PostgreSql:
                     return PgVersionRegistryValue;
 
                 default:
@@ -187,10 +187,10 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Connection.Ext
         {
             switch (serverType)
             {
-                case ServerType.MySQL:
+                case ServerType.MySqlServer:
                     return MyBaseDirectoryRegistryValue;
 
-                case ServerType.POSTGRESQL:
+                case ServerType.PostgreSql:
                     return PgBaseDirectoryRegistryValue;
 
                 default:
