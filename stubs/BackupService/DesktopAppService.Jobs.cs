@@ -55,6 +55,12 @@ namespace BackupService
             });
         }
 
+        /// <summary>The job's database server connection; none for a job that was never given one.</summary>
+        public ResponseInfo<PRINORA.Channel.Contract.DataContract.Credentials.CredentialsShortInfo> GetJobCredentials(int jobId)
+        {
+            return Run(() => (_store.ReadJob(jobId) ?? throw new InvalidOperationException("There is no job " + jobId + ".")).Credentials);
+        }
+
         /// <summary>Names a job; a null id makes a new job.</summary>
         public ResponseInfo<int> SaveJobMetaInfo(int? jobId, JobMetaInfo jobMetaInfo)
         {

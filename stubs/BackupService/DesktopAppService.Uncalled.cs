@@ -42,7 +42,6 @@ namespace BackupService
         public ResponseInfo<ServiceCredentialsInfo> GetServiceCredentials() => throw NotCalled();
         public ResponseInfo<Credentials.CredentialsShortInfo[]> GetAllJobShortCredentials() => throw NotCalled();
         public ResponseInfo<Credentials.CredentialsShortInfo[]> GetAllJobCredentials(ServerType[] serverTypes) => throw NotCalled();
-        public ResponseInfo<Credentials.CredentialsShortInfo> GetJobCredentials(int jobId) => throw NotCalled();
         public ResponseInfo<Credentials.CredentialsShortInfo> SaveCredentials(Credentials.CredentialsShortInfo jobCredentialsInfo) => throw NotCalled();
         public ResponseInfo<bool> DeleteCredentials(long id) => throw NotCalled();
         public ResponseInfo<TestResult> TestSystemCredentials(SystemCredentialsInfo systemCredentials) => throw NotCalled();

@@ -9,7 +9,7 @@ using Net.Tortevik.PRINORA.Context.Model.Job;
 using Net.Tortevik.PRINORA.Context.Model.Job.Controllers;
 using PRINORA.Channel.Contract.DataContract;
 using PRINORA.Channel.Contract.DataContract.Enum;
-using PRINORA.Channel.Contract.DataContract.JobInfo.DatabaseBackup;
+using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Dbms;
 using PRINORA.Channel.Contract.DataContract.License;
 using Xunit;
 using JobType = Net.Tortevik.PRINORA.Context.Model.Job.JobType;
@@ -41,7 +41,10 @@ namespace ConfigTools.Tests
             var job = Assert.IsType<BackupJobSettingsModel>(JobItems.OpenedJob);
             job.JobName = name;
             job.SaveJobMetaInfoCommand.Execute();
-            job.JobInfo.Info.DataBackupInfo = new DataBackupInfo { DataBases = new[] { new DbInfo { Name = "Sales" } } };
+            // As the database dialog's choice is taken (no database server here to list them).
+            var databases = job.JobInfo.DatabaseItems.Clone(x => x);
+            databases.Databases.Add(new DatabaseModel("Sales", false, true, ElementStatus.Ok, "Sales"));
+            job.JobInfo.DatabaseItems = databases;
             job.JobInfo.SaveJobInfoCommand.Execute();
             job.ScheduleInfo.IsEnabled = true;
             job.ScheduleInfo.StartAt = new DateTime(2027, 1, 4, 2, 30, 0);

@@ -1,4 +1,5 @@
 using Net.Tortevik.PRINORA.Context.Legacy;
+using Net.Tortevik.PRINORA.Context.Model.Ads;
 using Net.Tortevik.PRINORA.Context.Model.Common;
 using Net.Tortevik.PRINORA.Context.Model.Job;
 using Net.Tortevik.PRINORA.Context.Model.License;
@@ -29,5 +30,7 @@ namespace Net.Tortevik.PRINORA.Context.Model
         public JobItemsModel JobItems { get; } = new JobItemsModel();
 
         public LicenseModel LicenseState { get; } = new LicenseModel();
+
+        public AdsModel Ads { get; } = new AdsModel();
     }
 }

@@ -28,7 +28,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
             _destinationId = destinationId;
             Ord = ord;
             DestinationType = new ValueModel<DestinationType>(destinationType);
-            JobDestinationSettings = new JobDestinationSettingsModel();
+            JobDestinationSettings = new BaseJobDestinationSettingsModel();
             LoadDestinationSettingCommand = CommandFactory.Create(_ => Load());
             TestDestination = CommandFactory.Create(parameter => Test(parameter as TestArgsModel));
             SaveDestinationSettingCommand = CommandFactory.Create(_ => Save());
@@ -56,7 +56,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         /// <summary>The destination as the job's list names it.</summary>
         public (DestinationType DestinationType, int? DestinationId) DestinationItem => (DestinationType.Value, DestinationId);
 
-        public JobDestinationSettingsModel JobDestinationSettings { get; }
+        public BaseJobDestinationSettingsModel JobDestinationSettings { get; }
 
         public ElementInfo ElementInfo
         {
@@ -149,7 +149,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
     }
 
     /// <summary>The backup settings that every destination has: the job's subfolder, the emergency flag, how long to keep.</summary>
-    public class JobDestinationSettingsModel : ModelBase
+    public class BaseJobDestinationSettingsModel : ModelBase
     {
         private string _path;
         private bool _isEmergency;

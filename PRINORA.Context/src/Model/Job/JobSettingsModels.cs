@@ -1,11 +1,15 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Linq;
 using Net.Tortevik.PRINORA.Context.Model.Common;
 using Net.Tortevik.PRINORA.Context.Model.Destination;
 using Net.Tortevik.PRINORA.Context.Model.Job.Commands.Ext;
 using Net.Tortevik.PRINORA.Context.Model.Job.Schedule;
 using PRINORA.Channel.Contract.DataContract;
+using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Dbms;
+using Net.Tortevik.PRINORA.Context.Model.JobCredentials;
 using PRINORA.Channel.Contract.DataContract.JobInfo;
+using PRINORA.Channel.Contract.DataContract.JobInfo.DatabaseBackup;
 using PRINORA.Channel.Contract.Tools;
 
 namespace Net.Tortevik.PRINORA.Context.Model.Job
@@ -98,10 +102,15 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         public BackupJobSettingsModel(JobItemsModel jobItems, JobSettingInfo info)
             : base(jobItems, info.JobId, info.JobName, info.JobType.ToApplicationModel() == Job.JobType.Unknown ? Job.JobType.DataBaseBackup : info.JobType.ToApplicationModel())
         {
+            JobCredentials = new CredentialsShortItemModel(info.JobId == null ? null
+                : AppModel.Instance.AppController.ChannelHandler.RunF(service => service.GetJobCredentials(info.JobId.Value)));
             JobInfo = new JobInfoModel(this, info.JobInfo ?? new BackupJobInfo());
             ScheduleInfo = new ScheduleInfoModel(this, info.ScheduleInfo);
             DestinationItems = new JobDestinationItemsModel(this, info.Destinations);
         }
+
+        /// <summary>The job's database server connection; its Id is null until one is chosen.</summary>
+        public CredentialsShortItemModel JobCredentials { get; }
 
         public JobInfoModel JobInfo { get; }
 
@@ -110,20 +119,39 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         public JobDestinationItemsModel DestinationItems { get; }
     }
 
-    /// <summary>What a backup job backs up, as the service keeps it.</summary>
-    public class JobInfoModel : ModelBase
+    /// <summary>What a backup job backs up (its databases), as the service keeps it.</summary>
+    public class JobInfoModel : ModelBase, IWithDatabaseItems
     {
         private readonly BaseJobSettingsModel _job;
+        private DatabaseItemsModel _databaseItems;
 
-        public JobInfoModel(BaseJobSettingsModel job, BackupJobInfo info)
+        public JobInfoModel(BackupJobSettingsModel job, BackupJobInfo info)
         {
             _job = job;
             Info = info;
-            SaveJobInfoCommand = CommandFactory.Create(_ => AppModel.Instance.AppController.ChannelHandler.RunF(service => service.SaveBackupJobInfo(_job.RequireJobId(), Info)));
+            var data = info.DataBackupInfo ?? new DataBackupInfo();
+            _databaseItems = new DatabaseItemsModel(() => job.JobCredentials?.Id, data.AllNonSystemDatabases,
+                new ObservableCollection<DatabaseModel>((data.DataBases ?? new DbInfo[0]).Select(x => new DatabaseModel(x.Name, x.IsSystem, true, ElementStatus.Ok, x.Name))));
+            SaveJobInfoCommand = CommandFactory.Create(_ => Save());
         }
 
         public BackupJobInfo Info { get; }
 
+        public DatabaseItemsModel DatabaseItems
+        {
+            get => _databaseItems;
+            set => SetProperty(ref _databaseItems, value);
+        }
+
         public AbstractCommand SaveJobInfoCommand { get; }
+
+        private void Save()
+        {
+            Info.DataBackupInfo ??= new DataBackupInfo();
+            Info.DataBackupInfo.AllNonSystemDatabases = DatabaseItems.AllNonSystemDatabases;
+            Info.DataBackupInfo.DataBases = DatabaseItems.Databases.Where(x => x.IsSelected)
+                .Select(x => new DbInfo { Name = x.Name, IsSystem = x.IsSystem }).ToArray();
+            AppModel.Instance.AppController.ChannelHandler.RunF(service => service.SaveBackupJobInfo(_job.RequireJobId(), Info));
+        }
     }
 }
