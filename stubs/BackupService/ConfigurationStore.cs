@@ -79,6 +79,37 @@ namespace BackupService
             }
         }
 
+        /// <summary>A settings file of the service (a data contract), or null when there is none yet.</summary>
+        public T Read<T>(string fileName) where T : class
+        {
+            lock (_syncRoot)
+            {
+                var path = Path.Combine(SettingsPath, fileName);
+                if (!File.Exists(path))
+                {
+                    return null;
+                }
+
+                using (var stream = File.OpenRead(path))
+                {
+                    return (T)new DataContractSerializer(typeof(T)).ReadObject(stream);
+                }
+            }
+        }
+
+        public bool Write<T>(string fileName, T value)
+        {
+            lock (_syncRoot)
+            {
+                using (var stream = File.Create(Path.Combine(SettingsPath, fileName)))
+                {
+                    new DataContractSerializer(typeof(T)).WriteObject(stream, value);
+                }
+
+                return true;
+            }
+        }
+
         public bool DeleteJob(int jobId)
         {
             lock (_syncRoot)

@@ -7,6 +7,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using PRINORA.Channel.Contract.DataContract;
+using PRINORA.Channel.Contract.DataContract.Ads;
+using PRINORA.Channel.Contract.DataContract.AppOptions;
 using PRINORA.Channel.Contract.DataContract.Destination;
 using PRINORA.Channel.Contract.DataContract.Destination.Folder;
 using PRINORA.Channel.Contract.DataContract.Enum;
@@ -229,6 +231,17 @@ namespace BackupService
                 LicenseEndpoint = new LicenseEndpointInfo()
             };
         }
+
+        public ResponseInfo<JobCommonSettingsInfo> GetJobCommonInfo() => Run(() => _store.Read<JobCommonSettingsInfo>("JobCommonSettings.xml") ?? new JobCommonSettingsInfo { TempFolder = Path.GetTempPath() });
+
+        public ResponseInfo<bool> SaveJobCommonInfo(JobCommonSettingsInfo jobCommonInfo) => Run(() => _store.Write("JobCommonSettings.xml", jobCommonInfo));
+
+        public ResponseInfo<AppOptionsInfo> GetAppOptions() => Run(() => _store.Read<AppOptionsInfo>("AppOptions.xml") ?? new AppOptionsInfo());
+
+        public ResponseInfo<AppOptionsInfo> SetAppOptions(AppOptionsInfo value) => Run(() => _store.Write("AppOptions.xml", value) ? value : null);
+
+        /// <summary>No ads server here: there is no ad to show.</summary>
+        public ResponseInfo<AdsInfo> GetAds(bool force) => Run(() => new AdsInfo { IsVisible = false });
 
         private static JobLinkDestinationShortInfo ToLink(BaseJobDestintionInfo info)
         {

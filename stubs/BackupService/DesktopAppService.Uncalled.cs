@@ -32,8 +32,6 @@ namespace BackupService
     {
         public ResponseInfo<string[]> GetSqlSerevers() => throw NotCalled();
         public ResponseInfo<bool> CheckEmailList(string[] emailList) => throw NotCalled();
-        public ResponseInfo<JobCommonSettingsInfo> GetJobCommonInfo() => throw NotCalled();
-        public ResponseInfo<bool> SaveJobCommonInfo(JobCommonSettingsInfo jobCommonInfo) => throw NotCalled();
         public ResponseInfo<SystemCredentialsInfo> LoadSystemCredentials(int jobId) => throw NotCalled();
         public ResponseInfo<BackupJobInfo> LoadLastJobInfo() => throw NotCalled();
         public ResponseInfo<int> SaveJobSystemCredentials(int jobId, SystemCredentialsInfo value) => throw NotCalled();
@@ -70,15 +68,12 @@ namespace BackupService
         public ResponseInfo<bool> UpdateNow(bool killApps) => throw NotCalled();
         public ResponseInfo<bool> KillAllApps(bool restartApp) => throw NotCalled();
         public ResponseInfo<bool> TraceError(string message, string stackTrace) => throw NotCalled();
-        public ResponseInfo<AdsInfo> GetAds(bool force) => throw NotCalled();
         public ResponseInfo<VersionInfo> GetAppVersion() => throw NotCalled();
         public ResponseInfo<ClientInfo> GetClient() => throw NotCalled();
         public ResponseInfo<string> GetUpdateString() => throw NotCalled();
         public ResponseInfo<AppInfo> GetAppInfo() => throw NotCalled();
         public ResponseInfo<AppInfo> UpdateAppInfo(AppInfo appInfo) => throw NotCalled();
         public ResponseInfo<bool> DeleteBackup(long backupId) => throw NotCalled();
-        public ResponseInfo<AppOptionsInfo> GetAppOptions() => throw NotCalled();
-        public ResponseInfo<AppOptionsInfo> SetAppOptions(AppOptionsInfo value) => throw NotCalled();
         public ResponseInfo<UpdateInfo> CheckUpdate() => throw NotCalled();
         public ResponseInfo<AdvancedLogInfo> LoadAdvancedLogInfo() => throw NotCalled();
         public ResponseInfo<AdvancedLogInfo> SaveAdvancedLogInfo(AdvancedLogInfo advancedLogInfo) => throw NotCalled();

@@ -129,6 +129,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Form
 
         private void ButtonOk_OnClick(object sender, RoutedEventArgs e)
         {
+            (DataContext as BaseJobDestinationInfoModel)?.SaveDestinationSettingCommand.Execute(null);
             DialogResult = true;
         } // ButtonOk_OnClick
 

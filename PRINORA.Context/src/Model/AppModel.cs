@@ -2,6 +2,7 @@ using Net.Tortevik.PRINORA.Context.Legacy;
 using Net.Tortevik.PRINORA.Context.Model.Ads;
 using Net.Tortevik.PRINORA.Context.Model.Common;
 using Net.Tortevik.PRINORA.Context.Model.Job;
+using Net.Tortevik.PRINORA.Context.Model.Job.Common;
 using Net.Tortevik.PRINORA.Context.Model.License;
 using Net.Tortevik.PRINORA.Context.Model.Tools.Service;
 
@@ -32,5 +33,7 @@ namespace Net.Tortevik.PRINORA.Context.Model
         public LicenseModel LicenseState { get; } = new LicenseModel();
 
         public AdsModel Ads { get; } = new AdsModel();
+
+        public JobCommonSettingsModel JobCommonSettings { get; } = new JobCommonSettingsModel();
     }
 }

@@ -1,0 +1,10 @@
+namespace Net.Tortevik.SQLBackupAndFTP.Form.Tools
+{
+    /// <summary>The icon a message window shows beside its text.</summary>
+    public enum IconType
+    {
+        None,
+        Info,
+        Warning
+    }
+}
