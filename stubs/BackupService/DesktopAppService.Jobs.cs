@@ -227,7 +227,7 @@ namespace BackupService
             {
                 LicenseType = LicenseType.Free,
                 ApplicationKey = _store.GetApplicationKey(),
-                ComputerName = Environment.MachineName,
+                ComputerName = ReadAppInfo().ComputerName,
                 LicenseEndpoint = new LicenseEndpointInfo()
             };
         }
@@ -239,6 +239,22 @@ namespace BackupService
         public ResponseInfo<AppOptionsInfo> GetAppOptions() => Run(() => _store.Read<AppOptionsInfo>("AppOptions.xml") ?? new AppOptionsInfo());
 
         public ResponseInfo<AppOptionsInfo> SetAppOptions(AppOptionsInfo value) => Run(() => _store.Write("AppOptions.xml", value) ? value : null);
+
+        /// <summary>The name this computer goes by for the licence: the system's, unless one was given.</summary>
+        public ResponseInfo<AppInfo> GetAppInfo() => Run(ReadAppInfo);
+
+        public ResponseInfo<AppInfo> UpdateAppInfo(AppInfo appInfo)
+        {
+            return Run(() =>
+            {
+                _store.Write("AppInfo.xml", string.IsNullOrWhiteSpace(appInfo.ComputerName) || appInfo.IsSystemName
+                    ? new AppInfo { ComputerName = Environment.MachineName, IsSystemName = true }
+                    : appInfo);
+                return ReadAppInfo();
+            });
+        }
+
+        private AppInfo ReadAppInfo() => _store.Read<AppInfo>("AppInfo.xml") ?? new AppInfo { ComputerName = Environment.MachineName, IsSystemName = true };
 
         /// <summary>No ads server here: there is no ad to show.</summary>
         public ResponseInfo<AdsInfo> GetAds(bool force) => Run(() => new AdsInfo { IsVisible = false });

@@ -71,8 +71,6 @@ namespace BackupService
         public ResponseInfo<VersionInfo> GetAppVersion() => throw NotCalled();
         public ResponseInfo<ClientInfo> GetClient() => throw NotCalled();
         public ResponseInfo<string> GetUpdateString() => throw NotCalled();
-        public ResponseInfo<AppInfo> GetAppInfo() => throw NotCalled();
-        public ResponseInfo<AppInfo> UpdateAppInfo(AppInfo appInfo) => throw NotCalled();
         public ResponseInfo<bool> DeleteBackup(long backupId) => throw NotCalled();
         public ResponseInfo<UpdateInfo> CheckUpdate() => throw NotCalled();
         public ResponseInfo<AdvancedLogInfo> LoadAdvancedLogInfo() => throw NotCalled();

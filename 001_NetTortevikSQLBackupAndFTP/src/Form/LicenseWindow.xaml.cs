@@ -182,12 +182,12 @@ namespace Net.Tortevik.SQLBackupAndFTP.Form
         /// </summary>
         private void PurchaseTextBlock_RequestNavigate(object sender, RequestNavigateEventArgs e)
         {
-            Net.Tortevik.SQLBackupAndFTP.Form.App.OpenPage(e.Uri, Links.UtmLicenseBuy);
+            App.OpenPage(e.Uri, Links.UtmLicenseBuy);
         }
 
         private void AccountTextBlock_RequestNavigate(object sender, RequestNavigateEventArgs e)
         {
-            Net.Tortevik.SQLBackupAndFTP.Form.App.OpenPage(e.Uri, Links.UtmLicenseAccount);
+            App.OpenPage(e.Uri, Links.UtmLicenseAccount);
         }
 
         private void ComputerNameButton_Click(object sender, RoutedEventArgs e)
