@@ -25,5 +25,6 @@ namespace Net.Tortevik.SqlBak.Provider.Business
         string SubscriptionInfoPage { get; }
         string GetSupportHelpPage(string appKey, string message);
         bool IsAllowEditJobs { get; }
+        IProductProvider ProductProvider { get; }
     }
 }

@@ -10,7 +10,7 @@ namespace Net.Tortevik.SqlBak.Provider.Business
             ProductProvider = productProvider;
         }
 
-        protected IProductProvider ProductProvider { get; }
+        public IProductProvider ProductProvider { get; }
 
         public abstract string ProducerName { get; }
         public abstract string ProductName { get; }

@@ -45,6 +45,10 @@ namespace Net.Tortevik.PRINORA.Context.ChannelToService
         public void OperationConfigurationFinished(InoutConfigurationInfo configurationInfo)
         {
             Log.Debug("{0}. {1}: {2}", nameof(OperationConfigurationFinished), configurationInfo?.OperationType, configurationInfo?.IsSuccess);
+            if (configurationInfo != null)
+            {
+                AppModel.Instance.Inout.Finished(configurationInfo);
+            }
         }
 
         public void UpdateJobSchedulePoint(int jobId, NextExecutionPoint[] schedulePoints) => Log.Debug(nameof(UpdateJobSchedulePoint));

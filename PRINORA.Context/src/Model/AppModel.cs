@@ -3,6 +3,7 @@ using Net.Tortevik.PRINORA.Context.Model.Ads;
 using Net.Tortevik.PRINORA.Context.Model.Common;
 using Net.Tortevik.PRINORA.Context.Model.Job;
 using Net.Tortevik.PRINORA.Context.Model.Job.Common;
+using Net.Tortevik.PRINORA.Context.Model.Inout;
 using Net.Tortevik.PRINORA.Context.Model.License;
 using Net.Tortevik.PRINORA.Context.Model.Tools.Service;
 
@@ -35,5 +36,7 @@ namespace Net.Tortevik.PRINORA.Context.Model
         public AdsModel Ads { get; } = new AdsModel();
 
         public JobCommonSettingsModel JobCommonSettings { get; } = new JobCommonSettingsModel();
+
+        public InoutModel Inout { get; } = new InoutModel();
     }
 }
