@@ -13,7 +13,7 @@ using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Dbms;
 using PRINORA.Channel.Contract.DataContract.License;
 using Xunit;
 using JobType = Net.Tortevik.PRINORA.Context.Model.Job.JobType;
-using BackupType = PRINORA.Channel.Contract.DataContract.BackupType;
+using BackupType = Tortevik.SqlServerMeta.BackupType;
 
 namespace ConfigTools.Tests
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Net.Tortevik.PRINORA.Context.Model.Common;
-using Net.Tortevik.PRINORA.Context.Model.Job.BackupType;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Scripts;
 using Tortevik.SqlServerMeta;
 namespace Net.Tortevik.SQLBackupAndFTP.Control.Script

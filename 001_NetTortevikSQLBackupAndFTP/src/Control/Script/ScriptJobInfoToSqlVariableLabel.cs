@@ -45,7 +45,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Script
 
             // PostgreSQL gets an extra note appended; if the label is null here, concatenation
             // yields just the note.
-            if (scriptModel?.ScriptsInfo?.JobInfo?.JobSettings?.JobCredentials?.ServerType?.Value is ServerType.Postgresql)
+            if (scriptModel?.ScriptsInfo?.JobInfo?.JobSettings?.JobCredentials?.ServerType?.Value is ServerType.PostgreSql)
             {
                 label += Resource.Ui_PostgresqlChangeDatabaseContext;
             }

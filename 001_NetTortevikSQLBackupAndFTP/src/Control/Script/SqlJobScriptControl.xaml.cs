@@ -24,7 +24,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Script
         {
             var collection = e.Item as PRINORA.Context.Model.Common.EnumModel<BackupType>;
             // Assumes every item is an EnumModel of BackupType; any other item would throw here.
-            e.Accepted = collection.Value != BackupType.Undefined;
+            e.Accepted = collection.Value != BackupType.Unknown;
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ using Net.Tortevik.PRINORA.Context.Model.Job.Commands.Ext;
 using Net.Tortevik.PRINORA.Context.Model.Job.Schedule;
 using PRINORA.Channel.Contract.DataContract;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Dbms;
+using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Scripts;
 using Net.Tortevik.PRINORA.Context.Model.JobCredentials;
 using PRINORA.Channel.Contract.DataContract.JobInfo;
 using PRINORA.Channel.Contract.DataContract.JobInfo.DatabaseBackup;
@@ -132,10 +133,15 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
             var data = info.DataBackupInfo ?? new DataBackupInfo();
             _databaseItems = new DatabaseItemsModel(() => job.JobCredentials?.Id, data.AllNonSystemDatabases,
                 new ObservableCollection<DatabaseModel>((data.DataBases ?? new DbInfo[0]).Select(x => new DatabaseModel(x.Name, x.IsSystem, true, ElementStatus.Ok, x.Name))));
+            ScriptsInfo = new ScriptsInfoModel(this, info.ScriptsInfo);
             SaveJobInfoCommand = CommandFactory.Create(_ => Save());
         }
 
         public BackupJobInfo Info { get; }
+
+        public BackupJobSettingsModel JobSettings => (BackupJobSettingsModel)_job;
+
+        public ScriptsInfoModel ScriptsInfo { get; }
 
         public DatabaseItemsModel DatabaseItems
         {
@@ -151,6 +157,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
             Info.DataBackupInfo.AllNonSystemDatabases = DatabaseItems.AllNonSystemDatabases;
             Info.DataBackupInfo.DataBases = DatabaseItems.Databases.Where(x => x.IsSelected)
                 .Select(x => new DbInfo { Name = x.Name, IsSystem = x.IsSystem }).ToArray();
+            Info.ScriptsInfo = ScriptsInfo.ToInfo();
             AppModel.Instance.AppController.ChannelHandler.RunF(service => service.SaveBackupJobInfo(_job.RequireJobId(), Info));
         }
     }

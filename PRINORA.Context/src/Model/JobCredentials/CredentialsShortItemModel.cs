@@ -1,6 +1,7 @@
 using Net.Tortevik.PRINORA.Context.Model.Common;
 using PRINORA.Channel.Contract.DataContract.Credentials;
 using Tortevik.SqlServerMeta;
+using Tortevik.SqlServerMeta.ServerFeature;
 
 namespace Net.Tortevik.PRINORA.Context.Model.JobCredentials
 {
@@ -33,5 +34,8 @@ namespace Net.Tortevik.PRINORA.Context.Model.JobCredentials
         }
 
         public ValueModel<ServerType> ServerType { get; }
+
+        /// <summary>What the server kind can do (its backup types, the values its scripts are given).</summary>
+        public ISqlServerFeatures Features => ServerFeaturesFactory.GetServerFeatures(ServerType.Value);
     }
 }

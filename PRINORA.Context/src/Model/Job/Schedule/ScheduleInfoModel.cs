@@ -1,9 +1,9 @@
 using System;
 using System.Collections.ObjectModel;
 using Net.Tortevik.PRINORA.Context.Model.Common;
-using PRINORA.Channel.Contract.DataContract;
 using PRINORA.Channel.Contract.DataContract.ScheduleInfo;
 using PRINORA.Channel.Contract.Tools;
+using Tortevik.SqlServerMeta;
 
 namespace Net.Tortevik.PRINORA.Context.Model.Job.Schedule
 {
@@ -26,8 +26,8 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job.Schedule
             _startAt = _info.StartAt;
             BackupInfos = new ScheduleBackupInfosModel(
                 new ScheduleBackupInfoModel(BackupType.Full, _info.FullBackup ??= new BackupInfo { ScheduleType = ScheduleType.Occurs, Interval = 24 * 60 }),
-                new ScheduleBackupInfoModel(BackupType.Differential, _info.DiffBackup ??= new BackupInfo { ScheduleType = ScheduleType.Occurs, Interval = 12 * 60 }),
-                new ScheduleBackupInfoModel(BackupType.TransactionLog, _info.LogTranBackup ??= new BackupInfo { ScheduleType = ScheduleType.Occurs, Interval = 60 }));
+                new ScheduleBackupInfoModel(BackupType.Diff, _info.DiffBackup ??= new BackupInfo { ScheduleType = ScheduleType.Occurs, Interval = 12 * 60 }),
+                new ScheduleBackupInfoModel(BackupType.TranLog, _info.LogTranBackup ??= new BackupInfo { ScheduleType = ScheduleType.Occurs, Interval = 60 }));
             SaveScheduleCommand = CommandFactory.Create(_ => Save());
             RescheduleCommand = CommandFactory.Create(_ => AppModel.Instance.AppController.ChannelHandler.RunF(service => service.RescheduleJob(_job.RequireJobId())));
         }
@@ -73,7 +73,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job.Schedule
         public ObservableCollection<ScheduleBackupInfoModel> BackupInfos { get; }
     }
 
-    /// <summary>One kind of backup in the schedule: on or off, every Interval minutes.</summary>
+    /// <summary>One kind of backup (026's backup types, as the server's features list them) in the schedule: on or off, every Interval minutes.</summary>
     public class ScheduleBackupInfoModel : ModelBase
     {
         private readonly BackupInfo _info;
