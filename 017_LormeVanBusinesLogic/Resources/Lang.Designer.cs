@@ -703,6 +703,15 @@ namespace LormeVan.Resources {
         }
 
         /// <summary>
+        ///   Ищет локализованную строку "Данные успешно сохранены".
+        /// </summary>
+        public static string DataWasSavedSuccessfully {
+            get {
+                return ResourceManager.GetString("DataWasSavedSuccessfully", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Ищет локализованную строку "X отчет снят успешно".
         /// </summary>
         public static string XОтчетСнятУспешно {

@@ -699,11 +699,11 @@ namespace LormeVan.DeviceManager
             // Any pay type other than bank or card, including unknown IDs, is printed as cash.
             switch (PayType)
             {
-                case (int)ECodeTypePay.Electron:
+                case (int)EPayType.EMoney:
                     return (int)TypePayFP.Cash;
 
-                case (int)ECodeTypePay.Account:
-                case (int)ECodeTypePay.Card:
+                case (int)EPayType.Bank:
+                case (int)EPayType.Card:
                     return (int)TypePayFP.NotCash;
 
                 default:
@@ -772,6 +772,17 @@ namespace LormeVan.DeviceManager
             ReportX = 2,
             //Отчет Z
             ReportZ = 3,
+        }
+
+        /// <summary>
+        /// Виды оплаты, как их называет драйвер (номера ECodeTypePay)
+        /// </summary>
+        enum EPayType
+        {
+            None = ECodeTypePay.NotDefined,
+            EMoney = ECodeTypePay.Electron,
+            Bank = ECodeTypePay.Account,
+            Card = ECodeTypePay.Card,
         }
 
         /// <summary>

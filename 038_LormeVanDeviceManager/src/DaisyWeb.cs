@@ -331,8 +331,8 @@ namespace LormeVan.DeviceManager
                 foreach (DataRow row in data.dsDetails.Tables["Details"].Select(data.PrintGroups))
                 {
                     // если позиция печатается только в нефискальном чеке его пропускаем
-                    if (!string.IsNullOrWhiteSpace(row[Scripts.DataTemplate.DeclarationDetails.IsNotPrint].ToString()))
-                        if ((bool)row[Scripts.DataTemplate.DeclarationDetails.IsNotPrint])
+                    if (!string.IsNullOrWhiteSpace(row[nameof(Products.NotPrint)].ToString()))
+                        if ((bool)row[nameof(Products.NotPrint)])
                         {
                             continue;
                         }
@@ -450,8 +450,8 @@ namespace LormeVan.DeviceManager
                     foreach (DataRow row in data.dsDetails.Tables["Details"].Select(data.PrintGroups))
                     {
                         // если позиция печатается только в нефискальном чеке его пропускаем
-                        if (!string.IsNullOrWhiteSpace(row[Scripts.DataTemplate.DeclarationDetails.IsNotPrint].ToString()))
-                            if ((bool)row[Scripts.DataTemplate.DeclarationDetails.IsNotPrint])
+                        if (!string.IsNullOrWhiteSpace(row[nameof(Products.NotPrint)].ToString()))
+                            if ((bool)row[nameof(Products.NotPrint)])
                             {
                                 continue;
                             }

@@ -430,6 +430,12 @@ namespace LormeVan.DeviceManager
         Confirm = 1,
     }
 
+    /// <summary>Вид вопроса обмена к пользователю (ExchangeOptions.SetResponse).</summary>
+    public enum EResultMessBox
+    {
+        YesNo = EResponseServer.Confirm,
+    }
+
     /// <summary>Тип записи служебной операции устройства в Receipts (ReceiptType; 1-9 заняты EReceiptType).</summary>
     public enum EDeviceServices
     {

@@ -163,6 +163,17 @@ namespace LormeVan.DeviceManager
             }
         }
 
+        /// <summary>
+        /// Модели POS-терминалов таблицы устройств (Devices.GetModelPOS, FPOSEdit): первые четыре модели EPosModel.
+        /// </summary>
+        enum EModelDevicePOS
+        {
+            FAKE_POS = EPosModel.Emulator,
+            SBERBANK = EPosModel.Sberbank,
+            ARCUS2 = EPosModel.Ingenico,
+            DUALCONNECTOR = EPosModel.INPASv1,
+        }
+
         #region Конструкторы
 
         /// <summary> Конструктор для обычных устройств </summary>
@@ -1161,12 +1172,12 @@ namespace LormeVan.DeviceManager
                 // returns. Unknown models are skipped and the loop goes on to the next row.
                 switch (Convert.ToInt32(row["DeviceType"]))
                 {
-                    case (int)EPosModel.Emulator:
+                    case (int)EModelDevicePOS.FAKE_POS:
                         VirtualTestPOS fakePos = new VirtualTestPOS(this);
                         if (!fakePos.Sale(data)) return false;
                         IsPayPOS = true;
                         return true;
-                    case (int)EPosModel.Sberbank:
+                    case (int)EModelDevicePOS.SBERBANK:
                         if (!SBRF.Sale(ref data, this, DepartmentPOS))
                         {
                             SetResponse(data.Response);
@@ -1177,12 +1188,12 @@ namespace LormeVan.DeviceManager
                         }
                         IsPayPOS = true;
                         return true;
-                    case (int)EPosModel.Ingenico:
+                    case (int)EModelDevicePOS.ARCUS2:
                         Arcus2 arc = new Arcus2(row["CurrencyCode"].ToString());
                         if (!arc.Sale(ref data)) return false;
                         IsPayPOS = true;
                         return true;
-                    case (int)EPosModel.INPASv1:
+                    case (int)EModelDevicePOS.DUALCONNECTOR:
                         DualConnector dual = new DualConnector(row["SerialNumber"].ToString(), row["CurrencyCode"].ToString());
                         if (!dual.Sale(ref data)) return false;
                         IsPayPOS = true;
@@ -1202,7 +1213,7 @@ namespace LormeVan.DeviceManager
             {
                 if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.Pos) continue;
                 int DeviceType = Convert.ToInt32(row["DeviceType"]);
-                if (DeviceType != (int)EPosModel.Sberbank) continue;
+                if (DeviceType != (int)EModelDevicePOS.SBERBANK) continue;
 
                 SBRF.CheckTransaction(IsSuccessfully);
                 return;
@@ -1222,16 +1233,16 @@ namespace LormeVan.DeviceManager
 
                 switch (Convert.ToInt32(row["DeviceType"]))
                 {
-                    case (int)EPosModel.Emulator:
+                    case (int)EModelDevicePOS.FAKE_POS:
                         return new VirtualTestPOS().ReportZ(data);
-                    case (int)EPosModel.Sberbank:
+                    case (int)EModelDevicePOS.SBERBANK:
                         _ = bool.TryParse(row["IsControlReport"].ToString(), out bool isControlReport);
                         return SBRF.ReportZ(ref data, isControlReport);
-                    case (int)EPosModel.Ingenico:
+                    case (int)EModelDevicePOS.ARCUS2:
                         // This path always builds Arcus2 with currency code "643" and ignores the
                         // device's CurrencyCode, unlike the sale path.
                         return new Arcus2("643").ReportZ(ref data);
-                    case (int)EPosModel.INPASv1:
+                    case (int)EModelDevicePOS.DUALCONNECTOR:
                         DualConnector dual = new DualConnector(row["SerialNumber"].ToString(), row["CurrencyCode"].ToString());
                         return dual.ReportZ(ref data);
                 }
@@ -1248,13 +1259,13 @@ namespace LormeVan.DeviceManager
             // that holds a terminal.
             switch (Model)
             {
-                case (int)EPosModel.Emulator:
+                case (int)EModelDevicePOS.FAKE_POS:
                     return new VirtualTestPOS().ReportZ(data);
-                case (int)EPosModel.Sberbank:
+                case (int)EModelDevicePOS.SBERBANK:
                     return SBRF.ReportZ(ref data, IsControlReport);
-                case (int)EPosModel.Ingenico:
+                case (int)EModelDevicePOS.ARCUS2:
                     return new Arcus2("643").ReportZ(ref data);
-                case (int)EPosModel.INPASv1:
+                case (int)EModelDevicePOS.DUALCONNECTOR:
                     DualConnector dual = new DualConnector(SerialNumber, CurrencyCode);
                     return dual.ReportZ(ref data);
                 default:
@@ -1268,13 +1279,13 @@ namespace LormeVan.DeviceManager
         {
             switch (Model)
             {
-                case (int)EPosModel.Emulator:
+                case (int)EModelDevicePOS.FAKE_POS:
                     return new VirtualTestPOS().ReportX(data);
-                case (int)EPosModel.Sberbank:
+                case (int)EModelDevicePOS.SBERBANK:
                     return SBRF.ReportX(ref data);
-                case (int)EPosModel.Ingenico:
+                case (int)EModelDevicePOS.ARCUS2:
                     return new Arcus2("643").ReportX(ref data);
-                case (int)EPosModel.INPASv1:
+                case (int)EModelDevicePOS.DUALCONNECTOR:
                     DualConnector dual = new DualConnector(SerialNumber, CurrencyCode);
                     return dual.ReportX(ref data);
                 default:
@@ -1288,13 +1299,13 @@ namespace LormeVan.DeviceManager
         {
             switch (Model)
             {
-                case (int)EPosModel.Emulator:
+                case (int)EModelDevicePOS.FAKE_POS:
                     return new VirtualTestPOS().ControlReport(data);
-                case (int)EPosModel.Sberbank:
+                case (int)EModelDevicePOS.SBERBANK:
                     return SBRF.ControlReport(ref data);
-                case (int)EPosModel.Ingenico:
+                case (int)EModelDevicePOS.ARCUS2:
                     return new Arcus2("643").ControlReport(ref data);
-                case (int)EPosModel.INPASv1:
+                case (int)EModelDevicePOS.DUALCONNECTOR:
                     DualConnector dual = new DualConnector(SerialNumber, CurrencyCode);
                     return dual.ControlReport(ref data);
                 default:
@@ -1316,13 +1327,13 @@ namespace LormeVan.DeviceManager
 
                 switch (Convert.ToInt32(row["DeviceType"]))
                 {
-                    case (int)EPosModel.Emulator:
+                    case (int)EModelDevicePOS.FAKE_POS:
                         return new VirtualTestPOS().ReportX(data);
-                    case (int)EPosModel.Sberbank:
+                    case (int)EModelDevicePOS.SBERBANK:
                         return SBRF.ReportX(ref data);
-                    case (int)EPosModel.Ingenico:
+                    case (int)EModelDevicePOS.ARCUS2:
                         return new Arcus2("643").ReportX(ref data);
-                    case (int)EPosModel.INPASv1:
+                    case (int)EModelDevicePOS.DUALCONNECTOR:
                         DualConnector dual = new DualConnector(row["SerialNumber"].ToString(), row["CurrencyCode"].ToString());
                         return dual.ReportX(ref data);
                 }
@@ -1344,13 +1355,13 @@ namespace LormeVan.DeviceManager
 
                 switch (Convert.ToInt32(row["DeviceType"]))
                 {
-                    case (int)EPosModel.Emulator:
+                    case (int)EModelDevicePOS.FAKE_POS:
                         return new VirtualTestPOS().ControlReport(data);
-                    case (int)EPosModel.Sberbank:
+                    case (int)EModelDevicePOS.SBERBANK:
                         return SBRF.ControlReport(ref data);
-                    case (int)EPosModel.Ingenico:
+                    case (int)EModelDevicePOS.ARCUS2:
                         return new Arcus2("643").ControlReport(ref data);
-                    case (int)EPosModel.INPASv1:
+                    case (int)EModelDevicePOS.DUALCONNECTOR:
                         DualConnector dual = new DualConnector(row["SerialNumber"].ToString(), row["CurrencyCode"].ToString());
                         return dual.ControlReport(ref data);
                 }

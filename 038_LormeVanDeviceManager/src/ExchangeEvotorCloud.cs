@@ -63,7 +63,7 @@ namespace LormeVan.DeviceManager
         {
             // Declining is not an error, so true is returned and nothing is created.
             if (!exchange.SetResponse("Будет выполнено создание данных в базе на основании данных Эвотор Облако. Желаете продолжить?",
-                (int)DialogResult.OK))
+                EResultMessBox.YesNo))
                 return true;
 
             if (!GetStores(out List<Exchanges.EvotorCloud.EvotorCloudStores> stores, isCreate: true))
@@ -74,7 +74,7 @@ namespace LormeVan.DeviceManager
 
             // Declining here still leaves the stores and users created above in place.
             if (!exchange.SetResponse("Желаете создать товары в баре из Эвотор Облако?",
-                (int)DialogResult.OK))
+                EResultMessBox.YesNo))
                 return true;
 
             // Each store's goods are added separately, and a failure for one store does not stop
@@ -94,7 +94,7 @@ namespace LormeVan.DeviceManager
         public bool ExportData()
         {
             if (!exchange.SetResponse("Будет выполнен экспорт товаров в Эвотор Облако. Желаете продолжить?",
-                (int)DialogResult.OK))
+                EResultMessBox.YesNo))
                 return true;
 
             if (!GetStores(out List<EvotorCloudStores> stores))
@@ -123,7 +123,7 @@ namespace LormeVan.DeviceManager
         public bool ImportData()
         {
             if (!exchange.SetResponse("Будет выполнен импорт документов из Эвотор Облако. Желаете продолжить?",
-                (int)DialogResult.OK))
+                EResultMessBox.YesNo))
                 return true;
 
             if (!GetStores(out List<EvotorCloudStores> stores))
@@ -235,8 +235,8 @@ namespace LormeVan.DeviceManager
                     {
                         MachineName = $"Терминал:{document.DeviceId}",
                         GUID = document.Uuid,
-                        Partner = TeltaRexData.Partners?.FirstOrDefault(p => p.ID == partner.ID),
-                        Object = TeltaRexData.Objects?.FirstOrDefault(o => o.ID == obj.ID),
+                        Partner = partner,
+                        Object = obj,
                         Employee = user
                     };
                     // A failed lookup of a product makes the whole store's batch fail. The
@@ -354,7 +354,7 @@ namespace LormeVan.DeviceManager
                     good.GetGood(dtProperties, false, false);
                     var operation = new Operation
                     {
-                        Good = Good_v3.Get(good.ID),
+                        Good = good,
                         GroupID = good.GroupID,
                         GoodID = good.ID,
                         PriceOut = transaction.Price,

@@ -246,7 +246,7 @@ namespace LormeVan.DeviceManager
                 dt.Rows.Add(DR);
             }
             if (Operations.NewOperation(dt))
-                AppLogs.MessageLog("Данные успешно импортированы.", ELogStatus.Information, true);
+                AppLogs.MessageLog(Resources.Lang.DataWasSavedSuccessfully, ELogStatus.Information, true);
         }
         // Значения - как в копии этого обмена в 009 (Sign = 0, Status = 2 у загруженных чеков)
         enum EGoodsTransaction { EXPENSE = 0 }

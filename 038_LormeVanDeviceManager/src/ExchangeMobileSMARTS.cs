@@ -395,8 +395,8 @@ namespace LormeVan.DeviceManager
                     var opData = new OperationData
                     {
                         TypeOperation = 19,
-                        Partner = TeltaRexData.Partners?.FirstOrDefault(p => p.ID == partner.ID),
-                        Object = TeltaRexData.Objects?.FirstOrDefault(o => o.ID == objects.ID),
+                        Partner = partner,
+                        Object = objects,
                         Employee = employee
                     };
 
@@ -519,7 +519,7 @@ namespace LormeVan.DeviceManager
 
                 var operation = new Operation
                 {
-                    Good = Good_v3.Get(good.ID),
+                    Good = good,
                     AttributeID = attributeId,
                     GroupID = good.GroupID,
                     GoodID = good.ID,

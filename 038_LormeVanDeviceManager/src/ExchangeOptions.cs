@@ -33,6 +33,9 @@ namespace LormeVan.DeviceManager
         /// Logs and raises the event without storing the text, and returns whatever IsResult a
         /// subscriber leaves on the event arguments.
         /// </summary>
+        /// <summary>Вопрос пользователю: окно обмена (FExchangeEdit) отвечает на него Да/Нет.</summary>
+        public bool SetResponse(string response, EResultMessBox question) => SetResponse(response, (int)question);
+
         public bool SetResponse(string response, int responseCode)
         {
             AppLogs.MessageLog(response, ELogStatus.Information, false);

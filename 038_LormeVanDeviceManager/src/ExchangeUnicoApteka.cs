@@ -133,8 +133,8 @@ namespace LormeVan.DeviceManager
                         var operation = new OperationData
                         {
                             TypeOperation = 1,
-                            Object = TeltaRexData.Objects?.FirstOrDefault(o => o.ID == ObjectItem.ID),
-                            Partner = TeltaRexData.Partners?.FirstOrDefault(p => p.ID == PartnerItem.ID),
+                            Object = ObjectItem,
+                            Partner = PartnerItem,
                             GUID = pos[0].DocNumber + "_" + pos[0].DocDate.ToShortDateString() + "_" + FileUmk.Name
                         };
                         var dtOperations = null as DataTable;
@@ -253,7 +253,7 @@ namespace LormeVan.DeviceManager
 
             Operation pNewLine = new Operation
             {
-                Good = Good_v3.Get(pNewGood.ID),
+                Good = pNewGood,
                 GroupID = pNewGood.GroupID,
                 GoodID = pNewGood.ID,
                 PriceIn = position.PriceIn,

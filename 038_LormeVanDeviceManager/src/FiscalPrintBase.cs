@@ -120,6 +120,13 @@ namespace LormeVan.DeviceManager
             return Unsupported("MoneyInOut");
         }
 
+        // The first members of IFiscalPrint, on this base's print and report calls: Print picks the sale or the
+        // refund by the operation of the receipt data.
+        bool IFiscalPrint.Sale(EPrintTypeCode ePrintTypeCode) => Print(ePrintTypeCode);
+        bool IFiscalPrint.RefundSale(EPrintTypeCode ePrintTypeCode) => Print(ePrintTypeCode);
+        bool IFiscalPrint.ReportX() => PrintReport(EReceiptType.ReportX);
+        bool IFiscalPrint.ReportZ() => PrintReport(EReceiptType.ReportZ);
+
         /// <summary>
         /// Печать чека
         /// </summary>

@@ -12,6 +12,8 @@ namespace LormeVan.DeviceManager
         /// <summary>
         /// The print mode decides between fiscal, service or fiscal-by-sum printing of the sale.
         /// </summary>
+        bool Sale(EPrintTypeCode ePrintTypeCode);
+        bool RefundSale(EPrintTypeCode ePrintTypeCode);
         bool Print();
         bool Print(EPrintTypeCode ePrintTypeCode);
         bool PrintReport(EReceiptType receiptType);
@@ -24,6 +26,8 @@ namespace LormeVan.DeviceManager
         /// </summary>
         void OpenDrawer();
         bool MoneyInOut();
+        bool ReportX();
+        bool ReportZ();
         bool IsDrawerOpen();
         bool CheckDateTime();
         bool ChangeDateTime();

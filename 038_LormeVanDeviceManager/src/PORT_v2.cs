@@ -26,7 +26,7 @@ namespace LormeVan.DeviceManager
         {
         }
 
-        public PORT_v2(TemplateReceipt Template, Scripts.DataTemplate data, Devices_v2 device) : this(Template, data, device, null)
+        public PORT_v2(LormeVan.DeviceManager.TemplateReceipt Template, Scripts.DataTemplate data, Devices_v2 device) : this(Template, data, device, null)
         {
         }
 
@@ -240,7 +240,7 @@ namespace LormeVan.DeviceManager
         /// <summary>
         /// Структура шаблона
         /// </summary>
-        TemplateReceipt Template;
+        LormeVan.DeviceManager.TemplateReceipt Template;
 
         /// <summary>
         /// Структура данных
@@ -933,8 +933,8 @@ namespace LormeVan.DeviceManager
                     OperationData operation = new OperationData()
                     {
                         TypeOperation = (int)ECodeOperationType.Purchase, // Поступление
-                        Object = TeltaRexData.Objects?.FirstOrDefault(o => o.ID == _Object.ID),
-                        Partner = TeltaRexData.Partners?.FirstOrDefault(p => p.ID == _Partner.ID)
+                        Object = _Object,
+                        Partner = _Partner
                     };
 
                     // Every row of this device's document shares this number and dtReg.
@@ -996,7 +996,7 @@ namespace LormeVan.DeviceManager
 
                             Operation operation1 = new Operation()
                             {
-                                Good = Good_v3.Get(_Good.ID),
+                                Good = _Good,
                                 GroupID = _Good.GroupID,
                                 GoodID = _Good.ID,
                                 PriceOutNotEdit = _Good.PriceOut,

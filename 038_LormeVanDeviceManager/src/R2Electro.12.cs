@@ -73,7 +73,9 @@ namespace LormeVan.DeviceManager
                     methodsFiscal.FillDataRow(prodPrintItem, _context.Data);
 
                     FPC.Password = DEFAULT_PASSWORD;
-                    FPC.CheckType = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 2 : 1;
+                    FPC.CheckType = 1;
+                    // RefundSaleOnline: the same receipt with the items as refunds
+                    if (_context.Data.opData.OperType == ECodeOperationType.RefundClient) FPC.CheckType = 2;
                     FPC.Quantity = Convert.ToDouble(prodPrintItem.Quantity);
                     // The measure unit is sent only for FFD 1.2 and is cleared otherwise, so a
                     // unit from an earlier item is not carried over.

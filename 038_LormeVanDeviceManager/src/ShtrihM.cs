@@ -9,7 +9,7 @@ namespace LormeVan.DeviceManager
 {
     public partial class ShtrihM : IDisposable
     {
-        private TemplateReceipt Template;
+        private LormeVan.DeviceManager.TemplateReceipt Template;
         private Scripts.DataTemplate data;
         private MethodsFiscalPrint methodsFiscal;
         /// <summary>
@@ -54,7 +54,7 @@ namespace LormeVan.DeviceManager
         /// </summary>
         /// <param name="DeviceID">Номер драйвера фискального устройства</param>
           public ShtrihM(
-            TemplateReceipt Template,
+            LormeVan.DeviceManager.TemplateReceipt Template,
             ref Scripts.DataTemplate data,
             string DeviceID = "1",
             bool IsUnloadDriver = true) : base(null)

@@ -14,6 +14,9 @@ namespace LormeVan.DeviceManager
 {
     public class Tsrv_v2 : FiscalPrintBase
     {
+        /// <summary>The header of this driver's messages (ModelTsrv_v2), not the receipt template's LormeVan.DeviceManager.Header.</summary>
+        private class Header : ModelTsrv_v2.Header { }
+
         #region Constants
 
         private const string IkServiceApp = "ik.service.app";
@@ -644,7 +647,7 @@ namespace LormeVan.DeviceManager
                     {
                         SumChequeData = new SumChequeData
                         {
-                            Header = new ModelTsrv_v2.Header
+                            Header = new Header
                             {
                                 Cashier = cashier
                             },
@@ -692,7 +695,7 @@ namespace LormeVan.DeviceManager
                     {
                         SumChequeData = new SumChequeData
                         {
-                            Header = new ModelTsrv_v2.Header
+                            Header = new Header
                             {
                                 Cashier = cashier
                             },
@@ -746,7 +749,7 @@ namespace LormeVan.DeviceManager
                 msg.Data = new SaleRequest();
 
                 msg.Data.Sale = new Sale();
-                msg.Data.Sale.Header = new ModelTsrv_v2.Header {Cashier = cashier};
+                msg.Data.Sale.Header = new Header {Cashier = cashier};
                 
                 // The receipt is sent by e-mail only if the client address contains "@". Other
                 // addresses are ignored.
@@ -872,7 +875,7 @@ namespace LormeVan.DeviceManager
                 msg.Data = new SaleRequest();
 
                 msg.Data.Sale = new Sale();
-                msg.Data.Sale.Header = new ModelTsrv_v2.Header { Cashier = cashier };
+                msg.Data.Sale.Header = new Header { Cashier = cashier };
 
                 if (!String.IsNullOrWhiteSpace(_context.Data.ClientAddress) && _context.Data.ClientAddress.Contains("@"))
                 {
@@ -951,7 +954,7 @@ namespace LormeVan.DeviceManager
                 msg.Data = new SaleRequest();
 
                 msg.Data.Refund = new Sale();
-                msg.Data.Refund.Header = new ModelTsrv_v2.Header {Cashier = cashier};
+                msg.Data.Refund.Header = new Header {Cashier = cashier};
 
                 if (!String.IsNullOrWhiteSpace(_context.Data.ClientAddress) && _context.Data.ClientAddress.Contains("@"))
                 {

@@ -120,4 +120,13 @@ namespace LormeVan.DeviceManager.DaisyWebCommon
 
         public string Payment { get; set; }
     }
+
+    /// <summary>
+    /// A receipt position of the Details table as DaisyWeb reads it; its property names are the table's column names.
+    /// </summary>
+    public class Products
+    {
+        /// <summary>Printed only on the non-fiscal receipt (column NotPrint, DataTemplate.DeclarationDetails.IsNotPrint).</summary>
+        public bool NotPrint { get; set; }
+    }
 }
