@@ -1,6 +1,7 @@
 using Dapper;
 using LormeVan.Resources;
 using System;
+using LormeVan.Plugins;
 using System.Data;
 using System.Data.SqlClient;
 
@@ -54,7 +55,7 @@ namespace LormeVan.BusinesLogic
         {
             // In any country other than Russia nothing is loaded and true is returned, so the
             // alcohol list stays as it was.
-            if (CurrentSettings_v2.Country != (int)COUNTRY.Россия)
+            if ((ECountry)CurrentSettings_v2.Country != ECountry.Russia)
             {
                 return true;
             }

@@ -1,4 +1,5 @@
 using System;
+using LormeVan.Plugins;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 
@@ -69,7 +70,7 @@ namespace LormeVan.BusinesLogic
         /// </summary>
         public static void UpdateAlcoholQuantity(OperationData opData, Operation op)
         {
-            if (CurrentSettings_v2.Country != (int)COUNTRY.Россия)
+            if ((ECountry)CurrentSettings_v2.Country != ECountry.Russia)
                 return;
 
             if (op.Good.Property.GoodSubType != EGoodSubType.Beer)
@@ -194,7 +195,7 @@ namespace LormeVan.BusinesLogic
             formB = string.Empty;
             ID = 0;
 
-            if (CurrentSettings_v2.Country != (int)COUNTRY.Россия)
+            if ((ECountry)CurrentSettings_v2.Country != ECountry.Russia)
                 return;
 
             if (!GetQuantities(out List<OperationAlcohol> alco, good.ID, object_v3.ID))
