@@ -120,6 +120,17 @@ namespace LormeVan.DeviceManager
             return true;
         }
 
+        /// <summary>
+        /// Группа устройства в Devices.xml: Save пишет её имя, таблица устройств (Devices.GetDevices, которую пишут
+        /// FDictionarySpecial и формы FPOSEdit, FUTMEdit, FDisplayClientEdit) - её номер; читается и то, и другое.
+        /// </summary>
+        [XmlElement("GroupID"), JsonIgnore]
+        public string GroupIDXml
+        {
+            get => GroupID.ToString();
+            set => GroupID = (EDeviceType)System.Enum.Parse(typeof(EDeviceType), value);
+        }
+
         /// <summary>COM-порт (старое имя поля)</summary>
         public string COMNumber { get; set; }
 

@@ -95,6 +95,7 @@ namespace LormeVan.DeviceManager
 
         /// <summary> Система налогообложения для АТОЛ ДТО </summary>
         public int TaxSystem { get; set; } = 6;
+        [System.Xml.Serialization.XmlIgnore]
         public EDeviceType GroupID { get; set; }
         public int PriceGroupID { get; set; } = 0;
         public bool IsUnloadDriver { get; set; }

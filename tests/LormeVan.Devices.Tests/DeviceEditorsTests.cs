@@ -276,6 +276,9 @@ namespace LormeVan.Devices.Tests
 
             var scanner = DeviceManager.Devices.GetDevices.Rows.Cast<System.Data.DataRow>().Single();
             Assert.Equal(("Сканер кассы", "/dev/ttyUSB0", "9600", "5"), (scanner["Name"], scanner["COMNumber"], scanner["BaudRate"].ToString(), scanner["GroupID"].ToString()));
+            // The device list reads the table's file too.
+            Devices_v2.Load();
+            Assert.Equal((EDeviceType.Scanner, "/dev/ttyUSB0"), (Devices_v2.AllDevices.Single().GroupID, Devices_v2.AllDevices.Single().COMNumber));
         }
 
         [Fact]
