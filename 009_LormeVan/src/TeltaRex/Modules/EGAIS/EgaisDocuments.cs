@@ -370,7 +370,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
     {
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/FOType")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/ClientRef_v2")]
     public partial class FOType
     {
         public string ClientRegId;
@@ -404,7 +404,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
     {
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/InformF2TypeItemBC")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/CommonV3")]
     public partial class InformF2TypeItemBC
     {
         public string F2RegId;
@@ -456,7 +456,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
     {
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/OperationResultType")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/Ticket")]
     public partial class OperationResultType
     {
         public ConclusionType OperationResult;
@@ -465,7 +465,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public string OperationComment;
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/OrgAddressTypeULFL")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/ClientRef_v2")]
     public partial class OrgAddressTypeULFL
     {
         public string Country;
@@ -481,7 +481,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public string description;
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/OrgInfoForeign_v2")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/ClientRef_v2")]
     public partial class OrgInfoForeign_v2
     {
         [XmlElement("FL", typeof(FLType))]
@@ -491,7 +491,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public object Item;
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/OrgInfoReply_v2")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/ClientRef_v2")]
     public partial class OrgInfoReply_v2
     {
         [XmlElement("FL", typeof(FLReplyType))]
@@ -501,7 +501,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public object Item;
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/PositionType17")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/ActTTNSingle_v4")]
     public partial class PositionType17
     {
         public string Identity;
@@ -510,7 +510,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public AMCforDocType MarkInfo;
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/PositionType18")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/TTNSingle_v4")]
     public partial class PositionType18
     {
         public string Identity;
@@ -526,7 +526,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public InformF2TypeItemBC InformF2;
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/PositionType6")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/TTNSingle_v3")]
     public partial class PositionType6
     {
         public string Identity;
@@ -542,7 +542,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public InformF2TypeItemBC InformF2;
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/PositionType7")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/ActTTNSingle_v3")]
     public partial class PositionType7
     {
         public string Identity;
@@ -571,7 +571,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
     {
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/QueryAP")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/QueryParameters")]
     public partial class QueryParameters
     {
         [XmlArrayItem("Parameter", IsNullable = false)]
@@ -884,14 +884,14 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
     {
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/ShopPositionType")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/ReplyRestsShop_v2")]
     public partial class ShopPositionType
     {
         public ProductInfoReply_v2 Product;
         public decimal Quantity;
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/StockPositionType1")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/ReplyRests_v3")]
     public partial class StockPositionType1
     {
         public ProductInfoReply_v2 Product;
@@ -905,7 +905,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
     {
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/TSType")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/ClientRef_v2")]
     public partial class TSType
     {
         public string ClientRegId;
@@ -951,7 +951,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
     {
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/TicketResultType")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/Ticket")]
     public partial class TicketResultType
     {
         public ConclusionType Conclusion;
@@ -1009,7 +1009,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public TransferToShopPositionType[] Content;
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/TransportType3")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/TTNSingle_v4")]
     public partial class TransportType3
     {
         public string TRAN_TYPE { get; set; }
@@ -1025,17 +1025,17 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public string TRAN_FORWARDER { get; set; }
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/WayBillAct")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/ActTTNSingle")]
     public partial class WayBillActType
     {
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/WayBillAct_v2")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/ActTTNSingle_v2")]
     public partial class WayBillActType_v2
     {
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/WayBillAct_v3")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/ActTTNSingle_v3")]
     public partial class WayBillActType_v3
     {
         public string Identity;
@@ -1044,7 +1044,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public PositionType7[] Content;
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/WayBillAct_v4")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/ActTTNSingle_v4")]
     public partial class WayBillActType_v4
     {
         public string Identity;
@@ -1067,17 +1067,17 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public InformF2PositionType[] Content;
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/WayBill")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/TTNSingle")]
     public partial class WayBillType
     {
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/WayBill_v2")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/TTNSingle_v2")]
     public partial class WayBillType_v2
     {
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/WayBill_v3")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/TTNSingle_v3")]
     public partial class WayBillType_v3
     {
         public string Identity;
@@ -1086,7 +1086,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public PositionType6[] Content;
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/WayBill_v4")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/TTNSingle_v4")]
     public partial class WayBillType_v4
     {
         public string Identity;
@@ -1095,7 +1095,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public PositionType18[] Content;
     }
 
-    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/boxamcType")]
+    [XmlType(Namespace = "http://fsrar.ru/WEGAIS/CommonV3")]
     public partial class boxamcType
     {
         public string boxnumber;

@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using LormeVan.BusinesLogic;
+using LormeVan.DeviceManager.Models.Devices_v3;
 using LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions;
 using LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid;
 using LormeVan.TeltaRex.Modules.EGAIS.Models.GetData;
@@ -53,7 +54,6 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public readonly DataGridView dgvPositions = Grid();
         public readonly DataGridView dgvR1 = Grid();
         public readonly DataGridView dgvR2 = Grid();
-        private readonly BindingSource bsPositions = new BindingSource();
 
         public FEgais(Form mainForm)
         {
@@ -63,10 +63,10 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             Size = new System.Drawing.Size(1200, 700);
 
             dgvTTN.DataSource = BsTTN;
-            dgvPositions.DataSource = bsPositions;
             dgvR1.DataSource = bsQuantityR1Good;
             dgvR2.DataSource = bsQuantityR2Good;
             BsTTN.CurrentChanged += (s, e) => ShowPositions();
+            BsTTN.ListChanged += (s, e) => { if (e.ListChangedType == System.ComponentModel.ListChangedType.ItemAdded || e.ListChangedType == System.ComponentModel.ListChangedType.Reset) ShowPositions(); };
 
             var split = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
             split.Panel1.Controls.Add(dgvTTN);
@@ -90,7 +90,6 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             AddTab("История", Bound(new BindingSource { DataSource = BsHistoryDoc_List }));
             Controls.Add(tabs);
 
-            Load += (s, e) => LoadLists();
             FormClosed += (s, e) =>
             {
                 foreach (var ttn in BsTTN_List) ttn.StopGetTicket();
@@ -99,18 +98,36 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         }
 
         /// <summary>
-        /// Задан адрес УТМ
+        /// Настройки ЕГАИС из активного УТМ в оборудовании (UsedUTM, или единственный УТМ):
+        /// адрес, ФСРАР ИД, объект, организация, налоги. Без УТМ с адресом окно не открывается.
         /// </summary>
         public bool CheckConfiguration()
         {
-            if (!string.IsNullOrWhiteSpace(CurrentSettings_v2.Egais_UTM))
-                return true;
+            var utms = DevicesRegistry.OfTypeActive<UtmDevice>().ToList();
+            var utm = utms.FirstOrDefault(d => d.GUID == CurrentSettings_v2.UsedUTM) ?? (utms.Count == 1 ? utms[0] : null);
+            string address = utm?.Connection?.ToAddress();
+            if (string.IsNullOrWhiteSpace(address))
+            {
+                AppLogs.MessageLog("Не указан адрес УТМ ЕГАИС в настройках оборудования.", ELogStatus.Warning, true, false);
+                return false;
+            }
 
-            AppLogs.MessageLog("Не указан адрес УТМ ЕГАИС в настройках программы.", ELogStatus.Warning, true, false);
-            return false;
+            CurrentSettings_v2.Egais_UTM = (address.Contains("://") ? address : "http://" + address).TrimEnd('/');
+            CurrentSettings_v2.Egais_FsrarID = utm.FsrarId;
+            CurrentSettings_v2.Egais_ObjectID = utm.ObjectID;
+            CurrentSettings_v2.Egais_SNO = utm.TaxSystem;
+            CurrentSettings_v2.Egais_VAT = utm.VatGroupID;
+            CurrentSettings_v2.Egais_NewGoodGroup = int.TryParse(utm.NewGoodGroup, out int group) ? group : 0;
+            if (TeltaRexData.Objects.Count() == 0) Object_v3.GetObjects();
+            var ob = TeltaRexData.Objects.FirstOrDefault(o => o.ID == utm.ObjectID);
+            CurrentSettings_v2.Egais_PriceGroup = ob?.PriceGroupID ?? 0;
+            if (TeltaRexData.Organizations.Count() == 0) Organization_v3.GetOrganizations();
+            CurrentSettings_v2.Egais_CurrentOrganization = TeltaRexData.Organizations.FirstOrDefault(o => o.ID == (utm.OrganizationID != 0 ? utm.OrganizationID : ob?.OrganizationID ?? 0));
+            LoadLists();
+            return true;
         }
 
-        /// <summary>Списки из базы: накладные, перемещения, акты, история</summary>
+        /// <summary>Списки из базы для объекта и ФСРАР ИД УТМ: накладные, перемещения, акты, история</summary>
         public void LoadLists()
         {
             BsGoods_v2List = new TeltaRexBindingList<Good_v3>(TeltaRexData.Goods);
@@ -279,16 +296,16 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
 
         private void ShowPositions()
         {
-            if (!(BsTTN.Current is Purchases ttn)) { bsPositions.DataSource = null; return; }
+            if (!(BsTTN.Current is Purchases ttn)) { dgvPositions.DataSource = null; return; }
             try
             {
                 ttn.GetFileWaybill(out FileWaybillV3_v2 fwb, BsGoods_v2List);
-                bsPositions.DataSource = fwb?.Positions;
+                dgvPositions.DataSource = fwb?.Positions;
             }
             catch (Exception ex)
             {
                 AppLogs.MessageLog(ex, "FEgais. Позиции ТТН " + ttn.Number, ELogStatus.Warning, false, false);
-                bsPositions.DataSource = null;
+                dgvPositions.DataSource = null;
             }
         }
 

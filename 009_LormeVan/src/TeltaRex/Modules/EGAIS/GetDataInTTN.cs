@@ -1551,11 +1551,13 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 var request = (HttpWebRequest)WebRequest.Create(url);
                 request.Method = "GET";
                            
-                request.GetResponse();
-                var receiveStream = request.GetResponse().GetResponseStream();
-                var encode = System.Text.Encoding.GetEncoding("utf-8");
-                var readStream = new StreamReader(receiveStream, encode);
-                xmlDoc.LoadXml(readStream.ReadToEnd().ToString());            
+                using (var response = request.GetResponse())
+                {
+                    var receiveStream = response.GetResponseStream();
+                    var encode = System.Text.Encoding.GetEncoding("utf-8");
+                    var readStream = new StreamReader(receiveStream, encode);
+                    xmlDoc.LoadXml(readStream.ReadToEnd().ToString());
+                }
                 return xmlDoc.OuterXml;
             }
             catch (WebException ex)

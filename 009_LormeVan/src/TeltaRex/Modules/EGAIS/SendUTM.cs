@@ -12,9 +12,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             try
             {
                 var request = (HttpWebRequest)WebRequest.Create(url);
-                var response = request.GetResponse();
-                var result = response.GetResponseStream();
-                return new System.IO.StreamReader(result).ReadToEnd();
+                using (var response = request.GetResponse())
+                    return new System.IO.StreamReader(response.GetResponseStream()).ReadToEnd();
             }
             catch 
             {

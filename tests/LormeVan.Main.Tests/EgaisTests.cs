@@ -1,0 +1,215 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Xml.Serialization;
+using EgaisUtm;
+using LormeVan.BusinesLogic;
+using LormeVan.DeviceManager.Models.Devices_v3;
+using LormeVan.TeltaRex.Modules.EGAIS;
+using LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid;
+using LormeVan.Tests;
+using Xunit;
+using Documents = LormeVan.TeltaRex.Modules.EGAIS.Documents;
+
+namespace LormeVan.Main.Tests
+{
+    /// <summary>
+    /// The EGAIS module against the UTM stand-in (stubs/EgaisUtm): the UTM is the device of type УТМ.
+    /// </summary>
+    [Collection("SqlServer")]
+    public class EgaisTests
+    {
+        private const string Fsrar = "030000111111";
+        // EnumerationStatus.StatusTTN: the accept act sent, the act passed the UTM's check
+        private const int SendAccept = 2, Sign = 5;
+        private readonly SqlServerFixture sql;
+
+        public EgaisTests(SqlServerFixture sql)
+        {
+            this.sql = sql;
+        }
+
+        private static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        private static void SetUtmDevice(int port)
+        {
+            DevicesRegistry.AllDevices.Clear();
+            DevicesRegistry.Upsert(new UtmDevice { FsrarId = Fsrar, ObjectID = 1, Connection = new ConnectionSettings { IP = "127.0.0.1", Port = port } });
+        }
+
+        /// <summary>The main window's EGAIS menu, as the user clicks it; the module's window on its page, or null.</summary>
+        private static FEgais ClickEgaisMenu(FMain_v2 form)
+        {
+            object button = typeof(FMain_v2).GetField("tsmiEGAIS", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            string thrown = MainWindowTests.ThrownWhile(() =>
+                typeof(FMain_v2).GetMethod("tsmiEGAIS_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new[] { button, EventArgs.Empty }));
+            Assert.True(thrown == "", thrown);
+            return MainWindowTests.Find<FEgais>(form);
+        }
+
+        /// <summary>A supplier's waybill (WayBill_v4) for this shop, written with the module's own document classes.</summary>
+        private static string Waybill(string number)
+        {
+            var doc = new Documents
+            {
+                Owner = new SenderInfo { FSRAR_ID = "020000222222" },
+                Document = new DocBody
+                {
+                    ItemElementName = ItemChoiceType.WayBill_v4,
+                    Item = new WayBillType_v4
+                    {
+                        Identity = Guid.NewGuid().ToString(),
+                        Header = new WayBillType_v4Header
+                        {
+                            NUMBER = number, Date = DateTime.Today, ShippingDate = DateTime.Today, Type = WbType4.WBInvoiceToMe,
+                            Shipper = new OrgInfoRus_v2 { Item = new ULType { ClientRegId = "020000222222", FullName = "ООО Поставщик", ShortName = "Поставщик", INN = "7700000001", KPP = "770001001", address = new OrgAddressTypeULFL { Country = "643", RegionCode = "77", description = "Москва" } } },
+                            Consignee = new OrgInfo_v2 { Item = new ULType { ClientRegId = Fsrar, FullName = "ООО Магазин", ShortName = "Магазин", INN = "7700000002", KPP = "770001001", address = new OrgAddressTypeULFL { Country = "643", RegionCode = "77", description = "Москва" } } },
+                        },
+                        Content = new[]
+                        {
+                            new PositionType18
+                            {
+                                Identity = "1", Quantity = 6, Price = 450, FARegId = "FA-000000001", EAN13 = "4600000000017",
+                                InformF2 = new InformF2TypeItemBC { F2RegId = "FB-SUPPLIER-1" },
+                                Product = new ProductInfo_v2
+                                {
+                                    FullName = "Водка Тестовая 0,5", ShortName = "Водка Тестовая", AlcCode = "0300000000000000001", Capacity = 0.5m, CapacitySpecified = true,
+                                    AlcVolume = 40, AlcVolumeSpecified = true, ProductVCode = "200", UnitType = WbUnitType1.Packed, Type = ProductType1.АП, TypeSpecified = true,
+                                    Producer = new OrgInfo_v2 { Item = new ULType { ClientRegId = "010000333333", FullName = "АО Завод", ShortName = "Завод", INN = "7700000003", KPP = "770001001", address = new OrgAddressTypeULFL { Country = "643", RegionCode = "77", description = "Москва" } } },
+                                },
+                            },
+                        },
+                    },
+                },
+            };
+            using (var writer = new StringWriter())
+            {
+                new XmlSerializer(typeof(Documents)).Serialize(writer, doc);
+                return writer.ToString();
+            }
+        }
+
+        /// <summary>The program started, a UTM device at the stand-in, the EGAIS menu clicked, a waybill received and accepted.</summary>
+        private static Purchases ReceiveAndAccept(UtmServer utm, FEgais egais)
+        {
+            utm.Arrive("WayBill_v4", Waybill("T-15"), null);
+            Assert.Equal(1, egais.ReceiveTTN());
+            var ttn = FEgais.BsTTN_List.Single(t => t.Number == "T-15");
+            egais.SendAct(ttn, SendAccept);
+            return ttn;
+        }
+
+        [Fact]
+        public void EgaisMenu_OpensTheModuleWindow_OnlyWithAUtmAddress()
+        {
+            MainWindowTests.StartProgram(sql);
+            DevicesRegistry.AllDevices.Clear();
+            using (var form = new FMain_v2())
+            {
+                form.Show();
+                int seen = sql.Messages.Length;
+                Assert.Null(ClickEgaisMenu(form));
+                Assert.Contains("Не указан адрес УТМ", sql.Messages.Substring(seen));
+
+                int port = FreePort();
+                SetUtmDevice(port);
+                var egais = ClickEgaisMenu(form);
+                Assert.NotNull(egais);
+                Assert.Equal($"http://127.0.0.1:{port}", CurrentSettings_v2.Egais_UTM);
+                Assert.Equal(Fsrar, CurrentSettings_v2.Egais_FsrarID);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void WaybillInTheUtm_IsReceivedShownAndAccepted_TheActReachesTheUtm()
+        {
+            int port = FreePort();
+            using (var utm = new UtmServer("127.0.0.1:" + port, Fsrar))
+            {
+                MainWindowTests.StartProgram(sql);
+                SetUtmDevice(port);
+                using (var form = new FMain_v2())
+                {
+                    form.Show();
+                    var egais = ClickEgaisMenu(form);
+
+                    var ttn = ReceiveAndAccept(utm, egais);
+
+                    Assert.StartsWith("TTN-", ttn.TTNReg);
+                    Assert.Equal(1, egais.dgvPositions.Rows.Count);
+                    Assert.False(string.IsNullOrEmpty(ttn.Signatura), sql.Messages);
+                    var act = utm.Documents.Single(d => d.Direction == "in" && d.Type == "WaybillAct_v4");
+                    Assert.Contains($"<WBRegId>{ttn.TTNReg}</WBRegId>", act.Xml.Replace("wb:", "").Replace(" xmlns=\"http://fsrar.ru/WEGAIS/ActTTNSingle_v4\"", ""));
+                    Assert.Contains(">Accepted<", act.Xml);
+                    // The stand-in's ticket for the act is read back by the waybill's polling: the act passed the check.
+                    var deadline = DateTime.Now.AddSeconds(20);
+                    while (ttn.StatusInt < Sign && DateTime.Now < deadline)
+                        System.Threading.Thread.Sleep(200);
+                    Assert.True(ttn.StatusInt >= Sign, ttn.Status + "\n" + sql.Messages);
+                    foreach (var t in FEgais.BsTTN_List) t.StopGetTicket();
+                    form.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void BalanceQuery_IsSentAndItsReplyRead()
+        {
+            int port = FreePort();
+            using (var utm = new UtmServer("127.0.0.1:" + port, Fsrar))
+            {
+                MainWindowTests.StartProgram(sql);
+                SetUtmDevice(port);
+                using (var form = new FMain_v2())
+                {
+                    form.Show();
+                    var egais = ClickEgaisMenu(form);
+                    var ttn = ReceiveAndAccept(utm, egais);
+                    foreach (var t in FEgais.BsTTN_List) t.StopGetTicket();
+
+                    string sign = egais.SendQueryRests(EnumInfoTypeDocs.InfoTypeDocs.R1);
+
+                    Assert.False(string.IsNullOrEmpty(sign), sql.Messages);
+                    Assert.Contains(utm.Documents, d => d.Direction == "in" && d.Type == "QueryRests_v3");
+                    Assert.Equal(1, egais.ReadRests(EnumInfoTypeDocs.InfoTypeDocs.R1));
+                    var row = ((TeltaRexBindingList<QuantityR1>)FEgais.bsQuantityR1Good.DataSource).Single();
+                    Assert.Equal(6m, row.St1.Quantity);
+                    Assert.Equal("0300000000000000001", row.St1.Product.AlcCode);
+                    Assert.StartsWith("FB-", row.St1.InformF2RegId);
+                    Assert.Equal(1, egais.dgvR1.Rows.Count);
+                    form.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void UtmNotAnswering_NothingIsReceivedOrSent_AndTheUserIsTold()
+        {
+            MainWindowTests.StartProgram(sql);
+            SetUtmDevice(FreePort());
+            using (var form = new FMain_v2())
+            {
+                form.Show();
+                var egais = ClickEgaisMenu(form);
+                int seen = sql.Messages.Length;
+
+                Assert.Equal(0, egais.ReceiveTTN());
+                Assert.Null(egais.SendQueryRests(EnumInfoTypeDocs.InfoTypeDocs.R1));
+                Assert.Contains("Запрос остатков не отправлен", sql.Messages.Substring(seen));
+                form.Close();
+            }
+        }
+    }
+}
