@@ -63,6 +63,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             Size = new System.Drawing.Size(1200, 700);
 
             dgvTTN.DataSource = BsTTN;
+            ShowColumns(dgvTTN, ("Number", "Номер"), ("Data", "Дата"), ("Shipper", "Поставщик"), ("INN", "ИНН"), ("TTNReg", "Рег. номер ЕГАИС"),
+                ("DocSum", "Сумма"), ("DocSumConfirm", "Принято на сумму"), ("Status", "Статус"), ("Ticket", "Квитанция"));
             dgvR1.DataSource = bsQuantityR1Good;
             dgvR2.DataSource = bsQuantityR2Good;
             BsTTN.CurrentChanged += (s, e) => ShowPositions();
@@ -320,6 +322,20 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 page.Controls.Add(bar);
             }
             tabs.TabPages.Add(page);
+        }
+
+        /// <summary>Only the named columns of a list, with their titles</summary>
+        private static void ShowColumns(DataGridView grid, params (string Name, string Title)[] columns)
+        {
+            grid.DataBindingComplete += (s, e) =>
+            {
+                foreach (DataGridViewColumn column in grid.Columns)
+                {
+                    var shown = columns.FirstOrDefault(c => c.Name == column.DataPropertyName);
+                    column.Visible = shown.Name != null;
+                    if (shown.Name != null) column.HeaderText = shown.Title;
+                }
+            };
         }
 
         private static Button Button(string text, EventHandler click)
