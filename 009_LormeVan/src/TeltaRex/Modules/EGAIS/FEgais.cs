@@ -77,17 +77,21 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 Button("Получить из УТМ", (s, e) => ReceiveTTN()),
                 Button("Принять", (s, e) => SendAct(BsTTN.Current as Purchases, (int)EnumerationStatus.StatusTTN.SendAccept)),
                 Button("Отказать", (s, e) => SendAct(BsTTN.Current as Purchases, (int)EnumerationStatus.StatusTTN.SendReject)),
-                Button("Перезапрос ТТН", (s, e) => new CreateDoc().CreateReAnswerTTN()));
+                Button("Перезапрос ТТН", (s, e) => new CreateDoc().CreateReAnswerTTN()),
+                Button("Документы УТМ", (s, e) => { using (var f = new FViewDocsUTM(CurrentSettings_v2.Egais_UTM)) f.ShowDialog(this); }));
             AddTab("Остатки Р1", dgvR1,
                 Button("Запросить остатки", (s, e) => SendQueryRests(EnumInfoTypeDocs.InfoTypeDocs.R1)),
                 Button("Получить остатки", (s, e) => ReadRests(EnumInfoTypeDocs.InfoTypeDocs.R1)));
             AddTab("Остатки Р2", dgvR2,
                 Button("Запросить остатки", (s, e) => SendQueryRests(EnumInfoTypeDocs.InfoTypeDocs.R2)),
                 Button("Получить остатки", (s, e) => ReadRests(EnumInfoTypeDocs.InfoTypeDocs.R2)));
-            AddTab("Перемещения между регистрами", Bound(BsTransferRegistr));
-            AddTab("Возвраты поставщику", Bound(BsReturnShipper));
-            AddTab("Перемещения в подразделения", Bound(BsTransferObject));
-            AddTab("Оптовые продажи", Bound(BsOptSale));
+            AddTab("Перемещения между регистрами", Bound(BsTransferRegistr), Button("Создать", (s, e) => new CreateDoc().CreateEditTransferRegistr()));
+            AddTab("Возвраты поставщику", Bound(BsReturnShipper),
+                Button("Создать", (s, e) => new CreateDoc().CreateEdit_Return_Transfer_OptSale(EnumInfoTypeDocs.InfoTypeDocs.Return)));
+            AddTab("Перемещения в подразделения", Bound(BsTransferObject),
+                Button("Создать", (s, e) => new CreateDoc().CreateEdit_Return_Transfer_OptSale(EnumInfoTypeDocs.InfoTypeDocs.Transfer)));
+            AddTab("Оптовые продажи", Bound(BsOptSale),
+                Button("Создать", (s, e) => new CreateDoc().CreateEdit_Return_Transfer_OptSale(EnumInfoTypeDocs.InfoTypeDocs.OptSale)));
             AddTab("Акты списания и постановки", Bound(BsWriteCharge));
             AddTab("История", Bound(new BindingSource { DataSource = BsHistoryDoc_List }));
             Controls.Add(tabs);

@@ -70,8 +70,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
 
         public void GetDocs()
         {
-            dgvDocsIn.DataSource = "";
-            dgvDocsOut.DataSource = "";
+            dgvDocsIn.DataSource = null;
+            dgvDocsOut.DataSource = null;
             if (dgvDocsOut.Columns.Count > 0)
             {
                 dgvDocsOut.Columns.Remove("Checkin");
