@@ -25,7 +25,7 @@ namespace LormeVan.Main.Tests
     {
         private const string Fsrar = "030000111111";
         // EnumerationStatus.StatusTTN: the accept act sent, the act passed the UTM's check
-        private const int SendAccept = 2, Sign = 5;
+        private const int SendAccept = 2, Sign = 5, FormBError = 11;
         private readonly SqlServerFixture sql;
 
         public EgaisTests(SqlServerFixture sql)
@@ -158,6 +158,31 @@ namespace LormeVan.Main.Tests
                     while (ttn.StatusInt < Sign && DateTime.Now < deadline)
                         System.Threading.Thread.Sleep(200);
                     Assert.True(ttn.StatusInt >= Sign, ttn.Status + "\n" + sql.Messages);
+                    foreach (var t in FEgais.BsTTN_List) t.StopGetTicket();
+                    form.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void ActRejectedByTheUtm_LeavesTheWaybillAtTheCheckError()
+        {
+            int port = FreePort();
+            // The UTM belongs to another FSRAR id: its ticket rejects the shop's act.
+            using (var utm = new UtmServer("127.0.0.1:" + port, "030000999999"))
+            {
+                MainWindowTests.StartProgram(sql);
+                SetUtmDevice(port);
+                using (var form = new FMain_v2())
+                {
+                    form.Show();
+                    var ttn = ReceiveAndAccept(utm, ClickEgaisMenu(form));
+
+                    var deadline = DateTime.Now.AddSeconds(20);
+                    while (ttn.StatusInt != FormBError && DateTime.Now < deadline)
+                        System.Threading.Thread.Sleep(200);
+                    Assert.True(ttn.StatusInt == FormBError, ttn.Status + "\n" + sql.Messages);
+                    Assert.Contains("не принадлежит этому УТМ", ttn.Ticket);
                     foreach (var t in FEgais.BsTTN_List) t.StopGetTicket();
                     form.Close();
                 }
