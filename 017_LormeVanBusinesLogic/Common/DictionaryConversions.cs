@@ -13,8 +13,9 @@ namespace LormeVan.BusinesLogic
     public partial class Good_v2
     {
         /// <summary>
-        /// Товар с тем же ID (строки операций обменов и драйверов, Operation.Good)
+        /// Товар с тем же ID (строки операций обменов, драйверов и МегаХенд, Operation.Good): из справочника TeltaRexData.Goods,
+        /// иначе из полей этой записи
         /// </summary>
-        public static implicit operator Good_v3(Good_v2 good) => good == null ? null : Good_v3.Get(good.ID);
+        public static implicit operator Good_v3(Good_v2 good) => good == null ? null : Good_v3.Get(good.ID) ?? new Good_v3 { ID = good.ID, DisplayName = good.DisplayName, PrintName = good.PrintName, GroupID = good.GroupID };
     }
 }

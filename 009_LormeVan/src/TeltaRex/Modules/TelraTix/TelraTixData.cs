@@ -72,14 +72,3 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
     }
 }
 
-namespace LormeVan.BusinesLogic
-{
-    public partial class Good_v2
-    {
-        /// <summary>
-        /// Товар справочника TeltaRexData.Goods с тем же ID, иначе товар из полей этой записи (строка операции МегаХенд)
-        /// </summary>
-        public static implicit operator Good_v3(Good_v2 good) => good == null ? null : System.Linq.Enumerable.FirstOrDefault(TeltaRexData.Goods, g => g.ID == good.ID)
-            ?? new Good_v3 { ID = good.ID, DisplayName = good.DisplayName, PrintName = good.PrintName, GroupID = good.GroupID };
-    }
-}
