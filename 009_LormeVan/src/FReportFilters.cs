@@ -15,6 +15,8 @@ using LormeVan.TeltaRex.SpecialMethods;
 using LormeVan.UI;
 
 using LormeVan.Resources;
+using LormeVan.TeltaRex.FrontOffice;
+using ReplaseString = LormeVan.UI.Reports.MethodsReports;
 using System.Threading;
 
 namespace LormeVan
@@ -188,7 +190,7 @@ namespace LormeVan
             this.isFrontReport = isFrontReport;
             InitializeComponent();
             this.KeyPreview = true;
-            string ReportFilePath = AppDomain.CurrentDomain.BaseDirectory + "Reports\\" + ReportFile;
+            string ReportFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory + "Reports\\", ReportFile);
 
             #region Настройка формы выбора отчетов
             if (isFrontReport)

@@ -18,6 +18,7 @@ using FastReport.Table;
 using ClosedXML.Excel;
 using LormeVan.BusinesLogic.LabelManager;
 using Krypton.Toolkit;
+using LormeVan.TeltaRex.FormsInformation;
 
 namespace LormeVan
 {

@@ -131,6 +131,12 @@ namespace LormeVan.BusinesLogic
         /// PreviewReports for the tables of ds, with the page orientation of the report window: the pages
         /// are set to isLandScape and the orientation left at closing is handed back.
         /// </summary>
+        public static void PreviewReports(DataSet ds, string Text, string objName)
+        {
+            bool isLandScape = false;
+            PreviewReports(ds, Text, ref isLandScape, objName);
+        }
+
         public static void PreviewReports(DataSet ds, string Text, ref bool isLandScape, string objName)
         {
             try

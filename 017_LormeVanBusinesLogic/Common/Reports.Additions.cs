@@ -97,6 +97,40 @@ namespace LormeVan.BusinesLogic
         TextBoxButton5 = 600,
         TextBoxBegEnd7 = 601,
         TextBoxButtonIncludeExclude7 = 602,
+
+        // The names the older report filter window (009 FReportFilters) gives the same types
+        SIMPLEVALUE = SimpleText,
+        SIMPLEVALUENUMERIC = NumberBox,
+        SIMPLEVALUENUMERICEQUALITY = NumberBoxIntevalC,
+        SIMPLENUMERIC = NumberBoxInterval,
+        SIMPLEDATE = DateBox,
+        SIMPLEDATEMAX = DateBoxBegEnd,
+        SIMPLETIME = TimeBox,
+        SIMPLETIMEMAX = TimeBoxBegEnd,
+        SIMPLECOMBO = ComboBoxList,
+        COMBOQUERY = ComboBoxListQuery,
+        CHECK = CheckBox,
+        COMBOGROUP = ComboBoxListData,
+        COMBOOPERATION = ComboBoxListDataQuery,
+        COMBOPAYMENT = ComboBoxListDataType,
+        PARTNERVIEW = TextBoxButton,
+        PARTNERGROUPEDIT = TextBoxBegEnd,
+        PARTNEREDIT = TextBoxButtonIncludeExclude,
+        GOODVIEW = TextBoxButton1,
+        GOODGROUPEDIT = TextBoxBegEnd1,
+        GOODEDIT = TextBoxButtonIncludeExclude1,
+        USERVIEW = TextBoxButton2,
+        USERGROUPEDIT = TextBoxBegEnd2,
+        USEREDIT = TextBoxButtonIncludeExclude2,
+        OBJECTVIEW = TextBoxButton3,
+        OBJECTGROUPEDIT = TextBoxBegEnd3,
+        OBJECTEDIT = TextBoxButtonIncludeExclude3,
+        ORGANIZATIONVIEW = TextBoxButton4,
+        ORGANIZATIONGROUPEDIT = TextBoxBegEnd4,
+        ORGANIZATIONEDIT = TextBoxButtonIncludeExclude4,
+        TABLEVIEW = TextBoxButton5,
+        TABLEGROUPEDIT = TextBoxBegEnd7,
+        TABLEEDIT = TextBoxButtonIncludeExclude7,
     }
 
     /// <summary>
@@ -179,5 +213,22 @@ namespace LormeVan.BusinesLogic
     {
         public bool IsAlternativeStyle { get; set; }
         public bool IsLandScape { get; set; }
+    }
+
+    /// <summary>
+    /// Действие над записью для AccessValidating.CheckAccess (старое окно отчёта FReportPreview)
+    /// </summary>
+    public enum Actions_v3
+    {
+        View = TypesChanges.Select,
+    }
+
+    /// <summary>
+    /// Режим карточки товара, открытой из отчёта: View - только просмотр
+    /// </summary>
+    public enum GoodFRMode
+    {
+        Edit = 0,
+        View = 1,
     }
 }

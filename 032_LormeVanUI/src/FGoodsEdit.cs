@@ -32,6 +32,12 @@ namespace LormeVan.UI
             TypeChange = (int)typeChange;
         }
 
+        /// <summary>Из отчёта: mode GoodFRMode.View открывает карточку только для просмотра</summary>
+        public FGoodsEdit(Good_v3 good, TypesChanges typeChange, int page, int mode) : this(good, typeChange)
+        {
+            tlpMain.Enabled = mode != (int)GoodFRMode.View;
+        }
+
         private FGoodsEdit(object good)
         {
             Text = "Товар";

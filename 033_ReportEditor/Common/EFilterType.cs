@@ -3,32 +3,35 @@ using System.ComponentModel;
 namespace LormeVan.BusinesLogic
 {
     /// <summary>
-    /// Тип фильтра шаблона отчета (TemplateFilters.Type). Значения идут 0, 1, 2… по порядку:
-    /// список типов в конструкторе отчетов выбирается по значению
+    /// Тип фильтра шаблона отчета (TemplateFilters.Type), как его выбирает конструктор отчетов. Числа те же, что у
+    /// типов LormeVan.BusinesLogic.EFilterType, которые читают окна отчета (FReportFilters, FReportPreview_v2):
+    /// String - SimpleText, NumedMinMax - NumberBoxInterval, DateMonth - MonthAndYear, DateInterval - DateBoxBegEnd,
+    /// DateDays - Number, DateTimeInterval - TwoDateTime, ListObject - TextBoxButton3 (объекты), CheckBox - CheckBox,
+    /// Combo - ComboBoxList, ComboAdd - ComboBoxListQuery. Boolean там своего типа не имеет.
     /// </summary>
     public enum EFilterType
     {
         [Description("Строка")]
-        String,
+        String = 39,
         [Description("Число от и до")]
-        NumedMinMax,
+        NumedMinMax = 4,
         [Description("Месяц")]
-        DateMonth,
+        DateMonth = 46,
         [Description("Период (даты)")]
-        DateInterval,
+        DateInterval = 6,
         [Description("Количество дней")]
-        DateDays,
+        DateDays = 42,
         [Description("Период (дата и время)")]
-        DateTimeInterval,
+        DateTimeInterval = 43,
         [Description("Да/Нет")]
-        Boolean,
+        Boolean = 68,
         [Description("Список объектов")]
-        ListObject,
+        ListObject = 400,
         [Description("Флажок")]
-        CheckBox,
+        CheckBox = 0,
         [Description("Список значений")]
-        Combo,
+        Combo = 11,
         [Description("Список из запроса")]
-        ComboAdd
+        ComboAdd = 12
     }
 }

@@ -130,7 +130,7 @@ namespace ReportEditor
         private void btnAddFilter_Click(object sender, EventArgs e)
         {
             if (filter.ComboFilter == null)
-                filter.ComboFilter = new TeltaRexBindingList<ComboFilter>();
+                filter.ComboFilter = new List<ComboFilter>();
 
             ComboFilter newFilter = new ComboFilter();
             fAddComboFilter fAddComboFilter = new fAddComboFilter(newFilter);

@@ -10,7 +10,7 @@ namespace LormeVan.UI.Components
         /// <summary>
         /// Окно ожидания (картинка imgIndex), пока форма загружается; закрывается, когда форма показана.
         /// </summary>
-        protected void ShowWaitForm(string message, int imgIndex)
+        protected void ShowWaitForm(string message = "", int imgIndex = 0)
         {
             WaitPlease.ShowAsync(imgIndex, message);
             Shown += (s, e) => WaitPlease.Close();

@@ -15,6 +15,8 @@ namespace LormeVan.TeltaRex.FrontOffice
     {
         /// <summary>Выбор товаров в чек: FDictionary возвращает выбранные строки (bsSelect, selectedItems)</summary>
         Приход = 5,
+        /// <summary>Выбор значения фильтра отчёта (FReportFilters): как EChangeCodeType.Disabled окна отчёта</summary>
+        ComboBox = EChangeCodeType.Disabled,
     }
 
     /// <summary>
