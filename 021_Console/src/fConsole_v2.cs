@@ -954,12 +954,22 @@ namespace Console
         /// <returns>string.</returns>
         public static string ReadAppSettings(string File, string key)
         {
+            // LormeVan keeps its settings as a JSON list of Name/Value pairs (App.json); other programs in their .config
+            if (Path.GetExtension(File) == ".json")
+                return ReadJsonSettings(File)?.FirstOrDefault(x => x.Name == key)?.Value;
+            Configuration executeableConfig = ConfigurationManager.OpenMappedExeConfiguration
+                                              (new ExeConfigurationFileMap { ExeConfigFilename = File }, ConfigurationUserLevel.None);
             try
             {
-                // LormeVan keeps its settings as a JSON list of Name/Value pairs (App.json).
-                List<Settings> confCollection = JsonConvert.DeserializeObject<List<Settings>>(System.IO.File.ReadAllText(File));
+                KeyValueConfigurationCollection confCollection = executeableConfig.AppSettings.Settings;
                 // A missing key gives null, and so do read errors through the catch below.
-                return confCollection.FirstOrDefault(x => x.Name == key)?.Value;
+                if (confCollection[key] == null)
+                {
+                    return null;
+                }
+
+                return confCollection[key].Value;
+
             }
             catch
             {
@@ -1627,15 +1637,28 @@ namespace Console
 
         private static string[] GetAllKeys(string file)
         {
+            if (Path.GetExtension(file) == ".json")
+                return ReadJsonSettings(file)?.Select(x => x.Name).ToArray();
+            var map = new ExeConfigurationFileMap();
+
             try
             {
-                return JsonConvert.DeserializeObject<List<Settings>>(File.ReadAllText(file)).Select(x => x.Name).ToArray();
+                map.ExeConfigFilename = file;
+                var configuration = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+                return configuration.AppSettings.Settings.AllKeys;
             }
             catch
             {
                 // A file that cannot be opened as a config gives null instead of an exception.
                 return null;
             }
+        }
+
+        /// <summary>The Name/Value list of a LormeVan settings file; null when it cannot be read.</summary>
+        private static List<Settings> ReadJsonSettings(string file)
+        {
+            try { return JsonConvert.DeserializeObject<List<Settings>>(File.ReadAllText(file)); }
+            catch { return null; }
         }
 
         /// <summary>
