@@ -43,6 +43,11 @@ namespace LormeVan.BusinesLogic
 
     public partial class Payments
     {
+        /// <summary>Старая форма добавления платежа (импорт из 1С): ещё одна строка перед датой, в её вызове пустая</summary>
+        public static int InsertPayment(int OperType, string DocPrefix, int DocNumber, int PartnerID, int ObjectID,
+            decimal PaySum, int PayType, int Sign, string PayTransaction, string Note, string MachineName, string info, DateTime DatePay) =>
+            InsertPayment(OperType, DocPrefix, DocNumber, PartnerID, ObjectID, PaySum, PayType, Sign, PayTransaction, Note, MachineName, DatePay);
+
         /// <summary>Добавление платежа с примечанием (знак - по типу операции)</summary>
         public static bool AddPayment(OperationData opData, int MaxDocNumber, decimal paySum, int payType, string note) =>
             AddPayment(opData, MaxDocNumber, paySum, payType, GetSign.SignPay(opData.TypeOperation), note);

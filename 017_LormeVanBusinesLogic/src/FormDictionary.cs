@@ -5,7 +5,7 @@ namespace LormeVan.BusinesLogic
     /// <summary>
     /// Saved menu, grid columns and tree state of the dictionary window.
     /// </summary>
-    public class FormDictionary:GlobalForm
+    public partial class FormDictionary:GlobalForm
     {
         public List<DictMenu> DictMenu { get; set; }
         public List<DictMenu> GridHeaderMenu { get; set; }

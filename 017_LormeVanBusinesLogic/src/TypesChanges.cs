@@ -10,6 +10,8 @@ namespace LormeVan.BusinesLogic
         Копирование = 3,
         Remove = 4,
         Select = 5,
+        /// <summary>Справочник партнёров - исключения ценовых групп (свои настройки поиска, FFilterOptions)</summary>
+        ExceptionPartnerListPriceGroups = 6,
 
         // The same modes under the names the edit and dictionary windows use
         New = Создание,

@@ -20,6 +20,8 @@ namespace LormeVan.UI
         /// <summary>Загрузка из Excel: обновить найденные записи.</summary>
         UPDATE,
         /// <summary>Загрузка из Excel: пропустить найденные записи.</summary>
-        SKIP
+        SKIP,
+        /// <summary>Типы операций для выгрузки в 1С (fExport1CRenridex): несколько, в дереве с отметками</summary>
+        Edit = emChildView
     }
 }
