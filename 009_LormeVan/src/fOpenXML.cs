@@ -112,6 +112,8 @@ namespace LormeVan
 
             dgvGoods.DataSource = BsGoods;
             dgvMarksTTN.DataSource = BsExcise;
+            // Mono finds a grid column by its exact name: the name DgvDesigne spells
+            dgvGoods.Columns["GoodBarcode"].Name = "GoodBarCode";
             DgvDesigne();
         }
 

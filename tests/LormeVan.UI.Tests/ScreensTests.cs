@@ -58,6 +58,22 @@ namespace LormeVan.UI.Tests
                 Opens(options);
 
                 Opens(new fExport1CRenridex(CurrentSettings_v2.dsGlobalData));
+
+                // An incoming UPD: its supplier and two lines are shown for matching
+                var upd = new System.Xml.XmlDocument();
+                upd.LoadXml("<Файл ИдФайл=\"ON_NSCHFDOPPR_1\"><Документ><СвСчФакт НомерСчФ=\"57\" ДатаСчФ=\"01.12.2026\">" +
+                    "<СвПрод><ИдСв><СвЮЛУч НаимОрг=\"ООО Молокозавод\" ИННЮЛ=\"7700000000\" КПП=\"770001001\"/></ИдСв><Адрес><АдрИнф КодСтр=\"643\" АдрТекст=\"Москва\"/></Адрес></СвПрод>" +
+                    "</СвСчФакт><ТаблСчФакт><СведТов НомСтр=\"1\" НаимТов=\"Молоко\" КолТов=\"10\" НалСт=\"10%\" СтТовУчНал=\"550\"><ДопСведТов НаимЕдИзм=\"шт\"/></СведТов>" +
+                    "<СведТов НомСтр=\"2\" НаимТов=\"Кефир\" КолТов=\"5\" НалСт=\"20%\" СтТовУчНал=\"300\"><ДопСведТов НаимЕдИзм=\"шт\"/></СведТов>" +
+                    "<ВсегоОпл СтТовУчНалВсего=\"850\"><СумНалВсего><СумНал>100</СумНал></СумНалВсего></ВсегоОпл></ТаблСчФакт></Документ></Файл>");
+                var open = new fOpenXML(upd, "ON_NSCHFDOPPR", CurrentSettings_v2.dsGlobalData, 1, "", main, "Магазин", 0, 1, "");
+                open.Show();
+                Application.DoEvents();
+                var lines = Field<DataGridView>(open, "dgvGoods").Rows.Cast<DataGridViewRow>().Select(r => $"{r.Cells["GoodName"].Value}:{r.Cells["VATValue"].Value}:{r.Cells["PriceIn"].Value:0}");
+                Assert.True(lines.Count() == 2, sql.Messages + MainMenu.Faults);
+                Assert.Equal(new[] { "Молоко:10%:55", "Кефир:20%:60" }, lines);
+                Assert.Equal("Поставщик: ООО Молокозавод", Field<Label>(open, "lblNameSupl").Text);
+                Opens(open);
                 main.Close();
             }
         }
