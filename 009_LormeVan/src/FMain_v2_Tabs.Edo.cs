@@ -30,10 +30,29 @@ namespace LormeVan
             }
             #endregion
             #region Проверка на конфингурацию самих ЭДО
-            // The EDO connector of part 037 (fEDOConnectorMain) is not part of this build: the menu
-            // stays and reports that the module is not available.
-            AppLogs.MessageLog("Модуль ЭДО недоступен в этой сборке программы.", ELogStatus.Error, true);
+            fEDOConnectorMain fedo = new fEDOConnectorMain(this);
+            // The form is constructed before the configuration check because CheckConfiguration is
+            // an instance method; when it fails the half-built form is disposed here, since it
+            // never reaches ShowPage and nothing else would release it.
+            if (!fedo.CheckConfiguration())
+            {
+                AppLogs.MessageLog(Lang.ЗагрузкаМодуляНеВозможнаПроверьтеНастройкиЭДО, ELogStatus.Error, true);
+                fedo.Dispose();
+                return;
+            }
             #endregion
+            // A form hosted inside a page must stop being top-level before it is docked; setting
+            // TopLevel to false first lets the page host it as an ordinary child control without
+            // its own border.
+            fedo.TopLevel = false;
+            fedo.FormBorderStyle = FormBorderStyle.None;
+            fedo.Dock = DockStyle.Fill;
+            fedo.Visible = true;
+            // The handler is registered again on every open so that the module can raise its own
+            // pages through CommonUI; what repeated registration does depends on CommonUI, so keep
+            // this call paired with each ShowPage of a module form.
+            CommonUI.RegisterHandler(ShowPage);
+            ShowPage(fedo);
         }
         #endregion
 

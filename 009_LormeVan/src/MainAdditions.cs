@@ -63,6 +63,11 @@ namespace LormeVan.BusinesLogic
     public static partial class Paths
     {
         /// <summary>
+        /// Файлы ЭДО (документы, XML и PDF) по текущей программе
+        /// </summary>
+        public static string GetPathEdo => TeltaRex.Settings.CurrentSettings.GetPathEdo;
+
+        /// <summary>
         /// Шаблоны печатных форм документов
         /// </summary>
         public static string GetPathDocuments => GetFolder(PathDataApp + @"Documents\");

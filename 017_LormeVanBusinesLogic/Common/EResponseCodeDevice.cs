@@ -19,6 +19,8 @@ namespace LormeVan.BusinesLogic
         FrontDisplay = 10,
         GetTransactionNumber = 11,
         eDataRequiredForDeviceOperation = 12,
+        /// <summary>Вопрос да/нет окну операции (ответ - OperationEventArgs.IsResult)</summary>
+        QuestionYesOrNo = 13,
     }
 
     public partial class OperationData

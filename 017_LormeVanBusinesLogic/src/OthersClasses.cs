@@ -786,6 +786,10 @@ namespace LormeVan.BusinesLogic
     public class FormEDO
     {
         public int ObjectID { get; set; }
+        public bool isUnvisibleAcceptedDoc { get; set; }
+        public bool hideSignedBelarusDocs { get; set; }
+        public List<DictMenu> DgvDocGridHeaderMenu { get; set; }
+        public string ShipToContact { get; set; }
     }
 
     public class FormScheduler

@@ -16,6 +16,18 @@ namespace LormeVan.UI
             DialogResult.Retry, DialogResult.Abort, DialogResult.OK, DialogResult.None, DialogResult.None
         };
 
+        /// <summary>
+        /// Окно сообщения в стиле фронта (FPanelBox); текст пишется в журнал. true - пользователь нажал OK.
+        /// </summary>
+        public static bool MessageBoxShow(IWin32Window owner, string text, EPanelType ePanelType = EPanelType.GreenBlue, BusinesLogic.ELogStatus eLogStatus = BusinesLogic.ELogStatus.Information)
+        {
+            BusinesLogic.AppLogs.MessageLog(text, eLogStatus, false);
+            using (var panelForm = new TeltaRex.FrontOffice.FPanelBox(text, ePanelType, (DeviceManager.Devices_v2)null))
+            {
+                return panelForm.ShowDialog(owner) == DialogResult.OK;
+            }
+        }
+
         public static DialogResult Show(IWin32Window owner, string caption, string mainText, string text, string footer)
         {
             return ShowForm(owner, caption, mainText, text + (string.IsNullOrEmpty(footer) ? string.Empty : "\n\n" + footer), SystemIcons.Information, "OK", string.Empty);

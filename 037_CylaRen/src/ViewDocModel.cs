@@ -807,6 +807,11 @@ namespace CylaRen
         }
 
         #region Helpers
+        /// <summary>Значение перечисления схемы, как оно записано в XML (XmlEnum).</summary>
+        static class Methods
+        {
+            public static string GetXmlEnumAttributeValueFromEnum(Enum value) => value.GetXmlEnumAttributeValueFromEnum();
+        }
         private bool IsDigitsOnly(string value) => !string.IsNullOrEmpty(value) && value.All(char.IsDigit);
         public string GTIN { get; set; } = string.Empty;
         public string BarcodeSupplier { get; set; } = string.Empty;

@@ -14,9 +14,7 @@ using Dadata.Model;
 
 using LormeVan;
 using LormeVan.BusinesLogic;
-using LormeVan.GlobalFunction;
 using LormeVan.UI;
-using LormeVan.UIComponents;
 
 using LormeVan.Properties;
 

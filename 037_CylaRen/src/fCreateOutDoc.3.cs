@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using LormeVan.Resourse;
 using CylaRen.Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR;
 using System.Drawing;
 using LormeVan.UI;

@@ -1,14 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using TeltaRexControls;
-using TeltaRexCommon;
 using DorroTra;
-using CylaRen.Models.ru_SchemsDoc.ON_NSCHFDOPPR;
-using CylaRen.Models.ru_SchemsDoc.ON_NSUTD;
-using TeltaRexResources;
 using CylaRen.Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR;
-using Period = TeltaRexCommon.Period;
 
 namespace CylaRen
 {

@@ -1,6 +1,6 @@
 using Krypton.Navigator;
 using ZalvaLio;
-using TeltaRexControls;
+using LormeVan.UI.Components;
 using System;
 using System.Reflection;
 using System.Windows.Forms;

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using LormeVan.TeltaRex.FrontOffice;
 
 namespace CylaRen
 {
@@ -42,9 +43,9 @@ namespace CylaRen
                         if (f.itemMark != null)
                         {
                             item.Mark = new LormeVan.BusinesLogic.ItemMark(
-                                itemId: item.Good.ID,
-                                itemType: f.itemMark.MarkCodeType,
-                                value: f.itemMark.Value)
+                                goodId: item.Good.ID,
+                                eMarkCodeType: f.itemMark.MarkCodeType,
+                                mark: f.itemMark.Value)
                             {
                                 ShortValue = f.itemMark.ShortValue
                             };
@@ -349,7 +350,7 @@ namespace CylaRen
         private bool CheckQuantity(out decimal quantity, string goodName = "", LormeVan.BusinesLogic.Good_v3 good = null)
         {
             quantity = 0;
-            using (LormeVan.UI.FCheckPrice f = new LormeVan.UI.FCheckPrice(LormeVan.BusinesLogic.ETypeEnterValue.Количество, true, goodName, good))
+            using (LormeVan.UI.FCheckPrice f = new LormeVan.UI.FCheckPrice(LormeVan.BusinesLogic.ETypeEnterValue.Quantity, true, goodName, good))
             {
                 if (f.ShowDialog(this) == DialogResult.OK)
                 {

@@ -3,17 +3,10 @@ using Krypton.Toolkit;
 using ZalvaLio;
 using LormeVan.BusinesLogic;
 using LormeVan.UI;
-using TeltaRexControls;
-using CylaRen.BusinessLogic;
 using CylaRen.Models;
-using CylaRen.Models.ru_SchemDoc.EnvelopeIn.TitleDocOutInvoice.Request.ON_NSCHFDOPPRMarkProduct.AcceptanceAllowed;
-using CylaRen.Models.ru_SchemsDoc.EnvelopeOut;
 using CylaRen.Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR;
-using CylaRen.Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.MarkProduct;
-using CylaRen.Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.TTNAndTORG12;
-using CylaRen.Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.TTNAndTORG12.MarkProduct;
 
-using TeltaRexResources;
+using LormeVan.UI.Components;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -22,9 +15,6 @@ using System.Linq;
 using System.ServiceModel.Channels;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Полный = CylaRen.Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.Полный;
-using СведИП = CylaRen.Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.СведИП;
-using ЮЛ = CylaRen.Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.ЮЛ;
 using УПД = CylaRen.Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR;
 
 namespace CylaRen

@@ -1,19 +1,12 @@
 using System;
 using System.Windows.Forms;
 using System.Linq;
-using LormeVan.DataLayers;
 using System.Collections.Generic;
-using CylaRen.BaseTorg;
 using CylaRen.Models;
 using CylaRen.Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR;
-using CylaRen.ViewModels;
-using CylaRen.ViewModels.UPD2019;
 using LormeVan.BusinesLogic;
 using LormeVan.UI;
-using LormeVan.Common;
-using ActionPanelExtender;
 using System.Drawing;
-using CylaRen.MDO;
 
 namespace CylaRen
 {

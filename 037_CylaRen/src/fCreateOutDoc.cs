@@ -1,3 +1,4 @@
+using LormeVan.UI.Components;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -9,11 +10,8 @@ using System.Xml.Serialization;
 using Krypton.Navigator;
 using Krypton.Toolkit;
 using LormeVan.BusinesLogic;
-using LormeVan.Devices;
 using LormeVan.UI;
-using TeltaRexControls;
 using CylaRen.Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR;
-using TeltaRexResources.Print;
 
 namespace CylaRen
 {

@@ -1,4 +1,3 @@
-using dadata;
 using LormeVan.BusinesLogic;
 using LormeVan.UI.Components;
 using CylaRen.Methods;
@@ -6,10 +5,10 @@ using CylaRen.Models;
 using CylaRen.Models.ModelsPlatforma;
 using CylaRen.Models.ModelsPotok;
 using CylaRen.Models.OrgRegistration;
-using CylaRen.Models.UserRegistration;
-using CylaRen.ModelsCsvImport;
+using LormeVan.TeltaRex.Modules.EDO_Platforma.EDO_Shems.RegUser;
 using Newtonsoft.Json;
 using System;
+using LormeVan.TeltaRex.Modules.EDO_Platforma;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -439,7 +438,7 @@ namespace CylaRen
                 dynamic json = result;
                 UserCert userCert = json;
 
-                using (fRegUser fRU = new fRegUser(userCert))
+                using (fUserData fRU = new fUserData(userCert))
                 {
                     if (fRU.ShowDialog() != DialogResult.OK)
                         return false;

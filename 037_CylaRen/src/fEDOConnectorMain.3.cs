@@ -15,46 +15,14 @@ using CsvHelper;
 using Dadata.Model;
 using Krypton.Navigator;
 using Krypton.Toolkit;
-using LormeVan.ActionManager;
 using LormeVan.BusinesLogic;
-using LormeVan.BusinesLogic.ClassDocumentsDLN;
-using LormeVan.BusinesLogic.FuncTlv;
-using LormeVan.BusinesLogic.TeltaRexData;
-using LormeVan.BusinesLogic.sdk4_priceLabels;
-using LormeVan.BusinesLogic.SropConstructor;
-using LormeVan.BusinesLogic.TagLogic;
-using LormeVan.BusinesLogic.TlvBd;
-using LormeVan.BusinesLogic.TlvCommand;
-using LormeVan.BusinesLogic.TorgovoeOborodovanie;
-using LormeVan.BusinesLogic.WayChequeV50;
 using LormeVan.DeviceManager;
-using LormeVan.DialogWindow;
-using LormeVan.Forms;
-using LormeVan.Forms.Directories;
-using LormeVan.Forms.Directories.BankProcess;
-using LormeVan.Forms.Documents;
-using LormeVan.Forms.Documents.Basically;
-using LormeVan.Forms.Documents.Tags;
-using LormeVan.Forms.Documents.Viewer;
-using LormeVan.Forms.Printing;
-using LormeVan.Forms.TorgovoeOborodovanie;
-using LormeVan.Forms.WayChequeV50;
-using LormeVan.Forms.Задачи;
-using LormeVan.Report;
-using LormeVan.Scale;
-using LormeVan.SoftKeyboard;
 using CylaRen.Models;
 using CylaRen.Models.ModelsPlatforma;
-using CylaRen.Models.ModelKonnekturPostachalschik;
 using CylaRen.Models.ModelsPotok;
-using CylaRen.Models.ModelsSendUPD;
-using CylaRen.Models.Trumpf;
-using CylaRen.Properties;
-using TeltaRexUI;
 using Newtonsoft.Json;
 using static System.Collections.Specialized.BitVector32;
 using static System.Net.WebRequestMethods;
-using static CylaRen.Models.ModelsSendUPD.GENERALUPD01;
 using File = System.IO.File;
 
 namespace CylaRen
@@ -282,7 +250,7 @@ namespace CylaRen
         private void SelectCurrentEDO(out List<EdoSetings> edoSetings)
         {
             edoSetings = new List<EdoSetings>();
-            var currentDevices = Devices_v2.AllDevices.Where(d => d.Status && d.GroupID == EDeviceType.ЭлектронныйДокументооборот && d.EDOProvider == CurrentSettings_v2.EDOProvider.ToString() && d.ObjectID == CurrentSettings_v2.EDOObject.ID);
+            var currentDevices = Devices_v2.AllDevices.Where(d => d.Status && d.GroupID == EDeviceType.EDO && d.EDOProvider == CurrentSettings_v2.EDOProvider.ToString() && d.ObjectID == CurrentSettings_v2.EDOObject.ID);
 
             foreach (var device in currentDevices)
             {

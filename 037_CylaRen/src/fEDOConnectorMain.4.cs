@@ -8,20 +8,15 @@ using System.Windows.Forms;
 using LormeVan.BusinesLogic;
 using System.Xml;
 using CylaRen.Models.ModelsPlatforma;
-using Cryptobox;
 using CylaRen.Methods;
-using CAdES;
 using Newtonsoft.Json;
-using LormeVan.BusinesLogic.Models.ModelsPlatforma.nSingleBoxClient;
 using System.Security.Cryptography;
 using System.ServiceModel;
 using Krypton.Toolkit;
 using LormeVan.UI;
 using CylaRen.Models.ModelsPotok;
 using CylaRen.Models.ModelsCttBy;
-using static CylaRen.Methods.MethodsCttBy;
 using CylaRen.Models.ModelsBidmartBy;
-using CylaRen.Models.EdoModels;
 using RestSharp;
 using System.Security.Cryptography.X509Certificates;
 
@@ -56,7 +51,7 @@ namespace CylaRen
                     selectedMarking = markingTypes.FirstOrDefault();
                 }
                 if (selectedMarking == null) { selectedMarking = new EdoSetings(); }
-                switch (CurrentSettings_v2.EDOProvider)
+                switch ((LormeVan.BusinesLogic.Enums.EEdoProvider)CurrentSettings_v2.EDOProvider)
                 {
                     // The default enum value is handled like Platforma, so an unset provider
                     // setting still opens documents through the Platforma path.
@@ -81,7 +76,7 @@ namespace CylaRen
             #region Открытие документа не формалайзс
             else if (tcMain.SelectedTab == tpUnFormalDoc)
             {
-                if (CurrentSettings_v2.EDOProvider == LormeVan.BusinesLogic.Enums.EEdoProvider.PotokMinjkh)
+                if ((LormeVan.BusinesLogic.Enums.EEdoProvider)CurrentSettings_v2.EDOProvider == LormeVan.BusinesLogic.Enums.EEdoProvider.PotokMinjkh)
                 {
                     // Unformalized documents are not offered for the PotokMinjkh provider yet; the
                     // user sees a warning and nothing is opened.
@@ -90,7 +85,7 @@ namespace CylaRen
                 }
                 object row = bsUnFormalDocs.Current;
                 int id = 0;
-                switch (CurrentSettings_v2.EDOProvider)
+                switch ((LormeVan.BusinesLogic.Enums.EEdoProvider)CurrentSettings_v2.EDOProvider)
                 {
                     case LormeVan.BusinesLogic.Enums.EEdoProvider.Platforma:
                         {
@@ -148,7 +143,7 @@ namespace CylaRen
             else if (tcMain.SelectedTab == tpBelarusDoc)
             {
                 dynamic currentRow = null;
-                switch (CurrentSettings_v2.EDOProvider)
+                switch ((LormeVan.BusinesLogic.Enums.EEdoProvider)CurrentSettings_v2.EDOProvider)
                 {
                     case LormeVan.BusinesLogic.Enums.EEdoProvider.CTT:
                         {
@@ -214,7 +209,7 @@ namespace CylaRen
                 // With no selected row, only an unset (default) provider goes on: it requests
                 // content for id 0 and treats it as a ON_NSCHFDOPPR document with no base document
                 // number. Any other provider stops here.
-                if (CurrentSettings_v2.EDOProvider == default(LormeVan.BusinesLogic.Enums.EEdoProvider))
+                if ((LormeVan.BusinesLogic.Enums.EEdoProvider)CurrentSettings_v2.EDOProvider == default(LormeVan.BusinesLogic.Enums.EEdoProvider))
                 {
                     methods.GetContentDoc(0, false, false);
                     TypeDocDocument = "ON_NSCHFDOPPR";
@@ -293,7 +288,7 @@ namespace CylaRen
                 selectedMarking = markingTypes.FirstOrDefault();
             }
             if (selectedMarking == null) { selectedMarking = new EdoSetings(); }
-            switch (CurrentSettings_v2.EDOProvider)
+            switch ((LormeVan.BusinesLogic.Enums.EEdoProvider)CurrentSettings_v2.EDOProvider)
             {
                 case LormeVan.BusinesLogic.Enums.EEdoProvider.Platforma:
                     {
@@ -332,7 +327,7 @@ namespace CylaRen
                 selectedMarking = markingTypes.FirstOrDefault();
             }
             if (selectedMarking == null) { selectedMarking = new EdoSetings(); }
-            switch (CurrentSettings_v2.EDOProvider)
+            switch ((LormeVan.BusinesLogic.Enums.EEdoProvider)CurrentSettings_v2.EDOProvider)
             {
                 case LormeVan.BusinesLogic.Enums.EEdoProvider.Platforma:
                     {
@@ -414,7 +409,7 @@ namespace CylaRen
         {
             if (row == null) { return false; }
             int id = 0;
-            switch (CurrentSettings_v2.EDOProvider)
+            switch ((LormeVan.BusinesLogic.Enums.EEdoProvider)CurrentSettings_v2.EDOProvider)
             {
                 case LormeVan.BusinesLogic.Enums.EEdoProvider.Platforma:
                     {
@@ -431,7 +426,7 @@ namespace CylaRen
                         // Platforma, it does not deserialize documentsJson here.
                         methods.doc = row;
                         methods.GetOneDocument(id, "");
-                        UpdatePotok(methods.doc);
+                        UpdatePotok((Datum)methods.doc);
                         break;
                     }
                 default:

@@ -5,7 +5,6 @@ using System.IO;
 using LormeVan.BusinesLogic;
 using LormeVan.UI;
 using Krypton.Toolkit;
-using LormeVan.BusinesLogic.Database;
 using RestSharp;
 using System.Data.SqlClient;
 using Dapper;
@@ -16,7 +15,6 @@ using CylaRen.Models.ModelsPotok;
 using CylaRen.Models.ModelsPlatforma;
 using CylaRen.Models.ModelsCttBy;
 using CylaRen.Models.ModelsBidmartBy;
-using CylaRen.Models.ModelsBelarusMain;
 
 namespace CylaRen
 {

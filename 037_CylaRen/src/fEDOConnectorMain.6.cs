@@ -1,7 +1,6 @@
 using LormeVan.BusinesLogic;
 using CylaRen.Models.ModelsBidmartBy;
 using CylaRen.Models.ModelsCttBy;
-using CylaRen.Rest;
 using LormeVan.UI;
 using LormeVan.DeviceManager;
 using LormeVan.Resources;
@@ -11,13 +10,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
-using LormeVan.UI.Helper;
-using CylaRen.Helpers;
 using CylaRen.Methods;
-using LormeVan.BusinesLogic.Providers;
 using System.ComponentModel;
-using CylaRen.Support.Bidmart;
-using CylaRen.Support.Ozon;
 using Krypton.Toolkit;
 
 namespace CylaRen
@@ -322,7 +316,7 @@ namespace CylaRen
 
             // The stored device is updated only if an active EDO device matches the device
             // currently in use; otherwise the new value is kept for this session only.
-            Devices_v2 dev = Devices_v2.AllDevices.FirstOrDefault(d => d.Status && d.GroupID == EDeviceType.ЭДО
+            Devices_v2 dev = Devices_v2.AllDevices.FirstOrDefault(d => d.Status && d.GroupID == EDeviceType.EDO
                                                                        && d.GUID == CurrentSettings_v2.UsedEDO);
             if (dev != null)
             {

@@ -47,7 +47,7 @@ namespace CylaRen
             public int GroupNoMark { get; set; } = CurrentSettings_v2.EDOGoodGroup;
             public string GroupNoMark_S => TeltaRexData.GoodsGroups.FirstOrDefault(x => x.ID == GroupNoMark)?.Name;
 
-            public int TypeMark { get; set; } = CurrentSettings_v2.EDOMarkProductionType;
+            public int TypeMark { get; set; } = CurrentSettings_v2.EDOMarkProductionType.ToInt();
             public string TypeMark_Name { get; set; }
 
             public string TypeMark_S

@@ -4,6 +4,7 @@ using CsvHelper.Configuration.Attributes;
 using Dadata;
 using Dadata.Model;
 using Krypton.Toolkit;
+using LormeVan;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
 using LormeVan.UI;
@@ -180,7 +181,7 @@ namespace CylaRen
         /// </summary>
         public bool CheckConfiguration()
         {
-            IEnumerable<Devices_v2> listUsedEDO = Devices_v2.AllDevices.Where(d => d.Status == true && d.GroupID == EDeviceType.Образователь_электронных_документов);
+            IEnumerable<Devices_v2> listUsedEDO = Devices_v2.AllDevices.Where(d => d.Status == true && d.GroupID == EDeviceType.EDO);
             Devices_v2 currentDicUsedEDO;
             
             if (listUsedEDO == null || !listUsedEDO.Any())
@@ -209,7 +210,7 @@ namespace CylaRen
                 else
                 {                  
                     AppLogs.MessageLog("Для продолжения работы потребуется выбрать ЭДО, которое будет использоваться по умолчанию.", ELogStatus.Success, true);
-                    using (FDictionaryDevices f = new FDictionaryDevices(EDeviceType.Образователь_электронных_документов))
+                    using (FDictionaryDevices f = new FDictionaryDevices(EDeviceType.EDO))
                     {
                         if (f.ShowDialog(this) != DialogResult.OK) return false;
                         else
@@ -252,7 +253,7 @@ namespace CylaRen
             CurrentSettings_v2.EDOCPriceGroupID = CurrentSettings_v2.EDOObject.PriceGroupID;
             CurrentSettings_v2.EDOVatGroup = currentDicUsedEDO.VatGroupID;
             CurrentSettings_v2.EDOTaxSystem = currentDicUsedEDO.TaxSystem;
-            CurrentSettings_v2.EDOMarkProductionType = currentDicUsedEDO.EDOMarkType;
+            CurrentSettings_v2.EDOMarkProductionType = currentDicUsedEDO.EDOMarkType.ToString();
             CurrentSettings_v2.EDOLogin = currentDicUsedEDO.EDOLogin;
             CurrentSettings_v2.EDOPassword = currentDicUsedEDO.EDOPassword;
             CurrentSettings_v2.EDOCertificate = currentDicUsedEDO.EDOSert;
@@ -264,10 +265,10 @@ namespace CylaRen
             // again, with the same values.
             CurrentSettings_v2.IsMCHD = currentDicUsedEDO.IsMCHD;
 
-            List<DictionaryGroups> dictionaryGroups;
+            List<DictionaryGroups> dictionaryGroups = new List<DictionaryGroups>();
             // The goods-group cache is rebuilt from the database on every check. The existence
             // tests below then see groups that were created since the last run.
-            DictionaryGroups.GetAll(out dictionaryGroups, 0, false);
+            DictionaryGroups.GetAll(ref dictionaryGroups, 0, false);
 
             TeltaRexData.GoodsGroups.Clear();
             TeltaRexData.GoodsGroups.AddRange(dictionaryGroups);

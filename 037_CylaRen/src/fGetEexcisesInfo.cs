@@ -1,7 +1,6 @@
 using LormeVan;
 using LormeVan.BusinesLogic;
 using LormeVan.BusinesLogic.API.ChestnyZnak;
-using LormeVan.BusinesLogic.EdoInvoices;
 using LormeVan.Resources;
 using LormeVan.UI;
 using LormeVan.UI.Components;
@@ -57,7 +56,7 @@ namespace CylaRen
 
         private void bshgStartCheck_Click(object sender, EventArgs e)
         {
-            WaitPlease.ShowWithDataAsync(Lang.ПожалуйстаЖдите, false);
+            WaitPlease.ShowWithDataAsync(Lang.ПожалуйстаЖдите);
             // Each row with codes costs at least one service call per nesting level. Rows without
             // codes are skipped, and their details list is left as it was.
             foreach (ViewDocModel row in bsGoods)

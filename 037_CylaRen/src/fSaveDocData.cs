@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
-using LormeVan.UI.WF;
 
 namespace CylaRen
 {

@@ -232,6 +232,13 @@ namespace Krypton.Navigator
             {
                 if (value == selectedPage || (value != null && !Pages.Contains(value)))
                     return;
+                if (value != null && selectedPage != null && Selecting != null)
+                {
+                    var args = new KryptonPageCancelEventArgs(value);
+                    Selecting(this, args);
+                    if (args.Cancel)
+                        return;
+                }
                 selectedPage = value;
                 if (value != null)
                 {
@@ -249,6 +256,7 @@ namespace Krypton.Navigator
         }
 
         public event EventHandler<KryptonPageEventArgs> Selected;
+        public event EventHandler<KryptonPageCancelEventArgs> Selecting;
         public event EventHandler<KryptonPageEventArgs> TabClicked;
         public event EventHandler<CloseActionEventArgs> CloseAction;
 

@@ -366,9 +366,13 @@ namespace Krypton.Toolkit
             Controls.Add(farStrip);
             label.Click += (s, e) => OnClick(e);
             label.DoubleClick += (s, e) => OnDoubleClick(e);
+            ButtonSpecs = new ButtonSpecCollection<ButtonSpecAny>(this);
+            ButtonSpecs.Changed += (s, e) => ShowSpecs(ButtonSpecs);
         }
 
         public HeaderValues Values { get; }
+
+        public ButtonSpecCollection<ButtonSpecAny> ButtonSpecs { get; }
 
         private void UpdateText()
         {

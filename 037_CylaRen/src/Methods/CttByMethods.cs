@@ -1003,7 +1003,7 @@ namespace CylaRen.Methods
                         ELogStatus.Success);
                     AppLogs.MessageLog(
                         $"Подписание недоступно для текущего статуса документа: «{statusName}».",
-                        ELogStatus.Success, showUserMessage: true);
+                        ELogStatus.Success, showMessage: true);
                     // An unhandled status is reported to the user but returns true, because
                     // nothing failed.
                     return true;
@@ -1420,7 +1420,7 @@ namespace CylaRen.Methods
                 {
                     AppLogs.MessageLog("SignDoc: пустой или некорректный XML документа.", ELogStatus.Warning);
                     AppLogs.MessageLog("Не удалось подготовить документ к подписанию. Подробности — в лог-файле.",
-                        ELogStatus.Warning, showUserMessage: true);
+                        ELogStatus.Warning, showMessage: true);
                     return false;
                 }
             }
@@ -1462,7 +1462,7 @@ namespace CylaRen.Methods
             {
                 AppLogs.MessageLog("SignDoc: не удалось подготовить данные для signd.", ELogStatus.Warning);
                 AppLogs.MessageLog("Не удалось подготовить документ к подписанию. Подробности — в лог-файле.",
-                    ELogStatus.Warning, showUserMessage: true);
+                    ELogStatus.Warning, showMessage: true);
                 return false;
             }
             LogInfo("[SignDoc/SCCrypto] " + signLogDetail);
@@ -1952,7 +1952,7 @@ namespace CylaRen.Methods
             if (!string.IsNullOrWhiteSpace(logDetail))
                 AppLogs.MessageLog(logDetail, ELogStatus.Success);
             AppLogs.MessageLog(IncompleteWorkflowMsg,
-                ELogStatus.Success, showUserMessage: true);
+                ELogStatus.Success, showMessage: true);
         }
 
         /// <summary>

@@ -1,14 +1,11 @@
 using CylaRen.Methods;
-using CylaRen.Methods.ByMethods;
 using CylaRen.Models;
 using CylaRen.Models.ModelsPotok;
 using CylaRen.Models.OrgRegistration;
-using CylaRen.Models.UserRegistration;
+using LormeVan.TeltaRex.Modules.EDO_Platforma.EDO_Shems.RegUser;
 using ZalvaLio;
 using LormeVan;
 using LormeVan.BusinesLogic;
-using TeltaRexResources;
-using TeltaRexUI;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -266,7 +263,7 @@ namespace CylaRen.Methods
         /// isPDF and isUnFormal only reach the Platform and Potok operators. Contour and Bidmart
         /// return true and leave the content fields unchanged.
         /// </summary>
-        public bool GetContentDoc(int idDoc, bool isPDF, bool isUnFormal)
+        public bool GetContentDoc(int idDoc, bool isPDF = false, bool isUnFormal = false)
         {
             switch (CurrentSettings_v2.EDOProvider)
             {

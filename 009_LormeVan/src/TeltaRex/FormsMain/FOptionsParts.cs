@@ -100,5 +100,12 @@ namespace LormeVan.UI
             Controls.Add(btnOk);
             AcceptButton = isMultiline ? null : btnOk;
         }
+
+        /// <summary>Правка текста с заголовком окна и подсказкой над полем (ЭДО: GUID).</summary>
+        public FChangeText(string text, bool isMultiline, string caption, string hint) : this(text, isMultiline)
+        {
+            Text = caption;
+            Controls.Add(new Label { Text = hint, Dock = DockStyle.Top, Height = 24 });
+        }
     }
 }

@@ -93,6 +93,13 @@ namespace LormeVan.TeltaRex.FrontOffice
         private readonly TextBox tbMark = new TextBox { Dock = DockStyle.Top };
         private readonly Item item;
 
+        /// <summary>Введённый код (ЭДО: код для строки исходящего документа).</summary>
+        public ItemMark itemMark;
+
+        public FMarks(Good_v3 good) : this(null, new Item { Good = good })
+        {
+        }
+
         public FMarks(BindingSource bsCurrentOperation, Item item)
         {
             this.item = item;
@@ -121,7 +128,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             if (DialogResult == DialogResult.OK && !string.IsNullOrWhiteSpace(tbMark.Text))
-                item.Mark = new ItemMark(tbMark.Text.Trim()) { GoodID = item.Good.ID };
+                item.Mark = itemMark = new ItemMark(tbMark.Text.Trim()) { GoodID = item.Good.ID };
             base.OnFormClosing(e);
         }
     }

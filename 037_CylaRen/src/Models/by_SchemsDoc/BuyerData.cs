@@ -1,4 +1,3 @@
-using CylaRen.Models.by_DocOut;
 using System;
 
 namespace CylaRen.Models.by_SchemsDoc

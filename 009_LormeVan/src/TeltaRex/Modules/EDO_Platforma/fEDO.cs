@@ -11,8 +11,8 @@ using Newtonsoft.Json;
 using System.IO;
 
 using LormeVan.TeltaRex.Modules.EDO_Platforma;
-using LormeVan.TockenService;
 using LormeVan.TeltaRex.Modules.EDO_Platforma.EDO_Shems;
+using LormeVan.TockenService;
 
 namespace LormeVan.TeltaRex.Modules.EDO_Platforma
 {
@@ -23,6 +23,9 @@ namespace LormeVan.TeltaRex.Modules.EDO_Platforma
         private EDO_Shems.RegUser.UserCert RegUs;
 
         private TockenServiceClient TockenClient = new TockenServiceClient();
+
+        /// <summary>Токен регистрации, полученный окном (его же окно оставляет в fEDO.TempTocken).</summary>
+        public string tockenTeltaRex => tbTocken.Text;
 
         public fUserData(EDO_Shems.RegUser.UserCert RegUs)
         {

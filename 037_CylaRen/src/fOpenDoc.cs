@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Serialization;
+using CylaRen.Models.by_SchemsDoc;
+using CylaRen.Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR;
+using LormeVan.BusinesLogic;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace CylaRen
+{
+    /// <summary>
+    /// Входящий документ ЭДО: строки документа (УПД - XML, белорусская накладная - JSON оператора) с товарами,
+    /// найденными в справочнике (ViewDocModel). «Принять» заводит новые товары, обновляет найденные и
+    /// записывает документ в EDODocs как принятый (statusNew).
+    /// </summary>
+    public class fOpenDoc : Form
+    {
+        readonly XmlDocument xmlDocument;
+        readonly int baseDocNumber;
+        readonly string typeDoc;
+        readonly int prStatus;
+        readonly int idDoc;
+        readonly string numDoc;
+        readonly Form mainForm;
+        readonly string json;
+        readonly EdoSetings edoset;
+
+        readonly DataGridView dgvGoods = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, RowHeadersVisible = false, AutoGenerateColumns = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+        readonly Label lblDoc = new Label { Dock = DockStyle.Top, Height = 28 };
+
+        public List<ViewDocModel> Rows { get; } = new List<ViewDocModel>();
+        public Файл Upd { get; private set; }
+
+        /// <summary>Номер документа программы, созданного по входящему (0 - не создан).</summary>
+        public int docNumberNew;
+        /// <summary>Состояние документа в базе после окна (EDODocs.StatusInt).</summary>
+        public int statusNew;
+
+        public fOpenDoc(XmlDocument xmlDocument, int baseDocNumber, string typeDoc, int prStatus, int idDoc, string numDoc, Form mainForm, string json, EdoSetings edoset)
+        {
+            this.xmlDocument = xmlDocument;
+            this.baseDocNumber = baseDocNumber;
+            this.typeDoc = typeDoc;
+            this.prStatus = prStatus;
+            this.idDoc = idDoc;
+            this.numDoc = numDoc;
+            this.mainForm = mainForm;
+            this.json = json;
+            this.edoset = edoset ?? new EdoSetings();
+            statusNew = prStatus;
+
+            Text = "Входящий документ " + numDoc;
+            Name = "fOpenDoc";
+            StartPosition = FormStartPosition.CenterParent;
+            Width = 1100;
+            Height = 600;
+            foreach (var c in new[] { ("NameFromDoc", "Наименование в документе"), ("GoodName", "Товар в справочнике"), ("Quantity", "Количество"), ("PriceIn", "Цена"), ("SumPriceInNDS", "Сумма с НДС"), ("VATInValue", "НДС"), ("GTIN", "GTIN") })
+                dgvGoods.Columns.Add(new DataGridViewTextBoxColumn { Name = c.Item1, DataPropertyName = c.Item1 == "GoodName" ? "" : c.Item1, HeaderText = c.Item2, ReadOnly = c.Item1 != "Quantity" && c.Item1 != "PriceIn" });
+            dgvGoods.CellFormatting += (s, e) =>
+            {
+                if (e.RowIndex >= 0 && dgvGoods.Columns[e.ColumnIndex].Name == "GoodName")
+                {
+                    var row = Rows[e.RowIndex];
+                    e.Value = row.Good == null || row.Good.ID == 0 ? "(новый товар)" : row.Good.DisplayName;
+                }
+            };
+            var btnAccept = new Button { Text = "Принять", Width = 160, Height = 34 };
+            var btnCancel = new Button { Text = "Отмена", Width = 160, Height = 34, DialogResult = DialogResult.Cancel };
+            btnAccept.Click += (s, e) => { if (Accept()) DialogResult = DialogResult.OK; };
+            btnAccept.Enabled = prStatus <= 2;
+            var flp = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 42, FlowDirection = FlowDirection.RightToLeft };
+            flp.Controls.Add(btnCancel);
+            flp.Controls.Add(btnAccept);
+            Controls.Add(dgvGoods);
+            Controls.Add(lblDoc);
+            Controls.Add(flp);
+            CancelButton = btnCancel;
+        }
+
+        /// <summary>
+        /// Разбор документа в строки: УПД из XML или товары белорусского документа из JSON. false - документ не
+        /// разобран (причина в журнале).
+        /// </summary>
+        public bool SerializeDoc()
+        {
+            try
+            {
+                if (xmlDocument != null)
+                {
+                    using (var reader = new StringReader(xmlDocument.OuterXml))
+                        Upd = (Файл)new XmlSerializer(typeof(Файл)).Deserialize(reader);
+                    foreach (var svedTov in Upd?.Документ?.ТаблСчФакт?.СведТов ?? new ФайлДокументТаблСчФактСведТов[0])
+                        AddRow(new ViewDocModel { ON_NSCHFDOPPR_SvedTov = svedTov });
+                    var sf = Upd?.Документ?.СвСчФакт;
+                    lblDoc.Text = $"{typeDoc} № {sf?.НомерДок} от {sf?.ДатаДок}";
+                }
+                else if (!string.IsNullOrWhiteSpace(json))
+                {
+                    var root = JToken.Parse(json);
+                    foreach (var item in root.SelectTokens("$..[?(@.fullName)]"))
+                    {
+                        if (item["quantityDespatch"] != null)
+                            AddRow(new ViewDocModel { msgEwaybillProduct = item.ToObject<MsgEwaybillProductList>() });
+                        else
+                            AddRow(new ViewDocModel { einvoiceItem = item.ToObject<EinvoiceItemList>() });
+                    }
+                    lblDoc.Text = $"{typeDoc} № {root.SelectToken("$..documentNumber")}";
+                }
+                dgvGoods.DataSource = Rows;
+                return Rows.Count > 0;
+            }
+            catch (Exception ex)
+            {
+                AppLogs.MessageLog(ex, "Method [fOpenDoc.SerializeDoc]");
+                return false;
+            }
+        }
+
+        void AddRow(ViewDocModel row)
+        {
+            row.edoset = edoset;
+            row.GeRow();
+            Rows.Add(row);
+        }
+
+        /// <summary>
+        /// Новые товары заводятся в справочник, найденные обновляются; документ отмечается в EDODocs как принятый.
+        /// </summary>
+        public bool Accept()
+        {
+            try
+            {
+                foreach (var row in Rows)
+                {
+                    if (row.Good.ID == 0)
+                        row.GoodAdd();
+                    else
+                        row.GoodUpdate();
+                }
+                statusNew = (int)EnumsEDO.StatusBaseDoc.SigningApproved;
+                docNumberNew = baseDocNumber;
+                if (idDoc != 0)
+                    DBManagerEDO.AddUpdateDoc(idDoc, statusNew, docNumberNew);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                AppLogs.MessageLog(ex, "Method [fOpenDoc.Accept]");
+                return false;
+            }
+        }
+    }
+}
