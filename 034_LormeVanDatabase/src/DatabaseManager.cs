@@ -375,6 +375,7 @@ namespace LormeVan.Database
                 if (!ExecuteQuery("EGAISHistoryDoc", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("EGAISOperations", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("EDODocs", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("EDOFiles", TypesObjects.CreateTable, connectionString)) return true;
 
                 if (!ExecuteQuery("PricesRules", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("PartnersContacts", TypesObjects.CreateTable, connectionString)) return true;
