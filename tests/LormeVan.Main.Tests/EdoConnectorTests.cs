@@ -71,8 +71,149 @@ namespace LormeVan.Main.Tests
             return timer;
         }
 
+        /// <summary>Answers the question of the outgoing-document window ("Выберите действие") with No (save the UPD only); any other dialog is closed, its caption kept.</summary>
+        private static Timer AnswerDialogs(System.Text.StringBuilder seen)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is fCreateOutDoc) && !(f is FCheckPrice)).ToList())
+                {
+                    seen.AppendLine(dialog.Text);
+                    dialog.DialogResult = dialog.Text == "Выберите действие" ? DialogResult.No : DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
         internal static object Call(object target, string method, params object[] args)
             => target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);
+
+
+        internal static void SetText(Form form, string control, string text)
+            => ((Control)form.GetType().GetField(control, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Text = text;
+
+        private static FMain_v2 OpenConnector(SqlServerFixture sql, out fEDOConnectorMain connector)
+        {
+            MainWindowTests.StartProgram(sql);
+            CurrentSettings_v2.Country = 0;
+            var form = new FMain_v2();
+            Assert.Equal("", MainWindowTests.ThrownWhile(form.Show));
+            Assert.Equal("", MainWindowTests.ThrownWhile(() => Call(form, "tsmiEDO_Click", form, EventArgs.Empty)));
+            connector = MainWindowTests.Find<fEDOConnectorMain>(form);
+            Assert.NotNull(connector);
+            return form;
+        }
+
+        /// <summary>
+        /// The seller makes a UPD for one good in the connector's outgoing-document window, signs and sends it to the
+        /// buyer's box at Platforma; the buyer's connector lists it among its incoming formal documents, and its content
+        /// is the UPD that was made.
+        /// </summary>
+        [Fact]
+        public void OutgoingUpd_SentToPlatforma_IsInTheBuyersIncomingList()
+        {
+            EdoDevice(EDOProvider.Platform, "AA11", "box-seller");
+            using (var form = OpenConnector(sql, out var connector))
+            {
+                Execute("INSERT INTO [Goods] ([Code], [DisplayName], [PrintName], [GroupID], [Status]) VALUES ('100', N'Вода питьевая', N'Вода', 1, 1)");
+                var fill = When<fCreateOutDoc>(upd =>
+                {
+                    var buyer = TeltaRexData.Partners.First(p => p.ID == 1);
+                    upd.GetType().GetField("BuyerOrg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(upd, buyer);
+                    Call(upd, "SelectBuyer");
+                    upd.GetType().GetField("ConsigneOrg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(upd, buyer);
+                    Call(upd, "SelectConsigne");
+                    foreach (var field in new[] { ("tbSenderINN", "7701000001"), ("tbSenderAddress", "Москва, ул. Первая, 1"), ("tbBuyerINN", "7702000002"),
+                        ("tbBuyerAddress", "Москва, ул. Вторая, 2"), ("tbConsigneINN", "7702000002"), ("tbConsigneAddress", "Москва, ул. Вторая, 2"),
+                        ("tbSenderEDO", "box-seller"), ("tbBuyerEDO", "box-buyer"), ("tbSignerFooting", "Устав"), ("mdtbhSenderFam", "Петров"), ("mdtbhSenderName", "Пётр"),
+                        ("mdtbhBuyerFam", "Иванов"), ("mdtbhBuyerName", "Иван"), ("mdtbhConsigneFam", "Иванов"), ("mdtbhConsigneName", "Иван") })
+                        SetText(upd, field.Item1, field.Item2);
+                    using (When<FCheckPrice>(quantity => { quantity.NewValue = 2; quantity.DialogResult = DialogResult.OK; }))
+                    {
+                        Call(upd, "SelectGood_v2", new Item { Good = TeltaRexData.Goods.First(g => g.Code == "100") }, "", false);
+                        for (int i = 0; i < 40 && upd.Visible && !((System.Collections.IList)((DataGridView)upd.Controls.Find("dgvGoods", true)[0]).DataSource ?? new object[0]).Cast<object>().Any(); i++)
+                        {
+                            Application.DoEvents();
+                            System.Threading.Thread.Sleep(50);
+                        }
+                    }
+                    Call(upd, "DocComplete");
+                    if (upd.Visible) upd.Close();
+                });
+                var dialogs = new System.Text.StringBuilder();
+                string thrown;
+                using (AnswerDialogs(dialogs))
+                    thrown = MainWindowTests.ThrownWhile(() => Call(connector, "btnCreateDoc_Click", connector, EventArgs.Empty));
+                fill.Dispose();
+                Assert.True(thrown == "", thrown + sql.Messages);
+                Assert.Equal("Выберите действие", dialogs.ToString().Trim());
+
+                var outgoing = BaseOutDoc.GetDataFromDatabase().Single();
+                Assert.Equal((int)StatusOutDoc.Создан, outgoing.Status);
+                Assert.True((bool)Call(connector, "SignOutDoc", outgoing), sql.Messages);
+                Assert.Equal("Отправлен", BaseOutDoc.GetDataFromDatabase().Single().StatusText);
+                form.Close();
+            }
+
+            var sent = edo.Documents.Single();
+            Assert.Equal(("box-seller", "box-buyer", "UTD"), (sent.Sender, sent.Recipient, sent.Type));
+
+            // The buyer's connector: its box's formal documents.
+            CurrentSettings_v2.EDOProvider = (int)EDOProvider.Platform;
+            CurrentSettings_v2.EDOCertificate = "BB22";
+            CurrentSettings_v2.EDOGuid = "box-buyer";
+            var buyerMethods = new MethodsEDO();
+            Assert.True(buyerMethods.GetMethods());
+            buyerMethods.GetDocuments("UTD, NEW_UTD, COR_UTD, NEW_COR_UTD, TRADE");
+            var incoming = Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.List<CylaRen.Models.ModelsPlatforma.ItemDocumentsPlatforma>>(buyerMethods.documentsJson).Single();
+            Assert.Equal("box-seller", incoming.sender.id);
+            Assert.Equal("ООО Продавец", incoming.invoice_seller_name);
+
+            buyerMethods.GetContentDoc(incoming.id);
+            var open = new fOpenDoc(Xml(buyerMethods.documentContent), 0, incoming.type, 0, incoming.id, incoming.invoice_num, null, "", null);
+            Assert.True(open.SerializeDoc());
+            Assert.Equal(incoming.invoice_num, open.Upd.Документ.СвСчФакт.НомерДок);
+            var line = open.Upd.Документ.ТаблСчФакт.СведТов.Single();
+            Assert.Equal(("Вода питьевая", 2m), (line.НаимТов, line.КолТов));
+        }
+
+        private static void Execute(string sqlText)
+        {
+            using (var connection = new System.Data.SqlClient.SqlConnection(CurrentSettings_v2.ConnectionString))
+            using (var command = new System.Data.SqlClient.SqlCommand(sqlText, connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
+        private static System.Xml.XmlDocument Xml(string text)
+        {
+            var xml = new System.Xml.XmlDocument();
+            xml.LoadXml(text);
+            return xml;
+        }
+
+        /// <summary>An operator that refuses the login (wrong password at CTT.by): no session, so no organisation and no documents.</summary>
+        [Fact]
+        public void OperatorRefusingTheLogin_GivesNoOrganisationAndNoDocuments()
+        {
+            CurrentSettings_v2.EDOProvider = (int)EDOProvider.Contour;
+            CurrentSettings_v2.EDOLogin = "seller";
+            CurrentSettings_v2.EDOPassword = "wrong";
+            var methods = new MethodsEDO();
+            Assert.True(methods.GetMethods());
+            Assert.True(string.IsNullOrEmpty(methods.idUserEdo));
+            methods.GetDocuments("EWAYBILL");
+            Assert.True(string.IsNullOrEmpty(methods.documentsJson));
+
+            CurrentSettings_v2.EDOPassword = "right";
+            methods = new MethodsEDO();
+            methods.GetMethods();
+            Assert.Equal("BY100", methods.idUserEdo);
+        }
 
         [Fact]
         public void EdoMenu_OpensTheConnectorWithAnEdoDevice_AndRefusesWithoutOne()
