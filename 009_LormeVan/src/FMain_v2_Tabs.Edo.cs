@@ -97,10 +97,11 @@ namespace LormeVan
                             return;
                         }
 
-                        // The dialog returns a v2 device record; it is found among the EPD devices by
-                        // its GUID, and a device of another type gives null, which ends the open
-                        // without saving anything.
-                        device = DeviceManager.Models.Devices_v3.DevicesRegistry.FindByGuid<DeviceManager.Models.Devices_v3.EpdDevice>(fDevice.selectedDevice?.GUID);
+                        // The dialog may return a device of another type; the "as" cast turns that
+                        // into null, which ends the open without saving anything.
+                        device = fDevice.selectedDevice as DeviceManager.Models.Devices_v3.EpdDevice;
+                        // The list holds the records of Devices.xml: the EPD device is then the registry's record with that GUID.
+                        device ??= DeviceManager.Models.Devices_v3.DevicesRegistry.FindByGuid<DeviceManager.Models.Devices_v3.EpdDevice>(fDevice.selectedDevice?.GUID);
                         if (device == null)
                         {
                             return;

@@ -37,10 +37,10 @@ namespace LormeVan.UI
     }
 
     /// <summary>
-    /// Модуль электронных перевозочных документов
+    /// Модуль электронных перевозочных документов (окно "fEpdMain", одно на программу)
     /// </summary>
     public static class EpdModule
     {
-        public static Form CreateMain(EpdRuntimeContext context) => new FModuleWindow("ЭПД: " + context.Device.Name);
+        public static Form CreateMain(EpdRuntimeContext context) => new FModuleWindow("ЭПД: " + context.Device.Name) { Name = "fEpdMain" };
     }
 }

@@ -5,30 +5,13 @@ using Newtonsoft.Json;
 namespace LormeVan.DeviceManager.Models.Devices_v3
 {
     /// <summary>
-    /// Базовый класс устройства, хранимого в файле Devices.json (v3.0).
+    /// Базовый класс устройства, хранимого в файле Devices.json (v3.0): устройство справочника (Devices_v2) с его
+    /// идентификатором, наименованием, группой, статусом, приоритетом и заводским номером.
     /// </summary>
-    public abstract class DeviceBase
+    public abstract class DeviceBase : Devices_v2
     {
-        /// <summary>Идентификатор устройства.</summary>
-        public string GUID { get; set; } = System.Guid.NewGuid().ToString();
-
-        /// <summary>Наименование устройства.</summary>
-        public string Name { get; set; } = string.Empty;
-
         /// <summary>Драйвер (модель) устройства (Devices_v2.Model).</summary>
         public int Driver { get; set; }
-
-        /// <summary>Группа устройства.</summary>
-        public EDeviceType GroupID { get; set; }
-
-        /// <summary>Устройство используется.</summary>
-        public bool Status { get; set; } = true;
-
-        /// <summary>Приоритет (порядок) устройства.</summary>
-        public int Priority { get; set; }
-
-        /// <summary>Заводской номер.</summary>
-        public string SerialNumber { get; set; } = string.Empty;
     }
 
     /// <summary>
