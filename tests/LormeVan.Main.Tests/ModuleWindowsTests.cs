@@ -198,5 +198,52 @@ namespace LormeVan.Main.Tests
 
         private static void Invoke(object form, string method, params object[] args) =>
             form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+
+        /// <summary>
+        /// A minimum quantity set in the auto-order window is what the supplier order fills from (MinQuantity); 0 removes it.
+        /// </summary>
+        [Fact]
+        public void AutoRequest_SetsAMinimumQuantity()
+        {
+            MainWindowTests.StartProgram(sql);
+            var good = new Good_v2 { Code = "1", DisplayName = "Сахар", PrintName = "Сахар", VatGroupID = 1, Status = 1 };
+            good.GoodProperty = new GoodProperty(good, good.Properties);
+            Assert.NotNull(good.AddGood(true));
+            decimal saved = -1, removed = -1;
+            using (var main = new FMain_v2())
+            using (When<FAutoRequest>(f =>
+            {
+                var grid = (DataGridView)Field(f, "dgvGoods");
+                DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => ((MinQuantity)r.DataBoundItem).GoodID == good.ID);
+                Type(grid, row.Cells[3], "12");
+                Invoke(f, "Save");
+                saved = Minimum(good.ID);
+                Type(grid, row.Cells[3], "0");
+                Invoke(f, "Save");
+                removed = Minimum(good.ID);
+                f.Close();
+            }))
+            {
+                string thrown = MainWindowTests.ThrownWhile(() => Press(main, "tsmiAutoRequest_Click"));
+                Assert.True(thrown == "", thrown);
+            }
+            Assert.Equal(12m, saved);
+            Assert.Equal(0m, removed);
+        }
+
+        /// <summary>Types a value into a grid cell as the user does (edit, text, end of edit).</summary>
+        private static void Type(DataGridView grid, DataGridViewCell cell, string text)
+        {
+            grid.CurrentCell = cell;
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
+        }
+
+        private static decimal Minimum(int goodID)
+        {
+            Assert.True(MinQuantity.GetMinQuantities(out var quantities, goodID));
+            return quantities.Single(q => q.Object.ID == TeltaRexData.Objects.First().ID).Quantity;
+        }
     }
 }
