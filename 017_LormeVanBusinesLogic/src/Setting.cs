@@ -468,6 +468,8 @@ namespace LormeVan.BusinesLogic
                     new Setting(0, "EDOCertificate", string.Empty),
                     new Setting(0, "TelraTixApiKey", string.Empty),
                     new Setting(0, "TelraTixApiUrl", string.Empty),
+                    // Date of the last start of the second-hand discount cycle (FTelraTix); "-1" lets the first start go
+                    new Setting(0, "TelraTixDiscount", "-1"),
                     new Setting(0, "IsCheckingMarkBeforeAdding", true),
                     new Setting(0, "IsCheckMarkForChZ", false),
                     new Setting(0, "RknLastCheck", new DateTime(1900, 1, 1).Date.ToString()),

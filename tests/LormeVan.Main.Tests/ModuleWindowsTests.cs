@@ -47,6 +47,7 @@ namespace LormeVan.Main.Tests
         public void TelraTix_OpensFromTheMenu()
         {
             MainWindowTests.StartProgram(sql);
+            int seen = sql.Messages.Length;
             string title = null;
             using (var main = new FMain_v2())
             using (When<FSelectObject>(f => f.Close()))
@@ -56,6 +57,8 @@ namespace LormeVan.Main.Tests
                 Assert.True(thrown == "", thrown);
             }
             Assert.NotNull(title);
+            // The discount cycle of a new database may start (its date setting is "-1"), nothing fails on the way
+            Assert.DoesNotContain(sql.Messages.Substring(seen).Split('\n'), line => line.StartsWith("[Error]") && !line.Contains("FetchRssItems"));
         }
 
         internal static object Field(object form, string name) =>
