@@ -248,5 +248,62 @@ namespace LormeVan.Main.Tests
             Assert.True(MinQuantity.GetMinQuantities(out var quantities, goodID));
             return quantities.Single(q => q.Object.ID == TeltaRexData.Objects.First().ID).Quantity;
         }
+
+        /// <summary>
+        /// In «Мега Хенд» a group and a good are made, and one item of the good is taken in: a priced attribute with its
+        /// label barcode and a draft receipt line of the site's document; without a cycle name no item is taken.
+        /// </summary>
+        [Fact]
+        public void TelraTix_TakesInAnItem()
+        {
+            MainWindowTests.StartProgram(sql);
+            int seen = sql.Messages.Length;
+            int docNumber = 0;
+            // The loads of its menu; the till's site is the site of the intake (the object choice is not asked then)
+            Assert.True(Partner_v3.GetAll() && Organization_v3.GetOrganizations() && Object_v3.GetObjects());
+            CurrentSettings_v2.ObjectID = TeltaRexData.Objects.First().ID;
+            using (var form = new FTelraTix())
+            {
+                CurrentSettings_v2.ObjectID = 0;
+                form.Show();
+                using (When<FCreateGoodAndGroup>(f => { ((TextBox)Field(f, "tbName")).Text = "Куртки"; f.Save(); f.DialogResult = DialogResult.OK; }))
+                    Press(form, "btnCreateGroup_Click");
+                using (When<FCreateGoodAndGroup>(f => { ((TextBox)Field(f, "tbName")).Text = "Куртка"; f.Save(); f.DialogResult = DialogResult.OK; }))
+                    Press(form, "btnCreateGood_Click");
+                var good = ((Control)Field(form, "flpGoods")).Controls.OfType<Button>().Single(b => b.Text == "Куртка");
+
+                Press(form, "btnGood_Click", good);
+                Assert.Contains("Имя цикла не может быть пустым", sql.Messages.Substring(seen));
+
+                ((TextBox)Field(form, "tbAttributeGroup")).Text = "Осень";
+                using (When<FAttributeAdd>(f =>
+                {
+                    ((TextBox)f.Controls[0].Controls[1]).Text = "0,85";
+                    ((NumericUpDown)f.Controls[0].Controls[3]).Value = 300;
+                    Assert.True(f.Save());
+                    docNumber = f.CurrentDocNumber;
+                    f.DialogResult = DialogResult.OK;
+                }))
+                    Press(form, "btnGood_Click", good);
+                form.Close();
+            }
+            Assert.True(docNumber > 0);
+            var attribute = GoodAttribute.GetAllData().Rows.Cast<System.Data.DataRow>().Single(r => (string)r["Value"] == "0,85");
+            Assert.Equal(300m, System.Convert.ToDecimal(attribute["PriceOut"]));
+            Assert.EndsWith(((int)attribute["AttributeID"]).ToString("D8"), (string)attribute["Barcode"]);
+            using (var connection = new System.Data.SqlClient.SqlConnection(CurrentSettings_v2.ConnectionString))
+            {
+                connection.Open();
+                var command = new System.Data.SqlClient.SqlCommand("SELECT [OperType], [Status] FROM [Operations] WHERE [DocNumber] = @Doc AND [AttributeID] = @ID", connection);
+                command.Parameters.AddWithValue("@Doc", docNumber);
+                command.Parameters.AddWithValue("@ID", (int)attribute["AttributeID"]);
+                using (var reader = command.ExecuteReader())
+                {
+                    Assert.True(reader.Read());
+                    Assert.Equal((int)ECodeOperationType.Purchase, System.Convert.ToInt32(reader[0]));
+                    Assert.Equal((int)EDocStatusType.Draft, System.Convert.ToInt32(reader[1]));
+                }
+            }
+        }
     }
 }

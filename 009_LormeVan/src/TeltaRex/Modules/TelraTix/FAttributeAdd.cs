@@ -67,9 +67,10 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
             };
             if (!attribute.Add(note))
                 return false;
-            // Штрихкод этикетки: код объекта и номер характеристики
+            // Штрихкод этикетки: код объекта и номер характеристики; цена - цена характеристики
             attribute.Barcode = $"{objectCode}{attribute.ID:D8}";
             attribute.Update();
+            attribute.UpdatePrice();
 
             if (CurrentDocNumber == 0)
                 CurrentDocNumber = Operations.MaxDocNumber(objectID, (int)ECodeOperationType.Purchase);

@@ -77,7 +77,9 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
                 return true;
             }
 
-            good = new Good_v2 { DisplayName = name, PrintName = name, GroupID = groupID, TypeID = 2, bsDictionary = bsGoods }.AddGood(false);
+            var newGood = new Good_v2 { DisplayName = name, PrintName = name, GroupID = groupID, TypeID = 2, Status = (int)EDictionaryStatus.Available, bsDictionary = bsGoods };
+            newGood.GoodProperty = new GoodProperty(newGood, newGood.Properties);
+            good = newGood.AddGood(false);
             return good != null;
         }
     }
