@@ -305,5 +305,37 @@ namespace LormeVan.Main.Tests
                 }
             }
         }
+
+        /// <summary>
+        /// A MAX benefit rule set in its window (group, percent, hours) is what the till's MaxBenefitSettings applies; outside
+        /// its hours the rule gives no discount.
+        /// </summary>
+        [Fact]
+        public void MaxBenefit_SetsARuleForTheTill()
+        {
+            MainWindowTests.StartProgram(sql);
+            int groupID = DictionaryGroups.CreateGroup(ECodeDataType.Goods, "Молочные", 0);
+            using (var main = new FMain_v2())
+            using (When<FMaxBenefit>(f =>
+            {
+                Button(f, "Добавить").PerformClick();
+                var grid = (DataGridView)Field(f, "dgvRules");
+                grid.Rows[0].Cells[0].Value = groupID;
+                Type(grid, grid.Rows[0].Cells[1], "15");
+                Type(grid, grid.Rows[0].Cells[2], "09:00");
+                Type(grid, grid.Rows[0].Cells[3], "10:00");
+                Button(f, "Сохранить").PerformClick();
+                f.Close();
+            }))
+            {
+                string thrown = MainWindowTests.ThrownWhile(() => Press(main, "tsmiMaxBenefit_Click"));
+                Assert.True(thrown == "", thrown);
+            }
+            var settings = LormeVan.TeltaRex.FrontOffice.MaxBenefitSettings.Load(readFromDB: true);
+            var during = System.DateTime.Today.AddHours(9.5);
+            Assert.True(settings.HasOpenRule(during, new System.Collections.Generic.List<int> { groupID }));
+            Assert.Equal(15m, settings.MatchPercent(during, null, groupID));
+            Assert.Equal(0m, settings.MatchPercent(System.DateTime.Today.AddHours(11), null, groupID));
+        }
     }
 }

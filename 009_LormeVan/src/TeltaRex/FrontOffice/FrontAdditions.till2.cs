@@ -69,17 +69,41 @@ namespace LormeVan.TeltaRex.FrontOffice
     }
 
     /// <summary>
-    /// Правила льгот MAX (окно FMaxBenefit). Окно правил не задаёт, поэтому льгота не открывается и скидка не даётся.
+    /// Правило льготы MAX: скидка на группу товаров в часы действия (окно FMaxBenefit)
+    /// </summary>
+    public class MaxBenefitRule
+    {
+        public int GroupID { get; set; }
+        public decimal Percent { get; set; }
+        public TimeSpan From { get; set; }
+        public TimeSpan To { get; set; } = new TimeSpan(23, 59, 59);
+
+        public bool IsOpen(DateTime now) => now.TimeOfDay >= From && now.TimeOfDay <= To;
+    }
+
+    /// <summary>
+    /// Правила льгот MAX (окно FMaxBenefit), общая настройка MaxBenefitRules (JSON)
     /// </summary>
     public class MaxBenefitSettings
     {
-        public static MaxBenefitSettings Load(bool readFromDB) => new MaxBenefitSettings();
+        public List<MaxBenefitRule> Rules { get; set; } = new List<MaxBenefitRule>();
+
+        /// <summary>Правила из загруженных настроек; readFromDB - настройки перечитываются из базы</summary>
+        public static MaxBenefitSettings Load(bool readFromDB)
+        {
+            if (readFromDB) Configuration_v2.GetAll();
+            string json = Configuration_v2.Get(nameof(MaxBenefitRule) + "s", 0);
+            return json == "NotConf" ? new MaxBenefitSettings() : Newtonsoft.Json.JsonConvert.DeserializeObject<MaxBenefitSettings>(json);
+        }
+
+        public void Save() => Configuration_v2.AddUpdate(nameof(MaxBenefitRule) + "s", Newtonsoft.Json.JsonConvert.SerializeObject(this));
 
         /// <summary>Есть правило льготы, действующее сейчас для групп корзины</summary>
-        public bool HasOpenRule(DateTime now, List<int> groupIds) => false;
+        public bool HasOpenRule(DateTime now, List<int> groupIds) => Rules.Any(r => groupIds.Contains(r.GroupID) && r.IsOpen(now));
 
-        /// <summary>Процент скидки льготы для группы товара</summary>
-        public decimal MatchPercent(DateTime now, MaxBenefitFlags flags, int groupID) => decimal.Zero;
+        /// <summary>Процент скидки льготы для группы товара (наибольший из действующих правил)</summary>
+        public decimal MatchPercent(DateTime now, MaxBenefitFlags flags, int groupID) =>
+            Rules.Where(r => r.GroupID == groupID && r.IsOpen(now)).Select(r => r.Percent).DefaultIfEmpty(decimal.Zero).Max();
     }
 }
 
