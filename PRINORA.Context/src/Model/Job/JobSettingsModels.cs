@@ -98,15 +98,17 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
     }
 
     /// <summary>A database or folder backup job: what it backs up, its schedule and its destinations.</summary>
-    public class BackupJobSettingsModel : BaseJobSettingsModel, IWithDestinations
+    public class BackupJobSettingsModel : BaseJobSettingsModel, IWithDestinations, IWithScheduleInfo
     {
+        private ScheduleInfoModel _scheduleInfo;
+
         public BackupJobSettingsModel(JobItemsModel jobItems, JobSettingInfo info)
             : base(jobItems, info.JobId, info.JobName, info.JobType.ToApplicationModel() == Job.JobType.Unknown ? Job.JobType.DataBaseBackup : info.JobType.ToApplicationModel())
         {
             JobCredentials = new CredentialsShortItemModel(info.JobId == null ? null
                 : AppModel.Instance.AppController.ChannelHandler.RunF(service => service.GetJobCredentials(info.JobId.Value)));
             JobInfo = new JobInfoModel(this, info.JobInfo ?? new BackupJobInfo());
-            ScheduleInfo = new ScheduleInfoModel(this, info.ScheduleInfo);
+            _scheduleInfo = new ScheduleInfoModel(this, info.ScheduleInfo);
             DestinationItems = new JobDestinationItemsModel(this, info.Destinations);
         }
 
@@ -115,7 +117,12 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
 
         public JobInfoModel JobInfo { get; }
 
-        public ScheduleInfoModel ScheduleInfo { get; }
+        /// <summary>The schedule; the schedule window puts its edited copy in place.</summary>
+        public ScheduleInfoModel ScheduleInfo
+        {
+            get => _scheduleInfo;
+            set => SetProperty(ref _scheduleInfo, value);
+        }
 
         public JobDestinationItemsModel DestinationItems { get; }
     }
