@@ -67,7 +67,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Form {
                 LoadCredentials();
                 // For an unknown provider, no credentials list can be loaded, so the server type
                 // drop-down is opened to prompt a choice.
-                if (model.ServerType.ServerType.Value == ServerType.UnknownProvider)
+                if (model.ServerType.ServerType.Value == ServerType.Undefined)
                     ServerTypeComboBox.IsDropDownOpen = true;
             }
         }
@@ -115,7 +115,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Form {
                         var context = (CredentialsModel)sender;
                         // A change to an unknown provider does nothing, leaving the previous list
                         // and selection as they were.
-                        if (context.ServerType != null && context.ServerType.ServerType.Value != ServerType.UnknownProvider) {
+                        if (context.ServerType != null && context.ServerType.ServerType.Value != ServerType.Undefined) {
                             context.LoadCredentialsCommand.Execute(context.ServerType.ServerType.Value);
                             // The item is selected only after the reload runs, so the lookup sees
                             // the new server type's list.

@@ -19,7 +19,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Form.Tools
         private readonly string _progressText;
         private Window _progressWindow;
 
-        public AsynсCommandProgressManager(AbstractCommand command, Window owner, string title, Action onSuccess, Action<Exception> onError, string progressText)
+        public AsynсCommandProgressManager(AbstractCommand command, Window owner, string title, Action onSuccess, Action<Exception> onError, string progressText = null)
         {
             _command = command;
             _owner = owner;

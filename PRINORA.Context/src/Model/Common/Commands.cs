@@ -13,6 +13,9 @@ namespace Net.Tortevik.PRINORA.Context.Model.Common
 
         /// <summary>A BeforeExecute handler may change it; the command then runs with the new value.</summary>
         public object Parameter { get; set; }
+
+        /// <summary>Set by a BeforeExecute handler to stop the command (the user said no).</summary>
+        public bool IsCancelled { get; set; }
     }
 
     public class CommandErrorEventArgs : CommandEventArgs
@@ -53,6 +56,11 @@ namespace Net.Tortevik.PRINORA.Context.Model.Common
         {
             var args = new CommandEventArgs(parameter);
             BeforeExecute?.Invoke(this, args);
+            if (args.IsCancelled)
+            {
+                return;
+            }
+
             try
             {
                 OnExecute(args.Parameter);
@@ -98,6 +106,11 @@ namespace Net.Tortevik.PRINORA.Context.Model.Common
         }
 
         protected override void OnExecute(object parameter) => _action(parameter);
+    }
+
+    /// <summary>A model that holds data read from the service.</summary>
+    public abstract class DataModel : ModelBase
+    {
     }
 
     public static class CommandFactory

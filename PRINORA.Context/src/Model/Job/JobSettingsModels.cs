@@ -15,6 +15,12 @@ using PRINORA.Channel.Contract.Tools;
 
 namespace Net.Tortevik.PRINORA.Context.Model.Job
 {
+    /// <summary>A job with a schedule.</summary>
+    public interface IWithScheduleInfo
+    {
+        ScheduleInfoModel ScheduleInfo { get; set; }
+    }
+
     /// <summary>A job's name.</summary>
     public abstract class JobBaseModel : ModelBase
     {
@@ -42,7 +48,12 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
             JobName = jobName;
             JobType = new ValueModel<JobType>(jobType);
             SaveJobMetaInfoCommand = CommandFactory.Create(_ => SaveJobMetaInfo());
+            JobCredentials = new CredentialsShortItemModel(jobId == null ? null
+                : AppModel.Instance.AppController.ChannelHandler.RunF(service => service.GetJobCredentials(jobId.Value)), () => JobId);
         }
+
+        /// <summary>The job's database server connection; its Id is null until one is chosen.</summary>
+        public CredentialsShortItemModel JobCredentials { get; }
 
         public JobItemsModel JobItems { get; }
 
@@ -53,6 +64,9 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         }
 
         public ValueModel<JobType> JobType { get; }
+
+        /// <summary>Whether the job's editor can be used.</summary>
+        public ValueModel<ViewStatus> ViewStatus { get; } = new ValueModel<ViewStatus>(Job.ViewStatus.Enabled);
 
         /// <summary>Saves the name and kind of the job; a new job gets its id, and so does its entry in the list.</summary>
         public AbstractCommand SaveJobMetaInfoCommand { get; }
@@ -98,22 +112,24 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
     }
 
     /// <summary>A database or folder backup job: what it backs up, its schedule and its destinations.</summary>
-    public class BackupJobSettingsModel : BaseJobSettingsModel, IWithDestinations, IWithScheduleInfo
+    public class BackupJobSettingsModel : BaseJobSettingsModel, IWithDestinations, IWithScheduleInfo, IWithJobCredentials
     {
         private ScheduleInfoModel _scheduleInfo;
 
         public BackupJobSettingsModel(JobItemsModel jobItems, JobSettingInfo info)
             : base(jobItems, info.JobId, info.JobName, info.JobType.ToApplicationModel() == Job.JobType.Unknown ? Job.JobType.DataBaseBackup : info.JobType.ToApplicationModel())
         {
-            JobCredentials = new CredentialsShortItemModel(info.JobId == null ? null
-                : AppModel.Instance.AppController.ChannelHandler.RunF(service => service.GetJobCredentials(info.JobId.Value)));
+            SystemCredentials = new SystemCredentialsModel(info.SystemCredentialsInfo);
+            ViewStatus.Value = JobCredentials.IsModelValid ? Job.ViewStatus.Enabled : Job.ViewStatus.Disabled;
+            JobCredentials.PropertyChanged += (sender, e) =>
+                ViewStatus.Value = JobCredentials.IsModelValid ? Job.ViewStatus.Enabled : Job.ViewStatus.Disabled;
             JobInfo = new JobInfoModel(this, info.JobInfo ?? new BackupJobInfo());
             _scheduleInfo = new ScheduleInfoModel(this, info.ScheduleInfo);
             DestinationItems = new JobDestinationItemsModel(this, info.Destinations);
         }
 
-        /// <summary>The job's database server connection; its Id is null until one is chosen.</summary>
-        public CredentialsShortItemModel JobCredentials { get; }
+        /// <summary>The Windows account the job runs under.</summary>
+        public SystemCredentialsModel SystemCredentials { get; }
 
         public JobInfoModel JobInfo { get; }
 

@@ -107,7 +107,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Job.Common
             var id = model.JobCredentials?.Id;
 
             // A null JobCredentials falls back to the SqlServer server type.
-            var clone = new CredentialsModel(model.JobCredentials?.ServerType.Value ?? ServerType.SqlServer, model.SystemCredentials);
+            var clone = new CredentialsModel(model.JobCredentials?.ServerType.Value ?? ServerType.LocalSqlServer, model.SystemCredentials);
 
             if (model is IWithScheduleInfo)
             {

@@ -154,7 +154,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Job.Common
                 {
                     // The hint shows only for LocalDb with at most one enabled backup; for
                     // example, two enabled backups hide it.
-                    if (bjsModel.JobCredentials.ServerType.Value == ServerType.LocalDb)
+                    if (bjsModel.JobCredentials.ServerType.Value == ServerType.LocalSqlServer)
                         ScheduleHintCanvas.Visibility = bjsModel.ScheduleInfo.BackupInfos.BackupInfos.Count(x => x.IsEnabled) > 1 ? Visibility.Collapsed : Visibility.Visible;
                     else
                         ScheduleHintCanvas.Visibility = Visibility.Collapsed;
@@ -173,7 +173,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Job.Common
                 {
                     // Refuses to enable a schedule for a remote server whose view is disabled,
                     // treating it as unreachable.
-                    if (jsModel.JobCredentials.ServerType.Value == ServerType.RemoteServer &&
+                    if (jsModel.JobCredentials.ServerType.Value == ServerType.RemoteSqlServer &&
                         jsModel.ViewStatus.Value == ViewStatus.Disabled)
                     {
                         // Unchecking here reverts the bound IsEnabled before the warning is shown.

@@ -9,12 +9,6 @@ using Tortevik.SqlServerMeta;
 
 namespace Net.Tortevik.PRINORA.Context.Model.Job.Schedule
 {
-    /// <summary>A job with a schedule.</summary>
-    public interface IWithScheduleInfo
-    {
-        ScheduleInfoModel ScheduleInfo { get; set; }
-    }
-
     /// <summary>
     /// When a job runs: enabled or not, from when, and which backups (full, differential, log) every how many
     /// minutes.
