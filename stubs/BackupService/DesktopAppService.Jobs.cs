@@ -18,6 +18,8 @@ using PRINORA.Channel.Contract.DataContract.License;
 using PRINORA.Channel.Contract.DataContract.ScheduleInfo;
 using PRINORA.Channel.Contract.OperationContract;
 using BackupType = PRINORA.Channel.Contract.DataContract.BackupType;
+using Credentials = PRINORA.Channel.Contract.DataContract.Credentials;
+using Tortevik.SqlServerMeta;
 
 namespace BackupService
 {
@@ -62,6 +64,96 @@ namespace BackupService
         {
             return Run(() => (_store.ReadJob(jobId) ?? throw new InvalidOperationException("There is no job " + jobId + ".")).Credentials);
         }
+
+        /// <summary>The connections kept, of the server kinds asked for.</summary>
+        public ResponseInfo<Credentials.CredentialsShortInfo[]> GetAllJobCredentials(ServerType[] serverTypes)
+        {
+            return Run(() => ReadCredentials().Where(x => serverTypes == null || serverTypes.Length == 0 || serverTypes.Contains(x.ServerType)).ToArray());
+        }
+
+        /// <summary>Keeps a connection; a new one gets its id.</summary>
+        public ResponseInfo<Credentials.CredentialsShortInfo> SaveCredentials(Credentials.CredentialsShortInfo jobCredentialsInfo)
+        {
+            return Run(() =>
+            {
+                var all = ReadCredentials().ToList();
+                jobCredentialsInfo.Id ??= new Credentials.CredentialsId();
+                jobCredentialsInfo.Id.LocalId ??= all.Select(x => x.Id?.LocalId ?? 0).DefaultIfEmpty(0).Max() + 1;
+                all.RemoveAll(x => x.Id?.LocalId == jobCredentialsInfo.Id.LocalId);
+                all.Add(jobCredentialsInfo);
+                _store.Write(CredentialsFile, all.ToArray());
+                return jobCredentialsInfo;
+            });
+        }
+
+        public ResponseInfo<bool> DeleteCredentials(long id)
+        {
+            return Run(() =>
+            {
+                var all = ReadCredentials().ToList();
+                var removed = all.RemoveAll(x => x.Id?.LocalId == id) > 0;
+                _store.Write(CredentialsFile, all.ToArray());
+                return removed;
+            });
+        }
+
+        /// <summary>Makes a kept connection the job's.</summary>
+        public ResponseInfo<bool> SaveJobCredentials(int jobId, long credentialsId)
+        {
+            return Run(() =>
+            {
+                var credentials = ReadCredentials().FirstOrDefault(x => x.Id?.LocalId == credentialsId)
+                                  ?? throw new InvalidOperationException("There is no connection " + credentialsId + ".");
+                return Update(jobId, job => job.Credentials = credentials) != null;
+            });
+        }
+
+        /// <summary>
+        /// A SQL Server connection is tested by logging on to it (with its SQL login); the other kinds need their
+        /// own clients, which this stand-in lacks.
+        /// </summary>
+        public ResponseInfo<TestResult> TestJobCredentials(Credentials.CredentialsTestArgsInfo credentialsTestArgs)
+        {
+            return Run(() =>
+            {
+                var builder = new System.Data.SqlClient.SqlConnectionStringBuilder { ConnectTimeout = 10 };
+                switch (credentialsTestArgs.Credentials)
+                {
+                    case LocalSqlCredentialsInfo local:
+                        builder.DataSource = local.ServerName;
+                        builder.UserID = local.UserName;
+                        builder.Password = local.Password;
+                        builder.IntegratedSecurity = local.IsIntegratedSecurity;
+                        break;
+                    case RemoteSqlCredentialsInfo remote:
+                        builder.DataSource = remote.ServerName;
+                        builder.UserID = remote.UserName;
+                        builder.Password = remote.Password;
+                        builder.IntegratedSecurity = remote.IsIntegratedSecurity;
+                        break;
+                    default:
+                        return new TestResult { IsSuccess = false, ErrorMessage = credentialsTestArgs.Credentials?.ServerType + " servers can't be reached from this stand-in of the backup service." };
+                }
+
+                try
+                {
+                    using (var connection = new System.Data.SqlClient.SqlConnection(builder.ConnectionString))
+                    {
+                        connection.Open();
+                    }
+
+                    return new TestResult { IsSuccess = true };
+                }
+                catch (Exception e)
+                {
+                    return new TestResult { IsSuccess = false, ErrorMessage = e.Message };
+                }
+            });
+        }
+
+        private const string CredentialsFile = "Credentials.xml";
+
+        private Credentials.CredentialsShortInfo[] ReadCredentials() => _store.Read<Credentials.CredentialsShortInfo[]>(CredentialsFile) ?? new Credentials.CredentialsShortInfo[0];
 
         /// <summary>Names a job; a null id makes a new job.</summary>
         public ResponseInfo<int> SaveJobMetaInfo(int? jobId, JobMetaInfo jobMetaInfo)

@@ -39,11 +39,7 @@ namespace BackupService
         public ResponseInfo<int> GetCountJobExecHistory(long jobId) => throw NotCalled();
         public ResponseInfo<ServiceCredentialsInfo> GetServiceCredentials() => throw NotCalled();
         public ResponseInfo<Credentials.CredentialsShortInfo[]> GetAllJobShortCredentials() => throw NotCalled();
-        public ResponseInfo<Credentials.CredentialsShortInfo[]> GetAllJobCredentials(ServerType[] serverTypes) => throw NotCalled();
-        public ResponseInfo<Credentials.CredentialsShortInfo> SaveCredentials(Credentials.CredentialsShortInfo jobCredentialsInfo) => throw NotCalled();
-        public ResponseInfo<bool> DeleteCredentials(long id) => throw NotCalled();
         public ResponseInfo<TestResult> TestSystemCredentials(SystemCredentialsInfo systemCredentials) => throw NotCalled();
-        public ResponseInfo<TestResult> TestJobCredentials(Credentials.CredentialsTestArgsInfo credentialsTestArgs) => throw NotCalled();
         public ResponseInfo<string> GetCommantLineExample(Credentials.CredentialsShortInfo jobCredentialsInfo) => throw NotCalled();
         public ResponseInfo<JobLogDetailBase> LoadJobLogDetail(long backupId, MessageType messageType) => throw NotCalled();
         public ResponseInfo<JobLogRecord[]> LoadChunkJobLogDetail(long backupId, long offset, int limit, MessageType messageType) => throw NotCalled();
@@ -57,7 +53,6 @@ namespace BackupService
         public ResponseInfo<bool> CloseProcess(string processId) => throw NotCalled();
         public ResponseInfo<bool> CancelDownload(long backupObjectId) => throw NotCalled();
         public ResponseInfo<bool> CancelRestore(long backupObjectId) => throw NotCalled();
-        public ResponseInfo<bool> SaveJobCredentials(int jobId, long credentialsId) => throw NotCalled();
         public ResponseInfo<DbInfo[]> GetDatabases(long credentialsId, string[] properties, int pId) => throw NotCalled();
         public TestResultInfo SendTestEmail(EmailInfo emailInfo) => throw NotCalled();
         public ResponseInfo<BaseJobDestintionInfo[]> GetAllDestinations() => throw NotCalled();
