@@ -95,7 +95,7 @@ namespace ConfigTools.Tests
             Assert.Equal(new DateTime(2027, 1, 4, 2, 30, 0), job.ScheduleInfo.StartAt);
             Assert.Equal(720, job.ScheduleInfo.BackupInfos.BackupInfos.First(x => x.BackupType.Value == BackupType.Full).Interval);
             var destination = job.DestinationItems.JobDestinationItems.Single();
-            Assert.Equal(DestinationType.Folder, destination.Destination.DestinationType);
+            Assert.Equal(DestinationType.Folder, destination.Destination.DestinationType.Value);
             Assert.Equal("Folder: " + folder + " / sales", destination.Caption);
 
             // The destination window opened on it reads the saved settings back.
@@ -194,6 +194,11 @@ namespace ConfigTools.Tests
             // As LicenseWindow activates a key: the service refuses it and the licence stays Free.
             Assert.ThrowsAny<Exception>(() => licence.ActivateLicenseKeyCommand.Execute(new TestArgsModel("PRO-0000-0000-0000")));
             Assert.Equal(LicenseType.Free, licence.LicenseType);
+
+            // As JobDestinationsControl offers destinations: the Free licence keeps the Professional ones closed.
+            var kinds = new DestinationTypesModel().DestinationTypes.ToDictionary(x => x.Destination.DestinationType.Value, x => x.Destination.Feature);
+            Assert.True(kinds[DestinationType.Folder].IsAvailable);
+            Assert.False(kinds[DestinationType.AmazonS3].IsAvailable);
         }
     }
 }

@@ -38,5 +38,7 @@ namespace Net.Tortevik.PRINORA.Context.Model
         public JobCommonSettingsModel JobCommonSettings { get; } = new JobCommonSettingsModel();
 
         public InoutModel Inout { get; } = new InoutModel();
+
+        public Net.Tortevik.SqlBak.Provider.Business.IProductProvider ProductProvider => Net.Tortevik.SqlBak.Provider.Context.ProductInfo.ProductProvider;
     }
 }

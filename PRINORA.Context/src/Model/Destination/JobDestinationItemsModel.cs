@@ -53,6 +53,34 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         }
     }
 
+    /// <summary>The kinds of destination a job can be given; choosing one (SelectDestinationTypeCommand) opens its settings.</summary>
+    public class DestinationTypesModel : ModelBase
+    {
+        public DestinationTypesModel()
+        {
+            DestinationTypes = new ObservableCollection<DestinationTypeItemModel>(System.Enum.GetValues(typeof(DestinationType)).Cast<DestinationType>()
+                .Where(x => x != DestinationType.Unknown)
+                .Select(x => new DestinationTypeItemModel(new DestinationItemModel(x))));
+            SelectDestinationTypeCommand = CommandFactory.Create(_ => { });
+        }
+
+        public ObservableCollection<DestinationTypeItemModel> DestinationTypes { get; }
+
+        /// <summary>The chosen kind (a DestinationTypeItemModel) is the parameter; the view opens its settings after it.</summary>
+        public AbstractCommand SelectDestinationTypeCommand { get; }
+    }
+
+    /// <summary>A kind of destination in the list to choose from.</summary>
+    public class DestinationTypeItemModel : ModelBase
+    {
+        public DestinationTypeItemModel(DestinationItemModel destination)
+        {
+            Destination = destination;
+        }
+
+        public DestinationItemModel Destination { get; }
+    }
+
     /// <summary>A destination as the job's destination list shows it.</summary>
     public class JobDestinationItemModel : ModelBase
     {
@@ -106,39 +134,42 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         }
     }
 
-    /// <summary>A kind of destination and its name.</summary>
+    /// <summary>A kind of destination, its name, and whether the licence allows it.</summary>
     public class DestinationItemModel : ModelBase
     {
         public DestinationItemModel(DestinationType destinationType)
         {
-            DestinationType = destinationType;
+            DestinationType = new ValueModel<DestinationType>(destinationType);
         }
 
-        public DestinationType DestinationType { get; }
+        public ValueModel<DestinationType> DestinationType { get; }
 
-        public string DestinationTypeName => GetName(DestinationType);
+        public string DestinationTypeName => GetName(DestinationType.Value);
+
+        /// <summary>What the licence the service reports says of this kind, as of now.</summary>
+        public License.Destination.DestinationFeatureModel Feature => new License.Destination.DestinationFeatureModel(DestinationType.Value, AppModel.Instance.LicenseState.LicenseType);
 
         public static string GetName(DestinationType destinationType)
         {
             switch (destinationType)
             {
-                case DestinationType.Ftp:
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.Ftp:
                     return "FTP";
-                case DestinationType.AmazonS3:
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.AmazonS3:
                     return "Amazon S3";
-                case DestinationType.GoogleDrive:
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.GoogleDrive:
                     return "Google Drive";
-                case DestinationType.OneDrive:
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.OneDrive:
                     return "OneDrive";
-                case DestinationType.WindowsAzureBlob:
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.WindowsAzureBlob:
                     return "Azure Blob Storage";
-                case DestinationType.OneDriveForBusiness:
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.OneDriveForBusiness:
                     return "OneDrive for Business";
-                case DestinationType.BackBlaze:
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.BackBlaze:
                     return "Backblaze B2";
-                case DestinationType.YandexDisk:
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.YandexDisk:
                     return "Yandex.Disk";
-                case DestinationType.S3Compatible:
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.S3Compatible:
                     return "S3 compatible";
                 default:
                     return destinationType.ToString();

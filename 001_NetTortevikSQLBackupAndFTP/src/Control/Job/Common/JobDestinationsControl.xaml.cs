@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Net.Tortevik.PRINORA.Context.Components.Attributes.Trace;
 using Net.Tortevik.PRINORA.Context.Converters;
 using Net.Tortevik.PRINORA.Context.Events;
 using Net.Tortevik.PRINORA.Context.Model;
