@@ -7,6 +7,7 @@ using Net.Tortevik.PRINORA.Context.Model.Job.Commands.Ext;
 using Net.Tortevik.PRINORA.Context.Model.Job.Schedule;
 using PRINORA.Channel.Contract.DataContract;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Dbms;
+using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Email;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Scripts;
 using Net.Tortevik.PRINORA.Context.Model.JobCredentials;
 using PRINORA.Channel.Contract.DataContract.JobInfo;
@@ -157,6 +158,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
             _databaseItems = new DatabaseItemsModel(() => job.JobCredentials?.Id, data.AllNonSystemDatabases,
                 new ObservableCollection<DatabaseModel>((data.DataBases ?? new DbInfo[0]).Select(x => new DatabaseModel(x.Name, x.IsSystem, true, ElementStatus.Ok, x.Name))));
             ScriptsInfo = new ScriptsInfoModel(this, info.ScriptsInfo);
+            EmailInfo = new EmailInfoModel(info.EmailInfo);
             SaveJobInfoCommand = CommandFactory.Create(_ => Save());
         }
 
@@ -165,6 +167,8 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         public BackupJobSettingsModel JobSettings => (BackupJobSettingsModel)_job;
 
         public ScriptsInfoModel ScriptsInfo { get; }
+
+        public EmailInfoModel EmailInfo { get; }
 
         public DatabaseItemsModel DatabaseItems
         {
@@ -181,6 +185,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
             Info.DataBackupInfo.DataBases = DatabaseItems.Databases.Where(x => x.IsSelected)
                 .Select(x => new DbInfo { Name = x.Name, IsSystem = x.IsSystem }).ToArray();
             Info.ScriptsInfo = ScriptsInfo.ToInfo();
+            Info.EmailInfo = EmailInfo.ToInfo();
             AppModel.Instance.AppController.ChannelHandler.RunF(service => service.SaveBackupJobInfo(_job.RequireJobId(), Info));
         }
     }

@@ -91,7 +91,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Job.Common
 
             // File-type jobs have no SQL connection, so advanced email settings are refused for
             // them with a warning.
-            if (model.JobCredentials.ServerType.Value == ServerType.File)
+            if (model.JobCredentials.ServerType.Value == ServerType.Undefined)
             {
                 MessageBox.Show(Resource.Exc_NoSqlConnectionMessage, model.JobName, MessageBoxButton.OK,
                     MessageBoxImage.Exclamation);
@@ -141,7 +141,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Job.Common
 
             // Checking is reverted only for a File-type job whose view status is Disabled; in
             // every other case it stays as the user set it.
-            if (jobSettings.JobCredentials.ServerType.Value != ServerType.File || jobSettings.ViewStatus.Value != ViewStatus.Disabled)
+            if (jobSettings.JobCredentials.ServerType.Value != ServerType.Undefined || jobSettings.ViewStatus.Value != ViewStatus.Disabled)
                 return;
 
             emailConfirmationEnabledCheckBox.IsChecked = false;
