@@ -8,6 +8,8 @@ using Net.Tortevik.PRINORA.Context.Model.Job.Schedule;
 using PRINORA.Channel.Contract.DataContract;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Dbms;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Email;
+using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Folder;
+using PRINORA.Channel.Contract.DataContract.JobInfo.Compression;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Scripts;
 using Net.Tortevik.PRINORA.Context.Model.JobCredentials;
 using PRINORA.Channel.Contract.DataContract.JobInfo;
@@ -16,6 +18,12 @@ using PRINORA.Channel.Contract.Tools;
 
 namespace Net.Tortevik.PRINORA.Context.Model.Job
 {
+    /// <summary>A job whose backups can be encrypted with a password.</summary>
+    public interface IWithEncryption
+    {
+        string Password { get; set; }
+    }
+
     /// <summary>A job with a schedule.</summary>
     public interface IWithScheduleInfo
     {
@@ -145,10 +153,12 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
     }
 
     /// <summary>What a backup job backs up (its databases), as the service keeps it.</summary>
-    public class JobInfoModel : ModelBase, IWithDatabaseItems
+    public class JobInfoModel : ModelBase, IWithDatabaseItems, IWithFoldersBackup, IWithEncryption
     {
         private readonly BaseJobSettingsModel _job;
         private DatabaseItemsModel _databaseItems;
+        private FolderItemsModel _folderItems;
+        private string _password;
 
         public JobInfoModel(BackupJobSettingsModel job, BackupJobInfo info)
         {
@@ -159,6 +169,8 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
                 new ObservableCollection<DatabaseModel>((data.DataBases ?? new DbInfo[0]).Select(x => new DatabaseModel(x.Name, x.IsSystem, true, ElementStatus.Ok, x.Name))));
             ScriptsInfo = new ScriptsInfoModel(this, info.ScriptsInfo);
             EmailInfo = new EmailInfoModel(info.EmailInfo);
+            _folderItems = new FolderItemsModel(this, info.FolderBackupInfo);
+            _password = info.CompressionInfo?.Password;
             SaveJobInfoCommand = CommandFactory.Create(_ => Save());
         }
 
@@ -169,6 +181,20 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         public ScriptsInfoModel ScriptsInfo { get; }
 
         public EmailInfoModel EmailInfo { get; }
+
+        /// <summary>The folders the job backs up; the folder settings window puts its edited copy in place.</summary>
+        public FolderItemsModel FolderItems
+        {
+            get => _folderItems;
+            set => SetProperty(ref _folderItems, value);
+        }
+
+        /// <summary>The password the backups are encrypted with; none leaves them unencrypted.</summary>
+        public string Password
+        {
+            get => _password;
+            set => SetProperty(ref _password, value);
+        }
 
         public DatabaseItemsModel DatabaseItems
         {
@@ -186,6 +212,10 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
                 .Select(x => new DbInfo { Name = x.Name, IsSystem = x.IsSystem }).ToArray();
             Info.ScriptsInfo = ScriptsInfo.ToInfo();
             Info.EmailInfo = EmailInfo.ToInfo();
+            Info.FolderBackupInfo = FolderItems.ToInfo();
+            Info.CompressionInfo ??= new CompressionInfo();
+            Info.CompressionInfo.Password = Password;
+            Info.CompressionInfo.IsEncryptionEnabled = !string.IsNullOrEmpty(Password);
             AppModel.Instance.AppController.ChannelHandler.RunF(service => service.SaveBackupJobInfo(_job.RequireJobId(), Info));
         }
     }

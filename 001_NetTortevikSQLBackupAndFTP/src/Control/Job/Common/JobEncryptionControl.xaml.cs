@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Net.Tortevik.PRINORA.Context.Components.Attributes.Trace;
 using Net.Tortevik.PRINORA.Context.Model.Job;
 using Net.Tortevik.PRINORA.Context.Model.Security;
 using Net.Tortevik.SQLBackupAndFTP.Form;

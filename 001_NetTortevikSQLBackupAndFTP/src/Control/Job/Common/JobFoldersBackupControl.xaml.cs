@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Net.Tortevik.PRINORA.Context.Components.Attributes.Trace;
 using Net.Tortevik.PRINORA.Context.Model.Job;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Folder;
 using Net.Tortevik.PRINORA.Context.Resources;
