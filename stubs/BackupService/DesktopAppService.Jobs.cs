@@ -54,6 +54,7 @@ namespace BackupService
                         ScheduleInfo = job.Schedule,
                         Destinations = (job.Destinations ?? new BaseJobDestintionInfo[0]).Select(ToLink).ToArray(),
                         JobCommonSettings = job.CommonSettings,
+                        SystemCredentialsInfo = job.SystemCredentials,
                         JobStatus = job.Status
                     };
             });
@@ -154,6 +155,39 @@ namespace BackupService
         private const string CredentialsFile = "Credentials.xml";
 
         private Credentials.CredentialsShortInfo[] ReadCredentials() => _store.Read<Credentials.CredentialsShortInfo[]>(CredentialsFile) ?? new Credentials.CredentialsShortInfo[0];
+
+        /// <summary>The Windows account a job runs under (kept, not checked: there is no Windows logon here).</summary>
+        public ResponseInfo<int> SaveJobSystemCredentials(int jobId, PRINORA.Channel.Contract.DataContract.JobInfo.JobCredentials.SystemCredentialsInfo value)
+        {
+            return Run(() => Update(jobId, job => job.SystemCredentials = value).JobId);
+        }
+
+        /// <summary>The options a new job gets for a kind of server: the contract's own defaults of that kind.</summary>
+        public ResponseInfo<PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.BaseBackupOptionsInfo> GetDefaultBackupOptions(ServerType serverType)
+        {
+            return Run<PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.BaseBackupOptionsInfo>(() =>
+            {
+                switch (serverType)
+                {
+                    case ServerType.MySqlServer:
+                        return new PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.MySql.MySqlBackupOptionsInfo();
+                    case ServerType.PhpMyAdminServer:
+                        return new PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.PhpMyAdmin.PhpMyAdminBackupOptionsInfo();
+                    case ServerType.PostgreSql:
+                        return new PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.PostgreSql.PostgreSqlBackupOptionsInfo();
+                    case ServerType.RemoteSqlServer:
+                        return new PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.Sql.RemoteSqlBackupOptionsInfo();
+                    case ServerType.AzureSqlServer:
+                        return new PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.Sql.AzureSqlBackupOptionsInfo();
+                    case ServerType.AmazonRdsSqlServer:
+                        return new PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.Sql.AmazonRdsSqlBackupOptionsInfo();
+                    case ServerType.LocalSqlServer:
+                        return new PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.Sql.LocalSqlBackupOptionsInfo();
+                    default:
+                        return null;
+                }
+            });
+        }
 
         /// <summary>Names a job; a null id makes a new job.</summary>
         public ResponseInfo<int> SaveJobMetaInfo(int? jobId, JobMetaInfo jobMetaInfo)

@@ -34,7 +34,6 @@ namespace BackupService
         public ResponseInfo<bool> CheckEmailList(string[] emailList) => throw NotCalled();
         public ResponseInfo<SystemCredentialsInfo> LoadSystemCredentials(int jobId) => throw NotCalled();
         public ResponseInfo<BackupJobInfo> LoadLastJobInfo() => throw NotCalled();
-        public ResponseInfo<int> SaveJobSystemCredentials(int jobId, SystemCredentialsInfo value) => throw NotCalled();
         public ResponseInfo<JobExecInfo[]> LoadJobExecHistory(long offset, int limit, int jobId) => throw NotCalled();
         public ResponseInfo<int> GetCountJobExecHistory(long jobId) => throw NotCalled();
         public ResponseInfo<ServiceCredentialsInfo> GetServiceCredentials() => throw NotCalled();
@@ -85,7 +84,6 @@ namespace BackupService
         public ResponseInfo<int> SaveMaintenanceJobInfo(int? jobId, MaintenanceJobInfo maintenanceJobInfo) => throw NotCalled();
         public ResponseInfo<string> CorrectBackupName(string dbName) => throw NotCalled();
         public ResponseInfo<JobBackupSettings> GetDefaultBackupSettings() => throw NotCalled();
-        public ResponseInfo<BaseBackupOptionsInfo> GetDefaultBackupOptions(ServerType serverType) => throw NotCalled();
         public ResponseInfo<string> Encrypt(string value) => throw NotCalled();
         public ResponseInfo<bool> RaiseLazyUpdateJob(int jobId, int credentialsId, ServerType serverType) => throw NotCalled();
         public ResponseInfo<string> GetKeepedFilesFolder(int jobId) => throw NotCalled();

@@ -20,5 +20,6 @@ namespace BackupService
         [DataMember] public JobCommonSettingsInfo CommonSettings { get; set; }
         [DataMember] public PRINORA.Channel.Contract.DataContract.Enum.JobStatus Status { get; set; }
         [DataMember] public long LastBackupId { get; set; }
+        [DataMember] public PRINORA.Channel.Contract.DataContract.JobInfo.JobCredentials.SystemCredentialsInfo SystemCredentials { get; set; }
     }
 }

@@ -22,7 +22,6 @@ using Net.Tortevik.PRINORA.Context.Resources;
 using Net.Tortevik.PRINORA.Context.Watcher;
 using Net.Tortevik.SQLBackupAndFTP.Control.Job.Common;
 using Net.Tortevik.SQLBackupAndFTP.Control.Job.JobDetail;
-using Net.Tortevik.SQLBackupAndFTP.Control.Job.JobSettingsDetail;
 using Net.Tortevik.SQLBackupAndFTP.Control.Job.JobSettingsDetail.Common;
 using Net.Tortevik.SQLBackupAndFTP.Form.Ext;
 using NLog;
@@ -200,7 +199,7 @@ public partial class CommonBackupJobSettingsControl {
                     // before the server dialog may open.
                     if (_isJobCustomizing == true) Dispatcher.BeginInvoke(() => CustomizeJob(dataContext));
                     // With no credentials, defaults to the SqlServer detail panel.
-                    LoadDetailJobSettings(dataContext.JobCredentials?.ServerType.Value ?? ServerType.SqlServer);
+                    LoadDetailJobSettings(dataContext.JobCredentials?.ServerType.Value ?? ServerType.LocalSqlServer);
                     break;
             }
     }
@@ -310,7 +309,7 @@ public partial class CommonBackupJobSettingsControl {
                 if (Window.GetWindow(this)?.IsActive ?? force) {
                     var model = dataContext ?? this.DataContext as BackupJobSettingsModel;
                     if (model != null) {
-                        serverHintCanvas.Visibility = model.JobCredentials?.Id != null && model.JobCredentials.ServerType.Value != ServerType.Invalid ? Visibility.Collapsed : Visibility.Visible;
+                        serverHintCanvas.Visibility = model.JobCredentials?.Id != null && model.JobCredentials.ServerType.Value != ServerType.Undefined ? Visibility.Collapsed : Visibility.Visible;
                         if (serverHintCanvas.Visibility == Visibility.Visible) {
                             databasesHintCanvas.Visibility = Visibility.Collapsed;
                             destinationsHintCanvas.Visibility = Visibility.Collapsed;
@@ -504,7 +503,7 @@ public partial class CommonBackupJobSettingsControl {
             var dataContext = this.DataContext as BackupJobSettingsModel;
             // More settings stay closed only when the server is invalid and the view is disabled;
             // the user is told that a connection is needed.
-            if (dataContext?.JobCredentials.ServerType.Value == ServerType.Invalid && dataContext.ViewStatus.Value == ViewStatus.Disabled) {
+            if (dataContext?.JobCredentials.ServerType.Value == ServerType.Undefined && dataContext.ViewStatus.Value == ViewStatus.Disabled) {
                 checkBox.IsChecked = false;
                 MessageBox.Show(Resource.Exc_NoSqlConnectionMessage, dataContext.JobName, MessageBoxButton.OK, MessageBoxImage.Warning);
             }

@@ -1,6 +1,4 @@
 using Net.Tortevik.PRINORA.Context.Model.Common;
-using Net.Tortevik.PRINORA.Context.Model.Job.BackupType;
-using Net.Tortevik.PRINORA.Context.Model.Job.JobCredentials.MySql;
 using System.Windows;
 using System.Windows.Data;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.BackupOption.Enum;

@@ -1,5 +1,3 @@
-using Net.Tortevik.PRINORA.Context.Model.Job.BackupType;
-using Net.Tortevik.PRINORA.Context.Model.Job.JobCredentials.MySql;
 using System.Windows;
 namespace Net.Tortevik.SQLBackupAndFTP.Form.BackupAdvancedOption
 {

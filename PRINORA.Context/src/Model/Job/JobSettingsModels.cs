@@ -7,8 +7,10 @@ using Net.Tortevik.PRINORA.Context.Model.Job.Commands.Ext;
 using Net.Tortevik.PRINORA.Context.Model.Job.Schedule;
 using PRINORA.Channel.Contract.DataContract;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Dbms;
+using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.BackupOption;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Email;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Folder;
+using PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.Sql;
 using PRINORA.Channel.Contract.DataContract.JobInfo.Compression;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Scripts;
 using Net.Tortevik.PRINORA.Context.Model.JobCredentials;
@@ -77,6 +79,11 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         /// <summary>Whether the job's editor can be used.</summary>
         public ValueModel<ViewStatus> ViewStatus { get; } = new ValueModel<ViewStatus>(Job.ViewStatus.Enabled);
 
+        /// <summary>What the job backs up or does (the kind of job decides the model).</summary>
+        public ModelBase JobInfo => GetJobInfo();
+
+        protected abstract ModelBase GetJobInfo();
+
         /// <summary>Saves the name and kind of the job; a new job gets its id, and so does its entry in the list.</summary>
         public AbstractCommand SaveJobMetaInfoCommand { get; }
 
@@ -133,6 +140,14 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
             JobCredentials.PropertyChanged += (sender, e) =>
                 ViewStatus.Value = JobCredentials.IsModelValid ? Job.ViewStatus.Enabled : Job.ViewStatus.Disabled;
             JobInfo = new JobInfoModel(this, info.JobInfo ?? new BackupJobInfo());
+            SaveSystemCredentialsCommand = CommandFactory.Create(parameter =>
+            {
+                var account = (parameter as SystemCredentialsModel ?? SystemCredentials).Info;
+                AppModel.Instance.AppController.ChannelHandler.RunF(service => service.SaveJobSystemCredentials(RequireJobId(), account));
+                SystemCredentials.UserName = account.UserName;
+                SystemCredentials.DomainName = account.DomainName;
+                SystemCredentials.Password = account.Password;
+            });
             _scheduleInfo = new ScheduleInfoModel(this, info.ScheduleInfo);
             DestinationItems = new JobDestinationItemsModel(this, info.Destinations);
         }
@@ -140,7 +155,12 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         /// <summary>The Windows account the job runs under.</summary>
         public SystemCredentialsModel SystemCredentials { get; }
 
-        public JobInfoModel JobInfo { get; }
+        public new JobInfoModel JobInfo { get; }
+
+        /// <summary>Saves the Windows account given as parameter (a SystemCredentialsModel) as the job's.</summary>
+        public AbstractCommand SaveSystemCredentialsCommand { get; }
+
+        protected override ModelBase GetJobInfo() => JobInfo;
 
         /// <summary>The schedule; the schedule window puts its edited copy in place.</summary>
         public ScheduleInfoModel ScheduleInfo
@@ -159,6 +179,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         private DatabaseItemsModel _databaseItems;
         private FolderItemsModel _folderItems;
         private string _password;
+        private BaseBackupOptionsModel _backupOptions;
 
         public JobInfoModel(BackupJobSettingsModel job, BackupJobInfo info)
         {
@@ -171,6 +192,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
             EmailInfo = new EmailInfoModel(info.EmailInfo);
             _folderItems = new FolderItemsModel(this, info.FolderBackupInfo);
             _password = info.CompressionInfo?.Password;
+            _backupOptions = BaseBackupOptionsModel.Create(info.BackupOptionsInfo, job.JobCredentials.ServerType.Value);
             SaveJobInfoCommand = CommandFactory.Create(_ => Save());
         }
 
@@ -187,6 +209,27 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         {
             get => _folderItems;
             set => SetProperty(ref _folderItems, value);
+        }
+
+        /// <summary>The options for the job's kind of server; an options window puts its edited copy in place.</summary>
+        public BaseBackupOptionsModel BackupOptions
+        {
+            get => _backupOptions;
+            set => SetProperty(ref _backupOptions, value);
+        }
+
+        /// <summary>SQL Server backups made as copy-only (outside the backup chain); a SQL Server option.</summary>
+        public bool IsCopyOnly
+        {
+            get => (BackupOptions?.Info as LocalSqlBackupOptionsInfo)?.CopyOnly ?? false;
+            set
+            {
+                if (BackupOptions?.Info is LocalSqlBackupOptionsInfo options && options.CopyOnly != value)
+                {
+                    options.CopyOnly = value;
+                    OnPropertyChanged(nameof(IsCopyOnly));
+                }
+            }
         }
 
         /// <summary>The password the backups are encrypted with; none leaves them unencrypted.</summary>
@@ -213,6 +256,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
             Info.ScriptsInfo = ScriptsInfo.ToInfo();
             Info.EmailInfo = EmailInfo.ToInfo();
             Info.FolderBackupInfo = FolderItems.ToInfo();
+            Info.BackupOptionsInfo = BackupOptions?.Info;
             Info.CompressionInfo ??= new CompressionInfo();
             Info.CompressionInfo.Password = Password;
             Info.CompressionInfo.IsEncryptionEnabled = !string.IsNullOrEmpty(Password);

@@ -43,7 +43,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Job.JobSettingsDetail.Remote
                                 throw new InvalidOperationException("Backup options model is null")).Clone() as
                 RemoteSqlBackupOptionsModel;
 
-            var window = new RemoteSqlAdvancedOptionsWindow
+            var window = new RemoteSqlAdvancedOptionsWindow1
             {
                 DataContext = cloneOptions,
                 Owner = Window.GetWindow(this)
