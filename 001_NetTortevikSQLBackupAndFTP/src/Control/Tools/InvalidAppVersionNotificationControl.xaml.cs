@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
-using Net.Tortevik.PRINORA.Context.Tool;
 using Net.Tortevik.SQLBackupAndFTP.Control.Web;
 namespace Net.Tortevik.SQLBackupAndFTP.Control.Tools
 {
