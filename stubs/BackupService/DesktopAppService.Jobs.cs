@@ -382,6 +382,9 @@ namespace BackupService
 
         private AppInfo ReadAppInfo() => _store.Read<AppInfo>("AppInfo.xml") ?? new AppInfo { ComputerName = Environment.MachineName, IsSystemName = true };
 
+        /// <summary>No update server here: no newer version is known.</summary>
+        public ResponseInfo<UpdateInfo> CheckUpdate() => Run(() => new UpdateInfo { Message = "No update server can be reached: no newer version is known." });
+
         /// <summary>No ads server here: there is no ad to show.</summary>
         public ResponseInfo<AdsInfo> GetAds(bool force) => Run(() => new AdsInfo { IsVisible = false });
 

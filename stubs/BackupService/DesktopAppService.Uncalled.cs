@@ -66,7 +66,6 @@ namespace BackupService
         public ResponseInfo<ClientInfo> GetClient() => throw NotCalled();
         public ResponseInfo<string> GetUpdateString() => throw NotCalled();
         public ResponseInfo<bool> DeleteBackup(long backupId) => throw NotCalled();
-        public ResponseInfo<UpdateInfo> CheckUpdate() => throw NotCalled();
         public ResponseInfo<AdvancedLogInfo> LoadAdvancedLogInfo() => throw NotCalled();
         public ResponseInfo<AdvancedLogInfo> SaveAdvancedLogInfo(AdvancedLogInfo advancedLogInfo) => throw NotCalled();
         public ResponseInfo<bool> SendAdvancedLogToDeveloper() => throw NotCalled();

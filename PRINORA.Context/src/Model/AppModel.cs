@@ -39,6 +39,8 @@ namespace Net.Tortevik.PRINORA.Context.Model
 
         public InoutModel Inout { get; } = new InoutModel();
 
+        public CheckUpdate.CheckUpdateModel UpdateCheck { get; } = new CheckUpdate.CheckUpdateModel();
+
         public Net.Tortevik.SqlBak.Provider.Business.IProductProvider ProductProvider => Net.Tortevik.SqlBak.Provider.Context.ProductInfo.ProductProvider;
     }
 }
