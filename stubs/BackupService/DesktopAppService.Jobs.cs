@@ -8,6 +8,8 @@ using System.IO;
 using System.Linq;
 using PRINORA.Channel.Contract.DataContract;
 using PRINORA.Channel.Contract.DataContract.Ads;
+using PRINORA.Channel.Contract.DataContract.AdvancedLog;
+using PRINORA.Channel.Contract.DataContract.Proxy;
 using PRINORA.Channel.Contract.DataContract.AppOptions;
 using PRINORA.Channel.Contract.DataContract.Destination;
 using PRINORA.Channel.Contract.DataContract.Destination.Folder;
@@ -381,6 +383,26 @@ namespace BackupService
         }
 
         private AppInfo ReadAppInfo() => _store.Read<AppInfo>("AppInfo.xml") ?? new AppInfo { ComputerName = Environment.MachineName, IsSystemName = true };
+
+        public ResponseInfo<ProxySettingsInfo> LoadProxySettingsInfo() => Run(() => _store.Read<ProxySettingsInfo>("ProxySettings.xml") ?? new ProxySettingsInfo());
+
+        public ResponseInfo<bool> SaveProxySettings(ProxySettingsInfo proxySettingsInfo) => Run(() => _store.Write("ProxySettings.xml", proxySettingsInfo));
+
+        /// <summary>The detailed log's settings; its file is in the settings folder.</summary>
+        public ResponseInfo<AdvancedLogInfo> LoadAdvancedLogInfo()
+        {
+            return Run(() => _store.Read<AdvancedLogInfo>("AdvancedLog.xml") ?? new AdvancedLogInfo { PathOfLog = Path.Combine(_store.SettingsPath, "Logs", "advanced.log") });
+        }
+
+        public ResponseInfo<AdvancedLogInfo> SaveAdvancedLogInfo(AdvancedLogInfo advancedLogInfo)
+        {
+            return Run(() =>
+            {
+                advancedLogInfo.PathOfLog = LoadAdvancedLogInfo().Value.PathOfLog;
+                _store.Write("AdvancedLog.xml", advancedLogInfo);
+                return advancedLogInfo;
+            });
+        }
 
         /// <summary>No update server here: no newer version is known.</summary>
         public ResponseInfo<UpdateInfo> CheckUpdate() => Run(() => new UpdateInfo { Message = "No update server can be reached: no newer version is known." });

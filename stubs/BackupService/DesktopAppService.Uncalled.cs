@@ -66,13 +66,9 @@ namespace BackupService
         public ResponseInfo<ClientInfo> GetClient() => throw NotCalled();
         public ResponseInfo<string> GetUpdateString() => throw NotCalled();
         public ResponseInfo<bool> DeleteBackup(long backupId) => throw NotCalled();
-        public ResponseInfo<AdvancedLogInfo> LoadAdvancedLogInfo() => throw NotCalled();
-        public ResponseInfo<AdvancedLogInfo> SaveAdvancedLogInfo(AdvancedLogInfo advancedLogInfo) => throw NotCalled();
         public ResponseInfo<bool> SendAdvancedLogToDeveloper() => throw NotCalled();
         public ResponseInfo<bool> ClearAdvancedLogFiles() => throw NotCalled();
         public ResponseInfo<string> GetWebLogUri(int jobId) => throw NotCalled();
-        public ResponseInfo<bool> SaveProxySettings(ProxySettingsInfo proxySettingsInfo) => throw NotCalled();
-        public ResponseInfo<ProxySettingsInfo> LoadProxySettingsInfo() => throw NotCalled();
         public ResponseInfo<bool> TestWebProxySettings(WebProxySettingsInfo webProxySettingsInfo, bool expect100Continue) => throw NotCalled();
         public ResponseInfo<bool> TestFtpProxySettings(FtpProxySettingsInfo ftpProxySettingsInfo, string hostAddress, int port, bool expect100Continue) => throw NotCalled();
         public ResponseInfo<bool> TestSFtpProxySettings(SftpProxySettingsInfo sftpProxySettingsInfo, string hostAddress, int port, bool expect100Continue) => throw NotCalled();

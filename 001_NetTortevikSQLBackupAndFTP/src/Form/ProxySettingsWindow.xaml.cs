@@ -131,6 +131,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Form
         /// </summary>
         private void SaveOnClick(object sender, RoutedEventArgs e)
         {
+            AppModel.Instance.JobCommonSettings.ProxySettings.SaveProxySettings.Execute(null);
             this.Close();
         }
 

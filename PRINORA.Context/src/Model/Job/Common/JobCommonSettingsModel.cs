@@ -37,6 +37,9 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job.Common
             private set => SetProperty(ref _isInstalled7Zip, value);
         }
 
+        /// <summary>The proxies the service goes through.</summary>
+        public Proxy.ProxyDataModel ProxySettings { get; } = new Proxy.ProxyDataModel();
+
         public AbstractCommand LoadJobCommonSettingsCommand { get; }
 
         public AbstractCommand SaveJobCommonSettingsCommand { get; }
