@@ -1,7 +1,7 @@
 // Stand-in for the backup service (the Windows service behind IDesktopAppService): the job, destination, run and
 // licence operations that the backup program's models (PRINORA.Context, for 001) call, on the jobs it keeps.
-// It reaches no database server and no cloud: a run checks the job and records it; only folder destinations are
-// made, tested and written. The licence is the Free one: no key can be activated here (no licence server).
+// It reaches no database server and no cloud: a run checks the job and records it with its log; only folder
+// destinations are made, tested and written. The licence is the Free one: no key can be activated here (no licence server).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,6 +16,8 @@ using PRINORA.Channel.Contract.DataContract.Destination.Folder;
 using PRINORA.Channel.Contract.DataContract.Enum;
 using PRINORA.Channel.Contract.DataContract.JobInfo;
 using PRINORA.Channel.Contract.DataContract.JobInfo.Email;
+using PRINORA.Channel.Contract.DataContract.JobLog;
+using PRINORA.Channel.Contract.DataContract.JobLog.JobLogDetail;
 using PRINORA.Channel.Contract.DataContract.License;
 using PRINORA.Channel.Contract.DataContract.ScheduleInfo;
 using PRINORA.Channel.Contract.OperationContract;
@@ -321,22 +323,119 @@ namespace BackupService
                     return false;
                 }
 
-                var backupId = job.LastBackupId + 1;
-                Update(jobId, saved => { saved.LastBackupId = backupId; saved.Status = JobStatus.Running; });
+                var backupId = _store.ReadJobs().SelectMany(x => x.Runs ?? new SavedRun[0]).Select(x => x.BackupId).DefaultIfEmpty(0).Max() + 1;
+                var objects = (job.Job?.DataBackupInfo?.DataBases ?? new PRINORA.Channel.Contract.DataContract.JobInfo.DatabaseBackup.DbInfo[0]).Select(x => x.Name)
+                    .Concat(job.Job?.FolderBackupInfo?.FolderInfos?.Select(x => x.Path) ?? new string[0]).ToArray();
+                var run = new SavedRun { BackupId = backupId, BackupType = backupType, StartTime = DateTime.Now, Status = JobStatus.Running, Objects = objects, Log = new JobLogRecord[0] };
+                Update(jobId, saved => { saved.LastBackupId = backupId; saved.Status = JobStatus.Running; saved.Runs = (saved.Runs ?? new SavedRun[0]).Concat(new[] { run }).ToArray(); });
                 Notify(client => client.NotifyJobStartedManually(applicationKey, jobId, backupId, state));
                 Notify(client => client.UpdateJobStatus(jobId, JobStatus.Running, null));
+                AddLog(jobId, backupId, MessageType.Info, backupType + " backup of " + string.Join(", ", objects) + " started.");
+                AddLog(jobId, backupId, MessageType.Warning, "No database server is reached from this stand-in: only the run's record is written.");
                 foreach (var destination in job.Destinations.OfType<JobDestinationFolderInfo>())
                 {
                     var folder = Path.Combine(FolderOf(destination), destination.JobDestinationSettings?.Path ?? string.Empty);
                     Directory.CreateDirectory(folder);
-                    File.WriteAllText(Path.Combine(folder, job.Meta?.Name + "_" + backupId + "_" + backupType + ".log"),
-                        DateTime.Now.ToString("s") + " " + backupType + " backup of job " + jobId + " (" + job.Meta?.Name + ")" + Environment.NewLine);
+                    var file = Path.Combine(folder, job.Meta?.Name + "_" + backupId + "_" + backupType + ".log");
+                    File.WriteAllText(file, DateTime.Now.ToString("s") + " " + backupType + " backup of job " + jobId + " (" + job.Meta?.Name + ")" + Environment.NewLine);
+                    AddLog(jobId, backupId, MessageType.Info, "Written to " + file + ".");
                 }
 
-                Update(jobId, saved => saved.Status = JobStatus.Success);
+                Update(jobId, saved =>
+                {
+                    saved.Status = JobStatus.Success;
+                    var done = saved.Runs.Single(x => x.BackupId == backupId);
+                    done.Status = JobStatus.Success;
+                    done.EndTime = DateTime.Now;
+                });
                 Notify(client => client.UpdateJobStatus(jobId, JobStatus.Success, null));
                 return true;
             });
+        }
+
+        public ResponseInfo<JobExecInfo[]> LoadJobExecHistory(long offset, int limit, int jobId)
+        {
+            return Run(() => (_store.ReadJob(jobId)?.Runs ?? new SavedRun[0]).OrderByDescending(x => x.BackupId).Skip((int)offset).Take(limit)
+                .Select(x => new JobExecInfo { Id = x.BackupId, BackupType = x.BackupType, StartTime = x.StartTime, JobStatus = x.Status, ObjectSuccess = x.Objects?.Length ?? 0 })
+                .ToArray());
+        }
+
+        public ResponseInfo<int> GetCountJobExecHistory(long jobId) => Run(() => _store.ReadJob((int)jobId)?.Runs?.Length ?? 0);
+
+        public ResponseInfo<JobLogDetailBase> LoadJobLogDetail(long backupId, MessageType messageType)
+        {
+            return Run<JobLogDetailBase>(() =>
+            {
+                var (job, run) = FindRun(backupId);
+                return new BackupLogDetailsInfo { JobId = job.JobId, JobName = job.Meta?.Name, JobStatus = run.Status, StartTime = run.StartTime, EndTime = run.EndTime };
+            });
+        }
+
+        /// <summary>The run's log lines of the level given and above, from an offset.</summary>
+        public ResponseInfo<JobLogRecord[]> LoadChunkJobLogDetail(long backupId, long offset, int limit, MessageType messageType)
+        {
+            return Run(() => LogOf(backupId, messageType).Skip((int)offset).Take(limit).ToArray());
+        }
+
+        public ResponseInfo<int> GetCountRecordsOfJobLogDetail(long backupId, MessageType messageType) => Run(() => LogOf(backupId, messageType).Count());
+
+        public ResponseInfo<JobLogDetailDelta> LoadDeltaJobLogDetail(long backupId, long backupLogId, MessageType messageType)
+        {
+            return Run(() => new JobLogDetailDelta { JobLogRecords = LogOf(backupId, messageType).Where(x => x.Id > backupLogId).ToArray() });
+        }
+
+        /// <summary>What the run backed up (its databases and folders).</summary>
+        public ResponseInfo<JobBackupObjectsInfo> LoadJobObjects(long backupId)
+        {
+            return Run(() =>
+            {
+                var (job, run) = FindRun(backupId);
+                return new JobBackupObjectsInfo
+                {
+                    BackupId = backupId,
+                    ServerType = job.Credentials?.ServerType ?? ServerType.Undefined,
+                    CredentialName = job.Credentials?.Name,
+                    JobBackupResults = (run.Objects ?? new string[0]).Select(x => new JobBackupResultInfo { ObjectName = x, FullObjectName = x }).ToArray()
+                };
+            });
+        }
+
+        /// <summary>Forgets a run (its record and log).</summary>
+        public ResponseInfo<bool> DeleteBackup(long backupId)
+        {
+            return Run(() =>
+            {
+                var (job, _) = FindRun(backupId);
+                return Update(job.JobId, saved => saved.Runs = saved.Runs.Where(x => x.BackupId != backupId).ToArray()) != null;
+            });
+        }
+
+        private (SavedJob Job, SavedRun Run) FindRun(long backupId)
+        {
+            foreach (var job in _store.ReadJobs())
+            {
+                var run = job.Runs?.FirstOrDefault(x => x.BackupId == backupId);
+                if (run != null)
+                {
+                    return (job, run);
+                }
+            }
+
+            throw new InvalidOperationException("There is no backup " + backupId + ".");
+        }
+
+        private IEnumerable<JobLogRecord> LogOf(long backupId, MessageType messageType) => (FindRun(backupId).Run.Log ?? new JobLogRecord[0]).Where(x => x.MessageType >= messageType);
+
+        /// <summary>Adds a line to a run's log and tells the subscribers.</summary>
+        private void AddLog(int jobId, long backupId, MessageType type, string text)
+        {
+            Update(jobId, job =>
+            {
+                var run = job.Runs.Single(x => x.BackupId == backupId);
+                var id = (run.Log ?? new JobLogRecord[0]).Select(x => x.Id).DefaultIfEmpty(0).Max() + 1;
+                run.Log = (run.Log ?? new JobLogRecord[0]).Concat(new[] { new JobLogRecord { Id = id, TimeStamp = DateTime.Now, MessageType = type, MessageText = text } }).ToArray();
+            });
+            Notify(client => client.UpdateJobLogDetail(jobId, backupId));
         }
 
         /// <summary>The Free licence of this installation: no licence server is reachable, so no key is ever activated.</summary>

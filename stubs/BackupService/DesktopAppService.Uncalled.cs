@@ -34,17 +34,10 @@ namespace BackupService
         public ResponseInfo<bool> CheckEmailList(string[] emailList) => throw NotCalled();
         public ResponseInfo<SystemCredentialsInfo> LoadSystemCredentials(int jobId) => throw NotCalled();
         public ResponseInfo<BackupJobInfo> LoadLastJobInfo() => throw NotCalled();
-        public ResponseInfo<JobExecInfo[]> LoadJobExecHistory(long offset, int limit, int jobId) => throw NotCalled();
-        public ResponseInfo<int> GetCountJobExecHistory(long jobId) => throw NotCalled();
         public ResponseInfo<ServiceCredentialsInfo> GetServiceCredentials() => throw NotCalled();
         public ResponseInfo<Credentials.CredentialsShortInfo[]> GetAllJobShortCredentials() => throw NotCalled();
         public ResponseInfo<TestResult> TestSystemCredentials(SystemCredentialsInfo systemCredentials) => throw NotCalled();
         public ResponseInfo<string> GetCommantLineExample(Credentials.CredentialsShortInfo jobCredentialsInfo) => throw NotCalled();
-        public ResponseInfo<JobLogDetailBase> LoadJobLogDetail(long backupId, MessageType messageType) => throw NotCalled();
-        public ResponseInfo<JobLogRecord[]> LoadChunkJobLogDetail(long backupId, long offset, int limit, MessageType messageType) => throw NotCalled();
-        public ResponseInfo<int> GetCountRecordsOfJobLogDetail(long backupId, MessageType messageType) => throw NotCalled();
-        public ResponseInfo<JobLogDetailDelta> LoadDeltaJobLogDetail(long backupId, long backupLogId, MessageType messageType) => throw NotCalled();
-        public ResponseInfo<JobBackupObjectsInfo> LoadJobObjects(long backupId) => throw NotCalled();
         public ResponseInfo<string> StartDownloadBackup(long backupObjectId, int processId) => throw NotCalled();
         public ResponseInfo<string> StartDatabaseRestore(RestoreDatabaseInfo info) => throw NotCalled();
         public ResponseInfo<string> StartFolderRestore(RestoreFolderInfo info) => throw NotCalled();
@@ -65,7 +58,6 @@ namespace BackupService
         public ResponseInfo<VersionInfo> GetAppVersion() => throw NotCalled();
         public ResponseInfo<ClientInfo> GetClient() => throw NotCalled();
         public ResponseInfo<string> GetUpdateString() => throw NotCalled();
-        public ResponseInfo<bool> DeleteBackup(long backupId) => throw NotCalled();
         public ResponseInfo<bool> SendAdvancedLogToDeveloper() => throw NotCalled();
         public ResponseInfo<bool> ClearAdvancedLogFiles() => throw NotCalled();
         public ResponseInfo<string> GetWebLogUri(int jobId) => throw NotCalled();

@@ -21,5 +21,19 @@ namespace BackupService
         [DataMember] public PRINORA.Channel.Contract.DataContract.Enum.JobStatus Status { get; set; }
         [DataMember] public long LastBackupId { get; set; }
         [DataMember] public PRINORA.Channel.Contract.DataContract.JobInfo.JobCredentials.SystemCredentialsInfo SystemCredentials { get; set; }
+        [DataMember] public SavedRun[] Runs { get; set; }
+    }
+
+    /// <summary>A run of a job: when, how it ended, and its log.</summary>
+    [DataContract]
+    public class SavedRun
+    {
+        [DataMember] public long BackupId { get; set; }
+        [DataMember] public BackupType BackupType { get; set; }
+        [DataMember] public System.DateTime StartTime { get; set; }
+        [DataMember] public System.DateTime? EndTime { get; set; }
+        [DataMember] public PRINORA.Channel.Contract.DataContract.Enum.JobStatus Status { get; set; }
+        [DataMember] public string[] Objects { get; set; }
+        [DataMember] public PRINORA.Channel.Contract.DataContract.JobLog.JobLogRecord[] Log { get; set; }
     }
 }

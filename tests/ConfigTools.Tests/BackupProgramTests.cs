@@ -7,6 +7,7 @@ using Net.Tortevik.PRINORA.Context.Model.Common;
 using Net.Tortevik.PRINORA.Context.Model.Destination;
 using Net.Tortevik.PRINORA.Context.Model.Job;
 using Net.Tortevik.PRINORA.Context.Model.Job.Controllers;
+using Net.Tortevik.PRINORA.Context.Model.JobDetailLog.JobLog;
 using PRINORA.Channel.Contract.DataContract;
 using PRINORA.Channel.Contract.DataContract.Enum;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Dbms;
@@ -129,6 +130,15 @@ namespace ConfigTools.Tests
                 Assert.Single(Directory.GetFiles(Path.Combine(folder, "sales")));
                 JobItems.LoadJobItemsCommand.Execute(JobItems);
                 Assert.Equal(JobRunStatus.Success, item.JobRunStatus);
+
+                // The run's log, as the main window opens it after the start.
+                var log = JobLogDetailsBaseModel.CreateInstanse(start.JobId, start.BackupId);
+                log.LoadJobDetailLogCommand.Execute(null);
+                log.PaginationItems.LoadPagesCommand.Execute(null);
+                log.PaginationItems.FirstPageCommand.Execute(null);
+                Assert.Equal("Run now", log.JobName);
+                Assert.Equal(JobRunStatus.Success, log.JobStatus.Value);
+                Assert.Contains(log.PaginationItems.Items, x => x.Message.Contains("Sales"));
             }
             finally
             {

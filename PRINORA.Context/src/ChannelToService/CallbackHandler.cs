@@ -53,7 +53,7 @@ namespace Net.Tortevik.PRINORA.Context.ChannelToService
 
         public void UpdateJobSchedulePoint(int jobId, NextExecutionPoint[] schedulePoints) => Log.Debug(nameof(UpdateJobSchedulePoint));
         public void UpdateJobStatus(int jobId, JobStatus status, string message = null) => AppModel.Instance.AppController.JobsController.OnJobStatus(jobId, status);
-        public void UpdateJobLogDetail(int jobId, long bakupId) => Log.Debug(nameof(UpdateJobLogDetail));
+        public void UpdateJobLogDetail(int jobId, long bakupId) => AppModel.Instance.AppController.JobsController.OnBackupUpdated(jobId, bakupId);
         public void StartFileDownload(long backupObjectId, string fileName, double percentOfDownload) => Log.Debug(nameof(StartFileDownload));
         public void CloseDownloadSession(long backupObjectId, DownloadEndInfo downloadEndInfo) => Log.Debug(nameof(CloseDownloadSession));
         public void ProgressDownload(long backupObjectId, double percentOfDownload, bool isRestoreProcess) => Log.Debug(nameof(ProgressDownload));

@@ -75,7 +75,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
             var jobId = parameter as int? ?? JobId ?? throw new InvalidOperationException("The job has not been saved yet.");
             var applicationKey = AppModel.Instance.LicenseState.ApplicationKey;
             AppModel.Instance.AppController.ChannelHandler.RunF(service => service.RunJob(jobId, BackupType.Full, applicationKey));
-            JobRunStatus = JobRunStatus.Running;
+            JobRunStatus = JobRunStatus.Executing;
         }
 
         internal void Update(JobShortInfo info)

@@ -27,7 +27,8 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
     public enum JobRunStatus
     {
         Unknown,
-        Running,
+        Executing,
+        Scheduled,
         Success,
         Failed
     }

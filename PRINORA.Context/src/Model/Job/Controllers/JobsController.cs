@@ -21,11 +21,36 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job.Controllers
         public JobStartManuallyResultState StartState { get; }
     }
 
+    /// <summary>A job whose status changed.</summary>
+    public class JobRoutedEventArgs : EventArgs
+    {
+        public JobRoutedEventArgs(int jobId, JobStatus status)
+        {
+            JobId = jobId;
+            Status = status;
+        }
+
+        public int JobId { get; }
+
+        public JobStatus Status { get; }
+    }
+
     /// <summary>Hands the service's news about jobs to the job list and the main window.</summary>
     public class JobsController
     {
         /// <summary>A run started from this program ("run now") began, or was refused.</summary>
         public event EventHandler<BackupRoutedEventArgs> JobRunningThatUserClicked;
+
+        /// <summary>A run's log has new lines.</summary>
+        public event EventHandler<BackupRoutedEventArgs> BackupUpdated;
+
+        /// <summary>A job's status changed.</summary>
+        public event EventHandler<JobRoutedEventArgs> JobStatusUpdated;
+
+        internal void OnBackupUpdated(int jobId, long backupId)
+        {
+            BackupUpdated?.Invoke(this, new BackupRoutedEventArgs(jobId, backupId, JobStartManuallyResultState.None));
+        }
 
         internal void OnJobStartedManually(int jobId, long backupId, JobStartManuallyResultState state)
         {
@@ -39,6 +64,8 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job.Controllers
             {
                 job.JobRunStatus = Commands.Ext.JobStatusExt.ToApplicationModel(status);
             }
+
+            JobStatusUpdated?.Invoke(this, new JobRoutedEventArgs(jobId, status));
         }
     }
 

@@ -9,7 +9,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job.Commands.Ext
             switch (status)
             {
                 case JobStatus.Running:
-                    return JobRunStatus.Running;
+                    return JobRunStatus.Executing;
                 case JobStatus.Success:
                     return JobRunStatus.Success;
                 case JobStatus.Failed:
