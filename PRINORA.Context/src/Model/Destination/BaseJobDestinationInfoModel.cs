@@ -14,14 +14,21 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
     /// The settings of one destination of a job, as the destination window edits them: read from the service
     /// (a new destination gets the service's defaults), tested, and saved for the job.
     /// </summary>
-    public class BaseJobDestinationInfoModel : ModelBase
+    /// <summary>A destination whose advanced settings can be shown or hidden.</summary>
+    public interface IWithAdvancedSettings
     {
+        bool IsFilledAdvancedSettings { get; set; }
+    }
+
+    public class BaseJobDestinationInfoModel : ModelBase, IWithAdvancedSettings
+    {
+        private bool _isFilledAdvancedSettings;
         private readonly BaseJobSettingsModel _job;
         private BaseJobDestintionInfo _info;
         private int? _destinationId;
-        private ElementInfo _elementInfo;
+        private ElementInfoModel _elementInfo = new ElementInfoModel();
 
-        protected BaseJobDestinationInfoModel(DestinationType destinationType, int jobId, int? destinationId, byte ord, BaseJobSettingsModel job)
+        public BaseJobDestinationInfoModel(DestinationType destinationType, int jobId, int? destinationId, byte ord, BaseJobSettingsModel job)
         {
             _job = job;
             JobId = jobId;
@@ -36,9 +43,29 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
 
         public static BaseJobDestinationInfoModel CreateJobDestinationInfoModel(DestinationType destinationType, int jobId, int? destinationId, byte ord, BaseJobSettingsModel job, object destinationTypeItem)
         {
-            return destinationType == global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.Folder
-                ? new FolderDestinationInfoModel(jobId, destinationId, ord, job)
-                : new BaseJobDestinationInfoModel(destinationType, jobId, destinationId, ord, job);
+            switch (destinationType)
+            {
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.Folder:
+                    return new FolderDestinationInfoModel(jobId, destinationId, ord, job);
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.Box:
+                    return new Box.JobDestinationBoxModel(jobId, destinationId, ord, job);
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.Dropbox:
+                    return new Dropbox.JobDestinationDropboxModel(jobId, destinationId, ord, job);
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.GoogleDrive:
+                    return new GoogleDrive.JobDestinationGoogleDriveModel(jobId, destinationId, ord, job);
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.OneDrive:
+                    return new OneDrive.JobDestinationOneDriveModel(jobId, destinationId, ord, job);
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.OneDriveForBusiness:
+                    return new OneDrive4Business.JobDestinationOneDrive4BusinessModel(jobId, destinationId, ord, job);
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.YandexDisk:
+                    return new YandexDisk.JobDestinationYandexDiskModel(jobId, destinationId, ord, job);
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.BackBlaze:
+                    return new BackBlaze.JobDestinationBackBlazeModel(jobId, destinationId, ord, job);
+                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.S3Compatible:
+                    return new S3Compatible.JobDestinationS3CompatibleModel(jobId, destinationId, ord, job);
+                default:
+                    return new BaseJobDestinationInfoModel(destinationType, jobId, destinationId, ord, job);
+            }
         }
 
         public int JobId { get; }
@@ -58,7 +85,17 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
 
         public BaseJobDestinationSettingsModel JobDestinationSettings { get; }
 
-        public ElementInfo ElementInfo
+        /// <summary>The advanced settings are shown.</summary>
+        public bool IsFilledAdvancedSettings
+        {
+            get => _isFilledAdvancedSettings;
+            set => SetProperty(ref _isFilledAdvancedSettings, value);
+        }
+
+        /// <summary>The job the destination belongs to.</summary>
+        public BaseJobSettingsModel BaseJobSettingsModel => _job;
+
+        public ElementInfoModel ElementInfo
         {
             get => _elementInfo;
             set => SetProperty(ref _elementInfo, value);
@@ -103,7 +140,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
                 ? channel.RunF(service => service.LoadDefaultDestinationSettings(JobId, type, null))
                 : channel.RunF(service => service.LoadDestinationSettings(JobId, DestinationId.Value, type, null));
             JobDestinationSettings.Read(Info.JobDestinationSettings);
-            ElementInfo = Info.ElementInfo;
+            ElementInfo = new ElementInfoModel(Info.ElementInfo);
         }
 
         private BaseJobDestintionInfo Collect()
@@ -116,6 +153,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
             Info.JobId = JobId;
             Info.DestinationId = DestinationId;
             Info.Ord = Ord;
+            Info.ElementInfo = ElementInfo.ToInfo();
             Info.JobDestinationSettings = JobDestinationSettings.Write(Info.JobDestinationSettings);
             WriteTo(Info);
             return Info;

@@ -27,7 +27,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
                 .OrderBy(x => x.Ord)
                 .Select(x => new JobDestinationItemModel(x.Ord, x.Destination.DestinationType, x.Destination.Id, x.Destination.Name, x.JobDestination?.Path, x.JobDestination?.IsEmergency ?? false)
                 {
-                    ElementInfo = x.Destination.ElementInfo
+                    ElementInfo = new ElementInfoModel(x.Destination.ElementInfo)
                 }));
             DeleteJobDestinationCommand = CommandFactory.Create(parameter => Delete(parameter as JobDestinationItemModel));
         }
@@ -87,7 +87,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         private int? _destionationId;
         private string _caption;
         private bool _isEmergency;
-        private ElementInfo _elementInfo;
+        private ElementInfoModel _elementInfo = new ElementInfoModel();
 
         public JobDestinationItemModel(byte ord, DestinationType destinationType, int? destinationId, string configurationName, string path, bool isEmergency)
         {
@@ -120,7 +120,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
             set => SetProperty(ref _isEmergency, value);
         }
 
-        public ElementInfo ElementInfo
+        public ElementInfoModel ElementInfo
         {
             get => _elementInfo;
             set => SetProperty(ref _elementInfo, value);

@@ -8,6 +8,7 @@ using Net.Tortevik.PRINORA.Context.Model.Job.Schedule;
 using PRINORA.Channel.Contract.DataContract;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Dbms;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.BackupOption;
+using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Compression;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Email;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Folder;
 using PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.Sql;
@@ -180,6 +181,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         private FolderItemsModel _folderItems;
         private string _password;
         private BaseBackupOptionsModel _backupOptions;
+        private CompressionInfoModel _compressionInfo;
 
         public JobInfoModel(BackupJobSettingsModel job, BackupJobInfo info)
         {
@@ -192,6 +194,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
             EmailInfo = new EmailInfoModel(info.EmailInfo);
             _folderItems = new FolderItemsModel(this, info.FolderBackupInfo);
             _password = info.CompressionInfo?.Password;
+            _compressionInfo = new CompressionInfoModel(info.CompressionInfo);
             _backupOptions = BaseBackupOptionsModel.Create(info.BackupOptionsInfo, job.JobCredentials.ServerType.Value);
             SaveJobInfoCommand = CommandFactory.Create(_ => Save());
         }
@@ -216,6 +219,13 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         {
             get => _backupOptions;
             set => SetProperty(ref _backupOptions, value);
+        }
+
+        /// <summary>How the backups are compressed and split; the compression window puts its edited copy in place.</summary>
+        public CompressionInfoModel CompressionInfo
+        {
+            get => _compressionInfo;
+            set => SetProperty(ref _compressionInfo, value);
         }
 
         /// <summary>SQL Server backups made as copy-only (outside the backup chain); a SQL Server option.</summary>
@@ -257,7 +267,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
             Info.EmailInfo = EmailInfo.ToInfo();
             Info.FolderBackupInfo = FolderItems.ToInfo();
             Info.BackupOptionsInfo = BackupOptions?.Info;
-            Info.CompressionInfo ??= new CompressionInfo();
+            Info.CompressionInfo = CompressionInfo.ToInfo();
             Info.CompressionInfo.Password = Password;
             Info.CompressionInfo.IsEncryptionEnabled = !string.IsNullOrEmpty(Password);
             AppModel.Instance.AppController.ChannelHandler.RunF(service => service.SaveBackupJobInfo(_job.RequireJobId(), Info));

@@ -8,6 +8,8 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         Unknown,
         Backup,
         DataBaseBackup,
+        /// <summary>A backup job, as the destination controls name it.</summary>
+        Normal = DataBaseBackup,
         FileBackup,
         Restore,
         Maintenance

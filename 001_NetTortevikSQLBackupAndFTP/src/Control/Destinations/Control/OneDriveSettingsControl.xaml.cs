@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Net.Tortevik.PRINORA.Context.Model.Common;
+using PRINORA.Channel.Contract.DataContract;
 using Net.Tortevik.PRINORA.Context.Model.Destination;
 using Net.Tortevik.PRINORA.Context.Model.Destination.OneDrive;
 using Net.Tortevik.SQLBackupAndFTP.Control.Interface.Destination;

@@ -1,6 +1,7 @@
 using Net.Tortevik.PRINORA.Context.Model.Destination.AmazonS3;
 using Net.Tortevik.PRINORA.Context.Model.Destination;
 using Net.Tortevik.SQLBackupAndFTP.Control.Common;
+using Net.Tortevik.SQLBackupAndFTP.Control.Interface.Destination;
 using Net.Tortevik.SQLBackupAndFTP.Form.Destination;
 using Net.Tortevik;
 using System.ComponentModel;

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using Net.Tortevik.PRINORA.Context.Model.Destination;
 using Net.Tortevik.PRINORA.Context.Model.Destination.AmazonS3;
 using Net.Tortevik.SQLBackupAndFTP.Control.Common;
+using Net.Tortevik.SQLBackupAndFTP.Control.Interface.Destination;
 
 namespace Net.Tortevik.SQLBackupAndFTP.Control.Destinations.Control.S3Compatible;
 

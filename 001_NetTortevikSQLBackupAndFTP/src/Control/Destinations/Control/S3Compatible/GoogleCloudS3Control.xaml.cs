@@ -10,6 +10,7 @@ using Net.Tortevik.PRINORA.Context.Model.Job;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Compression;
 using Net.Tortevik.SQLBackupAndFTP.Control.Common;
+using Net.Tortevik.SQLBackupAndFTP.Control.Interface.Destination;
 using Net.Tortevik.SQLBackupAndFTP.Form;
 
 namespace Net.Tortevik.SQLBackupAndFTP.Control.Destinations.Control.S3Compatible;

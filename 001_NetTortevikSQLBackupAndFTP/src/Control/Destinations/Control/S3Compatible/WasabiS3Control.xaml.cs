@@ -8,6 +8,7 @@ using Net.Tortevik.PRINORA.Context.Model.Destination.AmazonS3;
 using Net.Tortevik.PRINORA.Context.Model.Destination.S3Compatible;
 using Net.Tortevik.PRINORA.Defs.Destination.S3Compatible;
 using Net.Tortevik.SQLBackupAndFTP.Control.Common;
+using Net.Tortevik.SQLBackupAndFTP.Control.Interface.Destination;
 
 namespace Net.Tortevik.SQLBackupAndFTP.Control.Destinations.Control.S3Compatible;
 
