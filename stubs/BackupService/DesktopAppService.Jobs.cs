@@ -46,6 +46,24 @@ namespace BackupService
             return Run<BaseJobSettingsInfo>(() =>
             {
                 var job = _store.ReadJob(jobId);
+                if (job?.Meta?.JobType == JobType.Maintenance)
+                {
+                    return new PRINORA.Channel.Contract.DataContract.Maintenance.MaintenanceJobSettingsInfo
+                    {
+                        HasValue = true, JobId = job.JobId, JobName = job.Meta.Name, JobType = JobType.Maintenance,
+                        MaintenanceJobInfo = job.Maintenance, ScheduleInfo = job.Schedule, JobStatus = job.Status
+                    };
+                }
+
+                if (job?.Meta?.JobType == JobType.Restore)
+                {
+                    return new PRINORA.Channel.Contract.DataContract.Restore.RestoreJobSettingsInfo
+                    {
+                        HasValue = true, JobId = job.JobId, JobName = job.Meta.Name, JobType = JobType.Restore,
+                        RestoreJobInfo = job.Restore, ScheduleInfo = job.Schedule
+                    };
+                }
+
                 return job == null
                     ? new JobSettingInfo { HasValue = false, JobId = jobId }
                     : new JobSettingInfo
@@ -210,6 +228,16 @@ namespace BackupService
         public ResponseInfo<int> SaveBackupJobInfo(int? jobId, BackupJobInfo jobInfo)
         {
             return Run(() => Update(jobId ?? throw new ArgumentNullException(nameof(jobId)), job => job.Job = jobInfo).JobId);
+        }
+
+        public ResponseInfo<int> SaveMaintenanceJobInfo(int? jobId, PRINORA.Channel.Contract.DataContract.Maintenance.MaintenanceJobInfo maintenanceJobInfo)
+        {
+            return Run(() => Update(jobId ?? throw new ArgumentNullException(nameof(jobId)), job => job.Maintenance = maintenanceJobInfo).JobId);
+        }
+
+        public ResponseInfo<int> SaveRestoreJobInfo(int? jobId, PRINORA.Channel.Contract.DataContract.Restore.RestoreJobInfo info)
+        {
+            return Run(() => Update(jobId ?? throw new ArgumentNullException(nameof(jobId)), job => job.Restore = info).JobId);
         }
 
         public ResponseInfo<bool> SaveScheduleInfo(int jobId, ScheduleInfo scheduleInfo)

@@ -67,8 +67,6 @@ namespace BackupService
         public ResponseInfo<DownAlertInfo> LoadDownAlertInfo() => throw NotCalled();
         public ResponseInfo<bool> SaveDownAlertInfo(DownAlertInfo alertInfo) => throw NotCalled();
         public ResponseInfo<RestoreItemsSourceInfo> SearchOnDestination(int jobId, BackupType[] backupTypes = null) => throw NotCalled();
-        public ResponseInfo<int> SaveRestoreJobInfo(int? jobId, RestoreJobInfo info) => throw NotCalled();
-        public ResponseInfo<int> SaveMaintenanceJobInfo(int? jobId, MaintenanceJobInfo maintenanceJobInfo) => throw NotCalled();
         public ResponseInfo<string> CorrectBackupName(string dbName) => throw NotCalled();
         public ResponseInfo<JobBackupSettings> GetDefaultBackupSettings() => throw NotCalled();
         public ResponseInfo<string> Encrypt(string value) => throw NotCalled();

@@ -22,6 +22,8 @@ namespace BackupService
         [DataMember] public long LastBackupId { get; set; }
         [DataMember] public PRINORA.Channel.Contract.DataContract.JobInfo.JobCredentials.SystemCredentialsInfo SystemCredentials { get; set; }
         [DataMember] public SavedRun[] Runs { get; set; }
+        [DataMember] public PRINORA.Channel.Contract.DataContract.Maintenance.MaintenanceJobInfo Maintenance { get; set; }
+        [DataMember] public PRINORA.Channel.Contract.DataContract.Restore.RestoreJobInfo Restore { get; set; }
     }
 
     /// <summary>A run of a job: when, how it ended, and its log.</summary>

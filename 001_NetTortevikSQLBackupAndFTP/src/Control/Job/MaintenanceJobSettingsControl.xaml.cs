@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using Net.Tortevik.PRINORA.Context.Events;
-using Net.Tortevik.PRINORA.Context.Events.Sqlserver;
 using Net.Tortevik.PRINORA.Context.Model;
 using Net.Tortevik.PRINORA.Context.Model.Common;
 using Net.Tortevik.PRINORA.Context.Model.Job;
@@ -22,7 +21,6 @@ using Net.Tortevik.SQLBackupAndFTP.Control.Common;
 using Net.Tortevik.SQLBackupAndFTP.Control.Job.Common;
 using Net.Tortevik.SQLBackupAndFTP.Control.Script;
 using Net.Tortevik.SQLBackupAndFTP.Form;
-using Net.Tortevik.SQLBackupAndFTP.ModelView.Job.ToolTip;
 using NLog;
 
 namespace Net.Tortevik.SQLBackupAndFTP.Control.Job
@@ -412,9 +410,9 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Job
       // Uses the job selected in the application model, not this control's DataContext, so the
       // status appears on whichever job is currently selected.
       var item = AppModel.Instance.JobItems.SelectedJob;
-      if (item.SaveJobStatus.Value == SaveJobState.Undefined)
+      if (item.SaveJobStatus.Value == SaveJobState.None)
       {
-        item.SaveJobStatus = SaveJobState.Saving;
+        item.SaveJobStatus = SaveJobState.Progress;
         Task.Factory.StartNew(() =>
         {
           // Runs on a worker thread so the UI is not blocked. The status changes are marshalled
@@ -422,11 +420,11 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Job
           Thread.Sleep(1500);
           Dispatcher.BeginInvoke(new Action(() =>
                                               item.SaveJobStatus =
-                                              SaveJobState.Saved));
+                                              SaveJobState.Save));
           Thread.Sleep(1500);
           Dispatcher.BeginInvoke(new Action(() =>
                                               item.SaveJobStatus =
-                                              SaveJobState.Undefined));
+                                              SaveJobState.None));
         }
         );
       }

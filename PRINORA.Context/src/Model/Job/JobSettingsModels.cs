@@ -27,6 +27,14 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         string Password { get; set; }
     }
 
+    /// <summary>A job that works on a database server connection.</summary>
+    public interface IWithJobCredentials
+    {
+        CredentialsShortItemModel JobCredentials { get; }
+
+        SystemCredentialsModel SystemCredentials { get; }
+    }
+
     /// <summary>A job with a schedule.</summary>
     public interface IWithScheduleInfo
     {
@@ -81,9 +89,9 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         public ValueModel<ViewStatus> ViewStatus { get; } = new ValueModel<ViewStatus>(Job.ViewStatus.Enabled);
 
         /// <summary>What the job backs up or does (the kind of job decides the model).</summary>
-        public ModelBase JobInfo => GetJobInfo();
+        public BaseJobInfoModel JobInfo => GetJobInfo();
 
-        protected abstract ModelBase GetJobInfo();
+        protected abstract BaseJobInfoModel GetJobInfo();
 
         /// <summary>Saves the name and kind of the job; a new job gets its id, and so does its entry in the list.</summary>
         public AbstractCommand SaveJobMetaInfoCommand { get; }
@@ -109,6 +117,16 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
                 return new BackupJobSettingsModel(jobItems, backup);
             }
 
+            if (info is global::PRINORA.Channel.Contract.DataContract.Restore.RestoreJobSettingsInfo restore)
+            {
+                return new Restore.RestoreJobSettingModel(jobItems, restore);
+            }
+
+            if (info is global::PRINORA.Channel.Contract.DataContract.Maintenance.MaintenanceJobSettingsInfo maintenance)
+            {
+                return new Maintenance.MaintenanceJobSettingsModel(jobItems, maintenance);
+            }
+
             throw new NotSupportedException("The editor of " + info.JobType + " jobs is not in this build.");
         }
 
@@ -119,6 +137,8 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
                 case Job.JobType.DataBaseBackup:
                 case Job.JobType.FileBackup:
                     return new BackupJobSettingsModel(jobItems, new JobSettingInfo { JobName = job.JobName, JobType = job.JobType.Value.ToServiceModel(), HasValue = true });
+                case Job.JobType.Maintenance:
+                    return new Maintenance.MaintenanceJobSettingsModel(jobItems, new global::PRINORA.Channel.Contract.DataContract.Maintenance.MaintenanceJobSettingsInfo { JobName = job.JobName, JobType = job.JobType.Value.ToServiceModel(), HasValue = true });
                 default:
                     throw new NotSupportedException("The editor of " + job.JobType.Value + " jobs is not in this build.");
             }
@@ -161,7 +181,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         /// <summary>Saves the Windows account given as parameter (a SystemCredentialsModel) as the job's.</summary>
         public AbstractCommand SaveSystemCredentialsCommand { get; }
 
-        protected override ModelBase GetJobInfo() => JobInfo;
+        protected override BaseJobInfoModel GetJobInfo() => JobInfo;
 
         /// <summary>The schedule; the schedule window puts its edited copy in place.</summary>
         public ScheduleInfoModel ScheduleInfo
@@ -173,8 +193,19 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         public JobDestinationItemsModel DestinationItems { get; }
     }
 
+    /// <summary>What every kind of job has in its settings: the e-mails it sends.</summary>
+    public abstract class BaseJobInfoModel : ModelBase
+    {
+        protected BaseJobInfoModel(BaseJobInfo info)
+        {
+            EmailInfo = new EmailInfoModel(info.EmailInfo);
+        }
+
+        public EmailInfoModel EmailInfo { get; }
+    }
+
     /// <summary>What a backup job backs up (its databases), as the service keeps it.</summary>
-    public class JobInfoModel : ModelBase, IWithDatabaseItems, IWithFoldersBackup, IWithEncryption
+    public class JobInfoModel : BaseJobInfoModel, IWithDatabaseItems, IWithFoldersBackup, IWithEncryption
     {
         private readonly BaseJobSettingsModel _job;
         private DatabaseItemsModel _databaseItems;
@@ -183,7 +214,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         private BaseBackupOptionsModel _backupOptions;
         private CompressionInfoModel _compressionInfo;
 
-        public JobInfoModel(BackupJobSettingsModel job, BackupJobInfo info)
+        public JobInfoModel(BackupJobSettingsModel job, BackupJobInfo info) : base(info)
         {
             _job = job;
             Info = info;
@@ -191,7 +222,6 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
             _databaseItems = new DatabaseItemsModel(() => job.JobCredentials?.Id, data.AllNonSystemDatabases,
                 new ObservableCollection<DatabaseModel>((data.DataBases ?? new DbInfo[0]).Select(x => new DatabaseModel(x.Name, x.IsSystem, true, ElementStatus.Ok, x.Name))));
             ScriptsInfo = new ScriptsInfoModel(this, info.ScriptsInfo);
-            EmailInfo = new EmailInfoModel(info.EmailInfo);
             _folderItems = new FolderItemsModel(this, info.FolderBackupInfo);
             _password = info.CompressionInfo?.Password;
             _compressionInfo = new CompressionInfoModel(info.CompressionInfo);
@@ -204,8 +234,6 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
         public BackupJobSettingsModel JobSettings => (BackupJobSettingsModel)_job;
 
         public ScriptsInfoModel ScriptsInfo { get; }
-
-        public EmailInfoModel EmailInfo { get; }
 
         /// <summary>The folders the job backs up; the folder settings window puts its edited copy in place.</summary>
         public FolderItemsModel FolderItems

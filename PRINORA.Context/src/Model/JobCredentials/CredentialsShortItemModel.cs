@@ -46,14 +46,6 @@ namespace Net.Tortevik.PRINORA.Context.Model.JobCredentials
         public string LongName => Value == global::Tortevik.SqlServerMeta.ServerType.Undefined ? Name : Name + " server";
     }
 
-    /// <summary>A job that backs up from a database server connection.</summary>
-    public interface IWithJobCredentials
-    {
-        CredentialsShortItemModel JobCredentials { get; }
-
-        SystemCredentialsModel SystemCredentials { get; }
-    }
-
     /// <summary>A connection that may be asked to run under the Windows account of the job (a scheduled job needs it).</summary>
     public interface IIntegratedSecurityCredentials
     {
