@@ -14,6 +14,7 @@ using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Dbms;
 using PRINORA.Channel.Contract.DataContract.License;
 using Xunit;
 using JobType = Net.Tortevik.PRINORA.Context.Model.Job.JobType;
+using DestinationType = Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType;
 using BackupType = Tortevik.SqlServerMeta.BackupType;
 
 namespace ConfigTools.Tests

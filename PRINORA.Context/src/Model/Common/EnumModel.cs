@@ -13,5 +13,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Common
         public string Name => Value?.ToString();
 
         public override string ToString() => Name;
+
+        public static implicit operator EnumModel<T>(T value) => new EnumModel<T>(value);
     }
 }

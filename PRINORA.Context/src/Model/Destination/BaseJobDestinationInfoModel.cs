@@ -45,23 +45,23 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         {
             switch (destinationType)
             {
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.Folder:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.Folder:
                     return new FolderDestinationInfoModel(jobId, destinationId, ord, job);
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.Box:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.Box:
                     return new Box.JobDestinationBoxModel(jobId, destinationId, ord, job);
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.Dropbox:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.Dropbox:
                     return new Dropbox.JobDestinationDropboxModel(jobId, destinationId, ord, job);
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.GoogleDrive:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.GoogleDrive:
                     return new GoogleDrive.JobDestinationGoogleDriveModel(jobId, destinationId, ord, job);
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.OneDrive:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.OneDrive:
                     return new OneDrive.JobDestinationOneDriveModel(jobId, destinationId, ord, job);
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.OneDriveForBusiness:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.OneDriveForBusiness:
                     return new OneDrive4Business.JobDestinationOneDrive4BusinessModel(jobId, destinationId, ord, job);
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.YandexDisk:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.YandexDisk:
                     return new YandexDisk.JobDestinationYandexDiskModel(jobId, destinationId, ord, job);
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.BackBlaze:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.BackBlaze:
                     return new BackBlaze.JobDestinationBackBlazeModel(jobId, destinationId, ord, job);
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.S3Compatible:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.S3Compatible:
                     return new S3Compatible.JobDestinationS3CompatibleModel(jobId, destinationId, ord, job);
                 default:
                     return new BaseJobDestinationInfoModel(destinationType, jobId, destinationId, ord, job);
@@ -135,7 +135,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         private void Load()
         {
             var channel = AppModel.Instance.AppController.ChannelHandler;
-            var type = DestinationType.Value;
+            var type = DestinationType.Value.ToService();
             Info = DestinationId == null
                 ? channel.RunF(service => service.LoadDefaultDestinationSettings(JobId, type, null))
                 : channel.RunF(service => service.LoadDestinationSettings(JobId, DestinationId.Value, type, null));
@@ -162,7 +162,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         private void Test(TestArgsModel args)
         {
             var info = Collect();
-            var type = DestinationType.Value;
+            var type = DestinationType.Value.ToService();
             var result = AppModel.Instance.AppController.ChannelHandler.RunF(service => service.TestDestination(type, info, new Dictionary<string, string>()));
             if (args != null)
             {
@@ -179,7 +179,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         private void Save()
         {
             var info = Collect();
-            var type = DestinationType.Value;
+            var type = DestinationType.Value.ToService();
             var saved = AppModel.Instance.AppController.ChannelHandler.RunF(service => service.SaveDestinationSettings(type, info));
             DestinationId = saved.Destination.Id;
             info.DestinationId = DestinationId;
@@ -240,7 +240,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         private string _password;
 
         public FolderDestinationInfoModel(int jobId, int? destinationId, byte ord, BaseJobSettingsModel job)
-            : base(global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.Folder, jobId, destinationId, ord, job)
+            : base(global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.Folder, jobId, destinationId, ord, job)
         {
         }
 

@@ -25,7 +25,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
             _job = job;
             JobDestinationItems = new ObservableCollection<JobDestinationItemModel>((destinations ?? Enumerable.Empty<JobLinkDestinationShortInfo>())
                 .OrderBy(x => x.Ord)
-                .Select(x => new JobDestinationItemModel(x.Ord, x.Destination.DestinationType, x.Destination.Id, x.Destination.Name, x.JobDestination?.Path, x.JobDestination?.IsEmergency ?? false)
+                .Select(x => new JobDestinationItemModel(x.Ord, x.Destination.DestinationType.ToApplication(), x.Destination.Id, x.Destination.Name, x.JobDestination?.Path, x.JobDestination?.IsEmergency ?? false)
                 {
                     ElementInfo = new ElementInfoModel(x.Destination.ElementInfo)
                 }));
@@ -60,14 +60,36 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         {
             DestinationTypes = new ObservableCollection<DestinationTypeItemModel>(System.Enum.GetValues(typeof(DestinationType)).Cast<DestinationType>()
                 .Where(x => x != DestinationType.Unknown)
-                .Select(x => new DestinationTypeItemModel(new DestinationItemModel(x))));
+                .Select(CreateItem)
+                .Where(x => x != null));
             SelectDestinationTypeCommand = CommandFactory.Create(_ => { });
         }
 
+        /// <summary>Lets a view make the item of a kind itself (the restore editor's File); null keeps the plain one, and for File none is offered.</summary>
+        public event System.EventHandler<Events.Func1EventArgs<DestinationTypeItemModel, DestinationType>> AfterCreateDestinationTypeItemModel;
+
         public ObservableCollection<DestinationTypeItemModel> DestinationTypes { get; }
+
+        private DestinationTypeItemModel CreateItem(DestinationType type)
+        {
+            var args = new Events.Func1EventArgs<DestinationTypeItemModel, DestinationType>(type);
+            AfterCreateDestinationTypeItemModel?.Invoke(this, args);
+            return args.Result ?? (type == DestinationType.File ? null : new DestinationTypeItemModel(new DestinationItemModel(type)));
+        }
 
         /// <summary>The chosen kind (a DestinationTypeItemModel) is the parameter; the view opens its settings after it.</summary>
         public AbstractCommand SelectDestinationTypeCommand { get; }
+    }
+
+    /// <summary>A backup file on this computer, as a restore job's source.</summary>
+    public class FileDestinationTypeItemModel : DestinationTypeItemModel
+    {
+        public FileDestinationTypeItemModel(DestinationTypesModel owner) : base(new DestinationItemModel(DestinationType.File))
+        {
+            Owner = owner;
+        }
+
+        public DestinationTypesModel Owner { get; }
     }
 
     /// <summary>A kind of destination in the list to choose from.</summary>
@@ -89,12 +111,12 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         private bool _isEmergency;
         private ElementInfoModel _elementInfo = new ElementInfoModel();
 
-        public JobDestinationItemModel(byte ord, DestinationType destinationType, int? destinationId, string configurationName, string path, bool isEmergency)
+        public JobDestinationItemModel(byte ord, EnumModel<DestinationType> destinationType, int? destinationId, string configurationName, string path, bool isEmergency)
         {
             Ord = ord;
-            Destination = new DestinationItemModel(destinationType);
+            Destination = new DestinationItemModel(destinationType.Value);
             _destionationId = destinationId;
-            _caption = EvaluateCaption(destinationType, configurationName, path);
+            _caption = EvaluateCaption(destinationType.Value, configurationName, path);
             _isEmergency = isEmergency;
         }
 
@@ -153,24 +175,26 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         {
             switch (destinationType)
             {
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.Ftp:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.Ftp:
                     return "FTP";
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.AmazonS3:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.AmazonS3:
                     return "Amazon S3";
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.GoogleDrive:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.GoogleDrive:
                     return "Google Drive";
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.OneDrive:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.OneDrive:
                     return "OneDrive";
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.WindowsAzureBlob:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.WindowsAzureBlob:
                     return "Azure Blob Storage";
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.OneDriveForBusiness:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.OneDriveForBusiness:
                     return "OneDrive for Business";
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.BackBlaze:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.BackBlaze:
                     return "Backblaze B2";
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.YandexDisk:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.YandexDisk:
                     return "Yandex.Disk";
-                case global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.S3Compatible:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.S3Compatible:
                     return "S3 compatible";
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.File:
+                    return "Backup file";
                 default:
                     return destinationType.ToString();
             }

@@ -78,7 +78,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         /// <summary>The address to sign in at, from the service.</summary>
         public string GetOauthUrl()
         {
-            var url = AppModel.Instance.AppController.ChannelHandler.RunF(service => service.GetAuthUrl(DestinationType, EndpointUrl));
+            var url = AppModel.Instance.AppController.ChannelHandler.RunF(service => service.GetAuthUrl(DestinationType.ToService(), EndpointUrl));
             return string.IsNullOrEmpty(url) ? throw new InvalidOperationException("The service gave no address to sign in at.") : url;
         }
     }

@@ -12,7 +12,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination.BackBlaze
         private string _bucketName;
 
         public JobDestinationBackBlazeModel(int jobId, int? destinationId, byte ord, BaseJobSettingsModel job)
-            : base(global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.BackBlaze, jobId, destinationId, ord, job)
+            : base(global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.BackBlaze, jobId, destinationId, ord, job)
         {
         }
 

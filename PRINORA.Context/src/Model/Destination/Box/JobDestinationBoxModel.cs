@@ -8,7 +8,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination.Box
     public class JobDestinationBoxModel : OauthJobDestinationModel
     {
         public JobDestinationBoxModel(int jobId, int? destinationId, byte ord, BaseJobSettingsModel job)
-            : base(global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.Box, jobId, destinationId, ord, job)
+            : base(global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.Box, jobId, destinationId, ord, job)
         {
         }
 

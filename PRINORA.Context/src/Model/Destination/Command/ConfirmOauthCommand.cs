@@ -23,7 +23,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination.Command
             }
 
             TokenInfoModel.Token = AppModel.Instance.AppController.ChannelHandler.RunF(service =>
-                service.ConfirmAuthorization(TokenInfoModel.DestinationType, code.Trim(), TokenInfoModel.EndpointUrl));
+                service.ConfirmAuthorization(TokenInfoModel.DestinationType.ToService(), code.Trim(), TokenInfoModel.EndpointUrl));
         }
     }
 }

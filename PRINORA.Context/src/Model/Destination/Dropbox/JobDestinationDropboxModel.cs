@@ -8,7 +8,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination.Dropbox
     public class JobDestinationDropboxModel : OauthJobDestinationModel
     {
         public JobDestinationDropboxModel(int jobId, int? destinationId, byte ord, BaseJobSettingsModel job)
-            : base(global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.Dropbox, jobId, destinationId, ord, job)
+            : base(global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.Dropbox, jobId, destinationId, ord, job)
         {
         }
 

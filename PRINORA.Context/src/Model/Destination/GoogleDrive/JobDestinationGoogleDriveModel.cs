@@ -8,7 +8,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination.GoogleDrive
     public class JobDestinationGoogleDriveModel : OauthJobDestinationModel
     {
         public JobDestinationGoogleDriveModel(int jobId, int? destinationId, byte ord, BaseJobSettingsModel job)
-            : base(global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.GoogleDrive, jobId, destinationId, ord, job)
+            : base(global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.GoogleDrive, jobId, destinationId, ord, job)
         {
         }
 

@@ -8,7 +8,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination.OneDrive
     public class JobDestinationOneDriveModel : OauthJobDestinationModel
     {
         public JobDestinationOneDriveModel(int jobId, int? destinationId, byte ord, BaseJobSettingsModel job)
-            : base(global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.OneDrive, jobId, destinationId, ord, job)
+            : base(global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.OneDrive, jobId, destinationId, ord, job)
         {
         }
 

@@ -9,7 +9,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination.OneDrive4Business
     public class JobDestinationOneDrive4BusinessModel : OauthJobDestinationModel
     {
         public JobDestinationOneDrive4BusinessModel(int jobId, int? destinationId, byte ord, BaseJobSettingsModel job)
-            : base(global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.OneDriveForBusiness, jobId, destinationId, ord, job, true)
+            : base(global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.OneDriveForBusiness, jobId, destinationId, ord, job, true)
         {
         }
 

@@ -12,7 +12,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination.S3Compatible
     public class JobDestinationS3CompatibleModel : BaseJobDestinationInfoModel
     {
         public JobDestinationS3CompatibleModel(int jobId, int? destinationId, byte ord, BaseJobSettingsModel job)
-            : base(global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.S3Compatible, jobId, destinationId, ord, job)
+            : base(global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.S3Compatible, jobId, destinationId, ord, job)
         {
         }
 

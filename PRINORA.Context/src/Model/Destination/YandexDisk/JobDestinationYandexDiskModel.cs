@@ -8,7 +8,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination.YandexDisk
     public class JobDestinationYandexDiskModel : OauthJobDestinationModel
     {
         public JobDestinationYandexDiskModel(int jobId, int? destinationId, byte ord, BaseJobSettingsModel job)
-            : base(global::PRINORA.Channel.Contract.DataContract.Enum.DestinationType.YandexDisk, jobId, destinationId, ord, job)
+            : base(global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.YandexDisk, jobId, destinationId, ord, job)
         {
         }
 

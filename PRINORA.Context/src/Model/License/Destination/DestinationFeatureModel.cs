@@ -1,7 +1,7 @@
 using System.Linq;
 using Net.Tortevik.PRINORA.Defs.Attributes;
 using Net.Tortevik.PRINORA.Defs.Lic;
-using DestinationType = PRINORA.Channel.Contract.DataContract.Enum.DestinationType;
+using DestinationType = Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType;
 
 namespace Net.Tortevik.PRINORA.Context.Model.License.Destination
 {
