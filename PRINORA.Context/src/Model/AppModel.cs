@@ -26,6 +26,9 @@ namespace Net.Tortevik.PRINORA.Context.Model
 
         public ProgressImportModel ProgressImport { get; } = new ProgressImportModel();
 
+        /// <summary>True inside a XAML designer, where no service is asked.</summary>
+        public bool IsInDesignMode => System.ComponentModel.DesignerProperties.GetIsInDesignMode(new System.Windows.DependencyObject());
+
         /// <summary>Set at start by <c>-ignoreStatusService</c>.</summary>
         public static bool IgnoreStatusService { get; set; }
 

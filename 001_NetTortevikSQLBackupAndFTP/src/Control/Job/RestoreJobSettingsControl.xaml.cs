@@ -29,6 +29,7 @@ using Net.Tortevik.PRINORA.Context.Watcher;
 using Net.Tortevik.SQLBackupAndFTP.Control.Common;
 using Net.Tortevik.SQLBackupAndFTP.Control.Destinations;
 using Net.Tortevik.SQLBackupAndFTP.Control.Destinations.Control;
+using Net.Tortevik.SQLBackupAndFTP.Control.Interface.Destination;
 using Net.Tortevik.SQLBackupAndFTP.Control.Job.Common;
 using Net.Tortevik.SQLBackupAndFTP.Form;
 using Xceed.Wpf.AvalonDock.Controls;

@@ -81,17 +81,6 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         public AbstractCommand SelectDestinationTypeCommand { get; }
     }
 
-    /// <summary>A backup file on this computer, as a restore job's source.</summary>
-    public class FileDestinationTypeItemModel : DestinationTypeItemModel
-    {
-        public FileDestinationTypeItemModel(DestinationTypesModel owner) : base(new DestinationItemModel(DestinationType.File))
-        {
-            Owner = owner;
-        }
-
-        public DestinationTypesModel Owner { get; }
-    }
-
     /// <summary>A kind of destination in the list to choose from.</summary>
     public class DestinationTypeItemModel : ModelBase
     {

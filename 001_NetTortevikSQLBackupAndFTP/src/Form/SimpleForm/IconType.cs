@@ -1,4 +1,4 @@
-namespace Net.Tortevik.SQLBackupAndFTP.Form.Tools
+namespace Net.Tortevik.SQLBackupAndFTP.Form.SimpleForm
 {
     /// <summary>The icon a message window shows beside its text.</summary>
     public enum IconType
