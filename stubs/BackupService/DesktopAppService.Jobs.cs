@@ -9,6 +9,7 @@ using System.Linq;
 using PRINORA.Channel.Contract.DataContract;
 using PRINORA.Channel.Contract.DataContract.Ads;
 using PRINORA.Channel.Contract.DataContract.AdvancedLog;
+using PRINORA.Channel.Contract.DataContract.DownAlert;
 using PRINORA.Channel.Contract.DataContract.Proxy;
 using PRINORA.Channel.Contract.DataContract.AppOptions;
 using PRINORA.Channel.Contract.DataContract.Destination;
@@ -342,7 +343,8 @@ namespace BackupService
                 var hasData = job.Job?.DataBackupInfo?.AllNonSystemDatabases == true || job.Job?.DataBackupInfo?.DataBases?.Length > 0
                               || job.Job?.FolderBackupInfo?.IncludeMask?.Length > 0;
                 var hasDestination = job.Destinations?.Length > 0;
-                var state = !hasData ? JobStartManuallyResultState.DbListEmpty
+                var state = !hasData && !hasDestination ? JobStartManuallyResultState.EmptyListBothContaining
+                    : !hasData ? JobStartManuallyResultState.DbListEmpty
                     : !hasDestination ? JobStartManuallyResultState.DestinationListEmpty
                     : JobStartManuallyResultState.RunningJob;
                 if (state != JobStartManuallyResultState.RunningJob)
@@ -530,6 +532,10 @@ namespace BackupService
                 return advancedLogInfo;
             });
         }
+
+        public ResponseInfo<DownAlertInfo> LoadDownAlertInfo() => Run(() => _store.Read<DownAlertInfo>("DownAlert.xml") ?? new DownAlertInfo());
+
+        public ResponseInfo<bool> SaveDownAlertInfo(DownAlertInfo alertInfo) => Run(() => _store.Write("DownAlert.xml", alertInfo));
 
         /// <summary>No update server here: no newer version is known.</summary>
         public ResponseInfo<UpdateInfo> CheckUpdate() => Run(() => new UpdateInfo { Message = "No update server can be reached: no newer version is known." });

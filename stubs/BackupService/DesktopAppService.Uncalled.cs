@@ -64,8 +64,6 @@ namespace BackupService
         public ResponseInfo<bool> TestWebProxySettings(WebProxySettingsInfo webProxySettingsInfo, bool expect100Continue) => throw NotCalled();
         public ResponseInfo<bool> TestFtpProxySettings(FtpProxySettingsInfo ftpProxySettingsInfo, string hostAddress, int port, bool expect100Continue) => throw NotCalled();
         public ResponseInfo<bool> TestSFtpProxySettings(SftpProxySettingsInfo sftpProxySettingsInfo, string hostAddress, int port, bool expect100Continue) => throw NotCalled();
-        public ResponseInfo<DownAlertInfo> LoadDownAlertInfo() => throw NotCalled();
-        public ResponseInfo<bool> SaveDownAlertInfo(DownAlertInfo alertInfo) => throw NotCalled();
         public ResponseInfo<RestoreItemsSourceInfo> SearchOnDestination(int jobId, BackupType[] backupTypes = null) => throw NotCalled();
         public ResponseInfo<string> CorrectBackupName(string dbName) => throw NotCalled();
         public ResponseInfo<JobBackupSettings> GetDefaultBackupSettings() => throw NotCalled();

@@ -16,13 +16,11 @@ using NLog;
 using Net.Tortevik.SQLBackupAndFTP.Control;
 using Net.Tortevik.SQLBackupAndFTP.Control.Common;
 using Net.Tortevik.SQLBackupAndFTP.Control.Job;
-using Net.Tortevik.SQLBackupAndFTP.Form.ConfigurationSharing;
 using Net.Tortevik.SQLBackupAndFTP.Form.SimpleForm;
 using Net.Tortevik.SQLBackupAndFTP.Form.Tools;
 using Net.Tortevik.SQLBackupAndFTP.Properties;
 using Net.Tortevik.PRINORA.Context;
 using Net.Tortevik.PRINORA.Context.ChannelToService.OperationHandlers.Service;
-using Net.Tortevik.PRINORA.Context.Channels;
 using Net.Tortevik.PRINORA.Context.Model;
 using Net.Tortevik.PRINORA.Context.Model.Ads;
 using Net.Tortevik.PRINORA.Context.Model.Common;
@@ -33,6 +31,7 @@ using Net.Tortevik.PRINORA.Context.Model.JobDetailLog.JobLog;
 using Net.Tortevik.PRINORA.Context.Model.Tools.Service;
 using Net.Tortevik.PRINORA.Context.Resources;
 using PRINORA.Channel.Contract.DataContract.Enum;
+using JobType = Net.Tortevik.PRINORA.Context.Model.Job.JobType;
 using Net.Tortevik.SqlBak.Tools;
 
 namespace Net.Tortevik.SQLBackupAndFTP.Form

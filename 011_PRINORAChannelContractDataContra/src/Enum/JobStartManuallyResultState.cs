@@ -22,5 +22,15 @@ namespace PRINORA.Channel.Contract.DataContract.Enum
 
         [EnumMember]
         DestinationListEmpty = 4,
+
+        /// <summary>Neither anything to back up nor a destination.</summary>
+        [EnumMember]
+        EmptyListBothContaining = DbListEmpty | DestinationListEmpty,
+
+        /// <summary>The name the backup program's main window reads DbListEmpty under.</summary>
+        EmptyListJobContainings = DbListEmpty,
+
+        /// <summary>The name the backup program's main window reads DestinationListEmpty under.</summary>
+        EmptyListDestinationContaining = DestinationListEmpty,
     }
 }

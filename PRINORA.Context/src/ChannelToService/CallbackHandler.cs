@@ -69,7 +69,7 @@ namespace Net.Tortevik.PRINORA.Context.ChannelToService
         public void DeactiveLog(string pathOfConfiguration) => Log.Debug(nameof(DeactiveLog));
         public void UpdateLicense(LicenseInfo licenseInfo) => AppModel.Instance.LicenseState.Apply(licenseInfo);
         public void UpdateEmailValidationInfo(ValidationEmailResultInfo[] emailResultInfos) => Log.Debug(nameof(UpdateEmailValidationInfo));
-        public void ErrorChangeDownAlertState(string errorMessage, bool isActiveDownAlert, string emailList) => Log.Debug(nameof(ErrorChangeDownAlertState));
+        public void ErrorChangeDownAlertState(string errorMessage, bool isActiveDownAlert, string emailList) => AppModel.Instance.RaiseUserMessage(errorMessage, System.Windows.MessageBoxImage.Warning);
         public void OnLazyUpdateJob(ConnectionResponseInfo connectionResponseInfo) => Log.Debug(nameof(OnLazyUpdateJob));
 
         private static Logger Log => LogManager.GetCurrentClassLogger();

@@ -26,6 +26,20 @@ namespace Net.Tortevik.PRINORA.Context.Model
 
         public ProgressImportModel ProgressImport { get; } = new ProgressImportModel();
 
+        private bool _isLoaded;
+
+        /// <summary>Something the service told that the user should read.</summary>
+        public event System.EventHandler<UserMessageEventArgs> OnUserMessage;
+
+        /// <summary>The main window has read what it shows from the service.</summary>
+        public bool IsLoaded
+        {
+            get => _isLoaded;
+            set => SetProperty(ref _isLoaded, value);
+        }
+
+        internal void RaiseUserMessage(string message, System.Windows.MessageBoxImage image) => OnUserMessage?.Invoke(this, new UserMessageEventArgs(message, image));
+
         /// <summary>True inside a XAML designer, where no service is asked.</summary>
         public bool IsInDesignMode => System.ComponentModel.DesignerProperties.GetIsInDesignMode(new System.Windows.DependencyObject());
 
@@ -43,6 +57,8 @@ namespace Net.Tortevik.PRINORA.Context.Model
         public InoutModel Inout { get; } = new InoutModel();
 
         public CheckUpdate.CheckUpdateModel UpdateCheck { get; } = new CheckUpdate.CheckUpdateModel();
+
+        public DownAlert.DownAlertModel DownAlert { get; } = new DownAlert.DownAlertModel();
 
         public Net.Tortevik.SqlBak.Provider.Business.IProductProvider ProductProvider => Net.Tortevik.SqlBak.Provider.Context.ProductInfo.ProductProvider;
     }

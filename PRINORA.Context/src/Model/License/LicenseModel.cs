@@ -119,18 +119,4 @@ namespace Net.Tortevik.PRINORA.Context.Model.License
 
         private static IDesktopChannel Channel => AppModel.Instance.AppController.ChannelHandler;
     }
-
-    /// <summary>What the About and update windows show: the product, and the key typed but not yet confirmed.</summary>
-    public class AppAboutModel : ModelBase
-    {
-        private string _noConfirmedKey;
-
-        public IProductProvider ProductProvider => ProductInfo.ProductProvider;
-
-        public string NoConfirmedKey
-        {
-            get => _noConfirmedKey;
-            set => SetProperty(ref _noConfirmedKey, value);
-        }
-    }
 }
