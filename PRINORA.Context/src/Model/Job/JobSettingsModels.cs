@@ -161,25 +161,14 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job
             JobCredentials.PropertyChanged += (sender, e) =>
                 ViewStatus.Value = JobCredentials.IsModelValid ? Job.ViewStatus.Enabled : Job.ViewStatus.Disabled;
             JobInfo = new JobInfoModel(this, info.JobInfo ?? new BackupJobInfo());
-            SaveSystemCredentialsCommand = CommandFactory.Create(parameter =>
-            {
-                var account = (parameter as SystemCredentialsModel ?? SystemCredentials).Info;
-                AppModel.Instance.AppController.ChannelHandler.RunF(service => service.SaveJobSystemCredentials(RequireJobId(), account));
-                SystemCredentials.UserName = account.UserName;
-                SystemCredentials.DomainName = account.DomainName;
-                SystemCredentials.Password = account.Password;
-            });
             _scheduleInfo = new ScheduleInfoModel(this, info.ScheduleInfo);
             DestinationItems = new JobDestinationItemsModel(this, info.Destinations);
         }
 
-        /// <summary>The Windows account the job runs under.</summary>
-        public SystemCredentialsModel SystemCredentials { get; }
+        /// <summary>The Windows account the job runs under; the account window puts its edited copy in place.</summary>
+        public SystemCredentialsModel SystemCredentials { get; set; }
 
         public new JobInfoModel JobInfo { get; }
-
-        /// <summary>Saves the Windows account given as parameter (a SystemCredentialsModel) as the job's.</summary>
-        public AbstractCommand SaveSystemCredentialsCommand { get; }
 
         protected override BaseJobInfoModel GetJobInfo() => JobInfo;
 

@@ -72,7 +72,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.JobCredentials
 
         public TestSystemCredentialsCommand TestSystemCredentialsCommand => SystemCredentials.TestSystemCredentialsCommand;
 
-        private static IDesktopChannel Channel => AppModel.Instance.AppController.ChannelHandler;
+        internal static IDesktopChannel Channel => AppModel.Instance.AppController.ChannelHandler;
 
         private void Load(ServerType serverType)
         {
@@ -156,13 +156,31 @@ namespace Net.Tortevik.PRINORA.Context.Model.JobCredentials
     }
 
     /// <summary>The Windows account a job runs under (for servers reached with the Windows login).</summary>
-    public class SystemCredentialsModel : DataModel
+    public class SystemCredentialsModel : DataModel, System.ICloneable
     {
         public SystemCredentialsModel(SystemCredentialsInfo info)
         {
             Info = info ?? new SystemCredentialsInfo();
             TestSystemCredentialsCommand = new TestSystemCredentialsCommand(this);
+            SaveJobSystemCredentialsCommand = CommandFactory.Create(parameter =>
+            {
+                var jobId = (parameter as Job.BaseJobSettingsModel)?.JobId ?? throw new InvalidOperationException("The job has not been saved yet.");
+                CredentialsModel.Channel.RunF(service => service.SaveJobSystemCredentials(jobId, Info));
+            });
         }
+
+        /// <summary>Saves the account as the job's (the job is the parameter).</summary>
+        public AbstractCommand SaveJobSystemCredentialsCommand { get; }
+
+        /// <summary>A copy for the account window to edit; cancelling it leaves this one as it was.</summary>
+        public object Clone() => new SystemCredentialsModel(new SystemCredentialsInfo
+        {
+            LogOnType = Info.LogOnType,
+            DomainName = Info.DomainName,
+            UserName = Info.UserName,
+            Password = Info.Password,
+            ServiceUserName = Info.ServiceUserName
+        });
 
         public SystemCredentialsInfo Info { get; }
 

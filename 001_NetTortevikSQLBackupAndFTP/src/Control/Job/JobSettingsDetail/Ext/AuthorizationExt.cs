@@ -18,17 +18,12 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Job.JobSettingsDetail.Ext
                 return;
             }
 
-            var account = new SystemCredentialsModel(new global::PRINORA.Channel.Contract.DataContract.JobInfo.JobCredentials.SystemCredentialsInfo
-            {
-                DomainName = job.SystemCredentials.DomainName,
-                UserName = job.SystemCredentials.UserName,
-                Password = job.SystemCredentials.Password,
-                LogOnType = job.SystemCredentials.Info.LogOnType
-            });
+            var account = (SystemCredentialsModel)job.SystemCredentials.Clone();
             var window = new SystemCredentialsWindow { Owner = Window.GetWindow(owner), DataContext = account };
             if (window.ShowDialog() == true)
             {
-                job.SaveSystemCredentialsCommand.Execute(account);
+                job.SystemCredentials = account;
+                account.SaveJobSystemCredentialsCommand.Execute(job);
             }
         }
     }
