@@ -59,6 +59,8 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
                     return new OneDrive4Business.JobDestinationOneDrive4BusinessModel(jobId, destinationId, ord, job);
                 case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.YandexDisk:
                     return new YandexDisk.JobDestinationYandexDiskModel(jobId, destinationId, ord, job);
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.Ftp:
+                    return new Ftp.JobDestinationFtpInfoModel(jobId, destinationId, ord, job);
                 case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.BackBlaze:
                     return new BackBlaze.JobDestinationBackBlazeModel(jobId, destinationId, ord, job);
                 case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.S3Compatible:
@@ -157,6 +159,14 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
             Info.JobDestinationSettings = JobDestinationSettings.Write(Info.JobDestinationSettings);
             WriteTo(Info);
             return Info;
+        }
+
+        /// <summary>Tests the settings as they stand and gives the service's whole answer (what it found of the server too).</summary>
+        internal global::PRINORA.Channel.Contract.DataContract.JobInfo.Email.TestResultInfo RequestServerData(IDictionary<string, string> parameters)
+        {
+            var info = Collect();
+            var type = DestinationType.Value.ToService();
+            return AppModel.Instance.AppController.ChannelHandler.RunF(service => service.TestDestination(type, info, new Dictionary<string, string>(parameters)));
         }
 
         private void Test(TestArgsModel args)
