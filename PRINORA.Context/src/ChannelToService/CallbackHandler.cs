@@ -60,8 +60,10 @@ namespace Net.Tortevik.PRINORA.Context.ChannelToService
         public void DecompressStart(long backupObjectId) => Log.Debug(nameof(DecompressStart));
         public void DecompressEnd(long backupObjectId) => Log.Debug(nameof(DecompressEnd));
         public void ProgressRestore(long backupObjectId, double percentOfBackup) => Log.Debug(nameof(ProgressRestore));
-        public void StartRestore(long backupObjectId) => Log.Debug(nameof(StartRestore));
-        public void EndRestore(string processId, long backupObjectId, ActionResult actionResult, string errorMessage) => Log.Debug(nameof(EndRestore));
+        public void StartRestore(long backupObjectId) => AppModel.Instance.AppController.JobsController.OnRestoreChanged(backupObjectId, Model.Progress.ProgressStatus.RUNNING, null);
+        public void EndRestore(string processId, long backupObjectId, ActionResult actionResult, string errorMessage) =>
+            AppModel.Instance.AppController.JobsController.OnRestoreChanged(backupObjectId,
+                actionResult == ActionResult.Success ? Model.Progress.ProgressStatus.SUCCESS : Model.Progress.ProgressStatus.FAILED, errorMessage);
         public void NotifyJobStartedManually(string key, int jobId, long backupId, JobStartManuallyResultState state) => AppModel.Instance.AppController.JobsController.OnJobStartedManually(jobId, backupId, state);
         public void NewJob(int jobId) => Log.Debug(nameof(NewJob));
         public void CanUpdate() => Log.Debug(nameof(CanUpdate));

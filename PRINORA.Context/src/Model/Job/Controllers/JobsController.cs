@@ -35,6 +35,23 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job.Controllers
         public JobStatus Status { get; }
     }
 
+    /// <summary>How the restore of a backed-up object goes.</summary>
+    public class RestoreEventArgs : EventArgs
+    {
+        public RestoreEventArgs(long backupObjectId, Progress.ProgressStatus status, string message)
+        {
+            BackupObjectId = backupObjectId;
+            Status = status;
+            Message = message;
+        }
+
+        public long BackupObjectId { get; }
+
+        public Progress.ProgressStatus Status { get; }
+
+        public string Message { get; }
+    }
+
     /// <summary>Hands the service's news about jobs to the job list and the main window.</summary>
     public class JobsController
     {
@@ -46,6 +63,14 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job.Controllers
 
         /// <summary>A job's status changed.</summary>
         public event EventHandler<JobRoutedEventArgs> JobStatusUpdated;
+
+        /// <summary>A restore started, ended or failed.</summary>
+        public event EventHandler<RestoreEventArgs> RestoreChanged;
+
+        internal void OnRestoreChanged(long backupObjectId, Progress.ProgressStatus status, string message)
+        {
+            RestoreChanged?.Invoke(this, new RestoreEventArgs(backupObjectId, status, message));
+        }
 
         internal void OnBackupUpdated(int jobId, long backupId)
         {
