@@ -43,6 +43,10 @@ namespace Net.Tortevik.PRINORA.Context.ChannelToService
                     {
                         _factory = CreateFactory();
                         _clientService = _factory.CreateChannel();
+
+                        // Opened here, under the lock: calls from several threads on a channel that opens
+                        // itself on first use can meet it while it is still opening.
+                        ((ICommunicationObject)_clientService).Open();
                         if (_subscribe)
                         {
                             _clientService.Subscribe();
