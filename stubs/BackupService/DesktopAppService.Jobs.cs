@@ -1,5 +1,5 @@
-// Stand-in for the backup service (the Windows service behind IDesktopAppService): the job, destination, run and
-// licence operations that the backup program's models (PRINORA.Context, for 001) call, on the jobs it keeps.
+// Stand-in for the backup service (the Windows service behind IDesktopAppService): the operations that the backup
+// program's models (PRINORA.Context, for 001) call, on the jobs, connections and settings it keeps.
 // It reaches no database server and no cloud: a run checks the job and records it with its log; only folder
 // destinations are made, tested and written. The licence is the Free one: no key can be activated here (no licence server).
 using System;

@@ -1,6 +1,6 @@
-// Stand-in for the backup service (the Windows service behind IDesktopAppService): the operations that the
-// configuration tools (006, 027, 022) and the backup program's job, destination and licence models never call.
-// They refuse with NotSupportedException.
+// Stand-in for the backup service (the Windows service behind IDesktopAppService): the operations it does not
+// serve, for want of what they reach (cloud storages, database servers, backups to restore or download, an update
+// or licence server). They refuse with NotSupportedException.
 using Tortevik.SqlServerMeta;
 using PRINORA.Channel.Contract.DataContract;
 using PRINORA.Channel.Contract.DataContract.Ads;
