@@ -366,7 +366,7 @@ namespace PRINORA.Migration
             var model = AppModel.Instance;
             if (eventArgs.PropertyName == "ServiceStatus")
             {
-                if (model.ServiceMonitor.ServiceStatus.Value == ServiceStatus.Stopped)
+                if (model.ServiceMonitor.ServiceStatus.Value == ServiceStatus.Running)
                 {
                     model.ServiceMonitor.PropertyChanged -= OffServiceStateOnPropertyChanged;
                     Task task = new(
