@@ -7,12 +7,14 @@ using Net.Tortevik.PRINORA.Context.Model.Common;
 using Net.Tortevik.PRINORA.Context.Model.Destination;
 using Net.Tortevik.PRINORA.Context.Model.Job;
 using Net.Tortevik.PRINORA.Context.Model.Job.Controllers;
+using Net.Tortevik.PRINORA.Context.Model.JobDetailLog.JobLog;
 using PRINORA.Channel.Contract.DataContract;
 using PRINORA.Channel.Contract.DataContract.Enum;
 using Net.Tortevik.PRINORA.Context.Model.Job.JobInfo.Dbms;
 using PRINORA.Channel.Contract.DataContract.License;
 using Xunit;
 using JobType = Net.Tortevik.PRINORA.Context.Model.Job.JobType;
+using DestinationType = Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType;
 using BackupType = Tortevik.SqlServerMeta.BackupType;
 
 namespace ConfigTools.Tests
@@ -95,7 +97,7 @@ namespace ConfigTools.Tests
             Assert.Equal(new DateTime(2027, 1, 4, 2, 30, 0), job.ScheduleInfo.StartAt);
             Assert.Equal(720, job.ScheduleInfo.BackupInfos.BackupInfos.First(x => x.BackupType.Value == BackupType.Full).Interval);
             var destination = job.DestinationItems.JobDestinationItems.Single();
-            Assert.Equal(DestinationType.Folder, destination.Destination.DestinationType);
+            Assert.Equal(DestinationType.Folder, destination.Destination.DestinationType.Value);
             Assert.Equal("Folder: " + folder + " / sales", destination.Caption);
 
             // The destination window opened on it reads the saved settings back.
@@ -129,6 +131,15 @@ namespace ConfigTools.Tests
                 Assert.Single(Directory.GetFiles(Path.Combine(folder, "sales")));
                 JobItems.LoadJobItemsCommand.Execute(JobItems);
                 Assert.Equal(JobRunStatus.Success, item.JobRunStatus);
+
+                // The run's log, as the main window opens it after the start.
+                var log = JobLogDetailsBaseModel.CreateInstanse(start.JobId, start.BackupId);
+                log.LoadJobDetailLogCommand.Execute(null);
+                log.PaginationItems.LoadPagesCommand.Execute(null);
+                log.PaginationItems.FirstPageCommand.Execute(null);
+                Assert.Equal("Run now", log.JobName);
+                Assert.Equal(JobRunStatus.Success, log.JobStatus.Value);
+                Assert.Contains(log.PaginationItems.Items, x => x.Message.Contains("Sales"));
             }
             finally
             {
@@ -194,6 +205,11 @@ namespace ConfigTools.Tests
             // As LicenseWindow activates a key: the service refuses it and the licence stays Free.
             Assert.ThrowsAny<Exception>(() => licence.ActivateLicenseKeyCommand.Execute(new TestArgsModel("PRO-0000-0000-0000")));
             Assert.Equal(LicenseType.Free, licence.LicenseType);
+
+            // As JobDestinationsControl offers destinations: the Free licence keeps the Professional ones closed.
+            var kinds = new DestinationTypesModel().DestinationTypes.ToDictionary(x => x.Destination.DestinationType.Value, x => x.Destination.Feature);
+            Assert.True(kinds[DestinationType.Folder].IsAvailable);
+            Assert.False(kinds[DestinationType.AmazonS3].IsAvailable);
         }
     }
 }
