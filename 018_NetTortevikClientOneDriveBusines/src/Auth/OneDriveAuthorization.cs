@@ -146,7 +146,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth
 
             // With a RequestBody parameter RestSharp takes Name as the content type and Value as
             // the raw body.
-            request.AddParameter(new Parameter(null, null, ParameterType.RequestBody)
+            request.AddParameter(new Parameter
                                      {
                                          Type = ParameterType.RequestBody,
                                          Name = "application/x-www-form-urlencoded",

@@ -278,7 +278,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Interaction
 
         /// <summary>
         /// Creates an upload session for RemoteFileName under the target folder and returns its
-        /// upload URL. This call uses API v1.0 on the OneDriveApiLocation host, unlike the v5.0 requests built by
+        /// upload URL. This call uses API v1.0 on a fixed host, unlike the v5.0 requests built by
         /// RestRequestFactory.
         /// </summary>
         private string GetUploadSession(IAuthenticator authenticator)
@@ -289,7 +289,8 @@ namespace Net.Tortevik.Client.OneDrive.Business.Interaction
 
             try
             {
-                var client = OneDriveClient.CreateRestClient(Defs.ServiceDefs.Drive.OneDriveApiLocation, authenticator);
+                var client = OneDriveClient.CreateRestClient("https://api.onedrive.com/", authenticator);
+                client.BaseUrl = new Uri(Defs.ServiceDefs.Drive.OneDriveApiLocation);
                 var request = new RestRequest
                 {
                     Resource = "{OneDriveApiVersion}/drive/{FolderIdOneDriveApi}/{RemoteFileName}:/upload.createSession",

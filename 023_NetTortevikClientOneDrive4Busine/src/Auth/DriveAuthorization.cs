@@ -137,7 +137,7 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business.Auth
                 .AppendFormat("{0}={1}", ServiceDefs.Auth.EndPointParameterName, authData.EndPointResource);
             // With RequestBody, RestSharp takes the parameter name as the content type, which is
             // why the name is the form media type.
-            request.AddParameter(new Parameter(null, null, ParameterType.RequestBody)
+            request.AddParameter(new Parameter
             {
                 Type = ParameterType.RequestBody,
                 Name = "application/x-www-form-urlencoded",

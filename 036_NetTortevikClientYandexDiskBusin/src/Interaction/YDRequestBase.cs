@@ -132,6 +132,7 @@ namespace Net.Tortevik.Client.YandexDisk.Business.Interaction
         protected virtual IRestClient GetRestClient(YandexDiskClient client)
         {
             var restClient = new RestClient(client.BaseUrl);
+            restClient.BaseUrl = new Uri(Defs.ServiceDefs.ApiLocation.TrimEnd('/'));
 
             if (NeedAutorization)
                 restClient.Authenticator = client.Authenticator;

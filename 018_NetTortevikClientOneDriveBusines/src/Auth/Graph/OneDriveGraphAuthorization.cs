@@ -36,7 +36,8 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
         {
             // State, display type and locale parameters are accepted but never added to this
             // address.
-            string url = Defs.ServiceDefs.Auth.GraphOAuthLocation + "/common/oauth2/v2.0/authorize";
+            string url = "https://login.microsoftonline.com/common/oauth2/v2.0/authorize";
+            url = Defs.ServiceDefs.Auth.GraphOAuthLocation + new Uri(url).AbsolutePath;
 
             // Values are joined unencoded, so Scope and RedirectUri must already be in query-safe
             // form.
@@ -75,7 +76,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
                     .AppendFormat("{0}={1}", "client_secret", AuthData.ClientSecret);
             }
 
-            request.AddParameter(new Parameter(null, null, ParameterType.RequestBody)
+            request.AddParameter(new Parameter
             {
                 Type = ParameterType.RequestBody,
                 Name = "application/x-www-form-urlencoded",
@@ -84,7 +85,8 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
 
             // A new client per call; this class does not share one as the older service's class
             // does.
-            RestClient client = new RestClient(Defs.ServiceDefs.Auth.GraphOAuthLocation);
+            RestClient client = new RestClient("https://login.microsoftonline.com");
+            client.BaseUrl = new Uri(Defs.ServiceDefs.Auth.GraphOAuthLocation);
 
             OneDriveResponse<OneDriveTokenInfo> response = new OneDriveResponse<OneDriveTokenInfo>(
                 RequestHandler.Request<OneDriveTokenInfo>
@@ -128,14 +130,15 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
                        .Append("&")
                        .AppendFormat("{0}={1}", "grant_type", "refresh_token");
 
-            request.AddParameter(new Parameter(null, null, ParameterType.RequestBody)
+            request.AddParameter(new Parameter
             {
                 Type = ParameterType.RequestBody,
                 Name = "application/x-www-form-urlencoded",
                 Value = bodyBuilder.ToString()
             });
 
-            RestClient client = new RestClient(Defs.ServiceDefs.Auth.GraphOAuthLocation);
+            RestClient client = new RestClient("https://login.microsoftonline.com");
+            client.BaseUrl = new Uri(Defs.ServiceDefs.Auth.GraphOAuthLocation);
 
             OneDriveResponse<OneDriveTokenInfo> response = new OneDriveResponse<OneDriveTokenInfo>(
                 RequestHandler.Request<OneDriveTokenInfo>

@@ -36,7 +36,8 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
         {
             // State, display type and locale are ignored; the address is fixed apart from the
             // AuthData values.
-            string url = Defs.ServiceDefs.Auth.GraphOAuthLocation + "/common/oauth2/v2.0/authorize";
+            string url = "https://login.microsoftonline.com/common/oauth2/v2.0/authorize";
+            url = Defs.ServiceDefs.Auth.GraphOAuthLocation + new Uri(url).AbsolutePath;
 
             string request = "client_id=" + AuthData.ClientId + "&scope=" + AuthData.Scope +"&response_type=" + responseType.GetStringValue() + "&redirect_uri=" + AuthData.RedirectUri;
 
@@ -65,7 +66,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
                        .Append("&")
                        .AppendFormat("{0}={1}", "grant_type", "authorization_code");
 
-            request.AddParameter(new Parameter(null, null, ParameterType.RequestBody)
+            request.AddParameter(new Parameter
             {
                 Type = ParameterType.RequestBody,
                 Name = "application/x-www-form-urlencoded",
@@ -73,7 +74,8 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
             });
 
             // A new client per call against the sign-in host.
-            RestClient client = new RestClient(Defs.ServiceDefs.Auth.GraphOAuthLocation);
+            RestClient client = new RestClient("https://login.microsoftonline.com");
+            client.BaseUrl = new Uri(Defs.ServiceDefs.Auth.GraphOAuthLocation);
 
             OneDriveResponse<OneDriveTokenInfo> response = new OneDriveResponse<OneDriveTokenInfo>(
                 RequestHandler.Request<OneDriveTokenInfo>
@@ -116,14 +118,15 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
                        .Append("&")
                        .AppendFormat("{0}={1}", "grant_type", "refresh_token");
 
-            request.AddParameter(new Parameter(null, null, ParameterType.RequestBody)
+            request.AddParameter(new Parameter
             {
                 Type = ParameterType.RequestBody,
                 Name = "application/x-www-form-urlencoded",
                 Value = bodyBuilder.ToString()
             });
 
-            RestClient client = new RestClient(Defs.ServiceDefs.Auth.GraphOAuthLocation);
+            RestClient client = new RestClient("https://login.microsoftonline.com");
+            client.BaseUrl = new Uri(Defs.ServiceDefs.Auth.GraphOAuthLocation);
 
             OneDriveResponse<OneDriveTokenInfo> response = new OneDriveResponse<OneDriveTokenInfo>(
                 RequestHandler.Request<OneDriveTokenInfo>

@@ -38,7 +38,7 @@ namespace Net.Tortevik.Client.YandexDisk
         /// The trailing slash is trimmed so callers can append "/resource" paths without doubling
         /// the slash.
         /// </summary>
-        public string BaseUrl => ServiceDefs.ApiLocation.TrimEnd('/');
+        public string BaseUrl => "https://cloud-api.yandex.net/v1/".TrimEnd('/');
 
         public IAuthenticator Authenticator { get; }
 
