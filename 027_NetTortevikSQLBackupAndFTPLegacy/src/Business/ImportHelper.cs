@@ -309,8 +309,10 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business
 
         private static void FreeScheduler(ITaskScheduler scheduler)
         {
-            if (scheduler != null && Marshal.IsComObject(scheduler))
-                Marshal.ReleaseComObject(scheduler);
+            if (scheduler != null)
+                // The Task Scheduler stand-in (stubs/TaskScheduler) is no COM object.
+                if (Marshal.IsComObject(scheduler))
+                    Marshal.ReleaseComObject(scheduler);
         }
 
         private static Logger Log => LogManager.GetCurrentClassLogger();

@@ -7,6 +7,9 @@ using ArchivePriority = PRINORA.Channel.Contract.DataContract.JobInfo.Compressio
 
 namespace Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType
 {
+    // The old contract's namespace, not Net.Tortevik.PRINORA.
+    using PRINORA = global::PRINORA;
+
     public class ZipInfo
     {
         [XmlIgnore]
@@ -45,7 +48,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.OldPrinoraType
         public CompressionLevel CompressLevel { get; set; }
 
         [XmlAttribute("EncryptMethod")]
-        public EncryptionMethod EncryptMethod { get; set; }
+        public PRINORA.Channel.Contract.Job.Config.EncryptionMethod EncryptMethod { get; set; }
 
         [XmlAttribute("EncryptStrength")]
         public int EncryptStrength { get; set; }

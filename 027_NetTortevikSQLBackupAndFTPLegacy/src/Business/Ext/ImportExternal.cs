@@ -217,7 +217,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business.Ext
                     Enabled = true,
                     CompressionLevel = (CompressionLevel)(byte)jobInfo.Zip.CompressLevel,
                     CompressionPriority = jobInfo.Zip.Priority,
-                    EncryptionMethod = jobInfo.Zip.EncryptMethod,
+                    EncryptionMethod = (EncryptionMethod)jobInfo.Zip.EncryptMethod,
                     CompressionMethod = jobInfo.Zip.Method,
                     IsEncryptionEnabled = !string.IsNullOrEmpty(jobInfo.Zip.EncryptedPassword),
                     EncryptionStrength = jobInfo.Zip.EncryptStrength,
