@@ -3,8 +3,8 @@ using RestSharp;
 namespace Net.Tortevik.Client.OneDrive.Business.Auth
 {
     /// <summary>
-    /// RestSharp's request parameter as the token requests here make it, with an object initializer: RestSharp
-    /// 106.15 (the version the other requests need) takes the values in its constructor instead.
+    /// RestSharp's Parameter with the parameterless constructor that the token requests here are written
+    /// against (RestSharp 106 has none); their initializers set Type, Name and Value.
     /// </summary>
     internal class Parameter : RestSharp.Parameter
     {

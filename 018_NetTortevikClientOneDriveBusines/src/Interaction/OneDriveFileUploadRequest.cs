@@ -278,7 +278,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Interaction
 
         /// <summary>
         /// Creates an upload session for RemoteFileName under the target folder and returns its
-        /// upload URL. This call uses API v1.0 on a fixed host (the OneDriveApiLocation setting), unlike the v5.0 requests built by
+        /// upload URL. This call uses API v1.0 on a fixed host, unlike the v5.0 requests built by
         /// RestRequestFactory.
         /// </summary>
         private string GetUploadSession(IAuthenticator authenticator)

@@ -37,7 +37,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
             // State, display type and locale parameters are accepted but never added to this
             // address.
             string url = "https://login.microsoftonline.com/common/oauth2/v2.0/authorize";
-            url = url.Replace("https://login.microsoftonline.com", Defs.ServiceDefs.Auth.GraphOAuthLocation);
+            url = Defs.ServiceDefs.Auth.GraphOAuthLocation + new Uri(url).AbsolutePath;
 
             // Values are joined unencoded, so Scope and RedirectUri must already be in query-safe
             // form.

@@ -37,7 +37,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
             // State, display type and locale are ignored; the address is fixed apart from the
             // AuthData values.
             string url = "https://login.microsoftonline.com/common/oauth2/v2.0/authorize";
-            url = url.Replace("https://login.microsoftonline.com", Defs.ServiceDefs.Auth.GraphOAuthLocation);
+            url = Defs.ServiceDefs.Auth.GraphOAuthLocation + new Uri(url).AbsolutePath;
 
             string request = "client_id=" + AuthData.ClientId + "&scope=" + AuthData.Scope +"&response_type=" + responseType.GetStringValue() + "&redirect_uri=" + AuthData.RedirectUri;
 
