@@ -191,7 +191,8 @@ namespace LormeVan.BusinesLogic
     /// <remarks>Written as [Operations].[Status]: a posted document is saved with Pay, which the Store view counts (Status = 1); Draft is 2, Reserve 3.</remarks>
     public enum EDocStatusType
     {
-        NotDefined = 0,
+        /// <summary>A document with no other status (the till's sale): stored as 1, as Document.StatusType reads it</summary>
+        NotDefined = 1,
         New = 5,
         Draft = 2,
         Reserve = 3,

@@ -389,13 +389,13 @@ namespace LormeVan.DeviceManager
         TCP = 1,
     }
 
-    /// <summary>Печатать ли чек на устройстве (PrinterDevice.AskPrint).</summary>
+    /// <summary>Печатать ли чек на устройстве (PrinterDevice.AskPrint); 0 "Не спрашивать", the numbers of the device editor's list.</summary>
     public enum EAskPrint
     {
-        Yes = 0,
-        AskIf_PayNonCash = 1,
-        AskIf_PayForeignCurrency = 2,
-        DontPrint = 3,
+        Yes = 1,
+        AskIf_PayNonCash = 2,
+        AskIf_PayForeignCurrency = 3,
+        DontPrint = 4,
     }
 
     /// <summary>Тип печати на принтере ПОРТ.</summary>

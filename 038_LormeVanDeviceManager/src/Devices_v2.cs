@@ -974,6 +974,8 @@ namespace LormeVan.DeviceManager
             data.DocNumberWithoutPrefix = DocNumber;
             data.IsNotPrintGood = opData.IsNotPrintGood;
             data.dsDetails = opData.dsDetails;
+            // The print lines, payments and tax system the devices read
+            data.opData = opData;
         }
 
         /// <summary> Запрос печати на фискальный принтер </summary>

@@ -98,13 +98,15 @@ namespace LormeVan.Front.Tests
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
+                // "Закрыть" on the till's closing question
+                var question = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Visible && f.Controls["lblText"]?.Text.Contains("закрыть фронт") == true);
+                if (question != null) question.DialogResult = DialogResult.Yes;
                 var form = Application.OpenForms.OfType<FShopStatic>().FirstOrDefault();
-                if (form == null) return;
-                timer.Stop();
+                if (form == null || built != null) return;
                 // Built to the end: its controls made, the shop it sells from and that shop's organisation chosen.
                 var opData = (OperationData)Field(form, "opData");
                 built = Field(form, "tbSearch") == null ? "no controls" : opData.Object == null ? "no shop" : opData.Organization == null ? "no organisation" : "";
-                form.Close();
+                form.BeginInvoke(new Action(form.Close));
             };
             var args = new object[] { false, false };
             string thrown = ThrownWhile(() =>

@@ -232,7 +232,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
                 PrintGoodReceipt(opData.IsGoodDocPrint);
                 SetCatchReceipt();
-                OpenNote(ENoteType.payNote);
+                OpenNote(ENoteType.PollClient);
                 // ClearOperation resets the totals, so the sum is saved and put back for display
                 // after clearing.
                 var totalSum = opData.TotalSum;
