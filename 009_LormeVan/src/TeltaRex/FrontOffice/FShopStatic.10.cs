@@ -585,7 +585,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
             var order = new Order
             {
-                Partner = new Partner_v2 { ID = opData.Partner.ID },
+                Partner = opData.Partner,
                 Object = new Object_v2 { ID = opData.Object.ID },
                 User = CurrentSettings_v2.ActiveUser,
                 Table = new Table(),

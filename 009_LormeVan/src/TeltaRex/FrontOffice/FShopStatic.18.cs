@@ -583,7 +583,7 @@ public partial class FShopStatic : TeltaRexFormFront
         if (CurrentSettings_v2.VisualStyleFront == 0)
             HomeAction();
         else
-            CreateButtonsGoodMenu(opData.ActiveGoodGroup, opData.IsFavouritesGroup);
+            CreateButtonsGoodMenu();
     }
 
     ///<summary>
@@ -618,7 +618,7 @@ public partial class FShopStatic : TeltaRexFormFront
         if (CurrentSettings_v2.VisualStyleFront == 0)
             HomeAction();
         else
-            CreateButtonsGoodCommon(opData.ActiveGoodGroup, opData.IsFavouritesGroup);
+            CreateButtonsGoodCommon();
     }
 
     private void CurrentSettings_v2_ApplySettings(object sender, EventArgs e)

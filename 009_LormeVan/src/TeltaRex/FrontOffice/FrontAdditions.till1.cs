@@ -13,6 +13,11 @@ namespace LormeVan.TeltaRex.FrontOffice
 {
     public partial class FShopStatic : UI.Components.TeltaRexFormFront
     {
+        /// <summary>Кнопки товаров открытой группы (opData.ActiveGoodGroup), как при её выборе</summary>
+        private void CreateButtonsGoodMenu() => CreateButtonsGoodMenu(opData.ActiveGoodGroup, opData.IsFavouritesGroup);
+
+        private void CreateButtonsGoodCommon() => CreateButtonsGoodCommon(opData.ActiveGoodGroup, opData.IsFavouritesGroup);
+
         /// <summary>
         /// Окно ожидания, пока форма загружается; закрывается, когда форма показана.
         /// </summary>
