@@ -1484,6 +1484,9 @@ namespace LormeVan.DeviceManager
         /// <summary>
         /// Печать чека на расход по данным комментария
         /// </summary>
+        /// <summary>Расходный чек на устройстве из списка Devices_v2 (окно расходного чека)</summary>
+        public static bool PrintExpense(Devices_v2 device, DataTemplate data) => PrintExpense(FindByGuid(device?.GUID), data);
+
         public static bool PrintExpense(PrinterDevice printer, DataTemplate data)
         {
             if (printer == null)

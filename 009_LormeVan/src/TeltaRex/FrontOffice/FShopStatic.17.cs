@@ -242,7 +242,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     // A zero operation type falls back to Receipt, and that type becomes the
                     // CashType of the cash record.
                     opParam.TypeOperation = opParam.TypeOperation == 0
-                        ? (int)ECodeOperationType.Expense
+                        ? (int)ValueKeysCommerce.TypeDocument.Receipt
                         : opParam.TypeOperation;
                     var device = f.device;
 
@@ -265,7 +265,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     MessageFront.ShowInfo(Lang.ВыполняетсяПечатьЧека, dt.opData);
                     dt.Response = $"{device.Name}. Выполняется печать чека [{"расхода"}].";
                     devRespHost.SetResponse(dt.Response);
-                    if (!PrinterService.PrintExpense(PrinterService.FindByGuid(device.GUID), dt))
+                    if (!PrinterService.PrintExpense(device, dt))
                     {
                         MessageFront.CloseInfo(dt.opData);
                         MessageFront.Show(AppLogs.MessageLog(dt.Response, ELogStatus.Critical, false));
@@ -676,8 +676,8 @@ namespace LormeVan.TeltaRex.FrontOffice
             var opData = new OperationData
             {
                 CurrentDoc = Operations.MaxDocNumber(
-                    0, (int)ECodeOperationType.PriceChange),
-                TypeOperation = (int)ECodeOperationType.PriceChange,
+                    0, (int)ValueKeysCommerce.TypeDocument.PriceChange),
+                TypeOperation = (int)ValueKeysCommerce.TypeDocument.PriceChange,
                 CurrentDocDate = DateTime.Now,
                 Object = this.opData.Object
             };

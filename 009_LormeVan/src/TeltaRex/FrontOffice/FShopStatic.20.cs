@@ -535,7 +535,7 @@ namespace LormeVan.TeltaRex.FrontOffice
     #region Смена статуса
     private void btnChangeStatus_Click(object sender, EventArgs e)
     {
-      UpdateStatus(sender, e);
+      OpenChangeStatus();
     }
     #endregion
 

@@ -18,6 +18,9 @@ namespace LormeVan.TeltaRex.FrontOffice
 
         private void CreateButtonsGoodCommon() => CreateButtonsGoodCommon(opData.ActiveGoodGroup, opData.IsFavouritesGroup);
 
+        /// <summary>Смена статуса заказа (кнопка «Статус»)</summary>
+        private void OpenChangeStatus() => UpdateStatus(btnChangeStatus, EventArgs.Empty);
+
         /// <summary>
         /// Окно ожидания, пока форма загружается; закрывается, когда форма показана.
         /// </summary>
