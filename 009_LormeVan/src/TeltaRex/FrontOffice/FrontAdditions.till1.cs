@@ -13,6 +13,14 @@ namespace LormeVan.TeltaRex.FrontOffice
 {
     public partial class FShopStatic : UI.Components.TeltaRexFormFront
     {
+        /// <summary>Кнопки товаров открытой группы (opData.ActiveGoodGroup), как при её выборе</summary>
+        private void CreateButtonsGoodMenu() => CreateButtonsGoodMenu(opData.ActiveGoodGroup, opData.IsFavouritesGroup);
+
+        private void CreateButtonsGoodCommon() => CreateButtonsGoodCommon(opData.ActiveGoodGroup, opData.IsFavouritesGroup);
+
+        /// <summary>Смена статуса заказа (кнопка «Статус»)</summary>
+        private void OpenChangeStatus() => UpdateStatus(btnChangeStatus, EventArgs.Empty);
+
         /// <summary>
         /// Окно ожидания, пока форма загружается; закрывается, когда форма показана.
         /// </summary>
