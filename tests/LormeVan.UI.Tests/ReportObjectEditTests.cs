@@ -20,7 +20,6 @@ namespace LormeVan.UI.Tests
     public class ReportObjectEditTests
     {
         private readonly SqlServerFixture sql;
-        private readonly System.Text.StringBuilder messages = new System.Text.StringBuilder();
 
         public ReportObjectEditTests(SqlServerFixture sql) => this.sql = sql;
 
@@ -31,7 +30,6 @@ namespace LormeVan.UI.Tests
         private FReportPreview_v2 ObjectsReport()
         {
             MainMenu.Open(sql).Close();
-            AppLogs.ShowMessage = (message, status) => messages.AppendLine(message);
             string folder = AppDomain.CurrentDomain.BaseDirectory + "Reports";
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "Objects.json"), Newtonsoft.Json.JsonConvert.SerializeObject(new TemplateReport
@@ -83,7 +81,7 @@ namespace LormeVan.UI.Tests
                 Configuration_v2.AddUpdate("tsmiObjects", "False", CurrentSettings_v2.ActiveUser.ID);
                 Invoke(preview, "tsmiOpenObjects_Click");
             }
-            Assert.Contains(Resources.Lang.УВашегоПользователяНедостаточноПравДляЭтойОперации, messages.ToString());
+            Assert.Contains(Resources.Lang.УВашегоПользователяНедостаточноПравДляЭтойОперации, sql.Messages);
         }
     }
 }
