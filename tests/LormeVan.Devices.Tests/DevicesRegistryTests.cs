@@ -13,6 +13,13 @@ namespace LormeVan.Devices.Tests
         public DevicesRegistryTests()
         {
             AppLogs.ShowMessage = (message, status) => { };
+            // The devices file goes to a private profile (as the -RDP start puts it), not to the machine's common folder
+            // that the other test runs read
+            if (!CurrentSettings_v2.IsStartRDP)
+            {
+                System.Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "devices-tests-" + System.Guid.NewGuid().ToString("N")));
+                CurrentSettings_v2.IsStartRDP = true;
+            }
             Directory.CreateDirectory(Paths.PathDataApp);
             Directory.CreateDirectory(Path.GetDirectoryName(DevicesRegistry.GetDevicesJsonPath()));
             File.Delete(DevicesRegistry.GetDevicesJsonPath());
