@@ -176,6 +176,8 @@ namespace LormeVan
             if (!LicenseAPI.CheckLicense())
             {
                 this.DialogResult = DialogResult.Cancel;
+                // Application.Exit closes this form again: the check is not run a second time.
+                FormClosing -= FLicense_v2_FormClosing;
                 Application.Exit();
                 return;
             }

@@ -454,9 +454,8 @@ if (control is FPreviewFastReport)
 {
 if (e.Control && e.KeyCode is Keys.P)
 {
-// When ShowRep returns true, printing is skipped.
-if (((FPreviewFastReport)control).ShowRep())
-return;
+// In the designer Ctrl+P previews the report, otherwise it prints it.
+((FPreviewFastReport)control).ShowRep();
 ((FPreviewFastReport)control).PrintRep();
 }
 else if (e.Control && e.KeyCode is Keys.S)

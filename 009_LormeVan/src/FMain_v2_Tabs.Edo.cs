@@ -197,7 +197,7 @@ namespace LormeVan
 
                 // Data types 2 and 3 are first offered to the report viewer in the active page as
                 // save and print; only when no viewer is active or the viewer returns false does
-                // the click fall through to opening a list.
+                // the click fall through to opening a list (a FastReport page always takes them).
                 if (kwMain.ActiveCell != null && kwMain.ActiveCell.SelectedPage != null)
                 {
                     // The hosted form is taken as the first control of the page, the way ShowPage
@@ -249,17 +249,13 @@ namespace LormeVan
                     {
                         if (iDataType == 2)
                         {
-                            if (((FPreviewFastReport)frm).SaveRep())
-                            {
-                                return;
-                            }
+                            ((FPreviewFastReport)frm).SaveRep();
+                            return;
                         }
                         else if (iDataType == 3)
                         {
-                            if (((FPreviewFastReport)frm).ShowRep())
-                            {
-                                return;
-                            }
+                            ((FPreviewFastReport)frm).ShowRep();
+                            return;
                         }
                     }
                     #endregion
@@ -366,7 +362,7 @@ namespace LormeVan
             #endregion
 
             KryptonRibbonGroupButton clickedButton = (KryptonRibbonGroupButton)sender;
-            FScheduler frm = new FScheduler(CurrentSettings_v2.dsGlobalData)
+            FScheduler frm = new FScheduler
             {
                 TopLevel = false,
                 FormBorderStyle = FormBorderStyle.None,
@@ -788,7 +784,7 @@ namespace LormeVan
             PricesGroups.FillPricesGroups();
             #endregion
             #region Получаем привязанные горячие клавиши
-            AppSettings.GetHotKeys(CurrentSettings_v2.dsGlobalData, false);
+            AppSettings.GetHotKeys(false);
             #endregion
 
         }

@@ -77,24 +77,22 @@ namespace LormeVan
         /// Сохранить отчет
         /// </summary>
 
-        public bool SaveRep()
+        public void SaveRep()
         {
             // Saving and previewing work only in designer mode and do nothing otherwise.
             if (designer == null)
-                return false;
+                return;
             designer.cmdSave.Invoke();
-            return true;
         }
 
         /// <summary>
         /// Показ отчета
         /// </summary>
-        public bool ShowRep()
+        public void ShowRep()
         {
             if (designer == null)
-                return false;
+                return;
             designer.cmdPreview.Invoke();
-            return true;
         }
 
         /// <summary>

@@ -266,7 +266,7 @@ namespace LormeVan
         /// </summary>
         public void ReNumeBarcode(bool isWeight, int startNum, string GroupID, bool boolEan13 = false)
         {
-            TeltaRexData.LoadGoods();
+            TeltaRexData.LoadGoods(ELoadMethod.Local);
             var groups = GroupID.Split(',');
             var goods = TeltaRexData.Goods
                 .Where(g => groups

@@ -51,6 +51,9 @@ namespace IxvaTo
                 // marshalled size of the struct, including the 260-character path.
                 info.cbSize = (uint)Marshal.SizeOf(typeof(SHSTOCKICONINFO));
 
+                // Shell32's stock icons are Windows' own: elsewhere (Mono) the items go without an image.
+                try
+                {
                 switch (s)
                 {
                     case ELogStatus.Normal: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_INTERNET, SHGSI.SHGSI_ICON, ref info)); break;
@@ -60,11 +63,16 @@ namespace IxvaTo
                     case ELogStatus.Error: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_ERROR, SHGSI.SHGSI_ICON, ref info)); break;
                     case ELogStatus.Warning: Marshal.ThrowExceptionForHR(SHGetStockIconInfo(SHSTOCKICONID.SIID_WARNING, SHGSI.SHGSI_ICON, ref info)); break;
                 }
+                }
+                catch (DllNotFoundException)
+                {
+                }
 
                 // The handle comes from a system stock icon, and ToBitmap copies it so the menu
                 // image does not depend on that handle. An enum member with no case here leaves
-                // hIcon zero.
-                kcmi.Image = Icon.FromHandle(info.hIcon).ToBitmap();
+                // hIcon zero, and the item has no image.
+                if (info.hIcon != IntPtr.Zero)
+                    kcmi.Image = Icon.FromHandle(info.hIcon).ToBitmap();
 
                 kcmi.ShowShortcutKeys = false;
                 kcmi.SplitSubMenu = true;
@@ -224,7 +232,7 @@ namespace IxvaTo
 
             using (FDictionary fd = new FDictionary("", "", false))
             {
-                fd.TypeData = (int)ECodeDataType.Users;
+                fd.TypeData = 1;
                 fd.TypeChange = 5;
                 
                 if (fd.ShowDialog(this) == DialogResult.OK)

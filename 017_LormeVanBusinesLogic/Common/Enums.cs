@@ -159,11 +159,11 @@ namespace LormeVan.BusinesLogic
     /// </summary>
     public enum ECodeDataType
     {
-        Goods = 1,
-        Partners = 2,
-        Objects = 3,
-        Organizations = 4,
-        Users = 5,
+        Users = 1,
+        Goods = 2,
+        Partners = 3,
+        Objects = 4,
+        Organizations = 5,
         Currencies = 6,
         Tables = 7,
         PricesRules = 8,
@@ -183,6 +183,7 @@ namespace LormeVan.BusinesLogic
         ГруппыСотрудников = 22,
         ЗоныОбслуживания = 23,
         ПользовательскиеЭлементы = 24,
+        Equipment = 25,
     }
 
     /// <summary>

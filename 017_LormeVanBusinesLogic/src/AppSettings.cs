@@ -424,6 +424,8 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Инициализация Горячих клавиш операций
         /// </summary>
+        static public void GetHotKeys(bool IsDefault) => GetHotKeys(CurrentSettings_v2.dsGlobalData, IsDefault);
+
         static public void GetHotKeys(DataSet dsGlobalData, bool IsDefault = false)
         {
             string hotKeyManagerPath = Paths.PathDataApp + "HotKeysManager.xml";

@@ -9,6 +9,9 @@ namespace LormeVan.BusinesLogic
 	/// </summary>
 	public class OperationType
 	{
+		/// <summary>Номер ещё не сохранённого документа (OperationData.CurrentDoc)</summary>
+		public const int New = 0;
+
 		//Занесение списка операций
 		private static List<ItemSimple> all;
 

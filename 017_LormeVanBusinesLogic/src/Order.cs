@@ -141,7 +141,7 @@ namespace LormeVan.BusinesLogic
                             Address = sqlRd.GetString(iAddress),
                             Note = sqlRd.GetString(iNote),
                             MachineName = sqlRd.GetString(iMachineName),
-                            Status = sqlRd.GetByte(iStatus)
+                            Status = sqlRd.GetInt32(iStatus)
                         };
 
                         orders.Add(order);

@@ -13,7 +13,7 @@ namespace LormeVan.BusinesLogic {
     public class TeltaRexPrint
     {
         [XmlElement(ElementName = "PrintManager")]
-        public System.Collections.Generic.List<PrintManager_v2> ListDocuments { get; set; }
+        public System.Collections.Generic.List<PrintManager_v2> ListDocuments { get; set; } = new System.Collections.Generic.List<PrintManager_v2>();
     }
 
     [XmlRoot(ElementName = "PrintManager")]
@@ -64,8 +64,8 @@ namespace LormeVan.BusinesLogic {
                         xMLPrint = (TeltaRexPrint)new XmlSerializer(typeof(TeltaRexPrint)).Deserialize(reader);
                     }
                 }
-                // A missing file gives an empty object whose ListDocuments is null, not an empty
-                // list. Load errors are not caught here.
+                // A missing file gives an empty object with an empty ListDocuments. Load errors
+                // are not caught here.
                 return xMLPrint;
             }
             set

@@ -61,6 +61,9 @@ namespace LormeVan.BusinesLogic
         /// Reloads the whole goods catalogue; the price group defaults to 2 and a null store list
         /// is passed on unchanged to the loaders.
         /// </summary>
+        /// <summary>Перезагрузка справочника товаров из базы данных программы (ELoadMethod.Local)</summary>
+        public static void LoadGoods(ELoadMethod loadMethod) => LoadGoods();
+
         public static void LoadGoods(int priceGroupId = 2, List<GoodStore> stores = null)
         {
             // The lookup caches are cleared before reloading so entries from an earlier load do

@@ -18,6 +18,10 @@ namespace LormeVan
         private List<CalendarItem> SchedulerItems = new List<CalendarItem>();
         private DataSet dsGlobalData;
 
+        public FScheduler() : this(CurrentSettings_v2.dsGlobalData)
+        {
+        }
+
         public FScheduler(DataSet dsGlobalData)
         {
             this.dsGlobalData = dsGlobalData;

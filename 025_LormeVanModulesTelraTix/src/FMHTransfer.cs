@@ -253,7 +253,7 @@ namespace LormeVan.Modules.TelraTix
                     // The same Operation instance is reused for every row. Each field must be set
                     // before AddRowTableOperations copies it into NewTable, or the previous row's
                     // values would leak in.
-                    operation.Partner = new Partner_v2 { ID = 1 };
+                    operation.Partner = TeltaRexData.Partners.FirstOrDefault(x => x.ID == 1);
                     operation.Good = good1;
                     operation.Attribute = attribute;
                     operation.AttributeID = attribute.ID;

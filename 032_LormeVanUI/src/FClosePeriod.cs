@@ -95,8 +95,7 @@ namespace LormeVan.UI
 
                 OperationData operationData = new OperationData();
                 operationData.TypeOperation = 4;
-                Object_v3.GetObjects();
-                operationData.Object = TeltaRexData.Objects.FirstOrDefault(o => o.ID == obj.ID);
+                operationData.Object = obj;
                 operationData.Partner = new Partner_v3();
                 operationData.CurrentDocDate = dtpOperations.Value;
                 operationData.Note = "Закрытие периода";

@@ -75,6 +75,11 @@ namespace LormeVan.UI
 
         private void BtnOK_Click(object sender, EventArgs e)
         {
+            if (string.IsNullOrWhiteSpace(goodV2 != null ? goodV2.DisplayName : goodV3.DisplayName))
+            {
+                AppLogs.MessageLog("Наименование товара не указано!", ELogStatus.Warning, true);
+                return;
+            }
             bool isSaved;
             if (goodV2 != null)
             {

@@ -502,6 +502,8 @@ namespace LormeVan.UI
                 btnSave.Visible = false;
                 return false;
             }
+            // The objects and the version entry that the save's check (CheckWhoseDatabase) reads.
+            databaseManager.VerifyingObjectsDB(connectionString);
             databaseManager.BackupServices(connectionString);
             CurrentSettings_v2.ConnectionString = connectionString;
             dBName = tbNameBase.Text;
@@ -560,7 +562,13 @@ namespace LormeVan.UI
                     break;
 
                 case 2:
-                    data = new Object_v2 { ID = 1, CacheData = Object_v2.GetObjects() };
+                    Object_v3.GetObjects();
+                    data = TeltaRexData.Objects.FirstOrDefault(o => o.ID == 1);
+                    if (data == null)
+                    {
+                        return;
+                    }
+                    data = new Object_v2 { ID = data.ID, CacheData = Object_v2.GetObjects() };
                     data.Find(new BindingSource(data.CacheData, null));
                     if (data.Code == string.Empty)
                     {

@@ -372,7 +372,7 @@ namespace LormeVan.UI
             // for the unboxing cast. Save is toggled only for new documents.
             if ((int)dgvOperation["GoodID", 0].Value == 0)
             {
-                if (opData.CurrentDoc == 0)
+                if (opData.CurrentDoc == OperationType.New)
                 {
                     bshgSave.Enabled = ButtonEnabled.False;
                     bshgSave.ToolTipBody = Lang.НетНиОдногоТовараВОперациСохранениеНеВозможно;
@@ -383,7 +383,7 @@ namespace LormeVan.UI
             }
             else
             {
-                if (opData.CurrentDoc == 0)
+                if (opData.CurrentDoc == OperationType.New)
                 {
                     bshgSave.Enabled = ButtonEnabled.True;
                     bshgSave.ToolTipBody = string.Empty;

@@ -34,3 +34,22 @@ IF COL_LENGTH(N'dbo.GoodsPrices', N'AttributeID') IS NULL ALTER TABLE [dbo].[Goo
 IF COL_LENGTH(N'dbo.GoodsAttributes', N'Measure') IS NULL ALTER TABLE [dbo].[GoodsAttributes] ADD [Measure] [nvarchar](50) NULL
 IF COL_LENGTH(N'dbo.GoodsAttributes', N'PriceIn') IS NULL ALTER TABLE [dbo].[GoodsAttributes] ADD [PriceIn] [float] NULL
 IF COL_LENGTH(N'dbo.GoodsAttributes', N'ExpirationDate') IS NULL ALTER TABLE [dbo].[GoodsAttributes] ADD [ExpirationDate] [datetime] NULL
+IF OBJECT_ID(N'[dbo].[DF_ApplicationLog_MachineName]') IS NULL ALTER TABLE [dbo].[ApplicationLog] ADD CONSTRAINT [DF_ApplicationLog_MachineName] DEFAULT (HOST_NAME()) FOR [MachineName]
+IF OBJECT_ID(N'[dbo].[DF_ApplicationLog_Status]') IS NULL ALTER TABLE [dbo].[ApplicationLog] ADD CONSTRAINT [DF_ApplicationLog_Status] DEFAULT (0) FOR [Status]
+IF OBJECT_ID(N'[dbo].[DF_Operations_PartnerID]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_PartnerID] DEFAULT (0) FOR [PartnerID]
+IF OBJECT_ID(N'[dbo].[DF_Operations_AttributeID]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_AttributeID] DEFAULT (0) FOR [AttributeID]
+IF OBJECT_ID(N'[dbo].[DF_Operations_PriceOutNotEdit]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_PriceOutNotEdit] DEFAULT (0) FOR [PriceOutNotEdit]
+IF OBJECT_ID(N'[dbo].[DF_Operations_Discount]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_Discount] DEFAULT (0) FOR [Discount]
+IF OBJECT_ID(N'[dbo].[DF_Operations_VatIn]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_VatIn] DEFAULT (0) FOR [VatIn]
+IF OBJECT_ID(N'[dbo].[DF_Operations_VatOut]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_VatOut] DEFAULT (0) FOR [VatOut]
+IF OBJECT_ID(N'[dbo].[DF_Operations_RoundSum]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_RoundSum] DEFAULT (0) FOR [RoundSum]
+IF OBJECT_ID(N'[dbo].[DF_Operations_CurrencyID]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_CurrencyID] DEFAULT (1) FOR [CurrencyID]
+IF OBJECT_ID(N'[dbo].[DF_Operations_CurrencyValue]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_CurrencyValue] DEFAULT (1) FOR [CurrencyValue]
+IF OBJECT_ID(N'[dbo].[DF_Operations_CreatedUserID]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_CreatedUserID] DEFAULT (0) FOR [CreatedUserID]
+IF OBJECT_ID(N'[dbo].[DF_Operations_EditedUserID]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_EditedUserID] DEFAULT (0) FOR [EditedUserID]
+IF OBJECT_ID(N'[dbo].[DF_Operations_EditedDateTime]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_EditedDateTime] DEFAULT (GETDATE()) FOR [EditedDateTime]
+IF OBJECT_ID(N'[dbo].[DF_Operations_EmployeeID]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_EmployeeID] DEFAULT (0) FOR [EmployeeID]
+IF OBJECT_ID(N'[dbo].[DF_Operations_DocInNote]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_DocInNote] DEFAULT ('') FOR [DocInNote]
+IF OBJECT_ID(N'[dbo].[DF_Operations_DocInDate]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_DocInDate] DEFAULT (GETDATE()) FOR [DocInDate]
+IF OBJECT_ID(N'[dbo].[DF_Operations_Note]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_Note] DEFAULT ('') FOR [Note]
+IF OBJECT_ID(N'[dbo].[DF_Operations_MachineName]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_MachineName] DEFAULT (HOST_NAME()) FOR [MachineName]

@@ -8,10 +8,10 @@ CREATE TABLE [dbo].[Orders](
     [PartnerID][int] NOT NULL,
     [UserID][int] NOT NULL,
     [CreatedDateTime][datetime] NOT NULL,
-    [ClosedDateTime][datetime] NOT NULL,
-    [Address][nvarchar](255) NOT NULL,
-    [Note][nvarchar](max) NOT NULL,
-    [MachineName][nvarchar](50) NOT NULL,
-    [Status][tinyint] NOT NULL,
+    [ClosedDateTime][datetime] NOT NULL DEFAULT ('19000101'),
+    [Address][nvarchar](255) NOT NULL DEFAULT (''),
+    [Note][nvarchar](max) NOT NULL DEFAULT (''),
+    [MachineName][nvarchar](50) NOT NULL DEFAULT (HOST_NAME()),
+    [Status][int] NOT NULL,
     CONSTRAINT [PK_Orders] PRIMARY KEY CLUSTERED ([ID] ASC)
 ) ON [PRIMARY]

@@ -408,6 +408,13 @@ namespace LormeVan.Database
                 if (!ExecuteQuery("Sets", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("SetComponents", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("Orders", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("OrdersDetails", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("Tables", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("TablesGroups", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("EquipmentGroups", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("Menu", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("DocumentsTypes", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("Documents", TypesObjects.CreateTable, connectionString)) return true;
 
                 //========================================ДАЛЬШЕ ИДЕТ ВЫЗОВ НЕПОСРЕДСТВЕННО РЕЗУЛЬТАТОВ ВАЛИДАЦИИ И ОБНОВЛЕНИЙ=================================//
 
@@ -424,6 +431,10 @@ namespace LormeVan.Database
                 if (!CheckObjectDB(connectionString, "sp_GetQuantityOnDate"))
                 {
                     if (!ExecuteQuery("sp_GetQuantityOnDate", TypesObjects.CreateProcedure, connectionString)) return true;
+                }
+                if (!CheckObjectDB(connectionString, "sp_GetSecondNumberOrder"))
+                {
+                    if (!ExecuteQuery("sp_GetSecondNumberOrder", TypesObjects.CreateProcedure, connectionString)) return true;
                 }
 
                 // A procedure is altered only if it already exists and the database predates the

@@ -505,7 +505,13 @@ namespace SqlServerStandIn
             if (toks[i].Is("ADD"))
             {
                 i++;
-                if (toks[i].Is("CONSTRAINT") || toks[i].Is("PRIMARY") || toks[i].Is("UNIQUE") || toks[i].Is("FOREIGN") || toks[i].Is("CHECK") || toks[i].Is("DEFAULT"))
+                if (toks[i].Is("CONSTRAINT") && i + 2 < toks.Count && toks[i + 2].Is("DEFAULT")) i += 2;
+                if (toks[i].Is("DEFAULT"))
+                {
+                    AddDefault(table, toks, i + 1);
+                    return;
+                }
+                if (toks[i].Is("CONSTRAINT") || toks[i].Is("PRIMARY") || toks[i].Is("UNIQUE") || toks[i].Is("FOREIGN") || toks[i].Is("CHECK"))
                     return;
                 foreach (var el in SplitArgs(toks.GetRange(i, toks.Count - i)))
                 {
@@ -552,6 +558,38 @@ namespace SqlServerStandIn
                 return;
             }
             // ALTER COLUMN, CHECK CONSTRAINT, NOCHECK CONSTRAINT, SET (...): nothing to change in SQLite.
+        }
+
+        /// <summary>
+        /// ALTER TABLE t ADD [CONSTRAINT name] DEFAULT (expr) FOR column: the column's definition in the schema gets the
+        /// default (replacing one it had), as SQLite cannot alter a column.
+        /// </summary>
+        private void AddDefault(string table, List<Tok> toks, int i)
+        {
+            int forAt = toks.FindIndex(i, x => x.Is("FOR"));
+            string dflt = new Translator(this).Expression(toks, i, forAt).Sql;
+            string column = Translator.Quote(toks[forAt + 1].Value);
+            string bare = table.Trim('"');
+            string schema = Scalar("SELECT sql FROM main.sqlite_master WHERE type = 'table' AND name = @t COLLATE NOCASE", ("@t", bare)) as string;
+            int at = schema?.IndexOf(column + " ", StringComparison.OrdinalIgnoreCase) ?? -1;
+            if (at < 0) return;
+            int end = at, depth = 0;
+            for (; end < schema.Length; end++)
+            {
+                if (schema[end] == '(') depth++;
+                else if (schema[end] == ')' && depth-- == 0) break;
+                else if (schema[end] == ',' && depth == 0) break;
+            }
+            string def = Regex.Replace(schema.Substring(at, end - at), @" DEFAULT \(.*\)(?= COLLATE|$)", "");
+            def = def.Contains(" COLLATE ") ? def.Replace(" COLLATE ", $" DEFAULT ({dflt}) COLLATE ") : def + $" DEFAULT ({dflt})";
+            long version = (long)Scalar("PRAGMA schema_version");
+            Raw("PRAGMA writable_schema = ON");
+            try
+            {
+                Scalar("UPDATE main.sqlite_master SET sql = @s WHERE type = 'table' AND name = @t COLLATE NOCASE", ("@s", schema.Substring(0, at) + def + schema.Substring(end)), ("@t", bare));
+                Raw($"PRAGMA schema_version = {version + 1}");
+            }
+            finally { Raw("PRAGMA writable_schema = OFF"); }
         }
 
         private void Drop(List<Tok> toks)

@@ -305,6 +305,9 @@ namespace SqlServerStandIn
             string u = f.Up;
             if (f.Kind == TK.Var && (b - a == 1 || (b - a >= 2 && (t[a + 1].Is("AS") || t[a + 1].IsName))))
                 return engine.VariableType(f.Value);
+            // A text constant is text even when no row comes back ('Doc' AS [Type] ... UNION ALL ... of empty tables).
+            if (f.Kind == TK.String && (b - a == 1 || (b - a >= 2 && (t[a + 1].Is("AS") || t[a + 1].IsName))))
+                return SqlType.Of("nvarchar", 4000);
             if (f.Kind == TK.SysVar && (f.Value.Equals("@@IDENTITY", StringComparison.OrdinalIgnoreCase)))
                 return SqlType.Of("decimal", precision: 38, scale: 0);
             if (f.Kind == TK.SysVar && (f.Value.Equals("@@VERSION", StringComparison.OrdinalIgnoreCase) || f.Value.Equals("@@SERVERNAME", StringComparison.OrdinalIgnoreCase)))

@@ -253,7 +253,7 @@ namespace IxvaTo.ABCAnaliz
             {
                 // Dialog mode values set before ShowDialog; their meaning is defined by
                 // FDictionary.
-                form.TypeData = (int)ECodeDataType.Objects;
+                form.TypeData = 4;
                 form.TypeChange = 5;
                 if (form.ShowDialog(this) != DialogResult.OK)
                     return;

@@ -156,8 +156,10 @@ namespace LormeVan.UI.Reports
                 dgvReport.DataBindingComplete += dgvReport_DataBindingComplete;
 
                 bsReport = new BindingSource();
-                bsReport.PositionChanged += bsReport_PositionChanged;
+                // The handler goes on once the rows are bound: while DataSource is being set, Mono's
+                // currency manager raises PositionChanged before it has a position (Current throws).
                 bsReport.DataSource = dsReport.Tables["Report"];
+                bsReport.PositionChanged += bsReport_PositionChanged;
 
                 dgvReport.RowTemplate.DefaultCellStyle.Format = "";
                 dgvReport.DataSource = bsReport;

@@ -42,7 +42,9 @@ namespace LormeVan.UI
                 new SqlCommandBuilder(adapter);
                 dtData = new DataTable(tableName);
                 adapter.Fill(dtData);
+                dgvData.AllowUserToAddRows = false;
                 dgvData.DataSource = dtData;
+                dgvData.AllowUserToAddRows = true;
             }
             catch (Exception ex)
             {

@@ -1162,7 +1162,7 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
             // The configured value limits which import modes are offered; any value other than
             // "0".."3" leaves the list empty, and later code that casts SelectedValue expects a
             // chosen item.
-            switch (Configuration_v2.Get(UserOption.IMPORT_EXCEL_TYPE, -1))
+            switch (Configuration_v2.Get(nameof(ConfigParams.ImportExcelType), -1))
             {
                 case "0":
                     importModes.Add(new ItemSimple((int)EFormMethod.CREATE, Lang.Добавление));

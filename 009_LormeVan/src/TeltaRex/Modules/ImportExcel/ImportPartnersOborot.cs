@@ -128,7 +128,7 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                         CurrencyValue = 1,
                         Note = "Операция создана автоматически при импорте оборота из Excel",
                         Status = 1,
-                        Partner = new Partner_v2 { ID = partner.ID },
+                        Partner = partner,
                         GoodTotal = oborot
                     };
                    // Only needed as the ref argument of AddRowSale; its value is not used

@@ -305,7 +305,7 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
                                     {
                                         CurrentDoc = currentDocNumber,
                                         Object = TeltaRexData.Objects.FirstOrDefault(o => o.ID == ConvertString.ToInt(kcbObject.SelectedValue)),
-                                        TypeOperation = (int)ECodeOperationType.Purchase,
+                                        TypeOperation = operation_type.doc_in,
                                         Partner = (partner == null ? new Partner_v3() : partner)
                                     },
                            TaxSystem = printer.TaxSystem
@@ -331,7 +331,7 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
                                              Ratio = 1,
                                              Property = new GoodProperty_v3
                                                         {
-                                                            GoodFPID     = 4, // Good_v2.GoodFPTypes: 4 - Услуга
+                                                            GoodFPID     = (int) TeltaRexData.operTypeBetweenPayType.service,
                                                             TaxSystem    = printer.TaxSystem
                                                         },
                                              TypeID = (int) EGoodType.GoodService

@@ -437,9 +437,9 @@ ORDER BY
                 {
                     while (reader.Read())
                     {
-                        // Anonymous objects, so callers can only read quarter and totalSum by
-                        // reflection or binding.
-                        result.Add(new { quarter = reader.GetInt32(0), totalSum = reader.GetDecimal(1) });
+                        // Anonymous objects, so callers can only read Quarter and TotalSum by
+                        // reflection or binding (RefreshDocks reads them through dynamic); PaySum is a float column.
+                        result.Add(new { Quarter = reader.GetInt32(0), TotalSum = Convert.ToDecimal(reader.GetValue(1)) });
                     }
 
                     return result;

@@ -280,7 +280,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
       MoveNextTab(SelectedMethod);
     }
 
-    private void OpenDictionary(ECodeDataType eCodeDataType, string textSearch = "")
+    private void OpenDictionary(ECodeDataType eCodeDataType = ECodeDataType.Articles, string textSearch = "")
     {
       using (var dic = new FDictionary(textSearch, "", false)
       {

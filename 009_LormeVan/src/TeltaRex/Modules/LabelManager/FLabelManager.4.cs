@@ -700,7 +700,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
         {
             if (string.IsNullOrWhiteSpace(textSearch))
             {
-                OpenDictionary(ECodeDataType.Articles);
+                OpenDictionary();
                 return;
             }
 
@@ -708,7 +708,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
             bool res = Good_v3.Find(null, out item, textSearch);
             if (!res)
             {
-                OpenDictionary(ECodeDataType.Articles);
+                OpenDictionary();
                 return;
             }
 
@@ -716,7 +716,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
             // instead of adding one good.
             if (item.IsOpenDictionary)
             {
-                OpenDictionary(ECodeDataType.Articles);
+                OpenDictionary();
                 return;
             }
 

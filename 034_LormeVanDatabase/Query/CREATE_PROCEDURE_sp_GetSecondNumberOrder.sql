@@ -1,0 +1,1 @@
+CREATE PROCEDURE [dbo].[sp_GetSecondNumberOrder] @ObjectID AS INT AS BEGIN SELECT ISNULL((SELECT TOP 1 CASE WHEN ISNULL([SecondNumber], 0) >= 99 THEN 0 ELSE ISNULL([SecondNumber], 0) END FROM [Orders] WHERE [ObjectID] = @ObjectID ORDER BY [CreatedDateTime] DESC, [ID] DESC), 0) END
