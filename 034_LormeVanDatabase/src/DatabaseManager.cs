@@ -408,11 +408,12 @@ namespace LormeVan.Database
                 if (!ExecuteQuery("Sets", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("SetComponents", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("Orders", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("Notifications", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("Menu", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("OrdersDetails", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("Tables", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("TablesGroups", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("EquipmentGroups", TypesObjects.CreateTable, connectionString)) return true;
-                if (!ExecuteQuery("Menu", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("DocumentsTypes", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("Documents", TypesObjects.CreateTable, connectionString)) return true;
 
