@@ -753,7 +753,9 @@ namespace SqlServerStandIn
             if (i == 0) return true;
             Tok prev = tk[i - 1];
             string pu = prev.Up;
-            if (pu == "INTO" || pu == "TABLE" || pu == "REFERENCES" || pu == "ON" || pu == "INDEX" || pu == "VIEW") return false;
+            if (pu == "INTO" || pu == "TABLE" || pu == "REFERENCES" || pu == "INDEX" || pu == "VIEW") return false;
+            // ON t(...) names a table after CREATE INDEX/STATISTICS name; after a JOIN, ON F(...) is a function.
+            if (pu == "ON") return !(i >= 3 && (tk[i - 3].Is("INDEX") || tk[i - 3].Is("STATISTICS")));
             if (prev.IsOp(".")) return false;
             return true;
         }

@@ -80,7 +80,7 @@ namespace LormeVan.UI.Tests
         {
             using (var preview = ObjectsReport())
             {
-                TeltaRexData.Configurations.Add(new Configuration_v2 { KeyName = "tsmiObjects", KeyValue = "False", UserID = CurrentSettings_v2.ActiveUser.ID });
+                Configuration_v2.AddUpdate("tsmiObjects", "False", CurrentSettings_v2.ActiveUser.ID);
                 Invoke(preview, "tsmiOpenObjects_Click");
             }
             Assert.Contains(Resources.Lang.УВашегоПользователяНедостаточноПравДляЭтойОперации, messages.ToString());
