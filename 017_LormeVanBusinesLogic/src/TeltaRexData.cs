@@ -127,8 +127,6 @@ namespace LormeVan.BusinesLogic
             {
                 user.InsertConfigurationBase();
             }
-            // The settings just written for a new user are read again (Configuration_v2.Get reads this list).
-            Configuration_v2.GetAll();
 
             AppSettings.GetHotKeys(CurrentSettings_v2.dsGlobalData, false);
             // When IsSecondHand is set, the bonus service is always 4 and the stored

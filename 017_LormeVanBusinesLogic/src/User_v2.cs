@@ -408,7 +408,6 @@ namespace LormeVan.BusinesLogic
             Configuration.AddRecord("OpenBottle", "False", ID);
             Configuration.AddRecord("DiscountReceipt", "True", ID);
             Configuration.AddRecord("ChangeBonuses", "True", ID);
-            Configuration.AddRecord(nameof(ConfigParams.ImportExcelType), "0", ID);
         }
         public DataTable GetRolesBase()
         {

@@ -1159,11 +1159,11 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
         private void PreparingImportTypes(bool isSpecial = false)
         {
             var importModes = new List<ItemSimple>();
-            // The configured value limits which import modes are offered; any value other than
-            // "0".."3" leaves the list empty, and later code that casts SelectedValue expects a
-            // chosen item.
+            // The configured value limits which import modes are offered; a setting never made
+            // ("NotConf", a new database) offers all of them, as "0" does.
             switch (Configuration_v2.Get(nameof(ConfigParams.ImportExcelType), -1))
             {
+                case "NotConf":
                 case "0":
                     importModes.Add(new ItemSimple((int)EFormMethod.CREATE, Lang.Добавление));
                     importModes.Add(new ItemSimple((int)EFormMethod.UPDATE, Lang.Замена));
