@@ -34,7 +34,6 @@ IF COL_LENGTH(N'dbo.GoodsPrices', N'AttributeID') IS NULL ALTER TABLE [dbo].[Goo
 IF COL_LENGTH(N'dbo.GoodsAttributes', N'Measure') IS NULL ALTER TABLE [dbo].[GoodsAttributes] ADD [Measure] [nvarchar](50) NULL
 IF COL_LENGTH(N'dbo.GoodsAttributes', N'PriceIn') IS NULL ALTER TABLE [dbo].[GoodsAttributes] ADD [PriceIn] [float] NULL
 IF COL_LENGTH(N'dbo.GoodsAttributes', N'ExpirationDate') IS NULL ALTER TABLE [dbo].[GoodsAttributes] ADD [ExpirationDate] [datetime] NULL
-<<<<<<< HEAD
 IF OBJECT_ID(N'[dbo].[DF_ApplicationLog_MachineName]') IS NULL ALTER TABLE [dbo].[ApplicationLog] ADD CONSTRAINT [DF_ApplicationLog_MachineName] DEFAULT (HOST_NAME()) FOR [MachineName]
 IF OBJECT_ID(N'[dbo].[DF_ApplicationLog_Status]') IS NULL ALTER TABLE [dbo].[ApplicationLog] ADD CONSTRAINT [DF_ApplicationLog_Status] DEFAULT (0) FOR [Status]
 IF OBJECT_ID(N'[dbo].[DF_Operations_PartnerID]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_PartnerID] DEFAULT (0) FOR [PartnerID]
@@ -54,9 +53,9 @@ IF OBJECT_ID(N'[dbo].[DF_Operations_DocInNote]') IS NULL ALTER TABLE [dbo].[Oper
 IF OBJECT_ID(N'[dbo].[DF_Operations_DocInDate]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_DocInDate] DEFAULT (GETDATE()) FOR [DocInDate]
 IF OBJECT_ID(N'[dbo].[DF_Operations_Note]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_Note] DEFAULT ('') FOR [Note]
 IF OBJECT_ID(N'[dbo].[DF_Operations_MachineName]') IS NULL ALTER TABLE [dbo].[Operations] ADD CONSTRAINT [DF_Operations_MachineName] DEFAULT (HOST_NAME()) FOR [MachineName]
-=======
 IF OBJECT_ID(N'[dbo].[EGAISUTMDoc]') IS NULL CREATE TABLE [dbo].[EGAISUTMDoc] ([ID] [int] IDENTITY(1, 1) NOT NULL PRIMARY KEY, [WaybillXML] [varbinary](max) NULL, [Form2RegInfoXML] [varbinary](max) NULL, [OtherXML] [varbinary](max) NULL, [Type] [int] NOT NULL DEFAULT (0), [DocSendID] [int] NOT NULL DEFAULT (0), [DateXML] [datetime] NULL, [Note] [nvarchar](max) NULL, [ObjectID] [int] NOT NULL DEFAULT (0), [FsrarID] [nvarchar](50) NULL)
 IF OBJECT_ID(N'[dbo].[EGAISEditDoc]') IS NULL CREATE TABLE [dbo].[EGAISEditDoc] ([ID] [int] IDENTITY(1, 1) NOT NULL PRIMARY KEY, [TTNUTMID] [int] NOT NULL DEFAULT (0), [EditDoc] [varbinary](max) NULL, [Type] [int] NOT NULL DEFAULT (0), [DateTimeStartEdit] [datetime] NULL, [DateTimeEndEdit] [datetime] NULL, [Note] [nvarchar](max) NULL, [ShipperID] [int] NOT NULL DEFAULT (0), [TTNNumber] [nvarchar](100) NULL, [TTNRegID] [nvarchar](100) NULL, [TTNDate] [datetime] NULL, [Identity] [nvarchar](100) NULL, [DocSum] [decimal](18, 2) NOT NULL DEFAULT (0), [DocSumConfirm] [decimal](18, 2) NOT NULL DEFAULT (0), [ObjectID] [int] NOT NULL DEFAULT (0), [FsrarID] [nvarchar](50) NULL)
 IF OBJECT_ID(N'[dbo].[EGAISSendUTM]') IS NULL CREATE TABLE [dbo].[EGAISSendUTM] ([ID] [int] IDENTITY(1, 1) NOT NULL PRIMARY KEY, [DocEditID] [int] NOT NULL DEFAULT (0), [Type] [int] NOT NULL DEFAULT (0), [SendXML] [nvarchar](max) NULL, [Signatura] [nvarchar](255) NULL, [SendStatus] [int] NOT NULL DEFAULT (0), [ObjectID] [int] NOT NULL DEFAULT (0))
+IF COL_LENGTH(N'dbo.EGAISUTMDoc', N'FsrarID') IS NULL ALTER TABLE [dbo].[EGAISUTMDoc] ADD [FsrarID] [nvarchar](50) NULL
+IF COL_LENGTH(N'dbo.EGAISEditDoc', N'FsrarID') IS NULL ALTER TABLE [dbo].[EGAISEditDoc] ADD [FsrarID] [nvarchar](50) NULL
 IF OBJECT_ID(N'[dbo].[OperationsAlcohol]') IS NULL CREATE TABLE [dbo].[OperationsAlcohol] ([ID] [int] IDENTITY(1, 1) NOT NULL PRIMARY KEY, [OperType] [int] NOT NULL DEFAULT (0), [ObjectID] [int] NOT NULL DEFAULT (0), [DocEditID] [int] NOT NULL DEFAULT (0), [GoodID] [int] NOT NULL DEFAULT (0), [FormB] [nvarchar](100) NULL, [Quantity] [decimal](18, 3) NOT NULL DEFAULT (0), [Sign] [int] NOT NULL DEFAULT (1), [CreatedDateTime] [datetime] NULL, [Status] [bit] NOT NULL DEFAULT (0))
->>>>>>> main

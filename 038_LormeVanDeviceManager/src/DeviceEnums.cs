@@ -391,13 +391,13 @@ namespace LormeVan.DeviceManager
         Ethernet = TCP,
     }
 
-    /// <summary>Печатать ли чек на устройстве (PrinterDevice.AskPrint).</summary>
+    /// <summary>Печатать ли чек на устройстве (PrinterDevice.AskPrint); 0 "Не спрашивать", the numbers of the device editor's list.</summary>
     public enum EAskPrint
     {
-        Yes = 0,
-        AskIf_PayNonCash = 1,
-        AskIf_PayForeignCurrency = 2,
-        DontPrint = 3,
+        Yes = 1,
+        AskIf_PayNonCash = 2,
+        AskIf_PayForeignCurrency = 3,
+        DontPrint = 4,
     }
 
     /// <summary>Тип печати на принтере ПОРТ.</summary>
@@ -428,6 +428,12 @@ namespace LormeVan.DeviceManager
     {
         Information = 0,
         Confirm = 1,
+    }
+
+    /// <summary>Вид вопроса обмена к пользователю (ExchangeOptions.SetResponse).</summary>
+    public enum EResultMessBox
+    {
+        YesNo = EResponseServer.Confirm,
     }
 
     /// <summary>Тип записи служебной операции устройства в Receipts (ReceiptType; 1-9 заняты EReceiptType).</summary>

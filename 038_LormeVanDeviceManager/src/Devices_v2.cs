@@ -95,6 +95,7 @@ namespace LormeVan.DeviceManager
 
         /// <summary> Система налогообложения для АТОЛ ДТО </summary>
         public int TaxSystem { get; set; } = 6;
+        [System.Xml.Serialization.XmlIgnore]
         public EDeviceType GroupID { get; set; }
         public int PriceGroupID { get; set; } = 0;
         public bool IsUnloadDriver { get; set; }
@@ -161,6 +162,17 @@ namespace LormeVan.DeviceManager
 
                 return dt;
             }
+        }
+
+        /// <summary>
+        /// Модели POS-терминалов таблицы устройств (Devices.GetModelPOS, FPOSEdit): первые четыре модели EPosModel.
+        /// </summary>
+        enum EModelDevicePOS
+        {
+            FAKE_POS = EPosModel.Emulator,
+            SBERBANK = EPosModel.Sberbank,
+            ARCUS2 = EPosModel.Ingenico,
+            DUALCONNECTOR = EPosModel.INPASv1,
         }
 
         #region Конструкторы
@@ -989,6 +1001,8 @@ namespace LormeVan.DeviceManager
             data.DocNumberWithoutPrefix = DocNumber;
             data.IsNotPrintGood = opData.IsNotPrintGood;
             data.dsDetails = opData.dsDetails;
+            // The print lines, payments and tax system the devices read
+            data.opData = opData;
         }
 
         /// <summary> Запрос печати на фискальный принтер </summary>
@@ -1161,12 +1175,12 @@ namespace LormeVan.DeviceManager
                 // returns. Unknown models are skipped and the loop goes on to the next row.
                 switch (Convert.ToInt32(row["DeviceType"]))
                 {
-                    case (int)EPosModel.Emulator:
+                    case (int)EModelDevicePOS.FAKE_POS:
                         VirtualTestPOS fakePos = new VirtualTestPOS(this);
                         if (!fakePos.Sale(data)) return false;
                         IsPayPOS = true;
                         return true;
-                    case (int)EPosModel.Sberbank:
+                    case (int)EModelDevicePOS.SBERBANK:
                         if (!SBRF.Sale(ref data, this, DepartmentPOS))
                         {
                             SetResponse(data.Response);
@@ -1177,12 +1191,12 @@ namespace LormeVan.DeviceManager
                         }
                         IsPayPOS = true;
                         return true;
-                    case (int)EPosModel.Ingenico:
+                    case (int)EModelDevicePOS.ARCUS2:
                         Arcus2 arc = new Arcus2(row["CurrencyCode"].ToString());
                         if (!arc.Sale(ref data)) return false;
                         IsPayPOS = true;
                         return true;
-                    case (int)EPosModel.INPASv1:
+                    case (int)EModelDevicePOS.DUALCONNECTOR:
                         DualConnector dual = new DualConnector(row["SerialNumber"].ToString(), row["CurrencyCode"].ToString());
                         if (!dual.Sale(ref data)) return false;
                         IsPayPOS = true;
@@ -1202,7 +1216,7 @@ namespace LormeVan.DeviceManager
             {
                 if (Convert.ToInt32(row["GroupID"]) != (int)EDeviceType.Pos) continue;
                 int DeviceType = Convert.ToInt32(row["DeviceType"]);
-                if (DeviceType != (int)EPosModel.Sberbank) continue;
+                if (DeviceType != (int)EModelDevicePOS.SBERBANK) continue;
 
                 SBRF.CheckTransaction(IsSuccessfully);
                 return;
@@ -1222,16 +1236,16 @@ namespace LormeVan.DeviceManager
 
                 switch (Convert.ToInt32(row["DeviceType"]))
                 {
-                    case (int)EPosModel.Emulator:
+                    case (int)EModelDevicePOS.FAKE_POS:
                         return new VirtualTestPOS().ReportZ(data);
-                    case (int)EPosModel.Sberbank:
+                    case (int)EModelDevicePOS.SBERBANK:
                         _ = bool.TryParse(row["IsControlReport"].ToString(), out bool isControlReport);
                         return SBRF.ReportZ(ref data, isControlReport);
-                    case (int)EPosModel.Ingenico:
+                    case (int)EModelDevicePOS.ARCUS2:
                         // This path always builds Arcus2 with currency code "643" and ignores the
                         // device's CurrencyCode, unlike the sale path.
                         return new Arcus2("643").ReportZ(ref data);
-                    case (int)EPosModel.INPASv1:
+                    case (int)EModelDevicePOS.DUALCONNECTOR:
                         DualConnector dual = new DualConnector(row["SerialNumber"].ToString(), row["CurrencyCode"].ToString());
                         return dual.ReportZ(ref data);
                 }
@@ -1248,13 +1262,13 @@ namespace LormeVan.DeviceManager
             // that holds a terminal.
             switch (Model)
             {
-                case (int)EPosModel.Emulator:
+                case (int)EModelDevicePOS.FAKE_POS:
                     return new VirtualTestPOS().ReportZ(data);
-                case (int)EPosModel.Sberbank:
+                case (int)EModelDevicePOS.SBERBANK:
                     return SBRF.ReportZ(ref data, IsControlReport);
-                case (int)EPosModel.Ingenico:
+                case (int)EModelDevicePOS.ARCUS2:
                     return new Arcus2("643").ReportZ(ref data);
-                case (int)EPosModel.INPASv1:
+                case (int)EModelDevicePOS.DUALCONNECTOR:
                     DualConnector dual = new DualConnector(SerialNumber, CurrencyCode);
                     return dual.ReportZ(ref data);
                 default:
@@ -1268,13 +1282,13 @@ namespace LormeVan.DeviceManager
         {
             switch (Model)
             {
-                case (int)EPosModel.Emulator:
+                case (int)EModelDevicePOS.FAKE_POS:
                     return new VirtualTestPOS().ReportX(data);
-                case (int)EPosModel.Sberbank:
+                case (int)EModelDevicePOS.SBERBANK:
                     return SBRF.ReportX(ref data);
-                case (int)EPosModel.Ingenico:
+                case (int)EModelDevicePOS.ARCUS2:
                     return new Arcus2("643").ReportX(ref data);
-                case (int)EPosModel.INPASv1:
+                case (int)EModelDevicePOS.DUALCONNECTOR:
                     DualConnector dual = new DualConnector(SerialNumber, CurrencyCode);
                     return dual.ReportX(ref data);
                 default:
@@ -1288,13 +1302,13 @@ namespace LormeVan.DeviceManager
         {
             switch (Model)
             {
-                case (int)EPosModel.Emulator:
+                case (int)EModelDevicePOS.FAKE_POS:
                     return new VirtualTestPOS().ControlReport(data);
-                case (int)EPosModel.Sberbank:
+                case (int)EModelDevicePOS.SBERBANK:
                     return SBRF.ControlReport(ref data);
-                case (int)EPosModel.Ingenico:
+                case (int)EModelDevicePOS.ARCUS2:
                     return new Arcus2("643").ControlReport(ref data);
-                case (int)EPosModel.INPASv1:
+                case (int)EModelDevicePOS.DUALCONNECTOR:
                     DualConnector dual = new DualConnector(SerialNumber, CurrencyCode);
                     return dual.ControlReport(ref data);
                 default:
@@ -1316,13 +1330,13 @@ namespace LormeVan.DeviceManager
 
                 switch (Convert.ToInt32(row["DeviceType"]))
                 {
-                    case (int)EPosModel.Emulator:
+                    case (int)EModelDevicePOS.FAKE_POS:
                         return new VirtualTestPOS().ReportX(data);
-                    case (int)EPosModel.Sberbank:
+                    case (int)EModelDevicePOS.SBERBANK:
                         return SBRF.ReportX(ref data);
-                    case (int)EPosModel.Ingenico:
+                    case (int)EModelDevicePOS.ARCUS2:
                         return new Arcus2("643").ReportX(ref data);
-                    case (int)EPosModel.INPASv1:
+                    case (int)EModelDevicePOS.DUALCONNECTOR:
                         DualConnector dual = new DualConnector(row["SerialNumber"].ToString(), row["CurrencyCode"].ToString());
                         return dual.ReportX(ref data);
                 }
@@ -1344,13 +1358,13 @@ namespace LormeVan.DeviceManager
 
                 switch (Convert.ToInt32(row["DeviceType"]))
                 {
-                    case (int)EPosModel.Emulator:
+                    case (int)EModelDevicePOS.FAKE_POS:
                         return new VirtualTestPOS().ControlReport(data);
-                    case (int)EPosModel.Sberbank:
+                    case (int)EModelDevicePOS.SBERBANK:
                         return SBRF.ControlReport(ref data);
-                    case (int)EPosModel.Ingenico:
+                    case (int)EModelDevicePOS.ARCUS2:
                         return new Arcus2("643").ControlReport(ref data);
-                    case (int)EPosModel.INPASv1:
+                    case (int)EModelDevicePOS.DUALCONNECTOR:
                         DualConnector dual = new DualConnector(row["SerialNumber"].ToString(), row["CurrencyCode"].ToString());
                         return dual.ControlReport(ref data);
                 }

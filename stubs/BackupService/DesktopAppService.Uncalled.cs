@@ -1,6 +1,6 @@
-// Stand-in for the backup service (the Windows service behind IDesktopAppService): the operations that the
-// configuration tools (006, 027, 022) and the backup program's job, destination and licence models never call.
-// They refuse with NotSupportedException.
+// Stand-in for the backup service (the Windows service behind IDesktopAppService): the operations it does not
+// serve, for want of what they reach (cloud storages, database servers, backups to restore or download, an update
+// or licence server). They refuse with NotSupportedException.
 using Tortevik.SqlServerMeta;
 using PRINORA.Channel.Contract.DataContract;
 using PRINORA.Channel.Contract.DataContract.Ads;
@@ -34,22 +34,10 @@ namespace BackupService
         public ResponseInfo<bool> CheckEmailList(string[] emailList) => throw NotCalled();
         public ResponseInfo<SystemCredentialsInfo> LoadSystemCredentials(int jobId) => throw NotCalled();
         public ResponseInfo<BackupJobInfo> LoadLastJobInfo() => throw NotCalled();
-        public ResponseInfo<int> SaveJobSystemCredentials(int jobId, SystemCredentialsInfo value) => throw NotCalled();
-        public ResponseInfo<JobExecInfo[]> LoadJobExecHistory(long offset, int limit, int jobId) => throw NotCalled();
-        public ResponseInfo<int> GetCountJobExecHistory(long jobId) => throw NotCalled();
         public ResponseInfo<ServiceCredentialsInfo> GetServiceCredentials() => throw NotCalled();
         public ResponseInfo<Credentials.CredentialsShortInfo[]> GetAllJobShortCredentials() => throw NotCalled();
-        public ResponseInfo<Credentials.CredentialsShortInfo[]> GetAllJobCredentials(ServerType[] serverTypes) => throw NotCalled();
-        public ResponseInfo<Credentials.CredentialsShortInfo> SaveCredentials(Credentials.CredentialsShortInfo jobCredentialsInfo) => throw NotCalled();
-        public ResponseInfo<bool> DeleteCredentials(long id) => throw NotCalled();
         public ResponseInfo<TestResult> TestSystemCredentials(SystemCredentialsInfo systemCredentials) => throw NotCalled();
-        public ResponseInfo<TestResult> TestJobCredentials(Credentials.CredentialsTestArgsInfo credentialsTestArgs) => throw NotCalled();
         public ResponseInfo<string> GetCommantLineExample(Credentials.CredentialsShortInfo jobCredentialsInfo) => throw NotCalled();
-        public ResponseInfo<JobLogDetailBase> LoadJobLogDetail(long backupId, MessageType messageType) => throw NotCalled();
-        public ResponseInfo<JobLogRecord[]> LoadChunkJobLogDetail(long backupId, long offset, int limit, MessageType messageType) => throw NotCalled();
-        public ResponseInfo<int> GetCountRecordsOfJobLogDetail(long backupId, MessageType messageType) => throw NotCalled();
-        public ResponseInfo<JobLogDetailDelta> LoadDeltaJobLogDetail(long backupId, long backupLogId, MessageType messageType) => throw NotCalled();
-        public ResponseInfo<JobBackupObjectsInfo> LoadJobObjects(long backupId) => throw NotCalled();
         public ResponseInfo<string> StartDownloadBackup(long backupObjectId, int processId) => throw NotCalled();
         public ResponseInfo<string> StartDatabaseRestore(RestoreDatabaseInfo info) => throw NotCalled();
         public ResponseInfo<string> StartFolderRestore(RestoreFolderInfo info) => throw NotCalled();
@@ -57,7 +45,6 @@ namespace BackupService
         public ResponseInfo<bool> CloseProcess(string processId) => throw NotCalled();
         public ResponseInfo<bool> CancelDownload(long backupObjectId) => throw NotCalled();
         public ResponseInfo<bool> CancelRestore(long backupObjectId) => throw NotCalled();
-        public ResponseInfo<bool> SaveJobCredentials(int jobId, long credentialsId) => throw NotCalled();
         public ResponseInfo<DbInfo[]> GetDatabases(long credentialsId, string[] properties, int pId) => throw NotCalled();
         public TestResultInfo SendTestEmail(EmailInfo emailInfo) => throw NotCalled();
         public ResponseInfo<BaseJobDestintionInfo[]> GetAllDestinations() => throw NotCalled();
@@ -71,26 +58,15 @@ namespace BackupService
         public ResponseInfo<VersionInfo> GetAppVersion() => throw NotCalled();
         public ResponseInfo<ClientInfo> GetClient() => throw NotCalled();
         public ResponseInfo<string> GetUpdateString() => throw NotCalled();
-        public ResponseInfo<bool> DeleteBackup(long backupId) => throw NotCalled();
-        public ResponseInfo<UpdateInfo> CheckUpdate() => throw NotCalled();
-        public ResponseInfo<AdvancedLogInfo> LoadAdvancedLogInfo() => throw NotCalled();
-        public ResponseInfo<AdvancedLogInfo> SaveAdvancedLogInfo(AdvancedLogInfo advancedLogInfo) => throw NotCalled();
         public ResponseInfo<bool> SendAdvancedLogToDeveloper() => throw NotCalled();
         public ResponseInfo<bool> ClearAdvancedLogFiles() => throw NotCalled();
         public ResponseInfo<string> GetWebLogUri(int jobId) => throw NotCalled();
-        public ResponseInfo<bool> SaveProxySettings(ProxySettingsInfo proxySettingsInfo) => throw NotCalled();
-        public ResponseInfo<ProxySettingsInfo> LoadProxySettingsInfo() => throw NotCalled();
         public ResponseInfo<bool> TestWebProxySettings(WebProxySettingsInfo webProxySettingsInfo, bool expect100Continue) => throw NotCalled();
         public ResponseInfo<bool> TestFtpProxySettings(FtpProxySettingsInfo ftpProxySettingsInfo, string hostAddress, int port, bool expect100Continue) => throw NotCalled();
         public ResponseInfo<bool> TestSFtpProxySettings(SftpProxySettingsInfo sftpProxySettingsInfo, string hostAddress, int port, bool expect100Continue) => throw NotCalled();
-        public ResponseInfo<DownAlertInfo> LoadDownAlertInfo() => throw NotCalled();
-        public ResponseInfo<bool> SaveDownAlertInfo(DownAlertInfo alertInfo) => throw NotCalled();
         public ResponseInfo<RestoreItemsSourceInfo> SearchOnDestination(int jobId, BackupType[] backupTypes = null) => throw NotCalled();
-        public ResponseInfo<int> SaveRestoreJobInfo(int? jobId, RestoreJobInfo info) => throw NotCalled();
-        public ResponseInfo<int> SaveMaintenanceJobInfo(int? jobId, MaintenanceJobInfo maintenanceJobInfo) => throw NotCalled();
         public ResponseInfo<string> CorrectBackupName(string dbName) => throw NotCalled();
         public ResponseInfo<JobBackupSettings> GetDefaultBackupSettings() => throw NotCalled();
-        public ResponseInfo<BaseBackupOptionsInfo> GetDefaultBackupOptions(ServerType serverType) => throw NotCalled();
         public ResponseInfo<string> Encrypt(string value) => throw NotCalled();
         public ResponseInfo<bool> RaiseLazyUpdateJob(int jobId, int credentialsId, ServerType serverType) => throw NotCalled();
         public ResponseInfo<string> GetKeepedFilesFolder(int jobId) => throw NotCalled();

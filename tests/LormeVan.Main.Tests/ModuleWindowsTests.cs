@@ -47,6 +47,7 @@ namespace LormeVan.Main.Tests
         public void TelraTix_OpensFromTheMenu()
         {
             MainWindowTests.StartProgram(sql);
+            int seen = sql.Messages.Length;
             string title = null;
             using (var main = new FMain_v2())
             using (When<FSelectObject>(f => f.Close()))
@@ -56,6 +57,8 @@ namespace LormeVan.Main.Tests
                 Assert.True(thrown == "", thrown);
             }
             Assert.NotNull(title);
+            // The discount cycle of a new database may start (its date setting is "-1"), nothing fails on the way
+            Assert.DoesNotContain(sql.Messages.Substring(seen).Split('\n'), line => line.StartsWith("[Error]") && !line.Contains("FetchRssItems"));
         }
 
         internal static object Field(object form, string name) =>
@@ -198,5 +201,141 @@ namespace LormeVan.Main.Tests
 
         private static void Invoke(object form, string method, params object[] args) =>
             form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+
+        /// <summary>
+        /// A minimum quantity set in the auto-order window is what the supplier order fills from (MinQuantity); 0 removes it.
+        /// </summary>
+        [Fact]
+        public void AutoRequest_SetsAMinimumQuantity()
+        {
+            MainWindowTests.StartProgram(sql);
+            var good = new Good_v2 { Code = "1", DisplayName = "Сахар", PrintName = "Сахар", VatGroupID = 1, Status = 1 };
+            good.GoodProperty = new GoodProperty(good, good.Properties);
+            Assert.NotNull(good.AddGood(true));
+            decimal saved = -1, removed = -1;
+            using (var main = new FMain_v2())
+            using (When<FAutoRequest>(f =>
+            {
+                var grid = (DataGridView)Field(f, "dgvGoods");
+                DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => ((MinQuantity)r.DataBoundItem).GoodID == good.ID);
+                Type(grid, row.Cells[3], "12");
+                Invoke(f, "Save");
+                saved = Minimum(good.ID);
+                Type(grid, row.Cells[3], "0");
+                Invoke(f, "Save");
+                removed = Minimum(good.ID);
+                f.Close();
+            }))
+            {
+                string thrown = MainWindowTests.ThrownWhile(() => Press(main, "tsmiAutoRequest_Click"));
+                Assert.True(thrown == "", thrown);
+            }
+            Assert.Equal(12m, saved);
+            Assert.Equal(0m, removed);
+        }
+
+        /// <summary>Types a value into a grid cell as the user does (edit, text, end of edit).</summary>
+        private static void Type(DataGridView grid, DataGridViewCell cell, string text)
+        {
+            grid.CurrentCell = cell;
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
+        }
+
+        private static decimal Minimum(int goodID)
+        {
+            Assert.True(MinQuantity.GetMinQuantities(out var quantities, goodID));
+            return quantities.Single(q => q.Object.ID == TeltaRexData.Objects.First().ID).Quantity;
+        }
+
+        /// <summary>
+        /// In «Мега Хенд» a group and a good are made, and one item of the good is taken in: a priced attribute with its
+        /// label barcode and a draft receipt line of the site's document; without a cycle name no item is taken.
+        /// </summary>
+        [Fact]
+        public void TelraTix_TakesInAnItem()
+        {
+            MainWindowTests.StartProgram(sql);
+            int seen = sql.Messages.Length;
+            int docNumber = 0;
+            // The loads of its menu; the till's site is the site of the intake (the object choice is not asked then)
+            Assert.True(Partner_v3.GetAll() && Organization_v3.GetOrganizations() && Object_v3.GetObjects());
+            CurrentSettings_v2.ObjectID = TeltaRexData.Objects.First().ID;
+            using (var form = new FTelraTix())
+            {
+                CurrentSettings_v2.ObjectID = 0;
+                form.Show();
+                using (When<FCreateGoodAndGroup>(f => { ((TextBox)Field(f, "tbName")).Text = "Куртки"; f.Save(); f.DialogResult = DialogResult.OK; }))
+                    Press(form, "btnCreateGroup_Click");
+                using (When<FCreateGoodAndGroup>(f => { ((TextBox)Field(f, "tbName")).Text = "Куртка"; f.Save(); f.DialogResult = DialogResult.OK; }))
+                    Press(form, "btnCreateGood_Click");
+                var good = ((Control)Field(form, "flpGoods")).Controls.OfType<Button>().Single(b => b.Text == "Куртка");
+
+                Press(form, "btnGood_Click", good);
+                Assert.Contains("Имя цикла не может быть пустым", sql.Messages.Substring(seen));
+
+                ((TextBox)Field(form, "tbAttributeGroup")).Text = "Осень";
+                using (When<FAttributeAdd>(f =>
+                {
+                    ((TextBox)f.Controls[0].Controls[1]).Text = "0,85";
+                    ((NumericUpDown)f.Controls[0].Controls[3]).Value = 300;
+                    Assert.True(f.Save());
+                    docNumber = f.CurrentDocNumber;
+                    f.DialogResult = DialogResult.OK;
+                }))
+                    Press(form, "btnGood_Click", good);
+                form.Close();
+            }
+            Assert.True(docNumber > 0);
+            var attribute = GoodAttribute.GetAllData().Rows.Cast<System.Data.DataRow>().Single(r => (string)r["Value"] == "0,85");
+            Assert.Equal(300m, System.Convert.ToDecimal(attribute["PriceOut"]));
+            Assert.EndsWith(((int)attribute["AttributeID"]).ToString("D8"), (string)attribute["Barcode"]);
+            using (var connection = new System.Data.SqlClient.SqlConnection(CurrentSettings_v2.ConnectionString))
+            {
+                connection.Open();
+                var command = new System.Data.SqlClient.SqlCommand("SELECT [OperType], [Status] FROM [Operations] WHERE [DocNumber] = @Doc AND [AttributeID] = @ID", connection);
+                command.Parameters.AddWithValue("@Doc", docNumber);
+                command.Parameters.AddWithValue("@ID", (int)attribute["AttributeID"]);
+                using (var reader = command.ExecuteReader())
+                {
+                    Assert.True(reader.Read());
+                    Assert.Equal((int)ECodeOperationType.Purchase, System.Convert.ToInt32(reader[0]));
+                    Assert.Equal((int)EDocStatusType.Draft, System.Convert.ToInt32(reader[1]));
+                }
+            }
+        }
+
+        /// <summary>
+        /// A MAX benefit rule set in its window (group, percent, hours) is what the till's MaxBenefitSettings applies; outside
+        /// its hours the rule gives no discount.
+        /// </summary>
+        [Fact]
+        public void MaxBenefit_SetsARuleForTheTill()
+        {
+            MainWindowTests.StartProgram(sql);
+            int groupID = DictionaryGroups.CreateGroup(ECodeDataType.Goods, "Молочные", 0);
+            using (var main = new FMain_v2())
+            using (When<FMaxBenefit>(f =>
+            {
+                Button(f, "Добавить").PerformClick();
+                var grid = (DataGridView)Field(f, "dgvRules");
+                grid.Rows[0].Cells[0].Value = groupID;
+                Type(grid, grid.Rows[0].Cells[1], "15");
+                Type(grid, grid.Rows[0].Cells[2], "09:00");
+                Type(grid, grid.Rows[0].Cells[3], "10:00");
+                Button(f, "Сохранить").PerformClick();
+                f.Close();
+            }))
+            {
+                string thrown = MainWindowTests.ThrownWhile(() => Press(main, "tsmiMaxBenefit_Click"));
+                Assert.True(thrown == "", thrown);
+            }
+            var settings = LormeVan.TeltaRex.FrontOffice.MaxBenefitSettings.Load(readFromDB: true);
+            var during = System.DateTime.Today.AddHours(9.5);
+            Assert.True(settings.HasOpenRule(during, new System.Collections.Generic.List<int> { groupID }));
+            Assert.Equal(15m, settings.MatchPercent(during, null, groupID));
+            Assert.Equal(0m, settings.MatchPercent(System.DateTime.Today.AddHours(11), null, groupID));
+        }
     }
 }

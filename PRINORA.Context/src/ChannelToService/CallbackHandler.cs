@@ -53,15 +53,17 @@ namespace Net.Tortevik.PRINORA.Context.ChannelToService
 
         public void UpdateJobSchedulePoint(int jobId, NextExecutionPoint[] schedulePoints) => Log.Debug(nameof(UpdateJobSchedulePoint));
         public void UpdateJobStatus(int jobId, JobStatus status, string message = null) => AppModel.Instance.AppController.JobsController.OnJobStatus(jobId, status);
-        public void UpdateJobLogDetail(int jobId, long bakupId) => Log.Debug(nameof(UpdateJobLogDetail));
+        public void UpdateJobLogDetail(int jobId, long bakupId) => AppModel.Instance.AppController.JobsController.OnBackupUpdated(jobId, bakupId);
         public void StartFileDownload(long backupObjectId, string fileName, double percentOfDownload) => Log.Debug(nameof(StartFileDownload));
         public void CloseDownloadSession(long backupObjectId, DownloadEndInfo downloadEndInfo) => Log.Debug(nameof(CloseDownloadSession));
         public void ProgressDownload(long backupObjectId, double percentOfDownload, bool isRestoreProcess) => Log.Debug(nameof(ProgressDownload));
         public void DecompressStart(long backupObjectId) => Log.Debug(nameof(DecompressStart));
         public void DecompressEnd(long backupObjectId) => Log.Debug(nameof(DecompressEnd));
         public void ProgressRestore(long backupObjectId, double percentOfBackup) => Log.Debug(nameof(ProgressRestore));
-        public void StartRestore(long backupObjectId) => Log.Debug(nameof(StartRestore));
-        public void EndRestore(string processId, long backupObjectId, ActionResult actionResult, string errorMessage) => Log.Debug(nameof(EndRestore));
+        public void StartRestore(long backupObjectId) => AppModel.Instance.AppController.JobsController.OnRestoreChanged(backupObjectId, Model.Progress.ProgressStatus.RUNNING, null);
+        public void EndRestore(string processId, long backupObjectId, ActionResult actionResult, string errorMessage) =>
+            AppModel.Instance.AppController.JobsController.OnRestoreChanged(backupObjectId,
+                actionResult == ActionResult.Success ? Model.Progress.ProgressStatus.SUCCESS : Model.Progress.ProgressStatus.FAILED, errorMessage);
         public void NotifyJobStartedManually(string key, int jobId, long backupId, JobStartManuallyResultState state) => AppModel.Instance.AppController.JobsController.OnJobStartedManually(jobId, backupId, state);
         public void NewJob(int jobId) => Log.Debug(nameof(NewJob));
         public void CanUpdate() => Log.Debug(nameof(CanUpdate));
@@ -69,7 +71,7 @@ namespace Net.Tortevik.PRINORA.Context.ChannelToService
         public void DeactiveLog(string pathOfConfiguration) => Log.Debug(nameof(DeactiveLog));
         public void UpdateLicense(LicenseInfo licenseInfo) => AppModel.Instance.LicenseState.Apply(licenseInfo);
         public void UpdateEmailValidationInfo(ValidationEmailResultInfo[] emailResultInfos) => Log.Debug(nameof(UpdateEmailValidationInfo));
-        public void ErrorChangeDownAlertState(string errorMessage, bool isActiveDownAlert, string emailList) => Log.Debug(nameof(ErrorChangeDownAlertState));
+        public void ErrorChangeDownAlertState(string errorMessage, bool isActiveDownAlert, string emailList) => AppModel.Instance.RaiseUserMessage(errorMessage, System.Windows.MessageBoxImage.Warning);
         public void OnLazyUpdateJob(ConnectionResponseInfo connectionResponseInfo) => Log.Debug(nameof(OnLazyUpdateJob));
 
         private static Logger Log => LogManager.GetCurrentClassLogger();

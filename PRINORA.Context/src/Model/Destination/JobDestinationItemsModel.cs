@@ -25,9 +25,9 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
             _job = job;
             JobDestinationItems = new ObservableCollection<JobDestinationItemModel>((destinations ?? Enumerable.Empty<JobLinkDestinationShortInfo>())
                 .OrderBy(x => x.Ord)
-                .Select(x => new JobDestinationItemModel(x.Ord, x.Destination.DestinationType, x.Destination.Id, x.Destination.Name, x.JobDestination?.Path, x.JobDestination?.IsEmergency ?? false)
+                .Select(x => new JobDestinationItemModel(x.Ord, x.Destination.DestinationType.ToApplication(), x.Destination.Id, x.Destination.Name, x.JobDestination?.Path, x.JobDestination?.IsEmergency ?? false)
                 {
-                    ElementInfo = x.Destination.ElementInfo
+                    ElementInfo = new ElementInfoModel(x.Destination.ElementInfo)
                 }));
             DeleteJobDestinationCommand = CommandFactory.Create(parameter => Delete(parameter as JobDestinationItemModel));
         }
@@ -53,20 +53,59 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         }
     }
 
+    /// <summary>The kinds of destination a job can be given; choosing one (SelectDestinationTypeCommand) opens its settings.</summary>
+    public class DestinationTypesModel : ModelBase
+    {
+        public DestinationTypesModel()
+        {
+            DestinationTypes = new ObservableCollection<DestinationTypeItemModel>(System.Enum.GetValues(typeof(DestinationType)).Cast<DestinationType>()
+                .Where(x => x != DestinationType.Unknown)
+                .Select(CreateItem)
+                .Where(x => x != null));
+            SelectDestinationTypeCommand = CommandFactory.Create(_ => { });
+        }
+
+        /// <summary>Lets a view make the item of a kind itself (the restore editor's File); null keeps the plain one, and for File none is offered.</summary>
+        public event System.EventHandler<Events.Func1EventArgs<DestinationTypeItemModel, DestinationType>> AfterCreateDestinationTypeItemModel;
+
+        public ObservableCollection<DestinationTypeItemModel> DestinationTypes { get; }
+
+        private DestinationTypeItemModel CreateItem(DestinationType type)
+        {
+            var args = new Events.Func1EventArgs<DestinationTypeItemModel, DestinationType>(type);
+            AfterCreateDestinationTypeItemModel?.Invoke(this, args);
+            return args.Result ?? (type == DestinationType.File ? null : new DestinationTypeItemModel(new DestinationItemModel(type)));
+        }
+
+        /// <summary>The chosen kind (a DestinationTypeItemModel) is the parameter; the view opens its settings after it.</summary>
+        public AbstractCommand SelectDestinationTypeCommand { get; }
+    }
+
+    /// <summary>A kind of destination in the list to choose from.</summary>
+    public class DestinationTypeItemModel : ModelBase
+    {
+        public DestinationTypeItemModel(DestinationItemModel destination)
+        {
+            Destination = destination;
+        }
+
+        public DestinationItemModel Destination { get; }
+    }
+
     /// <summary>A destination as the job's destination list shows it.</summary>
     public class JobDestinationItemModel : ModelBase
     {
         private int? _destionationId;
         private string _caption;
         private bool _isEmergency;
-        private ElementInfo _elementInfo;
+        private ElementInfoModel _elementInfo = new ElementInfoModel();
 
-        public JobDestinationItemModel(byte ord, DestinationType destinationType, int? destinationId, string configurationName, string path, bool isEmergency)
+        public JobDestinationItemModel(byte ord, EnumModel<DestinationType> destinationType, int? destinationId, string configurationName, string path, bool isEmergency)
         {
             Ord = ord;
-            Destination = new DestinationItemModel(destinationType);
+            Destination = new DestinationItemModel(destinationType.Value);
             _destionationId = destinationId;
-            _caption = EvaluateCaption(destinationType, configurationName, path);
+            _caption = EvaluateCaption(destinationType.Value, configurationName, path);
             _isEmergency = isEmergency;
         }
 
@@ -92,7 +131,7 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
             set => SetProperty(ref _isEmergency, value);
         }
 
-        public ElementInfo ElementInfo
+        public ElementInfoModel ElementInfo
         {
             get => _elementInfo;
             set => SetProperty(ref _elementInfo, value);
@@ -106,40 +145,45 @@ namespace Net.Tortevik.PRINORA.Context.Model.Destination
         }
     }
 
-    /// <summary>A kind of destination and its name.</summary>
+    /// <summary>A kind of destination, its name, and whether the licence allows it.</summary>
     public class DestinationItemModel : ModelBase
     {
         public DestinationItemModel(DestinationType destinationType)
         {
-            DestinationType = destinationType;
+            DestinationType = new ValueModel<DestinationType>(destinationType);
         }
 
-        public DestinationType DestinationType { get; }
+        public ValueModel<DestinationType> DestinationType { get; }
 
-        public string DestinationTypeName => GetName(DestinationType);
+        public string DestinationTypeName => GetName(DestinationType.Value);
+
+        /// <summary>What the licence the service reports says of this kind, as of now.</summary>
+        public License.Destination.DestinationFeatureModel Feature => new License.Destination.DestinationFeatureModel(DestinationType.Value, AppModel.Instance.LicenseState.LicenseType);
 
         public static string GetName(DestinationType destinationType)
         {
             switch (destinationType)
             {
-                case DestinationType.Ftp:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.Ftp:
                     return "FTP";
-                case DestinationType.AmazonS3:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.AmazonS3:
                     return "Amazon S3";
-                case DestinationType.GoogleDrive:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.GoogleDrive:
                     return "Google Drive";
-                case DestinationType.OneDrive:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.OneDrive:
                     return "OneDrive";
-                case DestinationType.WindowsAzureBlob:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.WindowsAzureBlob:
                     return "Azure Blob Storage";
-                case DestinationType.OneDriveForBusiness:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.OneDriveForBusiness:
                     return "OneDrive for Business";
-                case DestinationType.BackBlaze:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.BackBlaze:
                     return "Backblaze B2";
-                case DestinationType.YandexDisk:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.YandexDisk:
                     return "Yandex.Disk";
-                case DestinationType.S3Compatible:
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.S3Compatible:
                     return "S3 compatible";
+                case global::Net.Tortevik.PRINORA.Context.Model.Destination.DestinationType.File:
+                    return "Backup file";
                 default:
                     return destinationType.ToString();
             }

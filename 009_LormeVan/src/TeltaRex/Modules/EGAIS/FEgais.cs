@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using LormeVan.BusinesLogic;
+using LormeVan.DeviceManager.Models.Devices_v3;
 using LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions;
 using LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid;
 using LormeVan.TeltaRex.Modules.EGAIS.Models.GetData;
@@ -53,7 +54,6 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public readonly DataGridView dgvPositions = Grid();
         public readonly DataGridView dgvR1 = Grid();
         public readonly DataGridView dgvR2 = Grid();
-        private readonly BindingSource bsPositions = new BindingSource();
 
         public FEgais(Form mainForm)
         {
@@ -63,10 +63,12 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             Size = new System.Drawing.Size(1200, 700);
 
             dgvTTN.DataSource = BsTTN;
-            dgvPositions.DataSource = bsPositions;
+            ShowColumns(dgvTTN, ("Number", "Номер"), ("Data", "Дата"), ("Shipper", "Поставщик"), ("INN", "ИНН"), ("TTNReg", "Рег. номер ЕГАИС"),
+                ("DocSum", "Сумма"), ("DocSumConfirm", "Принято на сумму"), ("Status", "Статус"), ("Ticket", "Квитанция"));
             dgvR1.DataSource = bsQuantityR1Good;
             dgvR2.DataSource = bsQuantityR2Good;
             BsTTN.CurrentChanged += (s, e) => ShowPositions();
+            BsTTN.ListChanged += (s, e) => { if (e.ListChangedType == System.ComponentModel.ListChangedType.ItemAdded || e.ListChangedType == System.ComponentModel.ListChangedType.Reset) ShowPositions(); };
 
             var split = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
             split.Panel1.Controls.Add(dgvTTN);
@@ -75,22 +77,25 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 Button("Получить из УТМ", (s, e) => ReceiveTTN()),
                 Button("Принять", (s, e) => SendAct(BsTTN.Current as Purchases, (int)EnumerationStatus.StatusTTN.SendAccept)),
                 Button("Отказать", (s, e) => SendAct(BsTTN.Current as Purchases, (int)EnumerationStatus.StatusTTN.SendReject)),
-                Button("Перезапрос ТТН", (s, e) => new CreateDoc().CreateReAnswerTTN()));
+                Button("Перезапрос ТТН", (s, e) => new CreateDoc().CreateReAnswerTTN()),
+                Button("Документы УТМ", (s, e) => { using (var f = new FViewDocsUTM(CurrentSettings_v2.Egais_UTM)) f.ShowDialog(this); }));
             AddTab("Остатки Р1", dgvR1,
                 Button("Запросить остатки", (s, e) => SendQueryRests(EnumInfoTypeDocs.InfoTypeDocs.R1)),
                 Button("Получить остатки", (s, e) => ReadRests(EnumInfoTypeDocs.InfoTypeDocs.R1)));
             AddTab("Остатки Р2", dgvR2,
                 Button("Запросить остатки", (s, e) => SendQueryRests(EnumInfoTypeDocs.InfoTypeDocs.R2)),
                 Button("Получить остатки", (s, e) => ReadRests(EnumInfoTypeDocs.InfoTypeDocs.R2)));
-            AddTab("Перемещения между регистрами", Bound(BsTransferRegistr));
-            AddTab("Возвраты поставщику", Bound(BsReturnShipper));
-            AddTab("Перемещения в подразделения", Bound(BsTransferObject));
-            AddTab("Оптовые продажи", Bound(BsOptSale));
+            AddTab("Перемещения между регистрами", Bound(BsTransferRegistr), Button("Создать", (s, e) => new CreateDoc().CreateEditTransferRegistr()));
+            AddTab("Возвраты поставщику", Bound(BsReturnShipper),
+                Button("Создать", (s, e) => new CreateDoc().CreateEdit_Return_Transfer_OptSale(EnumInfoTypeDocs.InfoTypeDocs.Return)));
+            AddTab("Перемещения в подразделения", Bound(BsTransferObject),
+                Button("Создать", (s, e) => new CreateDoc().CreateEdit_Return_Transfer_OptSale(EnumInfoTypeDocs.InfoTypeDocs.Transfer)));
+            AddTab("Оптовые продажи", Bound(BsOptSale),
+                Button("Создать", (s, e) => new CreateDoc().CreateEdit_Return_Transfer_OptSale(EnumInfoTypeDocs.InfoTypeDocs.OptSale)));
             AddTab("Акты списания и постановки", Bound(BsWriteCharge));
             AddTab("История", Bound(new BindingSource { DataSource = BsHistoryDoc_List }));
             Controls.Add(tabs);
 
-            Load += (s, e) => LoadLists();
             FormClosed += (s, e) =>
             {
                 foreach (var ttn in BsTTN_List) ttn.StopGetTicket();
@@ -99,18 +104,36 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         }
 
         /// <summary>
-        /// Задан адрес УТМ
+        /// Настройки ЕГАИС из активного УТМ в оборудовании (UsedUTM, или единственный УТМ):
+        /// адрес, ФСРАР ИД, объект, организация, налоги. Без УТМ с адресом окно не открывается.
         /// </summary>
         public bool CheckConfiguration()
         {
-            if (!string.IsNullOrWhiteSpace(CurrentSettings_v2.Egais_UTM))
-                return true;
+            var utms = DevicesRegistry.OfTypeActive<UtmDevice>().ToList();
+            var utm = utms.FirstOrDefault(d => d.GUID == CurrentSettings_v2.UsedUTM) ?? (utms.Count == 1 ? utms[0] : null);
+            string address = utm?.Connection?.ToAddress();
+            if (string.IsNullOrWhiteSpace(address))
+            {
+                AppLogs.MessageLog("Не указан адрес УТМ ЕГАИС в настройках оборудования.", ELogStatus.Warning, true, false);
+                return false;
+            }
 
-            AppLogs.MessageLog("Не указан адрес УТМ ЕГАИС в настройках программы.", ELogStatus.Warning, true, false);
-            return false;
+            CurrentSettings_v2.Egais_UTM = (address.Contains("://") ? address : "http://" + address).TrimEnd('/');
+            CurrentSettings_v2.Egais_FsrarID = utm.FsrarId;
+            CurrentSettings_v2.Egais_ObjectID = utm.ObjectID;
+            CurrentSettings_v2.Egais_SNO = utm.TaxSystem;
+            CurrentSettings_v2.Egais_VAT = utm.VatGroupID;
+            CurrentSettings_v2.Egais_NewGoodGroup = int.TryParse(utm.NewGoodGroup, out int group) ? group : 0;
+            if (TeltaRexData.Objects.Count() == 0) Object_v3.GetObjects();
+            var ob = TeltaRexData.Objects.FirstOrDefault(o => o.ID == utm.ObjectID);
+            CurrentSettings_v2.Egais_PriceGroup = ob?.PriceGroupID ?? 0;
+            if (TeltaRexData.Organizations.Count() == 0) Organization_v3.GetOrganizations();
+            CurrentSettings_v2.Egais_CurrentOrganization = TeltaRexData.Organizations.FirstOrDefault(o => o.ID == (utm.OrganizationID != 0 ? utm.OrganizationID : ob?.OrganizationID ?? 0));
+            LoadLists();
+            return true;
         }
 
-        /// <summary>Списки из базы: накладные, перемещения, акты, история</summary>
+        /// <summary>Списки из базы для объекта и ФСРАР ИД УТМ: накладные, перемещения, акты, история</summary>
         public void LoadLists()
         {
             BsGoods_v2List = new TeltaRexBindingList<Good_v3>(TeltaRexData.Goods);
@@ -279,16 +302,16 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
 
         private void ShowPositions()
         {
-            if (!(BsTTN.Current is Purchases ttn)) { bsPositions.DataSource = null; return; }
+            if (!(BsTTN.Current is Purchases ttn)) { dgvPositions.DataSource = null; return; }
             try
             {
                 ttn.GetFileWaybill(out FileWaybillV3_v2 fwb, BsGoods_v2List);
-                bsPositions.DataSource = fwb?.Positions;
+                dgvPositions.DataSource = fwb?.Positions;
             }
             catch (Exception ex)
             {
                 AppLogs.MessageLog(ex, "FEgais. Позиции ТТН " + ttn.Number, ELogStatus.Warning, false, false);
-                bsPositions.DataSource = null;
+                dgvPositions.DataSource = null;
             }
         }
 
@@ -303,6 +326,20 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 page.Controls.Add(bar);
             }
             tabs.TabPages.Add(page);
+        }
+
+        /// <summary>Only the named columns of a list, with their titles</summary>
+        private static void ShowColumns(DataGridView grid, params (string Name, string Title)[] columns)
+        {
+            grid.DataBindingComplete += (s, e) =>
+            {
+                foreach (DataGridViewColumn column in grid.Columns)
+                {
+                    var shown = columns.FirstOrDefault(c => c.Name == column.DataPropertyName);
+                    column.Visible = shown.Name != null;
+                    if (shown.Name != null) column.HeaderText = shown.Title;
+                }
+            };
         }
 
         private static Button Button(string text, EventHandler click)

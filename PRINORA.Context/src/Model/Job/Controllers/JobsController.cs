@@ -21,11 +21,61 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job.Controllers
         public JobStartManuallyResultState StartState { get; }
     }
 
+    /// <summary>A job whose status changed.</summary>
+    public class JobRoutedEventArgs : EventArgs
+    {
+        public JobRoutedEventArgs(int jobId, JobStatus status)
+        {
+            JobId = jobId;
+            Status = status;
+        }
+
+        public int JobId { get; }
+
+        public JobStatus Status { get; }
+    }
+
+    /// <summary>How the restore of a backed-up object goes.</summary>
+    public class RestoreEventArgs : EventArgs
+    {
+        public RestoreEventArgs(long backupObjectId, Progress.ProgressStatus status, string message)
+        {
+            BackupObjectId = backupObjectId;
+            Status = status;
+            Message = message;
+        }
+
+        public long BackupObjectId { get; }
+
+        public Progress.ProgressStatus Status { get; }
+
+        public string Message { get; }
+    }
+
     /// <summary>Hands the service's news about jobs to the job list and the main window.</summary>
     public class JobsController
     {
         /// <summary>A run started from this program ("run now") began, or was refused.</summary>
         public event EventHandler<BackupRoutedEventArgs> JobRunningThatUserClicked;
+
+        /// <summary>A run's log has new lines.</summary>
+        public event EventHandler<BackupRoutedEventArgs> BackupUpdated;
+
+        /// <summary>A job's status changed.</summary>
+        public event EventHandler<JobRoutedEventArgs> JobStatusUpdated;
+
+        /// <summary>A restore started, ended or failed.</summary>
+        public event EventHandler<RestoreEventArgs> RestoreChanged;
+
+        internal void OnRestoreChanged(long backupObjectId, Progress.ProgressStatus status, string message)
+        {
+            RestoreChanged?.Invoke(this, new RestoreEventArgs(backupObjectId, status, message));
+        }
+
+        internal void OnBackupUpdated(int jobId, long backupId)
+        {
+            BackupUpdated?.Invoke(this, new BackupRoutedEventArgs(jobId, backupId, JobStartManuallyResultState.None));
+        }
 
         internal void OnJobStartedManually(int jobId, long backupId, JobStartManuallyResultState state)
         {
@@ -39,6 +89,8 @@ namespace Net.Tortevik.PRINORA.Context.Model.Job.Controllers
             {
                 job.JobRunStatus = Commands.Ext.JobStatusExt.ToApplicationModel(status);
             }
+
+            JobStatusUpdated?.Invoke(this, new JobRoutedEventArgs(jobId, status));
         }
     }
 
