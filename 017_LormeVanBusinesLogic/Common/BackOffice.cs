@@ -1,5 +1,3 @@
-using System.Linq;
-
 namespace LormeVan.BusinesLogic
 {
     /// <summary>
@@ -39,13 +37,5 @@ namespace LormeVan.BusinesLogic
             good = 1,
             service = 4,
         }
-    }
-
-    public partial class Object_v2
-    {
-        /// <summary>
-        /// Объект справочника TeltaRexData.Objects с тем же ID
-        /// </summary>
-        public static implicit operator Object_v3(Object_v2 obj) => obj == null ? null : TeltaRexData.Objects.FirstOrDefault(o => o.ID == obj.ID);
     }
 }
