@@ -111,8 +111,13 @@ namespace SqlServerStandIn
                 Raw(view);
         }
 
-        public void ResetConnection(string database)
+        public void ResetConnection(string database, bool keepTransaction = false)
         {
+            if (keepTransaction && tranCount > 0)
+            {
+                noCount = false;
+                return;
+            }
             if (tranCount > 0)
             {
                 try { Raw("ROLLBACK"); } catch { }

@@ -43,8 +43,10 @@ namespace SqlServerStandIn
                         break;
                     try
                     {
-                        if ((status & 0x08) != 0 && engine != null)
-                            engine.ResetConnection(loginDatabase);
+                        // RESETCONNECTION (0x08) resets the session; RESETCONNECTIONSKIPTRAN (0x10), sent when a pooled
+                        // connection is taken again inside its transaction, resets it and keeps the transaction.
+                        if ((status & 0x18) != 0 && engine != null)
+                            engine.ResetConnection(loginDatabase, (status & 0x10) != 0);
                         switch (type)
                         {
                             case PacketPrelogin: Prelogin(message); break;
