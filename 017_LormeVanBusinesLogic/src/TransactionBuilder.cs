@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using System.Transactions;
 
 namespace LormeVan.BusinesLogic
@@ -20,7 +22,48 @@ namespace LormeVan.BusinesLogic
             };
             // Required joins an ambient transaction if there is one, so the options only take
             // effect when a new transaction is started.
-            return new TransactionScope(TransactionScopeOption.Required, option);
+            try
+            {
+                return new TransactionScope(TransactionScopeOption.Required, option);
+            }
+            finally
+            {
+                Transaction current = Transaction.Current;
+                if (current != null && Type.GetType("Mono.Runtime") != null)
+                    current.EnlistVolatile(new MonoOutcomeGuard(current.TransactionInformation), EnlistmentOptions.None);
+            }
+        }
+
+        /// <summary>
+        /// Mono's Transaction.Dispose rolls the whole transaction back when the disposed object is still Active, clones
+        /// too. SqlClient disposes its clones (a connection closed inside the scope, the pool's list of it) in the middle
+        /// of its single-phase commit or rollback, after the server has committed or rolled back and before Mono marks
+        /// the outcome, so the commit ended in "Transaction failed" (ObjectDisposedException on SqlDelegatedTransaction).
+        /// The outcome is marked InDoubt while the commit is at the server (Prepare comes just before it) and Aborted
+        /// when the rollback starts, as .NET's transaction no longer counts as Active then; Mono sets the final outcome.
+        /// </summary>
+        private sealed class MonoOutcomeGuard : IEnlistmentNotification
+        {
+            private static readonly PropertyInfo status = typeof(TransactionInformation).GetProperty(nameof(TransactionInformation.Status));
+            private readonly TransactionInformation information;
+
+            public MonoOutcomeGuard(TransactionInformation information) => this.information = information;
+
+            public void Prepare(PreparingEnlistment preparingEnlistment)
+            {
+                status.SetValue(information, TransactionStatus.InDoubt);
+                preparingEnlistment.Prepared();
+            }
+
+            public void Rollback(Enlistment enlistment)
+            {
+                status.SetValue(information, TransactionStatus.Aborted);
+                enlistment.Done();
+            }
+
+            public void Commit(Enlistment enlistment) => enlistment.Done();
+
+            public void InDoubt(Enlistment enlistment) => enlistment.Done();
         }
 
         /// <summary>
