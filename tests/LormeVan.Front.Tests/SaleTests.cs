@@ -225,7 +225,7 @@ namespace LormeVan.Front.Tests
             Assert.Equal(DateTime.Now.ToString("dd.MM.yy"), clock?.Substring(0, 8));
         }
 
-        [Fact(Skip = "Under Mono the TransactionScope of the save ends in \"Transaction failed\" after the server's commit (README, LormeVan till)")]
+        [Fact]
         public void Sale_OfTwoGoodsPaidInCash_IsPrintedSavedAndGivesChange()
         {
             StartWithRegisterAndGoods();
@@ -246,7 +246,7 @@ namespace LormeVan.Front.Tests
                 CashButton,
                 PayCash(100),
                 Answer("Недостаточно средств", DialogResult.OK),
-                till => Application.OpenForms.OfType<FPay_v2>().Any(f => f.Visible),
+                till => Question("Недостаточно средств") == null && Application.OpenForms.OfType<FPay_v2>().Any(f => f.Visible),
                 PayCash(500),
 
                 till =>
