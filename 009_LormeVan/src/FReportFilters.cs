@@ -17,6 +17,7 @@ using LormeVan.UI;
 using LormeVan.Resources;
 using LormeVan.TeltaRex.FrontOffice;
 using ReplaseString = LormeVan.UI.Reports.MethodsReports;
+using MethodsReports = LormeVan.UI.Reports.MethodsReports;
 using System.Threading;
 
 namespace LormeVan

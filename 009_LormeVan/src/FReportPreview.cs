@@ -19,6 +19,7 @@ using ClosedXML.Excel;
 using LormeVan.BusinesLogic.LabelManager;
 using Krypton.Toolkit;
 using LormeVan.TeltaRex.FormsInformation;
+using MethodsReports = LormeVan.UI.Reports.MethodsReports;
 
 namespace LormeVan
 {

@@ -18,6 +18,32 @@ namespace LormeVan.UI.Reports
     {
         #region Выполение отчётов
         /// <summary>
+        /// Метод выполняет запрос в таблицу "Report"
+        /// </summary>
+        /// <param name="dtReport">Результирующая таблица</param>
+        /// <param name="query">Запрос</param>
+        public static void ExecuteReport(ref DataTable dtReport, string query)
+        {
+            try
+            {
+                dtReport = new DataTable("Report");
+                using (SqlConnection connection = new SqlConnection(CurrentSettings_v2.ConnectionString))
+                {
+                    connection.Open();
+                    SqlDataAdapter adapter = new SqlDataAdapter(query, connection);
+                    adapter.SelectCommand.CommandTimeout = 600; //10 минут
+                    DataSet ds = new DataSet("TeltaRex");
+                    ds.Tables.Add(dtReport);
+                    adapter.Fill(ds.Tables["Report"]);
+                }
+            }
+            catch (Exception ex)
+            {
+                AppLogs.MessageLog(ex, "Не удается сформировать отчёт. Пожалуйста обратитесь к специалисту.", ELogStatus.Error, true, false);
+            }
+        }
+
+        /// <summary>
         /// Метод выполняет запрос
         /// </summary>
         /// <param name="dsReport">Результирующий набор</param>
