@@ -131,7 +131,8 @@ namespace SqlServerStandIn
                 List<string> declared = ColumnsOf(new Translator(this).Statement(tr.Probe).Sql, declared: true);
                 foreach (int c in tr.ProbeColumns)
                     if (c < declared.Count && c < tr.Hints.Count)
-                        tr.Hints[c] = SqlType.Parse(declared[c]);
+                        tr.Hints[c] = SqlType.Parse(declared[c]) is SqlType d && d.Name == "decimal" && tr.ProbeSums?.Contains(c) == true
+                            ? SqlType.Of("decimal", precision: 38, scale: d.Scale) : SqlType.Parse(declared[c]);
             }
             catch (TSqlException) { }
             finally { lastChanges = changes; }

@@ -20,6 +20,8 @@ namespace SqlServerStandIn
         /// <summary>The statement with the bare column in place of each ISNULL(column, ...) of its select list, and those items' positions.</summary>
         public List<Tok> Probe;
         public List<int> ProbeColumns;
+        /// <summary>The probed items that are SUM(column): SQL Server sums a decimal(p, s) column as decimal(38, s).</summary>
+        public HashSet<int> ProbeSums;
     }
 
     public class Translator
@@ -229,8 +231,10 @@ namespace SqlServerStandIn
                 }
                 if (b - a >= 1 && (t[b - 1].IsOp("*"))) star = true;
                 tr.Hints.Add(star ? null : Hint(a, b));
-                if (!star && tr.Hints[tr.Hints.Count - 1] == null && IsNullOfColumn(a, b, out int close, out int argEnd))
+                bool sum = false;
+                if (!star && tr.Hints[tr.Hints.Count - 1] == null && (IsNullOfColumn(a, b, out int close, out int argEnd) || (sum = IsSumOfColumn(a, b, out close, out argEnd))))
                 {
+                    if (sum) (tr.ProbeSums ??= new HashSet<int>()).Add(tr.Hints.Count - 1);
                     // ISNULL(column, ...) has the column's type, which SQLite names for the bare column only.
                     tr.Probe ??= new List<Tok>(t);
                     tr.ProbeColumns ??= new List<int>();
@@ -269,6 +273,19 @@ namespace SqlServerStandIn
             while (k + 2 < close && t[k].IsName && t[k + 1].IsOp(".")) k += 2;
             argEnd = k + 1;
             return t[k].IsName && argEnd < close && t[argEnd].IsOp(",");
+        }
+
+        /// <summary>SUM(name) [AS alias] as a select item, name a column (alias.column).</summary>
+        private bool IsSumOfColumn(int a, int b, out int close, out int argEnd)
+        {
+            close = argEnd = -1;
+            if (!t[a].Is("SUM") || a + 1 >= b || !t[a + 1].IsOp("(")) return false;
+            close = Match(t, a + 1);
+            if (close + 1 < b && !(t[close + 1].Is("AS") || t[close + 1].IsName)) return false;
+            int k = a + 2;
+            while (k + 2 < close && t[k].IsName && t[k + 1].IsOp(".")) k += 2;
+            argEnd = k + 1;
+            return t[k].IsName && argEnd == close;
         }
 
         private List<(int A, int B)> assignItems;
