@@ -1551,6 +1551,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 var request = (HttpWebRequest)WebRequest.Create(url);
                 request.Method = "GET";
                            
+                request.GetResponse();
+                // the same response again: disposed at the end of the block, so the connection goes back to the pool
                 using (var response = request.GetResponse())
                 {
                     var receiveStream = response.GetResponseStream();

@@ -12,8 +12,12 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             try
             {
                 var request = (HttpWebRequest)WebRequest.Create(url);
-                using (var response = request.GetResponse())
-                    return new System.IO.StreamReader(response.GetResponseStream()).ReadToEnd();
+                var response = request.GetResponse();
+                using (response)
+                {
+                    var result = response.GetResponseStream();
+                    return new System.IO.StreamReader(result).ReadToEnd();
+                }
             }
             catch 
             {
