@@ -136,9 +136,7 @@ namespace ReportEditor.Tests
                 Design(designer, "SELECT [Day] FROM [NoSuchTable] WHERE 1 = 1 @MinSum");
                 Generate(designer).Dispose();
             }
-            // 032's MethodsReports reads inside a TransactionScope: under Mono its rollback throws ObjectDisposedException
-            // (SqlDelegatedTransaction), which takes the place of the server's message in what is shown
-            Assert.Contains(messages, m => m.StartsWith("Не удается сформировать отчёт"));
+            Assert.Contains(messages, m => m.StartsWith("Не удается сформировать отчёт") && m.Contains("NoSuchTable"));
         }
 
         [Fact]

@@ -8,12 +8,14 @@ namespace LormeVan.UI.Components
     public class TeltaRexForm : KryptonForm
     {
         /// <summary>
-        /// Окно ожидания (картинка imgIndex), пока форма загружается; закрывается, когда форма показана.
+        /// Окно ожидания (картинка imgIndex), пока форма загружается; закрывается, когда форма показана
+        /// (или закрыта, так и не показавшись).
         /// </summary>
         protected void ShowWaitForm(string message = "", int imgIndex = 0)
         {
             WaitPlease.ShowAsync(imgIndex, message);
             Shown += (s, e) => WaitPlease.Close();
+            Disposed += (s, e) => WaitPlease.Close();
         }
     }
 }
