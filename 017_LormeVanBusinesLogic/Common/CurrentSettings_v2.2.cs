@@ -30,6 +30,8 @@ namespace LormeVan.BusinesLogic
             Delivery = 2,
             Restaurant = 3,
             AtGame = 4,
+            /// <summary>Компьютерный клуб (AtGame)</summary>
+            NetClub = AtGame,
             BarOffice = 5,
             Cafe = 6,
             ClosedMenu = 7,

@@ -99,6 +99,8 @@ namespace LormeVan.BusinesLogic
         ReportZ = 7,
         MoneyIn = 8,
         MoneyOut = 9,
+        /// <summary>Шаблон печати с ActionType 2 (PrintManager: товарный чек, документы выбираются при печати)</summary>
+        GoodsReceipt = 2,
     }
 
     /// <summary>

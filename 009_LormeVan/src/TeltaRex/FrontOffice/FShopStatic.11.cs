@@ -9,6 +9,7 @@ using LormeVan.Plugins;
 using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.Models.Devices_v3;
 using static LormeVan.DeviceManager.Scripts;
+using EReceiptType = LormeVan.BusinesLogic.EReceiptType;
 using System.Linq.Expressions;
 using LormeVan.UI;
 using LormeVan.UI.Components;
@@ -367,7 +368,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                         if (string.IsNullOrWhiteSpace(row["ActionType"].ToString()))
                             continue;
 
-                        if ((int)row["ActionType"] == 2)
+                        if ((int)row["ActionType"] == (int)EReceiptType.GoodsReceipt)
                         {
                             isTorgTicket = true;
                             break;

@@ -352,6 +352,11 @@ namespace LormeVan.TeltaRex.FrontOffice
             }
         }
 
+        /// <summary>
+        /// The marks are held by the receipt lines, so clearing the lines clears them as well.
+        /// </summary>
+        private void ClearOperation(bool isClearedMarks) => ClearOperation();
+
         private void ClosePayPanel()
         {
             // This is read before RestoreMaxBenefit clears the list, because afterwards the count
@@ -363,7 +368,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             ApplicationLog.AddWarning(Lang.ОтменаОплаты);
             opData.Payments = new List<Payment_v2>();
             opData.ReceiptNumberRefund = string.Empty;
-            BlockControls(true, false);
+            BlockControls(enable: true, ebarcode: false);
             opData.Rest(0m);
             // When the benefit was active, the cached total still includes the benefit discounts.
             // So the totals are rebuilt from the restored rows instead of being taken from

@@ -685,7 +685,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				return;
 
 			// Clearing also removes marks tied to the lines.
-			ClearOperation();
+			ClearOperation(isClearedMarks: true);
 			ApplicationLog.AddWarning(LormeVan.Resources.Lang.ОчищенаТаблицаВОперации);
 		}
 	}

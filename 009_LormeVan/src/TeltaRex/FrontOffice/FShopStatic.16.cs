@@ -104,7 +104,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             // Проверка условия 
             if (CurrentSettings_v2.WorkMethod != 1) return false;
             // Receipts bring stock in, so there is no existing batch to choose oldest-first.
-            if (opData.TypeOperation == (int)ECodeOperationType.Purchase) return false;
+            if (opData.TypeOperation == (int)DataGridRow.ERow.rwReceipt) return false;
             if (good.TypeID != (int)EGoodType.ТоварСХарактеристикой) return false;
             var attributes = TeltaRexData.Attributes.Where(a => a.GoodID == good.ID);
             DataTable tmpTable = new DataTable();
@@ -484,6 +484,12 @@ namespace LormeVan.TeltaRex.FrontOffice
         private void btnOpenAdvPanel_Click(object sender, EventArgs e)
         {
             OpenAdvPanel();
+        }
+
+        /// <summary>Тип строки операции: rwReceipt - приход (ECodeOperationType.Purchase)</summary>
+        private static class DataGridRow
+        {
+            public enum ERow { rwReceipt = (int)ECodeOperationType.Purchase }
         }
    
     }

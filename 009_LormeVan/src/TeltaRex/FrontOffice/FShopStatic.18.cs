@@ -847,6 +847,11 @@ public partial class FShopStatic : TeltaRexFormFront
         }
     }
 
+    /// <summary>
+    /// Form called with named arguments: ebarcode stands for IsMain (false leaves tlpMain as it is).
+    /// </summary>
+    private void BlockControls(bool enable, bool ebarcode, bool named = true) => BlockControls(enable, IsMain: ebarcode);
+
     private void FShopStatic_KeyPress(object sender, KeyPressEventArgs e)
     {
         // With hotkeys in use, key presses stop at the form and do not reach the controls.

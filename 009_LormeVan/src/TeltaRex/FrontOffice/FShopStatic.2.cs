@@ -22,6 +22,7 @@ using Newtonsoft.Json;
 using System.Windows.Forms.DataVisualization.Charting;
 using LormeVan.Modules.TelraTix;
 using static LormeVan.BusinesLogic.LoyaltySystem;
+using DisountItem = LormeVan.Modules.TelraTix.TelraTixDiscount;
 
 using System.Windows.Forms.VisualStyles;
 using System.Runtime.CompilerServices;
@@ -50,7 +51,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 		private SemaphoreSlim checkServicesLock = new SemaphoreSlim(1, 1);
 
 
-		LormeVan.Modules.TelraTix.TelraTixDiscount mh = new LormeVan.Modules.TelraTix.TelraTixDiscount();
+		DisountItem mh = new DisountItem();
 
 		BindingSource bsMenuPostions = new BindingSource();
 		BindingSource bsCurrentOperation = new BindingSource();

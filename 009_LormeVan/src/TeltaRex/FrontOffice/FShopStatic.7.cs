@@ -2,6 +2,7 @@ using LormeVan.BusinesLogic;
 using LormeVan.Modules.FrontOffice;
 using LormeVan.UI;
 using LormeVan.UI.Components;
+using EModes = LormeVan.BusinesLogic.CurrentSettings_v2.EFrontMode;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -647,7 +648,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
         private bool SelectGoodAtGame(Item item)
         {
-            if (CurrentSettings_v2.FrontMode != (int)CurrentSettings_v2.EFrontMode.AtGame)
+            if (CurrentSettings_v2.FrontMode != (int)EModes.NetClub)
                 return true;
 
             if (opData.Order == null)
