@@ -330,6 +330,19 @@ namespace LormeVan.BusinesLogic
             MessageBox.Show(stb.ToString());
         }
 
+        /// <summary>
+        /// Runs the rules as the two-argument form does; the names of the rules that applied are
+        /// added to sbActiveRules (comma-separated) for the caller to show.
+        /// </summary>
+        public bool ActivateRules(BindingSource bsDataRows, OperationData opData, ELoyaltyTypeStart typeStart = ELoyaltyTypeStart.ПриИзменененииВОперациях, StringBuilder sbActiveRules = null)
+        {
+            activeRules = sbActiveRules;
+            try { return ActivateRules(bsDataRows, opData); }
+            finally { activeRules = null; }
+        }
+
+        private StringBuilder activeRules;
+
         public bool ActivateRules(BindingSource bsDataRows, OperationData opData)
         {
             // Enabled rules that have not expired are kept. The date is compared against today's
@@ -393,6 +406,8 @@ namespace LormeVan.BusinesLogic
                     bool result = methodStaticDelegate.Invoke(bsDataRows, opData);
                     i++;
 
+                    if (result && activeRules != null)
+                        activeRules.Append(activeRules.Length > 0 ? ", " : "").Append(dataRow["Name"]);
                     if (result)
                         ApplicationLog.AddRecord(string.Format("Применено ценовое правило: " + dataRow["Name"].ToString()),
                      ELogStatus.Information, "TeltaRex Commerce");
@@ -406,6 +421,15 @@ namespace LormeVan.BusinesLogic
                 return false;
             }
         }
+    }
+
+    /// <summary>
+    /// When a price rule is run ([PricesRules].[TypeStart]). No code or script sets or compares
+    /// other numbers: MethodsRules reads the rules without TypeStart, so every enabled rule runs.
+    /// </summary>
+    public enum ELoyaltyTypeStart
+    {
+        ПриИзменененииВОперациях = 1,
     }
 
     /// <summary>

@@ -394,7 +394,7 @@ namespace LormeVan.UI
             bsOpWithRules.EndEdit();
 
             // Применим все действующие правила
-            methodsRules.ActivateRules(bsOpWithRules, opData);
+            methodsRules.ActivateRules(bsOpWithRules, opData, ELoyaltyTypeStart.ПриИзменененииВОперациях);
             // If a rule stops the operation, return before binding the copy, so the grid keeps
             // showing the original lines and stays unlocked.
             if (opData.IsStopOperation)

@@ -319,6 +319,9 @@ namespace LormeVan.TeltaRex.FrontOffice
         /// Previews loyalty rules on clones of the operation lines so the real sale is untouched
         /// until the preview is cancelled; a second call while the preview is shown does nothing.
         /// </summary>
+        /// <summary>The price rules, read afresh from [PricesRules] on each use.</summary>
+        private MethodsRules LoyalityRule => new MethodsRules(CurrentSettings_v2.dsGlobalData);
+
         private void ApplyPricesRules(bool isNotUseRules = false, StringBuilder sbActiveRules = null)
         {
             if (IsVisiblePriceRules)
@@ -340,7 +343,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
             bsOpWithRules.EndEdit();
 
-            new MethodsRules(CurrentSettings_v2.dsGlobalData).ActivateRules(bsOpWithRules, opData);
+            LoyalityRule.ActivateRules(bsOpWithRules, opData, sbActiveRules: sbActiveRules);
 
             // If a rule stopped the operation, the preview is abandoned before the grid is
             // switched, so the screen keeps showing the real lines.
