@@ -258,6 +258,16 @@ namespace Krypton.Toolkit
         public LabelStyle LabelStyle { get; set; }
         public ContentValues Values { get; }
         public PaletteContent StateCommon { get; } = new PaletteContent();
+        public ToolTipValues ToolTipValues { get; } = new ToolTipValues();
+
+        private readonly ToolTip toolTip = new ToolTip();
+
+        /// <summary>The tooltip shows the description set last, read when the pointer comes in.</summary>
+        protected override void OnMouseEnter(EventArgs e)
+        {
+            toolTip.SetToolTip(this, ToolTipValues.Description);
+            base.OnMouseEnter(e);
+        }
     }
 
     /// <summary>A label that looks like a link; the caller handles its Click.</summary>

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Krypton.Toolkit;
 using LormeVan.Properties;
 using LormeVan.UI.Components;
 
@@ -20,7 +21,7 @@ namespace LormeVan.TeltaRex.FrontOffice
         private Label lblObject;
         private Label lblFastMessage;
         private Label lblLicenseMessage;
-        private Label lblCheckService;
+        private KryptonLabel lblCheckService;
         private TableLayoutPanel tlpMain;
         private TableLayoutPanel tlpLeftPanel;
         private Panel pSearch;
@@ -188,7 +189,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             lblObject = new Label();
             lblFastMessage = new Label();
             lblLicenseMessage = new Label();
-            lblCheckService = new Label();
+            lblCheckService = new KryptonLabel();
             tlpMain = new TableLayoutPanel();
             tlpLeftPanel = new TableLayoutPanel();
             pSearch = new Panel();
@@ -478,6 +479,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             lblLicenseMessage.TextAlign = ContentAlignment.MiddleCenter;
             lblLicenseMessage.Visible = false;
             // lblCheckService
+            lblCheckService.AutoSize = false;
             lblCheckService.BackColor = Color.OliveDrab;
             lblCheckService.BorderStyle = BorderStyle.FixedSingle;
             lblCheckService.Cursor = Cursors.Hand;

@@ -72,10 +72,10 @@ namespace LormeVan.TeltaRex.FrontOffice
                     SafeInvoke(this, () =>
                     {
                         lblCheckService.Visible = !isResult;
-                        lblCheckService.Text =
+                        lblCheckService.Values.Text =
                             string.Format(lb.Token("Форма.Фронт.Сервисы ({0})"), GetServices());
-                        ttMain.SetToolTip(lblCheckService,
-                            string.Format(lb.Token("Форма.Фронт.Сервисы-подсказка"), GetServices()));
+                        lblCheckService.ToolTipValues.Description =
+                            string.Format(lb.Token("Форма.Фронт.Сервисы-подсказка"), GetServices());
                     });
                 }
             }
