@@ -13,7 +13,7 @@ namespace LormeVan.BusinesLogic {
     public class TeltaRexPrint
     {
         [XmlElement(ElementName = "PrintManager")]
-        public System.Collections.Generic.List<PrintManager_v2> ListDocuments { get; set; } = new System.Collections.Generic.List<PrintManager_v2>();
+        public System.Collections.Generic.List<PrintManager_v2> ListDocuments { get; set; }
     }
 
     [XmlRoot(ElementName = "PrintManager")]
@@ -64,8 +64,10 @@ namespace LormeVan.BusinesLogic {
                         xMLPrint = (TeltaRexPrint)new XmlSerializer(typeof(TeltaRexPrint)).Deserialize(reader);
                     }
                 }
-                // A missing file gives an empty object with an empty ListDocuments. Load errors
-                // are not caught here.
+                // A missing file, or one without documents, gives an empty ListDocuments. Load
+                // errors are not caught here.
+                if (xMLPrint.ListDocuments == null)
+                    xMLPrint.ListDocuments = new System.Collections.Generic.List<PrintManager_v2>();
                 return xMLPrint;
             }
             set
