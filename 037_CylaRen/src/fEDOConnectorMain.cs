@@ -265,10 +265,10 @@ namespace CylaRen
             // again, with the same values.
             CurrentSettings_v2.IsMCHD = currentDicUsedEDO.IsMCHD;
 
-            List<DictionaryGroups> dictionaryGroups = new List<DictionaryGroups>();
+            List<DictionaryGroups> dictionaryGroups;
             // The goods-group cache is rebuilt from the database on every check. The existence
             // tests below then see groups that were created since the last run.
-            DictionaryGroups.GetAll(ref dictionaryGroups, 0, false);
+            DictionaryGroups.GetAll(out dictionaryGroups);
 
             TeltaRexData.GoodsGroups.Clear();
             TeltaRexData.GoodsGroups.AddRange(dictionaryGroups);
