@@ -100,26 +100,26 @@ namespace LormeVan.DeviceManager
                     if (pm.PaySum == 0) { continue; }
 
                     //2015-03-09 дробим оплату2 для R2Electro в соответствии с новыми правилами, до этого была ошибка
-                    switch ((ECodeTypePay)pm.PayType)
+                    switch (pm.PayType)
                     {
-                        case ECodeTypePay.Cash:
+                        case (int)ECodeTypePay.Cash:
                             // Each case assigns rather than adds, so two payments of types sharing
                             // a slot keep only the last amount.
                             pays[0] = Convert.ToDouble(pm.PaySum);
                             break;
-                        case ECodeTypePay.Credit:
+                        case (int)ECodeTypePay.Credit:
                         // Credit and credentials share slot 1 (Summ2).
-                        case ECodeTypePay.Сredentials:
+                        case (int)ECodeTypePay.Сredentials:
                             pays[1] = Convert.ToDouble(pm.PaySum);
                             break;
-                        case ECodeTypePay.Certificate:
-                        case ECodeTypePay.СпособОплаты5:
-                        case ECodeTypePay.СпособОплаты6:
+                        case (int)ECodeTypePay.Certificate:
+                        case (int)ECodeTypePay.СпособОплаты5:
+                        case (int)ECodeTypePay.СпособОплаты6:
                             // Certificate and methods 5 and 6 share slot 13 (Summ14); method 7
                             // goes to slot 14 (Summ15).
                             pays[13] = Convert.ToDouble(pm.PaySum);
                             break;
-                        case ECodeTypePay.СпособОплаты7:
+                        case (int)ECodeTypePay.СпособОплаты7:
                             pays[14] = Convert.ToDouble(pm.PaySum);
                             break;
                     }
