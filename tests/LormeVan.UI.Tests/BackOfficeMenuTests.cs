@@ -244,18 +244,18 @@ namespace LormeVan.UI.Tests
         }
 
         [Fact]
-        public void ExcelImport_TakesTheSettingsOfTheFile()
+        public void ExcelImport_AddsTheGoodsOfTheFile()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
             using (var book = new XLWorkbook())
             {
                 var goods = book.AddWorksheet("Товары");
-                goods.Cell("A1").Value = "Код"; goods.Cell("B1").Value = "Наименование"; goods.Cell("C1").Value = "Штрихкод";
-                goods.Cell("A2").Value = "101"; goods.Cell("B2").Value = "Сыр Российский 200г"; goods.Cell("C2").Value = "4601111111114";
-                goods.Cell("A3").Value = "102"; goods.Cell("B3").Value = "Масло сливочное 82%"; goods.Cell("C3").Value = "4602222222221";
-                                // The file's own "Options" sheet fills the import settings (setting text, value).
+                goods.Cell("A1").Value = "Код"; goods.Cell("B1").Value = "Наименование"; goods.Cell("C1").Value = "Штрихкод"; goods.Cell("D1").Value = "Цена";
+                goods.Cell("A2").Value = "101"; goods.Cell("B2").Value = "Сыр Российский 200г"; goods.Cell("C2").Value = "4601111111114"; goods.Cell("D2").Value = 189.9;
+                goods.Cell("A3").Value = "102"; goods.Cell("B3").Value = "Масло сливочное 82%"; goods.Cell("C3").Value = "4602222222221"; goods.Cell("D3").Value = 239;
+                // The file's own "Options" sheet fills the import settings (setting text, value).
                 var options = book.AddWorksheet("Options");
-                string[,] settings = { { "Страница с данными", "Товары" }, { "Начальная строка", "2" }, { "Конечная строка", "3" }, { "Код", "A" }, { "Имя", "B" }, { "Штрихкод", "C" } };
+                string[,] settings = { { "Страница с данными", "Товары" }, { "Начальная строка", "2" }, { "Конечная строка", "3" }, { "Код", "A" }, { "Имя", "B" }, { "Штрихкод", "C" }, { "Розничная цена", "D" } };
                 for (int i = 0; i < settings.GetLength(0); i++)
                 {
                     options.Cell(i + 1, 1).Value = settings[i, 0];
@@ -266,18 +266,25 @@ namespace LormeVan.UI.Tests
 
             using (var main = MainMenu.Open(sql))
             {
-                string page = null, sheet = null;
+                string page = null, sheet = null, read = null;
                 using (OnDialog<LormeVan.TeltaRex.Modules.ImportExcel.FImportExcel>(import =>
                 {
                     Field<TextBox>(import, "tbSelectFile").Text = file;
-                    // "Далее": the import settings, filled from the file's "Options" sheet, in the mode offered first.
+                    // "Далее": the import settings, filled from the file's "Options" sheet, in the mode offered first (adding).
                     MainMenu.Handler(import, "BtnStart_Click");
                     page = Field<TabControl>(import, "tcMain").SelectedTab.Name;
                     sheet = (string)Field<DataGridView>(import, "dgvGoods").Rows[0].Cells["colValue"].Value;
+                    // "Далее": the file's rows; "Далее": the import.
+                    MainMenu.Handler(import, "BtnStart_Click");
+                    read = string.Join(",", LormeVan.TeltaRex.Modules.ImportExcel.FImportExcel.DTViewData.Rows.Cast<System.Data.DataRow>().Select(r => r["Код"]));
+                    MainMenu.Handler(import, "BtnStart_Click");
                 }))
                     MainMenu.Press<Form>(main, "tsmiImportExcel", "tsmiImportExcel_Click");
 
                 Assert.True(page == "tpViewSettingsGoods" && sheet == "Товары", page + sheet + DialogFaults + sql.Messages + MainMenu.Faults);
+                Assert.True(read == "101,102", read + DialogFaults + sql.Messages + MainMenu.Faults);
+                Assert.Equal(189.9, Convert.ToDouble(MainMenu.Scalar("SELECT p.[Price] FROM [Goods] g JOIN [GoodsPrices] p ON p.[GoodID] = g.[ID] AND p.[PriceGroupID] = 2 WHERE g.[Code] = '101' AND g.[DisplayName] = N'Сыр Российский 200г' AND g.[Barcode] = '4601111111114'")), 3);
+                Assert.Equal(239.0, Convert.ToDouble(MainMenu.Scalar("SELECT p.[Price] FROM [Goods] g JOIN [GoodsPrices] p ON p.[GoodID] = g.[ID] AND p.[PriceGroupID] = 2 WHERE g.[Code] = '102' AND g.[DisplayName] = N'Масло сливочное 82%' AND g.[Barcode] = '4602222222221'")), 3);
             }
         }
     }

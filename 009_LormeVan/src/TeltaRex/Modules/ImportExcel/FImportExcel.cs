@@ -682,6 +682,8 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                             for (int x = Convert.ToInt32(dgvGoods.Rows[1].Cells["colValue"].Value); x <= i; x++)
                             {
                                 bsResult.AddNew();
+                                // Mono's AddNew leaves Current on the row before; the new row is the last one.
+                                bsResult.MoveLast();
 
                                 foreach (DataColumn column in DTViewData.Columns)
                                 {
