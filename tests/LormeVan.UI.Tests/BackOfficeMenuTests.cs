@@ -267,6 +267,16 @@ namespace LormeVan.UI.Tests
             using (var main = MainMenu.Open(sql))
             {
                 string page = null, sheet = null, read = null;
+                // The wizard's "nothing read" warning is a MessageBox of its own, not AppLogs': answered (OK) and kept for the
+                // test's message, else it would wait for a click and hang the run.
+                var boxes = new Timer { Interval = 50 };
+                boxes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(box =>
+                {
+                    DialogFaults.AppendLine(box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box) as string);
+                    box.Close();
+                });
+                boxes.Start();
+                using (boxes)
                 using (OnDialog<LormeVan.TeltaRex.Modules.ImportExcel.FImportExcel>(import =>
                 {
                     Field<TextBox>(import, "tbSelectFile").Text = file;
