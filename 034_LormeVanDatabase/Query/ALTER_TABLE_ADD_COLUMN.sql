@@ -56,3 +56,9 @@ IF OBJECT_ID(N'[dbo].[DF_Operations_MachineName]') IS NULL ALTER TABLE [dbo].[Op
 IF COL_LENGTH(N'dbo.EGAISUTMDoc', N'FsrarID') IS NULL ALTER TABLE [dbo].[EGAISUTMDoc] ADD [FsrarID] [nvarchar](50) NULL
 IF COL_LENGTH(N'dbo.EGAISEditDoc', N'FsrarID') IS NULL ALTER TABLE [dbo].[EGAISEditDoc] ADD [FsrarID] [nvarchar](50) NULL
 IF OBJECT_ID(N'[dbo].[OperationsAlcohol]') IS NULL CREATE TABLE [dbo].[OperationsAlcohol] ([ID] [int] IDENTITY(1, 1) NOT NULL PRIMARY KEY, [OperType] [int] NOT NULL DEFAULT (0), [ObjectID] [int] NOT NULL DEFAULT (0), [DocEditID] [int] NOT NULL DEFAULT (0), [GoodID] [int] NOT NULL DEFAULT (0), [FormB] [nvarchar](100) NULL, [Quantity] [decimal](18, 3) NOT NULL DEFAULT (0), [Sign] [int] NOT NULL DEFAULT (1), [CreatedDateTime] [datetime] NULL, [Status] [bit] NOT NULL DEFAULT (0))
+IF COL_LENGTH(N'dbo.EGAISOperations', N'OperNumber') IS NULL ALTER TABLE [dbo].[EGAISOperations] ADD [OperNumber] [int] NULL
+IF COL_LENGTH(N'dbo.EGAISOperations', N'TTNUTMID') IS NULL ALTER TABLE [dbo].[EGAISOperations] ADD [TTNUTMID] [int] NULL
+IF COL_LENGTH(N'dbo.EGAISOperations', N'GoodID') IS NULL ALTER TABLE [dbo].[EGAISOperations] ADD [GoodID] [int] NULL
+IF COL_LENGTH(N'dbo.EGAISOperations', N'FormA') IS NULL ALTER TABLE [dbo].[EGAISOperations] ADD [FormA] [nvarchar](50) NULL
+IF COL_LENGTH(N'dbo.EGAISOperations', N'FormB') IS NULL ALTER TABLE [dbo].[EGAISOperations] ADD [FormB] [nvarchar](50) NULL
+IF COL_LENGTH(N'dbo.EGAISOperations', N'QuantityOper') IS NULL ALTER TABLE [dbo].[EGAISOperations] ADD [QuantityOper] [decimal](18, 3) NULL
