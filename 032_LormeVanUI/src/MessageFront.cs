@@ -54,7 +54,7 @@ namespace LormeVan.UI
             {
                 form.Text = caption;
                 form.Controls["lblText"].Text = text;
-                Application.DoEvents();
+                form.Refresh();
                 return;
             }
             form = CreateForm(text, caption, btnLeft, btnCenter, btnRight);
@@ -65,7 +65,7 @@ namespace LormeVan.UI
             }
             infoForms[opData] = form;
             form.Show();
-            Application.DoEvents();
+            form.Refresh();
         }
 
         public static void CloseInfo(OperationData opData)

@@ -225,7 +225,7 @@ namespace LormeVan.Front.Tests
             Assert.Equal(DateTime.Now.ToString("dd.MM.yy"), clock?.Substring(0, 8));
         }
 
-        [Fact(Skip = "Intermittent: in some runs the fiscal FakeDevice is never asked to print the sale, though it is saved (issue 22 stays open)")]
+        [Fact]
         public void Sale_OfTwoGoodsPaidInCash_IsPrintedSavedAndGivesChange()
         {
             StartWithRegisterAndGoods();
