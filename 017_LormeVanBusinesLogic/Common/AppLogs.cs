@@ -24,10 +24,11 @@ namespace LormeVan.BusinesLogic
         /// <param name="isShow">то же, что showMessage (имя, которым его передают окна)</param>
         /// <param name="isCloseMsgBox">то же, что showMessage (имя, которым его передают драйверы устройств)</param>
         /// <param name="showInfo">то же, что showMessage</param>
+        /// <param name="doShow">то же, что showMessage (имя, которым его передаёт ChZMethods)</param>
         public static string MessageLog(string message, ELogStatus status = ELogStatus.Information, bool showMessage = true, bool writeLogFile = true,
-            bool? isShow = null, bool? isCloseMsgBox = null, bool? showInfo = null, bool isThrowException = false)
+            bool? isShow = null, bool? isCloseMsgBox = null, bool? showInfo = null, bool isThrowException = false, bool? doShow = null)
         {
-            showMessage = isShow ?? isCloseMsgBox ?? showInfo ?? showMessage;
+            showMessage = isShow ?? isCloseMsgBox ?? showInfo ?? doShow ?? showMessage;
 
             if (writeLogFile)
                 WriteFile(status, message);

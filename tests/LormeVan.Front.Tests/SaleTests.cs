@@ -266,6 +266,7 @@ namespace LormeVan.Front.Tests
             Assert.Equal(100, Scalar($"SELECT COUNT(*) FROM Receipts WHERE ReceiptType = {(int)EReceiptType.Payment}"));
             Assert.Equal(-100, Scalar("SELECT Quantity FROM Store WHERE GoodID = 1"));
             Assert.Equal(-100, Scalar("SELECT Quantity FROM Store WHERE GoodID = 2"));
+            Assert.Equal(-1, GoodStore.GetQuantity(GoodStore.GetQuantities(), 1, 0));
         }
 
         [Fact]

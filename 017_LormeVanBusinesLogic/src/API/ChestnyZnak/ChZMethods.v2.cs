@@ -284,7 +284,7 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(string.Format("ChZMethods.SignDoc \n {0}", ex.Message), ELogStatus.Warning, showMessage: false);
+                AppLogs.MessageLog(string.Format("ChZMethods.SignDoc \n {0}", ex.Message), ELogStatus.Warning, doShow: false);
                 return null;
             }
         }
@@ -309,7 +309,7 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
             }
             catch (Exception ex)
             {
-                AppLogs.MessageLog(string.Format("ChZMethods.SignDocDettached \n {0}", ex.Message), ELogStatus.Warning, showMessage: false);
+                AppLogs.MessageLog(string.Format("ChZMethods.SignDocDettached \n {0}", ex.Message), ELogStatus.Warning, doShow: false);
                 return null;
             }
         }
@@ -454,7 +454,7 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
                             $"\nКод ошибки: {(int)response.StatusCode}. {response.StatusCode}" +
                             $"\nОтвет сервера ({CurrentSettings_v2.HostCdnChz + CdnInfo}): {response.Content}",
                         status: ELogStatus.Warning,
-                        showMessage: false);
+                        doShow: false);
 
                     return false;
                 }
@@ -540,7 +540,7 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
                                 $"\nКод ошибки: {(int)response.StatusCode}. {response.StatusCode}" +
                                 $"\nОтвет сервера ({urlCDN + CdnHealth}): {response.Content}",
                         status: ELogStatus.Warning,
-                        showMessage: false);
+                        doShow: false);
 
                     return false;
                 }
@@ -692,7 +692,7 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
                             AppLogs.MessageLog(
                                 message: message,
                                 status: ELogStatus.Information,
-                                showMessage: false);
+                                doShow: false);
                             ApplicationLog.AddRecord(
                                 string.Format($"Проверка марок завершилась с ошибкой. Ответ сервера: {(int)response.StatusCode}(Сервер не отвечает)"),
                                 ELogStatus.Information,
@@ -720,7 +720,7 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
                             AppLogs.MessageLog(
                                 message: message,
                                 status: ELogStatus.Information,
-                                showMessage: false);
+                                doShow: false);
                             return false;
                         }
                 }
