@@ -1,7 +1,11 @@
 using System;
+using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Serialization;
 using Dapper;
+using Newtonsoft.Json;
 
 namespace LormeVan.BusinesLogic
 {
@@ -17,6 +21,43 @@ namespace LormeVan.BusinesLogic
         public decimal Calories { get; set; }
         public decimal ColdLoss { get; set; }
         public decimal HotLoss { get; set; }
+
+        /// <summary>
+        /// Справочник товаров, в котором Good_v2.FillComponents ищет компонент (ID)
+        /// </summary>
+        [JsonIgnore, XmlIgnore]
+        public BindingSource bsDictionary { get; set; }
+
+        /// <summary>
+        /// Встать в справочнике на строку компонента; IsResetFilter снимает фильтр справочника
+        /// </summary>
+        public bool FindDictionary(bool IsResetFilter = false)
+        {
+            if (IsResetFilter)
+                bsDictionary.RemoveFilter();
+            int index = bsDictionary.Find("ID", ID);
+            if (index == -1)
+                return false;
+            bsDictionary.Position = index;
+            return true;
+        }
+
+        /// <summary>
+        /// Заполнить компонент товаром ID из базы, как его заполняет Good_v3.FillComponents (для Good_v2.FillComponents)
+        /// </summary>
+        public void GetGood(DataTable dtProperty, bool IsCopyData, bool isLoadMinimalQuantity)
+        {
+            int recipeID = RecipeID;
+            if (Get(ID, out Good_v3 good))
+                JsonConvert.PopulateObject(JsonConvert.SerializeObject(good), this);
+            RecipeID = recipeID;
+            ComponentID = ID;
+        }
+
+        /// <summary>
+        /// Компоненты вложенной рецептуры (для Good_v2.FillComponents)
+        /// </summary>
+        public void FillComponents(BindingSource bsGoodsRecipes, DataTable dtProperties) => FillComponents();
 
         /// <summary>
         /// Загрузить все строки рецептур в TeltaRexData.Recipes

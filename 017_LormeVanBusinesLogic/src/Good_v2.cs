@@ -963,18 +963,22 @@ namespace LormeVan.BusinesLogic
             this.Components = new List<Recipe>();
             foreach (DataRowView row in bsGoodsRecipes)
             {
-                // Components are the current recipe rows (Recipe over Good_v3), filled the way
-                // Good_v3.FillComponents fills them.
-                Good_v3.Get((int)row["ComponentID"], out var good);
-                Recipe comp = Newtonsoft.Json.JsonConvert.DeserializeObject<Recipe>(Newtonsoft.Json.JsonConvert.SerializeObject(good));
-                comp.RecipeID = this.ID;
-                comp.ComponentID = (int)row["ComponentID"];
+                Recipe comp = new Recipe()
+                {
+                    RecipeID = this.ID,
+                    ID = (int)row["ComponentID"],
+                    bsDictionary = this.bsDictionary
+                };
+                // Each component reuses the shared bsDictionary and moves its position, so the
+                // caller's current row changes during the fill.
+                comp.FindDictionary(true);
+                comp.GetGood(dtProperties, false, false);
                 comp.Quantity = Convert.ToDecimal(row["Quantity"]);
                 this.Components.Add(comp);
 
                 // The call recurses into nested recipes. A recipe that contains itself, directly
                 // or indirectly, would never finish and overflow the stack.
-                comp.FillComponents();
+                comp.FillComponents(bsGoodsRecipes, dtProperties);
             }
         }
 
