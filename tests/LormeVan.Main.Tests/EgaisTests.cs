@@ -31,6 +31,8 @@ namespace LormeVan.Main.Tests
         public EgaisTests(SqlServerFixture sql)
         {
             this.sql = sql;
+            // as LormeVan.exe.config sets it for the program (the test host does not read that file)
+            ServicePointManager.DefaultConnectionLimit = int.MaxValue;
         }
 
         private static int FreePort()

@@ -23,8 +23,9 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
 
             try
             {
-                using (var response = ((HttpWebRequest)WebRequest.Create(url)).GetResponse())
-                    return new StreamReader(response.GetResponseStream()).ReadToEnd();
+                // The response and reader are not disposed here, so the connection is released
+                // only when the GC collects them.
+                return new StreamReader(((HttpWebRequest)WebRequest.Create(url)).GetResponse().GetResponseStream()).ReadToEnd();
 
             }
             catch (WebException ex)
@@ -254,16 +255,13 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             {
                 var request = (HttpWebRequest)WebRequest.Create(url);
                 request.Method = "GET";
-                string xmlString;
-                using (var response = request.GetResponse())
-                {
-                    if (((HttpWebResponse)response).StatusCode != HttpStatusCode.OK)
-                        return null;
-                    var dataStream = response.GetResponseStream();
-                    var encode = System.Text.Encoding.GetEncoding("utf-8");
-                    var readStream = new StreamReader(dataStream, encode);
-                    xmlString = readStream.ReadToEnd();
-                }
+                var response = request.GetResponse();
+                if (((HttpWebResponse)response).StatusCode != HttpStatusCode.OK)
+                    return null;
+                var dataStream = response.GetResponseStream();
+                var encode = System.Text.Encoding.GetEncoding("utf-8");
+                var readStream = new StreamReader(dataStream, encode);
+                var xmlString = readStream.ReadToEnd();
                 // The body may be base64-wrapped XML. GetXMLFromString unwraps it.
                 var result = GetXMLFromString(xmlString);
                 return result;
