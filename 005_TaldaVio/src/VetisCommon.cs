@@ -36,6 +36,10 @@ namespace TaldaVio
         public VetisCommon(Devices_v2 device)
         {
             this.device = device;
+            // The services' host is VetisGlobal.ApiUrl (the appSetting VetisApiUrl, else api.vetrf.ru).
+            endPoint = endPoint.Replace("https://api.vetrf.ru", VetisGlobal.ApiUrl);
+            endPointDictionary = endPointDictionary.Replace("https://api.vetrf.ru", VetisGlobal.ApiUrl);
+            endPointEnterprise = endPointEnterprise.Replace("https://api.vetrf.ru", VetisGlobal.ApiUrl);
             // One application envelope is built here and reused for every submission. Only
             // data.Any is replaced per call, so issueDate keeps the time this object was
             // constructed.
@@ -267,6 +271,8 @@ namespace TaldaVio
                     return true;
                 BasicHttpBinding binding = new BasicHttpBinding();
                 binding.Security.Mode = BasicHttpSecurityMode.Transport;
+                // Basic credentials without TLS where the address is plain http (a stand-in on this machine)
+                if (endPoint.StartsWith("http:")) binding.Security.Mode = BasicHttpSecurityMode.TransportCredentialOnly;
                 // Basic credentials are sent inside the HTTPS transport. Transport security mode
                 // is needed for Basic credentials to be sent at all.
                 binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.Basic;
@@ -302,6 +308,7 @@ namespace TaldaVio
                     return true;
                 BasicHttpBinding binding = new BasicHttpBinding();
                 binding.Security.Mode = BasicHttpSecurityMode.Transport;
+                if (endPointDictionary.StartsWith("http:")) binding.Security.Mode = BasicHttpSecurityMode.TransportCredentialOnly;
                 binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.Basic;
 
                 binding.MaxReceivedMessageSize = 10000000; //10mb
@@ -332,6 +339,7 @@ namespace TaldaVio
                     return true;
                 BasicHttpBinding binding = new BasicHttpBinding();
                 binding.Security.Mode = BasicHttpSecurityMode.Transport;
+                if (endPointEnterprise.StartsWith("http:")) binding.Security.Mode = BasicHttpSecurityMode.TransportCredentialOnly;
                 binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.Basic;
 
                 binding.MaxReceivedMessageSize = 10000000; //10mb

@@ -12,6 +12,11 @@ namespace LormeVan.BusinesLogic
         /// </summary>
         public static bool IsEAN8(string value) => IsEan(value, 8);
 
+        /// <summary>
+        /// Код транспортной упаковки SSCC: 18 цифр с верной контрольной цифрой (как у EAN)
+        /// </summary>
+        public static bool IsSSCC(string value) => IsEan(value, 18);
+
         static bool IsEan(string value, int length)
         {
             if (value == null || value.Length != length) return false;
