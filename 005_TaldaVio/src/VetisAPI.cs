@@ -81,7 +81,7 @@ namespace TaldaVio.VetisAPI
     }
 
     [XmlType(Namespace = Ns.G2B)]
-    public enum ApplicationStatus { ACCEPTED, IN_PROCESS, COMPLETED, REJECTED }
+    public enum ApplicationStatus { ACCEPTED, COMPLETED, REJECTED }
 
     [XmlType(Namespace = Ns.G2B)]
     public class ApplicationDataWrapper
@@ -188,7 +188,7 @@ namespace TaldaVio.VetisAPI
     }
 
     [XmlType(Namespace = Ns.G2B)]
-    public enum TransportationStorageType { FROZEN, CHILLED, COOLED, VENTILATED }
+    public enum TransportationStorageType { FROZEN, CHILLED }
 
     [XmlType(Namespace = Ns.G2B)]
     public class BusinessMember
@@ -230,7 +230,7 @@ namespace TaldaVio.VetisAPI
     public class Consignment : Batch { }
 
     [XmlType(Namespace = Ns.G2B)]
-    public enum ProductType { MEAT, FISH, MILK, EGGS, OTHER }
+    public enum ProductType { MEAT, FISH }
 
     [XmlType(Namespace = Ns.G2B)]
     public class Product
@@ -288,7 +288,7 @@ namespace TaldaVio.VetisAPI
     public class Waybill : Document { }
 
     [XmlType(Namespace = Ns.G2B)]
-    public enum DocumentType { WAYBILL, INVOICE }
+    public enum DocumentType { WAYBILL }
 
     [XmlType(Namespace = Ns.G2B)]
     [XmlRoot("processIncomingConsignmentRequest", Namespace = Ns.G2B)]
