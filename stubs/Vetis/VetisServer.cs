@@ -60,7 +60,7 @@ namespace Vetis
                 HttpListenerContext context;
                 try { context = listener.GetContext(); }
                 catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Serve(context));
+                new Thread(() => Serve(context)) { IsBackground = true }.Start();
             }
         }
 
