@@ -185,10 +185,35 @@ namespace LormeVan.BusinesLogic
     public partial class MethodsOperations
     {
         /// <summary>
-        /// Проверка запрещённых дат продажи алкогольной продукции. Настройки дат запрета в программе нет,
-        /// поэтому продажа по дате не запрещается (запрет по времени - CheckAlcoholSaleTime).
+        /// Проверка запрещённых дат продажи алкогольной продукции (даты окна «Запрет по датам», AlcoholSaleBan);
+        /// алкоголь - товар со свойством вида товара (тип 10) '1', как в CheckAlcoholSaleTime
         /// </summary>
-        public bool CheckAlcoholSaleDates(Operation op, ref string message) => true;
+        public bool CheckAlcoholSaleDates(Operation op, ref string message)
+        {
+            if (CurrentSettings_v2.Country != 0 || op.Good.Property.GoodType != "1") return true;
+            if (!AlcoholSaleBan.Load().Contains(DateTime.Today)) return true;
+            message = string.Format("Запрещена продажа алкогольной продукции {0:dd.MM.yyyy}.", DateTime.Today);
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// Даты запрета продажи алкоголя (окно FAlcoholSaleBan), общая настройка AlcoholSaleBanDates (JSON)
+    /// </summary>
+    public static class AlcoholSaleBan
+    {
+        private const string KeyName = "AlcoholSaleBanDates";
+
+        /// <summary>Даты из загруженных настроек; readFromDB - настройки перечитываются из базы</summary>
+        public static List<DateTime> Load(bool readFromDB = false)
+        {
+            if (readFromDB) Configuration_v2.GetAll();
+            string json = Configuration_v2.Get(KeyName, 0);
+            return json == "NotConf" ? new List<DateTime>() : Newtonsoft.Json.JsonConvert.DeserializeObject<List<DateTime>>(json);
+        }
+
+        public static void Save(IEnumerable<DateTime> dates) =>
+            Configuration_v2.AddUpdate(KeyName, Newtonsoft.Json.JsonConvert.SerializeObject(dates.Select(d => d.Date).Distinct().OrderBy(d => d)));
     }
 
     public partial class Document

@@ -337,5 +337,33 @@ namespace LormeVan.Main.Tests
             Assert.Equal(15m, settings.MatchPercent(during, null, groupID));
             Assert.Equal(0m, settings.MatchPercent(System.DateTime.Today.AddHours(11), null, groupID));
         }
+
+        /// <summary>
+        /// Today set as a ban date in "Запрет по датам" stops the till's sale of an alcoholic good (CheckAlcoholSaleDates),
+        /// not of another good.
+        /// </summary>
+        [Fact]
+        public void AlcoholSaleBan_TodaysDateStopsAlcoholAtTheTill()
+        {
+            MainWindowTests.StartProgram(sql);
+            using (var main = new FMain_v2())
+            using (When<FAlcoholSaleBan>(f =>
+            {
+                ((DateTimePicker)Field(f, "dtpDate")).Value = System.DateTime.Today;
+                Button(f, "Добавить").PerformClick();
+                Button(f, "Сохранить").PerformClick();
+                f.Close();
+            }))
+            {
+                string thrown = MainWindowTests.ThrownWhile(() => Press(main, "tsmiAlcoholSaleBan_Click"));
+                Assert.True(thrown == "", thrown);
+            }
+            Configuration_v2.GetAll();
+            Operation Sale(string goodType) => new Operation { Good = new Good_v3 { ID = 1, Property = new GoodProperty_v3 { GoodType = goodType } }, Quantity = 1 };
+            string message = string.Empty;
+            Assert.False(new MethodsOperations().CheckAlcoholSaleDates(Sale("1"), ref message));
+            Assert.Contains(System.DateTime.Today.ToString("dd.MM.yyyy"), message);
+            Assert.True(new MethodsOperations().CheckAlcoholSaleDates(Sale("0"), ref message));
+        }
     }
 }
