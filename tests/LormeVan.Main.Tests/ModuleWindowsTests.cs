@@ -339,6 +339,42 @@ namespace LormeVan.Main.Tests
         }
 
         /// <summary>
+        /// A dish of an order, marked "Готово" on the cook monitor (FMain_v2's button), is what the till offers for issue;
+        /// it leaves the monitor's list.
+        /// </summary>
+        [Fact]
+        public void CookBoard_MarksADishReadyForTheTill()
+        {
+            MainWindowTests.StartProgram(sql);
+            // the till in the cooking mode writes its orders' lines (AddUpdatePosition)
+            CurrentSettings_v2.FrontMode = (int)CurrentSettings_v2.EFrontMode.Cooking;
+            new Good_v2 { Code = "1", DisplayName = "Борщ", PrintName = "Борщ", VatGroupID = 1, Status = 1, PriceOut = 250, GoodProperty = new GoodProperty() }.AddGood(true);
+            var order = new Order { DocNumber = 1, Object = new Object_v2 { ID = 1 }, Table = new Table(), Partner = new Partner_v2 { ID = 1 }, User = new User_v2 { ID = 1 } };
+            Assert.True(order.AddOrder());
+            var dish = new Operation { Good = new Good_v3 { ID = 1 }, GoodID = 1, Quantity = 1, PriceOut = 250 };
+            Assert.True(Order.AddUpdatePosition(order, dish));
+            int listed = -1, left = -1;
+            using (var main = new FMain_v2())
+            using (When<fCookBoard>(f =>
+            {
+                var grid = (DataGridView)Field(f, "dgvDishes");
+                listed = grid.Rows.Count;
+                Button(f, "Готово").PerformClick();
+                left = grid.Rows.Count;
+                f.Close();
+            }))
+            {
+                string thrown = MainWindowTests.ThrownWhile(() => Press(main, "kryptonRibbonGroupButton1_Click"));
+                Assert.True(thrown == "", thrown);
+            }
+            Assert.Equal(1, listed);
+            Assert.Equal(0, left);
+            var details = new OrderDetails { ID = dish.ID };
+            details.GetStatus();
+            Assert.True((bool)typeof(LormeVan.TeltaRex.FrontOffice.FShopStatic).GetMethod("IsDishReadyForIssue", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { details }));
+        }
+
+        /// <summary>
         /// Today set as a ban date in "Запрет по датам" stops the till's sale of an alcoholic good (CheckAlcoholSaleDates),
         /// not of another good.
         /// </summary>
