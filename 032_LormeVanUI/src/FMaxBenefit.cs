@@ -29,6 +29,7 @@ namespace LormeVan.UI
             DataTable groups = DictionaryGroups.GetGroups(ECodeDataType.Goods);
             dgvRules.Columns.Add(new DataGridViewComboBoxColumn
             {
+                CellTemplate = new GroupCell(),
                 DataPropertyName = nameof(MaxBenefitRule.GroupID), HeaderText = "Группа товаров", Width = 250,
                 DataSource = groups, DisplayMember = "Name", ValueMember = "ID"
             });
@@ -60,6 +61,18 @@ namespace LormeVan.UI
             settings.Rules.Clear();
             settings.Rules.AddRange(rules);
             settings.Save();
+        }
+
+        /// <summary>
+        /// The group chosen in the cell's list is taken as its ID (Mono's combo cell parses the shown name as the ID, fails,
+        /// and keeps the cell in edit, so nothing typed in the row reaches the rule)
+        /// </summary>
+        private class GroupCell : DataGridViewComboBoxCell
+        {
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+                => DataGridView?.EditingControl is ComboBox list && list.SelectedValue != null
+                    ? list.SelectedValue
+                    : base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
         }
     }
 }

@@ -320,7 +320,10 @@ namespace LormeVan.Main.Tests
             {
                 Button(f, "Добавить").PerformClick();
                 var grid = (DataGridView)Field(f, "dgvRules");
-                grid.Rows[0].Cells[0].Value = groupID;
+                // the group is picked in the cell's list
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                grid.BeginEdit(true);
+                ((ComboBox)grid.EditingControl).SelectedValue = groupID;
                 Type(grid, grid.Rows[0].Cells[1], "15");
                 Type(grid, grid.Rows[0].Cells[2], "09:00");
                 Type(grid, grid.Rows[0].Cells[3], "10:00");
