@@ -141,11 +141,12 @@ namespace LormeVan.BusinesLogic
     }
 
     /// <summary>
-    /// Разделы прав доступа
+    /// Разделы прав доступа: AccessValidating.CheckAccess gets the catalogue's ECodeDataType (FDictionary's TypeData) here,
+    /// so each catalogue with a card in FDictionary has its section (users, type 1, are checked by role)
     /// </summary>
     public enum TypesRights
     {
-        База = 1,
+        База = 7,
         Объекты = 2,
         Операции = 3,
         Анкета = 4,

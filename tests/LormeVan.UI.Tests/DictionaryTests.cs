@@ -10,7 +10,7 @@ namespace LormeVan.UI.Tests
     /// <summary>
     /// A catalogue as the main menu opens it (FDictionary, button "Партнёры"): a group typed into its tree and a
     /// record added into that group through the card the catalogue opens are written to the database; a user without
-    /// the right to change partners adds none.
+    /// the right to change partners adds none; the super user adds a table ("Столы").
     /// </summary>
     [Collection("SqlServer")]
     public class DictionaryTests
@@ -20,7 +20,14 @@ namespace LormeVan.UI.Tests
         public DictionaryTests(SqlServerFixture sql) => this.sql = sql;
 
         /// <summary>Types the name on the card as soon as it opens and presses its OK button.</summary>
-        private static Timer FillCard<T>(string name) where T : Form
+        private static Timer FillCard<T>(string name) where T : Form => OnCard<T>(card =>
+        {
+            card.Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<TextBox>().ElementAt(1).Text = name;
+            card.AcceptButton.PerformClick();
+        });
+
+        /// <summary>Runs the user's steps on the card as soon as it opens, then closes it.</summary>
+        private static Timer OnCard<T>(System.Action<T> steps) where T : Form
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -28,8 +35,7 @@ namespace LormeVan.UI.Tests
                 var card = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
                 if (card == null) return;
                 timer.Stop();
-                card.Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<TextBox>().ElementAt(1).Text = name;
-                card.AcceptButton.PerformClick();
+                steps(card);
                 if (card.Visible) card.Close();
             };
             timer.Start();
@@ -60,6 +66,32 @@ namespace LormeVan.UI.Tests
 
             Assert.Equal("Поставщики", MainMenu.Scalar("SELECT [Name] FROM [PartnersGroups] WHERE [ID] = @ID", ("@ID", groupID)));
             Assert.True(groupID.Equals(MainMenu.Scalar("SELECT [GroupID] FROM [Partners] WHERE [DisplayName] = @Name", ("@Name", "ООО Молокозавод"))),
+                sql.Messages + MainMenu.Faults);
+        }
+
+        [Fact]
+        public void SuperUser_AddsATable()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                var tables = MainMenu.Press<FDictionary>(main, "tsmiTables", "tsmiDictionary_Click");
+                Assert.True(tables != null, sql.Messages + MainMenu.Faults);
+                using (OnCard<FTablesEdit>(card =>
+                {
+                    // typed field by field, then the button pressed: each field left gives its text to the table
+                    foreach (var (field, text) in new[] { ("tbDisplayName", "Стол у окна"), ("tbPrintName", "Стол 1"), ("btnSave", null) })
+                    {
+                        var control = card.Controls.Find(field, true).Single();
+                        control.Focus();
+                        if (text != null) control.Text = text;
+                    }
+                    card.Controls.Find("btnSave", true).OfType<Button>().Single().PerformClick();
+                }))
+                    MainMenu.Handler(tables, "tsbAdd_ButtonClick");
+                main.Close();
+            }
+
+            Assert.True(MainMenu.Scalar("SELECT [ID] FROM [Tables] WHERE [DisplayName] = @Name", ("@Name", "Стол у окна")) != null,
                 sql.Messages + MainMenu.Faults);
         }
 
