@@ -184,6 +184,7 @@ namespace LormeVan.BusinesLogic
         ЗоныОбслуживания = 23,
         ПользовательскиеЭлементы = 24,
         Equipment = 25,
+        BeerTaps = 26,
     }
 
     /// <summary>

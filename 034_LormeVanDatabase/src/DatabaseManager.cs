@@ -415,6 +415,7 @@ namespace LormeVan.Database
                 if (!ExecuteQuery("Tables", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("TablesGroups", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("EquipmentGroups", TypesObjects.CreateTable, connectionString)) return true;
+                if (!ExecuteQuery("BeerTapsGroups", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("DocumentsTypes", TypesObjects.CreateTable, connectionString)) return true;
                 if (!ExecuteQuery("Documents", TypesObjects.CreateTable, connectionString)) return true;
 

@@ -80,6 +80,7 @@ namespace LormeVan.UI.Tests
         [Theory]
         [InlineData("tsmiJournalClients", "tsmiJournalClients_Click", typeof(FScheduler))]
         [InlineData("tsmiEquipment", "tsmiDictionary_Click", typeof(FDictionary))]
+        [InlineData("tsmiBeerTaps", "tsmiDictionary_Click", typeof(FDictionary))]
         [InlineData("krgbContract", "krgbContract_Click", typeof(LormeVan.Modules.ObleVia.FContracts))]
         [InlineData("tsmiGisMT", "kcmGisMT_Click", typeof(CylaRen.fChestnyZnak))]
         [InlineData("tsmiServiceReport", "tsmiServiceReport_Click", typeof(IxvaTo.FServiceReportFilter))]
