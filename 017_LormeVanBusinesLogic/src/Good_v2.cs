@@ -2912,6 +2912,8 @@ namespace LormeVan.BusinesLogic
                         + "FROM GoodsProperties GP, PropertiesTypes PT WHERE GP.TypeID = PT.ID", myConnect);
                     myConnect.Open();
                     da.Fill(dtData);
+                    // GetGood(dtProperty) reads a property's type under the name Properties gives it
+                    dtData.Columns.Add("TypePropertyID", typeof(int), "TypeID");
                     return dtData;
                 }
             }

@@ -47,16 +47,20 @@ namespace LormeVan.Main.Tests
         public void TelraTix_OpensFromTheMenu()
         {
             MainWindowTests.StartProgram(sql);
+            // a good of the catalogue (its card saves it with its properties), whose button the window makes
+            var good = new Good_v2 { Code = "1", DisplayName = "Пальто", PrintName = "Пальто", VatGroupID = 1, Status = 1, GroupID = 1 };
+            good.GoodProperty = new GoodProperty(good, good.Properties);
+            Assert.NotNull(good.AddGood(true));
             int seen = sql.Messages.Length;
-            string title = null;
+            string button = null;
             using (var main = new FMain_v2())
             using (When<FSelectObject>(f => f.Close()))
-            using (When<FTelraTix>(f => { title = f.Text; f.Close(); }))
+            using (When<FTelraTix>(f => { button = ((Control)Field(f, "flpGoods")).Controls.OfType<Button>().Single().Text; f.Close(); }))
             {
                 string thrown = MainWindowTests.ThrownWhile(() => Press(main, "tsmiTelraTix_Click"));
                 Assert.True(thrown == "", thrown);
             }
-            Assert.NotNull(title);
+            Assert.Equal("Пальто", button);
             // The discount cycle of a new database may start (its date setting is "-1"), nothing fails on the way
             Assert.DoesNotContain(sql.Messages.Substring(seen).Split('\n'), line => line.StartsWith("[Error]") && !line.Contains("FetchRssItems"));
         }
