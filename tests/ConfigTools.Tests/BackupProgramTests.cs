@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -210,6 +211,25 @@ namespace ConfigTools.Tests
             var kinds = new DestinationTypesModel().DestinationTypes.ToDictionary(x => x.Destination.DestinationType.Value, x => x.Destination.Feature);
             Assert.True(kinds[DestinationType.Folder].IsAvailable);
             Assert.False(kinds[DestinationType.AmazonS3].IsAvailable);
+        }
+
+        [Fact]
+        public void Product_name_is_found_from_the_programs_output_folder()
+        {
+            // As the program reads it (MainWindow, the job delete confirmation), with the assemblies of PRINORA.Application.exe's folder.
+            var folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "001_NetTortevikSQLBackupAndFTP", "bin", "Debug", "net48");
+            var start = new ProcessStartInfo("csharp", "-r:\"" + Path.GetFullPath(Path.Combine(folder, "Net.Tortevik.SqlBak.Provider.dll")) + "\" -e " +
+                "\"print(Net.Tortevik.SqlBak.Provider.Context.ProductInfo.ProductProvider.ProductInfo.ProductName);\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            using (var program = Process.Start(start))
+            {
+                var output = program.StandardOutput.ReadToEnd();
+                program.WaitForExit();
+                Assert.EndsWith("PRINORA", output.Trim());
+            }
         }
     }
 }
