@@ -64,10 +64,12 @@ namespace Net.Tortevik.PRINORA.Context.Model.Tools.Service
         }
 
         /// <summary>
-        /// Refreshes the status every second from now on.
+        /// Tells the listeners the status the watch starts from (a listener subscribed after the status last changed,
+        /// as 022's and 001's windows subscribe, sees it), then refreshes it every second from now on.
         /// </summary>
         public void StartWatch()
         {
+            OnPropertyChanged(nameof(ServiceStatus));
             if (_timer == null)
             {
                 _timer = new Timer(_ => RefreshStatus(), null, TimeSpan.Zero, WatchPeriod);
