@@ -46,7 +46,7 @@ namespace Net.Tortevik.PRINORA.Context.ChannelToService
 
                         // Opened here, under the lock: calls from several threads on a channel that opens
                         // itself on first use can meet it while it is still opening.
-                        ((ICommunicationObject)_clientService).Open();
+                        Open((ICommunicationObject)_clientService);
                         if (_subscribe)
                         {
                             _clientService.Subscribe();
@@ -77,6 +77,22 @@ namespace Net.Tortevik.PRINORA.Context.ChannelToService
             {
                 Close();
             }
+        }
+
+        /// <summary>
+        /// Opens the channel within the open timeout. Mono's net.tcp channel waits for the service's answer to its
+        /// preamble without one, and Mono's listener can leave a connection that came while it started unanswered.
+        /// </summary>
+        private void Open(ICommunicationObject channel)
+        {
+            var opening = channel.BeginOpen(null, null);
+            if (!opening.AsyncWaitHandle.WaitOne(_timeout))
+            {
+                channel.Abort();
+                throw new TimeoutException("The backup service did not answer within " + _timeout + ".");
+            }
+
+            channel.EndOpen(opening);
         }
 
         private DuplexChannelFactory<IDesktopAppService> CreateFactory()
