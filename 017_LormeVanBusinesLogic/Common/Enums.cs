@@ -205,7 +205,8 @@ namespace LormeVan.BusinesLogic
         NotNeedPay = 9,
         PayLoss = 10,
         InventoryDoc = 11,
-        PurchaseDoc = 12,
+        /// <summary>A document EGAIS made from an accepted act (SaveOperation's purchase, return, sale): posted, stored as 1 as the Store view counts it</summary>
+        PurchaseDoc = 1,
         Корректный = 13,
         DraftEDO = 14,
     }

@@ -107,7 +107,19 @@ namespace LormeVan.DeviceManager
         /// </summary>
         public bool FindLegacyRow()
         {
-            bsDevices = new System.Windows.Forms.BindingSource { DataSource = Devices.GetDevices };
+            // Devices.xml written by Save has no schema, so the table reads its number columns back as text, which the
+            // editors' lists (FUTMEdit: objects, VAT groups, tax systems by their number ID) do not find: typed as the table is made
+            var table = Devices.GetDevices;
+            var typed = table.Clone();
+            foreach (var name in new[] { "ObjectID", "VatGroupID", "TaxSystem" })
+                typed.Columns[name].DataType = typeof(int);
+            foreach (System.Data.DataRow source in table.Rows)
+                typed.ImportRow(source);
+            // in the table's place in its data set, which names the file's root when the editor writes it back
+            var dataSet = table.DataSet;
+            dataSet.Tables.Remove(table);
+            dataSet.Tables.Add(typed);
+            bsDevices = new System.Windows.Forms.BindingSource { DataSource = typed };
             int position = bsDevices.Find("GUID", GUID);
             if (position < 0) return false;
             bsDevices.Position = position;

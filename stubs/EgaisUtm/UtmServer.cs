@@ -29,6 +29,8 @@ namespace EgaisUtm
         {
             public int Id;
             public string Direction, Type, ReplyId, Xml;
+            /// <summary>A document from the shop that failed the check (its ticket says Rejected): it moves nothing</summary>
+            public bool Rejected;
         }
 
         static readonly XNamespace Ns = "http://fsrar.ru/WEGAIS/WB_DOC_SINGLE_01";
@@ -108,7 +110,7 @@ namespace EgaisUtm
         private string Receive(string type, string xml)
         {
             string transportId = Guid.NewGuid().ToString();
-            Add("in", type, transportId, xml);
+            var kept = Add("in", type, transportId, xml);
             string sign;
             using (var sha = SHA256.Create())
                 sign = BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(xml ?? string.Empty))).Replace("-", string.Empty);
@@ -122,6 +124,7 @@ namespace EgaisUtm
             if (error == null && FsrarId != null && owner != FsrarId) error = $"FSRAR_ID {owner} не принадлежит этому УТМ ({FsrarId})";
             XElement body = doc?.Root?.Element(Ns + "Document")?.Elements().FirstOrDefault();
             if (error == null && body == null) error = "Нет тела документа (Document)";
+            kept.Rejected = error != null;
 
             Ticket(owner, transportId, type, body, error == null, error ?? $"Документ {type} принят УТМ, проверка пройдена");
             if (error == null)
@@ -234,7 +237,7 @@ namespace EgaisUtm
         {
             XNamespace rst = "http://fsrar.ru/WEGAIS/ReplyRestsShop_v2";
             var totals = new Dictionary<string, decimal>();
-            foreach (var d in Documents.Where(d => d.Direction == "in"))
+            foreach (var d in Documents.Where(d => d.Direction == "in" && !d.Rejected))
             {
                 XElement body = XDocument.Parse(d.Xml).Root?.Element(Ns + "Document")?.Elements().FirstOrDefault();
                 if (body == null || (body.Name.LocalName != "TransferToShop" && body.Name.LocalName != "TransferFromShop")) continue;
@@ -252,12 +255,12 @@ namespace EgaisUtm
                     Product(products.FirstOrDefault(p => Value(p.Elements().FirstOrDefault(e => e.Name.LocalName == "Product"), "AlcCode") == t.Key), rst)))));
         }
 
-        /// <summary>Waybills held here with an accepted act sent for them: (waybill, FORM2REGINFO, real quantities by position)</summary>
+        /// <summary>Waybills held here with an accepted act sent for them that passed the check: (waybill, FORM2REGINFO, real quantities by position)</summary>
         private List<Tuple<XElement, XDocument, Dictionary<string, decimal>>> AcceptedWaybills()
         {
             var result = new List<Tuple<XElement, XDocument, Dictionary<string, decimal>>>();
             var all = Documents;
-            foreach (var act in all.Where(d => d.Direction == "in").Select(d => XDocument.Parse(d.Xml).Root?.Element(Ns + "Document")?.Elements().FirstOrDefault())
+            foreach (var act in all.Where(d => d.Direction == "in" && !d.Rejected).Select(d => XDocument.Parse(d.Xml).Root?.Element(Ns + "Document")?.Elements().FirstOrDefault())
                          .Where(b => b != null && b.Name.LocalName.StartsWith("WayBillAct") && Value(b, "IsAccept") != "Rejected"))
             {
                 XDocument form2 = FindForm2(Value(act, "WBRegId"));

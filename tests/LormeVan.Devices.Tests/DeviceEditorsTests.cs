@@ -120,16 +120,26 @@ namespace LormeVan.Devices.Tests
                 Set(editor, "tbDisplayName", "УТМ магазина");
                 Set(editor, "tbIPPort", "127.0.0.1:8080");
                 Field<CheckBox>(editor, "chbUseUTMSale").Checked = true;
+                Field<ComboBox>(editor, "cbVatGroups").SelectedValue = 4;
+                Field<ComboBox>(editor, "cbTaxSystem").SelectedValue = 6;
                 Press(editor, "btnSave_Click");
             });
 
             var utm = Saved(EDeviceType.Utm);
-            Assert.Equal(("УТМ магазина", "127.0.0.1:8080", true), (utm.Name, utm.IPPort, utm.UseUTMSale));
+            Assert.Equal(("УТМ магазина", "127.0.0.1:8080", true, 1, 4, 6), (utm.Name, utm.IPPort, utm.UseUTMSale, utm.ObjectID, utm.VatGroupID, utm.TaxSystem));
             Assert.True(Assert.IsType<UtmDevice>(DevicesRegistry.FindByGuid(utm.GUID)).UseUTMSale);
 
+            // Reopened, the editor shows the saved object, VAT group and tax system (Save refuses an empty object).
             string shown = null;
-            OpenEditor<FUTMEdit>(EDeviceType.Utm, true, editor => shown = Field<Control>(editor, "tbIPPort").Text);
+            object[] values = null;
+            OpenEditor<FUTMEdit>(EDeviceType.Utm, true, editor =>
+            {
+                shown = Field<Control>(editor, "tbIPPort").Text;
+                values = new[] { "cbObjects", "cbVatGroups", "cbTaxSystem" }.Select(c => Field<ComboBox>(editor, c).SelectedValue)
+                    .Append(Field<CheckBox>(editor, "chbUseUTMSale").Checked).ToArray();
+            });
             Assert.Equal("127.0.0.1:8080", shown);
+            Assert.Equal(new object[] { 1, 4, 6, true }, values);
         }
 
         [Fact]

@@ -5,9 +5,11 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using System.Xml.Serialization;
 using EgaisUtm;
 using LormeVan.BusinesLogic;
+using LormeVan.DeviceManager;
 using LormeVan.DeviceManager.Models.Devices_v3;
 using LormeVan.TeltaRex.Modules.EGAIS;
 using LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid;
@@ -24,8 +26,8 @@ namespace LormeVan.Main.Tests
     public class EgaisTests
     {
         private const string Fsrar = "030000111111";
-        // EnumerationStatus.StatusTTN: the accept act sent, the act passed the UTM's check
-        private const int SendAccept = 2, Sign = 5, FormBError = 11;
+        // EnumerationStatus.StatusTTN: the accept act sent, the act refused by the UTM, the purchase made
+        private const int SendAccept = 2, FormBError = 11, Imported = 13;
         private readonly SqlServerFixture sql;
 
         public EgaisTests(SqlServerFixture sql)
@@ -48,6 +50,39 @@ namespace LormeVan.Main.Tests
         {
             DevicesRegistry.AllDevices.Clear();
             DevicesRegistry.Upsert(new UtmDevice { FsrarId = Fsrar, ObjectID = 1, Connection = new ConnectionSettings { IP = "127.0.0.1", Port = port } });
+        }
+
+        /// <summary>
+        /// The shop as the user sets it up: the FSRAR id typed as the unique code on the object's card (Справочники /
+        /// Объекты), the UTM added in its editor from the device list on that object.
+        /// </summary>
+        private static void SetUpShopAndUtm(FMain_v2 form, int port)
+        {
+            object objectsButton = typeof(FMain_v2).GetField("tsmiObjects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            ModuleWindowsTests.Press(form, "tsmiDictionary_Click", objectsButton);
+            using (ModuleWindowsTests.When<UI.FObjectsEdit>(card =>
+            {
+                // on the card's second tab, "Расширенная"
+                ((TabControl)ModuleWindowsTests.Field(card, "tcMain")).SelectedIndex = 1;
+                card.Controls.Find("tbUniqueCode", true).Single().Text = Fsrar;
+                ModuleWindowsTests.Press(card, "btnSave_Click");
+            }))
+                ModuleWindowsTests.Press(MainWindowTests.Find<UI.FDictionary>(form), "tsbEdit_Click");
+
+            DevicesRegistry.AllDevices.Clear();
+            Devices_v2.AllDevices.Clear();
+            using (var list = new UI.FDictionaryDevices())
+            using (ModuleWindowsTests.When<UI.FUTMEdit>(editor =>
+            {
+                EdoConnectorTests.SetText(editor, "tbIPPort", "127.0.0.1:" + port);
+                ModuleWindowsTests.Press(editor, "btnSave_Click");
+            }))
+            {
+                list.Show();
+                ((Control)ModuleWindowsTests.Field(list, "khgDevices")).Tag = ((int)EDeviceType.Utm).ToString();
+                ModuleWindowsTests.Press(list, "bshgAdd_Click");
+                list.Close();
+            }
         }
 
         /// <summary>The main window's EGAIS menu, as the user clicks it; the module's window on its page, or null.</summary>
@@ -135,16 +170,16 @@ namespace LormeVan.Main.Tests
         }
 
         [Fact]
-        public void WaybillInTheUtm_IsReceivedShownAndAccepted_TheActReachesTheUtm()
+        public void WaybillInTheUtm_IsReceivedShownAndAccepted_TheActReachesTheUtm_ThePurchaseIsPosted()
         {
             int port = FreePort();
             using (var utm = new UtmServer("127.0.0.1:" + port, Fsrar))
             {
                 MainWindowTests.StartProgram(sql);
-                SetUtmDevice(port);
                 using (var form = new FMain_v2())
                 {
                     form.Show();
+                    SetUpShopAndUtm(form, port);
                     var egais = ClickEgaisMenu(form);
 
                     var ttn = ReceiveAndAccept(utm, egais);
@@ -156,11 +191,24 @@ namespace LormeVan.Main.Tests
                     Assert.Contains($"<WBRegId>{ttn.TTNReg}</WBRegId>", act.Xml.Replace("wb:", "").Replace(" xmlns=\"http://fsrar.ru/WEGAIS/ActTTNSingle_v4\"", ""));
                     Assert.Contains(">Accepted<", act.Xml);
                     // The stand-in's ticket for the act is read back by the waybill's polling: the act passed the check.
+                    // Then the operation's result: the purchase from the shipper is made and posted, its goods in stock.
                     var deadline = DateTime.Now.AddSeconds(20);
-                    while (ttn.StatusInt < Sign && DateTime.Now < deadline)
+                    while (ttn.StatusInt != Imported && DateTime.Now < deadline)
                         System.Threading.Thread.Sleep(200);
-                    Assert.True(ttn.StatusInt >= Sign, ttn.Status + "\n" + sql.Messages);
+                    Assert.True(ttn.StatusInt == Imported, ttn.Status + "\n" + sql.Messages);
                     foreach (var t in FEgais.BsTTN_List) t.StopGetTicket();
+                    var shipper = TeltaRexData.Partners.Single(p => p.UniqueCode == "020000222222");
+                    using (var connection = new System.Data.SqlClient.SqlConnection(CurrentSettings_v2.ConnectionString))
+                    using (var command = new System.Data.SqlClient.SqlCommand("SELECT [PartnerID], [GoodID] FROM [Operations] WHERE [OperType] = 1 AND [DocInNote] = 'T-15'", connection))
+                    {
+                        connection.Open();
+                        using (var row = command.ExecuteReader())
+                        {
+                            Assert.True(row.Read());
+                            Assert.Equal((shipper.ID, 2), (row.GetInt32(0), shipper.TypeID));
+                            Assert.Equal(6m, GoodStore.GetQuantity(GoodStore.GetQuantities(1), row.GetInt32(1), 0));
+                        }
+                    }
                     form.Close();
                 }
             }
@@ -233,6 +281,7 @@ namespace LormeVan.Main.Tests
                 int seen = sql.Messages.Length;
 
                 Assert.Equal(0, egais.ReceiveTTN());
+                Assert.Contains("не отвечает: накладные не получены", sql.Messages.Substring(seen));
                 Assert.Null(egais.SendQueryRests(EnumInfoTypeDocs.InfoTypeDocs.R1));
                 Assert.Contains("Запрос остатков не отправлен", sql.Messages.Substring(seen));
                 form.Close();

@@ -119,13 +119,16 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             }
 
             CurrentSettings_v2.Egais_UTM = (address.Contains("://") ? address : "http://" + address).TrimEnd('/');
-            CurrentSettings_v2.Egais_FsrarID = utm.FsrarId;
             CurrentSettings_v2.Egais_ObjectID = utm.ObjectID;
             CurrentSettings_v2.Egais_SNO = utm.TaxSystem;
             CurrentSettings_v2.Egais_VAT = utm.VatGroupID;
             CurrentSettings_v2.Egais_NewGoodGroup = int.TryParse(utm.NewGoodGroup, out int group) ? group : 0;
-            if (TeltaRexData.Objects.Count() == 0) Object_v3.GetObjects();
+            // read again, as FReturnShipper does: the object's card may have changed it since the program loaded it
+            Object_v3.GetObjects();
             var ob = TeltaRexData.Objects.FirstOrDefault(o => o.ID == utm.ObjectID);
+            // ФСРАР ИД магазина: УТМ его не хранит (в редакторе УТМ нет такого поля) - тогда уникальный код объекта УТМ,
+            // как ФСРАР ИД объекта читают модуль (FReturnShipper) и декларация
+            CurrentSettings_v2.Egais_FsrarID = string.IsNullOrWhiteSpace(utm.FsrarId) ? ob?.UniqueCode : utm.FsrarId;
             CurrentSettings_v2.Egais_PriceGroup = ob?.PriceGroupID ?? 0;
             if (TeltaRexData.Organizations.Count() == 0) Organization_v3.GetOrganizations();
             CurrentSettings_v2.Egais_CurrentOrganization = TeltaRexData.Organizations.FirstOrDefault(o => o.ID == (utm.OrganizationID != 0 ? utm.OrganizationID : ob?.OrganizationID ?? 0));
@@ -157,6 +160,12 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public int ReceiveTTN()
         {
             DataTable docs = GetUTM.getUTMDocs(CurrentSettings_v2.Egais_UTM, "out");
+            // getUTMDocs gives an empty list both for a UTM with no documents and for one that does not answer
+            if (docs.Rows.Count == 0 && string.IsNullOrEmpty(GetUTM.gethash(CurrentSettings_v2.Egais_UTM + "/opt/out")))
+            {
+                AppLogs.MessageLog("УТМ " + CurrentSettings_v2.Egais_UTM + " не отвечает: накладные не получены. Проверьте, что УТМ запущен.", ELogStatus.Error, true);
+                return 0;
+            }
             var rows = docs.Rows.Cast<DataRow>().ToList();
             var forms2 = rows.Where(r => r["type"].ToString().ToUpper() == EgaisDocsTypes.FORM2REGINFO.ToString())
                 .Select(r => new { url = r["url"].ToString(), xml = GetUTM.GetXml(r["url"].ToString()) })
@@ -204,6 +213,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             if (ttn.StatusInt == (int)EnumerationStatus.StatusTTN.New)
             {
                 ttn.GetFileWaybill(out FileWaybillV3_v2 fwb, BsGoods_v2List);
+                // the shipper as a partner of type 2 (Поставщик): the purchase made from the accepted waybill is his
+                ttn.ShipperID = SaveOperation.GetDataPartner(fwb.Shipper.Item, 2);
                 if (status == (int)EnumerationStatus.StatusTTN.SendReject)
                     foreach (var pos in fwb.Positions) pos.PurshaseQuantity = 0;
                 ttn.DocSumConfirm = fwb.Positions.Sum(p => p.PriceIn * p.PurshaseQuantity);
