@@ -5,7 +5,7 @@
 //                         document goes to /opt/out under the transport id as replyId: a Ticket; for a
 //                         waybill act also the Ticket with the operation result; for a balance query the
 //                         ReplyRests_v3 / ReplyRestsShop_v2 counted from the waybills accepted and the
-//                         transfers to the shop register held here.
+//                         transfers to the shop register held here (a document that failed the check moves nothing).
 //   POST /opt/out/{type}  a document arrives from EGAIS (a supplier's waybill...): it is kept; a waybill
 //                         gets its FORM2REGINFO (registration number and form B numbers) beside it.
 //   GET  /opt/out[?replyId=], /opt/out/{type}, /opt/out/waybill/{replyId}: lists as <A><url replyId>...</A>
