@@ -25,6 +25,7 @@ namespace SqlServerStandIn
         private int tranCount;
         private bool noCount;
         private bool fmtOnly;
+        private bool browseTable;
         private long rowCount;
         private TSqlException lastError;
         private int depth;
@@ -289,6 +290,8 @@ namespace SqlServerStandIn
                         noCount = so.Toks[1].Is("ON");
                     if (so.Toks.Count >= 2 && so.Toks[0].Is("FMTONLY"))
                         fmtOnly = so.Toks[1].Is("ON");
+                    if (so.Toks.Count >= 2 && so.Toks[0].Is("NO_BROWSETABLE"))
+                        browseTable = so.Toks[1].Is("ON");
                     break;
                 case ExecStmt e: Exec(e.Toks, outputs); break;
                 case ReturnStmt r:

@@ -110,6 +110,7 @@ namespace SqlServerStandIn
             {
                 if (tr.Probe != null) ProbeHints(tr);
                 outputs.Add(BuildResult(names, decls, rows, tr.Hints));
+                if (browseTable) BrowseInfo((ResultOutput)outputs[outputs.Count - 1], tr.Sql);
                 rowCount = rows.Count;
                 if (tr.Cmd == 0xC1 || tr.Cmd == 0) return;
             }
@@ -763,6 +764,35 @@ namespace SqlServerStandIn
                 for (int c = 0; c < raw.sqlite3_column_count(stmt); c++)
                     names.Add((declared ? raw.sqlite3_column_decltype(stmt, c) : raw.sqlite3_column_name(stmt, c)).utf8_to_string());
                 return names;
+            }
+        }
+
+        /// <summary>
+        /// Under SET NO_BROWSETABLE ON (SqlClient's CommandBehavior.KeyInfo) SQL Server names each column's base table and
+        /// column and marks the key's columns; SQLite names them for the columns read straight from a table (an IDENTITY
+        /// column is SQLite's rowid key here, so it is a key column whether or not the T-SQL declared a primary key).
+        /// </summary>
+        private void BrowseInfo(ResultOutput result, string sql)
+        {
+            result.Browse = true;
+            sqlite3 db3 = conn.Handle;
+            if (raw.sqlite3_prepare_v2(db3, sql, out sqlite3_stmt stmt, out _) != raw.SQLITE_OK)
+                return;
+            using (stmt)
+            {
+                if (raw.sqlite3_column_count(stmt) != result.Columns.Count)
+                    return;
+                for (int c = 0; c < result.Columns.Count; c++)
+                {
+                    Column column = result.Columns[c];
+                    column.BaseTable = raw.sqlite3_column_table_name(stmt, c).utf8_to_string();
+                    column.BaseColumn = raw.sqlite3_column_origin_name(stmt, c).utf8_to_string();
+                    if (column.BaseTable == null)
+                        continue;
+                    raw.sqlite3_table_column_metadata(db3, raw.sqlite3_column_database_name(stmt, c).utf8_to_string(), column.BaseTable, column.BaseColumn,
+                        out string _, out string _, out int _, out int primaryKey, out int _);
+                    column.IsKey = primaryKey != 0;
+                }
             }
         }
 

@@ -464,6 +464,7 @@ namespace SqlServerStandIn
                 {
                     case ResultOutput rs:
                         WriteColumns(w, rs.Columns);
+                        if (rs.Browse) WriteBrowseInfo(w, rs.Columns);
                         foreach (object[] row in rs.Rows)
                         {
                             w.Write((byte)0xD1);
@@ -517,10 +518,45 @@ namespace SqlServerStandIn
             foreach (Column c in columns)
             {
                 w.Write((uint)0);
-                w.Write((ushort)(0x0001 | 0x0008 | (c.IsIdentity ? 0x0010 : 0)));
+                w.Write((ushort)(0x0001 | 0x0008 | (c.IsIdentity ? 0x0010 : 0) | (c.IsKey ? 0x4000 : 0)));
                 c.Type.WriteTypeInfo(w);
                 WriteBVarchar(w, c.Name);
             }
+        }
+
+        /// <summary>TABNAME and COLINFO (browse mode): the base tables as dbo.name, then each column's table and status
+        /// (0x04 an expression, 0x08 a key column, 0x20 a base column of another name, which follows).</summary>
+        private static void WriteBrowseInfo(BinaryWriter w, List<Column> columns)
+        {
+            var tables = columns.Where(c => c.BaseTable != null).Select(c => c.BaseTable).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+            var ms = new MemoryStream();
+            var b = new BinaryWriter(ms);
+            foreach (string table in tables)
+            {
+                b.Write((byte)2);
+                foreach (string part in new[] { "dbo", table })
+                {
+                    b.Write((ushort)part.Length);
+                    b.Write(Encoding.Unicode.GetBytes(part));
+                }
+            }
+            w.Write((byte)0xA4);
+            w.Write((ushort)ms.Length);
+            w.Write(ms.ToArray());
+            ms.SetLength(0);
+            for (int i = 0; i < columns.Count; i++)
+            {
+                Column c = columns[i];
+                int table = c.BaseTable == null ? 0 : tables.FindIndex(t => string.Equals(t, c.BaseTable, StringComparison.OrdinalIgnoreCase)) + 1;
+                bool renamed = table > 0 && c.BaseColumn != c.Name;
+                b.Write((byte)(i + 1));
+                b.Write((byte)table);
+                b.Write((byte)((table == 0 ? 0x04 : 0) | (c.IsKey ? 0x08 : 0) | (renamed ? 0x20 : 0)));
+                if (renamed) WriteBVarchar(b, c.BaseColumn);
+            }
+            w.Write((byte)0xA5);
+            w.Write((ushort)ms.Length);
+            w.Write(ms.ToArray());
         }
 
         private static byte[] Done(byte token, ushort status, ushort cmd, long count)
@@ -598,10 +634,12 @@ namespace SqlServerStandIn
         public string Name;
         public SqlType Type;
         public bool IsIdentity;
+        public string BaseTable, BaseColumn;
+        public bool IsKey;
     }
 
     public abstract class Output { }
-    public class ResultOutput : Output { public List<Column> Columns; public List<object[]> Rows; public bool NoCount; }
+    public class ResultOutput : Output { public List<Column> Columns; public List<object[]> Rows; public bool NoCount; public bool Browse; }
     public class CountOutput : Output { public ushort Cmd; public long Count; public bool HasCount; }
     public class EnvDatabaseOutput : Output { public string New, Old; }
     public class InfoOutput : Output { public string Message; }

@@ -131,6 +131,29 @@ namespace LormeVan.UI.Tests
         }
 
         [Fact]
+        public void PaymentType_TypedIntoTheList_IsSaved()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                int seen = sql.Messages.Length;
+                // A new row with the name, as the grid's new row adds it to the table it shows (Mono's grid throws on ending
+                // the edit of its new row), then "Сохранить".
+                using (OnDialog<FDataList>(list =>
+                {
+                    var table = (System.Data.DataTable)list.Controls.OfType<DataGridView>().Single().DataSource;
+                    var row = table.NewRow();
+                    row["Name"] = "Оплата по QR";
+                    table.Rows.Add(row);
+                    list.Controls.OfType<Button>().Single(b => b.Text == "Сохранить").PerformClick();
+                }))
+                    MainMenu.Press<Form>(main, "tsmiPaymentsTypes", "tsmiPaymentsTypes_Click");
+
+                Assert.True(Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [PaymentsTypes] WHERE [Name] = N'Оплата по QR'")) == 1,
+                    DialogFaults + sql.Messages.Substring(seen) + MainMenu.Faults);
+            }
+        }
+
+        [Fact]
         public void DeviceManager_Opens()
         {
             using (var main = MainMenu.Open(sql))
