@@ -30,9 +30,18 @@ namespace LormeVan.BusinesLogic
             {
                 Transaction current = Transaction.Current;
                 if (current != null && Type.GetType("Mono.Runtime") != null)
+                {
                     current.EnlistVolatile(new MonoOutcomeGuard(current.TransactionInformation), EnlistmentOptions.None);
+                    // Mono's Transaction.TransactionInformation throws "The current TransactionScope is already complete" once the
+                    // ambient scope is complete (.NET's does not), and SqlClient reads it as a connection closes: a connection
+                    // closed after Complete inside its scope (the report preview) threw. Under Mono the transaction keeps no
+                    // scope, which only that check and nested scopes' bookkeeping read; the scope still commits or rolls back.
+                    scopeOfTransaction.SetValue(current, null);
+                }
             }
         }
+
+        private static readonly PropertyInfo scopeOfTransaction = typeof(Transaction).GetProperty("Scope", BindingFlags.Instance | BindingFlags.NonPublic);
 
         /// <summary>
         /// Mono's Transaction.Dispose rolls the whole transaction back when the disposed object is still Active, clones

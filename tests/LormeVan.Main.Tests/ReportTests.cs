@@ -85,8 +85,11 @@ namespace LormeVan.Main.Tests
                 string thrown = MainWindowTests.ThrownWhile(() => Invoke(form, "Report_Click", ReportItem(form, "SalesByDocument.json")));
                 Assert.True(thrown == "", thrown);
                 var preview = MainWindowTests.Find<FReportPreview_v2>(form);
+                int seen = sql.Messages.Length;
 
                 Invoke(preview, "btnApply_Click", null);
+
+                Assert.DoesNotContain("Не удается сформировать отчёт", sql.Messages.Substring(seen));
 
                 DataRow row = preview.dsReport.Tables["Report"].Rows.Cast<DataRow>().Single();
                 Assert.Equal(7, Convert.ToInt32(row["DocNumber"]));

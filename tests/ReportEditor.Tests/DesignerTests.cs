@@ -124,6 +124,7 @@ namespace ReportEditor.Tests
                     Assert.Contains("AND [Sum] >= 20", preview.FinalQuery);
                     var rows = ((DataTable)Get<BindingSource>(preview, "bsReport").DataSource).Rows;
                     Assert.Equal(new[] { 2, 3 }, rows.Cast<DataRow>().Select(r => (int)r["Day"]));
+                    Assert.DoesNotContain(messages, m => m.StartsWith("Не удается сформировать отчёт"));
                 }
             }
         }
