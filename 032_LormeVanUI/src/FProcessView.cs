@@ -50,7 +50,9 @@ namespace LormeVan.UI
         }
 
         /// <summary>
-        /// Закрывает окно; вызывается в потоке окна (через Invoke/BeginInvoke).
+        /// Закрывает окно; вызывается в потоке окна (через Invoke/BeginInvoke). A window shown modeless (WaitPlease under
+        /// Mono) is disposed: Mono ignores the close of a window outside the modal dialog that is active, such as the
+        /// catalogue that closes the wait window from its Shown.
         /// </summary>
         public void CloseLoadingForm()
         {
@@ -58,7 +60,8 @@ namespace LormeVan.UI
             {
                 opData.ChangeResponse -= OpData_ChangeResponse;
             }
-            Close();
+            if (Modal) Close();
+            else Dispose();
         }
     }
 }

@@ -34,9 +34,27 @@ namespace LormeVan.UI.Tests
                 var purchase = MainMenu.Press<FOperations>(main, "tsmiPurchase", "tsmiOperation_Click");
                 Assert.True(purchase != null, sql.Messages + MainMenu.Faults);
 
-                // The supplier is typed and confirmed with Enter, the good is found by its barcode as the grid's Enter does.
-                Field<Control>(purchase, "ktbPartner").Text = "ООО Молокозавод";
-                Call(purchase, "tbPartner_KeyDown", purchase, new KeyEventArgs(Keys.Return));
+                // The supplier is picked from the partner list that "..." opens (a double-click on its row), the good is
+                // found by its barcode as the grid's Enter does.
+                var pick = new Timer { Interval = 50 };
+                pick.Tick += (s, e) =>
+                {
+                    var list = Application.OpenForms.OfType<FDictionary>().FirstOrDefault(f => f.Visible);
+                    if (list == null) return;
+                    pick.Stop();
+                    var grid = list.Controls.Find("dgwDictionary", true).OfType<DataGridView>().Single();
+                    grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["DisplayName"].Value == "ООО Молокозавод").Cells["DisplayName"];
+                    typeof(FDictionary).GetMethod("dgwDictionary_CellMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(list, new object[] { grid, new DataGridViewCellMouseEventArgs(0, grid.CurrentCell.RowIndex, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+                };
+                using (pick)
+                {
+                    pick.Start();
+                    MainMenu.Handler(purchase, "btnSelectPartner_Click");
+                }
+                Application.DoEvents();
+                Assert.Equal("ООО Молокозавод", Field<Control>(purchase, "ktbPartner").Text);
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is FProcessView && f.Visible);
                 Assert.True((bool)Call(purchase, "SearchGood_v2", "4600000000015", null, false), sql.Messages + MainMenu.Faults);
                 var rows = Field<BindingSource>(purchase, "bsCurrentOperation");
                 ((Operation)rows.Current).Quantity = 3;
@@ -48,6 +66,8 @@ namespace LormeVan.UI.Tests
                 using (Confirm<FPay>())
                 using (Decline(Resources.Lang.СоздатьНаОсновании + "?"))
                     MainMenu.Handler(purchase, "tsbSaveApply_Click");
+                Application.DoEvents();
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is FProcessView && f.Visible);
             }
 
             object posted = MainMenu.Scalar("SELECT SUM([Quantity]) FROM [Operations] WHERE [GoodID] = @ID AND [OperType] = @Type",
@@ -57,17 +77,18 @@ namespace LormeVan.UI.Tests
             Assert.Equal(3m, System.Convert.ToDecimal(MainMenu.Scalar("SELECT SUM([Quantity]) FROM [Store] WHERE [GoodID] = @ID", ("@ID", goodID))));
         }
 
-        /// <summary>Presses OK on the dialog of type T as soon as it opens.</summary>
+        /// <summary>Presses OK on the dialog of type T as soon as it opens; a dialog that OK left open is closed (cancelled).</summary>
         private static Timer Confirm<T>() where T : Form
         {
             var timer = new Timer { Interval = 50 };
+            bool pressed = false;
             timer.Tick += (s, e) =>
             {
                 var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
                 if (dialog == null) return;
-                timer.Stop();
+                if (pressed) { timer.Stop(); dialog.Close(); return; }
+                pressed = true;
                 ((Button)dialog.AcceptButton).PerformClick();
-                if (dialog.Visible) dialog.Close();
             };
             timer.Start();
             return timer;
