@@ -1,5 +1,5 @@
 // Stands in for the Mercury (VETIS) web services of api.vetrf.ru that LormeVan's VetisCommon (005) calls:
-// SOAP 1.1 over HTTP on 127.0.0.1, Basic credentials of the account checked (401 otherwise), at
+// SOAP 1.1 over HTTP on 127.0.0.1 (one request a connection), Basic credentials of the account checked (401 otherwise), at
 //   .../ApplicationManagementService  submitApplicationRequest: the application (apiKey and issuerId of the account)
 //                                     is done at once and kept: getVetDocumentListRequest lists the account's vet
 //                                     documents for the enterprise asked (status, issue-date interval, offset and
@@ -16,6 +16,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Xml.Linq;
@@ -27,7 +28,7 @@ namespace Vetis
         static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
         static readonly XNamespace G2B = "http://api.vetrf.ru/schema/cdm/mercury/g2b/applications/v2";
 
-        private readonly HttpListener listener = new HttpListener();
+        private readonly TcpListener listener;
         private readonly XElement data;
         private readonly Dictionary<string, XElement> applications = new Dictionary<string, XElement>();
         private readonly object sync = new object();
@@ -39,8 +40,8 @@ namespace Vetis
         {
             this.data = data;
             Url = (address.Contains("://") ? address : "http://" + address).TrimEnd('/');
-            listener.Prefixes.Add(Url + "/");
-            listener.AuthenticationSchemes = AuthenticationSchemes.Basic;
+            var uri = new Uri(Url);
+            listener = new TcpListener(IPAddress.TryParse(uri.Host, out IPAddress ip) ? ip : IPAddress.Loopback, uri.Port);
             listener.Start();
             new Thread(Listen) { IsBackground = true }.Start();
         }
@@ -55,52 +56,91 @@ namespace Vetis
 
         private void Listen()
         {
-            while (listener.IsListening)
+            while (true)
             {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
+                TcpClient connection;
+                try { connection = listener.AcceptTcpClient(); }
                 catch (Exception) { return; }
-                new Thread(() => Serve(context)) { IsBackground = true }.Start();
+                new Thread(() => Serve(connection)) { IsBackground = true }.Start();
             }
         }
 
-        private void Serve(HttpListenerContext context)
+        /// <summary>
+        /// One request a connection, its body read before the answer, which closes the connection: a request without the
+        /// account's Basic credentials gets 401, and the client repeats it with them on a new connection. No "100 Continue"
+        /// is sent (the client sends its body unasked), and no connection is kept: Mono's WCF client, called from the
+        /// window's thread, lost now and then the answer to a request repeated after "100 Continue" and 401, or sent on a
+        /// kept connection, until its one-minute timeout.
+        /// </summary>
+        private void Serve(TcpClient connection)
         {
-            var response = context.Response;
-            try
+            using (connection)
             {
-                var user = context.User?.Identity as HttpListenerBasicIdentity;
-                if (user == null || user.Name != (string)data.Attribute("login") || user.Password != (string)data.Attribute("password"))
-                {
-                    response.StatusCode = 401;
-                    response.AddHeader("WWW-Authenticate", "Basic realm=\"vetis\"");
-                    response.Close();
-                    return;
-                }
-                XElement request;
-                using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-                    request = XDocument.Load(reader).Root.Element(Soap + "Body").Elements().First();
-                XElement answer;
                 try
                 {
-                    lock (sync) answer = Answer(request);
+                    var stream = connection.GetStream();
+                    var headers = ReadHeaders(stream);
+                    var content = new byte[int.Parse(headers.TryGetValue("Content-Length", out string length) ? length : "0")];
+                    for (int read = 0, n; read < content.Length; read += n)
+                        if ((n = stream.Read(content, read, content.Length - read)) == 0) return;
+                    if (!Authorized(headers.TryGetValue("Authorization", out string authorization) ? authorization : null))
+                    {
+                        Write(stream, "401 Unauthorized", "WWW-Authenticate: Basic realm=\"vetis\"\r\n", new byte[0]);
+                        return;
+                    }
+                    XElement request = XDocument.Load(new MemoryStream(content)).Root.Element(Soap + "Body").Elements().First();
+                    XElement answer;
+                    string status = "200 OK";
+                    try
+                    {
+                        lock (sync) answer = Answer(request);
+                    }
+                    catch (VetisFault fault)
+                    {
+                        status = "500 Internal Server Error";
+                        answer = new XElement(Soap + "Fault", new XElement("faultcode", "soap:Client"), new XElement("faultstring", $"{fault.Message}({fault.Code})"));
+                    }
+                    byte[] body = Encoding.UTF8.GetBytes(new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap),
+                        new XElement(Soap + "Body", answer)).ToString(SaveOptions.DisableFormatting));
+                    Write(stream, status, "Content-Type: text/xml; charset=utf-8\r\n", body);
                 }
-                catch (VetisFault fault)
+                catch (Exception)
                 {
-                    response.StatusCode = 500;
-                    answer = new XElement(Soap + "Fault", new XElement("faultcode", "soap:Client"), new XElement("faultstring", $"{fault.Message}({fault.Code})"));
                 }
-                byte[] body = Encoding.UTF8.GetBytes(new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap),
-                    new XElement(Soap + "Body", answer)).ToString(SaveOptions.DisableFormatting));
-                response.ContentType = "text/xml; charset=utf-8";
-                response.ContentLength64 = body.Length;
-                response.OutputStream.Write(body, 0, body.Length);
-                response.Close();
             }
-            catch (Exception)
+        }
+
+        /// <summary>The headers of the request (its request line left out)</summary>
+        private static Dictionary<string, string> ReadHeaders(Stream stream)
+        {
+            var head = new StringBuilder();
+            int b;
+            while (!head.ToString().EndsWith("\r\n\r\n"))
             {
-                response.Abort();
+                if ((b = stream.ReadByte()) < 0) throw new EndOfStreamException();
+                head.Append((char)b);
             }
+            var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (var line in head.ToString().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).Skip(1))
+            {
+                int colon = line.IndexOf(':');
+                if (colon > 0) headers[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Trim();
+            }
+            return headers;
+        }
+
+        private bool Authorized(string authorization)
+        {
+            if (authorization == null || !authorization.StartsWith("Basic ", StringComparison.OrdinalIgnoreCase)) return false;
+            string credentials = Encoding.UTF8.GetString(Convert.FromBase64String(authorization.Substring(6).Trim()));
+            return credentials == (string)data.Attribute("login") + ":" + (string)data.Attribute("password");
+        }
+
+        private static void Write(Stream stream, string status, string headers, byte[] body)
+        {
+            var head = Encoding.ASCII.GetBytes($"HTTP/1.1 {status}\r\n{headers}Content-Length: {body.Length}\r\nConnection: close\r\n\r\n");
+            stream.Write(head, 0, head.Length);
+            stream.Write(body, 0, body.Length);
         }
 
         private class VetisFault : Exception
@@ -220,7 +260,7 @@ namespace Vetis
 
         public void Dispose()
         {
-            listener.Close();
+            listener.Stop();
         }
     }
 }

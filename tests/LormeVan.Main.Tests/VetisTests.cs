@@ -92,6 +92,30 @@ namespace LormeVan.Main.Tests
             }
         }
 
+        /// <summary>"Обновить" pressed ten times in a row: each list comes back at once with its supplier and unit</summary>
+        [Fact]
+        public void TenRefreshesInARow_EachListComesBackAtOnce()
+        {
+            using (StartStandIn())
+            {
+                MainWindowTests.StartProgram(sql);
+                SetDevice("api-key");
+                using (var form = new FMain_v2())
+                {
+                    form.Show();
+                    var grid = OpenVetis(form, out FVetis vetis);
+                    for (int i = 0; i < 10; i++)
+                    {
+                        var watch = System.Diagnostics.Stopwatch.StartNew();
+                        ((Button)ModuleWindowsTests.Field(vetis, "btnRefresh")).PerformClick();
+                        Assert.True(watch.Elapsed.TotalSeconds < 10, $"refresh {i + 1}: {watch.Elapsed}" + sql.Messages);
+                        Assert.Equal(("ООО Мясокомбинат", "кг"), ((string)grid.Rows[0].Cells["Consignor"].Value, (string)grid.Rows[0].Cells["Unit"].Value));
+                    }
+                    form.Close();
+                }
+            }
+        }
+
         [Fact]
         public void WithoutADevice_OrWithAKeyTheServiceRefuses_TheUserIsTold()
         {
