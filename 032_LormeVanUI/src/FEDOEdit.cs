@@ -3,13 +3,14 @@ using System.Data;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
+using CylaRen;
 
 namespace LormeVan.UI
 {
     /// <summary>
     /// Editor of an EDO operator account, opened from the device list. The fields are the ones EdoDevice carries
-    /// (DeviceMapper_v3.MapEdo) and the EDO connector reads: the provider (as AppSettings numbers it: 0 СБИС,
-    /// 1 Диадок, 2 Контур), the shop (ObjectID), the organisation's INN, login and password, certificate, EDO GUID,
+    /// (DeviceMapper_v3.MapEdo) and the EDO connector reads: the provider (the connector's operator, numbered as
+    /// CylaRen.EDOProvider), the shop (ObjectID), the organisation's INN, login and password, certificate, EDO GUID,
     /// mark type, the group for new goods and its split, MCHD, the test contour, and the VAT group and tax system of
     /// received goods. Save writes them into the device passed in.
     /// </summary>
@@ -41,9 +42,11 @@ namespace LormeVan.UI
             var providers = new DataTable();
             providers.Columns.Add("ID", typeof(int));
             providers.Columns.Add("Name");
-            providers.Rows.Add(0, "СБИС");
-            providers.Rows.Add(1, "Диадок");
-            providers.Rows.Add(2, "Контур");
+            providers.Rows.Add((int)EDOProvider.None, "Не выбран");
+            providers.Rows.Add((int)EDOProvider.Platform, "Платформа");
+            providers.Rows.Add((int)EDOProvider.Contour, "CTT.by");
+            providers.Rows.Add((int)EDOProvider.Potok, "Поток");
+            providers.Rows.Add((int)EDOProvider.Bidmart, "Bidmart.by");
             cbProvider.DisplayMember = "Name";
             cbProvider.ValueMember = "ID";
             cbProvider.DataSource = providers;
@@ -81,6 +84,11 @@ namespace LormeVan.UI
 
         private void btnSave_Click(object sender, EventArgs e)
         {
+            if (cbObjects.SelectedValue == null)
+            {
+                MessageBox.Show("Объект не выбран");
+                return;
+            }
             device.Name = string.IsNullOrWhiteSpace(tbName.Text) ? "ЭДО " + cbProvider.Text : tbName.Text;
             device.EDOProvider = ConvertString.ToInt(cbProvider.SelectedValue).ToString();
             device.ObjectID = ConvertString.ToInt(cbObjects.SelectedValue);

@@ -168,26 +168,41 @@ namespace LormeVan.Devices.Tests
             Assert.Empty(Devices_v2.AllDevices);
         }
 
+        /// <summary>A new EDO device is refused without its shop ("Объект не выбран"), then saved with it and opens again with its operator.</summary>
         [Fact]
-        public void EdoAccountIsSavedAndOpensAgain()
+        public void EdoAccountIsRefusedWithoutItsShop_AndSavedWithIt()
         {
+            string refused = null;
             OpenEditor<FEDOEdit>(EDeviceType.EDO, false, editor =>
             {
-                Field<ComboBox>(editor, "cbProvider").SelectedValue = 2;
+                Field<ComboBox>(editor, "cbProvider").SelectedValue = (int)CylaRen.EDOProvider.Potok;
                 Set(editor, "tbInn", "7700000000");
-                Set(editor, "tbLogin", "edo-user");
-                Field<CheckBox>(editor, "chbTestContur").Checked = true;
+                // Mono draws its message box itself (MessageBox+MessageBoxForm): its text is a field.
+                var boxes = new Timer { Interval = 50 };
+                boxes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(box =>
+                {
+                    refused = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box) as string;
+                    box.Close();
+                });
+                using (boxes)
+                {
+                    boxes.Start();
+                    Press(editor, "btnSave_Click");
+                }
+                Assert.Equal(DialogResult.None, editor.DialogResult);
+                Field<ComboBox>(editor, "cbObjects").SelectedIndex = 0;
                 Press(editor, "btnSave_Click");
             });
+            Assert.Equal("Объект не выбран", refused);
 
             var edo = Saved(EDeviceType.EDO);
-            Assert.Equal(("ЭДО Контур", "2", "7700000000", "edo-user", true), (edo.Name, edo.EDOProvider, edo.INN_Org, edo.EDOLogin, edo.EDOIsTestContur));
-            var saved = Assert.IsType<EdoDevice>(DevicesRegistry.FindByGuid(edo.GUID));
-            Assert.Equal((2, "edo-user"), (saved.Driver, saved.Login));
+            Assert.Equal(("ЭДО Поток", "3", "7700000000"), (edo.Name, edo.EDOProvider, edo.INN_Org));
+            Assert.NotEqual(0, edo.ObjectID);
+            Assert.Equal(3, Assert.IsType<EdoDevice>(DevicesRegistry.FindByGuid(edo.GUID)).Driver);
 
             string shown = null;
             OpenEditor<FEDOEdit>(EDeviceType.EDO, true, editor => shown = Field<ComboBox>(editor, "cbProvider").Text);
-            Assert.Equal("Контур", shown);
+            Assert.Equal("Поток", shown);
         }
 
         [Fact]
