@@ -179,7 +179,8 @@ namespace EdoOperators
             if (p.Length == 1 && method == "GET")
             {
                 var types = (query["type"] ?? "").Split(',').Select(t => t.Trim()).Where(t => t != "").ToList();
-                var list = Documents.Where(d => d.Operator == "platforma" && (d.Recipient == me.Box || d.Sender == me.Box) && (types.Count == 0 || types.Contains(d.Type)));
+                // the box's incoming documents (the connector keeps its outgoing ones itself)
+                var list = Documents.Where(d => d.Operator == "platforma" && d.Recipient == me.Box && (types.Count == 0 || types.Contains(d.Type)));
                 return Json(200, list.Select(PlatformaItem));
             }
             if (p.Length == 1 && method == "POST")
@@ -300,10 +301,11 @@ namespace EdoOperators
                 case "doctypes":
                     return Json(200, new { result = new[] { new { id = 8, formalized = true }, new { id = 12, formalized = true }, new { id = 31, formalized = true }, new { id = 1, formalized = false } } });
                 case "docstatuses":
-                    return Json(200, new { result = new { completed = new[] { new { idList = new[] { "Подписан" } } } } });
+                    // status ids: 1 sent, 3 signed (completed)
+                    return Json(200, new { result = new { completed = new[] { new { idList = new[] { "3" } } } } });
                 case "docflows":
                     var list = Documents.Where(d => d.Operator == "potok" && d.Recipient == me.Box);
-                    return Json(200, new { result = new { data = list.Select(d => new { id = d.Id, docTypeId = int.TryParse(d.Type, out int t) ? t : 1, invoice_num = d.Number, Status = d.Status, type = d.Type }) } });
+                    return Json(200, new { result = new { data = list.Select(d => new { id = d.Id, docTypeId = int.TryParse(d.Type, out int t) ? t : 1, invoice_num = d.Number, Status = d.Status, statusEDO = d.Status == "Подписан" ? 3 : 1, type = d.Type }) } });
             }
             return Json(404, new { status = new { code = 404, message = "not found" } });
         }

@@ -215,6 +215,71 @@ namespace LormeVan.Main.Tests
             Assert.Equal("BY100", methods.idUserEdo);
         }
 
+        /// <summary>
+        /// The shop's certificate in the user's store (Mono's: the key kept under the name the store looks it up by), as its
+        /// owner installs it; removed again when the test is over.
+        /// </summary>
+        private static System.Security.Cryptography.X509Certificates.X509Certificate2 InstalledCertificate(out System.Security.Cryptography.X509Certificates.X509Store store)
+        {
+            var key = new System.Security.Cryptography.RSACryptoServiceProvider(2048);
+            var raw = new Mono.Security.X509.X509CertificateBuilder(3) { SerialNumber = new byte[] { 7, 7 }, IssuerName = "CN=ООО Магазин у дома", SubjectName = "CN=ООО Магазин у дома",
+                NotBefore = DateTime.Now.AddDays(-1), NotAfter = DateTime.Now.AddYears(1), SubjectPublicKey = key }.Sign(key);
+            var kept = new System.Security.Cryptography.RSACryptoServiceProvider(new System.Security.Cryptography.CspParameters
+                { KeyContainerName = BitConverter.ToString(new Mono.Security.X509.X509Certificate(raw).Hash).Replace("-", "") });
+            kept.ImportParameters(key.ExportParameters(true));
+            kept.PersistKeyInCsp = true;
+            var certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(raw);
+            store = new System.Security.Cryptography.X509Certificates.X509Store(System.Security.Cryptography.X509Certificates.StoreName.My, System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
+            store.Open(System.Security.Cryptography.X509Certificates.OpenFlags.ReadWrite);
+            store.Add(certificate);
+            return certificate;
+        }
+
+        /// <summary>Potok chosen in the device editor (opened from the device list as the service menu opens it): the EDO menu's connector logs in to Potok with the device's certificate.</summary>
+        [Fact]
+        public void PotokChosenInTheDeviceEditor_IsTheOperatorTheConnectorLogsInTo()
+        {
+            var certificate = InstalledCertificate(out var store);
+            try
+            {
+                urlEdo.PotokUrl = edo.Url + "potok/";
+                edo.Accounts.Add(new Account { Operator = "potok", Certificate = certificate.Thumbprint, Box = "box-potok", Name = "ООО Магазин у дома" });
+                MainWindowTests.StartProgram(sql);
+                CurrentSettings_v2.Country = 0;
+                EdoDevice(EDOProvider.None);
+                using (var form = new FMain_v2())
+                {
+                    form.Show();
+                    using (When<FDictionaryDevices>(list =>
+                    {
+                        ((RadioButton)list.Controls.Find("rbEDI", true)[0]).Checked = true;
+                        using (When<FEDOEdit>(editor =>
+                        {
+                            ((ComboBox)editor.Controls.Find("cbProvider", true)[0]).SelectedValue = (int)EDOProvider.Potok;
+                            ((ComboBox)editor.Controls.Find("cbObjects", true)[0]).SelectedIndex = 0;
+                            editor.Controls.Find("tbSert", true)[0].Text = certificate.Thumbprint;
+                            Call(editor, "btnSave_Click", editor, EventArgs.Empty);
+                        }))
+                            Call(list, "bshgAdd_Click", list, EventArgs.Empty);
+                        list.Close();
+                    }))
+                        Call(form, "OpenDevices");
+                    Assert.Equal("3", Devices_v2.AllDevices.Single().EDOProvider);
+
+                    string thrown = MainWindowTests.ThrownWhile(() => Call(form, "tsmiEDO_Click", form, EventArgs.Empty));
+                    Assert.True(thrown == "", thrown);
+                    var connector = MainWindowTests.Find<fEDOConnectorMain>(form);
+                    Assert.Equal(("ЭДО Поток", "box-potok"), (((Label)connector.Controls.Find("lblSelectedEDO", true)[0]).Text, ((Label)connector.Controls.Find("lblIDClients", true)[0]).Text));
+                    form.Close();
+                }
+            }
+            finally
+            {
+                store.Remove(certificate);
+                store.Close();
+            }
+        }
+
         [Fact]
         public void EdoMenu_OpensTheConnectorWithAnEdoDevice_AndRefusesWithoutOne()
         {
