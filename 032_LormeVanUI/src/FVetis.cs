@@ -60,7 +60,8 @@ namespace LormeVan.UI
         private void RefreshList()
         {
             dgvDocuments.Rows.Clear();
-            vetis.GetDocuments(out VetDocumentList documents, dtpStart.Value, dtpEnd.Value);
+            VetDocumentList documents = null;
+            OffWindowContext(() => vetis.GetDocuments(out documents, dtpStart.Value, dtpEnd.Value));
             foreach (var document in documents.vetDocument ?? new VetDocument[0])
             {
                 var consignment = document.Item as CertifiedConsignment;
@@ -76,8 +77,29 @@ namespace LormeVan.UI
         {
             if (!(dgvDocuments.CurrentRow?.Tag is VetDocument document))
                 return;
-            if (vetis.ApplyDocument(new DocumentCommon { VetDocument = document }))
+            bool applied = false;
+            OffWindowContext(() => applied = vetis.ApplyDocument(new DocumentCommon { VetDocument = document }));
+            if (applied)
                 RefreshList();
+        }
+
+        /// <summary>
+        /// A call to the VETIS services, made without the window's SynchronizationContext: under Mono the WCF client's
+        /// HttpWebRequest goes on through awaits that post to that context, which the window's thread, waiting in the call,
+        /// never runs; such a call ended in WCF's one-minute timeout ("The operation has timed out").
+        /// </summary>
+        private static void OffWindowContext(Action call)
+        {
+            var context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                call();
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            }
         }
     }
 }

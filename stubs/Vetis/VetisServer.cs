@@ -67,10 +67,8 @@ namespace Vetis
 
         /// <summary>
         /// One request a connection, its body read before the answer, which closes the connection: a request without the
-        /// account's Basic credentials gets 401, and the client repeats it with them on a new connection. No "100 Continue"
-        /// is sent (the client sends its body unasked), and no connection is kept: Mono's WCF client, called from the
-        /// window's thread, lost now and then the answer to a request repeated after "100 Continue" and 401, or sent on a
-        /// kept connection, until its one-minute timeout.
+        /// account's Basic credentials gets 401 (with no "100 Continue" before it: the client sends its body unasked), and
+        /// the client repeats it with them on a new connection.
         /// </summary>
         private void Serve(TcpClient connection)
         {
