@@ -46,7 +46,7 @@ namespace LormeVan.BusinesLogic
                     case EPropertyType.GoodType: GoodType = value; break;
                     case EPropertyType.GoodFPID: GoodFPID = ConvertString.ToInt(value, false); break;
                     case EPropertyType.NotPrintGood: NotPrintGood = ConvertString.ToBool(value); break;
-                    case EPropertyType.TaxSystem: TaxSystem = ConvertString.ToInt(value, false); break;
+                    case EPropertyType.TaxSystem: if (value.Trim().Length > 0) TaxSystem = ConvertString.ToInt(value, false); break;
                     case EPropertyType.CodeUnique: CodeUnique = value; break;
                     case EPropertyType.AlcoVolume: AlcVolume = value; break;
                     case EPropertyType.Producer: Producer = value; break;

@@ -100,10 +100,29 @@ namespace LormeVan.Front.Tests
             Devices_v2.Load();
             DevicesRegistry.Load();
 
-            // Two goods as the goods card saves them
-            new Good_v2 { Code = "1", DisplayName = "Молоко 1л", PrintName = "Молоко 1л", Barcode = "4600000000015", VatGroupID = 1, Status = 1, PriceIn = 60, PriceOut = 89.90m, GoodProperty = new GoodProperty() }.AddGood(true);
-            new Good_v2 { Code = "2", DisplayName = "Хлеб белый", PrintName = "Хлеб белый", Barcode = "4600000000022", VatGroupID = 1, Status = 1, PriceIn = 30, PriceOut = 45.50m, GoodProperty = new GoodProperty() }.AddGood(true);
+            // Two goods as the goods catalogue's "Добавить" makes them and their card saves them
+            AddGoodOnCard("1", "Молоко 1л", "Молоко 1л", "4600000000015", 60m, 89.90m);
+            AddGoodOnCard("2", "Хлеб белый", "Хлеб белый", "4600000000022", 30m, 45.50m);
             TeltaRexData.LoadGoods();
+        }
+
+        /// <summary>The good as FDictionary.AddRecordDictoinary makes it for its card; the card's fields typed in order, then OK.</summary>
+        private static void AddGoodOnCard(params object[] typed)
+        {
+            var good = new Good_v2 { GroupID = 1, PriceGroupID = 2 };
+            good.GoodProperty = new GoodProperty(good, good.Properties);
+            using (var card = new FGoodsEdit(good, new BindingSource(), CurrentSettings_v2.dsGlobalData) { TypeChange = 1 })
+            {
+                card.Show();
+                var fields = card.Controls.OfType<TableLayoutPanel>().Single().Controls.Cast<Control>().Where(c => !(c is Label)).ToList();
+                for (int i = 0; i < typed.Length; i++)
+                {
+                    if (fields[i] is NumericUpDown number) number.Value = (decimal)typed[i];
+                    else fields[i].Text = (string)typed[i];
+                }
+                ((Button)card.AcceptButton).PerformClick();
+                Assert.Equal(DialogResult.OK, card.DialogResult);
+            }
         }
 
         /// <summary>
@@ -267,6 +286,30 @@ namespace LormeVan.Front.Tests
             Assert.Equal(-100, Scalar("SELECT Quantity FROM Store WHERE GoodID = 1"));
             Assert.Equal(-100, Scalar("SELECT Quantity FROM Store WHERE GoodID = 2"));
             Assert.Equal(-1, GoodStore.GetQuantity(GoodStore.GetQuantities(), 1, 0));
+        }
+
+        [Fact]
+        public void UnknownBarcode_AddsNothingAndLeavesTheTillUsable()
+        {
+            StartWithRegisterAndGoods();
+            FDictionary goods = null;
+            bool waitOpen = true;
+            var steps = new List<Func<FShopStatic, bool>>
+            {
+                // A new install opens the goods catalogue with the scanned text (MessageNotFindGood 0); the cashier closes it.
+                till => { till.BeginInvoke(new Action(() => Scan("4600000099999")(till))); return true; },
+                till => (goods = Application.OpenForms.OfType<FDictionary>().FirstOrDefault(f => f.Visible)) != null,
+                till => { goods.Close(); return true; },
+                till => ((Control)Field(till, "lblTotal")).Text == "0.00" && !Application.OpenForms.OfType<FDictionary>().Any(),
+                till => { waitOpen = Application.OpenForms.OfType<FProcessView>().Any(f => f.Visible); return true; },
+                Scan("4600000000015"),
+                till => ((Control)Field(till, "lblTotal")).Text == "89.90",
+            };
+            steps.AddRange(Close);
+            string thrown = RunTill(steps.ToArray());
+
+            Assert.True(thrown == "", thrown + sql.Messages);
+            Assert.False(waitOpen);
         }
 
         [Fact]
