@@ -14,6 +14,9 @@ namespace LormeVan
             Object_v3.GetObjects();
             Organization_v3.GetOrganizations();
             var form = new FShopStatic();
+            // Ценовые группы справочник товаров фронта (FDictionary) берёт из dsGlobalData, таблицы которого фронт при создании
+            // очищает (TeltaRexData.LoadConfiguration): загружаются после, как их загружает главное окно (FillDataSet)
+            PricesGroups.FillPricesGroups();
             Application.Run(form);
             isOpened = true;
             isNeedToReopen = form.isNeedToReopen;

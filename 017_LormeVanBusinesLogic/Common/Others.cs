@@ -57,8 +57,9 @@ namespace LormeVan.BusinesLogic
             objects.Columns.Add("DisplayName", typeof(string));
             objects.Columns.Add("Status", typeof(int));
 
-            // The partners, which a catalogue opened to choose one (FDictionary, TypeChange 5) loads when this table is empty.
+            // The partners and the goods, which a catalogue opened to choose one (FDictionary, TypeChange 5) loads when this table is empty.
             Tables.Add(ECodeDataType.Partners.ToString());
+            Tables.Add(ECodeDataType.Goods.ToString());
 
             // The price rules (MethodsPricesRulesDB.GetRecords) are cleared and refilled in place.
             Tables.Add("PricesRules");

@@ -502,6 +502,8 @@ namespace LormeVan.UI
         {
             if (TypeData != (int)ECodeDataType.Goods) return;
             if (!tsmiImagePreview.Checked) return;
+            // No current row yet: Mono's BindingSource raises PositionChanged at -1 while it binds a list that has rows, and its Current throws there.
+            if (bsDictionary.Position == -1) return;
 
             DataRowView drvGood = (DataRowView)bsDictionary.Current;
             if (drvGood == null) return;

@@ -58,7 +58,8 @@ namespace LormeVan.UI
             {
                 opData.ChangeResponse -= OpData_ChangeResponse;
             }
-            Close();
+            // Shown without ShowDialog (WaitPlease under Mono) it is disposed: Mono ignores Close while another window is modal.
+            if (Modal) Close(); else Dispose();
         }
     }
 }
