@@ -57,6 +57,45 @@ namespace LormeVan.UI.Tests
             Assert.Equal(3m, System.Convert.ToDecimal(MainMenu.Scalar("SELECT SUM([Quantity]) FROM [Store] WHERE [GoodID] = @ID", ("@ID", goodID))));
         }
 
+        /// <summary>
+        /// The goods picker a document opens on an empty search (FDictionary, TypeChange 5) lists the catalogue's goods; the
+        /// good picked in it with a double click lands in the document.
+        /// </summary>
+        [Fact]
+        public void GoodPickedInThePicker_IsAddedToTheDocument()
+        {
+            int listed = 0;
+            using (var main = MainMenu.Open(sql))
+            {
+                var good = new Good_v2 { GroupID = 1, PriceGroupID = 2, Code = "1", DisplayName = "Молоко 1л", PrintName = "Молоко 1л", Barcode = "4600000000015" };
+                good.GoodProperty = new GoodProperty(good, good.Properties);
+                Assert.NotNull(good.AddGood(true));
+                TeltaRexData.LoadGoods();
+                var purchase = MainMenu.Press<FOperations>(main, "tsmiPurchase", "tsmiOperation_Click");
+
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var picker = Application.OpenForms.OfType<FDictionary>().FirstOrDefault(f => f.Visible);
+                    if (picker == null) return;
+                    timer.Stop();
+                    var grid = (DataGridView)picker.Controls.Find("dgwDictionary", true).Single();
+                    listed = grid.Rows.Count;
+                    if (listed > 0) grid.CurrentCell = grid.Rows[0].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                    typeof(FDictionary).GetMethod("dgwDictionary_CellMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(picker,
+                        new object[] { grid, new DataGridViewCellMouseEventArgs(0, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+                    if (picker.Visible) picker.Close();
+                };
+                timer.Start();
+                Assert.True((bool)Call(purchase, "SearchGood_v2", "", null, false), sql.Messages + MainMenu.Faults);
+                timer.Dispose();
+
+                Assert.Equal(1, listed);
+                Assert.Contains(Field<BindingSource>(purchase, "bsCurrentOperation").Cast<Operation>(), op => op.Good?.ID == good.ID);
+                Assert.False(Application.OpenForms.OfType<FProcessView>().Any(f => f.Visible));
+            }
+        }
+
         /// <summary>Presses OK on the dialog of type T as soon as it opens.</summary>
         private static Timer Confirm<T>() where T : Form
         {
