@@ -31,7 +31,8 @@ namespace LormeVan.BusinesLogic
         }
 
         /// <summary>
-        /// Свойства товара из строк [GoodsProperties] (столбцы TypePropertyID и Value, как их отдаёт Good_v2.Properties)
+        /// Свойства товара из строк [GoodsProperties] (столбцы TypePropertyID и Value, как их отдаёт Good_v2.Properties);
+        /// from the all-goods table (Good_v2.GetAllProperties) only the rows of this good
         /// </summary>
         public GoodProperty(Good_v2 good, DataTable dtProperty)
         {
@@ -39,6 +40,8 @@ namespace LormeVan.BusinesLogic
                 return;
             foreach (DataRow row in dtProperty.Rows)
             {
+                if (dtProperty.Columns.Contains("GoodID") && row["GoodID"] != System.DBNull.Value && ConvertString.ToInt(row["GoodID"]) != good.ID)
+                    continue;
                 string value = row["Value"]?.ToString() ?? string.Empty;
                 switch ((EPropertyType)ConvertString.ToInt(row["TypePropertyID"]?.ToString(), false))
                 {
