@@ -165,9 +165,10 @@ namespace LormeVan.BusinesLogic
         Objects = 4,
         Organizations = 5,
         Currencies = 6,
-        Tables = 7,
+        /// <summary>Столы: the database wizard's restaurant step opens them as TypeData 9 (FStepMaster)</summary>
+        Tables = 9,
         PricesRules = 8,
-        Type_SettingApp = 9,
+        Type_SettingApp = 7,
         VatsGroups = 10,
         PricesGroups = 11,
         PropertiesTypes = 12,

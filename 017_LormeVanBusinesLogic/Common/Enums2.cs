@@ -146,7 +146,7 @@ namespace LormeVan.BusinesLogic
     /// </summary>
     public enum TypesRights
     {
-        База = 7,
+        База = 9,
         Объекты = 2,
         Операции = 3,
         Анкета = 4,
