@@ -137,14 +137,16 @@ namespace LormeVan.UI.Tests
             using (var main = MainMenu.Open(sql))
             {
                 int seen = sql.Messages.Length;
-                // A new row with the name, as the grid's new row adds it to the table it shows (Mono's grid throws on ending
-                // the edit of its new row), then "Сохранить".
+                // The name typed into the grid's new row and Enter, then "Сохранить".
                 using (OnDialog<FDataList>(list =>
                 {
-                    var table = (System.Data.DataTable)list.Controls.OfType<DataGridView>().Single().DataSource;
-                    var row = table.NewRow();
-                    row["Name"] = "Оплата по QR";
-                    table.Rows.Add(row);
+                    var grid = list.Controls.OfType<DataGridView>().Single();
+                    grid.Focus();
+                    grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Name"];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = "Оплата по QR";
+                    grid.NotifyCurrentCellDirty(true);
+                    typeof(DataGridView).GetMethod("ProcessEnterKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { Keys.Enter });
                     list.Controls.OfType<Button>().Single(b => b.Text == "Сохранить").PerformClick();
                 }))
                     MainMenu.Press<Form>(main, "tsmiPaymentsTypes", "tsmiPaymentsTypes_Click");

@@ -28,6 +28,9 @@ namespace LormeVan.UI
             dgvData.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             var btnSave = new Button { Text = "Сохранить", Dock = DockStyle.Bottom, Height = 32 };
             btnSave.Click += (s, e) => SaveData();
+            // Mono's grid, ending the edit of its new row, moves on to a next new row and cancels the typed one, still pending
+            // in the table's view, then throws: the row is ended into the table first
+            dgvData.CellEndEdit += (s, e) => dgvData.BindingContext[dgvData.DataSource].EndCurrentEdit();
             Controls.Add(dgvData);
             Controls.Add(btnSave);
 
