@@ -103,9 +103,9 @@ namespace LormeVan.Front.Tests
                 if (question != null) question.DialogResult = DialogResult.Yes;
                 var form = Application.OpenForms.OfType<FShopStatic>().FirstOrDefault();
                 if (form == null || built != null) return;
-                // Built to the end: its controls made, the shop it sells from and that shop's organisation chosen.
+                // Built to the end: its controls made, the receipt shown (a shop has no orders list), the shop it sells from and that shop's organisation chosen.
                 var opData = (OperationData)Field(form, "opData");
-                built = Field(form, "tbSearch") == null ? "no controls" : opData.Object == null ? "no shop" : opData.Organization == null ? "no organisation" : "";
+                built = Field(form, "tbSearch") == null ? "no controls" : ((Control)Field(form, "dgvOrders")).Visible ? "orders list shown" : opData.Object == null ? "no shop" : opData.Organization == null ? "no organisation" : "";
                 form.BeginInvoke(new Action(form.Close));
             };
             var args = new object[] { false, false };
