@@ -75,7 +75,15 @@ namespace LormeVan.UI
                 IDictionary_v2 item;
                 switch ((ECodeDataType)TypeData)
                 {
-                    case ECodeDataType.Goods: item = TeltaRexData.Goods.FirstOrDefault(x => x.ID == id); break;
+                    case ECodeDataType.Goods:
+                        item = TeltaRexData.Goods.FirstOrDefault(x => x.ID == id);
+                        // A good made on the catalogue's card since the goods were loaded
+                        if (item == null)
+                        {
+                            TeltaRexData.LoadGoods();
+                            item = TeltaRexData.Goods.FirstOrDefault(x => x.ID == id);
+                        }
+                        break;
                     case ECodeDataType.Partners: item = TeltaRexData.Partners.FirstOrDefault(x => x.ID == id); break;
                     case ECodeDataType.Objects: item = TeltaRexData.Objects.FirstOrDefault(x => x.ID == id); break;
                     case ECodeDataType.Users: item = TeltaRexData.Users.FirstOrDefault(x => x.ID == id); break;

@@ -1319,8 +1319,8 @@ namespace LormeVan.UI
                         break;
                     case ECodeDataType.Goods:
                         // In selection mode (TypeChange 5) the operation decides which goods may
-                        // be picked: production offers only complex goods, several operations
-                        // offer all types, and the rest exclude services.
+                        // be picked: production offers only recipes (составные, the goods it takes),
+                        // several operations offer all types, and the rest exclude services.
                         if (TypeChange == 5)
                         {
                             switch ((ECodeOperationType)TypeOperation)
@@ -1330,7 +1330,7 @@ namespace LormeVan.UI
                                 case ECodeOperationType.Inventory:
                                     break;
                                 case ECodeOperationType.Production:
-                                    filter = string.Format("{0} AND TypeID = {1}", filter, (int)EGoodType.Complex);
+                                    filter = string.Format("{0} AND TypeID = {1}", filter, (int)EGoodType.Recipe);
                                     break;
                                 default:
                                     filter = string.Format("{0} AND TypeID <> {1}", filter, (int)EGoodType.GoodService);
@@ -2713,7 +2713,7 @@ namespace LormeVan.UI
                             break;
                     }
 
-                    if ((ECodeDataType)TypeData == ECodeDataType.Goods && (int)dgwRow.Cells["TypeID"].Value == (int)EGoodType.Complex)
+                    if ((ECodeDataType)TypeData == ECodeDataType.Goods && (int)dgwRow.Cells["TypeID"].Value == (int)EGoodType.Recipe)
                     {
                         styleText = styleText == System.Drawing.FontStyle.Bold ? (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline) : System.Drawing.FontStyle.Underline;
                     }
