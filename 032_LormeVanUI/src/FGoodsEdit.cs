@@ -1,13 +1,15 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
+using LormeVan.Resources;
 
 namespace LormeVan.UI
 {
     /// <summary>
-    /// Карточка товара: код, наименование, штрихкод и цены. OK записывает товар в базу:
+    /// Карточка товара: код, наименование, штрихкод, цены, единица измерения, подтип и тип. OK записывает товар в базу:
     /// Good_v2 из справочника (TypeChange 1/3 - AddGood, 2 - UpdateGood),
     /// Good_v3 (новая запись - Add, иначе Update).
     /// </summary>
@@ -46,7 +48,7 @@ namespace LormeVan.UI
             MinimizeBox = false;
             MaximizeBox = false;
             ShowInTaskbar = false;
-            ClientSize = new Size(460, 260);
+            ClientSize = new Size(460, 300);
 
             foreach (var (caption, property, isPrice) in new[] { ("Код", "Code", false), ("Наименование", "DisplayName", false),
                 ("Наименование для печати", "PrintName", false), ("Штрихкод", "Barcode", false), ("Цена прихода", "PriceIn", true), ("Цена продажи", "PriceOut", true) })
@@ -54,6 +56,31 @@ namespace LormeVan.UI
                 Control control = isPrice ? new NumericUpDown { DecimalPlaces = 2, Maximum = 1000000000 } : (Control)new TextBox();
                 control.Dock = DockStyle.Fill;
                 control.DataBindings.Add(isPrice ? "Value" : "Text", good, property, false, DataSourceUpdateMode.OnPropertyChanged);
+                tlpMain.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left });
+                tlpMain.Controls.Add(control);
+            }
+
+            // Единица измерения (ShortName из [GoodsMeasure], можно ввести свою), подтип товара (свойство GoodType) и тип товара (TypeID)
+            foreach (var (caption, property, items) in new[] {
+                ("Единица измерения", "MeasureMain", null),
+                ("Подтип товара", good is Good_v2 ? "GoodProperty.GoodType" : "Property.GoodType", Enum.GetValues(typeof(EGoodSubType)).Cast<EGoodSubType>()
+                    .Select(t => new { Value = (object)((int)t).ToString(), Name = Lang.ResourceManager.GetString(t.ToString()) ?? t.ToString() }).ToList()),
+                ("Тип товара", "TypeID", Enum.GetValues(typeof(EGoodType)).Cast<EGoodType>()
+                    .Select(t => new { Value = (object)(int)t, Name = Lang.ResourceManager.GetString(t.ToString()) ?? t.ToString() }).ToList()) })
+            {
+                ComboBox control = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = items == null ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList };
+                if (items == null)
+                    control.Items.AddRange(new Good_v2().Measures?.AsEnumerable().Select(r => (object)r["ShortName"].ToString()).ToArray() ?? new object[0]);
+                else
+                {
+                    // The list is filled (and its first item selected) before the binding is added, so that selection is not
+                    // written into the good: the binding then shows the good's own value.
+                    control.BindingContext = new BindingContext();
+                    control.DisplayMember = "Name";
+                    control.ValueMember = "Value";
+                    control.DataSource = items;
+                }
+                control.DataBindings.Add(items == null ? "Text" : "SelectedValue", good, property, false, DataSourceUpdateMode.OnPropertyChanged);
                 tlpMain.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left });
                 tlpMain.Controls.Add(control);
             }

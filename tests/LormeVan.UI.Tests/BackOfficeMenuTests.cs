@@ -23,12 +23,12 @@ namespace LormeVan.UI.Tests
         private static readonly System.Text.StringBuilder DialogFaults = new System.Text.StringBuilder();
 
         /// <summary>Runs the user's steps on the dialog of type T as soon as it opens, then closes it.</summary>
-        private static Timer OnDialog<T>(Action<T> steps) where T : Form
+        private static Timer OnDialog<T>(Action<T> steps, bool modal = false) where T : Form
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (!modal || f.Modal));
                 if (dialog == null) return;
                 timer.Stop();
                 // What the steps throw is kept for the test's message: thrown out of the dialog's loop it would leave Mono's
@@ -248,6 +248,53 @@ namespace LormeVan.UI.Tests
                 Assert.NotEqual(DialogResult.OK, result);
                 Assert.Equal(0, Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [Goods] WHERE [Barcode] = '4600000000017'")));
                 Assert.Contains("Наименование товара не указано", sql.Messages);
+            }
+        }
+
+        /// <summary>
+        /// A good made on the catalogue's card as draught beer in litres is taken by the tap editor's good picker
+        /// (Контроль кранов, Добавить, "..."), and the tap is saved with it.
+        /// </summary>
+        [Fact]
+        public void DraughtBeerMadeOnTheCard_IsTakenByABeerTap()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                var goods = Page<FDictionary>(main, "tsmiGoods", "tsmiDictionary_Click");
+                using (OnDialog<FGoodsEdit>(card =>
+                {
+                    var fields = card.Controls.OfType<TableLayoutPanel>().Single().Controls.Cast<Control>().Where(c => !(c is Label)).ToList();
+                    fields[1].Text = "Пиво светлое";
+                    fields[6].Text = "л";
+                    fields[7].Text = LormeVan.Resources.Lang.DraftBeer;
+                    card.AcceptButton.PerformClick();
+                }))
+                    MainMenu.Handler(goods, "tsbAdd_ButtonClick");
+                int goodId = Convert.ToInt32(MainMenu.Scalar("SELECT [ID] FROM [Goods] WHERE [DisplayName] = N'Пиво светлое'"));
+
+                string picked = null;
+                using (OnDialog<FBeerTapControl>(list =>
+                {
+                    using (OnDialog<LormeVan.UI.Dictionaries.FormsEdit.FBeerTapEdit>(edit =>
+                    {
+                        using (OnDialog<FDictionary>(picker =>
+                        {
+                            var grid = Field<DataGridView>(picker, "dgwDictionary");
+                            var row = grid.Rows.Cast<DataGridViewRow>().Single(r => goodId.Equals(r.Cells["ID"].Value));
+                            grid.CurrentCell = row.Cells["DisplayName"];
+                            picker.GetType().GetMethod("dgwDictionary_CellMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(picker,
+                                new object[] { grid, new DataGridViewCellMouseEventArgs(0, row.Index, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+                        }, modal: true))
+                            MainMenu.Handler(edit, "bsaOpenGoods_Click");
+                        picked = Field<Control>(edit, "ktbGood").Text;
+                        MainMenu.Handler(edit, "tsbSaveApply_Click");
+                    }))
+                        list.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().First(i => i.Text == "Добавить").PerformClick();
+                }))
+                    MainMenu.Handler(main, "tsmiBeerTapControl_Click");
+
+                Assert.True(picked == "Пиво светлое", picked + DialogFaults + sql.Messages + MainMenu.Faults);
+                Assert.Equal(goodId, Convert.ToInt32(MainMenu.Scalar("SELECT [EquipmentID] FROM [Equipment] WHERE [TypeID] = @type", ("@type", (int)EEquipmentType.ProductionBeerTaps))));
             }
         }
 
