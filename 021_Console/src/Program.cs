@@ -64,6 +64,8 @@ namespace Console
 
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
+                // -appN names the settings file, which the form takes as it is built.
+                HandleCommandLineArgs(null, args);
                 fConsole_v2 mainForm = new fConsole_v2(args);
 
                 // Arguments are handled on Load, not before Application.Run, because Invoke inside
@@ -163,7 +165,7 @@ namespace Console
                     {
                         ConsoleOptions.AppName = argHandle + ".json";
                     }
-                    else if (File.Exists(arg))
+                    else if (form != null && File.Exists(arg))
                     {
                         form.openFile = arg.ToString();
                         // Invoke marshals the call onto the form's UI thread.

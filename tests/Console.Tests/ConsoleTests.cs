@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Console;
 using Xunit;
@@ -95,6 +97,74 @@ namespace Console.Tests
             Assert.Equal(5, Convert.ToInt32(exq.QueryScalar("SELECT GroupID FROM Goods WHERE ID = 2")));
             Assert.Equal(-1, Convert.ToInt32(exq.QueryScalar("SELECT GroupID FROM Goods WHERE ID = 3")));
             Assert.Equal("TeltaRex Console", exq.QueryScalar("SELECT MessageSource FROM ApplicationLog"));
+        }
+
+        /// <summary>
+        /// Runs Program.Main with the arguments on a thread of its own and, once the console window is shown, does the
+        /// step in it and leaves through the menu's exit; Mono's message boxes (its own forms) are answered with OK.
+        /// </summary>
+        private static void RunMain(string[] args, Action<fConsole_v2> step)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                var boxes = new System.Windows.Forms.Timer { Interval = 200 };
+                boxes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(box =>
+                    box.GetType().GetMethod("OkClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { box, EventArgs.Empty }));
+                boxes.Start();
+                var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                bool done = false;
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<fConsole_v2>().FirstOrDefault(f => f.Visible);
+                    if (form == null || done)
+                        return;
+                    done = true;
+                    try { step(form); } catch (Exception ex) { error = ex; }
+                    typeof(fConsole_v2).GetMethod("bsamExit_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+                };
+                timer.Start();
+                typeof(fConsole_v2).Assembly.GetType("Console.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { args });
+                timer.Dispose();
+                boxes.Dispose();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromMinutes(1)), "the console did not close");
+            if (error != null)
+                throw error;
+        }
+
+        [Fact]
+        public void Started_with_appN_saves_and_reads_appN_json()
+        {
+            string common = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+            string file = Path.Combine(common, "TeltaRex", "LormeVan", "Console", "app44.json");
+            File.Delete(Path.Combine(common, "MiDays", "LormeVan", "app44.json"));
+            File.Delete(file);
+            var server = new SqlConnectionStringBuilder(CreateDatabase("ConsoleApp44", "CREATE TABLE T (ID int)"));
+            try
+            {
+                // No app44.json yet: the connection typed on the connection page and saved is written to it.
+                RunMain(new[] { "-app44" }, form =>
+                {
+                    form.Controls.Find("tbSrv", true)[0].Text = server.DataSource;
+                    form.Controls.Find("cbDatabaseName", true)[0].Text = server.InitialCatalog;
+                    form.Controls.Find("tbUsr", true)[0].Text = server.UserID;
+                    form.Controls.Find("tbPass", true)[0].Text = server.Password;
+                    ((Button)form.Controls.Find("bSave", true)[0]).PerformClick();
+                });
+                Assert.Contains(server.DataSource, File.ReadAllText(file));
+
+                // Started again with -app44, the console opens on that connection.
+                string title = null;
+                RunMain(new[] { "-app44" }, form => title = form.Text);
+                Assert.Equal($"Сервер: {server.DataSource}, База данных: ConsoleApp44", title);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 }
