@@ -493,14 +493,14 @@ namespace CylaRen
                         lblIDClients.Text = methods.idUserEdo;
                         lblCurrentCert.Text = methods.selectCert;
 
+                        // idEdo is read after GetMethods, because the provider ID is known only
+                        // once the connection succeeds; the list below splits incoming from outgoing by it.
+                        idEdo = methods.idEdo;
                         // Providers 4 and 2 load the "EWAYBILL" list right away. The header tag
                         // records which document type is currently shown.
                         BidmartByGetDocuments("EWAYBILL");
                         khMain.Values.Heading = "Накладные";
                         khMain.Tag = "EWAYBILL";
-                        // idEdo is read after GetMethods, because the provider ID is known only
-                        // once the connection succeeds.
-                        idEdo = methods.idEdo;
 
                         break;
                     case 2:
@@ -520,10 +520,10 @@ namespace CylaRen
                         lblIDClients.Text = methods.idUserEdo;
                         lblCurrentCert.Text = methods.selectCert;
 
+                        idEdo = methods.idEdo;
                         CttByGetDocuments("EWAYBILL");
                         khMain.Values.Heading = "Накладные";
                         khMain.Tag = "EWAYBILL";
-                        idEdo = methods.idEdo;
 
                         break;
                 }

@@ -1,7 +1,8 @@
 // Stands in for the EDO operators' web services (Platforma, Potok, CTT.by, Bidmart.by) that LormeVan's EDO
 // connector (037, CylaRen.Methods) calls: one HTTP server on 127.0.0.1; the operators' addresses in LormeVan's
-// configuration (EdoPlatformaUrl, EdoPotokUrl, EdoCttByUrl, EdoBidmartByUrl) point at its /platforma/, /potok/,
-// /cttby/ and /bidmartby/. Accounts come from a JSON file (--accounts), documents are kept in memory.
+// configuration (EdoPlatformaUrl, EdoPotokUrl, EdoCttByUrl, EdoBidmartByUrl, EdoCryptoUrl) point at its /platforma/, /potok/,
+// /cttby/, /bidmartby/ and /crypto/ (the crypto proxy CTT.by and Bidmart.by sign through). Accounts come from a JSON file
+// (--accounts), documents are kept in memory.
 using System;
 using System.IO;
 using System.Threading;

@@ -219,7 +219,7 @@ namespace LormeVan.Main.Tests
         /// The shop's certificate in the user's store (Mono's: the key kept under the name the store looks it up by), as its
         /// owner installs it; removed again when the test is over.
         /// </summary>
-        private static System.Security.Cryptography.X509Certificates.X509Certificate2 InstalledCertificate(out System.Security.Cryptography.X509Certificates.X509Store store)
+        internal static System.Security.Cryptography.X509Certificates.X509Certificate2 InstalledCertificate(out System.Security.Cryptography.X509Certificates.X509Store store)
         {
             var key = new System.Security.Cryptography.RSACryptoServiceProvider(2048);
             var raw = new Mono.Security.X509.X509CertificateBuilder(3) { SerialNumber = new byte[] { 7, 7 }, IssuerName = "CN=ООО Магазин у дома", SubjectName = "CN=ООО Магазин у дома",

@@ -180,9 +180,9 @@ namespace CylaRen.Methods
                 case ((int)EDOProvider.Bidmart):
                     // Contour and Bidmart share one signature: document type, id, then the
                     // document.
-                    return ((dynamic)Methods).SignInDoc(typeDoc, docID, doc);
+                    return ((dynamic)Methods).SignInDoc(typeDoc, docID, (dynamic)doc);
                 case ((int)EDOProvider.Potok):
-                    return ((dynamic)Methods).SignInDoc(doc);
+                    return ((dynamic)Methods).SignInDoc((dynamic)doc);
             }
             // Providers with no case here report success without doing anything.
             return true;

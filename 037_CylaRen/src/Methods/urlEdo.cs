@@ -6,7 +6,7 @@ namespace CylaRen.Methods
     /// <summary>
     /// Адреса веб-сервисов операторов ЭДО. Адрес каждого оператора - параметр файла конфигурации программы
     /// (EdoPlatformaUrl, EdoPotokUrl, EdoCttByUrl, EdoBidmartByUrl); пути одни, оператор (CTT.by или Bidmart.by)
-    /// выбирается по CurrentSettings_v2.EDOProvider.
+    /// выбирается по CurrentSettings_v2.EDOProvider. Локальный криптопровайдер, которым они подписывают, - EdoCryptoUrl.
     /// </summary>
     public static class urlEdo
     {
@@ -14,6 +14,7 @@ namespace CylaRen.Methods
         public static string PotokUrl = ConfigurationManager.AppSettings["EdoPotokUrl"] ?? "http://127.0.0.1:5170/potok/";
         public static string CttByUrl = ConfigurationManager.AppSettings["EdoCttByUrl"] ?? "http://127.0.0.1:5170/cttby/";
         public static string BidmartByUrl = ConfigurationManager.AppSettings["EdoBidmartByUrl"] ?? "http://127.0.0.1:5170/bidmartby/";
+        public static string CryptoUrl = ConfigurationManager.AppSettings["EdoCryptoUrl"] ?? "http://127.0.0.1:5170/crypto/";
 
         static string By => CurrentSettings_v2.EDOProvider == (int)EDOProvider.Bidmart ? BidmartByUrl : CttByUrl;
 
@@ -42,8 +43,8 @@ namespace CylaRen.Methods
         public static string urlGetUUID => By + "auth";
         public static string OrganizationProfile => By + "profile/organization";
         public static string UserProfile => By + "profile/user";
-        public static string urlGetSertificate => By + "crypto/certificates";
-        public static string urlSignDoc => By + "crypto/sign";
+        public static string urlGetSertificate => CryptoUrl + "certificates";
+        public static string urlSignDoc => CryptoUrl + "sign";
         public static string GetDocs(string typeDoc) => By + typeDoc + "/documents";
         public static string GetDocs_list(string typeDoc) => By + typeDoc + "/documents/list";
         public static string GetOneDoc(string typeDoc, int idDoc) => By + typeDoc + "/documents/" + idDoc;
