@@ -285,8 +285,6 @@ namespace CylaRen
             dgvDoc.AutoGenerateColumns = false;
             dgvDoc.DataSource = BstpBelarusDocs;
 
-            dgvFormalDocs.DataSource = bsFormalDocs;
-            dgvUnFormalDocs.DataSource = bsUnFormalDocs;
             
             // If Platforma registration fails, FormLoad returns here. Then the CurrentItemChanged
             // handlers are never attached and no documents are loaded.
@@ -332,6 +330,8 @@ namespace CylaRen
                 case (int)EProvider.Dn:
                 case (int)EProvider.Dn_TEST:
                     tpBelarusDoc.Parent = tcMain;
+                    // Selected before the others go: under Mono a page left selected by their removal stays hidden.
+                    tcMain.SelectedTab = tpBelarusDoc;
                     tpFormalDoc.Parent = null;
                     tpUnFormalDoc.Parent = null;
                     tpOutDoc.Parent = null;
@@ -361,6 +361,9 @@ namespace CylaRen
                     tcMain.ItemSize = new Size(224, 24);
                     break;
             }
+            // Bound once the lists are loaded: under Mono a grid takes its columns' properties from the list it is given.
+            dgvFormalDocs.DataSource = bsFormalDocs;
+            dgvUnFormalDocs.DataSource = bsUnFormalDocs;
         }
 
         private void GetDocPotok()

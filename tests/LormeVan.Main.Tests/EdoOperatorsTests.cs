@@ -100,8 +100,8 @@ namespace LormeVan.Main.Tests
                 using (var form = OpenConnector(0, out var connector))
                 {
                     var grid = (DataGridView)connector.Controls.Find("dgvFormalDocs", true)[0];
-                    var row = (CylaRen.Models.ModelsPotok.Datum)grid.Rows.Cast<DataGridViewRow>().Single().DataBoundItem;
-                    Assert.Equal(("П-17", "3080"), (row.invoice_num, row.sum));
+                    var row = grid.Rows.Cast<DataGridViewRow>().Single();
+                    Assert.Equal(("П-17", "3080"), (row.Cells["colInvoice_num"].FormattedValue, row.Cells["colSum"].FormattedValue));
 
                     OpenAndAccept(connector, out int lines);
                     Assert.Equal(1, lines);
@@ -153,7 +153,7 @@ namespace LormeVan.Main.Tests
             using (var form = OpenConnector(1, out var connector))
             {
                 var grid = (DataGridView)connector.Controls.Find("dgvDoc", true)[0];
-                Assert.Equal("ТН-5", ((CylaRen.Models.ModelsCttBy.ItemDocumentsCtt)grid.Rows.Cast<DataGridViewRow>().Single().DataBoundItem).documentNumber);
+                Assert.Equal("ТН-5", grid.Rows.Cast<DataGridViewRow>().Single().Cells["DocumentNumber"].FormattedValue);
 
                 OpenAndAccept(connector, out int lines);
                 Assert.Equal(1, lines);
