@@ -284,7 +284,6 @@ namespace CylaRen
             dgvUnFormalDocs.AutoGenerateColumns = false;
             dgvDoc.AutoGenerateColumns = false;
             dgvDoc.DataSource = BstpBelarusDocs;
-
             
             // If Platforma registration fails, FormLoad returns here. Then the CurrentItemChanged
             // handlers are never attached and no documents are loaded.
