@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -801,9 +802,26 @@ namespace CylaRen
             Good.EndEdit();
         }
 
-        public void OperationAdd(Partner_v3 supplier)
-        {
+        /// <summary>Номер прихода и примечание его строк ("ЭДО\ид\номер"), которые окно документа задаёт до OperationAdd.</summary>
+        public int OperNumber { get; set; }
+        public string OperNote { get; set; } = string.Empty;
 
+        /// <summary>
+        /// Строка прихода (черновик, Status 2) от поставщика supplier на объекте ЭДО, как её пишет
+        /// fOpenXML.BtnApprove_Click: товар, количество, цены строки, НДС по ставке товара, наценка в Discount.
+        /// </summary>
+        public bool OperationAdd(Partner_v3 supplier)
+        {
+            DataTable dtOperations = null;
+            decimal nds = 0, vat = Good.VAT?.VatValue ?? 0;
+            var mOperations = new MethodsOperations();
+            mOperations.GetDataTableOperations(ref dtOperations);
+            var operation = new Operation { Good = Good, GoodID = Good.ID, CurrencyID = 1, PriceIn = PriceIn, PriceOut = PriceOut, PriceOutNotEdit = PriceOutNotEdit, Quantity = Quantity,
+                VatIn = PriceIn - PriceIn / (100 + vat) * vat, VatOut = PriceOut - PriceOut / (100 + vat) * vat };
+            operation.Discount = operation.PriceIn > 0 ? (operation.PriceOut - operation.PriceIn) * 100 / operation.PriceIn : 0;
+            mOperations.AddRowTableOperations(dtOperations, ref nds, operation, OperNumber, (int)ECodeOperationType.Purchase, CurrentSettings_v2.EDOObject.ID, Quantity,
+                CurrentSettings_v2.EDOObject.DocPrefix, supplier.ID, DateTime.Now, 0, 0, 0, 0, OperNote, null, false, 2);
+            return Operations.NewOperation(dtOperations);
         }
 
         #region Helpers

@@ -285,9 +285,6 @@ namespace CylaRen
             dgvDoc.AutoGenerateColumns = false;
             dgvDoc.DataSource = BstpBelarusDocs;
 
-            dgvFormalDocs.DataSource = bsFormalDocs;
-            dgvUnFormalDocs.DataSource = bsUnFormalDocs;
-            
             // If Platforma registration fails, FormLoad returns here. Then the CurrentItemChanged
             // handlers are never attached and no documents are loaded.
             if (isRegUser)
@@ -361,6 +358,9 @@ namespace CylaRen
                     tcMain.ItemSize = new Size(224, 24);
                     break;
             }
+            // Bound once the lists hold their documents' type: a grid bound to a source with no list yet shows empty rows under Mono.
+            dgvFormalDocs.DataSource = bsFormalDocs;
+            dgvUnFormalDocs.DataSource = bsUnFormalDocs;
         }
 
         private void GetDocPotok()

@@ -15,8 +15,8 @@ namespace CylaRen
 {
     /// <summary>
     /// Входящий документ ЭДО: строки документа (УПД - XML, белорусская накладная - JSON оператора) с товарами,
-    /// найденными в справочнике (ViewDocModel). «Принять» заводит новые товары, обновляет найденные и
-    /// записывает документ в EDODocs как принятый (statusNew).
+    /// найденными в справочнике (ViewDocModel). «Принять» заводит новые товары, обновляет найденные, по УПД делает
+    /// приход от его продавца (Purchase) и записывает документ в EDODocs как принятый (statusNew) с номером прихода.
     /// </summary>
     public class fOpenDoc : Form
     {
@@ -143,7 +143,9 @@ namespace CylaRen
                         row.GoodUpdate();
                 }
                 statusNew = (int)EnumsEDO.StatusBaseDoc.SigningApproved;
-                docNumberNew = baseDocNumber;
+                docNumberNew = Upd == null ? baseDocNumber : Purchase();
+                if (Upd != null && docNumberNew == 0)
+                    return false;
                 if (idDoc != 0)
                     DBManagerEDO.AddUpdateDoc(idDoc, statusNew, docNumberNew);
                 return true;
@@ -153,6 +155,44 @@ namespace CylaRen
                 AppLogs.MessageLog(ex, "Method [fOpenDoc.Accept]");
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Приход по принятому УПД, как его делает fOpenXML.BtnApprove_Click: продавец найден по ИНН и КПП или
+        /// заведён поставщиком, строки (ViewDocModel.OperationAdd) - черновик с примечанием "ЭДО\ид\номер".
+        /// Возвращает номер прихода (0 - не создан).
+        /// </summary>
+        int Purchase()
+        {
+            var seller = Upd.Документ.СвСчФакт.СвПрод[0];
+            var org = seller.ИдСв.Item as УчастникТипИдСвСвЮЛУч;
+            var ip = seller.ИдСв.Item as УчастникТипИдСвСвИП;
+            var rf = seller.Адрес?.Item as АдрРФТип;
+            string address = rf != null ? $"Адрес. Индекс: {rf.Индекс}, Код региона: {rf.КодРегион}, Район: {rf.Район}, Город: {rf.Город}, Улица: {rf.Улица}, Дом: {rf.Дом}, Корпус: {rf.Корпус}"
+                : (seller.Адрес?.Item as АдрИнфТип)?.АдрТекст ?? string.Empty;
+            var supplier = new Partner_v3 { DisplayName = org?.НаимОрг ?? $"{ip?.ФИО?.Фамилия} {ip?.ФИО?.Имя} {ip?.ФИО?.Отчество}", IdentityNumber = org?.ИННЮЛ ?? ip?.ИННФЛ,
+                TaxNumber = org?.КПП ?? string.Empty, Address = address, AddressBusiness = address, TypeID = 2 };
+            supplier.PrintName = supplier.DisplayName;
+            var found = TeltaRexData.Partners.FirstOrDefault(p => p.IdentityNumber == supplier.IdentityNumber && p.TaxNumber == supplier.TaxNumber);
+            if (found != null)
+                supplier = found;
+            else
+            {
+                supplier.GroupID = LormeVan.TeltaRex.Modules.EDO_Platforma.DataBaseEdoManager.GetGroupID("PartnersGroups", "ЭДО");
+                if (!supplier.Add("TeltaRex ЭДО")) return 0;
+            }
+
+            var objectEdo = CurrentSettings_v2.EDOObject;
+            int number = Operations.MaxDocNumber(objectEdo.ID, (int)ECodeOperationType.Purchase);
+            foreach (var row in Rows)
+            {
+                row.OperNumber = number;
+                row.OperNote = $"ЭДО\\{idDoc}\\{numDoc}";
+                if (!row.OperationAdd(supplier)) return 0;
+            }
+
+            AppLogs.MessageLog($"Черновик документа прихода № {number} был создан. Номер документа ЭДО: {numDoc}", ELogStatus.Information, false);
+            return number;
         }
     }
 }
