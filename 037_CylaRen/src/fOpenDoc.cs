@@ -142,9 +142,11 @@ namespace CylaRen
                     else
                         row.GoodUpdate();
                 }
+                // As in fOpenXML, a document already accepted (status 1) makes no second purchase; "Открыть как новый" reopens it as new.
+                bool purchase = Upd != null && prStatus != (int)EnumsEDO.StatusBaseDoc.SigningApproved;
                 statusNew = (int)EnumsEDO.StatusBaseDoc.SigningApproved;
-                docNumberNew = Upd == null ? baseDocNumber : Purchase();
-                if (Upd != null && docNumberNew == 0)
+                docNumberNew = purchase ? Purchase() : baseDocNumber;
+                if (purchase && docNumberNew == 0)
                     return false;
                 if (idDoc != 0)
                     DBManagerEDO.AddUpdateDoc(idDoc, statusNew, docNumberNew);
