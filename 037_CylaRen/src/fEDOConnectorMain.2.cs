@@ -284,7 +284,7 @@ namespace CylaRen
             dgvUnFormalDocs.AutoGenerateColumns = false;
             dgvDoc.AutoGenerateColumns = false;
             dgvDoc.DataSource = BstpBelarusDocs;
-            
+
             // If Platforma registration fails, FormLoad returns here. Then the CurrentItemChanged
             // handlers are never attached and no documents are loaded.
             if (isRegUser)
@@ -360,7 +360,7 @@ namespace CylaRen
                     tcMain.ItemSize = new Size(224, 24);
                     break;
             }
-            // Bound once the lists are loaded: under Mono a grid takes its columns' properties from the list it is given.
+            // Bound once the lists hold their documents' type: a grid bound to a source with no list yet shows empty rows under Mono.
             dgvFormalDocs.DataSource = bsFormalDocs;
             dgvUnFormalDocs.DataSource = bsUnFormalDocs;
         }
