@@ -14,9 +14,11 @@ namespace LormeVan
             Object_v3.GetObjects();
             Organization_v3.GetOrganizations();
             var form = new FShopStatic();
-            // Ценовые группы справочник товаров фронта (FDictionary) берёт из dsGlobalData, таблицы которого фронт при создании
-            // очищает (TeltaRexData.LoadConfiguration): загружаются после, как их загружает главное окно (FillDataSet)
+            // Ценовые группы справочник товаров фронта (FDictionary) и настройки (таблица Configuration: панель ДОП, права справочников)
+            // фронт берёт из dsGlobalData, таблицы которого он при создании очищает (TeltaRexData.LoadConfiguration): загружаются
+            // после, как их загружает главное окно (FillDataSet)
             PricesGroups.FillPricesGroups();
+            Configuration.GetAllRecords(CurrentSettings_v2.dsGlobalData);
             Application.Run(form);
             isOpened = true;
             isNeedToReopen = form.isNeedToReopen;
