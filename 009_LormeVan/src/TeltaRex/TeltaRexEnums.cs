@@ -83,7 +83,8 @@ namespace LormeVan.TeltaRex
 namespace LormeVan
 {
     /// <summary>
-    /// Вид панели сообщения фронта
+    /// Вид панели сообщения фронта; ОжиданиеОтвета (FDeviceManager) - панель, которую закрывает ответ устройства, её FPanelBox
+    /// ведёт как Question
     /// </summary>
     public enum EPanelType
     {
@@ -92,7 +93,7 @@ namespace LormeVan
         Warning,
         GreenBlue,
         ВопросДаНет,
-        ОжиданиеОтвета
+        ОжиданиеОтвета = Question
     }
 
     /// <summary>
