@@ -234,6 +234,8 @@ namespace LormeVan.TeltaRex.FrontOffice
         {
             switch (mdNumPad.TypeNumPad)
             {
+                // Расширенный блок (настройка AdvancedNumPad 0) - четыре кнопки в ряд (7 8 9 +1 ... = Поиск)
+                case TeltaRexNumPad.ETypeNumPad.Full:
                 case TeltaRexNumPad.ETypeNumPad.TwoColumnRound:
                     tlpRightPanel.RowStyles[0].SizeType = SizeType.Absolute;
                     tlpRightPanel.RowStyles[0].Height = mdNumPad.SizeButtons * 2;
@@ -328,6 +330,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
             switch (mdNumPad.TypeNumPad)
             {
+                case TeltaRexNumPad.ETypeNumPad.Full:
                 case TeltaRexNumPad.ETypeNumPad.TwoColumnRound:
                     tlpMain.ColumnStyles[2].Width = mdNumPad.SizeButtons * 4 + 2;
                     break;

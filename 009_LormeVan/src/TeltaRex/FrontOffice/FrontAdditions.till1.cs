@@ -286,9 +286,29 @@ namespace LormeVan.UI.Components
     public partial class TeltaRexNumPad
     {
         /// <summary>
-        /// Высота панели цифровых кнопок
+        /// Высота панели цифровых кнопок: ряды её кнопок, как flpNumPad переносит их по ширине блока (кнопки строятся при
+        /// загрузке блока, фронт спрашивает высоту и раньше)
         /// </summary>
-        public int HeightPanel => Height;
+        public int HeightPanel
+        {
+            get
+            {
+                if (flpNumPad.Controls.Count == 0)
+                    LoadDesign();
+                int x = 0, height = 0, rowHeight = 0;
+                foreach (Control key in flpNumPad.Controls)
+                {
+                    if (x > 0 && x + key.Width > Width)
+                    {
+                        height += rowHeight;
+                        x = rowHeight = 0;
+                    }
+                    x += key.Width;
+                    rowHeight = Math.Max(rowHeight, key.Height);
+                }
+                return height + rowHeight;
+            }
+        }
     }
 
     /// <summary>
