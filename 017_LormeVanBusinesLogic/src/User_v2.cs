@@ -367,6 +367,7 @@ namespace LormeVan.BusinesLogic
                     Configuration.AddRecord("GoodsStopList", "False", ID);
                     Configuration.AddRecord("ChangeDateDoc", "False", ID);
                     Configuration.AddRecord("CalcPrice", "False", ID);
+                    Configuration.AddRecord("DocumentManagerFront", "False", ID);
                     break;
                 default:
                     if (RoleID == 1 || RoleID == 2)
@@ -392,6 +393,7 @@ namespace LormeVan.BusinesLogic
                     Configuration.AddRecord("GoodsStopList", "True", ID);
                     Configuration.AddRecord("ChangeDateDoc", "True", ID);
                     Configuration.AddRecord("CalcPrice", "True", ID);
+                    Configuration.AddRecord("DocumentManagerFront", "True", ID);
                     break;
             }
             Configuration.AddRecord("NotClose", "False", ID);
@@ -408,6 +410,7 @@ namespace LormeVan.BusinesLogic
             Configuration.AddRecord("OpenBottle", "False", ID);
             Configuration.AddRecord("DiscountReceipt", "True", ID);
             Configuration.AddRecord("ChangeBonuses", "True", ID);
+            Configuration.AddRecord("OpenDeferReceipts", UserOption.OpenDeferReceipts.ToString(), ID);
         }
         public DataTable GetRolesBase()
         {
