@@ -16,7 +16,8 @@ namespace CylaRen
     /// <summary>
     /// Входящий документ ЭДО: строки документа (УПД - XML, белорусская накладная - JSON оператора) с товарами,
     /// найденными в справочнике (ViewDocModel). «Принять» заводит новые товары, обновляет найденные, по УПД делает
-    /// приход от его продавца (Purchase) и записывает документ в EDODocs как принятый (statusNew) с номером прихода.
+    /// приход от его продавца (Purchase) и записывает документ в EDODocs как принятый (statusNew) с номером прихода;
+    /// «Отклонить» записывает его как отклонённый, без прихода.
     /// </summary>
     public class fOpenDoc : Form
     {
@@ -73,9 +74,12 @@ namespace CylaRen
             var btnCancel = new Button { Text = "Отмена", Width = 160, Height = 34, DialogResult = DialogResult.Cancel };
             btnAccept.Click += (s, e) => { if (Accept()) DialogResult = DialogResult.OK; };
             btnAccept.Enabled = prStatus <= 2;
+            var btnReject = new Button { Text = "Отклонить", Width = 160, Height = 34, Enabled = btnAccept.Enabled };
+            btnReject.Click += (s, e) => Reject();
             var flp = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 42, FlowDirection = FlowDirection.RightToLeft };
             flp.Controls.Add(btnCancel);
             flp.Controls.Add(btnAccept);
+            flp.Controls.Add(btnReject);
             Controls.Add(dgvGoods);
             Controls.Add(lblDoc);
             Controls.Add(flp);
@@ -157,6 +161,19 @@ namespace CylaRen
                 AppLogs.MessageLog(ex, "Method [fOpenDoc.Accept]");
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Отказ, как fOpenXML.BtnReject_Click: после вопроса документ отмечается в EDODocs как отклонённый (2), без товаров и прихода.
+        /// </summary>
+        void Reject()
+        {
+            if (MessageBox.Show("Вы действительно хотите отклонить документ", "Внимание!", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) != DialogResult.OK) return;
+            AppLogs.MessageLog("Нажата кнопка отклонения документа", ELogStatus.Information, false);
+            statusNew = 2;
+            if (idDoc != 0)
+                DBManagerEDO.AddUpdateDoc(idDoc, statusNew, baseDocNumber);
+            DialogResult = DialogResult.OK;
         }
 
         /// <summary>

@@ -57,17 +57,38 @@ namespace LormeVan.Main.Tests
             return form;
         }
 
-        /// <summary>Просмотр of the current row; Принять in the document's window.</summary>
-        private static void OpenAndAccept(fEDOConnectorMain connector, out int rows)
+        /// <summary>Просмотр of the current row; Принять (or the button named) in the document's window.</summary>
+        private static void OpenAndAccept(fEDOConnectorMain connector, out int rows, string button = "Принять")
         {
             int seen = 0;
             using (When<fOpenDoc>(open =>
             {
                 seen = open.Rows.Count;
-                open.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).First(b => b.Text == "Принять").PerformClick();
+                open.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).First(b => b.Text == button).PerformClick();
+                if (open.Visible) open.Close();
             }))
                 Assert.Equal("", MainWindowTests.ThrownWhile(((Button)connector.Controls.Find("btnViewDoc", true)[0]).PerformClick));
             rows = seen;
+        }
+
+        /// <summary>The program started; the supplier, logged in to Potok with its stamp, sends a UPD to the shop's box; the shop's EDO device is Potok.</summary>
+        private void PotokUpdToShop(System.Security.Cryptography.X509Certificates.X509Certificate2 shop)
+        {
+            var supplier = new System.Security.Cryptography.X509Certificates.X509Certificate2(Convert.FromBase64String(Key("Molzavod", "m1")), "m1");
+            MainWindowTests.StartProgram(sql);
+            edo.Accounts.Add(new Account { Operator = "potok", Certificate = shop.Thumbprint, Box = "box-shop", Name = "ООО Магазин у дома" });
+            edo.Accounts.Add(new Account { Operator = "potok", Certificate = supplier.Thumbprint, Box = "box-dairy", Name = "ООО Молзавод" });
+            // the supplier's stamp login: the code signed (PKCS#7) with its certificate
+            string code = (string)JObject.Parse(Post(edo.Url + "potok/auth/stamp?fingerprint=" + supplier.Thumbprint, null, null))["result"];
+            var stamp = new System.Security.Cryptography.Pkcs.SignedCms(new System.Security.Cryptography.Pkcs.ContentInfo(Encoding.UTF8.GetBytes(code)));
+            stamp.ComputeSignature(new System.Security.Cryptography.Pkcs.CmsSigner(supplier));
+            string session = (string)JObject.Parse(Post(edo.Url + "potok/auth/stamp", null, new { certBase64 = Convert.ToBase64String(stamp.Encode()), operationCode = code }))["result"]["sessionId"];
+            string upd = "<?xml version=\"1.0\" encoding=\"windows-1251\"?><Файл ИдФайл=\"ON_NSCHFDOPPR_17\" ВерсФорм=\"5.01\"><Документ КНД=\"1115131\" Функция=\"СЧФДОП\">" +
+                "<СвСчФакт НомерДок=\"П-17\" ДатаДок=\"01.12.2026\"><СвПрод><ИдСв><СвЮЛУч НаимОрг=\"ООО Молзавод\" ИННЮЛ=\"7700000017\" КПП=\"770001001\"/></ИдСв></СвПрод></СвСчФакт><ТаблСчФакт><СведТов НомСтр=\"1\" НаимТов=\"Молоко 3,2%\" КолТов=\"40\" ЦенаТов=\"70\" СтТовБезНДС=\"2800\" НалСт=\"10%\" СтТовУчНал=\"3080\">" +
+                "<СумНал><СумНал>280</СумНал></СумНал></СведТов><ВсегоОпл СтТовБезНДСВсего=\"2800\" СтТовУчНалВсего=\"3080\"><СумНалВсего><СумНал>280</СумНал></СумНалВсего></ВсегоОпл></ТаблСчФакт></Документ></Файл>";
+            Post(edo.Url + "potok/docflows", "Token " + session,
+                new { recipient = "box-shop", docTypeId = 8, content = Convert.ToBase64String(Encoding.GetEncoding(1251).GetBytes(upd)) });
+            EdoDevice(EDOProvider.Potok, shop.Thumbprint);
         }
 
         /// <summary>
@@ -79,24 +100,9 @@ namespace LormeVan.Main.Tests
         public void Potok_IncomingUpd_IsListedOpenedAcceptedAndSigned()
         {
             var shop = InstalledCertificate(out var store);
-            var supplier = new System.Security.Cryptography.X509Certificates.X509Certificate2(Convert.FromBase64String(Key("Molzavod", "m1")), "m1");
             try
             {
-                MainWindowTests.StartProgram(sql);
-                edo.Accounts.Add(new Account { Operator = "potok", Certificate = shop.Thumbprint, Box = "box-shop", Name = "ООО Магазин у дома" });
-                edo.Accounts.Add(new Account { Operator = "potok", Certificate = supplier.Thumbprint, Box = "box-dairy", Name = "ООО Молзавод" });
-                // the supplier's stamp login: the code signed (PKCS#7) with its certificate
-                string code = (string)JObject.Parse(Post(edo.Url + "potok/auth/stamp?fingerprint=" + supplier.Thumbprint, null, null))["result"];
-                var stamp = new System.Security.Cryptography.Pkcs.SignedCms(new System.Security.Cryptography.Pkcs.ContentInfo(Encoding.UTF8.GetBytes(code)));
-                stamp.ComputeSignature(new System.Security.Cryptography.Pkcs.CmsSigner(supplier));
-                string session = (string)JObject.Parse(Post(edo.Url + "potok/auth/stamp", null, new { certBase64 = Convert.ToBase64String(stamp.Encode()), operationCode = code }))["result"]["sessionId"];
-                string upd = "<?xml version=\"1.0\" encoding=\"windows-1251\"?><Файл ИдФайл=\"ON_NSCHFDOPPR_17\" ВерсФорм=\"5.01\"><Документ КНД=\"1115131\" Функция=\"СЧФДОП\">" +
-                    "<СвСчФакт НомерДок=\"П-17\" ДатаДок=\"01.12.2026\"/><ТаблСчФакт><СведТов НомСтр=\"1\" НаимТов=\"Молоко 3,2%\" КолТов=\"40\" ЦенаТов=\"70\" СтТовБезНДС=\"2800\" НалСт=\"10%\" СтТовУчНал=\"3080\">" +
-                    "<СумНал><СумНал>280</СумНал></СумНал></СведТов><ВсегоОпл СтТовБезНДСВсего=\"2800\" СтТовУчНалВсего=\"3080\"><СумНалВсего><СумНал>280</СумНал></СумНалВсего></ВсегоОпл></ТаблСчФакт></Документ></Файл>";
-                Post(edo.Url + "potok/docflows", "Token " + session,
-                    new { recipient = "box-shop", docTypeId = 8, content = Convert.ToBase64String(Encoding.GetEncoding(1251).GetBytes(upd)) });
-
-                EdoDevice(EDOProvider.Potok, shop.Thumbprint);
+                PotokUpdToShop(shop);
                 using (var form = OpenConnector(0, out var connector))
                 {
                     var grid = (DataGridView)connector.Controls.Find("dgvFormalDocs", true)[0];
@@ -115,6 +121,50 @@ namespace LormeVan.Main.Tests
             }
             finally
             {
+                store.Remove(shop);
+                store.Close();
+            }
+        }
+
+        /// <summary>
+        /// The supplier's UPD opened and refused (Отклонить, the question answered OK): no goods, no purchase, the row and
+        /// EDODocs at status 2; Подписать then takes it on as the first commit's PotokMethods.SigningReject does (status 5,
+        /// nothing sent: the document stays unsigned at the operator).
+        /// </summary>
+        [Fact]
+        public void Potok_IncomingUpd_IsRefused_WithoutPurchase()
+        {
+            var shop = InstalledCertificate(out var store);
+            var answer = new Timer { Interval = 50 };
+            answer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()
+                .ForEach(box => box.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick());
+            try
+            {
+                PotokUpdToShop(shop);
+                using (var form = OpenConnector(0, out var connector))
+                {
+                    answer.Start();
+                    OpenAndAccept(connector, out _, "Отклонить");
+                    answer.Stop();
+                    var row = (CylaRen.Models.ModelsPotok.Datum)((DataGridView)connector.Controls.Find("dgvFormalDocs", true)[0]).Rows[0].DataBoundItem;
+                    Assert.Equal(2, row.StatusBaseInt);
+                    Assert.Equal((2, 0), DBManagerEDO.GetDocsBase(CurrentSettings_v2.EDOObject.ID).Select(d => (d.StatusInt, d.OperNumber)).Single());
+                    Assert.DoesNotContain(TeltaRexData.Goods, g => g.DisplayName == "Молоко 3,2%");
+                    using (var connection = new System.Data.SqlClient.SqlConnection(CurrentSettings_v2.ConnectionString))
+                    {
+                        connection.Open();
+                        Assert.Equal(0, new System.Data.SqlClient.SqlCommand("SELECT COUNT(*) FROM Operations", connection).ExecuteScalar());
+                    }
+
+                    Assert.Equal("", MainWindowTests.ThrownWhile(((Button)connector.Controls.Find("btnSign", true)[0]).PerformClick));
+                    Assert.Equal(5, ((CylaRen.Models.ModelsPotok.Datum)((DataGridView)connector.Controls.Find("dgvFormalDocs", true)[0]).Rows[0].DataBoundItem).StatusBaseInt);
+                    Assert.NotEqual("Подписан", edo.Documents.Single().Status);
+                    form.Close();
+                }
+            }
+            finally
+            {
+                answer.Dispose();
                 store.Remove(shop);
                 store.Close();
             }
