@@ -63,7 +63,8 @@ namespace LormeVan.BusinesLogic
         CREATION = 205,
         CaptureLoss = 206,
         ChangePrepay = 207,
-        CommissionsPartnerPayment = 208,
+        // The till's refund lines (OperationDataCollection) come under this name: the refund it runs as 34 (RefundClient)
+        CommissionsPartnerPayment = 34,
         CommitReturn = 209,
         CorrectionIncome = 210,
         CostsByCurrency = 211,

@@ -227,8 +227,9 @@ namespace LormeVan.Modules.FrontOffice
         {
             opData.Payments.Clear();
             foreach (PaymentsTypes type in PaymentsTypes.AllTypes)
-                opData.Payments.Add(new Payment_v2(type.ID) { PaySum = type.ID == payType ? opData.TotalSum : decimal.Zero });
-            if (!opData.Payments.Any(p => p.PayType == payType))
+                opData.Payments.Add(new Payment_v2(type.ID) { Name = type.Name, PaySum = type.ID == payType ? opData.TotalSum : decimal.Zero });
+            // payType 0 (refund, several payments) fills no type: the cashier types the sums
+            if (payType != (int)ECodeTypePay.NotDefined && !opData.Payments.Any(p => p.PayType == payType))
                 opData.Payments.Add(new Payment_v2(payType) { PaySum = opData.TotalSum });
             return opData;
         }
