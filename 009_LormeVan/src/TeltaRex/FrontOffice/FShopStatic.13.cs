@@ -516,7 +516,8 @@ public partial class FShopStatic : TeltaRexFormFront
 		{
 			return;
 		}
-		data = new DataTemplate();
+		// Its own template: the timer starts this check while a sale waits on the register with the form's data
+		DataTemplate data = new DataTemplate();
 		List<PrinterDevice> listDevices = PrinterService.ActiveFiscalPrinters().ToList();
 		foreach (PrinterDevice device in listDevices)
 		{
@@ -558,7 +559,7 @@ public partial class FShopStatic : TeltaRexFormFront
 					{
 						return;
 					}
-					if (!ConfirmFiscalGapOverDay(device))
+					if (!ConfirmFiscalGapOverDay(device, data))
 					{
 						return;
 					}
@@ -571,7 +572,7 @@ public partial class FShopStatic : TeltaRexFormFront
 					}
 					break;
 				case 4:
-					if (!ConfirmFiscalGapOverDay(device))
+					if (!ConfirmFiscalGapOverDay(device, data))
 					{
 						return;
 					}
@@ -594,7 +595,7 @@ public partial class FShopStatic : TeltaRexFormFront
 	/// Asks for extra confirmation only when the clocks differ by more than 24 hours either way; an
 	/// unknown printer time passes.
 	/// </summary>
-	private bool ConfirmFiscalGapOverDay(PrinterDevice device)
+	private bool ConfirmFiscalGapOverDay(PrinterDevice device, DataTemplate data)
 	{
 		if (!data.FiscalDateTime.HasValue)
 		{
