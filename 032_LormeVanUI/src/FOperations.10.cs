@@ -503,7 +503,6 @@ namespace LormeVan.UI
                     }
                     break;
 
-                case ECodeOperationType.Sale:
                 case ECodeOperationType.Production:
                 case ECodeOperationType.Acceptance:
                 case ECodeOperationType.ProductionReceiptMaterials:

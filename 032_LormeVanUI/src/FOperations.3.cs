@@ -136,6 +136,7 @@ namespace LormeVan.UI
 			{
 				opData.Partner = new Partner_v3();
 			}
+			opData.PriceGroupID = PriceGroup.GetId(opData.TypeOperation, opData.Partner.PriceGroupID, opData.Object.PriceGroupID);
 			tsddbPriceGroup.Text = Resources.Lang.ЦГ + ": " + PriceGroup.GetName(opData.PriceGroupID);
 			// Stock is read for the object before LoadGoods, which takes it.
 			opData.store = GoodStore.GetQuantities(opData.Object.ID);

@@ -367,7 +367,9 @@ namespace LormeVan.UI
 			}
 			// A price group override of 0 means the partner's own group is used. LoadGoods first
 			// makes sure Partner is not null because this line reads Partner.PriceGroupID.
-			bool newPriceGroupId = PriceGroup.GetId(opData.TypeOperation, (opData.priceGroupChangeId == 0 ? opData.Partner.PriceGroupID : opData.priceGroupChangeId), opData.Object.PriceGroupID) != opData.PriceGroupID;
+			int priceGroupId = PriceGroup.GetId(opData.TypeOperation, (opData.priceGroupChangeId == 0 ? opData.Partner.PriceGroupID : opData.priceGroupChangeId), opData.Object.PriceGroupID);
+			bool newPriceGroupId = priceGroupId != opData.PriceGroupID;
+			opData.PriceGroupID = priceGroupId;
 			// Goods and stock are reloaded only for a real object (ID not 0), and only when the
 			// object changed, a refresh was asked for, or the price group differs.
 			if (opData.Object.ID != 0 && (flag || isRefresh || newPriceGroupId))

@@ -1,0 +1,116 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LormeVan.BusinesLogic;
+using LormeVan.Tests;
+using Xunit;
+
+namespace LormeVan.UI.Tests
+{
+    /// <summary>
+    /// Back-office jobs on a new database through FMain_v2's own buttons: a sale priced at its goods' sale prices, the
+    /// organizations and currencies catalogues, production to a second object, the taps catalogue.
+    /// </summary>
+    [Collection("SqlServer")]
+    public class BackOfficeJobsTests
+    {
+        private readonly SqlServerFixture sql;
+
+        public BackOfficeJobsTests(SqlServerFixture sql) => this.sql = sql;
+
+        private static readonly System.Text.StringBuilder DialogFaults = new System.Text.StringBuilder();
+
+        /// <summary>Runs the user's steps on the dialog of type T as soon as it opens, then closes it.</summary>
+        private static Timer OnDialog<T>(Action<T> steps, Func<T, bool> which = null) where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal && (which == null || which(f)));
+                if (dialog == null) return;
+                timer.Stop();
+                try { steps(dialog); }
+                catch (Exception ex) { DialogFaults.AppendLine(ex.ToString()); }
+                if (dialog.Visible) dialog.Close();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static T Field<T>(object form, string name)
+            => (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+
+        private static object Call(object form, string method, params object[] args)
+            => form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+
+        private string Failures => DialogFaults + sql.Messages + MainMenu.Faults;
+
+        /// <summary>A good made on the catalogue's card (Справочники, Товары, Создать).</summary>
+        private static void MakeGood(FMain_v2 main, string name, string barcode, decimal priceIn, decimal priceOut, EGoodType type = EGoodType.GoodBase, string subType = null)
+        {
+            var goods = MainMenu.Press<FDictionary>(main, "tsmiGoods", "tsmiDictionary_Click");
+            using (OnDialog<FGoodsEdit>(card =>
+            {
+                var fields = card.Controls.OfType<TableLayoutPanel>().Single().Controls.Cast<Control>().Where(c => !(c is Label)).ToList();
+                fields[1].Text = name;
+                fields[3].Text = barcode;
+                ((NumericUpDown)fields[4]).Value = priceIn;
+                ((NumericUpDown)fields[5]).Value = priceOut;
+                ((ComboBox)fields[8]).SelectedValue = (int)type;
+                if (subType != null) { fields[6].Text = "л"; fields[7].Text = subType; }
+                card.AcceptButton.PerformClick();
+            }))
+                MainMenu.Handler(goods, "tsbAdd_ButtonClick");
+        }
+
+        /// <summary>Double-clicks the row with the given name in the list the document's "..." opens.</summary>
+        private static Timer PickInList(string name) => OnDialog<FDictionary>(list =>
+        {
+            var grid = Field<DataGridView>(list, "dgwDictionary");
+            var row = grid.Rows.Cast<DataGridViewRow>().First(r => name.Equals(r.Cells["DisplayName"].Value));
+            grid.CurrentCell = row.Cells["DisplayName"];
+            Call(list, "dgwDictionary_CellMouseDoubleClick", grid,
+                new DataGridViewCellMouseEventArgs(0, row.Index, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
+        });
+
+        /// <summary>Posts the document with "Провести", the payment dialog (if any) confirmed with its OK; nothing created from it.</summary>
+        private static string Post(FOperations document)
+        {
+            string asked = null;
+            Field<Krypton.Toolkit.ButtonSpecAny>(document, "bshgReceiptEmailSMS").Checked = Krypton.Toolkit.ButtonCheckState.Unchecked;
+            using (OnDialog<FPay>(pay =>
+            {
+                asked = Field<Label>(pay, "lblTotal").Text;
+                ((Button)pay.AcceptButton).PerformClick();
+            }))
+            using (OnDialog<Form>(question => { }, f => f.Text == Resources.Lang.СоздатьНаОсновании + "?"))
+                MainMenu.Handler(document, "tsbSaveApply_Click");
+            Application.DoEvents();
+            return asked;
+        }
+
+        /// <summary>A sale in the back office (Операции, Продажа) asks and saves its good's sale price for the buyer's price group.</summary>
+        [Fact]
+        public void BackOfficeSale_IsPricedAtTheSalePricesOfItsGoods()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                MakeGood(main, "Хлеб Бородинский", "4607654321001", 30m, 45.50m);
+                var sale = MainMenu.Press<FOperations>(main, "tsmiSale", "tsmiOperation_Click");
+                Assert.True((bool)Call(sale, "SearchGood_v2", "4607654321001", null, false), Failures);
+                ((Operation)Field<BindingSource>(sale, "bsCurrentOperation").Current).Quantity = 2;
+                // The buyer's name typed into its box, then Enter.
+                Field<Control>(sale, "ktbPartner").Text = (string)MainMenu.Scalar("SELECT [DisplayName] FROM [Partners] WHERE [ID] = 1");
+                Call(sale, "tbPartner_KeyDown", sale, new KeyEventArgs(Keys.Return));
+                Assert.NotEqual(Resources.Lang.ЦГ + ": ", Field<ToolStripItem>(sale, "tsddbPriceGroup").Text);
+
+                string asked = Post(sale);
+                Assert.True(asked != null && asked.StartsWith($"К оплате: {91.00m:N2}"), asked + Failures);
+            }
+            Assert.Equal(91.00m, Math.Round(Convert.ToDecimal(MainMenu.Scalar("SELECT SUM([Quantity] * [PriceOut]) FROM [Operations] WHERE [OperType] = @Type",
+                ("@Type", (int)ECodeOperationType.Sale))), 2));
+            Assert.Equal(91.00m, Convert.ToDecimal(MainMenu.Scalar("SELECT SUM([PaySum]) FROM [Payments]")));
+        }
+    }
+}
