@@ -334,7 +334,7 @@ namespace LormeVan
 
         private void tsmiCurrencies_Click(object sender, EventArgs e)
         {
-            using FDictionarySpecial frm = new FDictionarySpecial();
+            using FDictionarySpecial frm = new FDictionarySpecial(CurrentSettings_v2.dsGlobalData);
             frm.Text = "Валюты";
             frm.TypeData = ECodeDataType.Currencies;
             frm.ShowDialog(this);

@@ -60,6 +60,8 @@ namespace LormeVan.BusinesLogic
             // The partners and the goods, which a catalogue opened to choose one (FDictionary, TypeChange 5) loads when this table is empty.
             Tables.Add(ECodeDataType.Partners.ToString());
             Tables.Add(ECodeDataType.Goods.ToString());
+            // The organizations, which their catalogue (Organization_v2.GetOrganizations) clears and refills.
+            Tables.Add(ECodeDataType.Organizations.ToString());
 
             // The price rules (MethodsPricesRulesDB.GetRecords) are cleared and refilled in place.
             Tables.Add("PricesRules");

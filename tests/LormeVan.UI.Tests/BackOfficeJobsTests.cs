@@ -112,5 +112,23 @@ namespace LormeVan.UI.Tests
                 ("@Type", (int)ECodeOperationType.Sale))), 2));
             Assert.Equal(91.00m, Convert.ToDecimal(MainMenu.Scalar("SELECT SUM([PaySum]) FROM [Payments]")));
         }
+
+        [Fact]
+        public void OrganizationsAndCurrencies_OpenWithTheirRows()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                int faults = MainMenu.Faults.Length;
+                var organizations = MainMenu.Press<FDictionary>(main, "tsmiOrganizations", "tsmiDictionary_Click");
+                Assert.True(organizations != null && MainMenu.Faults.Length == faults, Failures);
+                Assert.Contains(Field<DataGridView>(organizations, "dgwDictionary").Rows.Cast<DataGridViewRow>(),
+                    r => MainMenu.Scalar("SELECT [DisplayName] FROM [Organizations] WHERE [ID] = 1").Equals(r.Cells["DisplayName"].Value));
+
+                int listed = -1;
+                using (OnDialog<FDictionarySpecial>(list => listed = Field<DataGridView>(list, "dgvDictionarySpecial").Rows.Count))
+                    MainMenu.Press<Form>(main, "tsmiCurrencies", "tsmiCurrencies_Click");
+                Assert.True(listed > 0 && listed == Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [Currencies]")), listed + Failures);
+            }
+        }
     }
 }
