@@ -126,7 +126,7 @@ namespace LormeVan.UI
                     break;
                 case ECodeDataType.Objects:
                     //Получаем список объектов и по нему заполняем dgwDictionary
-                    if (TypeChange == 5)
+                    if (TypeChange == 5 && dsGlobalData.Tables[((ECodeDataType)TypeData).ToString()].Rows.Count > 0)
                         bsDictionary.DataSource = dsGlobalData.Tables[((ECodeDataType)TypeData).ToString()];
                     else
                     {

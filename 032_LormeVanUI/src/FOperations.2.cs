@@ -74,6 +74,13 @@ namespace LormeVan.UI
                     this.tlpCommonData.RowStyles[4].Height = 0F;
                     this.tlpCommonData.RowStyles[5].SizeType = SizeType.Absolute;
                     this.tlpCommonData.RowStyles[5].Height = 0F;
+                    // Production is posted only with the object it goes to (FOperations.8.cs), so its "В объект" row stays.
+                    if (this.opData.OperType == ECodeOperationType.Production)
+                    {
+                        this.tlpCommonData.RowStyles[4].Height = 20F;
+                        this.tlpCommonData.RowStyles[5].SizeType = SizeType.AutoSize;
+                        this.lblTransferObject.Visible = this.ktbTransferObject.Visible = true;
+                    }
                     this.tlpCommon.ColumnStyles[1].Width = 0F;
                     this.tlpAdvData.Visible = false;
                     // The lower grid panel stays open only for Productions and TransferGoods.

@@ -130,5 +130,51 @@ namespace LormeVan.UI.Tests
                 Assert.True(listed > 0 && listed == Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [Currencies]")), listed + Failures);
             }
         }
+
+        /// <summary>
+        /// A second object made on the objects card; after a new start of the program a recipe is produced into it, the
+        /// object picked in the production's "В объект" list.
+        /// </summary>
+        [Fact]
+        public void Production_IsPostedToASecondObjectPickedAfterAFreshStart()
+        {
+            var main = MainMenu.Open(sql);
+            try
+            {
+                MakeGood(main, "Коктейль Мохито", "4600000000031", 60m, 250m, EGoodType.Recipe);
+                var objects = MainMenu.Press<FDictionary>(main, "tsmiObjects", "tsmiDictionary_Click");
+                using (OnDialog<FObjectsEdit>(card =>
+                {
+                    foreach (var (field, text) in new[] { ("tbDisplayName", "Бар"), ("tbPrintName", "Бар"), ("tbDocPrefix", "Б") })
+                        card.Controls.Find(field, true).Single().Text = text;
+                    card.Controls.Find("btnSave", true).OfType<Button>().Single().PerformClick();
+                }))
+                    MainMenu.Handler(objects, "tsbAdd_ButtonClick");
+                int bar = Convert.ToInt32(MainMenu.Scalar("SELECT [ID] FROM [Objects] WHERE [DisplayName] = N'Бар'"));
+
+                // The program started again: Program.Main makes a new data set.
+                main.Close();
+                main.Dispose();
+                CurrentSettings_v2.dsGlobalData = new dsGlobalData();
+                main = new FMain_v2();
+                main.Show();
+                Application.DoEvents();
+
+                var production = MainMenu.Press<FOperations>(main, "tsmiProduction", "tsmiOperation_Click");
+                Assert.True((bool)Call(production, "SearchGood_v2", "4600000000031", null, false), Failures);
+                ((Operation)Field<BindingSource>(production, "bsCurrentOperation").Current).Quantity = 2;
+                // "В объект": its "..." opens the objects list.
+                Assert.True(Field<Control>(production, "ktbTransferObject").Visible, Failures);
+                using (PickInList("Бар"))
+                    MainMenu.Handler(production, "btnSelectTransferObject_Click");
+                Assert.True(production.opData.ObjectTransfer?.ID == bar, Failures);
+                Post(production);
+
+                object produced = MainMenu.Scalar("SELECT SUM(o.[Quantity]) FROM [Operations] o JOIN [Goods] g ON g.[ID] = o.[GoodID] WHERE o.[OperType] = @Type AND g.[DisplayName] = N'Коктейль Мохито'",
+                    ("@Type", (int)ECodeOperationType.Production));
+                Assert.True(!(produced is DBNull) && Convert.ToDecimal(produced) == 2m, produced + Failures);
+            }
+            finally { main.Dispose(); }
+        }
     }
 }
