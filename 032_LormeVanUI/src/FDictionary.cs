@@ -271,6 +271,13 @@ namespace LormeVan.UI
 
                     tsmiFastCreateTables.Visible = true;
                     break;
+                case ECodeDataType.BeerTaps:
+                    // The taps saved through Контроль кранов (Equipment rows), as BeerTap reads them.
+                    BeerTap.GetAll();
+                    bsDictionary.DataSource = TeltaRexData.BeerTaps;
+                    dgwDictionary.DataSource = bsDictionary;
+                    pbPreview.Visible = false;
+                    break;
                 default:
                     break;
             }

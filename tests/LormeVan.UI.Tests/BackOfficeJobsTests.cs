@@ -176,5 +176,36 @@ namespace LormeVan.UI.Tests
             }
             finally { main.Dispose(); }
         }
+
+        /// <summary>A tap saved through Контроль кранов (a draught beer made on the goods card) is listed under Краны.</summary>
+        [Fact]
+        public void TapSavedInTapControl_IsListedUnderTaps()
+        {
+            // The taps list is kept across the databases of this test run (BeerTap.GetAll leaves it when no tap is found).
+            Action forgetTaps = () => { TeltaRexData.BeerTaps.Clear(); TeltaRexData.BeerTaps.OriginalList.Clear(); };
+            forgetTaps();
+            using (var main = MainMenu.Open(sql))
+            {
+                MakeGood(main, "Пиво светлое", "4600000000024", 80m, 150m, subType: Resources.Lang.DraftBeer);
+                using (OnDialog<FBeerTapControl>(list =>
+                {
+                    using (OnDialog<LormeVan.UI.Dictionaries.FormsEdit.FBeerTapEdit>(edit =>
+                    {
+                        using (PickInList("Пиво светлое"))
+                            MainMenu.Handler(edit, "bsaOpenGoods_Click");
+                        Field<Control>(edit, "ktbName").Text = "Кран 1";
+                        MainMenu.Handler(edit, "tsbSaveApply_Click");
+                    }))
+                        list.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().First(i => i.Text == "Добавить").PerformClick();
+                }))
+                    MainMenu.Handler(main, "tsmiBeerTapControl_Click");
+
+                int faults = MainMenu.Faults.Length;
+                var taps = MainMenu.Press<FDictionary>(main, "tsmiBeerTaps", "tsmiDictionary_Click");
+                Assert.True(taps != null && MainMenu.Faults.Length == faults, Failures);
+                Assert.Contains(Field<DataGridView>(taps, "dgwDictionary").Rows.Cast<DataGridViewRow>(), r => "Кран 1".Equals(r.Cells["DisplayName"].Value));
+            }
+            forgetTaps();
+        }
     }
 }

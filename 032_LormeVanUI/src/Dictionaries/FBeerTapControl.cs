@@ -37,7 +37,8 @@ namespace LormeVan.UI
             dgvTaps.CellDoubleClick += (s, e) => Edit(bsTaps.Current as BeerTap);
 
             var tsMain = new ToolStrip();
-            tsMain.Items.Add("Добавить", null, (s, e) => Edit(new BeerTap { ObjectID = objectData?.ID ?? 0 }));
+            // A new tap goes into the root group "Краны" (BeerTapsGroups 1), where the taps catalogue lists it.
+            tsMain.Items.Add("Добавить", null, (s, e) => Edit(new BeerTap { ObjectID = objectData?.ID ?? 0, GroupID = 1 }));
             tsMain.Items.Add("Изменить", null, (s, e) => Edit(bsTaps.Current as BeerTap));
             Controls.Add(dgvTaps);
             Controls.Add(tsMain);
