@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
 using LormeVan.TeltaRex.FrontOffice;
@@ -73,6 +74,12 @@ namespace LormeVan.UI
                 => DataGridView?.EditingControl is ComboBox list && list.SelectedValue != null
                     ? list.SelectedValue
                     : base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+
+            /// <summary>The rule's group is shown by its name (Mono's combo cell shows the ID itself)</summary>
+            protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+                => (OwningColumn as DataGridViewComboBoxColumn)?.DataSource is DataTable groups && groups.Rows.Cast<DataRow>().FirstOrDefault(r => Equals(r["ID"], value)) is DataRow row
+                    ? row["Name"]
+                    : base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
         }
     }
 }

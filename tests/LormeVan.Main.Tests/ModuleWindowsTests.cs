@@ -319,6 +319,7 @@ namespace LormeVan.Main.Tests
         {
             MainWindowTests.StartProgram(sql);
             int groupID = DictionaryGroups.CreateGroup(ECodeDataType.Goods, "Молочные", 0);
+            object shown = null;
             using (var main = new FMain_v2())
             using (When<FMaxBenefit>(f =>
             {
@@ -332,12 +333,15 @@ namespace LormeVan.Main.Tests
                 Type(grid, grid.Rows[0].Cells[2], "09:00");
                 Type(grid, grid.Rows[0].Cells[3], "10:00");
                 Button(f, "Сохранить").PerformClick();
+                shown = grid.Rows[0].Cells[0].FormattedValue;
                 f.Close();
             }))
             {
                 string thrown = MainWindowTests.ThrownWhile(() => Press(main, "tsmiMaxBenefit_Click"));
                 Assert.True(thrown == "", thrown);
             }
+            // the rule's group is shown by its name
+            Assert.Equal("Молочные", shown);
             var settings = LormeVan.TeltaRex.FrontOffice.MaxBenefitSettings.Load(readFromDB: true);
             var during = System.DateTime.Today.AddHours(9.5);
             Assert.True(settings.HasOpenRule(during, new System.Collections.Generic.List<int> { groupID }));
