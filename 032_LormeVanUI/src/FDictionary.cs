@@ -126,7 +126,7 @@ namespace LormeVan.UI
                     break;
                 case ECodeDataType.Objects:
                     //Получаем список объектов и по нему заполняем dgwDictionary
-                    if (TypeChange == 5)
+                    if (TypeChange == 5 && dsGlobalData.Tables[((ECodeDataType)TypeData).ToString()].Rows.Count > 0)
                         bsDictionary.DataSource = dsGlobalData.Tables[((ECodeDataType)TypeData).ToString()];
                     else
                     {
@@ -270,6 +270,13 @@ namespace LormeVan.UI
                     pbPreview.Visible = false;
 
                     tsmiFastCreateTables.Visible = true;
+                    break;
+                case ECodeDataType.BeerTaps:
+                    // The taps saved through Контроль кранов (Equipment rows), as BeerTap reads them.
+                    BeerTap.GetAll();
+                    bsDictionary.DataSource = TeltaRexData.BeerTaps;
+                    dgwDictionary.DataSource = bsDictionary;
+                    pbPreview.Visible = false;
                     break;
                 default:
                     break;
