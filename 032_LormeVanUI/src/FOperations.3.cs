@@ -14,6 +14,9 @@ using System.Windows.Forms;
 
 namespace LormeVan.UI
 {
+	// 017's Documents (its GetDocument reads the columns the rows are loaded with), not 009's LormeVan.Documents.
+	using Documents = LormeVan.BusinesLogic.Documents;
+
 	public partial class FOperations : Form
 	{
 		private void FOperations_Load(object sender, EventArgs e)
@@ -419,6 +422,8 @@ namespace LormeVan.UI
 				opData.Object?.DisplayName
 			}), ELogStatus.Information, "TeltaRex Commerce");
 			bsCurrentOperation.EndEdit();
+			// The first line is made current: Mono's grid, scrolled to the last line while the form was not yet in its page, keeps that scroll once enlarged, hiding the lines.
+			bsCurrentOperation.Position = 0;
 			dgvOperation.Refresh();
 		}
 
@@ -432,6 +437,8 @@ namespace LormeVan.UI
 			if (IsAddRow)
 			{
 				bsCurrent.AddNew();
+				// The new (last) line becomes current, as .NET's AddNew makes it; Mono's leaves the position where it was.
+				bsCurrent.Position = bsCurrent.Count - 1;
 			}
 			Operation operation;
 			Good_v3 good;

@@ -26,6 +26,13 @@ IF COL_LENGTH(N'dbo.Operations', N'GUID') IS NULL ALTER TABLE [dbo].[Operations]
 IF COL_LENGTH(N'dbo.Partners', N'BankAddress') IS NULL ALTER TABLE [dbo].[Partners] ADD [BankAddress] [nvarchar](255) NOT NULL DEFAULT ('')
 IF COL_LENGTH(N'dbo.Partners', N'RecipientCode') IS NULL ALTER TABLE [dbo].[Partners] ADD [RecipientCode] [nvarchar](50) NOT NULL DEFAULT ('')
 IF COL_LENGTH(N'dbo.Operations', N'Total') IS NULL ALTER TABLE [dbo].[Operations] ADD [Total] [float] NULL
+IF COL_LENGTH(N'dbo.Operations', N'PriceInNotEdit') IS NULL ALTER TABLE [dbo].[Operations] ADD [PriceInNotEdit] [float] NOT NULL DEFAULT (0)
+IF COL_LENGTH(N'dbo.Operations', N'PriceFirstSupplier') IS NULL ALTER TABLE [dbo].[Operations] ADD [PriceFirstSupplier] [float] NOT NULL DEFAULT (0)
+IF COL_LENGTH(N'dbo.Operations', N'VatInGroupID') IS NULL ALTER TABLE [dbo].[Operations] ADD [VatInGroupID] [int] NOT NULL DEFAULT (0)
+IF COL_LENGTH(N'dbo.Operations', N'VatInRate') IS NULL ALTER TABLE [dbo].[Operations] ADD [VatInRate] [float] NOT NULL DEFAULT (0)
+IF COL_LENGTH(N'dbo.Operations', N'VatOutGroupID') IS NULL ALTER TABLE [dbo].[Operations] ADD [VatOutGroupID] [int] NOT NULL DEFAULT (0)
+IF COL_LENGTH(N'dbo.Operations', N'VatOutRate') IS NULL ALTER TABLE [dbo].[Operations] ADD [VatOutRate] [float] NOT NULL DEFAULT (0)
+IF COL_LENGTH(N'dbo.Operations', N'IsShipped') IS NULL ALTER TABLE [dbo].[Operations] ADD [IsShipped] [bit] NOT NULL DEFAULT (1)
 IF COL_LENGTH(N'dbo.PricesGroups', N'Margin') IS NULL ALTER TABLE [dbo].[PricesGroups] ADD [Margin] [decimal](18, 2) NOT NULL DEFAULT (0)
 IF COL_LENGTH(N'dbo.Objects', N'AddressCode') IS NULL ALTER TABLE [dbo].[Objects] ADD [AddressCode] [nvarchar](50) NOT NULL DEFAULT ('')
 IF COL_LENGTH(N'dbo.EGAISExcise', N'FsrarID') IS NULL ALTER TABLE [dbo].[EGAISExcise] ADD [FsrarID] [nvarchar](50) NULL
