@@ -150,6 +150,27 @@ namespace CylaRen
                     return false;
                 if (idDoc != 0)
                     DBManagerEDO.AddUpdateDoc(idDoc, statusNew, docNumberNew);
+                // As fOpenXML.BtnApprove_Click: the purchase draft opens in the operations window, a page of the main window.
+                if (purchase)
+                {
+                    var fOpData = new LormeVan.UI.FOperations(CurrentSettings_v2.dsGlobalData, 1, null, mainForm) { Tag = $"1{docNumberNew}{CurrentSettings_v2.EDOObject.ID}", Text = $"Редакция документа №{docNumberNew} (Прихода)", DocStatus = 2 };
+                    fOpData.opData.CurrentDoc = docNumberNew;
+                    fOpData.opData.TypeOperation = 1;
+                    fOpData.opData.Object = new Object_v3 { ID = CurrentSettings_v2.EDOObject.ID };
+                    if (!fOpData.IsCheckStart)
+                    {
+                        AppLogs.MessageLog("Не удаётся загрузить данные. Проверьте соединение с базой данных.", ELogStatus.Information, true);
+                        fOpData.Dispose();
+                    }
+                    else if (mainForm is LormeVan.FMain_v2 main)
+                    {
+                        fOpData.TopLevel = false;
+                        fOpData.FormBorderStyle = FormBorderStyle.None;
+                        fOpData.Dock = DockStyle.Fill;
+                        fOpData.Visible = true;
+                        main.ShowPage(fOpData);
+                    }
+                }
                 return true;
             }
             catch (Exception ex)

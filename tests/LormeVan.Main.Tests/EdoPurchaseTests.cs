@@ -52,7 +52,7 @@ namespace LormeVan.Main.Tests
 
         /// <summary>
         /// The supplier's UPD in the shop's Platforma box, opened from the connector's list and accepted: a purchase (a draft,
-        /// as the first commit's fOpenXML makes it) from that supplier with the UPD's lines and prices, its number under "№ операции".
+        /// as the first commit's fOpenXML makes it and opens it) from that supplier with the UPD's lines and prices, its number under "№ операции".
         /// </summary>
         [Fact]
         public void IncomingUpdAccepted_MakesItsPurchase_NumberShownUnderOperationNumber()
@@ -83,7 +83,18 @@ namespace LormeVan.Main.Tests
                 Assert.True(thrown == "", thrown + sql.Messages);
 
                 Assert.Equal(1, grid.Rows[0].Cells["colOperNumberBase"].Value);
-                form.Close();
+                // The draft opened in the operations window, a page of the main window, with the UPD's lines.
+                var purchase = MainWindowTests.Find<FOperations>(form);
+                Assert.True(purchase != null, sql.Messages);
+                var opened = (BindingSource)typeof(FOperations).GetField("bsCurrentOperation", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(purchase);
+                Assert.Equal(new[] { "Молоко|40|55", "Кефир|24|83.25" }, opened.Cast<Operation>().Where(o => o.Good != null).Select(o => $"{o.Good.DisplayName}|{o.Quantity:0.##}|{o.PriceIn.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)}"));
+                // Closing asks whether to leave the draft unsaved: Yes.
+                using (var yes = new Timer { Interval = 50 })
+                {
+                    yes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).SelectMany(Buttons).FirstOrDefault(b => b.Text.Trim('&') == "Yes")?.PerformClick();
+                    yes.Start();
+                    form.Close();
+                }
             }
 
             var lines = Query("SELECT o.OperType, o.DocNumber, p.DisplayName, g.DisplayName, o.Quantity, o.PriceIn, o.Note FROM Operations o " +
