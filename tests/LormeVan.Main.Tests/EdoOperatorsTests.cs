@@ -116,7 +116,7 @@ namespace LormeVan.Main.Tests
                     Assert.Equal("", MainWindowTests.ThrownWhile(((Button)connector.Controls.Find("btnSign", true)[0]).PerformClick));
                     Assert.Equal("Подписан", edo.Documents.Single().Status);
                     Assert.Equal(4, ((CylaRen.Models.ModelsPotok.Datum)grid.Rows[0].DataBoundItem).StatusBaseInt);
-                    form.Close();
+                    EdoPurchaseTests.CloseLeavingTheDraft(form);
                 }
             }
             finally

@@ -88,18 +88,23 @@ namespace LormeVan.Main.Tests
                 Assert.True(purchase != null, sql.Messages);
                 var opened = (BindingSource)typeof(FOperations).GetField("bsCurrentOperation", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(purchase);
                 Assert.Equal(new[] { "Молоко|40|55", "Кефир|24|83.25" }, opened.Cast<Operation>().Where(o => o.Good != null).Select(o => $"{o.Good.DisplayName}|{o.Quantity:0.##}|{o.PriceIn.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)}"));
-                // Closing asks whether to leave the draft unsaved: Yes.
-                using (var yes = new Timer { Interval = 50 })
-                {
-                    yes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).SelectMany(Buttons).FirstOrDefault(b => b.Text.Trim('&') == "Yes")?.PerformClick();
-                    yes.Start();
-                    form.Close();
-                }
+                CloseLeavingTheDraft(form);
             }
 
             var lines = Query("SELECT o.OperType, o.DocNumber, p.DisplayName, g.DisplayName, o.Quantity, o.PriceIn, o.Note FROM Operations o " +
                 "JOIN Partners p ON p.ID = o.PartnerID JOIN Goods g ON g.ID = o.GoodID ORDER BY o.ID");
             Assert.Equal(new[] { "1|1|ООО Молокозавод|Молоко|40|55|ЭДО\\1\\91", "1|1|ООО Молокозавод|Кефир|24|83.25|ЭДО\\1\\91" }, lines);
+        }
+
+        /// <summary>Closes the main window with an accepted document's draft open: asked whether to leave it unsaved, Yes.</summary>
+        internal static void CloseLeavingTheDraft(Form form)
+        {
+            using (var yes = new Timer { Interval = 50 })
+            {
+                yes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).SelectMany(Buttons).FirstOrDefault(b => b.Text.Trim('&') == "Yes")?.PerformClick();
+                yes.Start();
+                form.Close();
+            }
         }
 
         private static System.Collections.Generic.IEnumerable<Button> Buttons(Control parent)
