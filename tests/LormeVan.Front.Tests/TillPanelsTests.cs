@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using DorroTra.FP.FakeDevice;
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager;
-using LormeVan.DeviceManager.Models.Devices_v3;
 using EReceiptType = LormeVan.BusinesLogic.EReceiptType;
 using LormeVan.Modules.FrontOffice;
 using LormeVan.TeltaRex;
@@ -16,6 +10,7 @@ using LormeVan.TeltaRex.FrontOffice;
 using LormeVan.Tests;
 using LormeVan.UI;
 using Xunit;
+using static LormeVan.Front.Tests.Till;
 
 namespace LormeVan.Front.Tests
 {
@@ -35,94 +30,7 @@ namespace LormeVan.Front.Tests
             this.sql = sql;
         }
 
-        private static object Field(object owner, string name) =>
-            owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
-
-        private static void Press(object owner, string handler, params object[] args) =>
-            owner.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
-
-        private static T Open<T>() where T : Form => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-
-        private int Count(string sqlText)
-        {
-            using (var connection = new SqlConnection(CurrentSettings_v2.ConnectionString))
-            using (var command = new SqlCommand(sqlText, connection))
-            {
-                connection.Open();
-                return Convert.ToInt32(command.ExecuteScalar());
-            }
-        }
-
-        /// <summary>
-        /// Program.Main's start behind the licence check on a new database: the login, the loads; setup runs after them as the
-        /// super user; with a user given, the program is started again by that user (chosen in the login, password typed).
-        /// </summary>
-        private void StartProgram(Action setup = null, string user = null, string password = "")
-        {
-            Program.PreparingArguments(new[] { "-RDP" });
-            AppSettings.IsConfigExists();
-            CurrentSettings_v2.SetSetting("StartModule", 1);
-            CurrentSettings_v2.ConnectionString = sql.NewDatabase();
-            CurrentSettings_v2.ActiveUser = null;
-            TeltaRexData.Users.Clear();
-            Program.kmGlobal = new Krypton.Toolkit.KryptonManager();
-            Program.PreparingTeltaRexTheme();
-            CurrentSettings_v2.dsGlobalData = new dsGlobalData();
-            Configuration_v2.GetAll();
-            Setting.PreparingGlobalOptions();
-            Directory.CreateDirectory(Paths.PathDataApp);
-            File.Delete(DevicesRegistry.GetDevicesXmlPath());
-            File.Delete(DevicesRegistry.GetDevicesJsonPath());
-            DevicesRegistry.Load();
-            // The seeded super user's stored password reads as empty (see the main tests).
-            Login(null, "");
-            TeltaRexData.LoadConfiguration();
-            setup?.Invoke();
-            if (user != null)
-            {
-                TeltaRexData.Users.Clear();
-                Login(user, password);
-                TeltaRexData.LoadConfiguration();
-            }
-            TeltaRexData.LoadGoods();
-        }
-
-        private static void Login(string user, string password)
-        {
-            using (var login = new FAuthorization(false))
-            {
-                login.Show();
-                var users = login.Controls.OfType<ComboBox>().Single();
-                if (user != null) users.SelectedItem = users.Items.Cast<User_v3>().Single(u => u.DisplayName == user);
-                login.Controls.OfType<TextBox>().Single().Text = password;
-                login.AcceptButton.PerformClick();
-                Assert.Equal(DialogResult.OK, login.DialogResult);
-            }
-        }
-
-        /// <summary>"Фиктивная касса" from the device list, as the device menu adds it.</summary>
-        private static void AddFakeRegister()
-        {
-            using (var list = new FDictionaryDevices())
-            {
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
-                {
-                    var editor = Open<FDevicesEdit_v3>();
-                    if (editor == null) return;
-                    timer.Stop();
-                    ((ComboBox)Field(editor, "cbTypeDevice")).SelectedValue = (int)EModelDevice.Custom;
-                    Press(editor, "btnSave_Click", editor, EventArgs.Empty);
-                };
-                timer.Start();
-                list.Show();
-                Press(list, "bshgAdd_Click", list, EventArgs.Empty);
-                list.Close();
-                timer.Dispose();
-            }
-            Devices_v2.Load();
-            DevicesRegistry.Load();
-        }
+        private static int Count(string sqlText) => Convert.ToInt32(Value(sqlText));
 
         /// <summary>
         /// The user as the users catalogue's "Создать" makes it for its card (FDictionary.AddRecordDictoinary); name, password
@@ -145,112 +53,12 @@ namespace LormeVan.Front.Tests
             }
         }
 
-        /// <summary>
-        /// Runs the till as RunShop does; each step runs on a timer tick once the one before it is done (a step returns true
-        /// when done). The fake register's dialogs are answered "success". Gives what the till threw out of its windows'
-        /// events (without the handler, as under Program.Main, such an exception asks to close the till).
-        /// </summary>
-        private string RunTill(params Func<FShopStatic, bool>[] steps)
-        {
-            int next = 0;
-            bool busy = false, timedOut = false;
-            string thrown = "";
-            var started = DateTime.Now;
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                var fake = Open<FFakeCodes>();
-                if (fake != null)
-                {
-                    printed.Add(fake.Text);
-                    fake.resultCode = 0;
-                    fake.Close();
-                }
-                var till = Application.OpenForms.OfType<FShopStatic>().FirstOrDefault();
-                if (timedOut)
-                {
-                    // the modal windows end their loops first, then the rest are disposed and the till's loop ends
-                    var modal = Application.OpenForms.OfType<Form>().Where(f => f.Modal).ToList();
-                    modal.ForEach(f => f.DialogResult = DialogResult.Cancel);
-                    if (modal.Count > 0) return;
-                    foreach (var form in Application.OpenForms.OfType<Form>().Reverse().ToList())
-                        form.Dispose();
-                    Application.ExitThread();
-                    return;
-                }
-                if (till == null || next >= steps.Length) return;
-                if (DateTime.Now - started > TimeSpan.FromSeconds(30))
-                {
-                    thrown += $"step {next} not done";
-                    timedOut = true;
-                    return;
-                }
-                if (busy) return;
-                busy = true;
-                try
-                {
-                    if (steps[next](till)) next++;
-                }
-                finally
-                {
-                    busy = false;
-                }
-            };
-            System.Threading.ThreadExceptionEventHandler handler = (s, e) => thrown += e.Exception;
-            Application.ThreadException += handler;
-            try
-            {
-                timer.Start();
-                typeof(Program).GetMethod("RunShop", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { false, false });
-            }
-            catch (TargetInvocationException e)
-            {
-                thrown += e.InnerException;
-            }
-            finally
-            {
-                Application.ThreadException -= handler;
-                timer.Dispose();
-            }
-            return thrown;
-        }
-
-        /// <summary>A click on a button that takes no focus (ButtonNotFocus: PerformClick skips it), raised as a mouse click raises it.</summary>
-        private static void MouseClick(Control button) =>
-            button.BeginInvoke(new Action(() => button.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty })));
-
-        private static Func<FShopStatic, bool> Click(Func<FShopStatic, Control> button) => till =>
-        {
-            MouseClick(button(till));
-            return true;
-        };
-
-        /// <summary>A hot key pressed on the till.</summary>
-        private static Func<FShopStatic, bool> Key(Keys keys) => till =>
-        {
-            till.BeginInvoke(new Action(() => Press(till, "FShop_KeyDown", till, new KeyEventArgs(keys))));
-            return true;
-        };
-
-        /// <summary>"Закрыть" on the till's closing question.</summary>
-        private static readonly Func<FShopStatic, bool>[] Close =
-        {
-            till => { till.BeginInvoke(new Action(till.Close)); return true; },
-            till =>
-            {
-                var question = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Visible && f.Controls["lblText"] is Label l && l.Text.Contains("закрыть фронт"));
-                if (question == null) return false;
-                question.DialogResult = DialogResult.Yes;
-                return true;
-            },
-        };
-
-        private string RunTillAndClose(params Func<FShopStatic, bool>[] steps) => RunTill(steps.Concat(Close).ToArray());
+        private string RunTillAndClose(params Func<FShopStatic, bool>[] steps) => Run(steps.Concat(Close).ToArray(), printed);
 
         [Fact]
         public void AdvPanel_OpensOnTheTillsOwnStart()
         {
-            StartProgram();
+            Start(sql);
             FPanelAdv panel = null;
             bool stopList = false, create = false;
             FDictionary partners = null;
@@ -274,7 +82,7 @@ namespace LormeVan.Front.Tests
         [Fact]
         public void CashIn_PanelClosesWhenTheRegisterHasAnswered()
         {
-            StartProgram(AddFakeRegister);
+            Start(sql, AddFakeRegister);
             FDeviceManager manager = null;
             bool waiting = false;
             string thrown = RunTillAndClose(
@@ -301,7 +109,7 @@ namespace LormeVan.Front.Tests
         [Fact]
         public void NumPad_SearchKeyIsOnScreenAndOpensTheGoodsSearch()
         {
-            StartProgram();
+            Start(sql);
             bool onScreen = false, searchBox = false;
             FDictionary goods = null;
             string thrown = RunTillAndClose(
@@ -329,7 +137,7 @@ namespace LormeVan.Front.Tests
         public void Administrator_OpensDeferredReceipts()
         {
             // an administrator made on the user card by the super user, then the program started by her
-            StartProgram(() => AddUserOnCard("Кассир Петрова", "4821", ERoleName.Администратор), "Кассир Петрова", "4821");
+            Start(sql, () => AddUserOnCard("Кассир Петрова", "4821", ERoleName.Администратор), "Кассир Петрова", "4821");
             Assert.Equal(ERoleName.Администратор, CurrentSettings_v2.ActiveUser.Role);
             FSelectButton receipts = null;
             string thrown = RunTillAndClose(

@@ -1,15 +1,13 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
-using LormeVan.DeviceManager.Models.Devices_v3;
 using LormeVan.TeltaRex.FrontOffice;
 using LormeVan.Tests;
-using LormeVan.UI;
 using Xunit;
+using static LormeVan.Front.Tests.Till;
 
 namespace LormeVan.Front.Tests
 {
@@ -25,41 +23,6 @@ namespace LormeVan.Front.Tests
         {
             this.sql = sql;
         }
-
-        /// <summary>
-        /// What Program.Main runs before RunShop (App.json with the till as the start module, a fresh database made as the
-        /// database wizard makes it, the loads and the login); the licence check between them refuses here.
-        /// </summary>
-        private void StartProgram()
-        {
-            Program.PreparingArguments(new[] { "-RDP" });
-            AppSettings.IsConfigExists();
-            CurrentSettings_v2.SetSetting("StartModule", 1);
-            CurrentSettings_v2.ConnectionString = sql.NewDatabase();
-            CurrentSettings_v2.ActiveUser = null;
-            TeltaRexData.Users.Clear();
-            Program.kmGlobal = new Krypton.Toolkit.KryptonManager();
-            Program.PreparingTeltaRexTheme();
-            CurrentSettings_v2.dsGlobalData = new dsGlobalData();
-            Configuration_v2.GetAll();
-            Setting.PreparingGlobalOptions();
-            Directory.CreateDirectory(Paths.PathDataApp);
-            DevicesRegistry.Load();
-
-            using (var login = new FAuthorization(false))
-            {
-                login.Show();
-                // The seeded user's stored password reads as empty (see the main tests).
-                login.AcceptButton.PerformClick();
-                Assert.Equal(DialogResult.OK, login.DialogResult);
-            }
-
-            TeltaRexData.LoadConfiguration();
-            TeltaRexData.LoadGoods();
-        }
-
-        private static object Field(object owner, string name) =>
-            owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 
         /// <summary>Lines of the program's messages since a point that tell of a failure.</summary>
         private string Faults(int seen) => string.Join("\n", sql.Messages.Substring(seen).Split('\n')
@@ -89,7 +52,9 @@ namespace LormeVan.Front.Tests
         [Fact]
         public void Till_OpensOnAFreshDatabase()
         {
-            StartProgram();
+            // What Program.Main runs before RunShop (App.json with the till as the start module, a fresh database made as the
+            // database wizard makes it, the loads and the login); the licence check between them refuses here.
+            Start(sql, newDeviceList: false);
             Assert.Equal(1, CurrentSettings_v2.StartModule);
             int seen = sql.Messages.Length;
 

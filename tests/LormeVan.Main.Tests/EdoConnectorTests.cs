@@ -18,22 +18,16 @@ namespace LormeVan.Main.Tests
     /// against the operators' stand-in (stubs/EdoOperators).
     /// </summary>
     [Collection("SqlServer")]
-    public class EdoConnectorTests : IDisposable
+    public class EdoConnectorTests : EdoOperatorsStandIn
     {
-        private readonly SqlServerFixture sql;
-        private readonly EdoOperatorsServer edo = new EdoOperatorsServer();
-
-        public EdoConnectorTests(SqlServerFixture sql)
+        public EdoConnectorTests(SqlServerFixture sql) : base(sql)
         {
-            this.sql = sql;
             urlEdo.PlatformaUrl = edo.Url + "platforma/";
             urlEdo.CttByUrl = edo.Url + "cttby/";
             edo.Accounts.Add(new Account { Operator = "platforma", Certificate = "AA11", Box = "box-seller", Name = "ООО Продавец", Inn = "7701000001" });
             edo.Accounts.Add(new Account { Operator = "platforma", Certificate = "BB22", Box = "box-buyer", Name = "ООО Покупатель", Inn = "7702000002" });
             edo.Accounts.Add(new Account { Operator = "cttby", Login = "seller", Password = "right", Box = "BY100", OrgId = 100, Name = "ООО Бел", UserName = "Иван" });
         }
-
-        public void Dispose() => edo.Dispose();
 
         /// <summary>The device list holds one EDO device (or none) of the first store, as the device editor saves it.</summary>
         internal static void EdoDevice(EDOProvider provider, string certificate = null, string box = null, string login = null, string password = null)

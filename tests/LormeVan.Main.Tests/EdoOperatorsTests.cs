@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using CylaRen;
@@ -20,29 +19,13 @@ namespace LormeVan.Main.Tests
     /// participant sends to the shop's box is listed, opened (Просмотр, Принять) and signed (Подписать).
     /// </summary>
     [Collection("SqlServer")]
-    public class EdoOperatorsTests : IDisposable
+    public class EdoOperatorsTests : EdoOperatorsStandIn
     {
-        private readonly SqlServerFixture sql;
-        private readonly EdoOperatorsServer edo = new EdoOperatorsServer();
-
-        public EdoOperatorsTests(SqlServerFixture sql)
+        public EdoOperatorsTests(SqlServerFixture sql) : base(sql)
         {
-            this.sql = sql;
             urlEdo.PotokUrl = edo.Url + "potok/";
             urlEdo.CttByUrl = edo.Url + "cttby/";
             urlEdo.CryptoUrl = edo.Url + "crypto/";
-        }
-
-        public void Dispose() => edo.Dispose();
-
-        private static string Post(string url, string token, object body)
-        {
-            using (var client = new WebClient { Encoding = Encoding.UTF8 })
-            {
-                client.Headers[HttpRequestHeader.ContentType] = "application/json";
-                if (token != null) client.Headers[HttpRequestHeader.Authorization] = token;
-                return body == null ? client.DownloadString(url) : client.UploadString(url, Newtonsoft.Json.JsonConvert.SerializeObject(body));
-            }
         }
 
         private FMain_v2 OpenConnector(int country, out fEDOConnectorMain connector)

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using CylaRen;
@@ -10,7 +9,6 @@ using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
 using LormeVan.Tests;
 using LormeVan.UI;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -18,20 +16,14 @@ namespace LormeVan.Main.Tests
 {
     /// <summary>An incoming UPD accepted in the EDO menu's connector (037) against the operators' stand-in: its purchase.</summary>
     [Collection("SqlServer")]
-    public class EdoPurchaseTests : IDisposable
+    public class EdoPurchaseTests : EdoOperatorsStandIn
     {
-        private readonly SqlServerFixture sql;
-        private readonly EdoOperatorsServer edo = new EdoOperatorsServer();
-
-        public EdoPurchaseTests(SqlServerFixture sql)
+        public EdoPurchaseTests(SqlServerFixture sql) : base(sql)
         {
-            this.sql = sql;
             urlEdo.PlatformaUrl = edo.Url + "platforma/";
             edo.Accounts.Add(new Account { Operator = "platforma", Certificate = "AA11", Box = "box-milk", Name = "ООО Молокозавод", Inn = "7700000000" });
             edo.Accounts.Add(new Account { Operator = "platforma", Certificate = "BB22", Box = "box-shop", Name = "ООО Магазин", Inn = "7702000002" });
         }
-
-        public void Dispose() => edo.Dispose();
 
         private const string Upd = "<?xml version=\"1.0\" encoding=\"windows-1251\"?><Файл ИдФайл=\"ON_NSCHFDOPPR_91\"><Документ Функция=\"СЧФДОП\"><СвСчФакт НомерДок=\"91\" ДатаДок=\"01.12.2026\">" +
             "<СвПрод><ИдСв><СвЮЛУч НаимОрг=\"ООО Молокозавод\" ИННЮЛ=\"7700000000\" КПП=\"770001001\"/></ИдСв><Адрес><АдрИнф КодСтр=\"643\" АдрТекст=\"Москва\"/></Адрес></СвПрод>" +
@@ -41,14 +33,7 @@ namespace LormeVan.Main.Tests
 
         /// <summary>What the supplier's own EDO client sends: login with its certificate, then the UPD to the shop's box.</summary>
         private string SupplierSends(string path, object body, string token = null)
-        {
-            using (var web = new WebClient { Encoding = Encoding.UTF8 })
-            {
-                web.Headers[HttpRequestHeader.ContentType] = "application/json";
-                if (token != null) web.Headers[HttpRequestHeader.Authorization] = "Token " + token;
-                return web.UploadString(edo.Url + "platforma/" + path, JsonConvert.SerializeObject(body));
-            }
-        }
+            => Post(edo.Url + "platforma/" + path, token == null ? null : "Token " + token, body);
 
         /// <summary>
         /// The supplier's UPD in the shop's Platforma box, opened from the connector's list and accepted: a purchase (a draft,

@@ -21,22 +21,7 @@ namespace LormeVan.UI.Tests
 
         private static readonly System.Text.StringBuilder DialogFaults = new System.Text.StringBuilder();
 
-        /// <summary>Runs the user's steps on the dialog of type T as soon as it opens, then closes it.</summary>
-        private static Timer OnDialog<T>(Action<T> steps, Func<T, bool> which = null) where T : Form
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal && (which == null || which(f)));
-                if (dialog == null) return;
-                timer.Stop();
-                try { steps(dialog); }
-                catch (Exception ex) { DialogFaults.AppendLine(ex.ToString()); }
-                if (dialog.Visible) dialog.Close();
-            };
-            timer.Start();
-            return timer;
-        }
+        private static Timer OnDialog<T>(Action<T> steps, Func<T, bool> which = null) where T : Form => MainMenu.OnDialog(steps, DialogFaults, true, which);
 
         private static T Field<T>(object form, string name)
             => (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);

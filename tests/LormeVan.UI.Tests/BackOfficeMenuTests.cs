@@ -22,24 +22,7 @@ namespace LormeVan.UI.Tests
 
         private static readonly System.Text.StringBuilder DialogFaults = new System.Text.StringBuilder();
 
-        /// <summary>Runs the user's steps on the dialog of type T as soon as it opens, then closes it.</summary>
-        private static Timer OnDialog<T>(Action<T> steps, bool modal = false) where T : Form
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (!modal || f.Modal));
-                if (dialog == null) return;
-                timer.Stop();
-                // What the steps throw is kept for the test's message: thrown out of the dialog's loop it would leave Mono's
-                // forms in a broken state for the tests that follow.
-                try { steps(dialog); }
-                catch (Exception ex) { DialogFaults.AppendLine(ex.ToString()); }
-                if (dialog.Visible) dialog.Close();
-            };
-            timer.Start();
-            return timer;
-        }
+        private static Timer OnDialog<T>(Action<T> steps, bool modal = false) where T : Form => MainMenu.OnDialog(steps, DialogFaults, modal);
 
         private static T Field<T>(object form, string name)
             => (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);

@@ -72,6 +72,49 @@ namespace LormeVan.UI.Tests
             }
         }
 
+        /// <summary>
+        /// Runs the user's steps on the dialog of type T (modal only, if asked, and the one which picks) as soon as it opens,
+        /// then closes it.
+        /// </summary>
+        internal static Timer OnDialog<T>(Action<T> steps, System.Text.StringBuilder faults, bool modal = false, Func<T, bool> which = null) where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (!modal || f.Modal) && (which == null || which(f)));
+                if (dialog == null) return;
+                timer.Stop();
+                // What the steps throw is kept in faults for the test's message: thrown out of the dialog's loop it would leave
+                // Mono's forms in a broken state for the tests that follow.
+                try { steps(dialog); }
+                catch (Exception ex) { faults.AppendLine(ex.ToString()); }
+                if (dialog.Visible) dialog.Close();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>The partner picked from the list that the document's "..." opens (a double-click on its row).</summary>
+        internal static void PickPartner(FOperations document, string partner)
+        {
+            var pick = new Timer { Interval = 50 };
+            pick.Tick += (s, e) =>
+            {
+                var list = Application.OpenForms.OfType<FDictionary>().FirstOrDefault(f => f.Visible);
+                if (list == null) return;
+                pick.Stop();
+                var grid = list.Controls.Find("dgwDictionary", true).OfType<DataGridView>().Single();
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["DisplayName"].Value == partner).Cells["DisplayName"];
+                typeof(FDictionary).GetMethod("dgwDictionary_CellMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(list, new object[] { grid, new DataGridViewCellMouseEventArgs(0, grid.CurrentCell.RowIndex, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+            };
+            using (pick)
+            {
+                pick.Start();
+                Handler(document, "btnSelectPartner_Click");
+            }
+        }
+
         /// <summary>Calls a form's own event handler (a button or menu item of it).</summary>
         internal static void Handler(Form form, string handler)
             => form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });

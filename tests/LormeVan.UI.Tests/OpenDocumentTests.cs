@@ -47,22 +47,7 @@ namespace LormeVan.UI.Tests
 
                 // The purchase as OperationTests makes it: supplier, the good by its barcode, 3 pieces (its purchase price 55), saved.
                 var purchase = MainMenu.Press<FOperations>(main, "tsmiPurchase", "tsmiOperation_Click");
-                var pick = new Timer { Interval = 50 };
-                pick.Tick += (s, e) =>
-                {
-                    var list = Application.OpenForms.OfType<FDictionary>().FirstOrDefault(f => f.Visible);
-                    if (list == null) return;
-                    pick.Stop();
-                    var grid = list.Controls.Find("dgwDictionary", true).OfType<DataGridView>().Single();
-                    grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["DisplayName"].Value == "ООО Молокозавод").Cells["DisplayName"];
-                    typeof(FDictionary).GetMethod("dgwDictionary_CellMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Invoke(list, new object[] { grid, new DataGridViewCellMouseEventArgs(0, grid.CurrentCell.RowIndex, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
-                };
-                using (pick)
-                {
-                    pick.Start();
-                    MainMenu.Handler(purchase, "btnSelectPartner_Click");
-                }
+                MainMenu.PickPartner(purchase, "ООО Молокозавод");
                 Assert.True((bool)typeof(FOperations).GetMethod("SearchGood_v2", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(purchase, new object[] { "4600000000015", null, false }), sql.Messages + MainMenu.Faults);
                 var line = (Operation)Field<FOperations, BindingSource>(purchase, "bsCurrentOperation").Current;
                 line.Quantity = 3;

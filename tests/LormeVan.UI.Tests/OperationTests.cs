@@ -36,22 +36,7 @@ namespace LormeVan.UI.Tests
 
                 // The supplier is picked from the partner list that "..." opens (a double-click on its row), the good is
                 // found by its barcode as the grid's Enter does.
-                var pick = new Timer { Interval = 50 };
-                pick.Tick += (s, e) =>
-                {
-                    var list = Application.OpenForms.OfType<FDictionary>().FirstOrDefault(f => f.Visible);
-                    if (list == null) return;
-                    pick.Stop();
-                    var grid = list.Controls.Find("dgwDictionary", true).OfType<DataGridView>().Single();
-                    grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["DisplayName"].Value == "ООО Молокозавод").Cells["DisplayName"];
-                    typeof(FDictionary).GetMethod("dgwDictionary_CellMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Invoke(list, new object[] { grid, new DataGridViewCellMouseEventArgs(0, grid.CurrentCell.RowIndex, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
-                };
-                using (pick)
-                {
-                    pick.Start();
-                    MainMenu.Handler(purchase, "btnSelectPartner_Click");
-                }
+                MainMenu.PickPartner(purchase, "ООО Молокозавод");
                 Application.DoEvents();
                 Assert.Equal("ООО Молокозавод", Field<Control>(purchase, "ktbPartner").Text);
                 Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is FProcessView && f.Visible);
