@@ -584,6 +584,7 @@ namespace CylaRen
             Good = new Good_v3();
             NumStr = einvoiceItem.position.ToString();
 
+            NameFromDoc = einvoiceItem.fullName;
             Good.DisplayName = einvoiceItem.fullName;
             
             Quantity = einvoiceItem.quantity.GetDecimal();
@@ -729,6 +730,7 @@ namespace CylaRen
             Good = new Good_v3();
             NumStr = msgEwaybillProduct.position.ToString();
 
+            NameFromDoc = msgEwaybillProduct.fullName;
             Good.DisplayName = msgEwaybillProduct.fullName;
             Quantity = msgEwaybillProduct.quantityDespatch.GetDecimal();
             originQuantity = Quantity;

@@ -114,6 +114,7 @@ namespace CylaRen
                             AddRow(new ViewDocModel { einvoiceItem = item.ToObject<EinvoiceItemList>() });
                     }
                     lblDoc.Text = $"{typeDoc} № {root.SelectToken("$..documentNumber")}";
+                    Text = $"Входящий документ {root.SelectToken("$..documentNumber")}";
                 }
                 dgvGoods.DataSource = Rows;
                 return Rows.Count > 0;
@@ -137,6 +138,14 @@ namespace CylaRen
         /// </summary>
         public bool Accept()
         {
+            // As fOpenXML.BtnApprove_Click: only a new (0) or refused (2) document is saved; any other status (a document already
+            // accepted) closes the window as accepted, with no goods and no second purchase. "Открыть как новый" reopens it as new.
+            if (prStatus != 0 && prStatus != 2)
+            {
+                AppLogs.MessageLog("Окно просмотра УПД закрыто. Текущий статус не позволяет сохранить в базу данных.", ELogStatus.Information, false);
+                statusNew = (int)EnumsEDO.StatusBaseDoc.SigningApproved;
+                return true;
+            }
             try
             {
                 foreach (var row in Rows)
@@ -146,8 +155,7 @@ namespace CylaRen
                     else
                         row.GoodUpdate();
                 }
-                // As in fOpenXML, a document already accepted (status 1) makes no second purchase; "Открыть как новый" reopens it as new.
-                bool purchase = Upd != null && prStatus != (int)EnumsEDO.StatusBaseDoc.SigningApproved;
+                bool purchase = Upd != null;
                 statusNew = (int)EnumsEDO.StatusBaseDoc.SigningApproved;
                 docNumberNew = purchase ? Purchase() : baseDocNumber;
                 if (purchase && docNumberNew == 0)

@@ -40,18 +40,21 @@ namespace LormeVan.Main.Tests
             return form;
         }
 
-        /// <summary>Просмотр of the current row; Принять (or the button named) in the document's window.</summary>
-        private static void OpenAndAccept(fEDOConnectorMain connector, out int rows, string button = "Принять")
+        /// <summary>Просмотр of the current row; Принять (or the button named) in the document's window. Returns the window's title and its lines' names from the document.</summary>
+        private static string OpenAndAccept(fEDOConnectorMain connector, out int rows, string button = "Принять")
         {
             int seen = 0;
+            string shown = null;
             using (When<fOpenDoc>(open =>
             {
                 seen = open.Rows.Count;
+                shown = open.Text + ": " + string.Join(", ", open.Controls.OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>().Select(r => r.Cells["NameFromDoc"].FormattedValue));
                 open.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).First(b => b.Text == button).PerformClick();
                 if (open.Visible) open.Close();
             }))
                 Assert.Equal("", MainWindowTests.ThrownWhile(((Button)connector.Controls.Find("btnViewDoc", true)[0]).PerformClick));
             rows = seen;
+            return shown;
         }
 
         /// <summary>The program started; the supplier, logged in to Potok with its stamp, sends a UPD to the shop's box; the shop's EDO device is Potok.</summary>
@@ -188,7 +191,7 @@ namespace LormeVan.Main.Tests
                 var grid = (DataGridView)connector.Controls.Find("dgvDoc", true)[0];
                 Assert.Equal("ТН-5", grid.Rows.Cast<DataGridViewRow>().Single().Cells["DocumentNumber"].FormattedValue);
 
-                OpenAndAccept(connector, out int lines);
+                Assert.Equal("Входящий документ ТН-5: Сок яблочный 1 л", OpenAndAccept(connector, out int lines));
                 Assert.Equal(1, lines);
                 Assert.Contains(TeltaRexData.Goods, g => g.DisplayName == "Сок яблочный 1 л");
 

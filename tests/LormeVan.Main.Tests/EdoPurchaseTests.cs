@@ -73,12 +73,16 @@ namespace LormeVan.Main.Tests
                 Assert.True(purchase != null, sql.Messages);
                 var opened = (BindingSource)typeof(FOperations).GetField("bsCurrentOperation", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(purchase);
                 Assert.Equal(new[] { "Молоко|40|55", "Кефир|24|83.25" }, opened.Cast<Operation>().Where(o => o.Good != null).Select(o => $"{o.Good.DisplayName}|{o.Quantity:0.##}|{o.PriceIn.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)}"));
+                // Accepted again (the UPD now at status 1): no second purchase and no goods added again (the queries below).
+                using (EdoConnectorTests.When<fOpenDoc>(open => { Buttons(open).First(b => b.Text == "Принять").PerformClick(); if (open.Visible) open.Close(); }))
+                    Assert.Equal("", MainWindowTests.ThrownWhile(((Button)connector.Controls.Find("btnViewDoc", true)[0]).PerformClick));
                 CloseLeavingTheDraft(form);
             }
 
             var lines = Query("SELECT o.OperType, o.DocNumber, p.DisplayName, g.DisplayName, o.Quantity, o.PriceIn, o.Note FROM Operations o " +
                 "JOIN Partners p ON p.ID = o.PartnerID JOIN Goods g ON g.ID = o.GoodID ORDER BY o.ID");
             Assert.Equal(new[] { "1|1|ООО Молокозавод|Молоко|40|55|ЭДО\\1\\91", "1|1|ООО Молокозавод|Кефир|24|83.25|ЭДО\\1\\91" }, lines);
+            Assert.Equal(new[] { "Молоко", "Кефир" }, Query("SELECT DisplayName FROM Goods ORDER BY ID"));
         }
 
         /// <summary>Closes the main window with an accepted document's draft open: asked whether to leave it unsaved, Yes.</summary>
