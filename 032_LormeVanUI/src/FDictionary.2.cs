@@ -84,7 +84,15 @@ namespace LormeVan.UI
                             item = TeltaRexData.Goods.FirstOrDefault(x => x.ID == id);
                         }
                         break;
-                    case ECodeDataType.Partners: item = TeltaRexData.Partners.FirstOrDefault(x => x.ID == id); break;
+                    case ECodeDataType.Partners:
+                        item = TeltaRexData.Partners.FirstOrDefault(x => x.ID == id);
+                        // A partner made on the catalogue's card since the partners were loaded
+                        if (item == null)
+                        {
+                            Partner_v3.GetAll();
+                            item = TeltaRexData.Partners.FirstOrDefault(x => x.ID == id);
+                        }
+                        break;
                     case ECodeDataType.Objects: item = TeltaRexData.Objects.FirstOrDefault(x => x.ID == id); break;
                     case ECodeDataType.Users: item = TeltaRexData.Users.FirstOrDefault(x => x.ID == id); break;
                     case ECodeDataType.Organizations: item = TeltaRexData.Organizations.FirstOrDefault(x => x.ID == id); break;

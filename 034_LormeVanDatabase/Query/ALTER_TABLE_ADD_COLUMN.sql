@@ -33,6 +33,7 @@ IF COL_LENGTH(N'dbo.Operations', N'VatInRate') IS NULL ALTER TABLE [dbo].[Operat
 IF COL_LENGTH(N'dbo.Operations', N'VatOutGroupID') IS NULL ALTER TABLE [dbo].[Operations] ADD [VatOutGroupID] [int] NOT NULL DEFAULT (0)
 IF COL_LENGTH(N'dbo.Operations', N'VatOutRate') IS NULL ALTER TABLE [dbo].[Operations] ADD [VatOutRate] [float] NOT NULL DEFAULT (0)
 IF COL_LENGTH(N'dbo.Operations', N'IsShipped') IS NULL ALTER TABLE [dbo].[Operations] ADD [IsShipped] [bit] NOT NULL DEFAULT (1)
+IF COL_LENGTH(N'dbo.Payments', N'EditedMachineName') IS NULL ALTER TABLE [dbo].[Payments] ADD [EditedMachineName] [nvarchar](50) NOT NULL DEFAULT ('')
 IF COL_LENGTH(N'dbo.PricesGroups', N'Margin') IS NULL ALTER TABLE [dbo].[PricesGroups] ADD [Margin] [decimal](18, 2) NOT NULL DEFAULT (0)
 IF COL_LENGTH(N'dbo.Objects', N'AddressCode') IS NULL ALTER TABLE [dbo].[Objects] ADD [AddressCode] [nvarchar](50) NOT NULL DEFAULT ('')
 IF COL_LENGTH(N'dbo.EGAISExcise', N'FsrarID') IS NULL ALTER TABLE [dbo].[EGAISExcise] ADD [FsrarID] [nvarchar](50) NULL
