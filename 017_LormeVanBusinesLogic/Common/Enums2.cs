@@ -218,8 +218,10 @@ namespace LormeVan.BusinesLogic
     /// </summary>
     public enum EApproval
     {
-        Draft = 0,
-        Manual = 1,
+        /// <summary>Черновик: строки, записанные со Status 2 (EDocStatusType.Draft)</summary>
+        Draft = 2,
+        /// <summary>Строки ревизии со Status 3, которые удаляет DeleteRevisionOperation</summary>
+        Manual = 3,
     }
 
     /// <summary>

@@ -45,7 +45,7 @@ namespace LormeVan.BusinesLogic {
             dtOperations.Columns.Add("GUID", typeof(string));
             dtOperations.Columns.Add("MachineName", typeof(string));
             dtOperations.Columns.Add("Status", typeof(int));
-            // The row fields OperationHelper fills besides those above (they are not bulk-copied).
+            // The row fields OperationHelper fills besides those above (of them only Total is bulk-copied).
             dtOperations.Columns.Add("Total", typeof(decimal));
             dtOperations.Columns.Add("OrganizationID", typeof(int));
             dtOperations.Columns.Add("PriceInNotEdit", typeof(decimal));

@@ -55,6 +55,7 @@ namespace LormeVan.BusinesLogic
                     BC.ColumnMappings.Add("GUID", "GUID");
                     BC.ColumnMappings.Add("MachineName", "MachineName");
                     BC.ColumnMappings.Add("Status", "Status");
+                    BC.ColumnMappings.Add("Total", "Total");
 
                     // No transaction is passed, so rows already sent before a failure may stay in
                     // the table.

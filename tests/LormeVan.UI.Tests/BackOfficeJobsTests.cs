@@ -9,8 +9,8 @@ using Xunit;
 namespace LormeVan.UI.Tests
 {
     /// <summary>
-    /// Back-office jobs on a new database through FMain_v2's own buttons: a sale priced at its goods' sale prices, the
-    /// organizations and currencies catalogues, production to a second object, the taps catalogue.
+    /// Back-office jobs on a new database through FMain_v2's own buttons: a sale priced at its goods' sale prices (and its
+    /// sums in the ABC report), the organizations and currencies catalogues, production to a second object, the taps catalogue.
     /// </summary>
     [Collection("SqlServer")]
     public class BackOfficeJobsTests
@@ -75,27 +75,50 @@ namespace LormeVan.UI.Tests
             return asked;
         }
 
-        /// <summary>A sale in the back office (Операции, Продажа) asks and saves its good's sale price for the buyer's price group.</summary>
+        /// <summary>
+        /// A sale in the back office (Операции, Продажа) asks and saves its goods' sale prices for the buyer's price group;
+        /// the ABC report (Отчёты, ABC) sums it by good.
+        /// </summary>
         [Fact]
         public void BackOfficeSale_IsPricedAtTheSalePricesOfItsGoods()
         {
             using (var main = MainMenu.Open(sql))
             {
                 MakeGood(main, "Хлеб Бородинский", "4607654321001", 30m, 45.50m);
+                MakeGood(main, "Молоко 2,5%", "4607654321002", 52m, 74.30m);
                 var sale = MainMenu.Press<FOperations>(main, "tsmiSale", "tsmiOperation_Click");
-                Assert.True((bool)Call(sale, "SearchGood_v2", "4607654321001", null, false), Failures);
-                ((Operation)Field<BindingSource>(sale, "bsCurrentOperation").Current).Quantity = 2;
+                var lines = Field<BindingSource>(sale, "bsCurrentOperation");
+                var grid = Field<DataGridView>(sale, "dgvOperation");
+                foreach (var (barcode, quantity) in new[] { ("4607654321001", "2"), ("4607654321002", "3") })
+                {
+                    Assert.True((bool)Call(sale, "SearchGood_v2", barcode, null, false), Failures);
+                    // The quantity typed into its cell; then, as the grid's Enter after a scan, the next good goes into a new row.
+                    grid.CurrentCell = grid["Quantity", lines.Position];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = quantity;
+                    grid.EndEdit();
+                    lines.Position = lines.Add(new Operation());
+                }
                 // The buyer's name typed into its box, then Enter.
                 Field<Control>(sale, "ktbPartner").Text = (string)MainMenu.Scalar("SELECT [DisplayName] FROM [Partners] WHERE [ID] = 1");
                 Call(sale, "tbPartner_KeyDown", sale, new KeyEventArgs(Keys.Return));
                 Assert.NotEqual(Resources.Lang.ЦГ + ": ", Field<ToolStripItem>(sale, "tsddbPriceGroup").Text);
 
                 string asked = Post(sale);
-                Assert.True(asked != null && asked.StartsWith($"К оплате: {91.00m:N2}"), asked + Failures);
+                Assert.True(asked != null && asked.StartsWith($"К оплате: {313.90m:N2}"), asked + Failures);
+
+                // Отчёты, ABC: the period from today, Сформировать.
+                var abc = MainMenu.Press<IxvaTo.ABCAnaliz.fABC>(main, "tsmiABC", "tsmiABC_Click");
+                Field<DateTimePicker>(abc, "dtpDateStart").Value = DateTime.Today;
+                Field<DateTimePicker>(abc, "dtpDateEnd").Value = DateTime.Today.AddDays(1);
+                MainMenu.Handler(abc, "btnApply_Click");
+                Assert.Equal(new[] { "Молоко 2,5%|222.90", "Хлеб Бородинский|91.00" }, Field<DataGridView>(abc, "dgvReport").Rows.Cast<DataGridViewRow>()
+                    .Select(r => $"{r.Cells["GoodName"].Value}|{Convert.ToDecimal(r.Cells["SalesPriceOut"].Value).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)}")
+                    .OrderBy(r => r));
             }
-            Assert.Equal(91.00m, Math.Round(Convert.ToDecimal(MainMenu.Scalar("SELECT SUM([Quantity] * [PriceOut]) FROM [Operations] WHERE [OperType] = @Type",
+            Assert.Equal(313.90m, Math.Round(Convert.ToDecimal(MainMenu.Scalar("SELECT SUM([Quantity] * [PriceOut]) FROM [Operations] WHERE [OperType] = @Type",
                 ("@Type", (int)ECodeOperationType.Sale))), 2));
-            Assert.Equal(91.00m, Convert.ToDecimal(MainMenu.Scalar("SELECT SUM([PaySum]) FROM [Payments]")));
+            Assert.Equal(313.90m, Convert.ToDecimal(MainMenu.Scalar("SELECT SUM([PaySum]) FROM [Payments]")));
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -60,6 +61,35 @@ namespace LormeVan.UI.Tests
             Assert.True(!(posted is System.DBNull) && System.Convert.ToDecimal(posted) == 3m, posted + sql.Messages + MainMenu.Faults);
             // The posted purchase raises the stock of the good (the Store view counts posted operations only).
             Assert.Equal(3m, System.Convert.ToDecimal(MainMenu.Scalar("SELECT SUM([Quantity]) FROM [Store] WHERE [GoodID] = @ID", ("@ID", goodID))));
+        }
+
+        /// <summary>A purchase saved as a draft (Сохранить) and then posted on its page (Сохранить и провести) keeps only its posted line.</summary>
+        [Fact]
+        public void PurchaseSavedAsDraft_IsPostedWithoutItsDraftLines()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                Assert.True(new Partner_v3 { Code = "1", DisplayName = "ООО Молокозавод", PrintName = "ООО Молокозавод" }.Add());
+                var good = new Good_v2 { Code = "1", DisplayName = "Молоко 1л", PrintName = "Молоко 1л", Barcode = "4600000000015", VatGroupID = 1, Status = 1 };
+                good.GoodProperty = new GoodProperty(good, good.Properties);
+                Assert.NotNull(good.AddGood(true));
+                TeltaRexData.LoadGoods();
+
+                var purchase = MainMenu.Press<FOperations>(main, "tsmiPurchase", "tsmiOperation_Click");
+                MainMenu.PickPartner(purchase, "ООО Молокозавод");
+                Assert.True((bool)Call(purchase, "SearchGood_v2", "4600000000015", null, false), sql.Messages + MainMenu.Faults);
+                ((Operation)Field<BindingSource>(purchase, "bsCurrentOperation").Current).Quantity = 3;
+                Field<Krypton.Toolkit.ButtonSpecAny>(purchase, "bshgReceiptEmailSMS").Checked = Krypton.Toolkit.ButtonCheckState.Unchecked;
+
+                MainMenu.Handler(purchase, "tsbSave_Click");
+                Assert.True(2 == Convert.ToInt32(MainMenu.Scalar("SELECT MAX([Status]) FROM [Operations]")), sql.Messages + MainMenu.Faults);
+                using (Confirm<FPay>())
+                using (Decline(Resources.Lang.СоздатьНаОсновании + "?"))
+                    MainMenu.Handler(purchase, "tsbSaveApply_Click");
+                Application.DoEvents();
+            }
+
+            Assert.Equal("1:3", $"{MainMenu.Scalar("SELECT COUNT(*) FROM [Operations]")}:{MainMenu.Scalar("SELECT SUM([Quantity]) FROM [Operations] WHERE [Status] = 1")}");
         }
 
         /// <summary>
