@@ -209,20 +209,21 @@ namespace LormeVan.Main.Tests
             Assert.Equal("BY100", methods.idUserEdo);
         }
 
+        /// <summary>The shop's certificate (CN=ООО Магазин у дома) with its key, a fixed PKCS#12 under "shop" made as EdoOperatorsTests.Molzavod is.</summary>
+        const string Shop = "MIIFwQIBAzCCBYcGCSqGSIb3DQEHAaCCBXgEggV0MIIFcDCCAm8GCSqGSIb3DQEHBqCCAmAwggJcAgEAMIICVQYJKoZIhvcNAQcBMBwGCiqGSIb3DQEMAQMwDgQIMTsvoamB2hsCAggAgIICKKcTaGj00eqqD4a4np/r0UbeWc+NKiT+WYXRrIhfb8OVfqqk0c4OS9lheThKp+fb8Y3BBHkm0qjNiZ+MiUuM6kM61rnAUkD/nLQ++IpiAMtUE36P+51bJzWvT55NaNRhMpEPg3UhUywEB/XKAgBv1ZKnxQi8ftf1sKBkbZfw7ARMl/qTcuqaO7rgCG4RYMelSU03EkMXmbdcpW3CVIlRYharPC3xXZzJTnI+WITy+RYFPG9Q+CgFIBq0kXES9vRPCKY8d9G2TqOBCAeg+6xPOmbOZ/HL83z5oEjuVA1UbQ9kviARiQKdoPrQKQJIxKPt7JOkmk4FHe2hgTG/KLuF55/1PXc0qqs+NA2IQDISZXjSwFrhinYyWDctETL8SEh/gzza2g4anj03Ny8ftDbKyG6ep4lRk4mv0/RpC/jFhUoLwolPPBYuujtlN8+VlDfgh0MyNHBUO9lg2qxeqVYQbMgRiUQB5FC+LsfFCmCsPjQ4Dm4TUlrnVQcETVEPRSRJrwbHFqDZVVA8UxWMrbxi0up9cjCYdigL9xDJtsefrxVjoz8jHCsXsI+jCGHMDFaT/K8daHEEYpXotXtopMW8kc98Wf17RsV381aPY48/XyDeU5E3I8GUyUbXN5681wc8Wj1Co6FMYxKJT3qb7C2WPAWHLcTbXjRnWTr8+Yyd2fzbHgMD+RDqU8A+V/lvcSEh2+UuwKQ97z9GcabudwA2t75geteWdnzbhTCCAvkGCSqGSIb3DQEHAaCCAuoEggLmMIIC4jCCAt4GCyqGSIb3DQEMCgECoIICpjCCAqIwHAYKKoZIhvcNAQwBAzAOBAhkH2boIyQDrQICCAAEggKAw4Uz7HlJQunZzQspqDYP3KKA5EkDm/qnbZ4L8F1uRlfnAqXK74HYT1TA6opvQmONZGnN7LBLDACQytjRqV2P8pCdV8S5mMAGDLwICUl3tKtvI2+pk1AexLhePhit3rL4rQ9yHzBel+ppsrgkgvgRiu7ocMA7DBpVCSykv54ee9WdFgOF/X3x0bNj+ZBJByM25Yqc6Jb2AYaLU0ml0goLH5yMCbqv+YBe4dRDAxyNLEu1kdqg8g8xnLY7Q1UG5IZZB78N2S19mDcIuc2nFP0LQBTIGrcPcik7HF1GmeSiHDlp+XvreaGNeRxuiHWAzejHhefGKrbk2l95HoWIu8eU/VUuXywGfsity1ihVWeoDwTFjZh9A0xfrWgDcW6ZY3wyLe9lWWTiwLtiJ1o6qkcdwMURNC+CtGT3k7rDTqQFqIrn5yB7kIGR5MMlm2GEFI9QvTnGd7RPDu+Z3Sh9ArEF+k1h2waWY07UMOdqpdsdOje5QBX5JRJ0Q9Mgp3PLH6gAz2x5hM25Y8xsU+umKmbUsxPKe7F4NvKU4iYMO02ipt7Da8e+W9pASm4dalA2GCtv9+yVQC2ZWEAcvXM1a//vf9X4M6PtUTpzDK25OHlEKzeySYP0fZ/ZvU3KFCr5wdwzQ76urJ+Nze/0zMtJRtiTK9t6L2zRwv25Fv2uLr+jPA06C1vjYs1iSO9atSURHjLPL8c3IrA4eeFQDsaHq3PIFRtTZwBp7MlfNT/ELOJ/5cJGYPAFQGqj4tnjAnOV5K5frtWD7se61FCpm5us2/OoqSQafZfkt0nEGSIYb6OfG08eHdTfCNSjswzsugfnmn/KoD3k7Bz6mCjjloQI5FziFzElMCMGCSqGSIb3DQEJFTEWBBQ7gpC6Uh1K6xEeTxXYFMdW4BD9NjAxMCEwCQYFKw4DAhoFAAQU6pV3hbezBfBO/y9Tg6Mfi8z6h1MECBlYdebiB/TAAgIIAA==";
+
         /// <summary>
         /// The shop's certificate in the user's store (Mono's: the key kept under the name the store looks it up by), as its
         /// owner installs it; removed again when the test is over.
         /// </summary>
         internal static System.Security.Cryptography.X509Certificates.X509Certificate2 InstalledCertificate(out System.Security.Cryptography.X509Certificates.X509Store store)
         {
-            var key = new System.Security.Cryptography.RSACryptoServiceProvider(2048);
-            var raw = new Mono.Security.X509.X509CertificateBuilder(3) { SerialNumber = new byte[] { 7, 7 }, IssuerName = "CN=ООО Магазин у дома", SubjectName = "CN=ООО Магазин у дома",
-                NotBefore = DateTime.Now.AddDays(-1), NotAfter = DateTime.Now.AddYears(1), SubjectPublicKey = key }.Sign(key);
+            var shop = new Mono.Security.X509.PKCS12(Convert.FromBase64String(Shop), "shop");
             var kept = new System.Security.Cryptography.RSACryptoServiceProvider(new System.Security.Cryptography.CspParameters
-                { KeyContainerName = BitConverter.ToString(new Mono.Security.X509.X509Certificate(raw).Hash).Replace("-", "") });
-            kept.ImportParameters(key.ExportParameters(true));
+                { KeyContainerName = BitConverter.ToString(shop.Certificates[0].Hash).Replace("-", "") });
+            kept.ImportParameters(((System.Security.Cryptography.RSA)shop.Keys[0]).ExportParameters(true));
             kept.PersistKeyInCsp = true;
-            var certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(raw);
+            var certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(shop.Certificates[0].RawData);
             store = new System.Security.Cryptography.X509Certificates.X509Store(System.Security.Cryptography.X509Certificates.StoreName.My, System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
             store.Open(System.Security.Cryptography.X509Certificates.OpenFlags.ReadWrite);
             store.Add(certificate);

@@ -57,7 +57,7 @@ namespace LormeVan.Main.Tests
         /// <summary>The program started; the supplier, logged in to Potok with its stamp, sends a UPD to the shop's box; the shop's EDO device is Potok.</summary>
         private void PotokUpdToShop(System.Security.Cryptography.X509Certificates.X509Certificate2 shop)
         {
-            var supplier = new System.Security.Cryptography.X509Certificates.X509Certificate2(Convert.FromBase64String(Key("Molzavod", "m1")), "m1");
+            var supplier = new System.Security.Cryptography.X509Certificates.X509Certificate2(Convert.FromBase64String(Molzavod), "m1");
             MainWindowTests.StartProgram(sql);
             edo.Accounts.Add(new Account { Operator = "potok", Certificate = shop.Thumbprint, Box = "box-shop", Name = "ООО Магазин у дома" });
             edo.Accounts.Add(new Account { Operator = "potok", Certificate = supplier.Thumbprint, Box = "box-dairy", Name = "ООО Молзавод" });
@@ -153,17 +153,14 @@ namespace LormeVan.Main.Tests
             }
         }
 
-        /// <summary>The participant's key as the crypto proxy keeps it: a self-signed certificate with its key, PKCS#12 under the password.</summary>
-        private static string Key(string name, string password)
-        {
-            var key = new System.Security.Cryptography.RSACryptoServiceProvider(2048);
-            var raw = new Mono.Security.X509.X509CertificateBuilder(3) { SerialNumber = new byte[] { 5, 5 }, IssuerName = "CN=" + name, SubjectName = "CN=" + name,
-                NotBefore = DateTime.Now.AddDays(-1), NotAfter = DateTime.Now.AddYears(1), SubjectPublicKey = key }.Sign(key);
-            var pkcs12 = new Mono.Security.X509.PKCS12 { Password = password };
-            pkcs12.AddCertificate(new Mono.Security.X509.X509Certificate(raw));
-            pkcs12.AddPkcs8ShroudedKeyBag(key);
-            return Convert.ToBase64String(pkcs12.GetBytes());
-        }
+        /// <summary>
+        /// The participants' keys as the crypto proxy keeps them: a self-signed certificate (2020-2099) with its 1024-bit key,
+        /// PKCS#12 under the password (m1, k1), made once with openssl (pkcs12 -export -keypbe/-certpbe PBE-SHA1-3DES -macalg sha1).
+        /// Not made at run time: Mono.Security's PKCS#8 writes a key value that starts with a zero byte as a non-minimal DER
+        /// integer, and Mono's X509Certificate2 (BoringSSL) then loads the certificate without its key, so signing fails.
+        /// </summary>
+        private const string Molzavod = "MIIFkQIBAzCCBVcGCSqGSIb3DQEHAaCCBUgEggVEMIIFQDCCAj8GCSqGSIb3DQEHBqCCAjAwggIsAgEAMIICJQYJKoZIhvcNAQcBMBwGCiqGSIb3DQEMAQMwDgQI9Rj8Z8hnAkoCAggAgIIB+NxGEJlry3/4BZ+v1l0FKPtKzsmrqrFTWa9qY9teMZA3qig+ED4k+sN84fOKYI4li4fzIDYbdYuySK6qFHygeP5E4CUzpnzstoBTnRyYu8UCAi1IgFgfQ4RJgZBHBwKuIR7fScF32X7j2gLi1lHKnnzi/PuW5hK7wezLhCDKjahOqW5BIgHSMKg0CV7YVY1YxvksfAijGIHEjDkKRsMDrcLfPdngvReuZ+phogpOuEn2j29ryEJM6gEVn+AjZI0Qb9NPHQPXGv40oz8nv0FP7N+IwTxJ9RpjnkrQ5qxCwf/7vAURuxp462ftzJDeBAyu1THdKvSdENfx5Vvw5iEbVwNb1u/xkUfD6wHfrQhPg86lUXFGUhP2WIkXQXYRPn0F0W0yExO2TLct1N3b0dYL4ToLZcm1OcCH41RrGbZd1KT0E9f70iEaUruAZyGBdwRWVCEGs5Ow1/Huwkz2vDBPs57kWH4IJPg8nSm8UK3lrFGwhECTNJOoYSFVeCUdHjFaS+Qoq8jTjW1Bdufrz7zWhvOq0eMynUWea+fcQmCFxBA43DYlPyxiEWl2QTCuDKkEliaaPIeoBpEp+fqazNXFk2eezJG8nsHcC65C5J96SVm2aXpCEf0EJN9BAr81CG4DayEOZ7bTVKLolH+B1LmDBi5lbQz5zViaqjCCAvkGCSqGSIb3DQEHAaCCAuoEggLmMIIC4jCCAt4GCyqGSIb3DQEMCgECoIICpjCCAqIwHAYKKoZIhvcNAQwBAzAOBAg0VXLlpx0aIAICCAAEggKAPEZVyS+uNiMdp2maGtNSiV1u21jBBmJo7rdhS6Td/d3uK9qDTbZr12xC65pTrALSR3VUVTn3WEtgIzmal8NrN3irRz5aWkStXnhx/IxsymR8VFFTQl8V6/qXZqftVcnCFJxVRsxEAavdOnVCS7r8YeYUe5kC1TOOFw6Cf3IsLBkPT77uJiNnqE1jBApCAc85Vi7ILIjtXScX9Ev+8BVhVLLa74bSpQY7YOe3cgTw/J6MYcORAyom7SdRcHxXA2ivdGIw44HVdsup/au2Z4P90WzN8XMAAEcz+MapCCC9r+29uvBJWHL71DVzECWtQ/8USbtkudGLqMrOxZBKIinocqBtnQULxQ8gaJm7+lhHiuy/9Cf4rsWdH6W89597/QWMS1m3fgruO/ReBsksWQgi3eDoKZzrJ10uRvKxSrD+aIP9s/CXZkH9C0b38XXtlWnpa1aFPJh7S0oE0GQvIsOaTT50S/C/30ZS5yNBiYKB7DCX3HslJyGNVmjR7WGQ70V4VBYy+1LQ09b5iUUswFf7VZwZcvGuuSvsLR1aonqZ5EpjuhCS7P+UoZMc7NGIO54abatQRJh3HtKoyMGAv3FK2dbhcfMZhxYkAr5nmtYFOBikq2TwIVhwc2XV6kF8ELYhtSfUioVfcZL5zyo6z6Hz/teYZokX5ZBD6Bco+vZXdEWwKnYi8nJJqDYfaEnqyB8annmAfENq7/yUB0W4t7sJ4Vj1Ni9KuGfTppYWm/SECBMMlSjnymgAb6wYFNdPoKGzqzxLCb2NuRiPXDX/mMxsGAh2DdLhga5g0TgfoxB/pg3OHG+2QWiBPRtBQwIjEoNUccU8YK4RsAZXKcz7WO3qszElMCMGCSqGSIb3DQEJFTEWBBTs5mnxZ4Ype/kZVrcET/gUfkzrTTAxMCEwCQYFKw4DAhoFAAQU+nwodS06FP0C1dnhG47ItoEmAQgECJAEqxHZpC+zAgIIAA==",
+            Gastronom = "MIIFkQIBAzCCBVcGCSqGSIb3DQEHAaCCBUgEggVEMIIFQDCCAj8GCSqGSIb3DQEHBqCCAjAwggIsAgEAMIICJQYJKoZIhvcNAQcBMBwGCiqGSIb3DQEMAQMwDgQIvt8hlTOUsysCAggAgIIB+FvuUnw+RYvzrHV3YZsPX906V7vI7tX5xlpSFW2M8zSqEXEO/hgERQ6NmbuoxRBZcQGb9s+wkeID9+05EdjJfYehXp16KuzhZDh/x/V3p9uNgG2VOGd73uGe/42GFW0zpMwSVQYXqrsJAG1Sf67O5GPN+hpueYxhI4RyM/n69hSRBukx8dnCI0rUQTFI/X3blMk6OEaG/qySI9qgG/EKmLd6Wsc02P7rGKR4TsjLVnbN3QHG25b9+s7y/RTyqv26iwEgXZva25W9JYIdRB1KbtgJeSDiWCudb1lPFKSw5d9JMzX3INgXKyIbMPF9WIAe+0/PKEnDK0EeMyNkhoDSllBik3SSE9gJS7pwtDhXzAB8lcIi8XgEZ9URO1F6gOglPMUxe2FngAyjqRG35PftIqatrhrNAT3Xc1CdNwbN3XQPDn5DV41latNyubQi+2KFQRP6B4GaT3/FJFrJ8tCZ+BGk6B1F0DEFZERqxCUoyyYa6IhU6O/ca2T+z4OXpNqVkuxZw3hbHkZwaWuCFQzVJh7qzmNpP6iolVyTHPMleJ20Pw9liK00nOsdwdK5fdcZ9iYkJuajRmA3z3LCZ96vjcUrm/DvLDNrjrPMrcCPLogKN/4GNOI3N5DwzqjZuCFmQRpaYZQmrGDBIim3VTNDEBlk6RMozvj1CzCCAvkGCSqGSIb3DQEHAaCCAuoEggLmMIIC4jCCAt4GCyqGSIb3DQEMCgECoIICpjCCAqIwHAYKKoZIhvcNAQwBAzAOBAiKZiUY+4IwkwICCAAEggKAODeDzAYgO+9jDJqPa6ub8Y6dpM8JrM1tJX5Jvv/u/T+ZVbUL6XOMGdTT0Qt5OmUJocqW/50BUDsboQLDcNFLnHaYjYItrjKW2L7N0LO4+0+bL3zzOiubmy8FprEWB9GY6TfzL/wUkyMtUTHTlhxVaGIAd91i5AvRb3XRh5XGj4YCCyqXBoMWx3xp+XAAVAqjexyzOqafPKRnEsrgcBLCuUrUtYEMncdZ2YA8XEgg7G/5amk82C9HLM87KEsFSLQTM/m7IHy340tVYnW+9pwaskKQux+8pv+R5u6aWNAASmUf83PchdMfJiGHPXrXbcz4zxotvZY2Slc3yiiJo6/ggDZBdpjhJXgnXAoEFbRfWa7nPXenaqY3Nxl1bg8rQmajr4SNXKqWFHm7AfQCYBrbQIRwm3C5kUXei4YerQngGtel+DDK2Elw/mLMk82W2oRTIn94M20c3rVKk3bFAi/n6VgMU2doxGDejdSrVC9+0D4vei9178kdrqbEacov9psdtK68dHA7Spfanb005pTurITnY/dluGrwvRq+AA5BjFhxnzWYhwrFKPI6RxTexWCRp+shMo3Xkvh7nHbEtwbJqaqj7WZtYXGuWmrKfiRVfjkEUGOGDAyKCnXvT96p7g24x7cseLCtEZn5AhbHS5ziaXCQ8XRqj8gDCkRt146OosppOODpPN4fEHn6eXvsagWSs/Ytw1RmZxf033TmMiTKIi2+4s+keunz2uRBrbEhye/Zx65VngARYqGtFeIbAznanYXE/ss2E+CpX5jQAAlABYYLiLQuiQTZRFGjdUbLvQRgazf4+nKndD78QNW1AUQZQR1dpdJ9wuYzX0HFxHqLHDElMCMGCSqGSIb3DQEJFTEWBBQ0ESzSLCDrmqC6tOFMM7GxPSzCETAxMCEwCQYFKw4DAhoFAAQU0bcrNlQ3cA5l3xzdcgC3+0/8go8ECLD1+R601hmIAgIIAA==";
 
         /// <summary>
         /// A supplier's waybill sent to the shop at CTT.by is in the incoming list; opened and accepted it makes its goods;
@@ -175,7 +172,7 @@ namespace LormeVan.Main.Tests
         public void CttBy_IncomingWaybill_IsListedOpenedAcceptedAndSigned()
         {
             MainWindowTests.StartProgram(sql);
-            edo.Accounts.Add(new Account { Operator = "cttby", Login = "shop", Password = "p1", Box = "BY200", OrgId = 200, Inn = "190000001", Name = "ООО Гастроном", UserName = "Анна", Key = Key("Gastronom", "k1"), KeyPassword = "k1" });
+            edo.Accounts.Add(new Account { Operator = "cttby", Login = "shop", Password = "p1", Box = "BY200", OrgId = 200, Inn = "190000001", Name = "ООО Гастроном", UserName = "Анна", Key = Gastronom, KeyPassword = "k1" });
             edo.Accounts.Add(new Account { Operator = "cttby", Login = "juice", Password = "p2", Box = "BY300", OrgId = 300, Inn = "190000002", Name = "ОАО Соки" });
             string supplier = (string)JObject.Parse(Post(edo.Url + "cttby/auth", null, new { username = "juice", password = "p2" }))["uuid"];
             int draft = (int)JObject.Parse(Post(edo.Url + "cttby/EWAYBILL/drafts", supplier, new { documentNumber = "ТН-5", receiverUnp = "190000001", msgType = "BLRWBL",
