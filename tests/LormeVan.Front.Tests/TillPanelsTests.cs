@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
@@ -15,9 +16,9 @@ using static LormeVan.Front.Tests.Till;
 namespace LormeVan.Front.Tests
 {
     /// <summary>
-    /// The till's panels as Program.RunShop opens them on a new install: the "ДОП" panel, the control panel's cash in, the
-    /// numpad's "Поиск" key and the deferred receipts of an administrator. The steps run from a timer inside the till's own
-    /// message loop, each through a control or the handler its key is wired to.
+    /// The till's panels as Program.RunShop opens them on a new install: the "ДОП" panel and its buttons, the control panel's
+    /// cash in, the numpad's "Поиск" key, the deferred receipts of an administrator and a receipt deferred and brought back.
+    /// The steps run from a timer inside the till's own message loop, each through a control or the handler its key is wired to.
     /// </summary>
     [Collection("SqlServer")]
     public class TillPanelsTests
@@ -77,6 +78,31 @@ namespace LormeVan.Front.Tests
             Assert.True(thrown == "", thrown + sql.Messages);
             Assert.True(stopList);
             Assert.True(create);
+        }
+
+        [Fact]
+        public void AdvPanel_NoteAndControlPanelButtonsOpenTheirWindows()
+        {
+            Start(sql);
+            FPanelAdv panel = null;
+            FNote note = null;
+            FDeviceManager controlPanel = null;
+            string thrown = RunTillAndClose(
+                Click(till => (Control)Field(till, "btnOpenAdvPanel")),
+                till => (panel = Open<FPanelAdv>()) != null,
+                Click(till => (Control)Field(panel, "btnNote")),
+                till => (note = Open<FNote>()) != null,
+                till => { note.Close(); return true; },
+                Click(till => (Control)Field(till, "btnOpenAdvPanel")),
+                till => (panel = Open<FPanelAdv>()) != null,
+                Click(till => (Control)Field(panel, "btnDeviceManager")),
+                till => (controlPanel = Open<FDeviceManager>()) != null,
+                till => { ((Button)Field(controlPanel, "btnCancel")).PerformClick(); return true; },
+                till => Open<FDeviceManager>() == null);
+
+            Assert.True(thrown == "", thrown + sql.Messages);
+            Assert.Equal("Примечание", note.Text);
+            Assert.Equal("Панель управления", controlPanel.Text);
         }
 
         [Fact]
@@ -148,6 +174,51 @@ namespace LormeVan.Front.Tests
 
             Assert.True(thrown == "", thrown + sql.Messages);
             Assert.DoesNotContain("не достаточно прав", sql.Messages);
+        }
+
+        [Fact]
+        public void DeferredReceipt_ComesBackWithItsLinesAfterAnotherSale()
+        {
+            Start(sql, () =>
+            {
+                AddFakeRegister();
+                AddGoodOnCard("1", "Молоко 1л", "Молоко 1л", "4600000000015", 60m, 89.90m);
+                AddGoodOnCard("2", "Хлеб белый", "Хлеб белый", "4600000000022", 30m, 45.50m);
+            });
+            // a new install has no deferred receipts
+            foreach (var file in Directory.GetFiles(Paths.GetPathDeferReceipt)) File.Delete(file);
+            FSelectButton receipts = null;
+            var lines = new List<string>();
+            int listed = 0;
+            string thrown = RunTillAndClose(
+                // milk twice and bread, deferred by "new receipt"
+                Scan("4600000000015"),
+                Key(Keys.Alt | Keys.Add),
+                Scan("4600000000022"),
+                till => ((Control)Field(till, "lblTotal")).Text == "225.30",
+                Key(Keys.F2),
+                till => (receipts = Open<FSelectButton>()) != null,
+                Click(till => (Control)Field(receipts, "btnMultiAction")),
+                till => Open<FSelectButton>() == null,
+                // bread sold in cash
+                Scan("4600000000022"),
+                Click(till => (Control)Field(till, "btnPayCash")),
+                Pay(null),
+                till => Scalar("SELECT COUNT(*) FROM Operations") == 100,
+                // the deferred receipt brought back, then the list once more
+                Key(Keys.F2),
+                till => (receipts = Open<FSelectButton>()) != null,
+                Click(till => ((Control)Field(receipts, "flpMain")).Controls[0]),
+                till => Open<FSelectButton>() == null,
+                till => { lines.AddRange(((BindingSource)Field(till, "bsCurrentOperation")).Cast<Operation>().Select(o => $"{o.DisplayName} {o.Quantity:0}")); return true; },
+                Key(Keys.F2),
+                till => (receipts = Open<FSelectButton>()) != null,
+                till => { listed = ((Control)Field(receipts, "flpMain")).Controls.Count; receipts.Close(); return true; },
+                till => Open<FSelectButton>() == null);
+
+            Assert.True(thrown == "", thrown + sql.Messages);
+            Assert.Equal(new[] { "Молоко 1л 2", "Хлеб белый 1" }, lines);
+            Assert.Equal(1, listed);
         }
     }
 }

@@ -67,12 +67,12 @@ namespace LormeVan.TeltaRex.FrontOffice
 
                 if (receiptDetails == null) receiptDetails = new List<ReceiptDetail>();
                 receiptDetails.Clear();
-                // Operations with GoodID 0 are skipped, so a cancelled last line still shown in
+                // Operations with Good.ID 0 are skipped, so a cancelled last line still shown in
                 // the list is not parked.
                 foreach (Operation o in bsCurrentOperation)
                 {
                     //Если была отменена последняя операция то она все равно будет видна в списке.
-                    if (o.GoodID == 0)
+                    if (o.Good.ID == 0)
                     {
 
                     }
@@ -80,7 +80,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     {
                         ReceiptDetail rd = new ReceiptDetail()
                         {
-                            GoodID = o.GoodID,
+                            GoodID = o.Good.ID,
                             AttributeID = o.AttributeID,
                             AttributeValue = o.AttributeValue,
                             ExpirationDate = o.ExpirationDate,

@@ -35,6 +35,8 @@ namespace LormeVan.TeltaRex.FrontOffice
         {
             if (CurrentSettings_v2.FrontMode != 1) return;
             if (Current == null) Current = new DeferReceipt();
+            // A receipt brought back from the list is a copy read from its JSON: the list's one of that GUID is saved.
+            Current = All.FirstOrDefault(d => d.GUID == Current.GUID) ?? Current;
 
             decimal totalSaleSum = bsCurrentOperation.Cast<Operation>().Sum(o => o.Quantity * o.PriceOut);
             Current.SetDeferReceipt(opData, new BindingSource { DataSource = Current.GetDataTable() }, bsCurrentOperation, totalSaleSum, null);
