@@ -113,8 +113,9 @@ namespace CylaRen
                         else
                             AddRow(new ViewDocModel { einvoiceItem = item.ToObject<EinvoiceItemList>() });
                     }
-                    lblDoc.Text = $"{typeDoc} № {root.SelectToken("$..documentNumber")}";
-                    Text = $"Входящий документ {root.SelectToken("$..documentNumber")}";
+                    var number = root.SelectToken("$..documentNumber");
+                    lblDoc.Text = $"{typeDoc} № {number}";
+                    Text = "Входящий документ " + number;
                 }
                 dgvGoods.DataSource = Rows;
                 return Rows.Count > 0;
