@@ -41,7 +41,7 @@ namespace LormeVan.Main.Tests
         }
 
         /// <summary>Просмотр of the current row; Принять (or the button named) in the document's window. Returns the window's title and its lines' names from the document.</summary>
-        private static string OpenAndAccept(fEDOConnectorMain connector, out int rows, string button = "Принять")
+        internal static string OpenAndAccept(fEDOConnectorMain connector, out int rows, string button = "Принять")
         {
             int seen = 0;
             string shown = null;

@@ -58,14 +58,7 @@ namespace LormeVan.Main.Tests
                 Assert.True(grid.Rows.Count == 1, sql.Messages);
                 Assert.Equal(0, grid.Rows[0].Cells["colOperNumberBase"].Value);
 
-                string thrown;
-                using (EdoConnectorTests.When<fOpenDoc>(open =>
-                {
-                    Buttons(open).First(b => b.Text == "Принять").PerformClick();
-                    if (open.Visible) open.Close();
-                }))
-                    thrown = MainWindowTests.ThrownWhile(((Button)connector.Controls.Find("btnViewDoc", true)[0]).PerformClick);
-                Assert.True(thrown == "", thrown + sql.Messages);
+                EdoOperatorsTests.OpenAndAccept(connector, out _);
 
                 Assert.Equal(1, grid.Rows[0].Cells["colOperNumberBase"].Value);
                 // The draft opened in the operations window, a page of the main window, with the UPD's lines.
@@ -74,8 +67,7 @@ namespace LormeVan.Main.Tests
                 var opened = (BindingSource)typeof(FOperations).GetField("bsCurrentOperation", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(purchase);
                 Assert.Equal(new[] { "Молоко|40|55", "Кефир|24|83.25" }, opened.Cast<Operation>().Where(o => o.Good != null).Select(o => $"{o.Good.DisplayName}|{o.Quantity:0.##}|{o.PriceIn.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)}"));
                 // Accepted again (the UPD now at status 1): no second purchase and no goods added again (the queries below).
-                using (EdoConnectorTests.When<fOpenDoc>(open => { Buttons(open).First(b => b.Text == "Принять").PerformClick(); if (open.Visible) open.Close(); }))
-                    Assert.Equal("", MainWindowTests.ThrownWhile(((Button)connector.Controls.Find("btnViewDoc", true)[0]).PerformClick));
+                EdoOperatorsTests.OpenAndAccept(connector, out _);
                 CloseLeavingTheDraft(form);
             }
 
