@@ -66,6 +66,11 @@ namespace LormeVan.DeviceManager
 
         bool CheckCode(string currentAction)
         {
+            // The till prints on a worker thread. The window opens on the thread of the program's windows: Mono's ShowDialog
+            // disables and enables every open window from the thread that shows it, while their own thread may be painting.
+            var programWindow = System.Windows.Forms.Application.OpenForms.Count > 0 ? System.Windows.Forms.Application.OpenForms[0] : null;
+            if (programWindow != null && programWindow.InvokeRequired)
+                return (bool)programWindow.Invoke(new Func<string, bool>(CheckCode), currentAction);
             using (DorroTra.FP.FakeDevice.FFakeCodes fCods = new DorroTra.FP.FakeDevice.FFakeCodes(currentAction))
             {
                 fCods.ShowDialog();
