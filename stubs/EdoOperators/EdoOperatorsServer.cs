@@ -541,7 +541,7 @@ namespace EdoOperators
                     if (doc.Recipient != me.Box)
                         return Json(404, new { message = "Документ не найден среди входящих" });
                     return Json(200, ForSigning(doc, new XElement("Response", new XElement("DocumentID", doc.Id), new XElement("DocumentNumber", doc.Number),
-                        new XElement("MsgSenderID", me.Inn ?? me.Box), new XElement("MsgReceiverID", Accounts.FirstOrDefault(a => a.Operator == op && a.Box == doc.Sender)?.Inn ?? doc.Sender),
+                        new XElement("MsgSenderID", me.Inn ?? me.Box), new XElement("MsgReceiverID", Unp(op, doc.Sender)),
                         new XElement("Date", DateTime.Now.ToString("yyyy-MM-dd")))));
                 case "responses/update POST":
                     doc = Find((string)request?["id"]);
@@ -610,13 +610,15 @@ namespace EdoOperators
         XElement BelarusXml(Document d, string root)
         {
             var json = JObject.Parse(Encoding.UTF8.GetString(d.Content));
-            string Unp(string box) => Accounts.FirstOrDefault(a => a.Operator == d.Operator && a.Box == box)?.Inn ?? box;
             return new XElement(root,
-                new XElement("MessageHeader", new XElement("MessageID", d.Id), new XElement("MsgSenderID", Unp(d.Sender)), new XElement("MsgReceiverID", Unp(d.Recipient))),
+                new XElement("MessageHeader", new XElement("MessageID", d.Id), new XElement("MsgSenderID", Unp(d.Operator, d.Sender)), new XElement("MsgReceiverID", Unp(d.Operator, d.Recipient))),
                 new XElement("DocumentNumber", d.Number),
                 json.SelectTokens("$..[?(@.fullName)]").Select(item => new XElement("Item", new XElement("FullName", (string)item["fullName"]),
                     new XElement("Quantity", (string)item["quantityDespatch"] ?? (string)item["quantity"]), new XElement("Contact", (string)json["shipTo"]?["contact"]))));
         }
+
+        /// <summary>A box's UNP: the INN of the operator's account with that box (none: the box itself).</summary>
+        string Unp(string op, string box) => Accounts.FirstOrDefault(a => a.Operator == op && a.Box == box)?.Inn ?? box;
 
         /// <summary>XML handed out for signing ({id, xmlBody, xmlBase64}); the signature that comes back is checked against it.</summary>
         static object ForSigning(Document d, XElement xml)
