@@ -368,6 +368,7 @@ namespace LormeVan.BusinesLogic
                     Configuration.AddRecord("ChangeDateDoc", "False", ID);
                     Configuration.AddRecord("CalcPrice", "False", ID);
                     Configuration.AddRecord("DocumentManagerFront", "False", ID);
+                    Configuration.AddRecord("GoodReceiptFront", "False", ID);
                     break;
                 default:
                     if (RoleID == 1 || RoleID == 2)
@@ -394,6 +395,7 @@ namespace LormeVan.BusinesLogic
                     Configuration.AddRecord("ChangeDateDoc", "True", ID);
                     Configuration.AddRecord("CalcPrice", "True", ID);
                     Configuration.AddRecord("DocumentManagerFront", "True", ID);
+                    Configuration.AddRecord("GoodReceiptFront", "True", ID);
                     break;
             }
             Configuration.AddRecord("NotClose", "False", ID);

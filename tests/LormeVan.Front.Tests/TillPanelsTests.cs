@@ -220,5 +220,64 @@ namespace LormeVan.Front.Tests
             Assert.Equal(new[] { "Молоко 1л 2", "Хлеб белый 1" }, lines);
             Assert.Equal(1, listed);
         }
+
+        /// <summary>A receipt cleared with "Очистить" (Ctrl+Delete) is not in F2's list, nor after a restart: its file is in the Backup folder.</summary>
+        [Fact]
+        public void ClearedReceipt_LeavesTheDeferredReceipts()
+        {
+            Start(sql, () =>
+            {
+                AddGoodOnCard("1", "Молоко 1л", "Молоко 1л", "4600000000015", 60m, 89.90m);
+                AddGoodOnCard("2", "Хлеб белый", "Хлеб белый", "4600000000022", 30m, 45.50m);
+            });
+            foreach (var file in Directory.GetFiles(Paths.GetPathDeferReceipt)) File.Delete(file);
+            int backups = Directory.GetFiles(TeltaRex.Settings.CurrentSettings.GetPathBackupDeferReceipt).Length;
+            FSelectButton receipts = null;
+            int listed = -1;
+            string thrown = RunTillAndClose(
+                Scan("4600000000015"),
+                Scan("4600000000022"),
+                till => ((Control)Field(till, "lblTotal")).Text == "135.40",
+                Key(Keys.Control | Keys.Delete),
+                Answer("очистку списка", DialogResult.Yes),
+                till => ((BindingSource)Field(till, "bsCurrentOperation")).Count == 0,
+                Key(Keys.F2),
+                till => (receipts = Open<FSelectButton>()) != null,
+                till => { listed = ((Control)Field(receipts, "flpMain")).Controls.Count; receipts.Close(); return true; },
+                till => Open<FSelectButton>() == null);
+
+            Assert.True(thrown == "", thrown + sql.Messages);
+            Assert.Equal(0, listed);
+            DeferReceipt.LoadDeferReceipts();
+            Assert.Empty(DeferReceipt.All);
+            Assert.Equal(backups + 1, Directory.GetFiles(TeltaRex.Settings.CurrentSettings.GetPathBackupDeferReceipt).Length);
+        }
+
+        /// <summary>"Товарный чек" on the ДОП panel, pressed by an administrator after a cash sale, is not refused: it prints on the register.</summary>
+        [Fact]
+        public void Administrator_PrintsAGoodReceiptFromTheAdvPanel()
+        {
+            Start(sql, () =>
+            {
+                AddFakeRegister();
+                AddGoodOnCard("1", "Молоко 1л", "Молоко 1л", "4600000000015", 60m, 89.90m);
+                AddUserOnCard("Кассир Петрова", "4821", ERoleName.Администратор);
+            }, "Кассир Петрова", "4821");
+            FPanelAdv panel = null;
+            string thrown = RunTillAndClose(
+                Scan("4600000000015"),
+                Click(till => (Control)Field(till, "btnPayCash")),
+                Pay(null),
+                till => Scalar("SELECT COUNT(*) FROM Operations") == 100,
+                till => printed.Count == 1,
+                Click(till => (Control)Field(till, "btnOpenAdvPanel")),
+                till => (panel = Open<FPanelAdv>()) != null,
+                Click(till => (Control)Field(panel, "btnGoodReceipt")),
+                // the goods receipt goes to the register, which has no template for it on a new install
+                Answer("шаблон чека для", DialogResult.OK));
+
+            Assert.True(thrown == "", thrown + sql.Messages);
+            Assert.DoesNotContain("не достаточно прав", sql.Messages);
+        }
     }
 }

@@ -56,14 +56,20 @@ namespace LormeVan.TeltaRex.FrontOffice
         /// <summary>
         /// Закрыть текущий отложенный чек при очистке операции. None - чек проведён или отменён
         /// (docNumber - номер проведённого документа): его файл удаляется и он уходит из списка;
-        /// Root и Сбор - чек остаётся в отложенных. Следующий чек начинается новой записью.
+        /// Root - список товаров очищен: чек уходит из списка, его файл переносится в папку Backup
+        /// отложенных чеков; Сбор - чек остаётся в отложенных. Следующий чек начинается новой записью.
         /// </summary>
         public static void MoveDeferReceipt(string docNumber, EDeferReceiptPath defereReceiptPath)
         {
-            if (Current != null && defereReceiptPath == EDeferReceiptPath.None)
+            if (Current != null && defereReceiptPath != EDeferReceiptPath.Сбор)
             {
-                string path = $"{Paths.GetPathDeferReceipt}Receipt{Current.DateTimeReceipt.ToString("ddMMyyyyHHmmss")}.json";
-                if (File.Exists(path)) File.Delete(path);
+                string name = $"Receipt{Current.DateTimeReceipt.ToString("ddMMyyyyHHmmss")}.json";
+                string path = Paths.GetPathDeferReceipt + name;
+                if (File.Exists(path))
+                {
+                    if (defereReceiptPath == EDeferReceiptPath.Root) File.Move(path, Settings.CurrentSettings.GetPathBackupDeferReceipt + name);
+                    else File.Delete(path);
+                }
                 All.Remove(Current);
             }
             Current = null;
