@@ -110,6 +110,7 @@ namespace LormeVan.UI
             // int.MaxValue marks a row with no order yet, so it takes its grid position.
             op.Order = op.Order == int.MaxValue ? bsOperation.Position : op.Order;
             op.Good = item.Good;
+            op.GoodID = item.Good.ID;
             op.DisplayName = item.Good.DisplayName;
             op.PrintName = item.Good.PrintName;
             op.GroupID = item.Good.GroupID;

@@ -28,7 +28,7 @@ namespace LormeVan.BusinesLogic
         public ReceiptCorrection ReceiptCorrection { get; set; }
 
         /// <summary>Наименование типа операции</summary>
-        public string OperTypeName { get; set; }
+        public string OperTypeName => Resources.Translate_v2.Get(OperType.ToString());
 
         /// <summary>Тип шаблона чека операции</summary>
         public EReceiptTemplateType TemplateType { get; set; }

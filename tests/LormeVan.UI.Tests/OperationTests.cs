@@ -63,7 +63,10 @@ namespace LormeVan.UI.Tests
             Assert.Equal(3m, System.Convert.ToDecimal(MainMenu.Scalar("SELECT SUM([Quantity]) FROM [Store] WHERE [GoodID] = @ID", ("@ID", goodID))));
         }
 
-        /// <summary>A purchase saved as a draft (Сохранить) and then posted on its page (Сохранить и провести) keeps only its posted line.</summary>
+        /// <summary>
+        /// A new purchase's "Сохранить" is disabled until a good is on it; pressed then, it saves a draft, its page titled by
+        /// the operation's name; posted on its page (Сохранить и провести), the purchase keeps only its posted line.
+        /// </summary>
         [Fact]
         public void PurchaseSavedAsDraft_IsPostedWithoutItsDraftLines()
         {
@@ -76,13 +79,19 @@ namespace LormeVan.UI.Tests
                 TeltaRexData.LoadGoods();
 
                 var purchase = MainMenu.Press<FOperations>(main, "tsmiPurchase", "tsmiOperation_Click");
+                // the button that shows "Сохранить" (bshgSave) on the page's header
+                var save = Field<Krypton.Toolkit.ButtonSpecHeaderGroup>(purchase, "bshgSave");
+                Button SaveButton(Control parent) => parent.Controls.Cast<Control>().Select(c => c is Button b && b.Tag == save ? b : SaveButton(c)).FirstOrDefault(b => b != null);
                 MainMenu.PickPartner(purchase, "ООО Молокозавод");
+                Assert.False(SaveButton(purchase).Enabled);
                 Assert.True((bool)Call(purchase, "SearchGood_v2", "4600000000015", null, false), sql.Messages + MainMenu.Faults);
                 ((Operation)Field<BindingSource>(purchase, "bsCurrentOperation").Current).Quantity = 3;
                 Field<Krypton.Toolkit.ButtonSpecAny>(purchase, "bshgReceiptEmailSMS").Checked = Krypton.Toolkit.ButtonCheckState.Unchecked;
 
-                MainMenu.Handler(purchase, "tsbSave_Click");
+                Assert.True(SaveButton(purchase).Enabled);
+                SaveButton(purchase).PerformClick();
                 Assert.True(2 == Convert.ToInt32(MainMenu.Scalar("SELECT MAX([Status]) FROM [Operations]")), sql.Messages + MainMenu.Faults);
+                Assert.StartsWith("*Приход №", purchase.Text);
                 using (Confirm<FPay>())
                 using (Decline(Resources.Lang.СоздатьНаОсновании + "?"))
                     MainMenu.Handler(purchase, "tsbSaveApply_Click");
