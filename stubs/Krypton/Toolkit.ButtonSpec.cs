@@ -157,30 +157,39 @@ namespace Krypton.Toolkit
         public void Show(IEnumerable<ButtonSpec> specs)
         {
             SuspendLayout();
-            foreach (Control c in Controls.Cast<Control>().ToList())
-                c.Dispose();
-            Controls.Clear();
-            foreach (var spec in specs.Where(s => s.Visible))
+            var visible = specs.Where(s => s.Visible).ToList();
+            // The buttons stay while they show the same specs: a spec can change while its own button is being
+            // clicked (the click ends a grid's edit, which enables the spec), and that button must not be disposed.
+            if (!visible.SequenceEqual(Controls.Cast<Control>().Select(c => c.Tag)))
             {
-                var b = new Button
+                foreach (Control c in Controls.Cast<Control>().ToList())
+                    c.Dispose();
+                Controls.Clear();
+                foreach (var spec in visible)
                 {
-                    Text = spec.Caption,
-                    Image = spec.Image,
-                    TextImageRelation = TextImageRelation.ImageBeforeText,
-                    FlatStyle = FlatStyle.Flat,
-                    AutoSize = true,
-                    AutoSizeMode = AutoSizeMode.GrowAndShrink,
-                    MinimumSize = new Size(22, 22),
-                    Margin = new Padding(1),
-                    Enabled = spec.Enabled != ButtonEnabled.False,
-                    TabStop = false,
-                    Tag = spec,
-                };
+                    var b = new Button
+                    {
+                        TextImageRelation = TextImageRelation.ImageBeforeText,
+                        FlatStyle = FlatStyle.Flat,
+                        AutoSize = true,
+                        AutoSizeMode = AutoSizeMode.GrowAndShrink,
+                        MinimumSize = new Size(22, 22),
+                        Margin = new Padding(1),
+                        TabStop = false,
+                        Tag = spec,
+                    };
+                    b.Click += (s, e) => ((ButtonSpec)((Control)s).Tag).PerformClick();
+                    Controls.Add(b);
+                }
+            }
+            foreach (Button b in Controls)
+            {
+                var spec = (ButtonSpec)b.Tag;
+                b.Text = spec.Caption;
+                b.Image = spec.Image;
+                b.Enabled = spec.Enabled != ButtonEnabled.False;
                 b.FlatAppearance.BorderSize = spec.Checked == ButtonCheckState.Checked ? 2 : 0;
-                b.Click += (s, e) => ((ButtonSpec)((Control)s).Tag).PerformClick();
-                if (!string.IsNullOrEmpty(spec.ToolTipTitle) || !string.IsNullOrEmpty(spec.ToolTipBody))
-                    toolTip.SetToolTip(b, string.Join(Environment.NewLine, new[] { spec.ToolTipTitle, spec.ToolTipBody }.Where(t => !string.IsNullOrEmpty(t))));
-                Controls.Add(b);
+                toolTip.SetToolTip(b, string.Join(Environment.NewLine, new[] { spec.ToolTipTitle, spec.ToolTipBody }.Where(t => !string.IsNullOrEmpty(t))));
             }
             ResumeLayout();
         }
