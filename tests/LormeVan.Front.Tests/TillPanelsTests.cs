@@ -253,9 +253,9 @@ namespace LormeVan.Front.Tests
             Assert.Equal(backups + 1, Directory.GetFiles(TeltaRex.Settings.CurrentSettings.GetPathBackupDeferReceipt).Length);
         }
 
-        /// <summary>"Товарный чек" on the ДОП panel, pressed by an administrator after a cash sale, is not refused: it prints on the register.</summary>
+        /// <summary>"Товарный чек" on the ДОП panel, pressed by an administrator after a cash sale, is not refused: it goes to the register.</summary>
         [Fact]
-        public void Administrator_PrintsAGoodReceiptFromTheAdvPanel()
+        public void Administrator_SendsAGoodReceiptToTheRegisterFromTheAdvPanel()
         {
             Start(sql, () =>
             {
