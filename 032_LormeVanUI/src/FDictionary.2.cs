@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -75,24 +76,8 @@ namespace LormeVan.UI
                 IDictionary_v2 item;
                 switch ((ECodeDataType)TypeData)
                 {
-                    case ECodeDataType.Goods:
-                        item = TeltaRexData.Goods.FirstOrDefault(x => x.ID == id);
-                        // A good made on the catalogue's card since the goods were loaded
-                        if (item == null)
-                        {
-                            TeltaRexData.LoadGoods();
-                            item = TeltaRexData.Goods.FirstOrDefault(x => x.ID == id);
-                        }
-                        break;
-                    case ECodeDataType.Partners:
-                        item = TeltaRexData.Partners.FirstOrDefault(x => x.ID == id);
-                        // A partner made on the catalogue's card since the partners were loaded
-                        if (item == null)
-                        {
-                            Partner_v3.GetAll();
-                            item = TeltaRexData.Partners.FirstOrDefault(x => x.ID == id);
-                        }
-                        break;
+                    case ECodeDataType.Goods: item = FindOrLoad(() => TeltaRexData.Goods, () => TeltaRexData.LoadGoods(), id); break;
+                    case ECodeDataType.Partners: item = FindOrLoad(() => TeltaRexData.Partners, () => Partner_v3.GetAll(), id); break;
                     case ECodeDataType.Objects: item = TeltaRexData.Objects.FirstOrDefault(x => x.ID == id); break;
                     case ECodeDataType.Users: item = TeltaRexData.Users.FirstOrDefault(x => x.ID == id); break;
                     case ECodeDataType.Organizations: item = TeltaRexData.Organizations.FirstOrDefault(x => x.ID == id); break;
@@ -104,6 +89,18 @@ namespace LormeVan.UI
                 }
             }
             return items;
+        }
+
+        /// <summary>
+        /// The item of the ID in the loaded list; one made on the catalogue's card since the list was loaded is found
+        /// after the list is loaded again.
+        /// </summary>
+        private static IDictionary_v2 FindOrLoad<T>(Func<IEnumerable<T>> list, Action load, int id) where T : IDictionary_v2
+        {
+            var item = list().FirstOrDefault(x => x.ID == id);
+            if (item != null) return item;
+            load();
+            return list().FirstOrDefault(x => x.ID == id);
         }
 
         /// <summary>
