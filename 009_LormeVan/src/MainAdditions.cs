@@ -70,7 +70,7 @@ namespace LormeVan.BusinesLogic
         /// <summary>
         /// Шаблоны печатных форм документов
         /// </summary>
-        public static string GetPathDocuments => GetFolder(PathDataApp + @"Documents\");
+        public static string GetPathDocuments => TeltaRex.Settings.CurrentSettings.GetPathDocuments;
 
         /// <summary>
         /// Изображения для этикеток

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -119,6 +120,51 @@ namespace LormeVan.UI.Tests
             Assert.Equal(313.90m, Math.Round(Convert.ToDecimal(MainMenu.Scalar("SELECT SUM([Quantity] * [PriceOut]) FROM [Operations] WHERE [OperType] = @Type",
                 ("@Type", (int)ECodeOperationType.Sale))), 2));
             Assert.Equal(313.90m, Convert.ToDecimal(MainMenu.Scalar("SELECT SUM([PaySum]) FROM [Payments]")));
+        }
+
+        /// <summary>
+        /// Диспетчер печати: Операции, Приход, "По умолчанию" assigns the purchase's form from the program's Documents folder;
+        /// a purchase posted then opens its print page with its rows.
+        /// </summary>
+        [Fact]
+        public void PurchasePosted_IsPrintedWithTheDefaultFormOfThePrintManager()
+        {
+            // The purchase's form that the build ships, where the program names its Documents folder (base directory + "Documents\";
+            // under the test host the base directory has no closing slash).
+            string forms = Path.Combine(AppDomain.CurrentDomain.BaseDirectory + "Documents", "Purchase");
+            Directory.CreateDirectory(forms);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Documents", "Purchase", "ru_Purchase.frx"), Path.Combine(forms, "ru_Purchase.frx"), true);
+            string assigned = null;
+            try
+            {
+                using (var main = MainMenu.Open(sql))
+                {
+                    MakeGood(main, "Сырок глазированный", "4607000070017", 18.40m, 29.90m);
+                    using (OnDialog<LormeVan.TeltaRex.FPrintManager>(manager =>
+                    {
+                        var tree = Field<TreeView>(manager, "tvPrintManger");
+                        tree.SelectedNode = tree.Nodes["tnOperations"].Nodes.Cast<TreeNode>().Single(n => n.Text == "Приход");
+                        Call(manager, "kcmiByOperations_Click", manager, EventArgs.Empty);
+                        assigned = string.Join(",", Field<DataGridView>(manager, "dgvDocuments").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["colDocName"].Value));
+                        Call(manager, "btnSave_Click", manager, EventArgs.Empty);
+                    }))
+                        Call(main, "TsmiServiceItem_Click", new Krypton.Toolkit.KryptonContextMenuItem { Tag = "tsmiPrintManager" }, EventArgs.Empty);
+                    Assert.True(assigned == "Приход", assigned + Failures);
+
+                    var purchase = MainMenu.Press<FOperations>(main, "tsmiPurchase", "tsmiOperation_Click");
+                    Field<Control>(purchase, "ktbPartner").Text = (string)MainMenu.Scalar("SELECT [DisplayName] FROM [Partners] WHERE [ID] = 1");
+                    Call(purchase, "tbPartner_KeyDown", purchase, new KeyEventArgs(Keys.Return));
+                    Assert.True((bool)Call(purchase, "SearchGood_v2", "4607000070017", null, false), Failures);
+                    Post(purchase);
+
+                    var page = Field<Krypton.Workspace.KryptonWorkspace>(main, "kwMain").ActiveCell.SelectedPage;
+                    TextBox View(Control parent) => parent.Controls.Cast<Control>().Select(c => c as TextBox ?? View(c)).FirstOrDefault(t => t != null);
+                    Assert.True(page.Text.EndsWith(" Приход №1") && page.Controls[0] is FPreviewFastReport, page.Text + Failures);
+                    Assert.Contains("Сырок глазированный", View(page).Text);
+                }
+            }
+            // The assigned forms are kept in the data folder, which every test shares.
+            finally { File.Delete(Paths.PathDataApp + "PrintManager.xml"); }
         }
 
         [Fact]
