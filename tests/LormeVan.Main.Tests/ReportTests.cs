@@ -72,7 +72,7 @@ namespace LormeVan.Main.Tests
         }
 
         [Fact]
-        public void Report_FromTheReportsTab_ShowsTheRowsOfItsQuery()
+        public void Report_FromTheReportsTab_ShowsAndPrintsTheRowsOfItsQuery()
         {
             WriteTemplate("SalesByDocument.json", "Продажи по документам",
                 "SELECT [DocNumber], [Quantity], [PriceOut] FROM [Operations] WHERE [OperType] = 2");
@@ -95,6 +95,23 @@ namespace LormeVan.Main.Tests
                 Assert.Equal(7, Convert.ToInt32(row["DocNumber"]));
                 Assert.Equal(3m, Convert.ToDecimal(row["Quantity"]));
                 Assert.Equal(1, MainWindowTests.Find<DataGridView>(preview).Rows.Count);
+
+                // Печать → Таблица: the print form's page, in a window of its own, lists the rows.
+                string page = null;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var window = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                        if (window == null) return;
+                        timer.Stop();
+                        page = MainWindowTests.Find<TextBox>(window).Text;
+                        window.Close();
+                    };
+                    timer.Start();
+                    Invoke(preview, "tsmiTablePrint_Click", null);
+                }
+                Assert.Contains("7\t3", page);
                 form.Close();
             }
         }
