@@ -65,6 +65,8 @@ namespace LormeVan
             Configuration_v2.GetAll();
             Setting.PreparingGlobalOptions();
             DevicesRegistry.Load();
+            // Шаблоны чеков, назначенные устройствам
+            DeviceManager.Devices_v2.GetTemplates();
             BarcodeInput_v2.Start();
 
             using (var form = new FAuthorization(false))

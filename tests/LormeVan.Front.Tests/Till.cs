@@ -77,6 +77,7 @@ namespace LormeVan.Front.Tests
                 File.Delete(DevicesRegistry.GetDevicesJsonPath());
             }
             DevicesRegistry.Load();
+            Devices_v2.GetTemplates();
             // The seeded super user's stored password reads as empty (see the main tests).
             Login(null, "");
             TeltaRexData.LoadConfiguration();
@@ -152,9 +153,9 @@ namespace LormeVan.Front.Tests
         /// <summary>
         /// Runs the till as RunShop does; each step runs on a timer tick once the one before it is done (a step returns true
         /// when done). The fake register's window is answered "success" once it has been open registerAnswersAfter (as a
-        /// person reading it), its text added to printed. Gives what the till threw out of its windows' events (without the
-        /// handler, as under Program.Main, such an exception asks to close the till). After 30 s the steps not done are
-        /// told, the windows over the till are cancelled, then the till and the rest are ended.
+        /// person reading it), the action it shows added to printed. Gives what the till threw out of its windows' events
+        /// (without the handler, as under Program.Main, such an exception asks to close the till). After 30 s the steps not
+        /// done are told, the windows over the till are cancelled, then the till and the rest are ended.
         /// </summary>
         internal static string Run(Func<FShopStatic, bool>[] steps, List<string> printed = null, TimeSpan registerAnswersAfter = default)
         {
@@ -170,7 +171,7 @@ namespace LormeVan.Front.Tests
                 registerAsked = fake == null ? (DateTime?)null : registerAsked ?? DateTime.Now;
                 if (fake != null && DateTime.Now - registerAsked >= registerAnswersAfter)
                 {
-                    printed?.Add(fake.Text);
+                    printed?.Add(((Control)Field(fake, "lblCurrentAction")).Text);
                     fake.resultCode = 0;
                     fake.Close();
                 }

@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using LormeVan.BusinesLogic;
 using EReceiptType = LormeVan.BusinesLogic.EReceiptType;
@@ -51,6 +55,61 @@ namespace LormeVan.Front.Tests
                 ((ComboBox)Field(card, "cbRoles")).SelectedValue = (int)role;
                 ((Button)Field(card, "btnSave")).PerformClick();
                 Assert.Equal(DialogResult.OK, card.DialogResult);
+            }
+        }
+
+        /// <summary>
+        /// "Epson ESC/POS" from the device list: its card's "Настроить" sets TCP/IP at the address, then on the tab "Шаблон"
+        /// for "Товарный чек" the header is typed and a new template named, and the card saved.
+        /// </summary>
+        private static void AddEpsonWithGoodReceiptTemplate(string address, string header)
+        {
+            int step = 0;
+            using (var list = new FDictionaryDevices())
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var editor = Open<FDevicesEdit_v3>();
+                    var connection = Open<UI.Dictionaries.DevicesEdit.FConnectionDevice>();
+                    var name = Open<FChangeText>();
+                    if (step == 0 && editor != null)
+                    {
+                        ((ComboBox)Field(editor, "cbTypeDevice")).SelectedValue = (int)DeviceManager.EModelDevice.Epson_ESCPOS;
+                        editor.BeginInvoke(new Action(() => Press(editor, "btnOpenProperty_Click", editor, EventArgs.Empty)));
+                        step++;
+                    }
+                    else if (step == 1 && connection != null)
+                    {
+                        ((ComboBox)Field(connection, "cbConnectType")).SelectedIndex = 1;
+                        ((Control)Field(connection, "tbIPPort")).Text = address;
+                        ((Button)connection.AcceptButton).PerformClick();
+                        step++;
+                    }
+                    else if (step == 2 && connection == null)
+                    {
+                        ((TabControl)Field(editor, "tcMain")).SelectedTab = (TabPage)Field(editor, "tpTemplate");
+                        ((ComboBox)Field(editor, "cbReceiptTemplateType")).SelectedValue = (int)DeviceManager.EReceiptTemplateType.GoodReceipt;
+                        ((Control)Field(editor, "tbHeader")).Text = header + Environment.NewLine;
+                        editor.BeginInvoke(new Action(() => Press(editor, "btnNewTemplate_Click", editor, EventArgs.Empty)));
+                        step++;
+                    }
+                    else if (step == 3 && name != null)
+                    {
+                        ((Control)Field(name, "tbText")).Text = "Товарный чек магазина";
+                        ((Button)name.AcceptButton).PerformClick();
+                        step++;
+                    }
+                    else if (step == 4 && name == null)
+                    {
+                        Press(editor, "btnSave_Click", editor, EventArgs.Empty);
+                        step++;
+                    }
+                };
+                timer.Start();
+                list.Show();
+                Press(list, "bshgAdd_Click", list, EventArgs.Empty);
+                list.Close();
             }
         }
 
@@ -278,6 +337,42 @@ namespace LormeVan.Front.Tests
 
             Assert.True(thrown == "", thrown + sql.Messages);
             Assert.DoesNotContain("не достаточно прав", sql.Messages);
+        }
+
+        /// <summary>A goods-receipt template made on the register's card is the one "Товарный чек" prints after a restart.</summary>
+        [Fact]
+        public void GoodReceiptTemplate_FromTheDeviceCard_IsPrintedAfterARestart()
+        {
+            var printer = new TcpListener(IPAddress.Loopback, 0);
+            printer.Start();
+            var received = new StringBuilder();
+            Task.Run(() =>
+            {
+                while (true)
+                    using (var client = printer.AcceptTcpClient())
+                    using (var reader = new StreamReader(client.GetStream(), Encoding.GetEncoding(866)))
+                    {
+                        string text = reader.ReadToEnd();
+                        lock (received) received.Append(text);
+                    }
+            });
+            Start(sql, () => AddEpsonWithGoodReceiptTemplate("127.0.0.1:" + ((IPEndPoint)printer.LocalEndpoint).Port, "ЧЕК МАГАЗИНА"));
+            // the program started again: no template read yet
+            DeviceManager.PrinterService.AllTemplates.Clear();
+            Start(sql, () => AddGoodOnCard("1", "Молоко 1л", "Молоко 1л", "4600000000015", 60m, 89.90m), newDeviceList: false);
+            FPanelAdv panel = null;
+            string thrown = RunTillAndClose(
+                Scan("4600000000015"),
+                Click(till => (Control)Field(till, "btnPayCash")),
+                Pay(null),
+                till => Scalar("SELECT COUNT(*) FROM Operations") == 100,
+                Click(till => (Control)Field(till, "btnOpenAdvPanel")),
+                till => (panel = Open<FPanelAdv>()) != null,
+                Click(till => (Control)Field(panel, "btnGoodReceipt")),
+                till => { lock (received) return received.ToString().Contains("ЧЕК МАГАЗИНА"); });
+            printer.Stop();
+
+            Assert.True(thrown == "", thrown + sql.Messages);
         }
     }
 }
