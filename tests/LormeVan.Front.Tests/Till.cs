@@ -71,6 +71,10 @@ namespace LormeVan.Front.Tests
             Configuration_v2.GetAll();
             Setting.PreparingGlobalOptions();
             Directory.CreateDirectory(Paths.PathDataApp);
+            // The build puts the built-in receipt templates beside the program; the test host's folder has no closing
+            // separator, so the program looks for them in "net48TemplateDefault": they are put there as installed.
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TemplateDefault")))
+                File.Copy(file, Paths.GetPathTemplateDefault + Path.GetFileName(file), true);
             if (newDeviceList)
             {
                 File.Delete(DevicesRegistry.GetDevicesXmlPath());

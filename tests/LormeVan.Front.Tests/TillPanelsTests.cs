@@ -312,7 +312,10 @@ namespace LormeVan.Front.Tests
             Assert.Equal(backups + 1, Directory.GetFiles(TeltaRex.Settings.CurrentSettings.GetPathBackupDeferReceipt).Length);
         }
 
-        /// <summary>"Товарный чек" on the ДОП panel, pressed by an administrator after a cash sale, is not refused: it goes to the register.</summary>
+        /// <summary>
+        /// "Товарный чек" on the ДОП panel, pressed by an administrator after a cash sale, is not refused: it goes to the register,
+        /// which prints it with the built-in template on a new install.
+        /// </summary>
         [Fact]
         public void Administrator_SendsAGoodReceiptToTheRegisterFromTheAdvPanel()
         {
@@ -332,11 +335,11 @@ namespace LormeVan.Front.Tests
                 Click(till => (Control)Field(till, "btnOpenAdvPanel")),
                 till => (panel = Open<FPanelAdv>()) != null,
                 Click(till => (Control)Field(panel, "btnGoodReceipt")),
-                // the goods receipt goes to the register, which has no template for it on a new install
-                Answer("шаблон чека для", DialogResult.OK));
+                till => printed.Count == 2);
 
             Assert.True(thrown == "", thrown + sql.Messages);
             Assert.DoesNotContain("не достаточно прав", sql.Messages);
+            Assert.Equal("Не фискальный чек (продажа)", printed[1]);
         }
 
         /// <summary>A goods-receipt template made on the register's card is the one "Товарный чек" prints after a restart.</summary>
