@@ -8326,7 +8326,7 @@ namespace LormeVan.Resources {
         }
 
         /// <summary>
-        ///   Ищет локализованную строку "Принтер в Windows по умолчанию".
+        ///   Ищет локализованную строку "#Принтер в Windows по умолчанию".
         /// </summary>
         public static string ПринтерВWindowsПоУмолчанию {
             get {

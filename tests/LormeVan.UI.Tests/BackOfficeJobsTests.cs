@@ -10,7 +10,8 @@ namespace LormeVan.UI.Tests
 {
     /// <summary>
     /// Back-office jobs on a new database through FMain_v2's own buttons: a sale priced at its goods' sale prices (and its
-    /// sums in the ABC report), the organizations and currencies catalogues, production to a second object, the taps catalogue.
+    /// sums in the ABC report), the organizations and currencies catalogues, production to a second object, the taps catalogue,
+    /// a label template made in Печать Этикеток and printed from there and from the goods list.
     /// </summary>
     [Collection("SqlServer")]
     public class BackOfficeJobsTests
@@ -214,6 +215,74 @@ namespace LormeVan.UI.Tests
                 Assert.Contains(Field<DataGridView>(taps, "dgwDictionary").Rows.Cast<DataGridViewRow>(), r => "Кран 1".Equals(r.Cells["DisplayName"].Value));
             }
             forgetTaps();
+        }
+
+        /// <summary>
+        /// "Создать" on the label templates page: the designer opens on the kind's sample and saves it into the labels folder,
+        /// through the program's save dialog, under the name typed there.
+        /// </summary>
+        private static void NewLabelTemplate(Form labels, string name)
+        {
+            using (OnDialog<Form>(designer =>
+            {
+                using (OnDialog<Form>(save =>
+                {
+                    save.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = name;
+                    ((Button)save.AcceptButton).PerformClick();
+                }, f => f.Text == "Save As"))
+                    designer.Controls[0].Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().First(i => i.Text == "Сохранить").PerformClick();
+            }, f => f.Controls.OfType<FastReport.Design.Designer>().Any()))
+                Field<Button>(labels, "btnCreateTemplate").PerformClick();
+        }
+
+        /// <summary>
+        /// Templates made in Модули, Печать Этикеток ("Все товары", "Создать", saved from the designer) are listed, and "Печать"
+        /// shows the labels of the two ticked goods.
+        /// </summary>
+        [Fact]
+        public void LabelTemplateMadeInTheDesigner_PrintsTheTickedGoods()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                MakeGood(main, "Сыр Российский 200 г", "4607001230015", 120m, 189.90m);
+                MakeGood(main, "Масло сливочное 82,5% 180 г", "4607001230022", 145m, 229m);
+                var labels = MainMenu.Press<LormeVan.TeltaRex.Modules.LabelManager.FLabelManager>(main, "tsmiLabelManager", "tsmiLabelManager_Click");
+                Field<Button>(labels, "btnAllGoods").PerformClick();
+                NewLabelTemplate(labels, "Ценник 30x20");
+                NewLabelTemplate(labels, "Этикетка 58x40");
+                var listed = Field<DataGridView>(labels, "dgvTemplates").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["colName"].Value).ToList();
+                Assert.True(listed.Contains("Ценник 30x20") && listed.Contains("Этикетка 58x40"), string.Join("|", listed) + Failures);
+
+                string shown = null;
+                using (OnDialog<Form>(preview => shown = preview.Controls[0].Controls.OfType<TextBox>().Single().Text,
+                    f => f.Controls.OfType<FastReport.Preview.PreviewControl>().Any()))
+                    Field<Button>(labels, "btnRightAction").PerformClick();
+                Assert.True(shown != null && shown.Contains("Сыр Российский 200 г") && shown.Contains("Масло сливочное 82,5% 180 г"), shown + Failures);
+            }
+        }
+
+        /// <summary>
+        /// Once a template is saved as LabelDefault (Печать Этикеток, "Редактор шаблонов", "Создать"), the goods list's Печать,
+        /// Ценник and Этикетка print with it.
+        /// </summary>
+        [Fact]
+        public void GoodsListPriceTagAndLabel_PrintWithTheLabelDefaultTemplate()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                MakeGood(main, "Сыр Российский 200 г", "4607001230015", 120m, 189.90m);
+                var labels = MainMenu.Press<LormeVan.TeltaRex.Modules.LabelManager.FLabelManager>(main, "tsmiLabelManager", "tsmiLabelManager_Click");
+                Field<Button>(labels, "btnRightAction").PerformClick();
+                NewLabelTemplate(labels, "LabelDefault");
+
+                var goods = MainMenu.Press<FDictionary>(main, "tsmiGoods", "tsmiDictionary_Click");
+                int seen = sql.Messages.Length;
+                Field<ToolStripMenuItem>(goods, "tsmiPrintPriceTagDefault").PerformClick();
+                Field<ToolStripMenuItem>(goods, "tsmiPrintLabelDefault").PerformClick();
+                // The pages go to Windows' default printer; this machine has none.
+                string shown = sql.Messages.Substring(seen);
+                Assert.True(System.Text.RegularExpressions.Regex.Matches(shown, "No printers are installed").Count == 2, shown + Failures);
+            }
         }
     }
 }

@@ -499,7 +499,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
             this.tlpTemplates.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tlpTemplates.RowCount = 2;
             this.tlpTemplates.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tlpTemplates.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 80F));
+            this.tlpTemplates.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 90F));
             this.tlpTemplates.Controls.Add(this.khgTemplates, 0, 0);
             this.tlpTemplates.Controls.Add(this.khgOptions, 0, 1);
             // 

@@ -215,11 +215,12 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
                 var fileInfo = new FileInfo(file);
                 // The extension check is case-sensitive, so a file ending in ".FRX" is not listed.
                 if (fileInfo.Extension != ".frx") continue;
-                // AddNew makes the new row Current. Its cells are filled through Current and then
-                // committed by EndEdit. Without EndEdit the row would stay pending.
-                bsTemplates.AddNew();
-                ((DataRowView)bsTemplates.Current).Row["FilePath"] = file;
-                ((DataRowView)bsTemplates.Current).Row["Name"] = Path.GetFileNameWithoutExtension(fileInfo.Name);
+                // AddNew gives the new row (Mono's leaves Current on the row before). Its cells are filled
+                // and it is committed by its EndEdit. Without EndEdit the row would stay pending.
+                var row = (DataRowView)bsTemplates.AddNew();
+                row.Row["FilePath"] = file;
+                row.Row["Name"] = Path.GetFileNameWithoutExtension(fileInfo.Name);
+                row.EndEdit();
                 bsTemplates.EndEdit();
             }
 
