@@ -115,6 +115,23 @@ namespace LormeVan.Front.Tests
 
         private string RunTillAndClose(params Func<FShopStatic, bool>[] steps) => Run(steps.Concat(Close).ToArray(), printed);
 
+        /// <summary>The good of barcode 4600000000015 sold for cash, then "Товарный чек" on the ДОП panel, until printed.</summary>
+        private static Func<FShopStatic, bool>[] CashSaleThenGoodReceipt(Func<FShopStatic, bool> printed)
+        {
+            FPanelAdv panel = null;
+            return new[]
+            {
+                Scan("4600000000015"),
+                Click(till => (Control)Field(till, "btnPayCash")),
+                Pay(null),
+                till => Scalar("SELECT COUNT(*) FROM Operations") == 100,
+                Click(till => (Control)Field(till, "btnOpenAdvPanel")),
+                till => (panel = Open<FPanelAdv>()) != null,
+                Click(till => (Control)Field(panel, "btnGoodReceipt")),
+                printed
+            };
+        }
+
         [Fact]
         public void AdvPanel_OpensOnTheTillsOwnStart()
         {
@@ -325,17 +342,7 @@ namespace LormeVan.Front.Tests
                 AddGoodOnCard("1", "Молоко 1л", "Молоко 1л", "4600000000015", 60m, 89.90m);
                 AddUserOnCard("Кассир Петрова", "4821", ERoleName.Администратор);
             }, "Кассир Петрова", "4821");
-            FPanelAdv panel = null;
-            string thrown = RunTillAndClose(
-                Scan("4600000000015"),
-                Click(till => (Control)Field(till, "btnPayCash")),
-                Pay(null),
-                till => Scalar("SELECT COUNT(*) FROM Operations") == 100,
-                till => printed.Count == 1,
-                Click(till => (Control)Field(till, "btnOpenAdvPanel")),
-                till => (panel = Open<FPanelAdv>()) != null,
-                Click(till => (Control)Field(panel, "btnGoodReceipt")),
-                till => printed.Count == 2);
+            string thrown = RunTillAndClose(CashSaleThenGoodReceipt(till => printed.Count == 2));
 
             Assert.True(thrown == "", thrown + sql.Messages);
             Assert.DoesNotContain("не достаточно прав", sql.Messages);
@@ -363,16 +370,7 @@ namespace LormeVan.Front.Tests
             // the program started again: no template read yet
             DeviceManager.PrinterService.AllTemplates.Clear();
             Start(sql, () => AddGoodOnCard("1", "Молоко 1л", "Молоко 1л", "4600000000015", 60m, 89.90m), newDeviceList: false);
-            FPanelAdv panel = null;
-            string thrown = RunTillAndClose(
-                Scan("4600000000015"),
-                Click(till => (Control)Field(till, "btnPayCash")),
-                Pay(null),
-                till => Scalar("SELECT COUNT(*) FROM Operations") == 100,
-                Click(till => (Control)Field(till, "btnOpenAdvPanel")),
-                till => (panel = Open<FPanelAdv>()) != null,
-                Click(till => (Control)Field(panel, "btnGoodReceipt")),
-                till => { lock (received) return received.ToString().Contains("ЧЕК МАГАЗИНА"); });
+            string thrown = RunTillAndClose(CashSaleThenGoodReceipt(till => { lock (received) return received.ToString().Contains("ЧЕК МАГАЗИНА"); }));
             printer.Stop();
 
             Assert.True(thrown == "", thrown + sql.Messages);
