@@ -42,7 +42,8 @@ namespace LormeVan.UI
             ClientSize = new Size(460, 400);
 
             foreach (var (caption, property) in new[] { ("Код", "Code"), ("Наименование", "DisplayName"), ("Наименование для печати", "PrintName"),
-                ("Адрес", "Address"), ("ИНН", "TaxNumber"), ("Телефон", "Phone"), ("Email", "Email"), ("Банк", "BankName"),
+                ("Адрес", "Address"), ("ИНН", "IdentityNumber"), ("КПП", "TaxNumber"),
+                ("Телефон", "Phone"), ("Email", "Email"), ("Банк", "BankName"),
                 ("Расчётный счёт", "BankAccount"), ("Примечание", "Note") })
             {
                 TextBox textBox = new TextBox { Dock = DockStyle.Fill };

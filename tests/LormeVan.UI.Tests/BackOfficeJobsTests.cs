@@ -12,7 +12,8 @@ namespace LormeVan.UI.Tests
     /// <summary>
     /// Back-office jobs on a new database through FMain_v2's own buttons: a sale priced at its goods' sale prices (and its
     /// sums in the ABC report), the organizations and currencies catalogues, production to a second object, the taps catalogue,
-    /// a label template made in Печать Этикеток and printed from there and from the goods list.
+    /// a label template made in Печать Этикеток and printed from there and from the goods list, Печать Этикеток opened again on a
+    /// template chosen in it, a partner found in a document by the ИНН typed on its card.
     /// </summary>
     [Collection("SqlServer")]
     public class BackOfficeJobsTests
@@ -304,6 +305,65 @@ namespace LormeVan.UI.Tests
                     f => f.Controls.OfType<FastReport.Preview.PreviewControl>().Any()))
                     Field<Button>(labels, "btnRightAction").PerformClick();
                 Assert.True(shown != null && shown.Contains("Сыр Российский 200 г") && shown.Contains("Масло сливочное 82,5% 180 г"), shown + Failures);
+            }
+        }
+
+        /// <summary>
+        /// Печать Этикеток lists each template once; closed (the page's ×) with a template chosen that is neither the first nor the
+        /// last, it opens again on that template.
+        /// </summary>
+        [Fact]
+        public void LabelManager_OpensAgainOnTheTemplateChosen()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                var labels = MainMenu.Press<LormeVan.TeltaRex.Modules.LabelManager.FLabelManager>(main, "tsmiLabelManager", "tsmiLabelManager_Click");
+                Field<Button>(labels, "btnAllGoods").PerformClick();
+                NewLabelTemplate(labels, "Ценник 40x25");
+                NewLabelTemplate(labels, "Этикетка 70x50");
+                NewLabelTemplate(labels, "Этикетка 58x30");
+                var grid = Field<DataGridView>(labels, "dgvTemplates");
+                Assert.True(grid.Rows.Count == Directory.GetFiles(Paths.GetPathTemplateLabel, "*.frx").Length, grid.Rows.Count + Failures);
+                grid.CurrentCell = grid.Rows[grid.Rows.Count - 2].Cells["colName"];
+                object chosen = grid.CurrentCell.Value;
+
+                var workspace = Field<Krypton.Workspace.KryptonWorkspace>(main, "kwMain");
+                Control Close(Control parent) => parent.Controls.Cast<Control>()
+                    .Select(c => c is Button b && b.Tag is Krypton.Toolkit.ButtonSpecAny spec && spec.Type == Krypton.Toolkit.PaletteButtonSpecStyle.Close ? c : Close(c))
+                    .FirstOrDefault(c => c != null);
+                ((Button)Close(workspace.ActiveCell)).PerformClick();
+
+                labels = MainMenu.Press<LormeVan.TeltaRex.Modules.LabelManager.FLabelManager>(main, "tsmiLabelManager", "tsmiLabelManager_Click");
+                Assert.True(labels != null, Failures);
+                Assert.Equal(chosen, Field<DataGridView>(labels, "dgvTemplates").CurrentRow.Cells["colName"].Value);
+            }
+        }
+
+        /// <summary>
+        /// The ИНН typed on a partner's card (Справочники, Партнёры, Создать) is what a document's partner box finds it by.
+        /// </summary>
+        [Fact]
+        public void PartnerINNTypedOnItsCard_FindsThePartnerInADocument()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                var partners = MainMenu.Press<FDictionary>(main, "tsmiPartners", "tsmiDictionary_Click");
+                using (OnDialog<FPartnersEdit>(card =>
+                {
+                    var fields = card.Controls.OfType<TableLayoutPanel>().Single().Controls.Cast<Control>().ToList();
+                    Control Box(string caption) => fields[fields.FindIndex(c => c is Label && c.Text == caption) + 1];
+                    Box("Наименование").Text = "ООО Хлебозавод Северный";
+                    Box("ИНН").Text = "7716000083";
+                    card.AcceptButton.PerformClick();
+                }))
+                    MainMenu.Handler(partners, "tsbAdd_ButtonClick");
+
+                var purchase = MainMenu.Press<FOperations>(main, "tsmiPurchase", "tsmiOperation_Click");
+                Field<Control>(purchase, "ktbPartner").Text = "7716000083";
+                // Not found, the partner box would ask or open the catalogue: that window is closed.
+                using (OnDialog<Form>(unexpected => { }))
+                    Call(purchase, "tbPartner_KeyDown", purchase, new KeyEventArgs(Keys.Return));
+                Assert.True(Field<Control>(purchase, "ktbPartner").Text == "ООО Хлебозавод Северный", Failures);
             }
         }
 

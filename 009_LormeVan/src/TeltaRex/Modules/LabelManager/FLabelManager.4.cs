@@ -502,8 +502,10 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
         private void tcMain_Layout(object sender, LayoutEventArgs e)
         {
             // The saved template position is applied on layout because the template binding may
-            // not be ready when Deserializing runs.
-            bsTemplates.CurrencyManager.Position = LastLabel;
+            // not be ready when Deserializing runs. It waits for a layout in which the grid shows rows:
+            // before that, Mono's DataGridView throws on a position that is neither the first nor the last.
+            if (dgvTemplates.DisplayedRowCount(false) > 0)
+                bsTemplates.CurrencyManager.Position = LastLabel;
             dgvTemplates.Columns["colFilePath"].Visible = false;
         }
 

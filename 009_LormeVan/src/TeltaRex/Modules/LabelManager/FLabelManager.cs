@@ -215,12 +215,9 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
                 var fileInfo = new FileInfo(file);
                 // The extension check is case-sensitive, so a file ending in ".FRX" is not listed.
                 if (fileInfo.Extension != ".frx") continue;
-                // AddNew gives the new row (Mono's leaves Current on the row before). Its cells are filled
-                // and it is committed by its EndEdit. Without EndEdit the row would stay pending.
-                var row = (DataRowView)bsTemplates.AddNew();
-                row.Row["FilePath"] = file;
-                row.Row["Name"] = Path.GetFileNameWithoutExtension(fileInfo.Name);
-                row.EndEdit();
+                // The row is added to the table itself, so the grid shows one row per template (under Mono a
+                // row added through bsTemplates.AddNew showed twice, and the grid's rows no longer matched the list).
+                dtTemplates.Rows.Add(file, Path.GetFileNameWithoutExtension(fileInfo.Name));
                 bsTemplates.EndEdit();
             }
 
