@@ -31,8 +31,8 @@ namespace LormeVan.Main.Tests
         private static void WriteTemplate(string file, string name, string query)
         {
             // The folder as the program names it (base directory + "Reports\\"; under the test host the base directory has no closing slash).
+            // It is not made here: the build makes it, as beside LormeVan.exe.
             string folder = AppDomain.CurrentDomain.BaseDirectory + "Reports";
-            Directory.CreateDirectory(folder);
             var template = new TemplateReport
             {
                 Name = name,
@@ -112,6 +112,26 @@ namespace LormeVan.Main.Tests
                     Invoke(preview, "tsmiTablePrint_Click", null);
                 }
                 Assert.Contains("7\t3", page);
+                form.Close();
+            }
+        }
+
+        /// <summary>Отчёты → Менеджер Отчётов opens on the Reports folder as the build leaves it, and lists the template put there.</summary>
+        [Fact]
+        public void ReportManager_ListsTheTemplatePutIntoTheReportsFolder()
+        {
+            WriteTemplate("SalesList.json", "Список продаж", "SELECT [DocNumber] FROM [Operations] WHERE [OperType] = 2");
+            MainWindowTests.StartProgram(sql);
+
+            using (var form = new FMain_v2())
+            {
+                form.Show();
+                object button = typeof(FMain_v2).GetField("tsmiReportManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                string thrown = MainWindowTests.ThrownWhile(() => Invoke(form, "tsmiReportManager_Click", button));
+                Assert.True(thrown == "", thrown);
+
+                var tree = MainWindowTests.Find<TreeView>(MainWindowTests.Find<FReportManager_v2>(form));
+                Assert.Contains(tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Продажи").Nodes.Cast<TreeNode>(), n => (string)n.Tag == "SalesList.json");
                 form.Close();
             }
         }
