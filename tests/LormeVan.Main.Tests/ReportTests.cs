@@ -31,7 +31,7 @@ namespace LormeVan.Main.Tests
         private static void WriteTemplate(string file, string name, string query)
         {
             // The folder as the program names it (base directory + "Reports\\"; under the test host the base directory has no closing slash).
-            // It is not made here: the build makes it, as beside LormeVan.exe.
+            // It is not made here: this project's build makes it, after LormeVan's MakeReportsFolder (see the .csproj).
             string folder = AppDomain.CurrentDomain.BaseDirectory + "Reports";
             var template = new TemplateReport
             {
