@@ -13,7 +13,8 @@ namespace LormeVan.UI.Tests
     /// Back-office jobs on a new database through FMain_v2's own buttons: a sale priced at its goods' sale prices (and its
     /// sums in the ABC report), the organizations and currencies catalogues, production to a second object, the taps catalogue,
     /// a label template made in Печать Этикеток and printed from there and from the goods list, Печать Этикеток opened again on a
-    /// template chosen in it, a partner found in a document by the ИНН typed on its card.
+    /// template chosen in it, its goods listed again after Создать and Печать with none ticked, a partner found in a document by the
+    /// ИНН typed on its card.
     /// </summary>
     [Collection("SqlServer")]
     public class BackOfficeJobsTests
@@ -282,6 +283,16 @@ namespace LormeVan.UI.Tests
                 Field<Button>(labels, "btnCreateTemplate").PerformClick();
         }
 
+        /// <summary>Two goods made on the catalogue's card, then Модули, Печать Этикеток, "Все товары" (both arrive ticked).</summary>
+        private static LormeVan.TeltaRex.Modules.LabelManager.FLabelManager LabelsOfAllGoods(FMain_v2 main)
+        {
+            MakeGood(main, "Сыр Российский 200 г", "4607001230015", 120m, 189.90m);
+            MakeGood(main, "Масло сливочное 82,5% 180 г", "4607001230022", 145m, 229m);
+            var labels = MainMenu.Press<LormeVan.TeltaRex.Modules.LabelManager.FLabelManager>(main, "tsmiLabelManager", "tsmiLabelManager_Click");
+            Field<Button>(labels, "btnAllGoods").PerformClick();
+            return labels;
+        }
+
         /// <summary>
         /// Templates made in Модули, Печать Этикеток ("Все товары", "Создать", saved from the designer) are listed, and "Печать"
         /// shows the labels of the two ticked goods.
@@ -291,10 +302,7 @@ namespace LormeVan.UI.Tests
         {
             using (var main = MainMenu.Open(sql))
             {
-                MakeGood(main, "Сыр Российский 200 г", "4607001230015", 120m, 189.90m);
-                MakeGood(main, "Масло сливочное 82,5% 180 г", "4607001230022", 145m, 229m);
-                var labels = MainMenu.Press<LormeVan.TeltaRex.Modules.LabelManager.FLabelManager>(main, "tsmiLabelManager", "tsmiLabelManager_Click");
-                Field<Button>(labels, "btnAllGoods").PerformClick();
+                var labels = LabelsOfAllGoods(main);
                 NewLabelTemplate(labels, "Ценник 30x20");
                 NewLabelTemplate(labels, "Этикетка 58x40");
                 var listed = Field<DataGridView>(labels, "dgvTemplates").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["colName"].Value).ToList();
@@ -336,6 +344,48 @@ namespace LormeVan.UI.Tests
                 labels = MainMenu.Press<LormeVan.TeltaRex.Modules.LabelManager.FLabelManager>(main, "tsmiLabelManager", "tsmiLabelManager_Click");
                 Assert.True(labels != null, Failures);
                 Assert.Equal(chosen, Field<DataGridView>(labels, "dgvTemplates").CurrentRow.Cells["colName"].Value);
+            }
+        }
+
+        /// <summary>
+        /// With no goods ticked (unticked on Выбор позиций from its column's menu), a template made with Создать and then Печать,
+        /// which answers that there is nothing to print, leave the goods listed: the one then ticked there is what Печать shows.
+        /// </summary>
+        [Fact]
+        public void LabelsWithNothingTicked_ListTheGoodsAgain()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                var labels = LabelsOfAllGoods(main);
+                var tabs = Field<TabControl>(labels, "tcMain");
+                var goods = Field<DataGridView>(labels, "dgvDictionary");
+                tabs.SelectedTab = Field<TabPage>(labels, "tpSelectedGoods");
+                Field<ToolStripMenuItem>(labels, "tsmiDisabledAllPositions").PerformClick();
+                tabs.SelectedTab = Field<TabPage>(labels, "tpTemplates");
+                // A name no other test saves: the save dialog would ask whether to replace the file.
+                NewLabelTemplate(labels, "Ценник 50x30");
+                Assert.True(goods.Rows.Count == 2, "after Создать: " + goods.Rows.Count + Failures);
+                int seen = sql.Messages.Length;
+                Field<Button>(labels, "btnRightAction").PerformClick();
+                Assert.Contains("Нет данных для печати", sql.Messages.Substring(seen));
+
+                tabs.SelectedTab = Field<TabPage>(labels, "tpSelectedGoods");
+                Assert.True(goods.Rows.Count == 2, "after Печать: " + goods.Rows.Count + Failures);
+                var tick = goods.Rows.Cast<DataGridViewRow>().Single(r => "4607001230022".Equals(r.Cells["colBarcode"].Value)).Cells["colCheck"];
+                // A click on the box: the grid has the focus, and the tick is kept once the focus goes to the tabs.
+                goods.Focus();
+                var at = goods.GetCellDisplayRectangle(tick.ColumnIndex, tick.RowIndex, false);
+                var click = new MouseEventArgs(MouseButtons.Left, 1, at.X + at.Width / 2, at.Y + at.Height / 2, 0);
+                foreach (var step in new[] { "OnMouseDown", "OnMouseClick", "OnMouseUp" })
+                    typeof(DataGridView).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(MouseEventArgs) }, null).Invoke(goods, new object[] { click });
+                tabs.Focus();
+                tabs.SelectedTab = Field<TabPage>(labels, "tpTemplates");
+
+                string shown = null;
+                using (OnDialog<Form>(preview => shown = preview.Controls[0].Controls.OfType<TextBox>().Single().Text,
+                    f => f.Controls.OfType<FastReport.Preview.PreviewControl>().Any()))
+                    Field<Button>(labels, "btnRightAction").PerformClick();
+                Assert.True(shown != null && shown.Contains("Масло сливочное 82,5% 180 г") && !shown.Contains("Сыр"), shown + Failures);
             }
         }
 

@@ -200,6 +200,9 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
         }
       }
 
+      // The ticked rows are read: the list shows every row again, unticked ones included, as after printing.
+      bsDictionary.RemoveFilter();
+
         if (IsNewTemplate)
       {
         var assembly = Assembly.GetExecutingAssembly();

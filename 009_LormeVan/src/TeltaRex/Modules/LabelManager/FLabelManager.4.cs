@@ -183,6 +183,7 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
                 {
                     AppLogs.MessageLog(Lang.НетДанныхДляПечатиПроверьтеДобавленныеДанныеИФильтрыКНим,
                         ELogStatus.Error, true);
+                    bsDictionary.RemoveFilter();
                     return;
                 }
 
