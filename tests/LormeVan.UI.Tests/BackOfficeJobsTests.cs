@@ -293,6 +293,16 @@ namespace LormeVan.UI.Tests
             return labels;
         }
 
+        /// <summary>"Печать" on the templates page: the text of the labels' preview, or null if none opened.</summary>
+        private static string PrintLabels(Form labels)
+        {
+            string shown = null;
+            using (OnDialog<Form>(preview => shown = preview.Controls[0].Controls.OfType<TextBox>().Single().Text,
+                f => f.Controls.OfType<FastReport.Preview.PreviewControl>().Any()))
+                Field<Button>(labels, "btnRightAction").PerformClick();
+            return shown;
+        }
+
         /// <summary>
         /// Templates made in Модули, Печать Этикеток ("Все товары", "Создать", saved from the designer) are listed, and "Печать"
         /// shows the labels of the two ticked goods.
@@ -308,10 +318,7 @@ namespace LormeVan.UI.Tests
                 var listed = Field<DataGridView>(labels, "dgvTemplates").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["colName"].Value).ToList();
                 Assert.True(listed.Contains("Ценник 30x20") && listed.Contains("Этикетка 58x40"), string.Join("|", listed) + Failures);
 
-                string shown = null;
-                using (OnDialog<Form>(preview => shown = preview.Controls[0].Controls.OfType<TextBox>().Single().Text,
-                    f => f.Controls.OfType<FastReport.Preview.PreviewControl>().Any()))
-                    Field<Button>(labels, "btnRightAction").PerformClick();
+                string shown = PrintLabels(labels);
                 Assert.True(shown != null && shown.Contains("Сыр Российский 200 г") && shown.Contains("Масло сливочное 82,5% 180 г"), shown + Failures);
             }
         }
@@ -381,10 +388,7 @@ namespace LormeVan.UI.Tests
                 tabs.Focus();
                 tabs.SelectedTab = Field<TabPage>(labels, "tpTemplates");
 
-                string shown = null;
-                using (OnDialog<Form>(preview => shown = preview.Controls[0].Controls.OfType<TextBox>().Single().Text,
-                    f => f.Controls.OfType<FastReport.Preview.PreviewControl>().Any()))
-                    Field<Button>(labels, "btnRightAction").PerformClick();
+                string shown = PrintLabels(labels);
                 Assert.True(shown != null && shown.Contains("Масло сливочное 82,5% 180 г") && !shown.Contains("Сыр"), shown + Failures);
             }
         }
