@@ -141,7 +141,7 @@ public partial class App : Application
             }
             catch (Exception exception)
             {
-                EmergencyTraceError(exception.Message, exception.StackTrace);
+                EmergencyTraceError($"Unhandled exception. {message}", stackTrace);
                 Log.Error(exception, "{0}. Dispatcher.UnhandledException", "UnhandledException");
             }
 
@@ -166,7 +166,7 @@ public partial class App : Application
             }
             catch (Exception exception1)
             {
-                EmergencyTraceError(exception1.Message, exception1.StackTrace);
+                EmergencyTraceError($"Unhandled exception. {message}", stackTrace);
                 Log.Error(exception1, "{0}. AppDomain.CurrentDomain.UnhandledException", "UnhandledException");
             }
         };
