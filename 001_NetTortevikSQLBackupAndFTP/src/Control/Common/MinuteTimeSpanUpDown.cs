@@ -56,8 +56,13 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Common
 
         protected override object OnCoerceValue(object newValue)
         {
+            if (newValue == null)
+            {
+                return newValue;
+            }
+
             var timespan = (TimeSpan)newValue;
-            if (_value == default(TimeSpan))
+            if (_value != timespan)
             {
                 _value = timespan;
             }
