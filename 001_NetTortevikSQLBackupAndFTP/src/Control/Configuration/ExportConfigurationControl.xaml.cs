@@ -50,7 +50,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Configuration
 
         /// <summary>
         /// Runs the migration helper elevated on a background task. The final status depends on
-        /// whether the file exists afterwards, not on the exit code.
+        /// whether the file exists and was written afterwards, not on the exit code.
         /// </summary>
         private void Button_Click(object sender, RoutedEventArgs e)
         {
@@ -61,6 +61,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Configuration
             {
                 Task.Factory.StartNew(() =>
                 {
+                    var previousWriteTime = File.Exists(pathToConfiguration) ? File.GetLastWriteTimeUtc(pathToConfiguration) : DateTime.MinValue;
                     try
                     {
                         AppModel.Instance.Inout.ExportConfiguration.Status = InoutStatus.InProgress;
@@ -86,9 +87,9 @@ namespace Net.Tortevik.SQLBackupAndFTP.Control.Configuration
                         // anything else is left alone.
                         if (AppModel.Instance.Inout.ExportConfiguration.Status.Value == InoutStatus.InProgress) 
                         {
-                            // Success is judged only by a file being present at the path after the
-                            // helper ends.
-                            if (File.Exists(pathToConfiguration))
+                            // Success is judged only by a file being present and newly written at
+                            // the path after the helper ends.
+                            if (File.Exists(pathToConfiguration) && File.GetLastWriteTimeUtc(pathToConfiguration) != previousWriteTime)
                             {
                                 AppModel.Instance.Inout.ExportConfiguration.Status = InoutStatus.CompletedSuccessfully;
                                 AppModel.Instance.Inout.ExportConfiguration.PathOfConfiguration = pathToConfiguration;
