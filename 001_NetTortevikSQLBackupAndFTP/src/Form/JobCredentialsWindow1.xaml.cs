@@ -212,7 +212,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Form {
         }
         private void DeleteCredentialsCommandOnBeforeExecute(object sender, CommandEventArgs e) {
             // Items without an Id cannot be deleted, so the command is cancelled outright.
-            if (DataContext is CredentialsModel dataContext && dataContext.SelectedCredentialsItem.Id != null) {
+            if (DataContext is CredentialsModel dataContext && dataContext.SelectedCredentialsItem?.Id != null) {
                 var task = Dispatcher.BeginInvoke((Func<CredentialsModel, MessageBoxResult>)(context => {
                     var selectedCredentials = context.SelectedCredentialsItem;
                     return MessageBox.Show(this, string.Format(Resource.UI_ConnectionDeleteRequestText2, selectedCredentials.Name, selectedCredentials.ServerType.Name), Title, MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.Cancel);
