@@ -81,6 +81,8 @@ namespace Net.Tortevik.SQLBackupAndFTP.Form
 
         private void CancelButton_OnClick(object sender, RoutedEventArgs e)
         {
+            // Reloads the stored values so edits made in this window are discarded.
+            AppModel.Instance.JobCommonSettings.ProxySettings.LoadProxySettings.Execute(null);
             this.Close();
         }
         
