@@ -106,6 +106,33 @@ namespace Net.Tortevik.SQLBackupAndFTP.Security
                     .RemoveHandler(passwordBox, nameof(PasswordBox.LostFocus), PasswordBox_OnPasswordChanged);
                 WeakEventManager<PasswordBox, RoutedEventArgs>
                     .RemoveHandler(passwordBox, nameof(PasswordBox.Unloaded), PasswordBox_Unloaded);
+                WeakEventManager<PasswordBox, RoutedEventArgs>
+                    .AddHandler(passwordBox, nameof(PasswordBox.Loaded), PasswordBox_Loaded);
+            }
+        }
+
+        private static void PasswordBox_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (sender is PasswordBox passwordBox)
+            {
+                WeakEventManager<PasswordBox, RoutedEventArgs>
+                    .RemoveHandler(passwordBox, nameof(PasswordBox.Loaded), PasswordBox_Loaded);
+                var binding = passwordBox.GetBindingExpression(SecurePasswordProperty)?.ParentBinding;
+                if (binding == null)
+                    return;
+                if (binding.Mode == BindingMode.TwoWay || binding.Mode == BindingMode.Default)
+                {
+                    if (binding.UpdateSourceTrigger == UpdateSourceTrigger.PropertyChanged ||
+                        binding.UpdateSourceTrigger == UpdateSourceTrigger.Default)
+                        WeakEventManager<PasswordBox, RoutedEventArgs>
+                            .AddHandler(passwordBox, nameof(PasswordBox.PasswordChanged), PasswordBox_OnPasswordChanged);
+                    else
+                        WeakEventManager<PasswordBox, RoutedEventArgs>
+                            .AddHandler(passwordBox, nameof(PasswordBox.LostFocus), PasswordBox_OnPasswordChanged);
+                }
+
+                WeakEventManager<PasswordBox, RoutedEventArgs>
+                    .AddHandler(passwordBox, nameof(PasswordBox.Unloaded), PasswordBox_Unloaded);
             }
         }
 
