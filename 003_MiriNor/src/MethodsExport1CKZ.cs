@@ -226,8 +226,8 @@ namespace MiriNor
                     // Each register/machine pair is joined to every object that has opertype 2
                     // operations on the same machine within the period. A machine that worked for
                     // two objects therefore yields two rows, each with the full receipt count. If
-                    // there is no such object, the object columns are NULL and GetString/GetInt32
-                    // throw, so the method logs and returns false.
+                    // there is no such object, the object columns are NULL and the row is
+                    // skipped.
                     SqlCommand cmd = new SqlCommand("select distinct ecr, machinename, ob.id Objectid, ob.displayname ObDisplayName, count(*)" +
                                                 " Count from receipts r " +
                                                 " left join objects ob on ob.id in (select " +
@@ -256,6 +256,9 @@ namespace MiriNor
 
                     while (rd.Read())
                     {
+                        if (rd.IsDBNull(ord_Objectid))
+                            continue;
+
                         ShiftInfo shiftInfo = new ShiftInfo
                         {
                             MachineName = rd.GetString(ord_MachineName),
