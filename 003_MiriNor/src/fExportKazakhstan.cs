@@ -192,6 +192,18 @@ namespace MiriNor
             }
         }
 
+        private void btnPathOut_Click(object sender, EventArgs e)
+        {
+            using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+            {
+                dialog.SelectedPath = tbPathOut.Text;
+                if (dialog.ShowDialog(this) != System.Windows.Forms.DialogResult.OK) { return; }
+                string selected = dialog.SelectedPath;
+                if (!selected.EndsWith("\\")) { selected += "\\"; }
+                tbPathOut.Text = selected;
+            }
+        }
+
         private void llYesterday_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             // Start is set first; if yesterday is later than the current end,
@@ -510,6 +522,7 @@ namespace MiriNor
             this.btnPathOut.TabIndex = 16;
             this.btnPathOut.Text = "...";
             this.btnPathOut.UseVisualStyleBackColor = false;
+            this.btnPathOut.Click += new EventHandler(this.btnPathOut_Click);
             // 
             // btnObjects
             // 
