@@ -271,7 +271,7 @@ namespace TaldaVio.VetisAPI
 
     /// <summary>Вид маркировки; UNDEFINED (0) - не определён</summary>
     [XmlType(Namespace = Ns.G2B)]
-    public enum ProductMarkingClass { UNDEFINED, SSCC, EAN13, BUNDLE }
+    public enum ProductMarkingClass { UNDEFINED, SSCC, EAN8, EAN13, BUNDLE }
 
     [XmlType(Namespace = Ns.G2B)]
     public class Document

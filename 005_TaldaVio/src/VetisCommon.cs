@@ -170,7 +170,7 @@ namespace TaldaVio
                                     }
                                     else if (Validations.IsEAN8(mark.Value))
                                     {
-                                        mark.@class = ProductMarkingClass.EAN13;
+                                        mark.@class = ProductMarkingClass.EAN8;
                                     }
                                     else {
                                         mark.@class = ProductMarkingClass.BUNDLE;
