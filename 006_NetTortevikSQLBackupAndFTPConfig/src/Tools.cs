@@ -58,10 +58,14 @@ namespace Net.Tortevik.SQLBackupAndFTP.ConfigTools
                 RunScriptSilent($"sc.exe start \"{serviceName}\"");
 
                 // Stops waiting once either the monitor reports Started or the service answers a
-                // ping. There is no timeout, so a service that never starts blocks the caller
-                // forever.
+                // ping. A service that does not start within the time limit raises a timeout
+                // instead of blocking the caller.
+                var waited = Stopwatch.StartNew();
                 while ((AppModel.Instance.ServiceMonitor.ServiceStatus.Value != ServiceStatus.Started)
                        && !ServiceHandler.PingService()) {
+                    if (waited.Elapsed > TimeSpan.FromMinutes(2)) {
+                        throw new TimeoutException($"Service \"{serviceName}\" did not start in time.");
+                    }
                     Thread.Sleep(500);
                     // The status only changes after a refresh, so the loop depends on this call to
                     // see the new state.

@@ -88,8 +88,12 @@ namespace Net.Tortevik.SQLBackupAndFTP.ConfigTools.Import.ImportConfiguration {
                 Tools.RunScriptSilent($"sc.exe start \"{EnvironmentInfo.NtServiceName}\" -ConfigurePath \"{tmpFolder}");
 
                 Log.Debug("Import. Wait to start service.");
+                var waited = System.Diagnostics.Stopwatch.StartNew();
                 while ((AppModel.Instance.ServiceMonitor.ServiceStatus.Value != ServiceStatus.Started)
                        && !ServiceHandler.PingService()) {
+                    if (waited.Elapsed > TimeSpan.FromMinutes(2)) {
+                        throw new TimeoutException($"Service \"{EnvironmentInfo.NtServiceName}\" did not start in time.");
+                    }
                     Thread.Sleep(500);
                     AppModel.Instance.ServiceMonitor.RefreshStatus();
                 }
