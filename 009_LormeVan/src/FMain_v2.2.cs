@@ -544,9 +544,22 @@ namespace LormeVan
                     continue;
                 }
 
-                // A file that does not parse as a TemplateReport throws here and stops the whole
-                // scan, and no further reports get added.
-                var report = JsonConvert.DeserializeObject<TemplateReport>(File.ReadAllText(file));
+                // A file that does not parse as a TemplateReport is skipped, and the scan goes on
+                // with the remaining files.
+                TemplateReport report;
+                try
+                {
+                    report = JsonConvert.DeserializeObject<TemplateReport>(File.ReadAllText(file));
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
+
+                if (report == null)
+                {
+                    continue;
+                }
                 // A report in the top folder gets just its file name as Path; one in a subfolder
                 // gets "folder\file". This Path is later the menu item's Tag and the key passed to
                 // the report preview.

@@ -136,6 +136,35 @@ namespace LormeVan.Main.Tests
             }
         }
 
+        /// <summary>An empty file among the templates (a copy broken off) leaves the other reports on the reports tab and in Менеджер Отчётов.</summary>
+        [Fact]
+        public void Report_BesideAnEmptyTemplateFile_IsStillListed()
+        {
+            WriteTemplate("SalesShort.json", "Продажи кратко", "SELECT [DocNumber] FROM [Operations] WHERE [OperType] = 2");
+            string empty = Path.Combine(AppDomain.CurrentDomain.BaseDirectory + "Reports", "Empty.json");
+            File.WriteAllText(empty, "");
+            try
+            {
+                MainWindowTests.StartProgram(sql);
+                using (var form = new FMain_v2())
+                {
+                    form.Show();
+                    Assert.Equal("Продажи кратко", ReportItem(form, "SalesShort.json").Text);
+
+                    object button = typeof(FMain_v2).GetField("tsmiReportManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    string thrown = MainWindowTests.ThrownWhile(() => Invoke(form, "tsmiReportManager_Click", button));
+                    Assert.True(thrown == "", thrown);
+                    var tree = MainWindowTests.Find<TreeView>(MainWindowTests.Find<FReportManager_v2>(form));
+                    Assert.Contains(tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Продажи").Nodes.Cast<TreeNode>(), n => (string)n.Tag == "SalesShort.json");
+                    form.Close();
+                }
+            }
+            finally
+            {
+                File.Delete(empty);
+            }
+        }
+
         [Fact]
         public void Report_WhoseQueryFails_IsReportedNotThrown()
         {

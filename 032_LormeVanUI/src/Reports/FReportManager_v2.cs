@@ -77,7 +77,18 @@ namespace LormeVan.UI.Reports
                 }
                 //проверим, есть ли галка видимости отчета
                 bool visible = Configuration_v2.GetBool(fi.Name, true, -1);
-                TemplateReport template = JsonConvert.DeserializeObject<TemplateReport>(System.IO.File.ReadAllText(item));
+                // A file that does not parse as a TemplateReport is skipped.
+                TemplateReport template;
+                try
+                {
+                    template = JsonConvert.DeserializeObject<TemplateReport>(System.IO.File.ReadAllText(item));
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
+                if (template == null)
+                    continue;
                 // Only the file name is kept, without the directory, and it becomes the node tag
                 // that OpenReport later checks for ".json".
                 template.Path = fi.Name;
