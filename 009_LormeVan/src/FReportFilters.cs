@@ -887,7 +887,7 @@ namespace LormeVan
                 }
                 else
                 {
-                    sqlText = ReplaseString.ReplaceWholeWord(sqlText, DECLARENAME, value, RegexOptions.None);
+                    sqlText = ReplaseString.ReplaceWholeWord(sqlText, DECLARENAME, value.Replace("'", "''"), RegexOptions.None);
                     tmp = ReplaseString.ReplaceWholeWord(tmp, DECLARENAME, sqlText, RegexOptions.None);
                     dtFilters.Rows[0][filter.Caption] = value;
                 }
@@ -1308,6 +1308,7 @@ namespace LormeVan
                     return;
                 MethodsReports.ExecuteReport(ref dsReport, FinalQuery);
                 dsReport.Tables.Add(dtFilters);
+                IsFastReports = template.IsFastReports;
                 DialogResult = DialogResult.OK;
             }
             else if (e.Control && (e.KeyCode == Keys.B))
@@ -1544,7 +1545,8 @@ namespace LormeVan
                     ((DataRowView)bsVariables.Current)["Value"] = 0;
                     bsVariables.EndEdit();
 
-                    (c as ComboBox).SelectedIndex = 0;
+                    if ((c as ComboBox).Items.Count > 0)
+                        (c as ComboBox).SelectedIndex = 0;
                 }
                 else if (c is TextBox)
                 {

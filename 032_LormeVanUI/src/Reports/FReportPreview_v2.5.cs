@@ -609,7 +609,7 @@ namespace LormeVan.UI.Reports
                         }
                         else
                         {
-                            strQuery = MethodsReports.ReplaceWholeWord(strQuery, nameFilter, value);
+                            strQuery = MethodsReports.ReplaceWholeWord(strQuery, nameFilter, value.Replace("'", "''"));
                             query = MethodsReports.ReplaceWholeWord(query, nameFilter, strQuery);
                         }
 
