@@ -1165,8 +1165,10 @@ namespace LormeVan
 						columnsToRemove.Add(dataColumn);
 			foreach (var dataColumn in columnsToRemove) dataTable.Columns.Remove(dataColumn);
 
-			// dtFilter is copied here without a null check.
-			Reporting.PreviewReports(new DataSet { Tables = { dataTable, dtFilter.Copy() } }, this.Text, objName);
+			// dtFilter is copied here only when the report has a filter table.
+			var dsPrint = new DataSet { Tables = { dataTable } };
+			if (dtFilter != null) dsPrint.Tables.Add(dtFilter.Copy());
+			Reporting.PreviewReports(dsPrint, this.Text, objName);
 		}
 
 		private void tsmiPrintLabelDefault_Click(object sender, EventArgs e)
