@@ -18,14 +18,22 @@ namespace LormeVan.TeltaRex
 		/// </summary>
         public static bool Connection(SerialPort sp, string DeviceCOM, int DeviceBaudRate, int DeviceTimeOut)
         {
-            // The passed port is replaced in the try block, so the caller's SerialPort object is
-            // never the one opened.
+            // The passed port is configured and opened in the try block; a new one is created
+            // only when none is passed. A port left open by an earlier call on the same port is closed first.
+            if (serialPort != null && serialPort.IsOpen && (serialPort == sp || serialPort.PortName == DeviceCOM))
+                serialPort.Close();
             serialPort = sp;
             try
             {
                 // Fixed framing of 8 data bits, no parity and one stop bit; only the port name,
                 // baud rate and timeout come from the caller.
-                serialPort = new SerialPort(DeviceCOM, DeviceBaudRate, Parity.None, 8, StopBits.One);
+                if (serialPort == null)
+                    serialPort = new SerialPort();
+                serialPort.PortName = DeviceCOM;
+                serialPort.BaudRate = DeviceBaudRate;
+                serialPort.Parity = Parity.None;
+                serialPort.DataBits = 8;
+                serialPort.StopBits = StopBits.One;
                 serialPort.Handshake = System.IO.Ports.Handshake.None;
                 // The same timeout, in milliseconds, applies to both writes and reads.
                 serialPort.WriteTimeout = DeviceTimeOut;
