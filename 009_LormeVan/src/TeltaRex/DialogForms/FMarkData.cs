@@ -389,6 +389,7 @@ namespace LormeVan.TeltaRex.DialogForms
             btnCancel.Text = "Отмена";
             btnCancel.TextAlign = ContentAlignment.MiddleRight;
             btnCancel.UseVisualStyleBackColor = false;
+            btnCancel.DialogResult = DialogResult.Cancel;
             // 
             // btnRecipe
             // 
