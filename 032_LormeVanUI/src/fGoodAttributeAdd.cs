@@ -185,8 +185,8 @@ namespace LormeVan.UI
 
                 if (goodAttribute.ImageData != null)
                 {
-                    using (MemoryStream inStream = new MemoryStream(goodAttribute.ImageData))
-                        pbAdvGood.Image = (Bitmap)Image.FromStream(inStream);
+                    // The stream stays open for as long as the image is shown.
+                    pbAdvGood.Image = (Bitmap)Image.FromStream(new MemoryStream(goodAttribute.ImageData));
                 }
             }
             else

@@ -28,10 +28,9 @@ namespace LormeVan.TeltaRex
                 {
                     // Malformed text throws FormatException here, and every later read retries
                     // because nothing was cached.
-                    using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(PictureBase64)))
-                    {
-                        _image = Image.FromStream(stream);
-                    }
+                    // The stream must stay open for as long as the image is used.
+                    MemoryStream stream = new MemoryStream(Convert.FromBase64String(PictureBase64));
+                    _image = Image.FromStream(stream);
                 }
 
                 return _image;
