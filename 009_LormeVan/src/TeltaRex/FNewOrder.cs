@@ -158,7 +158,10 @@ namespace LormeVan.TeltaRex
             if (!order.Partner.Phone.Equals(tbClientPhone.Text) || (!order.Partner.Address.Equals(tbAddress.Text) && !tbAddress.Text.Equals(@"Самовывоз")))
             {
                 order.Partner.Phone = tbClientPhone.Text;
-                order.Partner.Address = tbAddress.Text;
+                if (!tbAddress.Text.Equals(@"Самовывоз") && !tbAddress.Text.Equals(Lang.Самовывоз))
+                {
+                    order.Partner.Address = tbAddress.Text;
+                }
                 order.Partner.Update(Text);
             }
 
@@ -208,7 +211,7 @@ namespace LormeVan.TeltaRex
                     {
                         // ReSharper disable once AssignNullToNotNullAttribute
                         WForms.DataGridView dgvUp = (WForms.DataGridView)fastPanelSearch.Controls[@"dgvSearchData"];
-                        if (dgvUp.Visible)
+                        if (dgvUp.Visible && dgvUp.DataSource != null)
                         {
                             e.Handled = true;
                             ((WForms.BindingSource)dgvUp.DataSource).MovePrevious();
@@ -221,7 +224,7 @@ namespace LormeVan.TeltaRex
                     {
                         // ReSharper disable once AssignNullToNotNullAttribute
                         WForms.DataGridView dgvDown = (WForms.DataGridView)fastPanelSearch.Controls[@"dgvSearchData"];
-                        if (dgvDown.Visible)
+                        if (dgvDown.Visible && dgvDown.DataSource != null)
                         {
                             e.Handled = true;
                             ((WForms.BindingSource)dgvDown.DataSource).MoveNext();
