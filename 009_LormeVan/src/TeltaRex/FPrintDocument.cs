@@ -136,9 +136,9 @@ public class FPrintDocument : ThemeForm
                     return;
                 }
                 tvPrintDocs.Nodes.Clear();
-                // A template with no name throws here. The catch only logs it, leaving the tree
+                // Templates with no name never match. The catch only logs errors, leaving the tree
                 // cleared or partly filled.
-                foreach (var item in docslist.Where(x => x.DocName.ToLower().Contains(textSearch.ToLower())))
+                foreach (var item in docslist.Where(x => x.DocName != null && x.DocName.ToLower().Contains(textSearch.ToLower())))
                 {
                     TreeNode node = new TreeNode();
                     node.Tag = item;
@@ -289,21 +289,21 @@ public class FPrintDocument : ThemeForm
         {
             if (tvPrintDocs.SelectedNode == null)
             {
-                // No selection opens the template root. Otherwise the folder name is appended
-                // directly to the root path, so that path has to end with a separator.
+                // No selection opens the template root. Otherwise the folder holding the selected
+                // template, or the first template of the selected group, is opened.
                 System.Diagnostics.Process.Start(Paths.GetPathDocuments ?? "");
                 return;
             }
             var tag = tvPrintDocs.SelectedNode.Tag;
             var path = string.Empty;
             if (tag is string)
-                path = tag.ToString();
+                path = docslist.FirstOrDefault(x => x.DocPath == (string) tag)?.DocFilePath;
             else if (tag is Docs)
-                path = ((Docs) tag).DocPath;
+                path = ((Docs) tag).DocFilePath;
 
             if (string.IsNullOrWhiteSpace(path))
                 return;
-            System.Diagnostics.Process.Start(Paths.GetPathDocuments + path);
+            System.Diagnostics.Process.Start(Path.GetDirectoryName(path));
 
         }
         #endregion Обработчики на клики пользователей по элементам формы
