@@ -81,6 +81,13 @@ namespace LormeVan.TeltaRex
             }
 
             DataTable dt = GetDocTypes();
+            if (dt == null)
+            {
+                dt = new DataTable("DocumentsTypes");
+                dt.Columns.Add("Type");
+                dt.Columns.Add("ID", typeof(Int32));
+                dt.Columns.Add("Name");
+            }
             // Goods and recipe categories are not read from the database. These fixed IDs must
             // match the OtherTypeInt cases in GetDocDefault.
             dt.Rows.Add("Goods", 1, "Карточка товара");
