@@ -134,7 +134,7 @@ namespace LormeVan.TeltaRex.FormsInformation
 
         private void cbData_SelectionChangeCommitted(object sender, EventArgs e) {
             if(!string.IsNullOrWhiteSpace(DatabaseName)) {
-                if(cbData.Text == DatabaseName) {
+                if(cbData.GetItemText(cbData.SelectedItem) == DatabaseName) {
                     lblDescription.Text = "Активная база совпадает с выбранной";
                     btnOK.Enabled = false;
                 } else {
