@@ -345,7 +345,7 @@ namespace LormeVan.UI
 							}
 							if ((int)dataRowView["GoodID"] == existingOperation.Good?.ID && (int)dataRowView["AttributeID"] == existingOperation.AttributeID)
 							{
-								((Operation)bsCurrentOperation.Current).Quantity = Convert.ToDecimal(dataRowView["Quantity"]);
+								existingOperation.Quantity = Convert.ToDecimal(dataRowView["Quantity"]);
 								break;
 							}
 						}

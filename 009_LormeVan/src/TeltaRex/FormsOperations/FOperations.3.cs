@@ -199,7 +199,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 								{
 									if (((int)r["GoodID"] == op.GoodID) && ((int)r["AttributeID"] == op.AttributeID))
 									{
-										((Operation)bsCurrentOperation.Current).Quantity = Convert.ToDecimal(r["Quantity"]);
+										op.Quantity = Convert.ToDecimal(r["Quantity"]);
 										break;
 									}
 								}
