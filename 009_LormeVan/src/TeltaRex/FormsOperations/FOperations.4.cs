@@ -857,7 +857,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                     {
                         // Each selected batch goes into its own row, reusing an empty row when
                         // there is one.
-                        if (!methodsOperations.FindEmptyRow(bsCurrentOperation)) bsCurrentOperation.AddNew();
+                        if (!methodsOperations.FindEmptyRow(bsOperation)) bsOperation.AddNew();
 
                         item.Good.PriceIn = attr.PriceIn == decimal.Zero ? item.Good.PriceIn : attr.PriceIn;
                         item.Attribute = attr;
