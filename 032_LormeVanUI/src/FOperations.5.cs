@@ -556,6 +556,7 @@ namespace LormeVan.UI
                         // only the counted-quantity total stays non-zero.
                         op.TotalVAT = decimal.Zero;
                         op.GoodVatTotal = decimal.Zero;
+                        op.GoodAnotherTotal = decimal.Zero;
                         op.GoodAnotherTotal2 = CurrentSettings_v2.InventoryPrice == 0 ?
                             GlobalCommon.GetTotalWithDiscount(op.PriceOut, decimal.Zero, op.Quantity) :
                             GlobalCommon.GetTotalWithDiscount(op.PriceIn, decimal.Zero, op.Quantity);

@@ -79,8 +79,8 @@ namespace LormeVan.TeltaRex.FormsOperations
                     }
                     else
                     {
-                        // GoodAnotherTotal is left as it was when the quantity matches; only the
-                        // VAT and main totals are cleared.
+                        // All totals are cleared when the quantity matches.
+                        op.GoodAnotherTotal = 0;
                         op.GoodVatTotal = 0;
                         op.GoodTotal = 0;
                     }
