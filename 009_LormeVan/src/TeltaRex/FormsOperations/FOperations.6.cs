@@ -486,7 +486,7 @@ namespace LormeVan.TeltaRex.FormsOperations
                 TeltaRexData.Goods.Where(
                     g =>
                     g.IsMask == false &&
-                    (Array.IndexOf<string>(groups, g.GoodGroupID.ToString(), 0) > 0));
+                    (Array.IndexOf<string>(groups, g.GoodGroupID.ToString(), 0) >= 0));
             }
             foreach (var good in goods)
             {
