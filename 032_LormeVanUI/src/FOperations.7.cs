@@ -380,7 +380,7 @@ namespace LormeVan.UI
         {
             // Complete is reached only when every step succeeded. Any early return false disposes
             // the scope without completing it.
-            using (TransactionScope ts = TransactionBuilder.TransactionSuppress())
+            using (TransactionScope ts = TransactionBuilder.CreateReadUncommitted())
             {
                 if (!Operations.NewOperation(dtOperations))
                     return false;

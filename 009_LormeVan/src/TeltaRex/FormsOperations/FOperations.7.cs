@@ -213,7 +213,7 @@ public partial class FOperations : Form
     {
         // Every early return here leaves the scope without Complete, so work done inside this
         // scope is not committed. Only the path that reaches Complete commits.
-        using (var ts = TransactionBuilder.TransactionSuppress())
+        using (var ts = TransactionBuilder.CreateReadUncommitted())
         {
             // Добавляем основную информацию об операции
             if (!Operations.NewOperation(dtOperations))
@@ -385,8 +385,8 @@ public partial class FOperations : Form
         }
 
         printData.IsPrint = tsmiPrintDocs.Checked;
-        // Reads Partner.Email, so a partner is expected here.
-        printData.Email = opData.Partner.Email;
+        // Reads Partner.Email when a partner is set.
+        printData.Email = opData.Partner?.Email;
 
         // The preview works on a deep copy, so clearing printData later does not change the report
         // that is already open.
@@ -582,11 +582,13 @@ public partial class FOperations : Form
                             if (payment != null)
                                 lastPayType = payment.PayType;
 
-                            // When the payment dialog is cancelled, nothing is saved, but the
-                            // method still returns true.
+                            // When the payment dialog is cancelled, nothing is saved and the
+                            // method returns false.
                             if (!SaveApplyOperation(fPayment.chbPrintFP.Checked))
                                 return false;
                         }
+                        else
+                            return false;
                     }
                 }
                 break;
