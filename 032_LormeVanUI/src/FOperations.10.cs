@@ -404,7 +404,7 @@ namespace LormeVan.UI
                 dgvOperation["PriceOut", pos].ToolTipText = "";
             }
 
-            if (((Operation)bsOperations.Current).MinQuantity <
+            if (((Operation)bsOperations.Current).MinQuantity >
                 ((Operation)bsOperations.Current).RealQuantity - ((Operation)bsOperations.Current).Quantity)
             {
                 dgvOperation["MinQuantity", pos].Style.ForeColor = Color.Red;

@@ -261,7 +261,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             }
 
             // Минимальноое колличество
-            if (((Operation)bsOperations.Current).MinQuantity < ((Operation)bsOperations.Current).RealQuantity - ((Operation)bsOperations.Current).Quantity)
+            if (((Operation)bsOperations.Current).MinQuantity > ((Operation)bsOperations.Current).RealQuantity - ((Operation)bsOperations.Current).Quantity)
             {
                 dgvOperation["MinQuantity", i].Style.ForeColor = Color.Red;
                 dgvOperation["MinQuantity", i].ToolTipText = "Меньше минимального количества";
