@@ -703,6 +703,8 @@ namespace LormeVan.TeltaRex.FrontOffice
                 if (!clntNoActivity && bsCurrentOperation.Count >= 1 && ((Operation)bsCurrentOperation.Current).GoodID != 0)
                 {
                     //1. Показываем картинку рядом с продажей
+                    if (!tlpMain.Visible)
+                        CloseCurrentVideoSource ();
                     List<string> allMediaFiles = Directory.GetFiles(PathMedia)
                         .Where(f => f.EndsWith(".jpg", StringComparison.OrdinalIgnoreCase) ||
                                     f.EndsWith(".jpeg", StringComparison.OrdinalIgnoreCase) ||
