@@ -247,13 +247,17 @@ namespace LormeVan.TeltaRex.FrontOffice
             {
                 case 998: //Операция была отменена причина [ОБЩАЯ ОШИБКА]: [999]
                     opData.SetResponse(string.Empty, 999);
-                    Close();
+                    if (InvokeRequired) Invoke((Action)Close); else Close();
                     break;
                 case 1: //Причина:Error!Не распознана сумма>=0 в сообщении.
-                    lblMessage.Text = e.Response;
-                    btnOK.Visible = true;
-                    btnOK.Text = "Закрыть";
-                    btnCancel.Visible = false;
+                    Action showError = () =>
+                    {
+                        lblMessage.Text = e.Response;
+                        btnOK.Visible = true;
+                        btnOK.Text = "Закрыть";
+                        btnCancel.Visible = false;
+                    };
+                    if (InvokeRequired) Invoke(showError); else showError();
                     break;
                 case 2: //Произведена успешная транзакция
                     // Marshalled to the UI thread because opData may raise this event off it.
@@ -328,6 +332,13 @@ namespace LormeVan.TeltaRex.FrontOffice
             else if (e.KeyCode == Keys.Escape)
             {
                 DialogResult = DialogResult.Cancel;
+            }
+
+            if ((e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape) && timer != null)
+            {
+                timer.Stop();
+                timer.Tick -= Timer_Tick;
+                timer.Dispose();
             }
         }
 
