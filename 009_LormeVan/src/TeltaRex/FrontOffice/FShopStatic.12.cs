@@ -213,9 +213,8 @@ namespace LormeVan.TeltaRex.FrontOffice
                 case EFrontMode.Restaurant:
                     return CheckRestarauntOrderStatus(isChangeOrder);
                 default:
-                    // isChangeOrder is not passed on for delivery mode, so the delivery check
-                    // always runs as a non-change check.
-                    return CheckDeliveryOrderStatus();
+                    // isChangeOrder is passed on for delivery mode as well.
+                    return CheckDeliveryOrderStatus(isChangeOrder);
             }
         }
 
