@@ -332,6 +332,18 @@ namespace LormeVan.TeltaRex.FrontOffice
 					}
 				}
 
+				if (currentOp.BeerTap != null)
+				{
+					var width = currentOp.BeerTap.TotalQuantity;
+					var height = ((Operation)bsCurrentOperation.Current).Quantity + quantity;
+					if (width < height)
+					{
+						MessageFront.Show(
+							$"Не достаточно [{currentOp.Good.DisplayName}] литров в кеге. Доступно {width}");
+						return;
+					}
+				}
+
 				// The "%" mode adds exactly like "+", and is relabelled here so the log records
 				// "+" and the fast print below sends a positive delta of the entered amount.
 				change = change.Replace("%", "+");
