@@ -394,14 +394,19 @@ namespace LormeVan.TeltaRex.FrontOffice
             if (partner == null) return;
 
             var oldPartner = opData.Partner?.DisplayName;
+            var previousPartner = opData.Partner;
             // A deep clone is stored so that bonus and other changes do not alter the cached
             // partner.
             opData.Partner = Serializing_v2.GetDeepClone(partner);
 
 
-            // If authorization is cancelled, the clone has already been assigned but the label and
+            // If authorization is cancelled, the previous partner is restored and the label and
             // settlement button are not updated.
-            if (!CheckAuthClient()) return;
+            if (!CheckAuthClient())
+            {
+                opData.Partner = previousPartner;
+                return;
+            }
 
             //Сумма бонусов по карте
             if (CurrentSettings_v2.UseBonuses && !opData.Partner.IsDefaultClient)
