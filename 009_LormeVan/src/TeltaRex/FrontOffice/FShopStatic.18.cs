@@ -356,7 +356,9 @@ public partial class FShopStatic : TeltaRexFormFront
         if (!IsDialogResultCloseForm)
         {
             // async void: e.Cancel is read when the handler first awaits. Everything after this
-            // await runs after the close decision has already been made.
+            // await runs after the close decision has already been made, so the close is held here
+            // and started again once the user confirms.
+            e.Cancel = true;
             await CheckFastPrint(null, EPrintingReason.None);
             // The current receipt is saved as deferred before the check for deferred receipts, so
             // it is included in that check.
@@ -399,7 +401,10 @@ public partial class FShopStatic : TeltaRexFormFront
                 if (notClose == 2)
                     Application.Exit();
                 else
+                {
                     isNeedToReopen = true;
+                    Close();
+                }
             }
             else
             {
