@@ -340,8 +340,8 @@ namespace LormeVan.TeltaRex.FrontOffice
             if (cacheGoodPrint.Count == 0 || isStartFastPrint)
               return;
 
-            // If FastPrintAsync throws, the catch below logs the error but this flag stays true,
-            // and later flushes return early.
+            // If FastPrintAsync throws, the catch below logs the error and clears this flag, so
+            // later flushes can run.
             isStartFastPrint = true;
 
             opData.Order.UpdateStatusOrder((int)EOrderStatus.Cooking);
@@ -355,6 +355,7 @@ namespace LormeVan.TeltaRex.FrontOffice
       }
       catch (Exception exeption)
       {
+        isStartFastPrint = false;
         AppLogs.MessageLog(exeption, "Метод [CheckFastPrint]");
       }
     }
