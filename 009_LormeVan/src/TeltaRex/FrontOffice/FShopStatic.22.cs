@@ -269,7 +269,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             // The pending fast print is awaited before the orders view replaces the operation
             // grid.
             await CheckFastPrint();
-            BackToOrders();
+            BackToOrders((EFrontMode)CurrentSettings_v2.FrontMode == EFrontMode.Delivery);
             btnOrdersStatusFilter_Click(null, null);
             // Rebinding resets the grid selection. This reselects the row at the binding source
             // position, guarded against an empty list or a position of -1.
@@ -488,13 +488,13 @@ namespace LormeVan.TeltaRex.FrontOffice
             // order again opens it like a grid double click.
             if (!GlobalCommon.CompareObjects(opData.Order, (Order)((Control)sender).Tag))
             {
-                // Add returns the index of the appended item, and the position is moved onto it.
-                pos = bsOrders.Add((Order)((Control)sender).Tag);
+                // IndexOf returns the index of the existing item, and the position is moved onto it.
+                pos = bsOrders.IndexOf((Order)((Control)sender).Tag);
                 bsOrders.Position = pos;
             }
             else
             {
-                pos = bsOrders.Add((Order)((Control)sender).Tag);
+                pos = bsOrders.IndexOf((Order)((Control)sender).Tag);
                 bsOrders.Position = pos;
                 dgvOrders_CellMouseDoubleClick(null, null);
             }
