@@ -620,11 +620,12 @@ namespace LormeVan.TeltaRex.FrontOffice
                             opData.Order.CreatedDateTime = DateTime.Now;
                             opData.Order.Status = (int)EOrderStatus.New;
                             // If saving fails, the status is set back to 1, an error is shown, and
-                            // the method returns with the dark panel still shown.
+                            // the method hides the dark panel and returns.
                             if (!opData.Order.AddOrder())
                             {
                                 opData.Order.Status = 1;
                                 Message.Show(Lang.НеУдалосьОбновитьСостояние, "", "", "Понятно");
+                                HideDarkPanel();
                                 return;
                             }
 
@@ -638,6 +639,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                             if (!opData.Order.UpdateStatusOrder(5))
                             {
                                 Message.Show(Lang.НеУдалосьОбновитьСостояние, "", "", "Понятно");
+                                HideDarkPanel();
                                 return;
                             }
 
