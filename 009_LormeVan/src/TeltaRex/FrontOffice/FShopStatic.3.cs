@@ -54,9 +54,13 @@ namespace LormeVan.TeltaRex.FrontOffice
                 while (!IsDisposed && !isStopTask)
                 {
                     int countOrderDone = 0;
-                    // The orders grid source is read from the background thread; every pass walks
-                    // all orders and counts ready dishes across them, not ready orders.
-                    foreach (Order ordCur in (IBindingList)dgvOrders.DataSource)
+                    // The orders grid source is copied on the UI thread (here, before the grid has a
+                    // handle) and the copy is walked here; every pass walks all orders and counts
+                    // ready dishes across them, not ready orders.
+                    Order[] orders = null;
+                    Action copyOrders = () => { orders = ((IBindingList)dgvOrders.DataSource).Cast<Order>().ToArray(); };
+                    if (dgvOrders.InvokeRequired) dgvOrders.Invoke(copyOrders); else copyOrders();
+                    foreach (Order ordCur in orders)
                     {
                         // Orders with no kitchen details add nothing to the count.
                         if (ordCur.CookDetails == null)
