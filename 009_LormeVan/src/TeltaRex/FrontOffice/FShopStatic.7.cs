@@ -391,10 +391,10 @@ namespace LormeVan.TeltaRex.FrontOffice
                     if (CurrentSettings_v2.MethodSelectPrice == (int)EMethodSelectPrice.STMAXMRC)
                     {
                         var priceItem = TeltaRexData.Prices.FirstOrDefault(p => p.PriceGroupID == opData.PriceGroupID && p.GoodID == item.Good.ID);
-                        price = priceItem == null ? 0 : priceItem.Price;
-                        if (price > 0)
+                        decimal shopPrice = priceItem == null ? 0 : priceItem.Price;
+                        if (shopPrice > 0)
                         {
-                            item.PriceOut = price;
+                            item.PriceOut = shopPrice;
                             return;
                         }
                     }
