@@ -390,7 +390,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 			op.Note = "Добавлен правилом лояльности";
 
 			/// Вычисление цены 
-			op.PriceIn = op.PriceIn;
+			op.PriceIn = product.PriceIn;
 			op.PriceInNotEdit = op.PriceIn;
 			op.PriceOut = price;
 			op.PriceOutNotEdit = price;
