@@ -68,7 +68,7 @@ namespace LormeVan.TeltaRex
                     // threshold. Negative amounts are always sent with immediatePosting false.
                     if (currentSum >= 0)
                     {
-                        immediatePosting = CurrentSettings_v2.TelraTixDelayedSending;
+                        immediatePosting = !CurrentSettings_v2.TelraTixDelayedSending;
                         // With country setting 3, a document total below 1 (for example 0.50)
                         // skips the change entirely, with no history entry.
                         if (CurrentSettings_v2.Country == 3 && opData.TotalSum < 1)
