@@ -151,6 +151,11 @@ namespace LormeVan.TeltaRex.Modules.EDO_Platforma
         private void btnRefreshTocken_Click(object sender, EventArgs e)
         {
 
+            if (TockenClient.State == System.ServiceModel.CommunicationState.Faulted)
+            {
+                TockenClient.Abort();
+            }
+
             if (TockenClient.State == System.ServiceModel.CommunicationState.Closed)
             {
                 TockenClient = new TockenServiceClient();
