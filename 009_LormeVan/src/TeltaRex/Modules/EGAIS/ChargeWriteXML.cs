@@ -198,11 +198,10 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                         }
                     }
                 };
-                // Beer positions never carry mark codes in this act. A null MarkCodes on a
-                // non-beer position throws at Count.
+                // Beer positions never carry mark codes in this act.
                 if (!pos.IsBeer)
                 {
-                    if (pos.MarkCodes.Count > 0)
+                    if (pos.MarkCodes != null && pos.MarkCodes.Count > 0)
                     { 
                         posWrite.MarkCodeInfo = new AMCforDocType { Items = pos.MarkCodes.ToArray(), ItemsElementName = pos.MarkCodes.Select(_ => ItemsChoiceType.amc).ToArray() };
                     }
@@ -227,7 +226,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                             F2RegId = pos.FormaB
                         }
                     },
-                    MarkCodeInfo = new AMCforDocType { Items = pos.MarkCodes.ToArray(), ItemsElementName = pos.MarkCodes.Select(_ => ItemsChoiceType.amc).ToArray() },
+                    MarkCodeInfo = pos.MarkCodes != null && pos.MarkCodes.Count > 0 ? new AMCforDocType { Items = pos.MarkCodes.ToArray(), ItemsElementName = pos.MarkCodes.Select(_ => ItemsChoiceType.amc).ToArray() } : null,
                     writeoffvolume = new ActWriteOffPositionTypeWriteoffvolume { Item = pos.Volume.ToString() }
                 };
                 list.Add(posWrite);
@@ -287,7 +286,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                         SumSaleSpecified = FileActChargeWrite_v2.Note == "Реализация"
                     };
 
-                    if (pos.MarkCodes.Count > 0)
+                    if (pos.MarkCodes != null && pos.MarkCodes.Count > 0)
                     { 
                         posWrite.MarkCodeInfo = pos.MarkCodes.ToArray();
                     }
@@ -327,7 +326,6 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                     },
                     Product = GetProducInfo_v2(pos),
                 };
-                // This is the only builder that tolerates a null MarkCodes list.
                 if (pos.MarkCodes != null)
                     if (pos.MarkCodes.Any())
                     {

@@ -58,9 +58,6 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public int Volume { get; set; }
         public decimal GoodAlkoVolume { get; set; }
         public OrgInfo_v2 Producer { get; set; }
-        /// <summary>
-        /// A null list is tolerated only by GetPositionChargeR1; the other builders dereference it.
-        /// </summary>
         public List<string> MarkCodes { get; set; }
         /// <summary>
         /// True when GoodCodeAP equals the decimal text of any CodeAP_Beer value. The list is

@@ -229,6 +229,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                         if (FileWriteChargeFile != null)
                         foreach (PositionChargeWrite_v2 pos in FileWriteChargeFile.Positions)
                         {
+                            if (pos.MarkCodes == null) continue;
                             // Beer codes are parsed into an item mark and linked to the position's
                             // FormaB; other codes are reset directly by their raw string.
                             if(pos.IsBeer)
