@@ -304,6 +304,10 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
 
             goods_box = new DataRelation("goods_box", DTGoods.Columns["Identity"], DTBoxNum.Columns["Identity"], false);
 
+            // A relation name can be added to the DataSet only once, so they are added on the first call.
+            if (DsTTN.Relations.Count == 0)
+                DsTTN.Relations.AddRange(new DataRelation[] { goods_properties, goods_producer, goods_formb, goods_akciz, goods_box });
+
             // These names must be set before the Select below, which finds the goods table by the
             // name "DTGoods".
             DTGoods.TableName = "DTGoods";
