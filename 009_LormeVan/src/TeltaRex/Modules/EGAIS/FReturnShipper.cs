@@ -443,7 +443,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 Position_v2 = Positions.Where(x => x.FormBRegInfo == fabPosition.FormaB).First();
 
                 //проверить, не добавлена ли марка в строку
-                if (writeCode.Length > 68 && Position_v2.MarkCodes.Where(x => x.Contains(writeCode)).Count() > 0)
+                if (writeCode.Length >= 68 && Position_v2.MarkCodes.Where(x => x.Contains(writeCode)).Count() > 0)
                 {
                     return SetCreateReturnError(showMessages, "Товар с маркой " + writeCode + " уже добавлен в документ", out error);
                 }
@@ -784,7 +784,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                     {
                         description = rt.ShipperAddress,
                         Country = "643",
-                        RegionCode = rt.ShipperINN.Substring(0, 2)
+                        RegionCode = rt.ShipperINN != null && rt.ShipperINN.Length >= 2 ? rt.ShipperINN.Substring(0, 2) : string.Empty
                     }
                 };
             OrgInfo_v2 Consignee = new OrgInfo_v2()
