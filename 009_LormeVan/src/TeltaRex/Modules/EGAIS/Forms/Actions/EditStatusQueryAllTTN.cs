@@ -125,8 +125,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
             inserDoc.TTNRegID = string.Empty;
             inserDoc.TTNDate = TTN.Data;
             inserDoc.ObjectID = CurrentSettings_v2.Egais_ObjectID;
-            // inserDoc.EditDocID is never assigned here, so the update and the written-back
-            // BaseEditDoc use its default value.
+            // The update targets the entity's existing edit record.
+            inserDoc.EditDocID = TTN.BaseEditDoc;
             DataBaseEgaisManager.UpdateEditDoc(System.DateTime.Now, inserDoc.EditDoc, inserDoc.EditDocID);
             TTN.BaseEditDoc = inserDoc.EditDocID;
         }
