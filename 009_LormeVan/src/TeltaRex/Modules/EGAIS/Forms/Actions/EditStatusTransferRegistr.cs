@@ -98,8 +98,9 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
                         #endregion
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                AppLogs.MessageLog($"Ошибка при смене статуса акта перемещения по регистрам: {ex}", ELogStatus.Error, false);
             }
         }
 
