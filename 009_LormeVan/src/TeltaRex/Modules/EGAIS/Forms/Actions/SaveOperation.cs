@@ -1064,12 +1064,13 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions
                 FOpers.opData.TypeOperation = (int)BusinesLogic.ECodeOperationType.Inventory;
                 FOpers.opData.Object = new BusinesLogic.Object_v3() { ID = BusinesLogic.CurrentSettings_v2.Egais_ObjectID };
 
-                // A failed start is reported and the form is disposed, but the method still goes
-                // on and returns true.
+                // A failed start is reported and the form is disposed, but the method still
+                // returns true because the revision is already saved.
                 if (!FOpers.IsCheckStart)
                 {
                     BusinesLogic.AppLogs.MessageLog("Не удаётся загрузить данные. Проверьте соединение с базой данных.", BusinesLogic.ELogStatus.Warning, true);
                     FOpers.Dispose();
+                    return true;
                 }
 
                 if (mainForm != null)
