@@ -150,8 +150,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                         // from an earlier reply do not remain.
                         if (r.Products[0].Importer != null)
                         {
-                            s.Importer.ProducerAddress = r.Products[0].Importer.address.description;
-                            s.Importer.ProducerCountry = r.Products[0].Importer.address.Country;
+                            s.Importer.ProducerAddress = r.Products[0].Importer.address?.description;
+                            s.Importer.ProducerCountry = r.Products[0].Importer.address?.Country;
                             s.Importer.ProducerFsrarID = r.Products[0].Importer.ClientRegId;
                             string PC_INN = r.Products[0].Importer?.INN;
                             string PC_KPP = r.Products[0].Importer?.KPP;
@@ -172,8 +172,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                         }
                         if(r.Products[0].Producer != null)
                         {
-                            s.Producer.ProducerAddress = r.Products[0].Producer.address.description;
-                            s.Producer.ProducerCountry = r.Products[0].Producer.address.Country;
+                            s.Producer.ProducerAddress = r.Products[0].Producer.address?.description;
+                            s.Producer.ProducerCountry = r.Products[0].Producer.address?.Country;
                             s.Producer.ProducerFsrarID = r.Products[0].Producer.ClientRegId;
                             string PC_INN = r.Products[0].Producer?.INN;
                             string PC_KPP = r.Products[0].Producer?.KPP;
@@ -371,9 +371,10 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                 // item moves to status 5.
                 if (q.StatusInt == 4 && q.GoodID != 0)
                 {
-                    // If the good ID is not present in the cache, good is null, and the property
-                    // assignment below throws. This overload has no catch.
+                    // An item whose good ID is not present in the cache, or that has no producer
+                    // data, is skipped and keeps its status. This overload has no catch.
                     var good = TeltaRexData.Goods.FirstOrDefault(x => x.ID == q.GoodID);
+                    if (good == null || q.Producer == null) continue;
                     var ga = new GoodAlcohol
                     {
                         AlcoCode = q.AlcoCode,
@@ -403,8 +404,9 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
 
                     good.Update("TeltaRex. ЕГАИС");
 
-                    // q.Importer and q.Producer must be non-null here. The fallback used when
-                    // building the GoodAlcohol above does not protect these lines.
+                    // A missing importer is replaced by an empty one, which has no FSRAR ID and so
+                    // is not written.
+                    if (q.Importer == null) q.Importer = new Producer_v2();
                     var Partner = new Partner_v3 { ID = q.Importer.ID };
 
                     Partner.IdentityNumber = q.Importer.ProducerINN;//Пока здесь может быть 0, информация будет поступать из ЕГАИС со временем
