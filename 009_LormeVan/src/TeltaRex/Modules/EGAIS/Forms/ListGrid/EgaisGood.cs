@@ -308,6 +308,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                     (producer.Item as ULType).address.Country = itemUL.address.Country;
                     (producer.Item as ULType).address.RegionCode = itemUL.address.RegionCode;
                     (producer.Item as ULType).FullName = itemUL.FullName;
+                    (producer.Item as ULType).ShortName = itemUL.ShortName;
                     (producer.Item as ULType).INN = itemUL.INN;
                     (producer.Item as ULType).KPP = itemUL.KPP;
                     break;
@@ -319,6 +320,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                     (producer.Item as FLType).address.Country = itemFL.address.Country;
                     (producer.Item as FLType).address.RegionCode = itemFL.address.RegionCode;
                     (producer.Item as FLType).FullName = itemFL.FullName;
+                    (producer.Item as FLType).ShortName = itemFL.ShortName;
                     (producer.Item as FLType).INN = itemFL.INN;
                     break;
                 case FOType itemFO:
@@ -327,6 +329,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                     (producer.Item as FOType).address = new OrgAddressTypeFOTS();
                     (producer.Item as FOType).address = itemFO.address;
                     (producer.Item as FOType).FullName = itemFO.FullName;
+                    (producer.Item as FOType).ShortName = itemFO.ShortName;
                     break;
                 case TSReplyType itemTS:
                     producer.Item = new TSType();
@@ -334,6 +337,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                     (producer.Item as TSType).address = new OrgAddressTypeFOTS();
                     (producer.Item as TSType).address = itemTS.address;
                     (producer.Item as TSType).FullName = itemTS.FullName;
+                    (producer.Item as TSType).ShortName = itemTS.ShortName;
                     break;
             }
             return producer;
