@@ -895,7 +895,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                 {
                     Ticket ticket = GetDataInTTN.GetTicket(docID[i].ToString());
                     string Ticketxml = GetUTM.GetXml(docID[i].ToString());
-                    TicketBytes = Encoding.Default.GetBytes(Ticketxml);
+                    TicketBytes = Encoding.Default.GetBytes(Ticketxml ?? string.Empty);
                     if (!string.IsNullOrWhiteSpace(Ticketxml) && ticket != null)
                     {
                         if (ticket.Result != null)
@@ -918,8 +918,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                             // Conclusion and comments are only read when Result is present;
                             // tickets without a Result are skipped and left on the module.
                             AppLogs.MessageLog($"Получен тикет {ticket.Result.Conclusion} {ticket.Result.Comments} по ТТН № {p.Number}", ELogStatus.Information);
-                            p.Ticket = ticket.Result.Comments.ToString();
-                            DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBytes, ticket.Result.Comments.ToString());
+                            p.Ticket = ticket.Result.Comments?.ToString() ?? string.Empty;
+                            DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBytes, ticket.Result.Comments?.ToString() ?? string.Empty);
                             // Each processed reply is stored against DocSendID and then removed
                             // from the transport module so the next poll does not handle it again.
                             GetUTM.StartAsyncDeleteUTM(docID[i].ToString());
@@ -1110,7 +1110,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                 {
                     Ticket ticket = GetDataInTTN.GetTicket(docID[i].ToString());
                     string Ticketxml = GetUTM.GetXml(docID[i].ToString());
-                    TicketBytes = Encoding.Default.GetBytes(Ticketxml);
+                    TicketBytes = Encoding.Default.GetBytes(Ticketxml ?? string.Empty);
                     if (!string.IsNullOrWhiteSpace(Ticketxml) && ticket != null)
                     {
                         if (ticket.Result != null)
@@ -1127,8 +1127,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                             }
 
                             AppLogs.MessageLog($"Получен тикет {ticket.Result.Conclusion} {ticket.Result.Comments} по отзыву акта по ТТН № {p.Number}", ELogStatus.Information);
-                            p.Ticket = ticket.Result.Comments.ToString();
-                            DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBytes, ticket.Result.Comments.ToString());
+                            p.Ticket = ticket.Result.Comments?.ToString() ?? string.Empty;
+                            DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBytes, ticket.Result.Comments?.ToString() ?? string.Empty);
                             GetUTM.StartAsyncDeleteUTM(docID[i].ToString());
                         }
                     }
