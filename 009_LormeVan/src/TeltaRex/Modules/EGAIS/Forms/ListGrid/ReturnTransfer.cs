@@ -167,9 +167,9 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                                     if (ticket.Result.Conclusion == ConclusionType.Rejected)
                                     {
                                         // _fwbTotal is null when the stored XML cannot be read.
-                                        // The foreach on the next line then throws and ends this
-                                        // worker.
+                                        // The marks are then left as they are.
                                         rt.DeserializeFile(out FileWaybillV3_v2 _fwbTotal);
+                                        if (_fwbTotal != null)
                                         foreach (Position_v2 _pos in _fwbTotal.Positions)
                                         {
                                             foreach (ReadInfo_v2 _amcList in _pos.AmcList)
@@ -192,8 +192,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
 
                                     AppLogs.MessageLog(string.Format("Получен тикет {0} {1} по Возврату № {2}", ticket.Result.Conclusion.ToString(), ticket.Result.Comments, OperNumber), ELogStatus.Information, false);
 
-                                    rt.Ticket = ticket.Result.Comments.ToString();
-                                    DataBaseEgaisManager.InsertTickets(DocSendID, mDocument, ticket.Result.Comments.ToString());
+                                    rt.Ticket = ticket.Result.Comments?.ToString() ?? string.Empty;
+                                    DataBaseEgaisManager.InsertTickets(DocSendID, mDocument, ticket.Result.Comments?.ToString() ?? string.Empty);
                                     // The answer is deleted from the transport module after it is
                                     // stored, so the next poll does not read it again.
                                     GetUTM.StartAsyncDeleteUTM(itemsIn[i].ToString());
@@ -262,6 +262,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                                 if (ticket.OperationResult.OperationResult == ConclusionType.Rejected)
                                 {
                                     rt.DeserializeFile(out FileWaybillV3_v2 _fwbTotal);
+                                    if (_fwbTotal != null)
                                     foreach (Position_v2 _pos in _fwbTotal.Positions)
                                     {
                                         foreach (ReadInfo_v2 _amcList in _pos.AmcList)
@@ -371,9 +372,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                         WayBillActType_v4 Act = GetDataInTTN.GetActWaybill_v4(itemsIn[i]);
                         if (Act == null)
                         {
-                            // One act that cannot be parsed ends the whole stage, and nothing in
-                            // this method starts it again.
-                            return;
+                            // An act that cannot be parsed is skipped.
+                            continue;
                         }
                         if (rt.TTNReg == Act.Header.WBRegId)
                         {
@@ -397,6 +397,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                                 else if (Act.Header.IsAccept == AcceptType3.Rejected)
                                 {
                                     rt.DeserializeFile(out FileWaybillV3_v2 _fwbTotal);
+                                    if (_fwbTotal != null)
                                     foreach (Position_v2 _pos in _fwbTotal.Positions)
                                     {
                                         foreach (ReadInfo_v2 _amcList in _pos.AmcList)
@@ -432,6 +433,10 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                                     // and XML are written to rt. The two must be the same object,
                                     // or the saved file will not match the return.
                                     this.DeserializeFile(out FileWaybillV3_v2 _fwbTotal);
+                                    if (_fwbTotal == null)
+                                    {
+                                        continue;
+                                    }
 
                                     // For each discrepancy position, the quantity is set to the
                                     // actually received amount. Every mark the act lists is taken
@@ -669,6 +674,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
 
                                             GetUTM.StartAsyncDeleteUTM(itemsIn[i].ToString());
                                             rt.DeserializeFile(out FileWaybillV3_v2 _fwbTotal);
+                                            if (_fwbTotal != null)
                                             foreach (Position_v2 _pos in _fwbTotal.Positions)
                                             {
                                                 foreach (ReadInfo_v2 _amcList in _pos.AmcList)
