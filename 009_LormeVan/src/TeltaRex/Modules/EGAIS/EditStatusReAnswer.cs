@@ -185,9 +185,9 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                                 if (gj.Result != null)
                                 {
                                     AppLogs.MessageLog(string.Format("Получен тикет {0} {1} по перезапросу ТТН № {2}", gj.Result.Conclusion, gj.Result.Comments, c.OperNumber), ELogStatus.Information, false);
-                                    c.Ticket1 = gj.Result.Comments.ToString();
+                                    c.Ticket1 = gj.Result.Comments?.ToString() ?? string.Empty;
                                     Datatables.BSGetNotProcessedTTN.EndEdit();
-                                    DataBaseEgaisManager.InsertTickets(c.DocSendID, FileWbReply, gj.Result.Comments.ToString());
+                                    DataBaseEgaisManager.InsertTickets(c.DocSendID, FileWbReply, gj.Result.Comments?.ToString() ?? string.Empty);
                                     GetUTM.StartAsyncDeleteUTM(ticketlist[j].ToString());
 
                                     // A conclusion other than Rejected or Accepted leaves the

@@ -189,10 +189,10 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
 
 
                             //Добавлем в коллекцию необработанных ТТН
-                            p.Ticket1 = ticket.Result.Comments.ToString();
+                            p.Ticket1 = ticket.Result.Comments?.ToString() ?? string.Empty;
 
                             //Добавляем в историю тикет 1
-                            DataBaseEgaisManager.InsertTickets(p.DocSendID, ArrayFileMessage, ticket.Result.Comments.ToString());
+                            DataBaseEgaisManager.InsertTickets(p.DocSendID, ArrayFileMessage, ticket.Result.Comments?.ToString() ?? string.Empty);
 
                             //и сразу удалим из банка УТМ
                             GetUTM.StartAsyncDeleteUTM(listFilesDocs[i]);

@@ -181,10 +181,9 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                         p.Status = EnumerationStatusTransferReg.GetDescription((EnumerationStatusTransferReg.StatusActTransferReg)p.StatusInt);
                         AppLogs.MessageLog($"Получен тикет {t.Result.Conclusion} {t.Result.Comments} по ТТН № {p.OperNumber}", ELogStatus.Information);
                     }
-                    // Throws if the ticket has no Comments, so the reply is then neither stored
-                    // nor deleted.
-                    p.Ticket = t.Result.Comments.ToString();
-                    DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBuffer, t.Result.Comments.ToString());
+                    // A ticket with no Comments is stored with an empty comment.
+                    p.Ticket = t.Result.Comments?.ToString() ?? string.Empty;
+                    DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBuffer, p.Ticket);
                     // Deleting the reply after storing it keeps the next poll from processing the
                     // same ticket again.
                     GetUTM.StartAsyncDeleteUTM(GetReply[i].ToString());

@@ -167,8 +167,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                         p.Status = EnumerationStatusActWriteCharge.GetDescription((EnumerationStatusActWriteCharge.StatusActWriteCharge)p.StatusInt);
                         AppLogs.MessageLog($"Получен тикет {t.Result.Conclusion} {t.Result.Comments} по ТТН № {p.OperNumber}", ELogStatus.Information);
                     }
-                    p.Ticket = t.Result.Comments.ToString();
-                    DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBuffer, t.Result.Comments.ToString());
+                    p.Ticket = t.Result.Comments?.ToString() ?? string.Empty;
+                    DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBuffer, t.Result.Comments?.ToString() ?? string.Empty);
                     GetUTM.StartAsyncDeleteUTM(GetReply[i].ToString());
                 }
             }
