@@ -161,6 +161,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 return new FileWaybillV3
                 {
                   Identity = FileWaybillV3.Identity,
+                  OwnerFSRARID = FileWaybillV3.OwnerFSRARID,
+                  Type = FileWaybillV3.Type,
                   WBRegId = FileWaybillV3.WBRegId,
                   Date = FileWaybillV3.Date,
                   ShippingDate = FileWaybillV3.ShippingDate,
@@ -961,6 +963,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                             Shipper = wayb.Header.Shipper,
                             Consignee = wayb.Header.Consignee
                         };
+                        wb.Positions = GetPos(wayb, form2, BsGoods, BsProp);
                     }
                 }
                 else if (Documents.Document.Item is WayBillType_v4)
@@ -1434,7 +1437,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                     AmcList = GetOldAmcList(pos),
                     AlcVolume = Convert.ToDecimal(pos.AlcVolume),
                     AlkoCode = pos.AlkoCode,
-                    FormA = pos.AlkoCode,
+                    FormA = pos.FormaA?.RegId,
                     FormB = pos.FormaB.FormaBItem.BRegId,
                     FormBRegInfo = pos.FormB,
                     FullName = pos.FullName,
