@@ -394,16 +394,18 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Models.GetData {
                 if(partner.ID == 0) {
                     partner.ID = GetProd(q.Importer.ProducerFsrarID);
                 }
-                if(partner.ID == 0) {
+                if(string.IsNullOrWhiteSpace(q.Importer.ProducerFsrarID)) {
+                    // An item without an importer has no importer partner to write.
+                } else if(partner.ID == 0) {
                     partner.AddPartner(null, null);
                     q.Importer.ID = partner.ID;
-                    // The new ID is copied to every item whose importer has the same FSRAR ID, so
+                    // The new ID is copied to every item whose importer or producer has the same FSRAR ID, so
                     // later items in this pass update that partner instead of adding a duplicate.
-                    // Items that have this ID only as their producer get it on Importer.ID, not on
-                    // Producer.ID.
+                    // Items that have this ID as their producer get it on Producer.ID.
                     var list = listgood.Where(x => x.Importer.ProducerFsrarID == q.Importer.ProducerFsrarID || x.Producer.ProducerFsrarID == q.Importer.ProducerFsrarID);
                     foreach (var g in list) {
-                        g.Importer.ID = partner.ID;
+                        if(g.Importer.ProducerFsrarID == q.Importer.ProducerFsrarID) g.Importer.ID = partner.ID;
+                        if(g.Producer.ProducerFsrarID == q.Importer.ProducerFsrarID) g.Producer.ID = partner.ID;
                     }
                 } else {
                     partner.UpdatePartner(null, null);
@@ -426,11 +428,12 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Models.GetData {
                 if (partner.ID == 0) {
                     partner.AddPartner(null, null);
                     q.Producer.ID = partner.ID;
-                    // Same spreading for the producer. The new ID is set on Producer.ID of
-                    // matching items, including items that matched only through their importer.
+                    // Same spreading for the producer. The new ID is set on Producer.ID or
+                    // Importer.ID of matching items, whichever holds that FSRAR ID.
                     var list = listgood.Where(x => x.Importer.ProducerFsrarID == q.Producer.ProducerFsrarID || x.Producer.ProducerFsrarID == q.Producer.ProducerFsrarID);
                     foreach (var g in list) {
-                        g.Producer.ID = partner.ID;
+                        if(g.Producer.ProducerFsrarID == q.Producer.ProducerFsrarID) g.Producer.ID = partner.ID;
+                        if(g.Importer.ProducerFsrarID == q.Producer.ProducerFsrarID) g.Importer.ID = partner.ID;
                     }
                 } else {
                     partner.UpdatePartner(null, null);
