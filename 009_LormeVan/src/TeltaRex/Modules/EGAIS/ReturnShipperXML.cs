@@ -87,9 +87,10 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         {
             var boxnumberlist = new List<string>();
             
-            // Groups the whole underlying table, ignoring the BindingSource filter; the Identity
-            // argument is not used.
+            // Groups the underlying table rows of the given Identity, ignoring the BindingSource
+            // filter.
             var uniqueValues = from p in ((DataTable)BsAkciz.DataSource).AsEnumerable()
+                               where p.Field<string>("Identity") == Identity
                                group p by new { Identity = p.Field<string>("Identity"), BoxNumber = p.Field<string>("BoxNumber") } into g
                                select new { Identity = g.Key.Identity, BoxNumber = g.Key.BoxNumber };
 
