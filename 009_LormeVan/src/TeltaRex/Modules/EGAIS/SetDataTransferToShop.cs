@@ -52,12 +52,12 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         }             
         
         /// <summary>
-        /// Ignores the result of DeserializeFile, so a failed read copies the previous document's
-        /// fields, or throws NullReferenceException if nothing was ever read.
+        /// Returns null when DeserializeFile fails to read the given text.
         /// </summary>
         public static TransferToShop GetFileTransferxml(string file)
         {
-            DeserializeFile(file);
+            if (!DeserializeFile(file))
+                return null;
 
             // Returns a shallow copy: Positions is the same array as in the static field.
             return new TransferToShop
