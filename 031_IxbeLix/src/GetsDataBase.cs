@@ -132,9 +132,8 @@ namespace IxbeLix
                     strSQL.AppendLine("Delete from operations where docnumber in (select docnumber from receipts where receipttype = 2 and opertype = 2) and docnumber not in (select docnumber from receipts where  receipttype = 1  and opertype = 2) and status = 1 AND [CreatedDateTime]>=@DateStart " +
                         "AND [CreatedDateTime]<=@DateEnd  and opertype = 2 ");
 
-                    // Objects and Partners narrow only operations and payments. The receipts
-                    // delete has no such filter, so it removes matching receipts for every object
-                    // and partner in the date range.
+                    // Objects and Partners narrow operations and payments. With either given,
+                    // only receipts whose operations and payments no longer exist are deleted.
                     if (!string.IsNullOrWhiteSpace(Objects))
                     {
                         strSQL.AppendLine("AND ObjectID in (select ID from objects where id in (" + IdList(Objects) + "))");
@@ -160,6 +159,10 @@ namespace IxbeLix
 
                     strSQL.AppendLine("Delete from receipts where docnumber in (select docnumber from receipts where  receipttype = 2 and opertype = 2) and docnumber not in (select docnumber from receipts where  receipttype = 1  and opertype = 2)  AND [CreatedDateTime]>=@DateStart " +
                         "AND [CreatedDateTime]<=@DateEnd  and opertype = 2 ");
+                    if (!string.IsNullOrWhiteSpace(Objects) || !string.IsNullOrWhiteSpace(Partners))
+                    {
+                        strSQL.AppendLine("AND docnumber not in (select docnumber from operations where opertype = 2) AND docnumber not in (select docnumber from payments where opertype = 2)");
+                    }
 
                     SqlCommand command = new SqlCommand(strSQL.ToString(), connection);
                     // Dates go in as strings. The start is pinned to midnight and the end to
@@ -552,9 +555,8 @@ namespace IxbeLix
         }
 
         /// <summary>
-        /// Header rows for sales whose document has a type-2 receipt from the same machine. A
-        /// document that also has a type-1 receipt is still listed here. The Opertype argument is
-        /// not used in the query.
+        /// Header rows for sales whose document has a type-2 receipt and no type-1 receipt from the
+        /// same machine. The Opertype argument is not used in the query.
         /// </summary>
         public static DataTable GetOperationsBaseNotFiscal(DateTime DateStart, DateTime DateEnd, string Objects, string Partners, string Opertype)
         {
@@ -586,7 +588,8 @@ namespace IxbeLix
                                         left join objects ob on o.objectid = ob.id
                                         left join partners p on p.id = o.partnerid
                                         where opertype = 2 and docnumber in (select docnumber from receipts where opertype = 2 and receipttype = 2 " +
-                                        " and machinename = o.machinename) and o.status = 1 AND o.[CreatedDateTime]>=@DateStart " +
+                                        " and machinename = o.machinename) and o.status = 1 and docnumber not in (select docnumber from receipts where opertype = 2 and receipttype = 1 " +
+                                        " and machinename = o.machinename) AND o.[CreatedDateTime]>=@DateStart " +
                                         "AND o.[CreatedDateTime]<=@DateEnd");
                     if (!string.IsNullOrWhiteSpace(Objects))
                     {

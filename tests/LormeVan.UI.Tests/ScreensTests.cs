@@ -111,5 +111,60 @@ namespace LormeVan.UI.Tests
                 goods.good.Where(g => g.Code.StartsWith("10")).OrderBy(g => g.Code).Select(g => $"{g.Code}:{g.Name}:{g.PriceOut2:0}"));
             Assert.Contains("Экспортировано 2 товаров", sql.Messages);
         }
+
+        [Fact]
+        public void Export1C_NonFiscalSalesOfTheChosenObject_AreDeleted_TheOtherObjectsReceiptStays()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "export1c-" + Guid.NewGuid().ToString("N"));
+            var date = new DateTime(2024, 3, 5, 12, 0, 0);
+            using (var main = MainMenu.Open(sql))
+            {
+                MainMenu.Scalar("EXEC [dbo].[sp_AddNewObject] '2', N'Магазин 2', N'Магазин 2', '', '', '', 'М02', '', 1, 1, 2, 1");
+                int goodId = Convert.ToInt32(MainMenu.Scalar("EXEC [dbo].[sp_AddNewGood] '101', N'Хлеб', N'Хлеб', '', '4600000000001', N'шт', '', 1.0, 0, 1, 1, '', 1, 1"));
+                // A sale without a fiscal receipt (a type-2 receipt) on each object.
+                foreach (var (docNumber, objectId) in new[] { (11, 1), (12, 2) })
+                {
+                    MainMenu.Scalar("INSERT INTO [Operations] ([OperType], [ParentDoc], [DocPrefix], [DocNumber], [PartnerID], [GoodID], [AttributeID], [ObjectID], [Quantity], [Sign], " +
+                        "[PriceIn], [PriceOut], [PriceOutNotEdit], [Discount], [VatIn], [VatOut], [RoundSum], [CurrencyID], [CurrencyValue], [CreatedUserID], [CreatedDateTime], " +
+                        "[EditedUserID], [EditedDateTime], [EmployeeID], [DocInNote], [DocInDate], [Note], [MachineName], [Status]) " +
+                        "VALUES (2, '', '', @DocNumber, 1, @GoodID, 0, @ObjectID, 1, -1, 40, 50, 50, 0, 48, 60, 0, 1, 1, 1, @Date, 1, @Date, 0, '', @Date, '', 'POS1', 1)",
+                        ("@DocNumber", docNumber), ("@GoodID", goodId), ("@ObjectID", objectId), ("@Date", date));
+                    MainMenu.Scalar("INSERT INTO [Receipts] ([OperType], [DocNumber], [ReceiptNumber], [ReceiptType], [ECR], [TotalSum], [CreatedDateTime], [CreatedUserID], [Note], [MachineName]) " +
+                        "VALUES (2, @DocNumber, 1, 2, '', 50, @Date, 1, '', 'POS1')", ("@DocNumber", docNumber), ("@Date", date));
+                }
+
+                using (var export = new fExport1CRenridex(CurrentSettings_v2.dsGlobalData))
+                {
+                    export.Show();
+                    Field<DateTimePicker>(export, "dtpStart").Value = date.Date;
+                    Field<DateTimePicker>(export, "dtpEnd").Value = date.Date;
+                    Field<TextBox>(export, "tbPathOut").Text = folder;
+                    Field<TextBox>(export, "tbPathNotFiscal").Text = folder;
+                    Field<CheckBox>(export, "chbGoods").Checked = true;
+                    Field<CheckBox>(export, "chbNotFiscal").Checked = true;
+                    foreach (var other in new[] { "chbOperations", "chbPayments", "chbPartners" })
+                        Field<CheckBox>(export, other).Checked = false;
+                    // Объект: the first object picked from the list that "..." opens (a double-click on its row).
+                    using (MainMenu.OnDialog<FDictionary>(list =>
+                    {
+                        var grid = list.Controls.Find("dgwDictionary", true).OfType<DataGridView>().Single();
+                        grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells["ID"].Value == 1).Cells["DisplayName"];
+                        typeof(FDictionary).GetMethod("dgwDictionary_CellMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(list, new object[] { grid, new DataGridViewCellMouseEventArgs(0, grid.CurrentCell.RowIndex, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+                    }, MainMenu.Faults, modal: true))
+                        MainMenu.Handler(export, "btnObjects_Click");
+                    Assert.Equal("1", Field<string>(export, "ObjectsID"));
+                    MainMenu.Handler(export, "btnStart_Click");
+                }
+                main.Close();
+            }
+
+            Assert.Single(Directory.GetFiles(folder, "*.xlsx", SearchOption.AllDirectories));
+            // The chosen object's non-fiscal sale is gone with its receipt; the other object's sale keeps its receipt.
+            Assert.Equal(0, Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [Operations] WHERE [DocNumber] = 11")));
+            Assert.Equal(0, Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [Receipts] WHERE [DocNumber] = 11")));
+            Assert.Equal(1, Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [Operations] WHERE [DocNumber] = 12")));
+            Assert.True(Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [Receipts] WHERE [DocNumber] = 12")) == 1, sql.Messages + MainMenu.Faults);
+        }
     }
 }

@@ -288,8 +288,8 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                         s.AppendLine("AND PartnerID in (select ID from partners where id in (" + partnersList + "))");
                     }
 
-                    // This statement carries no object or partner condition. Its scope is the
-                    // document and date conditions alone.
+                    // When an object or partner list is given, only receipts whose operations and
+                    // payments no longer exist are deleted.
                     s.AppendLine("Delete from receipts where docnumber in" +
                                         " (select docnumber" +
                                             " from receipts" +
@@ -300,6 +300,11 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                                                 " and opertype = 2) " +
                                                 " AND [CreatedDateTime]>=@DateStart AND [CreatedDateTime]<=@DateEnd " +
                                                 " and opertype = 2 ");
+                    if (!String.IsNullOrWhiteSpace(Objects) || !String.IsNullOrWhiteSpace(Partners))
+                    {
+                        s.AppendLine("AND docnumber not in (select docnumber from operations where opertype = 2)" +
+                            " AND docnumber not in (select docnumber from payments where opertype = 2)");
+                    }
                     s.ToString();
                     SqlCommand cmd = new SqlCommand(s.ToString(), connection);
                     // Only the date part of the arguments is used. Start is set to midnight and
@@ -771,7 +776,9 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                         " left join partners p on p.id = o.partnerid" +
                         " where opertype = 2 and docnumber" +
                         " in (select docnumber from receipts where opertype = 2 and receipttype = 2 " +
-                                " and machinename = o.machinename) and o.status = 1 AND o.[CreatedDateTime]>=@DateStart AND o.[CreatedDateTime]<=@DateEnd");
+                                " and machinename = o.machinename) and o.status = 1" +
+                                " and docnumber not in (select docnumber from receipts where opertype = 2 and receipttype = 1 " +
+                                " and machinename = o.machinename) AND o.[CreatedDateTime]>=@DateStart AND o.[CreatedDateTime]<=@DateEnd");
                     if (!String.IsNullOrWhiteSpace(Objects))
                     {
                         s.AppendLine("AND o.ObjectID in (select ID from objects where id in (" + objectsList + "))");
