@@ -15,7 +15,7 @@ namespace LormeVan.UI.Tests
 {
     /// <summary>
     /// Screens that nothing opens yet open on a new database behind the main window (InitializeComponent and Load run);
-    /// the 1C export writes the goods file.
+    /// the 1C export writes the goods file, and its import takes in a partner.
     /// </summary>
     [Collection("SqlServer")]
     public class ScreensTests
@@ -165,6 +165,41 @@ namespace LormeVan.UI.Tests
             Assert.Equal(0, Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [Receipts] WHERE [DocNumber] = 11")));
             Assert.Equal(1, Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [Operations] WHERE [DocNumber] = 12")));
             Assert.True(Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [Receipts] WHERE [DocNumber] = 12")) == 1, sql.Messages + MainMenu.Faults);
+        }
+
+        /// <summary>
+        /// A partner of the 1C file whose address elements are left out (it has no address) is imported with an empty
+        /// address.
+        /// </summary>
+        [Fact]
+        public void Import1C_AddsAPartnerWithoutAnAddress()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "import1c-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var partner = new Partner
+            {
+                Code = "П-7", DisplayName = "ИП Смирнов", PrintName = "ИП Смирнов", IdentityNumber = "", TaxNumber = "", RegistrationNumber = "",
+                UniqueCode = "", ResponsiblePerson = "", Director = "", Accountant = "", Phone = "", Email = "", CardNumber = "", BankName = "",
+                BankCode = "", BankSWIFT = "", BankAccount = "", BankAccount2 = "", ClassifierCode = "", PublicCode = "", Note = "",
+                TypeID = 1, PriceGroupID = 2, Birthday = new DateTime(1990, 1, 1), Status = 1, Group = new PartnerGroup { Code = "1", Name = "Партнеры" }
+            };
+            using (var writer = File.Create(Path.Combine(folder, "Partners.xml")))
+                new XmlSerializer(typeof(Partners)).Serialize(writer, new Partners { Partner = new System.Collections.Generic.List<Partner> { partner } });
+
+            using (var main = MainMenu.Open(sql))
+            {
+                using (var import = new fExport1CRenridex(CurrentSettings_v2.dsGlobalData))
+                {
+                    import.Show();
+                    Field<TextBox>(import, "tbPathIn").Text = folder;
+                    Field<ComboBox>(import, "cbSettImport").SelectedIndex = 0;
+                    import.GetType().GetMethod("btnStartImport_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(import, new object[] { import, EventArgs.Empty });
+                }
+                main.Close();
+            }
+
+            var address = MainMenu.Scalar("SELECT [Address] FROM [Partners] WHERE [Code] = @Code AND [DisplayName] = @Name", ("@Code", "П-7"), ("@Name", "ИП Смирнов"));
+            Assert.True("" == address as string, sql.Messages + MainMenu.Faults);
         }
     }
 }

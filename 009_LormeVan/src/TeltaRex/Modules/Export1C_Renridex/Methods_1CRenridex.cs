@@ -23,8 +23,8 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
     {
         #region ОБЪЯВЛЕНИЕ ПЕРЕМЕННЫХ
         /// <summary>
-        /// Goods groups are loaded by LoadData during export. ImportGoods reads this list and adds
-        /// any groups it creates, so on an import-only instance it starts empty.
+        /// Goods groups are loaded by LoadData during export. ImportGoods reloads this list and adds
+        /// any groups it creates.
         /// </summary>
         private List<DictionaryGroups> listGoodGroup = new List<DictionaryGroups>();
         /// <summary>
@@ -443,8 +443,8 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                     continue;
                 }
 
-                // The user lookup passes Object_Code, while the log line below reports User_Code.
-                var userID = GetUserID(payment1.Object_Code);
+                // The user lookup passes User_Code, which the log line below also reports.
+                var userID = GetUserID(payment1.User_Code);
                 if (userID == 0)
                 {
                     AppLogs.MessageLog("Объект с кодом " + payment1.User_Code + " не найден. Операция № " + payment1.Acct + " не импортирована или импортирована частично", ELogStatus.Information);
@@ -537,9 +537,9 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                     row["CurrencyID"] = 0;
                     row["CurrencyValue"] = 0;
 
-                    // The user code is resolved through GetObjectID, which looks it up in
-                    // BsObjects.
-                    var userID = GetObjectID(operation.User_Code);
+                    // The user code is resolved through GetUserID, which looks it up in
+                    // BsUsers.
+                    var userID = GetUserID(operation.User_Code);
                     if (userID == 0)
                     {
                         AppLogs.MessageLog("Пользователь с кодом " + operation.User_Code + " не найден. Операция № " + operation.Acct + " не импортирована или импортирована частично", ELogStatus.Information);
@@ -589,6 +589,7 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
 
             var i = 1;
             var tot = t.good.Count;
+            listGoodGroup = DictionaryGroups.GetGroupsList(ECodeDataType.Goods, 0);
             // The first pass replaces each group's Code with a local group ID. Groups are matched
             // by name, and a new group is created only when the incoming Code is non-blank. A
             // blank Code later gives GroupID 1.
@@ -775,19 +776,19 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
                     Status = P.Status
                 };
 
-                // Partners are matched by Code only. Duplicate codes in the file insert the first
-                // one and, because BsPartners is not refreshed after each Add, insert each later
-                // duplicate as well.
+                // Partners are matched by Code only. BsPartners is reloaded after each Add, so a
+                // later duplicate code in the file updates the partner just inserted.
                 int RowInd = BsPartners.Find("Code", P.Code);
                 if (RowInd == -1)
                 {
                     // Four text fields are cut to 255 characters on insert only. A null value
-                    // throws here, and updates send these fields at full length.
-                    partner.DisplayName = partner.DisplayName.Length >= 255 ? partner.DisplayName.Substring(0, 255) : partner.DisplayName;
-                    partner.PrintName = partner.PrintName.Length >= 255 ? partner.PrintName.Substring(0, 255) : partner.PrintName;
-                    partner.Address = partner.Address.Length >= 255 ? partner.Address.Substring(0, 255) : partner.Address;
-                    partner.AddressBusiness = partner.AddressBusiness.Length >= 255 ? partner.AddressBusiness.Substring(0, 255) : partner.AddressBusiness;
+                    // is stored as empty text, and updates send these fields at full length.
+                    partner.DisplayName = partner.DisplayName?.Length >= 255 ? partner.DisplayName.Substring(0, 255) : partner.DisplayName ?? string.Empty;
+                    partner.PrintName = partner.PrintName?.Length >= 255 ? partner.PrintName.Substring(0, 255) : partner.PrintName ?? string.Empty;
+                    partner.Address = partner.Address?.Length >= 255 ? partner.Address.Substring(0, 255) : partner.Address ?? string.Empty;
+                    partner.AddressBusiness = partner.AddressBusiness?.Length >= 255 ? partner.AddressBusiness.Substring(0, 255) : partner.AddressBusiness ?? string.Empty;
                     partner.Add();
+                    BsPartners.DataSource = GetsDataBase.GetPartners();
                     ApplicationLog.AddRecord(string.Format("Добавлен партнер ID: [{0}] Имя: [{1}] Код: [{2}]", partner.ID, partner.DisplayName, partner.Code), ELogStatus.Information, "Экспорт Импорт 1С");
                     j++;
                     countPartners++;
