@@ -279,10 +279,11 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                // On an error the rows already added stay in dtSource and their count is returned,
-                // so a partly read file is still imported.
+                // On an error the rows are dropped and 0 is returned, so a partly read file is
+                // left in place and not imported.
                 AppLogs.MessageLog(ex, string.Empty, ELogStatus.Success, false, true);
-                return Success;
+                dtSource.Clear();
+                return 0;
             }
         }
 

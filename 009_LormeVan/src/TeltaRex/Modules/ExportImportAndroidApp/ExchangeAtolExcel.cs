@@ -211,7 +211,7 @@ namespace LormeVan.TeltaRex.Modules.ExportImportAndroidApp
 
         /// <summary>
         /// Loads the first worksheet into dtSource and returns the number of rows read; on an error
-        /// it logs and returns the rows read so far.
+        /// it logs and returns 0.
         /// </summary>
         private int ReadFile(string FilePath)
         {
@@ -255,7 +255,7 @@ namespace LormeVan.TeltaRex.Modules.ExportImportAndroidApp
             catch (Exception ex)
             {
                 AppLogs.MessageLog(ex);
-                return countImported;
+                return 0;
             }
         }
 
