@@ -47,7 +47,7 @@ namespace LormeVan.DeviceManager
                 // cannot break the CSV layout; the name is then cut to at most 63 characters. The
                 // empty literals fill option, cost and stock columns the register expects.
                 string cmdStr = "SELECT g.ID, g.Code, substring(replace(replace(replace(replace(g.DisplayName, char(10), ''), char(13), ''), '\"', ''),',', ' '), 0, 64), gg.Name, " +
-                    "case when barcode like ' % ww % ' then 'Y' else 'N' end as 'Weight', '', '', '','','','', 0.00, barcode, '', '', 'N', 'Y', " +
+                    "case when barcode like '%ww%' then 'Y' else 'N' end as 'Weight', '', '', '','','','', 0.00, barcode, '', '', 'N', 'Y', " +
                     "Cast(isnull(gp.Price, 0) as Decimal(18,2)), '', ''  " +
                     "from goods g left join goodsgroups gg on gg.id = g.GroupID " +
                     "left join goodsprices gp on gp.Goodid = g.ID and gp.PriceGroupid = 2";
@@ -141,10 +141,12 @@ namespace LormeVan.DeviceManager
                         group r by r["Номер чека"] into g
                         select new { DocIn = g.Key, DocOut = string.Empty });
 
-            // Prefix and price group come from whichever object row is current in the binding
-            // source, not from exchange.ObjectID.
-            ObjectDocPrefix = ((DataRowView)bsObjects.Current).Row["DocPrefix"].ToString();
-            ObjectPriceGroupID = (int)((DataRowView)bsObjects.Current).Row["PriceGroupID"];
+            // Prefix and price group come from the object row of exchange.ObjectID, or from the
+            // current row when that object is not listed.
+            int posObject = bsObjects.Find("ID", exchange.ObjectID);
+            DataRowView drvObject = posObject != -1 ? (DataRowView)bsObjects[posObject] : (DataRowView)bsObjects.Current;
+            ObjectDocPrefix = drvObject.Row["DocPrefix"].ToString();
+            ObjectPriceGroupID = (int)drvObject.Row["PriceGroupID"];
             if (exchange.ObjectID != 0)
             {
                 Good_v2.GetGoods(dsGlobalData, exchange.ObjectID, ObjectPriceGroupID);
@@ -173,8 +175,8 @@ namespace LormeVan.DeviceManager
                     int posUser = bsUser.Find("DisplayName", row["Кассир"].ToString());
                     bsUser.Position = posUser;
                     // A client or cashier not found by display name falls back to ID 1.
-                    int iPartnerID = bsPartners.Position != -1 ? (int)((DataRowView)bsPartners.Current)["ID"] : 1;
-                    int iUserID = bsUser.Position != -1 ? (int)((DataRowView)bsUser.Current)["ID"] : 1;
+                    int iPartnerID = posPartner != -1 ? (int)((DataRowView)bsPartners.Current)["ID"] : 1;
+                    int iUserID = posUser != -1 ? (int)((DataRowView)bsUser.Current)["ID"] : 1;
                      
                     if (row["Номер чека"].ToString() == obj.DocIn.ToString())
                     {

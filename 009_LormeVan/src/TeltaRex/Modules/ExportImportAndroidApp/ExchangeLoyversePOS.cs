@@ -111,7 +111,7 @@ namespace LormeVan.TeltaRex.Modules.ExportImportAndroidApp
                     System.Data.SqlClient.SqlDataAdapter da = new System.Data.SqlClient.SqlDataAdapter(
                         string.Format("SELECT g.ID, g.Code, substring(replace(replace(replace(replace(g.DisplayName, char(10), ''), char(13), ''), '\"', ''),',', ' '), 0, 64), gg.Name, " +
                                            // Весо или не весовой товар
-                                        "case when barcode like ' % ww % ' then 'Y' else 'N' end as 'Weight', " +
+                                        "case when barcode like '%ww%' then 'Y' else 'N' end as 'Weight', " +
                                            // Название опции 1
                                         "'', " +
                                            // Значение опции 1
@@ -165,6 +165,7 @@ namespace LormeVan.TeltaRex.Modules.ExportImportAndroidApp
             // The header is written after the data: the file is written, read back and rewritten
             // with the header in front, because ToCSV writes rows only.
             DataTable dt = GetGoods(GoodsGroups);
+            if (dt == null) return false;
             if (dt.Rows.Count == 0)
             {
                 AppLogs.MessageLog("Проверьте выбранные группы товаров. При выборе не было выбрано ни одного товара.", ELogStatus.Information, true);
@@ -208,8 +209,10 @@ namespace LormeVan.TeltaRex.Modules.ExportImportAndroidApp
             // One entry per receipt number; each receipt gets the next document number, starting
             // at the current maximum for type 2.
             var p = dt.AsEnumerable().GroupBy(r => r["Номер чека"]).Select(g => new { DocIn = g.Key, DocNumber = String.Empty });
-            ObjectDocPrefix = ((DataRowView)bsObjects.Current).Row["DocPrefix"].ToString();
-            ObjectPriceGroupID = (int)((DataRowView)bsObjects.Current).Row["PriceGroupID"];
+            int posObject = bsObjects.Find("ID", ObjectID);
+            DataRowView drvObject = posObject != -1 ? (DataRowView)bsObjects[posObject] : (DataRowView)bsObjects.Current;
+            ObjectDocPrefix = drvObject.Row["DocPrefix"].ToString();
+            ObjectPriceGroupID = (int)drvObject.Row["PriceGroupID"];
 
             if (ObjectID != 0)
             {
@@ -239,8 +242,8 @@ namespace LormeVan.TeltaRex.Modules.ExportImportAndroidApp
 
 
                     // An unknown customer or cashier falls back to ID 1.
-                    int PartnerId = bsPartners.Position != -1 ? (int)((DataRowView)bsPartners.Current)["ID"] : 1;
-                    int UserID = bsUser.Position != -1 ? (int)((DataRowView)bsUser.Current)["ID"] : 1;
+                    int PartnerId = posPartner != -1 ? (int)((DataRowView)bsPartners.Current)["ID"] : 1;
+                    int UserID = posUser != -1 ? (int)((DataRowView)bsUser.Current)["ID"] : 1;
 
                     if (dr["Номер чека"].ToString() == q.DocIn.ToString())
                     {
