@@ -172,7 +172,7 @@ DECLARE
 BEGIN
     -- Список PropertiesTypes
 	SELECT COALESCE(string_agg(
-    'MAX(CASE WHEN gp.typeid=' || id || ' THEN value END) AS ""' ||  replace(name, '""', '\""') || '""',
+    'MAX(CASE WHEN gp.typeid=' || id || ' THEN value END) AS ""' ||  replace(name, '""', '""""') || '""',
     ', '
 ), '') INTO select_prop
 FROM propertiestypes
@@ -181,7 +181,7 @@ WHERE id NOT IN (6,7,8,9,11,12,14,17,18,19,20,21,22,23,24) AND id < 99;
 
     -- Список PricesGroups
     SELECT COALESCE(string_agg(
-        'MAX(CASE WHEN gpr.pricegroupid=' || id || ' THEN price END) AS ""' ||  replace(name, '""', '\""') || '""',
+        'MAX(CASE WHEN gpr.pricegroupid=' || id || ' THEN price END) AS ""' ||  replace(name, '""', '""""') || '""',
         ', '
     ), '') INTO select_price
     FROM pricesgroups;
