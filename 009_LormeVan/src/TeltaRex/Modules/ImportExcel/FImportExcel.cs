@@ -338,9 +338,9 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                             chbGoodCode.Checked = true;
                             chbGoodBarcode.Checked = true;
                             chbGoodName.Checked = true;
-                            // Index 1 is only valid when the mode list has at least two entries,
-                            // which holds only for the configured value "0".
-                            cbRejim.SelectedIndex = 1;
+                            // Index 1 when the mode list has at least two entries; with one entry
+                            // its only mode, and with none no mode.
+                            cbRejim.SelectedIndex = Math.Min(1, cbRejim.Items.Count - 1);
 
                             ReadExcel(PathImportFile, isChange, isSkip, isCode, isBarocde, isName);
 
@@ -658,7 +658,8 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                 };
 
                 #region Считывание xls
-                using (XLWorkbook wb = new XLWorkbook(new FileStream(FileName, FileMode.OpenOrCreate, FileAccess.Read)))
+                using (FileStream fs = new FileStream(FileName, FileMode.OpenOrCreate, FileAccess.Read))
+                using (XLWorkbook wb = new XLWorkbook(fs))
                 {
 
 
