@@ -95,10 +95,10 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
 								iValue = dtRow[dc].ToString();
 								break;
 							case "Приходная цена":
-								PriceIn = Convert.ToDecimal(dtRow[dc]);
+								PriceIn = string.IsNullOrWhiteSpace(dtRow[dc].ToString()) ? 0 : Convert.ToDecimal(dtRow[dc]);
 								break;
 							case "Розничная цена":
-								PriceShop = Convert.ToDecimal(dtRow[dc]);
+								PriceShop = string.IsNullOrWhiteSpace(dtRow[dc].ToString()) ? 0 : Convert.ToDecimal(dtRow[dc]);
 								break;
 							case "Тип характеристики":
 								// A blank type cell becomes 2, while a missing type column keeps
