@@ -112,12 +112,12 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
             if (Convert.ToInt32(Dr["UserOffer"]) != 0)
             {
                 user = TeltaRexData.Users.FirstOrDefault(u => u.ID == Convert.ToInt32(Dr["UserOffer"]));
-                ktbUser.Text = user.DisplayName;
+                ktbUser.Text = user?.DisplayName;
             }
             else if (Convert.ToInt32(Dr["PartnerOffer"]) != 0)
             {
                 partner = TeltaRexData.Partners.FirstOrDefault(p => p.ID == Convert.ToInt32(Dr["PartnerOffer"]));
-                ktbPartner.Text = partner.DisplayName;
+                ktbPartner.Text = partner?.DisplayName;
             }
 
             // The stored Note packs the note text and the supporting document, separated by '^'.
@@ -266,8 +266,9 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
             // Choices are saved before printing, so they persist even if printing fails.
             Serializing();
             // Both null (no printer list bound) and "0" (do not print) close the dialog without a
-            // receipt.
-            if (kcbPrintDevice.SelectedValue == null || kcbPrintDevice.SelectedValue.Equals("0"))
+            // receipt, as does any operation type other than an expense.
+            if (kcbPrintDevice.SelectedValue == null || kcbPrintDevice.SelectedValue.Equals("0")
+                || ConvertString.ToInt(kcbOperationType.SelectedValue) != -1)
             {
                 DialogResult = DialogResult.OK;
                 return;
@@ -410,6 +411,7 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
                     chbPrintOrders.Text = "Печать расходного кассового ордера";
 
                     kcbVatGroup.Visible = true;
+                    kgbVatGroup.Visible = true;
                     kgbPrintDevice.Visible = true;
                     kgbPrintDevice.Enabled = true;
                     kcbVatGroup.Enabled = true;
