@@ -49,10 +49,9 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
                     // print branch splits them again.
                     string[] NoteArr = new string[] { Note, DocUdost };
 
-                    // An edit is stored as a new record. The old one is removed first, then the
-                    // rebuilt CashBook is added, and the grid row below takes the new ID instead
+                    // An edit is stored as a new record. The rebuilt CashBook is added first, then
+                    // the old one is removed, and the grid row below takes the new ID instead
                     // of the old one.
-                    CashBook.DelCashRecord(Convert.ToInt32(Dr["ID"]), true);
 
                     DataTable BsCashRecordsTemp = new DataTable();
                     BsCashRecordsTemp = ((DataTable)BsCashRecords.DataSource).Copy();
@@ -87,6 +86,8 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
 
                         return;
                     }
+
+                    CashBook.DelCashRecord(Convert.ToInt32(Dr["ID"]), true);
 
                     string CreatedUserText = Edit ? Dr["CreatedUserText"].ToString() : UserName;
 
@@ -440,7 +441,7 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
                         printData.Objects.Add(objectTemp);
                     }
 
-                    var organizationTemp = TeltaRexData.Organizations.FirstOrDefault(o => o.ID == objectTemp.OrganizationID);
+                    var organizationTemp = TeltaRexData.Organizations.FirstOrDefault(o => objectTemp != null && o.ID == objectTemp.OrganizationID);
 
                     if (organizationTemp != null)
                     {
@@ -450,8 +451,8 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
                     // Rukovod and Buh each hold the users whose ID matches the organization's
                     // director or accountant. The template reads them as the head and the
                     // accountant.
-                    printData.dsTemp.Tables.Add(CreateDataTable(TeltaRexData.Users.Where(u => u.ID == organizationTemp.DirectorID), "Rukovod"));
-                    printData.dsTemp.Tables.Add(CreateDataTable(TeltaRexData.Users.Where(u => u.ID == organizationTemp.AccountantID), "Buh"));
+                    printData.dsTemp.Tables.Add(CreateDataTable(TeltaRexData.Users.Where(u => organizationTemp != null && u.ID == organizationTemp.DirectorID), "Rukovod"));
+                    printData.dsTemp.Tables.Add(CreateDataTable(TeltaRexData.Users.Where(u => organizationTemp != null && u.ID == organizationTemp.AccountantID), "Buh"));
 
                     // In design mode the template editor opens instead of the preview, so
                     // templates can be edited with the real data attached.
