@@ -344,13 +344,15 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
                 var path = Paths.GetPathSerialization + Name + ".json";
                 var file = new System.IO.FileInfo(path);
                 // Without a saved file the period is today to today and every filter is set to
-                // "Все" (ID 0).
+                // "Все" (ID 0), except the site of a user bound to a site.
                 if (!file.Exists)
                 {
                     dtpRangeMin.Value = DateTime.Now;
                     dtpRangeMax.Value = DateTime.Now;
                     kcbOperType.SelectedValue = 0;
-                    kcbObject.SelectedValue = 0;
+                    ObjectID = CurrentSettings_v2.ActiveUser.ObjectID;
+                    kcbObject.SelectedValue = ObjectID;
+                    kcbObject.SelectedValue = kcbObject.SelectedIndex == -1 ? 0 : kcbObject.SelectedValue;
                     kcbUser.SelectedValue = 0;
                     kcbType.SelectedValue = 0;
                     kcbPayType.SelectedValue = 0;
