@@ -311,6 +311,70 @@ namespace LormeVan.Main.Tests
         }
 
         /// <summary>
+        /// In «Мега Хенд» an item taken in (its attribute and receipt line, no images) is scanned in «Удаление характеристик»
+        /// and removed: the attribute and its operation are gone and the window closes.
+        /// </summary>
+        [Fact]
+        public void TelraTix_RemovesAnItemTakenIn()
+        {
+            MainWindowTests.StartProgram(sql);
+            Assert.True(Partner_v3.GetAll() && Organization_v3.GetOrganizations() && Object_v3.GetObjects());
+            CurrentSettings_v2.ObjectID = TeltaRexData.Objects.First().ID;
+            DialogResult removed = DialogResult.None;
+            var answer = new Timer { Interval = 50 };
+            answer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()
+                .ForEach(box => box.GetType().GetMethod("YesClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { box, EventArgs.Empty }));
+            using (answer)
+            using (var form = new FTelraTix())
+            {
+                CurrentSettings_v2.ObjectID = 0;
+                form.Show();
+                using (When<FCreateGoodAndGroup>(f => { ((TextBox)Field(f, "tbName")).Text = "Шапки"; f.Save(); f.DialogResult = DialogResult.OK; }))
+                    Press(form, "btnCreateGroup_Click");
+                using (When<FCreateGoodAndGroup>(f => { ((TextBox)Field(f, "tbName")).Text = "Шапка"; f.Save(); f.DialogResult = DialogResult.OK; }))
+                    Press(form, "btnCreateGood_Click");
+                ((TextBox)Field(form, "tbAttributeGroup")).Text = "Зима";
+                using (When<FAttributeAdd>(f =>
+                {
+                    ((TextBox)f.Controls[0].Controls[1]).Text = "0,4";
+                    ((NumericUpDown)f.Controls[0].Controls[3]).Value = 150;
+                    Assert.True(f.Save());
+                    f.DialogResult = DialogResult.OK;
+                }))
+                    Press(form, "btnGood_Click", ((Control)Field(form, "flpGoods")).Controls.OfType<Button>().Single(b => b.Text == "Шапка"));
+                var attribute = GoodAttribute.GetAllData().Rows.Cast<System.Data.DataRow>().Single(r => (string)r["Value"] == "0,4");
+
+                answer.Start();
+                using (When<FDeleteAttribute>(f =>
+                {
+                    var search = (TextBox)Field(f, "tbSearch");
+                    search.Text = (string)attribute["Barcode"];
+                    f.GetType().GetMethod("TbSearch_KeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { search, new KeyEventArgs(Keys.Return) });
+                    Press(f, "btnRemove_Click");
+                    removed = f.DialogResult;
+                    if (f.Visible) f.Close();
+                }))
+                    Press(form, "BtnDeleteAttribute_Click");
+                form.Close();
+
+                Assert.True(removed == DialogResult.OK, sql.Messages);
+                Assert.Equal(0, System.Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [GoodsAttributes] WHERE [ID] = @ID", (int)attribute["AttributeID"])));
+                Assert.Equal(0, System.Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Operations] WHERE [AttributeID] = @ID", (int)attribute["AttributeID"])));
+            }
+        }
+
+        private static object Scalar(string query, int id)
+        {
+            using (var connection = new System.Data.SqlClient.SqlConnection(CurrentSettings_v2.ConnectionString))
+            using (var command = new System.Data.SqlClient.SqlCommand(query, connection))
+            {
+                connection.Open();
+                command.Parameters.AddWithValue("@ID", id);
+                return command.ExecuteScalar();
+            }
+        }
+
+        /// <summary>
         /// A MAX benefit rule set in its window (group, percent, hours) is what the till's MaxBenefitSettings applies; outside
         /// its hours the rule gives no discount.
         /// </summary>

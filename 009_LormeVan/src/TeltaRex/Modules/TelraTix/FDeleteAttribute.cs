@@ -59,22 +59,22 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
                     MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
                 return false;
 
-            using (var scope = TransactionBuilder.TransactionSuppress())
+            using (var scope = TransactionBuilder.CreateReadUncommitted())
             {
                 foreach (DataRowView item in Bs)
                 {
                     // Each listed variant goes through three deletes in this order: stock
-                    // operations, the variant row, then its images. If any of them removes no
-                    // rows, the method returns false at once and the remaining rows are not
-                    // processed.
+                    // operations, the variant row, then its images. If the variant row delete
+                    // removes no rows, the method returns false at once and the remaining rows
+                    // are not processed.
                     int AttributeID = Convert.ToInt32(item["GaID"]);
 
                     // delete operations
-                    if (DelAttribute("Operations", "AttributeID", AttributeID) == 0) return false;
+                    DelAttribute("Operations", "AttributeID", AttributeID);
                     // delete Attribute
                     if (DelAttribute("GoodsAttributes", "ID", AttributeID) == 0) return false;
                     // delete Images
-                    if (DelAttribute("GoodsImages", "AttributeID", AttributeID) == 0) return false;
+                    DelAttribute("GoodsImages", "AttributeID", AttributeID);
                     ApplicationLog.AddRecord($"Характеристика [{AttributeID.ToString()}] с штрих кодом {item["GaBarcode"].ToString()} был удален из таблицы изображений.", ELogStatus.Information, "ТоргСток приемка");
                 }
                 // This is reached only when every listed row got through all three deletes.
