@@ -79,7 +79,7 @@ namespace LormeVan.TeltaRex.Settings
         {
             // A trailing '+' comes from modifier-only text such as "Ctrl+" and means there is no
             // key.
-            if (hotkey?.Length > 1 && !hotkey.EndsWith("+"))
+            if (hotkey?.Length > 0 && !hotkey.EndsWith("+"))
             {
                 // Keys.Oem3 and Keys.Oemtilde are the same value, so the "~" written by
                 // Keys2String parses back to the tilde key.
