@@ -71,10 +71,9 @@ namespace LormeVan
             this.DocNumber = DocNumber;
 
             this.xml = xml;
-            // The designer controls are built only when a document was passed. The Load handler
-            // then closes the form at once when xml is null.
-            if (xml != null)
-                InitializeComponent();
+            // The designer controls are always built. The Load handler then closes the form at
+            // once when xml is null.
+            InitializeComponent();
 
             // These calls fill TeltaRexData.Goods, Barcodes, GoodProperties and Partners. The
             // matching in SerializeUPD and the saving in BtnApprove_Click both read from these
@@ -500,15 +499,15 @@ namespace LormeVan
                                             string strCopy = str;
                                             if (str.Contains("(01)"))
                                             {
-                                                strCopy = str.Replace("(01)", "01");
+                                                strCopy = strCopy.Replace("(01)", "01");
                                             }
                                             if (str.Contains("(21)"))
                                             {
-                                                strCopy = str.Replace("(21)", "21");
+                                                strCopy = strCopy.Replace("(21)", "21");
                                             }
                                             if (str.Contains("(8005)"))
                                             {
-                                                strCopy = str.Replace("(8005)", "8005");
+                                                strCopy = strCopy.Replace("(8005)", "8005");
                                             }
 
                                             // A code counts toward CountMarksUPD when it starts
@@ -548,13 +547,14 @@ namespace LormeVan
                             }
                             else if (items.ИнфПолФХЖ2 != null)
                             {
+                                DrGood["GoodQtty"] = items.КолТов;
                                 foreach (ON_NSCHFDOPPR.ТекстИнфТип items3 in items.ИнфПолФХЖ2)
                                 {
                                     // For lines without marks, an extra-info entry named
                                     // "вложенность" multiplies the quantity by its value. For
-                                    // example, 3 × 12 gives 36. Only the last entry in the loop
-                                    // decides the result.
-                                    DrGood["GoodQtty"] = items3.Идентиф == "вложенность" ? items.КолТов * Convert.ToDecimal(items3.Значен) : items.КолТов;
+                                    // example, 3 × 12 gives 36. If there are several such
+                                    // entries, the last one decides the result.
+                                    if (items3.Идентиф == "вложенность") DrGood["GoodQtty"] = items.КолТов * Convert.ToDecimal(items3.Значен);
                                     DrGood["GoodRatio"] = 1;
                                 }
                             }
@@ -563,6 +563,11 @@ namespace LormeVan
                                 DrGood["GoodQtty"] = items.КолТов;
                                 DrGood["GoodRatio"] = 1;
                             }
+                        }
+                        else
+                        {
+                            DrGood["GoodQtty"] = items.КолТов;
+                            DrGood["GoodRatio"] = 1;
                         }
 
                         // The unit price is the line total divided by the quantity that was
@@ -1253,9 +1258,9 @@ namespace LormeVan
             dt.Columns.Add("GoodExcise");
             BsCheckmarks.DataSource = dt;
 
+            BsExcise.RemoveFilter();
             foreach (DataRowView item in BsExcise)
             {
-                BsExcise.RemoveFilter();
                 BsCheckmarks.AddNew();
                 DataRowView DrCheck = (DataRowView)BsCheckmarks.Current;
                 DrCheck["Check"] = 0;
@@ -1268,11 +1273,11 @@ namespace LormeVan
             fCheckMarks fCheckMarks = new fCheckMarks(BsCheckmarks);
             if (fCheckMarks.ShowDialog() != DialogResult.OK)
             {
-                // If the dialog is closed without OK, the reject button is hidden and approval is
-                // allowed.
-                btnReject.Visible = false;
+                // If the dialog is closed without OK, the reject button stays visible and approval
+                // is not allowed.
+                btnReject.Visible = true;
                 btnApprove.Visible = true;
-                btnApprove.Enabled = true;
+                btnApprove.Enabled = false;
                 return;
             }
 
@@ -1306,6 +1311,7 @@ namespace LormeVan
                 {
                     if (MessageBox.Show("Указана большая цена, она правильная?", "Внимание!", MessageBoxButtons.YesNo,  MessageBoxIcon.Question) == DialogResult.No)
                     {
+                        dgvGoods.CancelEdit();
                         BsGoods.CancelEdit();
                     }
                     else
