@@ -37,7 +37,7 @@ namespace Net.Tortevik.BackupCore.XSerialization
         {
             get
             {
-                if (_value == null)
+                if (_value == null && _encryptedValue != null)
                 {
                     var data = EncryptedValue;
                     var separatorIndex = data.IndexOf(':');
