@@ -143,7 +143,7 @@ namespace Net.Tortevik.BackupCore.XSerialization
                             // generic ICollection, such as a plain IEnumerable.
                             if (typeof(System.Collections.IList).IsAssignableFrom(p.PropertyType))
                                 p.ArrayItemAddMethod = p.PropertyType.GetMethod("Add");
-                            else if (p.PropertyType.GetGenericTypeDefinition() == typeof(ICollection<>).GetGenericTypeDefinition())
+                            else if (p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(ICollection<>).GetGenericTypeDefinition())
                                 p.ArrayItemAddMethod = p.PropertyType.GetMethod("Add");
                             // Array item info.
                             p.ArrayItemAttribute = propertyInfo.GetCustomAttributes<XmlArrayItemAttribute>(true).FirstOrDefault();
