@@ -136,6 +136,8 @@ namespace Net.Tortevik.BackupCore.XSerialization
                 resultValue = HttpUtility.HtmlDecode(value);
             else if (type.IsEnum)
                 resultValue = string.IsNullOrEmpty(value) ? 0 : Enum.Parse(type, value, true);
+            else if (type == typeof(char) && string.IsNullOrEmpty(value))
+                resultValue = '\0';
             else if (type.IsPrimitive)
                 resultValue = Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
             else
