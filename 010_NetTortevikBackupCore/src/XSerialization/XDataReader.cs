@@ -102,7 +102,7 @@ namespace Net.Tortevik.BackupCore.XSerialization {
 								// When the stack is already one deeper than this element's parent,
 								// the top slot is replaced instead of pushed, so stack depth stays
 								// equal to element depth.
-								if(reader.Depth == itemsList.Count + 1)
+								if(reader.Depth == itemsList.Count - 1)
 									itemsList[itemsList.Count - 1] = obj;
 								else
 									itemsList.Add(obj);
@@ -214,7 +214,7 @@ namespace Net.Tortevik.BackupCore.XSerialization {
 							}
 							reader.MoveToElement();
 							if(reader.Depth > 0 && !reader.IsEmptyElement) {
-								if(reader.Depth == itemsList.Count + 1)
+								if(reader.Depth == itemsList.Count - 1)
 									itemsList[itemsList.Count - 1] = obj;
 								else
 									itemsList.Add(obj);
