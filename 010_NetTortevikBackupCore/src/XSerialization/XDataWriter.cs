@@ -51,10 +51,10 @@ namespace Net.Tortevik.BackupCore.XSerialization
                 root = typeof(T).Name;
             writer.WriteStartDocument();
             writer.WriteStartElement(root);
-            // Comparer<T>.Default compares against default(T), so for value types a zero or
-            // default value counts as empty and yields a bare root. For reference types this needs
-            // T to be comparable or the object to be null.
-            if (Comparer<T>.Default.Compare(obj, default(T)) != 0)
+            // EqualityComparer<T>.Default compares against default(T), so for value types a zero or
+            // default value counts as empty and yields a bare root. For reference types only a
+            // null object counts as empty.
+            if (!EqualityComparer<T>.Default.Equals(obj, default(T)))
             {
                 // The prefix declarations go on the root only, so nested xsi, xsd and tortevik
                 // attributes can reuse them.
@@ -136,7 +136,7 @@ namespace Net.Tortevik.BackupCore.XSerialization
                 string strValue = null;
                 // Any failure in serializing or encrypting is rethrown with the property and type
                 // named. The message includes the plain string if one was produced before the
-                // failure.
+                // failure, unless the property is marked for encryption.
                 try
                 {
                     if (value == null)
@@ -152,7 +152,9 @@ namespace Net.Tortevik.BackupCore.XSerialization
                     if (customAttributes1.Length != 0 && customAttributes1[0] is XmlEncryptionAttribute)
                     {
                         var protector = Serializer.PropertyProtector;
-                        protector.Value = strValue;
+                        var plainValue = strValue;
+                        strValue = null;
+                        protector.Value = plainValue;
                         strValue = protector.EncryptedValue;
                     }
 
@@ -244,9 +246,10 @@ namespace Net.Tortevik.BackupCore.XSerialization
                             {
                                 serializer.RaiseWriteArrayItemObj(element);
                                 Type elementType = element.GetType();
-                                // Unlike WriteElements, non-enum structs here go through
-                                // WriteObject rather than being written as text.
-                                if (element is string || elementType.IsPrimitive || elementType.IsEnum)
+                                // Unlike WriteElements, non-enum structs other than decimal,
+                                // DateTime and Guid here go through WriteObject rather than being
+                                // written as text.
+                                if (element is string || elementType.IsPrimitive || elementType.IsEnum || element is decimal || element is DateTime || element is Guid)
                                 {
                                     string strValue = ValueSerializer.SerializeValue(element, propertyInfo);
                                     if (strValue != null)
