@@ -156,9 +156,9 @@ namespace PRINORA.Channel.Contract.Cli
                     return false;
                 }
 
-                // Only the text between the first and second '=' is kept, so "pwd=a=b" yields "a".
+                // Everything after the first '=' is kept, so "pwd=a=b" yields "a=b".
                 // "name=" yields an empty string.
-                var valueStr = kv.Split('=').Skip(1).FirstOrDefault();
+                var valueStr = kv.Substring(key.Length);
                 value = CastValue(property, attribute.ArgName, valueStr);
                 return true;
             }
