@@ -514,9 +514,19 @@ namespace PelvoZa
             }
             else
             {
-                // A failed response body is read as JSON. If the content does not deserialize, the
-                // method returns without any message.
-                AnswerUTM answer = JsonConvert.DeserializeObject<AnswerUTM>(response.Content);
+                // A failed response body is read as JSON. If the content is not JSON, the status
+                // code is shown instead; if it deserializes to nothing, the method returns without
+                // any message.
+                AnswerUTM answer;
+                try
+                {
+                    answer = JsonConvert.DeserializeObject<AnswerUTM>(response.Content);
+                }
+                catch (JsonException)
+                {
+                    AppLogs.MessageLog("Декларация не отправлена. Ответ УТМ: \n[" + response.StatusCode + "]", ELogStatus.Warning, true);
+                    return;
+                }
                 if (answer == null)
                 {
                     return;
