@@ -291,10 +291,17 @@ namespace PelvoZa
             }
 
             // The ID is the prefix "11" joined with the current count, so the third supplier,
-            // added at count 2, gets 112. After a deletion the count drops and an ID can repeat.
+            // added at count 2, gets 112. If that ID is already taken, as after a deletion, the
+            // number is raised until the ID is free.
             // Once the count has ten or more digits, the resulting text overflows Int32 and
             // Convert throws.
-            fAddPartner.partner.ID = Convert.ToInt32($"11{this.organization.SupplierList.Count}");
+            int supplierNumber = this.organization.SupplierList.Count;
+            while (this.organization.SupplierList.Any(x => x.ID == Convert.ToInt32($"11{supplierNumber}")))
+            {
+                supplierNumber++;
+            }
+
+            fAddPartner.partner.ID = Convert.ToInt32($"11{supplierNumber}");
 
             this.organization.SupplierList.Add(fAddPartner.partner);
         }
@@ -311,7 +318,13 @@ namespace PelvoZa
 
             // The prefix "22" keeps producer IDs apart from supplier IDs, which start with "11".
             // The same rules on repeats and overflow apply.
-            fAddProducer.partner.ID = Convert.ToInt32($"22{this.organization.ProducerList.Count}");
+            int producerNumber = this.organization.ProducerList.Count;
+            while (this.organization.ProducerList.Any(x => x.ID == Convert.ToInt32($"22{producerNumber}")))
+            {
+                producerNumber++;
+            }
+
+            fAddProducer.partner.ID = Convert.ToInt32($"22{producerNumber}");
 
             this.organization.ProducerList.Add(fAddProducer.partner);
         }
