@@ -106,8 +106,8 @@ namespace PelvoZa
         /// <summary>
         /// Shows a file dialog and deserialises the chosen declaration; the schema is picked from
         /// the text before the first underscore in the file name, e.g. "08_..." selects Schems08.
-        /// On cancel or an unknown prefix filex stays null; a malformed file throws from Load or
-        /// Deserialize.
+        /// On cancel, an unknown prefix or a file that does not load as XML filex stays null; a
+        /// file of another schema throws from Deserialize.
         /// </summary>
         public void GetFile(out object filex, out string fileName)
         {
@@ -121,7 +121,14 @@ namespace PelvoZa
             string fileCheckName = fileD.SafeFileName.Split('_')[0];
 
             XmlDocument docEx = new XmlDocument();
-            docEx.Load(fileName);
+            try
+            {
+                docEx.Load(fileName);
+            }
+            catch
+            {
+                return;
+            }
 
             switch (fileCheckName)
             {
@@ -375,6 +382,7 @@ namespace PelvoZa
         private void GetSuppliers(Файл filex, OrganizationAlco organization)
         {
             List<ФайлСправочникиПоставщики> supplierListF = filex.Справочники.Поставщики.ToList();
+            var repointed = new HashSet<object>();
 
             foreach (var Purch in supplierListF)
             {
@@ -437,9 +445,10 @@ namespace PelvoZa
                                     if (ProdOp.Поставщик != null)
                                     {
                                         foreach (var post in ProdOp.Поставщик.ToList()
-                                                                              .Where(x => x.ИдПоставщика == idPurchTemp))
+                                                                              .Where(x => x.ИдПоставщика == idPurchTemp && !repointed.Contains(x)))
                                         {
                                             post.ИдПоставщика = idPurch;
+                                            repointed.Add(post);
                                         }
                                     }
                                 }
