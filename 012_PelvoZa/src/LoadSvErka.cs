@@ -51,7 +51,14 @@ namespace PelvoZa
             }
             object file = null;
             System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
-            xml.Load(fd.FileName);
+            try
+            {
+                xml.Load(fd.FileName);
+            }
+            catch
+            {
+                return false;
+            }
             // Candidate schema types are tried in list order and the first that deserializes wins;
             // new reconciliation formats are added here.
             List<Type> ListType = new List<Type>();
