@@ -137,9 +137,9 @@ namespace PelvoZa
                     obj.КППЮЛ = item.TaxNumber;
                 }
 
-                // Sites with no turnover are left out, and for a zero declaration every site is
-                // left out, which gives an empty array.
-                if (!organization.isNullDecl && obj.Оборот != null && obj.Оборот.Length > 0)
+                // Sites with no turnover are left out; a zero declaration lists every site
+                // without turnover.
+                if (organization.isNullDecl || (obj.Оборот != null && obj.Оборот.Length > 0))
                 {
                     listObem.Add(obj);
                 }

@@ -130,8 +130,8 @@ namespace PelvoZa
         /// </summary>
         public ФайлДокументОбъемОборота[] GetObiemOborot()
         {
-            // Builds one turnover block per outlet; outlets without any turnover are left out of
-            // the result.
+            // Builds one turnover block per outlet; outside a zero declaration, outlets without
+            // any turnover are left out of the result.
             List<ФайлДокументОбъемОборота> Objs = new List<ФайлДокументОбъемОборота>();
             foreach (var bj in this.organization.Objects)
             {
@@ -170,6 +170,10 @@ namespace PelvoZa
                             Objs.Add(DocOborot);
                         }
                     }
+                }
+                else
+                {
+                    Objs.Add(DocOborot);
                 }
                 
               
@@ -319,7 +323,7 @@ namespace PelvoZa
                     ФайлДокументОбъемОборотаОборотСведПроизвИмпортПолучательВозврат PostProduction = new ФайлДокументОбъемОборотаОборотСведПроизвИмпортПолучательВозврат
                     {
                         П000000000016 = !string.IsNullOrWhiteSpace(c.PurcDate.ToString()) ? c.PurcDate.ToString("dd.MM.yyyy") : DateTime.Now.ToString("dd.MM.yyyy"),
-                        П000000000017 = c.DocNumber,
+                        П000000000017 = c.PurchNumb,
                         П000000000018 = c.DocNumber,
                         П000000000019 = Math.Round(c.Quantity, 5) + 0.00000m
                     };

@@ -164,9 +164,9 @@ namespace PelvoZa
                 }
 
                 // An outlet is written only when it has at least one turnover entry. For a null
-                // declaration GetOborot is never called, so ОбъемОборота is always an empty array
-                // and no ПN counter moves.
-                if (!organization.isNullDecl && obiem.Оборот != null && obiem.Оборот.Length > 0)
+                // declaration GetOborot is never called, so every outlet is written without
+                // turnover and no ПN counter moves.
+                if (organization.isNullDecl || (obiem.Оборот != null && obiem.Оборот.Length > 0))
                 {
                     obiemArray.Add(obiem);
 

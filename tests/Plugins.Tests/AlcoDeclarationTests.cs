@@ -95,6 +95,20 @@ namespace Plugins.Tests
         }
 
         [Fact]
+        public void ZeroDeclarationListsEveryOutletWithoutTurnover()
+        {
+            // "Нулевая декларация": the form writes the file right after loading the partners.
+            OrganizationAlco organization = Organization(2m);
+            organization.isNullDecl = true;
+
+            new Method03 { organization = organization }.CreateXML();
+
+            XElement outlet = Assert.Single(XDocument.Load(organization.fileName).Root.Element("Документ").Elements("ОбъемОборота"));
+            Assert.Equal("Магазин 1", outlet.Attribute("Наим").Value);
+            Assert.Null(outlet.Element("Оборот"));
+        }
+
+        [Fact]
         public void SumsCheckReportsDeliveriesThatDifferFromTheTurnover()
         {
             // 3 dal on the waybill against 2 dal received in the turnover.
