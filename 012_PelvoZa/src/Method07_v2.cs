@@ -254,7 +254,7 @@ namespace PelvoZa {
                 if (bprod.Opertype == 39) {
                     ФайлДокументОбъемОборотаОборотСведПроизвИмпортерПоставщикВозврат objectOb = new ФайлДокументОбъемОборотаОборотСведПроизвИмпортерПоставщикВозврат {
                         П000000000013 = (!string.IsNullOrWhiteSpace(bprod.PurcDate.ToString())) ? bprod.PurcDate.ToString("dd.MM.yyyy") : DateTime.Now.ToString("dd.MM.yyyy"),
-                        П000000000014 = bprod.DocNumber,
+                        П000000000014 = bprod.PurchNumb,
                         П000000000015 = bprod.DocNumber,
                         П000000000016 = bprod.Quantity,
                         П000000000016Specified = true
