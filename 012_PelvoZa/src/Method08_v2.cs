@@ -138,8 +138,9 @@ namespace PelvoZa
                 if (!string.IsNullOrWhiteSpace(Ob.TaxNumber))
                     DOs.КППЮЛ = Ob.TaxNumber;
 
-                // Outlets with no turnover entries are left out of the report.
-                if (!organization.isNullDecl && DOs.Оборот != null && DOs.Оборот.Length > 0)
+                // Outlets with no turnover entries are left out of the report; a zero
+                // declaration lists every outlet without turnover.
+                if (organization.isNullDecl || (DOs.Оборот != null && DOs.Оборот.Length > 0))
                     oborot.Add(DOs);
             }
             return oborot.ToArray();
@@ -294,7 +295,7 @@ namespace PelvoZa
                 ФайлДокументОбъемОборотаОборотСведПроизвИмпортерПоставщикВозврат p = new ФайлДокументОбъемОборотаОборотСведПроизвИмпортерПоставщикВозврат
                 {
                     П000000000013 = !string.IsNullOrWhiteSpace(b.PurcDate.ToString()) ? b.PurcDate.ToString("dd.MM.yyyy") : DateTime.Now.ToString("dd.MM.yyyy"),
-                    П000000000014 = b.DocNumber,
+                    П000000000014 = b.PurchNumb,
                     П000000000015 = b.DocNumber,
                     П000000000016 = Math.Round(b.Quantity, 5) + 0.00001m,
                     П000000000016Specified = true
