@@ -380,7 +380,7 @@ namespace PelvoZa
                     {
                         П000000000013 = string.IsNullOrWhiteSpace(dr["PurcDate"].ToString()) ? DateTime.Now.ToString("dd.MM.yyyy")
                                         : Convert.ToDateTime(dr["PurcDate"]).ToString("dd.MM.yyyy"),
-                        П000000000014 = dr["DocNumber"].ToString(),
+                        П000000000014 = dr["PurchNumb"].ToString(),
                         П000000000015 = dr["DocNumber"].ToString(),
                         П000000000016 = Convert.ToDecimal(dr["Quantity"]),
                         П000000000016Specified = true

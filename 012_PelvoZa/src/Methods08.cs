@@ -360,7 +360,7 @@ namespace PelvoZa
                     ФайлДокументОбъемОборотаОборотСведПроизвИмпортерПоставщикВозврат Возврат = new ФайлДокументОбъемОборотаОборотСведПроизвИмпортерПоставщикВозврат
                     {
                         П000000000013 = String.IsNullOrWhiteSpace(dr["PurcDate"].ToString()) ? DateTime.Now.ToString("dd.MM.yyyy") : Convert.ToDateTime(dr["PurcDate"]).ToString("dd.MM.yyyy"),
-                        П000000000014 = dr["DocNumber"].ToString(),
+                        П000000000014 = dr["PurchNumb"].ToString(),
                         П000000000015 = dr["DocNumber"].ToString(),
                         П000000000016 = Math.Round(Convert.ToDecimal(dr["Quantity"]), 5) + (decimal)0.00001,
                         П000000000016Specified = true
