@@ -33,6 +33,7 @@ namespace PelvoZa
                op4DAL = PostDAL - (value + Op1DAL - Op2DAL - Op3DAL + Op34DAL - Op39DAL + Op8DAL - Op7DAL);
                prevDAL = value;
                NotifyPropertyChanged("PrevDAL");
+               NotifyPropertyChanged("Op4DAL");
             }
             else
             {
@@ -80,6 +81,7 @@ namespace PelvoZa
                // other inputs.
                postDAL = PrevDAL + Op1DAL - Op2DAL - op3DAL + Op4DAL + Op34DAL - Op39DAL + Op8DAL - Op7DAL;
                NotifyPropertyChanged("Op1DAL");
+               NotifyPropertyChanged("PostDAL");
             }
             else
             {
@@ -104,6 +106,7 @@ namespace PelvoZa
                op4DAL = PostDAL - (PrevDAL + Op1DAL - value - Op3DAL + Op34DAL - Op39DAL + Op8DAL - Op7DAL);
                op2DAL = value;
                NotifyPropertyChanged("Op2DAL");
+               NotifyPropertyChanged("Op4DAL");
             }
             else
             {
@@ -129,6 +132,7 @@ namespace PelvoZa
                op4DAL = value - (PrevDAL + Op1DAL - Op2DAL - Op3DAL + Op34DAL - Op39DAL + Op8DAL - Op7DAL);
                postDAL = value;
                NotifyPropertyChanged("PostDAL");
+               NotifyPropertyChanged("Op4DAL");
             }
             else
             {
@@ -154,6 +158,7 @@ namespace PelvoZa
                op4DAL = PostDAL - (PrevDAL + Op1DAL - Op2DAL - value + Op34DAL - Op39DAL + Op8DAL - Op7DAL);
                op3DAL = value;
                NotifyPropertyChanged("Op3DAL");
+               NotifyPropertyChanged("Op4DAL");
             }
             else
             {
@@ -181,6 +186,7 @@ namespace PelvoZa
                op4DAL = PostDAL - (PrevDAL + Op1DAL - Op2DAL - op3DAL + value - Op39DAL + Op8DAL - Op7DAL);
                op34DAL = value;
                NotifyPropertyChanged("Op34DAL");
+               NotifyPropertyChanged("Op4DAL");
             }
             else
             {
@@ -211,6 +217,7 @@ namespace PelvoZa
                op4DAL = PostDAL - (PrevDAL + Op1DAL - Op2DAL - op3DAL + Op34DAL - Op39DAL + Op8DAL - value);
                op7DAL = value;
                NotifyPropertyChanged("Op7DAL");
+               NotifyPropertyChanged("Op4DAL");
             }
             else
             {
@@ -236,6 +243,7 @@ namespace PelvoZa
                op4DAL = PostDAL - (PrevDAL + Op1DAL - Op2DAL - op3DAL + Op34DAL - Op39DAL + value - Op7DAL);
                op8DAL = value;
                NotifyPropertyChanged("Op8DAL");
+               NotifyPropertyChanged("Op4DAL");
             }
             else
             {
@@ -262,6 +270,7 @@ namespace PelvoZa
                postDAL = PrevDAL + Op1DAL - Op2DAL - op3DAL + value + Op34DAL - Op39DAL + Op8DAL - Op7DAL;
                op4DAL = value;
                NotifyPropertyChanged("Op4DAL");
+               NotifyPropertyChanged("PostDAL");
             }
             else
             {
