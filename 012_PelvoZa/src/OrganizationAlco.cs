@@ -269,13 +269,13 @@ namespace PelvoZa
                              "from partners p " +
                              "where " +
                              $"  (p.UniqueCode in (select producer from goodsalcohol where " +
-                             $"   goodid in (select goodid from operations where " +
+                             $"   goodid in (select goodid from operations where docindate<@DateTo and " +
                              $"   objectid in ({objects}))" +
                              $"   and goodid in (select goodid from goodsproperties where typeid = 10 and value in {alko})" +
                              $"   ) and substring(p.uniquecode, 1,2) <> '05')" +
                              "  or " +
                              $"  (p.UniqueCode in (select importer from goodsalcohol where  " +
-                             $"  goodid in (select goodid from operations where  " +
+                             $"  goodid in (select goodid from operations where docindate<@DateTo and " +
                              $"  objectid in ({objects}))" +
                              $"   and goodid in (select goodid from goodsproperties where typeid = 10 and value in {alko})" +
                              $"    and importer <> '') and substring(p.uniquecode, 1,2) <> '05'))", conn);
@@ -566,8 +566,8 @@ $"value in {alko}) and op1.objectid in ({objects}) and OperType in (1,39) and op
             $"isnull(ga.CodeAP,'') as CodeAP,  Purch.ID as PurchID, Purch.DisplayName as PurchName, Purch.IdentityNumber as PurchINN, Purch.TaxNumber as PurchKPP,  " +
             "case when (cast(ga.Capacity as decimal(18,3)))=0 then  sum(op1.Quantity/g.ratio) else isnull(sum(op1.Quantity*ga.Capacity/10), sum(op1.Quantity)) end as Quantity, " +
             "op1.DocInDate as PurcDate, op1.DocInNote as PurchNumb, op1.DocNumber as DocNumber " +
-            "From goodsalcohol ga " +
-            "left join (Select ID, case when measuremain like 'дал%' then 1 else 10 end as ratio from goods) G  on G.ID = ga.Goodid " +
+            "From (select *, ROW_NUMBER() OVER (PARTITION BY goodid ORDER BY alcocode) AS rn from goodsalcohol) ga " +
+            "left join (Select ID, case when measuremain like 'дал%' then 1 else 10 end as ratio from goods) G  on G.ID = ga.Goodid AND ga.rn = 1 " +
             "left join operations op1  on op1.goodid = ga.goodid " +
             "left join (select distinct (select top 1 ID from partners where identitynumber = p.identitynumber and taxnumber = p.taxnumber) as [ID],  p.DisplayName as [DisplayName], p.identitynumber as [identitynumber], p.TaxNumber as [TaxNumber], UniqueCode from partners p) Prod on ((substring(ga.producer, 1,2) <> '05' and ga.producer <> '' and Prod.UniqueCode = ga.producer )or (substring(ga.producer, 1,2) = '05' and ga.Importer <> '' and  Prod.UniqueCode = ga.Importer )or (substring(ga.producer, 1,2) = '05' and ga.Importer = '' and  Prod.UniqueCode = ga.Producer ))" +
             "left join Objects Ob on Ob.ID = op1.ObjectID " +
@@ -822,7 +822,7 @@ $"[Object], [ObFSRSRID],[PID],[Producer],[INN],[KPP],[CodeAP]", conn);
             catch (Exception e)
             {
                 AppLogs.MessageLog(e, string.Format("MethodName: OrganizationAlco.GetOpertionProducerBase."), ELogStatus.Error);
-                return true;
+                return false;
             }
         }
 
