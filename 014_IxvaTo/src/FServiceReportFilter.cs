@@ -200,6 +200,8 @@ namespace IxvaTo
                             case "kcbStatus":
                                 if (lv.Value == null) break;
 
+                                foreach (KryptonContextMenuItem item in kcmMenuStatus.Items) item.Checked = false;
+
                                 foreach (string val in lv.Value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                                 {
                                     // Saved status values are the enum's integer tags, not its
@@ -208,9 +210,8 @@ namespace IxvaTo
                                     var kcmi = kcmMenuStatus.Items.FirstOrDefault(x => (int)((KryptonContextMenuItem)x).Tag == Convert.ToInt32(val));
 
                                     // Setting Checked raises Kcmi_CheckStateChanged, which appends
-                                    // the name to the button text. Calling Deserializing again, as
-                                    // Cancel does, therefore starts from whatever text the button
-                                    // already shows.
+                                    // the name to the button text. Every item was unchecked above,
+                                    // so a second call, as Cancel makes, starts from empty text.
                                     if (kcmi != null) ((KryptonContextMenuItem)kcmi).Checked = true;
                                 }
 
