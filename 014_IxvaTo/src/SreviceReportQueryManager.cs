@@ -163,13 +163,13 @@ namespace IxvaTo
                     }
                     if (!string.IsNullOrWhiteSpace(Objects))
                     {
-                    // Objects is bound as one string parameter, so "in (@Objects)" compares
-                    // against a single value; a comma list such as "1,2" is not split here.
-                    strQuery.AppendLine(@"AND ObjectID in (@Objects)");
+                    // Objects is split on commas and bound as an array, so "in @Objects" is
+                    // expanded into one parameter per ID; a comma list such as "1,2" is split here.
+                    strQuery.AppendLine(@"AND ObjectID in @Objects ");
                     }
                     if (!string.IsNullOrWhiteSpace(goodsGroups))
                     {
-                    strQuery.AppendLine(@"AND g.Groupid in (@GoodsGroups) ");
+                    strQuery.AppendLine(@"AND g.Groupid in @GoodsGroups ");
                     }
                     strQuery.AppendLine(@"group by g.displayname, g.code)");
                     switch (RealQuantity)
@@ -191,11 +191,11 @@ namespace IxvaTo
                                         // No space separates this clause from the status test
                                         // above except the line break AppendLine adds, and that
                                         // break is what keeps the SQL valid.
-                                        strQuery.AppendLine(@"AND ObjectID in (@Objects)");
+                                        strQuery.AppendLine(@"AND ObjectID in @Objects ");
                                     }
                                     if (!string.IsNullOrWhiteSpace(goodsGroups))
                                     {
-                                        strQuery.AppendLine(@"AND g.Groupid in (@GoodsGroups) ");
+                                        strQuery.AppendLine(@"AND g.Groupid in @GoodsGroups ");
                                     }    
                     strQuery.AppendLine(@"GROUP BY g.code
                             )");
@@ -211,11 +211,11 @@ namespace IxvaTo
                                 WHERE createddatetime <= GetDate() and o.status = 1");
                             if (!string.IsNullOrWhiteSpace(Objects))
                             {
-                                strQuery.AppendLine(@"AND ObjectID in (@Objects)");
+                                strQuery.AppendLine(@"AND ObjectID in @Objects ");
                             }
                             if (!string.IsNullOrWhiteSpace(goodsGroups))
                             {
-                                strQuery.AppendLine(@"AND g.Groupid in (@GoodsGroups) ");
+                                strQuery.AppendLine(@"AND g.Groupid in @GoodsGroups ");
                             }
                             strQuery.AppendLine(@"GROUP BY g.code
                             )");
@@ -266,7 +266,7 @@ namespace IxvaTo
 
                     string sql = strQuery.ToString();
 
-                    var liste = conn.Query<ABCAnaliz.ABCAnaliz>(sql: sql, param: new { DateStart = DateStart, DateEnd = DateEnd  , Objects = Objects, GoodsGroups = goodsGroups }, commandTimeout: 0).ToList();
+                    var liste = conn.Query<ABCAnaliz.ABCAnaliz>(sql: sql, param: new { DateStart = DateStart, DateEnd = DateEnd  , Objects = SplitList(Objects), GoodsGroups = SplitList(goodsGroups) }, commandTimeout: 0).ToList();
                     return new TeltaRexBindingList<ABCAnaliz.ABCAnaliz>(liste);
 
                 }

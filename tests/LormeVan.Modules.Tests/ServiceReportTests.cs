@@ -31,14 +31,14 @@ namespace LormeVan.Tests
         }
 
         /// <summary>A posted sale line (OperType 2, outgoing).</summary>
-        private static void AddSale(string cs, int goodID, decimal quantity, decimal price, DateTime date)
+        private static void AddSale(string cs, int goodID, decimal quantity, decimal price, DateTime date, int objectID = 1)
         {
             ModuleDatabase.Execute(cs,
                 "INSERT INTO [Operations] ([OperType], [DocPrefix], [DocNumber], [PartnerID], [GoodID], [AttributeID], [ObjectID], [Quantity], [Sign], " +
                 "[PriceIn], [PriceOut], [PriceOutNotEdit], [Discount], [VatIn], [VatOut], [RoundSum], [CurrencyID], [CurrencyValue], [CreatedUserID], " +
                 "[CreatedDateTime], [EditedUserID], [EditedDateTime], [EmployeeID], [DocInNote], [DocInDate], [Note], [MachineName], [Status], [Total]) " +
-                "VALUES (2, '', 1, 1, @GoodID, 0, 1, @Quantity, -1, 0, @Price, @Price, 0, 0, 0, 0, 1, 1, 1, @Date, 1, @Date, 1, '', @Date, '', '', 1, @Total)",
-                new SqlParameter("@GoodID", goodID), new SqlParameter("@Quantity", quantity), new SqlParameter("@Price", price),
+                "VALUES (2, '', 1, 1, @GoodID, 0, @ObjectID, @Quantity, -1, 0, @Price, @Price, 0, 0, 0, 0, 1, 1, 1, @Date, 1, @Date, 1, '', @Date, '', '', 1, @Total)",
+                new SqlParameter("@GoodID", goodID), new SqlParameter("@ObjectID", objectID), new SqlParameter("@Quantity", quantity), new SqlParameter("@Price", price),
                 new SqlParameter("@Total", quantity * price), new SqlParameter("@Date", date));
         }
 
@@ -62,6 +62,22 @@ namespace LormeVan.Tests
             // By sum (70, 200, 20) the order of the classes differs.
             Assert.Equal("A", rows.Single(r => r.GoodCode == "002").AbcSalesPriceOut);
             Assert.Equal("C", rows.Single(r => r.GoodCode == "003").AbcSalesPriceOut);
+        }
+
+        [Fact]
+        public void AbcReportOfTwoObjectsCountsTheSalesOfBoth()
+        {
+            string cs = ModuleDatabase.Create(sql);
+            var day = new DateTime(2026, 3, 10, 12, 0, 0);
+            AddSale(cs, AddGood(cs, "001", "Хлеб"), 70, 1, day);
+            AddSale(cs, AddGood(cs, "002", "Молоко"), 30, 1, day, 2);
+            AddSale(cs, AddGood(cs, "003", "Соль"), 10, 1, day, 3);
+
+            // fABC passes the objects picked in its dialog as their IDs joined by commas.
+            var rows = SreviceReportQueryManager.GetDataABC(true, day.Date, true, day.Date.AddDays(1), "1,2");
+
+            Assert.Equal(new[] { "001", "002" }, rows.Select(r => r.GoodCode).ToArray());
+            Assert.Equal(100m, rows[0].AllSalesQuantity);
         }
 
         [Fact]
