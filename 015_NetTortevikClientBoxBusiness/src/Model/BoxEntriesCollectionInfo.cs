@@ -4,15 +4,15 @@ using System.Runtime.Serialization;
 namespace Net.Tortevik.Client.Box.Business.Model
 {
    /// <summary>
-   /// Members without Name keep the property names, TotalCount and Entries, as the JSON keys.
+   /// Members set Name to the snake-case JSON keys, total_count and entries.
    /// </summary>
    [DataContract]
    public class BoxEntriesCollectionInfo : BaseBoxInfo
    {
-      [DataMember]
+      [DataMember(Name = "total_count")]
       public int TotalCount { get; set; }
 
-      [DataMember]
+      [DataMember(Name = "entries")]
       public List<BoxEntriesInfo> Entries { get; set; }
    }
 }
