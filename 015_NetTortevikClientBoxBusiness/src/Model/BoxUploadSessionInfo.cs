@@ -5,6 +5,7 @@ namespace Net.Tortevik.Client.Box.Business.Model
     /// <summary>
     ///     This container transmits an information about a session of chunked upload.
     /// </summary>
+    [DataContract]
     public class BoxUploadSessionInfo : BoxErrorInfo
     {
         /// <summary>
