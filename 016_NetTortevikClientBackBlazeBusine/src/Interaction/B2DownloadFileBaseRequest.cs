@@ -64,7 +64,7 @@ namespace Net.Tortevik.Client.BackBlaze.Business.Interaction
                     // ResponseHeadersRead returns once the headers arrive, so the body is streamed
                     // to the writer rather than buffered in memory.
                     using (var r = httpClient.SendAsync(httpRequest, HttpCompletionOption.ResponseHeadersRead, token))
-                    using (var response = r.Result)
+                    using (var response = r.GetAwaiter().GetResult())
                     {
                         // Any status other than 200 or 206 is read as a JSON error body into the
                         // result, which CheckResponseError below then inspects.
@@ -124,7 +124,7 @@ namespace Net.Tortevik.Client.BackBlaze.Business.Interaction
                                 {
                                     // The copy buffer is 1 MiB, so progress events come at most
                                     // once per copied block of that size.
-                                    streamResponse.CopyToAsync(writer, 1024 * 1024, token).Wait();
+                                    streamResponse.CopyToAsync(writer, 1024 * 1024, token).GetAwaiter().GetResult();
                                     writer.Flush();
 
                                     if (sha1 != null)
