@@ -74,7 +74,7 @@ namespace Net.Tortevik.Client.BackBlaze.Business.Interaction
 				var size      = str.Length;
 				string sizeTxt = size.ToString();
 				// Copy buffer is capped at 1 MiB; smaller bodies use a buffer of their own size.
-				using (StreamContent content = new StreamContent(str, (int)Math.Min(1048576, size)))
+				using (StreamContent content = new StreamContent(str, (int)Math.Max(1, Math.Min(1048576, size))))
 				{
 					// The timeout grows with the body size; see GetTransferringTimeout.
 					httpClient.Timeout = ServiceDefs.GetTransferringTimeout(size);
@@ -93,7 +93,7 @@ namespace Net.Tortevik.Client.BackBlaze.Business.Interaction
 					try
 					{
 						using (Task<HttpResponseMessage> task = httpClient.SendAsync(requestMessage, token))
-						using (HttpResponseMessage response = task.Result)
+						using (HttpResponseMessage response = task.GetAwaiter().GetResult())
 						{
 							Log.Trace("{0}. Response.StatusCode: {1}", nameof(DoExecute), response.StatusCode);
 							using (Task<Stream> task2 = response.Content.ReadAsStreamAsync())
