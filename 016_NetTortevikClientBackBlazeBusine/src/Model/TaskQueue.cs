@@ -15,6 +15,7 @@ namespace Net.Tortevik.Client.BackBlaze.Business.Model
     {
         private CancellationToken _token;
         private CancellationTokenSource _tokenSource;
+        private CancellationTokenRegistration _registration;
         private byte _maxConcurrentTasks;
         private int _nextTaskIndex;
         private List<TaskItem> _taskList;
@@ -30,7 +31,7 @@ namespace Net.Tortevik.Client.BackBlaze.Business.Model
             _token = token;
             // Cancelling the outer token cancels the internal source, which stops new jobs and is
             // passed to every job.
-            _token.Register(() =>
+            _registration = _token.Register(() =>
             {
                 LogManager.GetCurrentClassLogger().Debug("TaskQueue. Cancelled with external token.");
                 _tokenSource.Cancel();
@@ -166,6 +167,7 @@ namespace Net.Tortevik.Client.BackBlaze.Business.Model
         /// </summary>
         public void Dispose()
         {
+            _registration.Dispose();
             _tokenSource?.Dispose();
             _tokenSource = null;
         }
