@@ -612,11 +612,11 @@ namespace Net.Tortevik.Client.BackBlaze
 			// ranges. A zero-length file makes no ranges and no tasks.
 			long onePartSize = Math.Min(fileInfo.ContentLength, Math.Max(AbsoluteMinimumPartSize, 1 + fileInfo.ContentLength / ServiceDefs.Const.MaxParallelTransferringThreads));
 			using (CancellationTokenSource tokenSource = new CancellationTokenSource())
+			// The caller's token is linked into an internal source, so the first failed range
+			// can also cancel the others.
+			using (token.Register(() => tokenSource.Cancel()))
 			{
 				CancellationToken internalToken = tokenSource.Token;
-				// The caller's token is linked into an internal source, so the first failed range
-				// can also cancel the others.
-				token.Register(() => tokenSource.Cancel());
 
 				EventHandler<RangeTransferredEventArgs> onProgress = null;
 				if (progressCallback != null)
