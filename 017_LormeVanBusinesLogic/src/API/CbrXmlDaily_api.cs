@@ -54,7 +54,7 @@ namespace LormeVan.BusinesLogic.API
                 {
                     case "EUR": return Convert.ToDecimal(result.Valute.EUR.Value);
                     case "USD": return Convert.ToDecimal(result.Valute.USD.Value);
-                    case "CNY": return Convert.ToDecimal(result.Valute.USD.Value);
+                    case "CNY": return Convert.ToDecimal(result.Valute.CNY.Value);
                     default: return decimal.Zero;
                 }
             }
