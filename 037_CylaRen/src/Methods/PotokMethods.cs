@@ -54,8 +54,9 @@ namespace CylaRen.Methods
         {
             //Методы работы с сертификатом
             x509Certificate = GetCertificate();
-            // The signer needs an X509Certificate2. If GetCertificate returned null, this line
-            // throws, and nothing in the constructor catches it.
+            // Without the configured certificate there is no sign-in, and the token stays empty.
+            if (x509Certificate == null)
+                return;
             x509Certificate2 = new X509Certificate2(x509Certificate);
 
             // SubjectName.Format(true) puts each attribute on its own line. GetOrganization
@@ -70,14 +71,12 @@ namespace CylaRen.Methods
 
         /// <summary>
         /// Looks in the CurrentUser "My" store for the certificate whose thumbprint matches the
-        /// configured one. If none matches, it falls back to the last certificate it went through
-        /// that has a CN. On any exception it returns null.
+        /// configured one. If none matches, or on any exception, it returns null.
         /// </summary>
         private X509Certificate GetCertificate()
         {
             try
             {
-                X509Certificate x509Certificate = new X509Certificate();
                 X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
                 store.Open(OpenFlags.ReadOnly);
                 var certEnumererator = store.Certificates.GetEnumerator();
@@ -112,14 +111,9 @@ namespace CylaRen.Methods
                         // Returning here skips store.Close().
                         return current;
                     }
-
-                    // Remembers the last candidate, so an unmatched thumbprint still returns some
-                    // certificate instead of failing. If the store has no candidates, the result
-                    // is an empty X509Certificate.
-                    x509Certificate = current;
                 }
                 store.Close();
-                return x509Certificate;
+                return null;
             }
             catch (Exception ex)
             {

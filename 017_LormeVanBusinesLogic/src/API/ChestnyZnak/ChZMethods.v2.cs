@@ -376,7 +376,7 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
                 }
 
                 store1.Close();
-                return x509Certificate;
+                return null;
             }
             catch (Exception ex)
             {
