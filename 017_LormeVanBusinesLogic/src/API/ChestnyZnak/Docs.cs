@@ -41,7 +41,11 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
             }
             set
             {
-                Status = value;
+                string[] parts = string.IsNullOrWhiteSpace(DateWithStatus) ? new[] { DateTime.Now.ToString() } : DateWithStatus.Split('_');
+                if (parts.Length < 2)
+                    Array.Resize(ref parts, 2);
+                parts[1] = value.ToString();
+                DateWithStatus = string.Join("_", parts);
                 OnPropertyChanged("Status");
             }
         }
@@ -218,7 +222,7 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
                     cmdInsert.Parameters.AddWithValue("@CreatedDateTime", CreatedDate);
                     cmdInsert.Parameters.AddWithValue("@EditedDateTime", EditedDate);
                     cmdInsert.Parameters.AddWithValue("@Status", Status);
-                    cmdInsert.Parameters.AddWithValue("@Response", Response);
+                    cmdInsert.Parameters.AddWithValue("@Response", (object)Response ?? DBNull.Value);
                     cmdInsert.Parameters.AddWithValue("@Note", Note);
                     // A null FileData is stored as an empty byte array with size 0 rather than as
                     // NULL.
