@@ -224,7 +224,7 @@ namespace LormeVan.DeviceManager
         /// отправка данных в POS устройство
         /// </summary>
         /// <returns>Статус транзакции</returns>
-        private async Task<bool> Pay()
+        private async Task<bool> Pay(CancellationToken token)
         {
             data.opData.SetResponse($"{device.Name}. Создание QR-кода.", (int)EResponseCodeDevice.Process);
 
@@ -238,6 +238,11 @@ namespace LormeVan.DeviceManager
             int tryCount = 0;
             while (true)
             {
+                if (token.IsCancellationRequested)
+                {
+                    data.opData.SetImage(null);
+                    return false;
+                }
                 // Twenty polls three seconds apart give the sixty seconds named in the log text;
                 // the QR image is cleared on exit so it does not stay on screen.
                 if (tryCount == 20)
@@ -260,8 +265,8 @@ namespace LormeVan.DeviceManager
                 }
 
                 // Any failed status check, including an HTTP error or a not-ready consumer, just
-                // waits and retries until the attempt limit.
-                await Task.Delay(3000);
+                // waits and retries until the attempt limit or a cancel.
+                await Task.WhenAny(Task.Delay(3000, token));
                 tryCount++;
             }
 
@@ -300,6 +305,8 @@ namespace LormeVan.DeviceManager
             {
                 // Ten polls three seconds apart give thirty seconds, while the on-screen text
                 // still says "of 20".
+                if (token.IsCancellationRequested)
+                    return false;
                 if (tryCount == 10)
                 {
                     AppLogs.Info("{0}. Получение статуса прервано по таймауту (30 секунд).", device.Name);
@@ -326,7 +333,7 @@ namespace LormeVan.DeviceManager
                     }
                 }
 
-                await Task.Delay(3000);
+                await Task.WhenAny(Task.Delay(3000, token));
                 tryCount++;
             }
 
@@ -698,7 +705,7 @@ namespace LormeVan.DeviceManager
                 {
                     return await Task.Run(() =>
                     {
-                        return Pay();
+                        return Pay(token);
                     }, token);
                 }
                 return await Task.Run(() =>

@@ -118,8 +118,9 @@ namespace LormeVan.BusinesLogic.API
             try
             {
                 // Checked before starting work; once a Task.Run has begun, the token does not stop
-                // Pay or CancelPay part way.
+                // CancelPay part way, while Pay checks it between polls.
                 var token = ctsPayQR.Token;
+                payToken = token;
                 if (ctsPayQR.IsCancellationRequested || ctsPayQR.Token.IsCancellationRequested)
                 {
                     return false;
@@ -154,6 +155,10 @@ namespace LormeVan.BusinesLogic.API
         /// as still pending.
         /// </summary>
         int status;
+        /// <summary>
+        /// Token of the current PayAsync call, watched by the polling loops in Pay.
+        /// </summary>
+        System.Threading.CancellationToken payToken;
         #endregion
         /// <summary>
         /// post запрос для отмены операции через qr код
@@ -262,6 +267,11 @@ namespace LormeVan.BusinesLogic.API
             int count = 0;
             while (true)
             {
+                if (payToken.IsCancellationRequested)
+                {
+                    opData.SetImage(null);
+                    return false;
+                }
                 // 20 tries with 3000 ms between them make about 60 seconds, plus the time each
                 // request takes.
                 if (count == 20)
@@ -282,7 +292,7 @@ namespace LormeVan.BusinesLogic.API
                 }
                 // The delay applies only after a try that failed, so a ready consumer is picked up
                 // at once.
-                await Task.Delay(3000);
+                await Task.WhenAny(Task.Delay(3000, payToken));
                 count++;
             }
             // отправить на сервер opData для его оплаты
@@ -309,6 +319,10 @@ namespace LormeVan.BusinesLogic.API
             count = 0;
             while (true)
             {
+                if (payToken.IsCancellationRequested)
+                {
+                    return false;
+                }
                 // 10 tries 3000 ms apart make about 30 seconds; the on-screen text still says "of
                 // 20".
                 if (count == 10)
@@ -334,7 +348,7 @@ namespace LormeVan.BusinesLogic.API
                             return false;
                     }
                 }
-                await Task.Delay(3000);
+                await Task.WhenAny(Task.Delay(3000, payToken));
                 count++;
             }
         }

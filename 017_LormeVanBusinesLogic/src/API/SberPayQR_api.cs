@@ -85,9 +85,8 @@ namespace LormeVan.BusinesLogic.API
                 CancellationToken ct = ctsPayQR.Token;
                 if (ctsPayQR.IsCancellationRequested || ctsPayQR.Token.IsCancellationRequested) return false;
 
-                // The token is only checked before Pay starts. Pay itself never looks at it, so
-                // cancelling later does not stop the polling.
-                return await Task.Run(() => { return Pay(); }, ctsPayQR.Token);
+                // Pay also checks the token between status polls, so cancelling stops the polling.
+                return await Task.Run(() => { return Pay(ct); }, ctsPayQR.Token);
             }
             catch
             {
@@ -132,7 +131,7 @@ namespace LormeVan.BusinesLogic.API
         /// Оплата через Cбербанк QR
         /// </summary>
         /// <returns>True - Успех, False - нет</returns>
-        private async Task<bool> Pay()
+        private async Task<bool> Pay(CancellationToken ct)
         {
             #region Запрашиваем токен
 
@@ -165,6 +164,8 @@ namespace LormeVan.BusinesLogic.API
             // request time, then false.
             for (int count = 0; ; count++)
             {
+                if (ct.IsCancellationRequested)
+                    return false;
                 if (count == 12)
                 {
                     AppLogs.MessageLog("Получение статуса от банка прервано по таймауту (60 секунд).", ELogStatus.Information);
@@ -183,7 +184,7 @@ namespace LormeVan.BusinesLogic.API
                         return true;
                     }
                 }
-                await Task.Delay(5500);
+                await Task.WhenAny(Task.Delay(5500, ct));
             }
         }
         #endregion
