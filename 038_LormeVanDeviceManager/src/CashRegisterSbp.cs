@@ -179,8 +179,8 @@ namespace LormeVan.DeviceManager
                 data.opData.SetResponse("Активация кассовой ссылки СБП", 2);
 
                 // CreateOrder runs synchronously on a pool thread; the token only stops the await
-                // from starting, not the HTTP call itself, since CreateClient disables the
-                // RestSharp timeout.
+                // from starting, not the HTTP call itself, which ends at RestSharp's default
+                // timeout.
                 if (!await Task.Run(() => CreateOrder(), token))
                     return false;
 
@@ -503,9 +503,9 @@ namespace LormeVan.DeviceManager
 
         private static RestClient CreateClient(string host)
         {
-            // A timeout of -1 means no client-side limit, so a hung server blocks the calling
-            // thread indefinitely.
-            return new RestClient(host) { Timeout = -1 };
+            // A timeout of 0 keeps RestSharp's default limit, so a hung server cannot block the
+            // calling thread indefinitely.
+            return new RestClient(host) { Timeout = 0 };
         }
 
         private static void AddAuthHeaders(RestRequest request, PosDevice device)

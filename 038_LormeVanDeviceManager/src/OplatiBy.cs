@@ -94,9 +94,9 @@ namespace LormeVan.DeviceManager
                 }
 
                 var client = new RestClient(host);
-                // A timeout of -1 leaves the request without a client-side limit, so a silent
-                // service blocks this call until the connection itself fails.
-                client.Timeout = -1;
+                // A timeout of 0 keeps RestSharp's default limit, so a silent service cannot block
+                // this call for ever.
+                client.Timeout = 0;
                 var request = new RestRequest(TOKENS, Method.GET);
 
                 request.AddHeader("regNum", regNum);
@@ -174,7 +174,7 @@ namespace LormeVan.DeviceManager
                 string jsonBody = JsonConvert.SerializeObject(posPayRequest, Newtonsoft.Json.Formatting.Indented);
 
                 var client = new RestClient(host);
-                client.Timeout = -1;
+                client.Timeout = 0;
                 var request = new RestRequest($"{POS_PAYMENTS}/{paymentId}/reversals", Method.POST);
                 request.AddHeader("token", device.ID);
                 request.AddHeader("regNum", device.SerialNumber);
@@ -348,7 +348,7 @@ namespace LormeVan.DeviceManager
             try
             {
                 var client = new RestClient(host);
-                client.Timeout = -1;
+                client.Timeout = 0;
                 var request = new RestRequest($"{POS_PAYMENTS}/{paymentId}", Method.GET);
                 // The payment id goes both into the path and into a header; unlike the other calls
                 // this request sends no token header.
@@ -423,7 +423,7 @@ namespace LormeVan.DeviceManager
                 AppLogs.Info("{0}. Отправка данных для оплаты.", device.Name);
 
                 var client = new RestClient(host);
-                client.Timeout = -1;
+                client.Timeout = 0;
                 var request = new RestRequest(POS_PAYMENTS, Method.POST);
                 request.AddHeader("token", device.ID);
                 request.AddHeader("regNum", device.SerialNumber);
@@ -478,7 +478,7 @@ namespace LormeVan.DeviceManager
             try
             {
                 var client = new RestClient(host);
-                client.Timeout = -1;
+                client.Timeout = 0;
                 var request = new RestRequest(ConsumerStatus, Method.GET);
 
                 request.AddHeader("regNum", device.SerialNumber);
@@ -608,7 +608,7 @@ namespace LormeVan.DeviceManager
                 var oplatiByModel = new OplatiByCommon { PaymentMode = 2 };
 
                 var client = new RestClient(host);
-                client.Timeout = -1;
+                client.Timeout = 0;
                 var request = new RestRequest(DemandPayment, Method.POST);
 
                 request.AddHeader("regNum", device.SerialNumber);

@@ -79,9 +79,9 @@ namespace LormeVan.BusinesLogic.API
                 apiUrl = apiUrl.EndsWith("/") ? apiUrl + TOKENS : apiUrl + "/" + TOKENS;
 
                 var client = new RestClient(apiUrl);
-                // -1 disables the RestSharp timeout, so a silent server blocks this call with no
-                // limit.
-                client.Timeout = -1;
+                // 0 keeps RestSharp's default timeout, so a silent server cannot block this call
+                // for ever.
+                client.Timeout = 0;
                 var request = new RestRequest(Method.GET);
                 request.AddHeader("regNum", regNum);
                 IRestResponse response = client.Get(request);
@@ -203,7 +203,7 @@ namespace LormeVan.BusinesLogic.API
                 }
                 string stringData = Newtonsoft.Json.JsonConvert.SerializeObject(request, Formatting.Indented); 
                 var client = new RestClient(apiUrl);
-                client.Timeout = -1;
+                client.Timeout = 0;
                 var vRequest = new RestRequest(Method.POST);
                 // Sends the token saved by the previous successful call; SaveToken below replaces
                 // it with the token from this response.
@@ -363,7 +363,7 @@ namespace LormeVan.BusinesLogic.API
                 // created.
                 var apiUrl = CurrentSettings_v2.PayQrURL.EndsWith("/")? CurrentSettings_v2.PayQrURL +  PosPayments + String.Format("/{0}", paymentId) : CurrentSettings_v2.PayQrURL + "/pos/payments" + String.Format("/{0}", paymentId);
                 var client = new RestSharp.RestClient(apiUrl);
-                client.Timeout = -1;
+                client.Timeout = 0;
                 var request = new RestRequest(Method.GET);
                 // paymentId goes both in the path and as a header, and this GET sends no token
                 // header.
@@ -434,7 +434,7 @@ namespace LormeVan.BusinesLogic.API
                 AppLogs.MessageLog("ОПЛАТИ.BY. Отправка данных для оплаты.", ELogStatus.Warning);
 
                 var client = new RestClient(apiUrl);
-                client.Timeout = -1;
+                client.Timeout = 0;
 
                 var vRequest = new RestRequest(Method.POST);
                 vRequest.AddHeader("token", CurrentSettings_v2.PayQrClientSecret);
@@ -486,7 +486,7 @@ namespace LormeVan.BusinesLogic.API
                 // Consumer readiness is asked by sessionId in a header, with no token header.
                 var apiUrl = CurrentSettings_v2.PayQrURL.EndsWith("/")? CurrentSettings_v2.PayQrURL + ConsumerStatus : CurrentSettings_v2.PayQrURL + "/pos/consumerStatus";
                 var client = new RestClient(apiUrl);
-                client.Timeout = -1;
+                client.Timeout = 0;
                 var request = new RestRequest(Method.GET);
                 request.AddHeader("regNum", CurrentSettings_v2.PayQrDeviceID);
                 request.AddHeader("sessionId", sessionId.ToString());
@@ -544,7 +544,7 @@ namespace LormeVan.BusinesLogic.API
                 var stringData = Newtonsoft.Json.JsonConvert.SerializeObject(request, Formatting.Indented);
                 
                 var client = new RestClient(apiUrl);
-                client.Timeout = -1;
+                client.Timeout = 0;
                 var vRequest = new RestRequest(Method.POST);
                 vRequest.AddHeader("regNum", CurrentSettings_v2.PayQrDeviceID);
                 vRequest.AddHeader("token", CurrentSettings_v2.PayQrClientSecret);

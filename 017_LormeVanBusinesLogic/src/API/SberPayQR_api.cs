@@ -220,7 +220,7 @@ namespace LormeVan.BusinesLogic.API
                 AppLogs.MessageLog("Получение статуса заказа от " + ApiURL_Status, ELogStatus.Warning);
 
                 RestClient client = new RestClient(ApiURL_Status);
-                client.Timeout = -1;
+                client.Timeout = 0;
                 var request = new RestRequest();
                 request.Method = Method.POST;
                 request.AddHeader("Accept", "application/json");
@@ -367,7 +367,7 @@ namespace LormeVan.BusinesLogic.API
                 #region Отправка запроса
 
                 RestClient client = new RestClient(ApiURL_CreateOrder);
-                client.Timeout = -1;
+                client.Timeout = 0;
                 var request = new RestRequest();
                 request.Method = Method.POST;
                 request.AddHeader("Accept", "application/json");
@@ -465,7 +465,7 @@ namespace LormeVan.BusinesLogic.API
                 AppLogs.MessageLog("Получение токена от " + ApiURL_Token, ELogStatus.Warning);
 
                 RestClient client = new RestClient(ApiURL_Token);
-                client.Timeout = -1;
+                client.Timeout = 0;
                 var request = new RestRequest();
                 request.Method = Method.POST;
                 request.AddHeader("Accept", "application/json");
