@@ -121,10 +121,9 @@ namespace LormeVan.BusinesLogic
                 return false;
 
             // Keeps enabled campaigns that have slides and either no dates at all, an end date
-            // after today, or a start date on or before today when an end date exists. The clauses
-            // are OR-ed, so a campaign with any set end date whose start has passed stays in even
-            // when it has already ended.
-            TeltaRexData.Advertisings = TeltaRexData.Advertisings.Where(a => a.Status && a.Items.Any() && ((a.StartDate.Equals(new DateTime(1900, 1, 1, 0, 0, 0)) && a.EndDate.Equals(new DateTime(1900, 1, 1, 0, 0, 0))) || (a.EndDate > DateTime.Now.Date && !a.EndDate.Equals(new DateTime(1900, 1, 1, 0, 0, 0))) || (a.StartDate <= DateTime.Now.Date && !a.EndDate.Equals(new DateTime(1900, 1, 1, 0, 0, 0))))).ToList();
+            // after today together with a start date on or before today. A campaign with a set end
+            // date that has already passed is left out.
+            TeltaRexData.Advertisings = TeltaRexData.Advertisings.Where(a => a.Status && a.Items.Any() && ((a.StartDate.Equals(new DateTime(1900, 1, 1, 0, 0, 0)) && a.EndDate.Equals(new DateTime(1900, 1, 1, 0, 0, 0))) || (a.EndDate > DateTime.Now.Date && !a.EndDate.Equals(new DateTime(1900, 1, 1, 0, 0, 0)) && a.StartDate <= DateTime.Now.Date))).ToList();
 
             return true;
         }
@@ -221,14 +220,12 @@ namespace LormeVan.BusinesLogic
 
                     var reader = sqlCommand.ExecuteReader();
 
-                    // When the query returns no rows the shared list is left as it was rather than
-                    // cleared.
+                    // Clearing only after the query has run means a failed open or query leaves
+                    // the previous list intact; a query with no rows leaves it empty.
+                    TeltaRexData.Advertisings.Clear();
+
                     if (!reader.HasRows)
                         return true;
-
-                    // Clearing only after a non-empty result means a failed open or query leaves
-                    // the previous list intact.
-                    TeltaRexData.Advertisings.Clear();
 
                     while (reader.Read())
                     {
