@@ -99,12 +99,12 @@ namespace LormeVan.BusinesLogic
                 if (IsEmptyData || TypeData != 0)
                     return null;
 
-                // Disposing the stream right after constructing the Bitmap is a known GDI+ hazard:
-                // the bitmap may still need its source stream, so later use of the returned image
-                // can fail.
+                // The decoded bitmap is copied before its source stream is disposed, so the
+                // returned image does not depend on that stream.
                 using (var ms = new MemoryStream(Data))
+                using (var decoded = new Bitmap(ms))
                 {
-                    return new Bitmap(ms);
+                    return new Bitmap(decoded);
                 }
             }
         }
@@ -397,10 +397,9 @@ namespace LormeVan.BusinesLogic
                     sqlCommand.Parameters.AddWithValue("Text", Text);
                     sqlCommand.Parameters.AddWithValue("FontText", FontText);
                     sqlCommand.Parameters.AddWithValue("TypeData", TypeData);
-                    // Unlike InsertBase, a null Data here is passed without the placeholder;
-                    // AddWithValue with null does not send DBNull, so the command fails and Update
-                    // reports false.
-                    sqlCommand.Parameters.AddWithValue("Data", Data);
+                    // As in InsertBase, a null image is stored as a single zero byte, which
+                    // IsEmptyData later treats as empty.
+                    sqlCommand.Parameters.AddWithValue("Data", Data == null ? new byte[1] : Data);
                     sqlCommand.Parameters.AddWithValue("DisplayMode", DisplayMode);
                     sqlCommand.Parameters.AddWithValue("StartDate", StartDate);
                     sqlCommand.Parameters.AddWithValue("EndDate", EndDate);
