@@ -538,14 +538,14 @@ namespace LormeVan.BusinesLogic
             get
             {
                 string[] versionBuffer = SoftwareVersion.Split('.');
-                return $"http://services.vendor.example/AutoUpdate/{versionBuffer[0]}.{versionBuffer[1]}.{versionBuffer[2]}.X/Info.xml";
+                return $"https://services.vendor.example/AutoUpdate/{versionBuffer[0]}.{versionBuffer[1]}.{versionBuffer[2]}.X/Info.xml";
             }
         }
 
         /// <summary>
         /// URL обновления по последней версии
         /// </summary>
-        static public String UrlUpdateSoftwareLastVersion => "http://services.vendor.example/AutoUpdate/LastVersion/Info.xml";
+        static public String UrlUpdateSoftwareLastVersion => "https://services.vendor.example/AutoUpdate/LastVersion/Info.xml";
 
         /// <summary>
         /// Вызывать поиск точных товаров
