@@ -389,9 +389,8 @@ namespace LormeVan.BusinesLogic
                     command.Parameters.AddWithValue("@GroupID", GroupID);
                     command.Parameters.AddWithValue("@Color", Color);
                     command.Parameters.AddWithValue("@Font", Font);
-                    // If a Font is given but FontColor is null, @FontColor is never declared and
-                    // the UPDATE fails; that failure is only logged.
-                    if (FontColor.HasValue) command.Parameters.AddWithValue("@FontColor", FontColor);
+                    // If a Font is given but FontColor is null, [FontColor] is written as NULL.
+                    command.Parameters.AddWithValue("@FontColor", FontColor.HasValue ? (object)FontColor.Value : DBNull.Value);
                     command.ExecuteNonQuery();
                 }
             }
