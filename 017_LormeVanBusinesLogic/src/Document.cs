@@ -793,7 +793,7 @@ WHERE Op.[DocNumber] = @DocNumber AND Op.[ObjectID] = @ObjectID AND Op.[OperType
                     // The document is found by the prefix of its object, so a document whose
                     // stored prefix differs from its object's prefix is not updated and false is
                     // returned.
-                    string strSql = @"UPDATE [Operations] SET [PartnerID] = @PartnerID, [EmployeeID] = @EmployeeID, [OrganizationID] = @OrganizationID, [Note] = @Note
+                    string strSql = @"UPDATE [Operations] SET [PartnerID] = @PartnerID, [EmployeeID] = @EmployeeID, [OrganizationID] = @OrganizationID, [Note] = @Note, [DocInNote] = @DocInNote, [DocInDate] = @DocInDate
                                       WHERE [DocNumber] = @DocNumber AND [DocPrefix] = @DocPrefix AND [OperType] = @OperType AND [MachineName] = @MachineName";
                     using (SqlConnection sqlConnection = new SqlConnection(CurrentSettings_v2.ConnectionString))
                     {
@@ -817,15 +817,15 @@ WHERE Op.[DocNumber] = @DocNumber AND Op.[ObjectID] = @ObjectID AND Op.[OperType
                             return false;
                         }
 
-                        // Payments are matched without machine name, so payments of documents with
-                        // the same number and prefix from other machines get the new partner too.
-                        strSql = @"UPDATE [Payments] SET [PartnerID] = @PartnerID WHERE [DocNumber] = @DocNumber  AND [DocPrefix] = @DocPrefix AND [OperType] = @OperType";
+                        // Payments are matched by number, prefix, type and machine name.
+                        strSql = @"UPDATE [Payments] SET [PartnerID] = @PartnerID WHERE [DocNumber] = @DocNumber  AND [DocPrefix] = @DocPrefix AND [OperType] = @OperType AND [MachineName] = @MachineName";
 
                         SqlCommand sqlCommandPayment = new SqlCommand(strSql, sqlConnection);
                         sqlCommandPayment.Parameters.AddWithValue("PartnerID", partnerId);
                         sqlCommandPayment.Parameters.AddWithValue("OperType", (int)this.OperType);
                         sqlCommandPayment.Parameters.AddWithValue("DocNumber", this.DocNumber);
                         sqlCommandPayment.Parameters.AddWithValue("DocPrefix", this.Object?.DocPrefix);
+                        sqlCommandPayment.Parameters.AddWithValue("MachineName", this.MachineName);
                         sqlCommandPayment.ExecuteNonQuery();
 
                         myTransaction.Complete();
