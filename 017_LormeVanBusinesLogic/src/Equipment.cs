@@ -534,8 +534,8 @@ namespace LormeVan.BusinesLogic
         {
             try
             {
-                // GroupID is not in this column list, so the loaded objects keep the constructor
-                // value of 1 for it.
+                // GroupID is in this column list, so the loaded objects carry the stored group
+                // value.
                 string commandText = @"SELECT [ID],
                                               [SerialNumber],
                                               [Model],
@@ -553,6 +553,7 @@ namespace LormeVan.BusinesLogic
                                               [EquipmentID],
                                               [Quantity],
                                               [TypeID],
+                                              [GroupID],
                                               [Status] FROM [Equipment] WHERE [OwnerID] = @OwnerID AND [Status] = @Status";
 
                 using (SqlConnection conn = new SqlConnection(CurrentSettings_v2.ConnectionString))
