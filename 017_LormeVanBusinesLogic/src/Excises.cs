@@ -110,7 +110,8 @@ namespace LormeVan.BusinesLogic
                 using (SqlConnection con = new SqlConnection(CurrentSettings_v2.ConnectionString))
                 {
                     SqlDataAdapter adapter = new SqlDataAdapter("SELECT [ID], [GoodID], [FormA], [FormB], [Excise], [EditedDateTime], " +
-                        "[Status] FROM [dbo].[EGAISExcise] WHERE [ObjectID] = @ObjectID AND [Status] IN (@Status)", con);
+                        "[Status] FROM [dbo].[EGAISExcise] WHERE [ObjectID] = @ObjectID AND " +
+                        "',' + REPLACE(@Status, ' ', '') + ',' LIKE '%,' + CAST([Status] AS nvarchar(11)) + ',%'", con);
                     adapter.SelectCommand.Parameters.AddWithValue("@ObjectID", ObjectID);
                     adapter.SelectCommand.Parameters.AddWithValue("@Status", Status);
 
@@ -140,11 +141,11 @@ namespace LormeVan.BusinesLogic
                     con.Open();
                     //используется такой запрос, т.к. статус EExciseStatus.Sale может быть в двух случаях во время оплаты, статус может перейти в EExciseStatus.Cancel
                     SqlCommand command = new SqlCommand("UPDATE [EGAISExcise] SET [Status] = @NewStatus WHERE [ObjectID] = @ObjectID AND " +
-                        " [Status] IN (@Status)", con);
+                        " ',' + REPLACE(@Status, ' ', '') + ',' LIKE '%,' + CAST([Status] AS nvarchar(11)) + ',%'", con);
                     command.Parameters.AddWithValue("@ObjectID", ObjectID);
                     command.Parameters.AddWithValue("@NewStatus", NewStatus);
-                    // CurrentStatus is one parameter value, so IN (@Status) behaves as an equality
-                    // test against that single value.
+                    // CurrentStatus may hold one status or a comma-separated list of statuses; the
+                    // row matches when its status is one of them.
                     command.Parameters.AddWithValue("@Status", CurrentStatus);
                     command.ExecuteNonQuery();
                     return true;
