@@ -119,10 +119,12 @@ namespace LormeVan.BusinesLogic
 
                     SqlDataReader reader = cmd.ExecuteReader();
 
-                    // An empty table returns false before the list is cleared, so any previously
-                    // loaded entries stay in place.
+                    // An empty table clears the list and returns true.
                     if (!reader.HasRows)
-                        return false;
+                    {
+                        TeltaRexData.Alcohols.Clear();
+                        return true;
+                    }
 
                     // Column ordinals are found once, outside the loop, and reused for every row.
                     int goodID_Index = reader.GetOrdinal("GoodID");
@@ -133,7 +135,7 @@ namespace LormeVan.BusinesLogic
                     int producer_Index = reader.GetOrdinal("Producer");
                     int importer_Index = reader.GetOrdinal("Importer");
 
-                    // The list is cleared only after the reader has at least one row.
+                    // The list is cleared before the rows are read.
                     TeltaRexData.Alcohols.Clear();
                     while (reader.Read())
                     {

@@ -133,9 +133,12 @@ namespace LormeVan.BusinesLogic
 
                     SqlDataReader reader = cmd.ExecuteReader();
 
-                    // An empty table returns false and leaves the current Analogs list untouched.
+                    // An empty table clears the list and returns true.
                     if (!reader.HasRows)
-                        return false;
+                    {
+                        TeltaRexData.Analogs.Clear();
+                        return true;
+                    }
 
                     int goodID_Index = reader.GetOrdinal("GoodID");
                     int analogID_Index = reader.GetOrdinal("AnalogID");

@@ -94,10 +94,10 @@ namespace LormeVan.BusinesLogic
                     sqlConnection.Open();
                     SqlDataReader sqlDataReader = command.ExecuteReader();
 
-                    // An empty table returns true before the cache is cleared, so modifiers
-                    // already held in TeltaRexData.Modifiers stay in place.
+                    // An empty table clears the cache and returns true.
                     if (!sqlDataReader.HasRows)
                     {
+                        TeltaRexData.Modifiers.Clear();
                         return true;
                     }
 
