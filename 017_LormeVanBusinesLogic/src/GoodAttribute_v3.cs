@@ -349,8 +349,8 @@ namespace LormeVan.BusinesLogic
                     cmd.Parameters.AddWithValue("@ValueAttribute", this.Value);
                     cmd.Parameters.AddWithValue("@Measure", this.Measure);
                     cmd.Parameters.AddWithValue("@Barcode", Barcode);
-                    cmd.Parameters.AddWithValue("@ExpirationDate", ExpirationDate);
-                    cmd.Parameters.AddWithValue("@Grouping", Grouping);
+                    cmd.Parameters.AddWithValue("@ExpirationDate", ExpirationDate == DateTime.MinValue ? (object)DBNull.Value : ExpirationDate);
+                    cmd.Parameters.AddWithValue("@Grouping", (object)Grouping ?? DBNull.Value);
                     // Both prices are always stored as zero on insert, whatever PriceIn and
                     // PriceOut hold; prices are set later through the price groups or UpdatePrice.
                     cmd.Parameters.AddWithValue("@PriceIn", 0);
