@@ -239,9 +239,8 @@ namespace LormeVan.BusinesLogic
                     cmd.Parameters.AddWithValue("@Ratio", Ratio);
                     cmd.Parameters.AddWithValue("@Measure", Measure);
                     cmd.Parameters.AddWithValue("@OldBarcode", oldBarcode);
-                    cmd.ExecuteNonQuery();
-                    // Returns true even when no row matched the old barcode.
-                    return true;
+                    // Returns false when no row matched the old barcode.
+                    return cmd.ExecuteNonQuery() > 0;
                 }
             }
             catch (Exception e)
