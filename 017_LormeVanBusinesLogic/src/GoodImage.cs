@@ -65,10 +65,9 @@ namespace LormeVan.BusinesLogic
         {
             try
             {
-                // Matching is a case-sensitive prefix test of each entry's Value or Name against
-                // the whole good name; the first hit in list order wins, and an empty name matches
-                // the first entry.
-                ItemType defaultFileNameImage = this.DefaultImages().FirstOrDefault(i => i.Value.StartsWith(goodName) || (i.Name != null && i.Name.StartsWith(goodName)));
+                // Matching is a case-sensitive test of whether the good name starts with an entry's
+                // Value or Name; the first hit in list order wins.
+                ItemType defaultFileNameImage = this.DefaultImages().FirstOrDefault(i => goodName.StartsWith(i.Value) || (i.Name != null && goodName.StartsWith(i.Name)));
                 if (defaultFileNameImage == null)
                 {
                     return null;
@@ -165,8 +164,8 @@ namespace LormeVan.BusinesLogic
                 {
                     var extension = extensions[i];
                     // Extensions are tried in the order png, jpg, jpeg, and the first existing
-                    // file wins; the name uses ID here, while AddUpdate saves under GoodID.
-                    imagePath = $"{imageDirectory}\\{ID}_{AttributeID}.{extension}";
+                    // file wins; the name uses GoodID, as AddUpdate saves it.
+                    imagePath = $"{imageDirectory}\\{GoodID}_{AttributeID}.{extension}";
                     var image = new FileInfo(imagePath);
                     if (image.Exists)
                     {
