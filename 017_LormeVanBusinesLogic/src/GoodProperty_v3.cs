@@ -528,12 +528,13 @@ namespace LormeVan.BusinesLogic
 
                     // Tests the instance's GoodID, not the goodId argument. AddUpdate always uses
                     // a new instance, so the insert step always runs.
+                    int inserted = 0;
                     if (GoodID == 0)
                     {
                         System.Data.SqlClient.SqlCommand commandInsert = new System.Data.SqlClient.SqlCommand(commandStringInsert, sqlConnection);
                         commandInsert.Parameters.AddWithValue("@ValueProperty", value);
                         commandInsert.Parameters.AddWithValue("@TypeID", typeId);
-                        commandInsert.ExecuteNonQuery();
+                        inserted = commandInsert.ExecuteNonQuery();
                     }
 
                     System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand(commandString, sqlConnection);
@@ -541,9 +542,8 @@ namespace LormeVan.BusinesLogic
                     command.Parameters.AddWithValue("@ValueProperty", value);
                     command.Parameters.AddWithValue("@TypeID", typeId);
 
-                    // Returns false when every row already held the value, even though the insert
-                    // step may have added rows.
-                    return command.ExecuteNonQuery() > 0;
+                    // Returns false when no row was inserted and every row already held the value.
+                    return command.ExecuteNonQuery() + inserted > 0;
                 }
             }
             catch (Exception ex)
