@@ -1413,7 +1413,7 @@ namespace LormeVan.BusinesLogic
                     }
 
                     // Устанавливаем положение на первую найденную строчку
-                    opData.bsGoodsBarcodes.Position = 1;
+                    opData.bsGoodsBarcodes.Position = 0;
                     DataRowView RowFindBarcode = (DataRowView)opData.bsGoodsBarcodes.Current;
 
                     // Присваиваем первый найденный товар
@@ -1730,7 +1730,7 @@ namespace LormeVan.BusinesLogic
                 if (!String.IsNullOrWhiteSpace(this.GoodProperty.Importer))
                     AddUpdatePropertyBase(ID, this.GoodProperty.Importer, (int)EPropertyType.Importer);
             }
-            else
+            else if (dtProperties != null)
             {
                 // When a properties table is passed, the grid values are first overwritten from
                 // GoodProperty and then saved through the Properties setter.
