@@ -258,13 +258,13 @@ namespace LormeVan.BusinesLogic
                     var cmd = new SqlCommand(query.ToString(), conn);
 
                     cmd.Parameters.AddWithValue("Name", Name);
-                    cmd.Parameters.AddWithValue("Script", Script);
+                    cmd.Parameters.AddWithValue("Script", Script ?? string.Empty);
                     cmd.Parameters.AddWithValue("ValidityDate", ValidityDate);
                     cmd.Parameters.AddWithValue("ObjectID", ObjectID);
                     // SqlClient matches this parameter to @TypeStart regardless of letter case.
                     cmd.Parameters.AddWithValue("typeStart", TypeStart);
                     cmd.Parameters.AddWithValue("Priority", Priority);
-                    cmd.Parameters.AddWithValue("Note", Note);
+                    cmd.Parameters.AddWithValue("Note", Note ?? string.Empty);
                     cmd.Parameters.AddWithValue("Status", Status);
 
                     ID = Convert.ToInt32(cmd.ExecuteScalar());
