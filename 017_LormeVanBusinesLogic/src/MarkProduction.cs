@@ -28,7 +28,7 @@ public static partial class MarkProduction {
                 case EMarkCodeType.MarkBoxNotSymbol:
                 case EMarkCodeType.Common:
                     // These types carry "01" before the number, so reading starts after it.
-                    if (long.TryParse(DataMatrix.Substring(2, 14), out Code)) return Code;
+                    if (long.TryParse(DataMatrix.Substring(DataMatrix.Substring(0, 2) == SignMark ? 2 : 3, 14), out Code)) return Code;
                     break;
                 case EMarkCodeType.MarkBox:
                 case EMarkCodeType.MarkShoesNotSymbol:
@@ -80,15 +80,16 @@ public static partial class MarkProduction {
             EMarkCodeType CodeType = GetCodeType(DataMatrix);
             switch (CodeType) {
                 case EMarkCodeType.Mark:
-                    // Serial widths are fixed per type: 7 characters for Mark and
-                    // MarkBoxNotSymbol, 13 for the rest.
+                    // Serial widths are fixed per type: 7 characters for Mark,
+                    // MarkBox and MarkBoxNotSymbol, 13 for the rest.
                     return DataMatrix.Substring(14, 7);
+                case EMarkCodeType.MarkBox:
                 case EMarkCodeType.MarkBoxNotSymbol:
                     return DataMatrix.Substring(18, 7);
                 case EMarkCodeType.Common:
                 case EMarkCodeType.MarkShoesNotSymbol:
                 case EMarkCodeType.MarkShoes:
-                    return DataMatrix.Substring(18, 13);
+                    return DataMatrix.Substring(DataMatrix.Substring(0, 2) == SignMark ? 18 : 19, 13);
                 case EMarkCodeType.MarkShoesFull:
                     return DataMatrix.Substring(19, 13);
                 default:
@@ -114,10 +115,10 @@ public static partial class MarkProduction {
                 // An unparsable slice leaves result 0. A code shorter than the slice throws, and
                 // nothing here catches it.
                 int.TryParse(barcode.Substring(30, 6), out result);
-                return (decimal)(result / 1000);
+                return (decimal)result / 1000;
             case EMarkCodeType.MarkBoxNotSymbol:
                 int.TryParse(barcode.Substring(29, 6), out result);
-                return (decimal)(result / 1000);
+                return (decimal)result / 1000;
             case EMarkCodeType.Mark:
                 break;
             default:
@@ -266,11 +267,11 @@ public static partial class MarkProduction {
             ||  (Code.Substring(0, 1) == "è"     && Code.Substring(1, 2) == SignMark && Code.Length >= 19 && Code.Substring(17, 2) == SerialSeparator)
         ){
 
-            // This branch reads indexes 25 to 29 and 36 here and up to 38 below. Shorter codes
-            // throw ArgumentOutOfRangeException.
-            if (Code.Substring(25, 4) == SignPrice || Code.Substring(26, 4) == SignPrice) { // Класическая маркировка с ценой
+            // This branch reads indexes 25 to 29 and 36 here and up to 38 below. Here, codes too
+            // short for a read skip it.
+            if ((Code.Length >= 29 && Code.Substring(25, 4) == SignPrice) || (Code.Length >= 30 && Code.Substring(26, 4) == SignPrice)) { // Класическая маркировка с ценой
                 char s1 = Code[25];
-                char s2 = Code[36];
+                char s2 = Code.Length > 36 ? Code[36] : '\0';
                 if (s1 == GS && s2 == GS)
                     return EMarkCodeType.MarkBox; // Классическая маркировка
                 else
