@@ -134,7 +134,7 @@ namespace LormeVan.BusinesLogic
                     // batch, not one from other sessions.
                     var command = new SqlCommand("INSERT INTO [Menu] ([Name], [Note]) VALUES (@Name, @Note) SELECT SCOPE_IDENTITY()", connect);
                     command.Parameters.AddWithValue("@Name", Name);
-                    command.Parameters.AddWithValue("@Note", Note);
+                    command.Parameters.AddWithValue("@Note", Note ?? string.Empty);
                     ID = Convert.ToInt32(command.ExecuteScalar());
                     // An ID of zero or less is treated as a failed insert.
                     return ID > 0;
@@ -185,14 +185,17 @@ namespace LormeVan.BusinesLogic
                     connect.Open();
                     // First removes the goods groups that belong to this menu. The extra ISNULL
                     // check stops an ID of 0 from matching groups that have no menu (NULL or 0).
-                    var command = new SqlCommand("DELETE FROM [GoodsGroups] WHERE ISNULL([MenuID], 0) = @MenuID AND NOT ISNULL([MenuID], 0) = 0", connect);
+                    var transaction = connect.BeginTransaction();
+                    var command = new SqlCommand("DELETE FROM [GoodsGroups] WHERE ISNULL([MenuID], 0) = @MenuID AND NOT ISNULL([MenuID], 0) = 0", connect, transaction);
                     command.Parameters.AddWithValue("@MenuID", ID);
                     command.ExecuteNonQuery();
                     // The menu row itself is deleted last. The result reflects only this second
                     // statement.
-                    command = new SqlCommand("DELETE FROM [Menu] WHERE [ID] = @MenuID", connect);
+                    command = new SqlCommand("DELETE FROM [Menu] WHERE [ID] = @MenuID", connect, transaction);
                     command.Parameters.AddWithValue("@MenuID", ID);
-                    return command.ExecuteNonQuery() > 0;
+                    bool result = command.ExecuteNonQuery() > 0;
+                    transaction.Commit();
+                    return result;
                 }
             }
             catch (SqlException ex)
