@@ -141,7 +141,7 @@ namespace LormeVan.BusinesLogic
                 // список откаченных цен
                 System.Collections.Generic.List<OperationPriceChange> listUndo = new System.Collections.Generic.List<OperationPriceChange>();
                 // номер ц.г.
-                int.TryParse(document.Note.Split(':')[1], out var priceGroupId);
+                int.TryParse(document.Note.Substring(document.Note.LastIndexOf(':') + 1), out var priceGroupId);
 
                 // Old and new prices are swapped, so the reversal line records the current price
                 // as old and the pre-revaluation price as new. Example: a line with PriceOut 120
