@@ -157,9 +157,9 @@ namespace LormeVan.BusinesLogic
         }
 
         /// <summary>
-        /// Fills Positions with the lines of this order, found by ID. On no lines or a database
-        /// error it returns false and leaves Positions as it was, so a caller can still hold stale
-        /// lines.
+        /// Fills Positions with the lines of this order, found by ID. On no lines it empties
+        /// Positions and returns false; on a database error it returns false and leaves Positions
+        /// as it was.
         /// </summary>
         private bool GetOrderBase()
         {
@@ -175,7 +175,10 @@ namespace LormeVan.BusinesLogic
 
                     SqlDataReader sqlRd = cmdSql.ExecuteReader();
                     if (!sqlRd.HasRows)
+                    {
+                        Positions = new List<Operation>();
                         return false;
+                    }
 
                     int iNum = sqlRd.GetOrdinal("ID");
                     int iGoodID = sqlRd.GetOrdinal("GoodID");
@@ -344,8 +347,8 @@ namespace LormeVan.BusinesLogic
         }
 
         /// <summary>
-        /// Upsert of one order line. It first tries an UPDATE matched on line ID, order, good,
-        /// attribute and mark, and INSERTs when no row matched. A new line (op.ID 0) or a mark not
+        /// Upsert of one order line. It first tries an UPDATE matched on order, good, attribute and
+        /// mark, plus line ID for unmarked rows, and INSERTs when no row matched. A new line (op.ID 0) or a mark not
         /// stored yet therefore always becomes a new row, and op.ID is set to the new identity.
         /// </summary>
         private bool InsertUpdatePositionBase(Operation op, string Mark = "")
@@ -356,7 +359,7 @@ namespace LormeVan.BusinesLogic
                 {
                     cnn.Open();
                     SqlCommand cmdSql = new SqlCommand("UPDATE [OrdersDetails] SET [Quantity] = @Quantity, [Price] = @Price, [Discount] = @Discount, [Note] = @Note " +
-                        "WHERE [ID] = @ID AND [OrderID] = @OrderID AND [GoodID] = @GoodID AND [AttributeID] = @AttributeID AND [Mark] = @Mark", cnn);
+                        "WHERE ([ID] = @ID OR [Mark] <> '') AND [OrderID] = @OrderID AND [GoodID] = @GoodID AND [AttributeID] = @AttributeID AND [Mark] = @Mark", cnn);
 
                     cmdSql.Parameters.AddWithValue("@ID", op.ID);
                     cmdSql.Parameters.AddWithValue("@OrderID", ID);
