@@ -236,9 +236,9 @@ namespace LormeVan.BusinesLogic
 					command.Parameters.AddWithValue(nameof(Quantity), string.IsNullOrWhiteSpace(mark) ? Quantity : decimal.One);
 					command.Parameters.AddWithValue(nameof(Price), Price);
 					command.Parameters.AddWithValue(nameof(Discount), Discount);
-					// A null Note is passed as a null value, and ADO.NET then fails because the
-					// parameter has no value.
-					command.Parameters.AddWithValue(nameof(Note), Note);
+					// A null Note is passed as an empty string, so the parameter always has a
+					// value.
+					command.Parameters.AddWithValue(nameof(Note), Note ?? string.Empty);
 					command.Parameters.AddWithValue(nameof(Status), Status);
 
 					// SCOPE_IDENTITY returns the new row ID, which is written back to ID; any
@@ -281,7 +281,7 @@ namespace LormeVan.BusinesLogic
 				command.Parameters.AddWithValue("@OrderID", ID);
 				command.Parameters.AddWithValue(nameof(Quantity), Quantity);
 				command.Parameters.AddWithValue(nameof(Price), Price);
-				command.Parameters.AddWithValue(nameof(Note), Note);
+				command.Parameters.AddWithValue(nameof(Note), Note ?? string.Empty);
 				command.Parameters.AddWithValue(nameof(Status), Status);
 
 				// Unlike InsertBase, this method does not catch exceptions, so SQL errors reach
