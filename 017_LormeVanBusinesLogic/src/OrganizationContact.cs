@@ -181,7 +181,8 @@ namespace LormeVan.BusinesLogic
                 {
                     connection.Open();
                     string cmd = "INSERT INTO [OrganizationsContacts] ([OrganizationID], [Name], [Phone], [Email], [Position], [Note]) " +
-                        "VALUES (@OrganizationID, @Name, @Phone, @Email, @Position, @Note)";
+                        "VALUES (@OrganizationID, @Name, @Phone, @Email, @Position, @Note); " +
+                        "SELECT CAST(SCOPE_IDENTITY() AS int)";
                     var query = new SqlCommand(cmd, connection);
                     query.Parameters.AddWithValue("OrganizationID", OrganizationID);
                     query.Parameters.AddWithValue("Name", Name);
@@ -189,9 +190,15 @@ namespace LormeVan.BusinesLogic
                     query.Parameters.AddWithValue("Email", Email);
                     query.Parameters.AddWithValue("Position", Position);
                     query.Parameters.AddWithValue("Note", Note);
-                    // The generated ID is not read back, so a following Update or Remove on this
-                    // object targets ID 0.
-                    return query.ExecuteNonQuery() > 0;
+                    // The generated ID is read back, so a following Update or Remove on this
+                    // object targets the new row.
+                    var result = query.ExecuteScalar();
+                    if (result == null || result == DBNull.Value)
+                    {
+                        return false;
+                    }
+                    ID = (int)result;
+                    return true;
                 }
             }
             catch (Exception e)

@@ -183,7 +183,7 @@ namespace LormeVan.BusinesLogic
                 {
                     connection.Open();
                     string cmd = "INSERT INTO [PartnersContacts] ([PartnerID], [Name], [Phone], [Email], [Position], [Note]) " +
-                        $"VALUES (@PartnerID, @Name, @Phone, @Email, @Position, @Note)";
+                        $"VALUES (@PartnerID, @Name, @Phone, @Email, @Position, @Note) SELECT SCOPE_IDENTITY()";
                     var query = new SqlCommand(cmd, connection);
                     query.Parameters.AddWithValue("PartnerID", PartnerID);
                     query.Parameters.AddWithValue("Name", Name);
@@ -191,8 +191,9 @@ namespace LormeVan.BusinesLogic
                     query.Parameters.AddWithValue("Email", Email);
                     query.Parameters.AddWithValue("Position", Position);
                     query.Parameters.AddWithValue("Note", Note);
-                    // The inserted row's ID is not read back into this object.
-                    return query.ExecuteNonQuery() > 0;
+                    // The inserted row's ID is read back into this object.
+                    ID = Convert.ToInt32(query.ExecuteScalar());
+                    return ID > 0;
                 }
             }
             catch (Exception e)
