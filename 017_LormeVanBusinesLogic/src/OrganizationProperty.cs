@@ -184,15 +184,21 @@ namespace LormeVan.BusinesLogic
                 {
                     connection.Open();
                     string cmd = "INSERT INTO [OrganizationsProperties] ([Code], [Name], [OrganizationID], [TypeID]) " +
-                        $"VALUES (@Code, @Name, @OrganizationID, @TypeID)";
+                        $"VALUES (@Code, @Name, @OrganizationID, @TypeID); " +
+                        "SELECT CAST(SCOPE_IDENTITY() AS int)";
                     var query = new SqlCommand(cmd, connection);
                     query.Parameters.AddWithValue("Code", Code);
                     query.Parameters.AddWithValue("Name", Name);
                     query.Parameters.AddWithValue("OrganizationID", OrganizationID);
                     query.Parameters.AddWithValue("TypeID", TypeID);
-                    // True when at least one row was inserted. The new identity value is not read
-                    // back, so ID stays 0 on this object.
-                    return query.ExecuteNonQuery() > 0;
+                    // True when a row was inserted. The new identity value is read back into ID.
+                    var newId = query.ExecuteScalar();
+                    if (newId == null || newId == DBNull.Value)
+                    {
+                        return false;
+                    }
+                    ID = Convert.ToInt32(newId);
+                    return true;
                 }
             }
             catch (Exception e)

@@ -202,14 +202,15 @@ namespace LormeVan.BusinesLogic
                 {
                     connection.Open();
                     string cmd = "INSERT INTO [PartnersProperties] ([Code], [Name], [PartnerID], [TypeID]) " +
-                        $"VALUES (@Code, @Name, @PartnerID, @TypeID)";
+                        $"VALUES (@Code, @Name, @PartnerID, @TypeID) SELECT SCOPE_IDENTITY()";
                     var query = new SqlCommand(cmd, connection);
                     query.Parameters.AddWithValue("Code", Code);
                     query.Parameters.AddWithValue("Name", Name);
                     query.Parameters.AddWithValue("PartnerID", PartnerID);
                     query.Parameters.AddWithValue("TypeID", TypeID);
-                    // The new row's identity is not read back, so ID remains 0.
-                    return query.ExecuteNonQuery() > 0;
+                    // The new row's identity is read back into ID.
+                    ID = Convert.ToInt32(query.ExecuteScalar());
+                    return ID > 0;
                 }
             }
             catch (Exception e)
