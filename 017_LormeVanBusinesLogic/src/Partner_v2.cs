@@ -91,7 +91,7 @@ namespace LormeVan.BusinesLogic
                             AddContactBase(row["Name"].ToString(), row["Phone"].ToString(), row["Email"].ToString());
                             break;
                         case DataRowState.Modified:
-                            UpdateContactBase((int)row["ID"], row["Name"].ToString(), row["Phone"].ToString(), row["Email"].ToString());
+                            UpdateContactBase((int)row["ID"], row["Name"].ToString(), row["Phone"].ToString(), row["Email"].ToString(), row["Note"].ToString());
                             break;
                         case DataRowState.Deleted:
                             // A deleted row no longer has a Current version, so its ID must be
@@ -207,10 +207,13 @@ namespace LormeVan.BusinesLogic
             {
                 // Only records with Status 1 can be found, whether by ID or by text.
                 bsDictionary.Filter = string.Format("Status = 1 AND ID = {0}", PartnerID);
-                if (bsDictionary.Count > 0) GetPartner();
+                bool found = bsDictionary.Count > 0;
+                if (found) GetPartner();
                 // The filter is removed only after GetPartner has copied the fields, because
-                // GetPartner reads bsDictionary.Current, which depends on the filter.
+                // GetPartner reads bsDictionary.Current, which depends on the filter. The found
+                // row is then made current again in the unfiltered list.
                 bsDictionary.RemoveFilter();
+                if (found) bsDictionary.Position = bsDictionary.Find("ID", PartnerID);
             }
             else
             {
@@ -1119,8 +1122,8 @@ namespace LormeVan.BusinesLogic
                 // "All". A null Period throws here.
                 switch (Period.ToUpper())
                 {
-                    // Only the month number is compared with the current date's month.
-                    case "MONTH": strQuery += " AND MONTH([CreatedDateTime]) = MONTH(GetDate())"; break;
+                    // The month and the year are both compared with the current date's.
+                    case "MONTH": strQuery += " AND MONTH([CreatedDateTime]) = MONTH(GetDate()) AND YEAR([CreatedDateTime]) = YEAR(GetDate())"; break;
                     case "YEAR": strQuery += " AND YEAR([CreatedDateTime]) = YEAR(GetDate())"; break;
                     case "ALL": break;
                     default: break;
