@@ -167,15 +167,16 @@ namespace LormeVan.BusinesLogic
           connection.Open();
 
           // The ID lists and price column are spliced into the SQL text, so they must stay numeric
-          // lists and a known column name. Payments are matched to documents by DocNumber only and
-          // are not date-filtered. Only documents paid less than their total are returned.
+          // lists and a known column name. Payments are matched to documents by DocPrefix, DocNumber,
+          // PartnerID and ObjectID and are not date-filtered. Only documents paid less than their
+          // total are returned.
           SqlDataAdapter dataAdapter = new SqlDataAdapter(
             "SELECT Op.[DocPrefix], Op.[DocNumber], Op.[OperType], Op.[Sum] AS [OpSum], ISNULL(Pay.[Sum], 0) AS [PaySum], Op.[ObjectID], Op.[PartnerID] " +
             "FROM (SELECT SUM([Quantity] * " + QueryPrice + ") AS [Sum], [DocPrefix], [DocNumber], [ObjectID], [PartnerID], [OperType] FROM [Operations] " +
             "WHERE [Status] = 1 AND [OperType] = @OperType AND [PartnerID] IN (" + PartnersID + ") AND [ObjectID] IN (" + ObjectsID + ") AND [CreatedDateTime] BETWEEN @StartDate AND @EndDate " + Docs + " " +
             "GROUP BY [DocPrefix], [DocNumber], [ObjectID], [PartnerID], [OperType]) AS Op " +
-            "LEFT JOIN(SELECT [DocNumber], SUM(PaySum) AS [Sum] FROM [Payments] WHERE [OperType] = @OperType AND [PartnerID] IN (" + PartnersID + ") AND [ObjectID] IN (" + ObjectsID + ") " + Docs + " GROUP BY [DocNumber]) AS Pay " +
-            "ON Pay.[DocNumber] = Op.[DocNumber] WHERE ISNULL(Pay.[Sum], 0) < Op.[Sum]", connection);
+            "LEFT JOIN(SELECT [DocPrefix], [DocNumber], [PartnerID], [ObjectID], SUM(PaySum) AS [Sum] FROM [Payments] WHERE [OperType] = @OperType AND [PartnerID] IN (" + PartnersID + ") AND [ObjectID] IN (" + ObjectsID + ") " + Docs + " GROUP BY [DocPrefix], [DocNumber], [PartnerID], [ObjectID]) AS Pay " +
+            "ON ISNULL(Pay.[DocPrefix], '') = ISNULL(Op.[DocPrefix], '') AND Pay.[DocNumber] = Op.[DocNumber] AND Pay.[PartnerID] = Op.[PartnerID] AND Pay.[ObjectID] = Op.[ObjectID] WHERE ISNULL(Pay.[Sum], 0) < Op.[Sum]", connection);
 
           dataAdapter.SelectCommand.Parameters.AddWithValue("@OperType", TypeOperation);
           // These widen the range to whole days. Example: 1 to 3 March covers 1 March 00:00:00
@@ -220,8 +221,8 @@ namespace LormeVan.BusinesLogic
           "FROM(SELECT SUM([Quantity] * " + QueryPrice + ") AS [Sum], [DocPrefix], [DocNumber], [ObjectID], [PartnerID], [OperType] FROM [Operations] " +
           "WHERE [Status] = 1 AND [OperType] = @OperType AND [CreatedDateTime] BETWEEN @StartDate AND @EndDate AND [PartnerID] IN (" + PartnersID + ") AND [ObjectID] IN (" + ObjectsID + ") " + Docs + " " +
           "GROUP BY [DocPrefix], [DocNumber], [ObjectID], [PartnerID], [OperType]) AS Op " +
-          "LEFT JOIN(SELECT [DocNumber], SUM(PaySum) AS [Sum] FROM [Payments] WHERE [OperType] = @OperType AND [PartnerID] IN (" + PartnersID + ") AND [ObjectID] IN (" + ObjectsID + ") " + Docs + " GROUP BY [DocNumber]) AS Pay " +
-          "ON Pay.[DocNumber] = Op.[DocNumber] WHERE ISNULL(Pay.[Sum], 0) < Op.[Sum]";
+          "LEFT JOIN(SELECT [DocPrefix], [DocNumber], [PartnerID], [ObjectID], SUM(PaySum) AS [Sum] FROM [Payments] WHERE [OperType] = @OperType AND [PartnerID] IN (" + PartnersID + ") AND [ObjectID] IN (" + ObjectsID + ") " + Docs + " GROUP BY [DocPrefix], [DocNumber], [PartnerID], [ObjectID]) AS Pay " +
+          "ON ISNULL(Pay.[DocPrefix], '') = ISNULL(Op.[DocPrefix], '') AND Pay.[DocNumber] = Op.[DocNumber] AND Pay.[PartnerID] = Op.[PartnerID] AND Pay.[ObjectID] = Op.[ObjectID] WHERE ISNULL(Pay.[Sum], 0) < Op.[Sum]";
 
         using (SqlConnection connection = new SqlConnection(CurrentSettings_v2.ConnectionString))
         {
