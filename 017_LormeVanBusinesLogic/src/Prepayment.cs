@@ -57,11 +57,10 @@ namespace LormeVan.BusinesLogic
 				{
 					connection.Open();
 
-					// The query filters by partner only, so the @ObjectID parameter is sent but
-					// has no effect on the result.
+					// The query filters by partner and, when @ObjectID is not zero, by object too.
 					var query = new SqlCommand(
 						"SELECT SUM([Sum]) AS [Sum] FROM [Prepayments] " +
-						"WHERE [PartnerID] = @PartnerID", connection);
+						"WHERE [PartnerID] = @PartnerID AND (@ObjectID = 0 OR [ObjectID] = @ObjectID)", connection);
 
 					query.Parameters.AddWithValue("@PartnerID", partnerId);
 					query.Parameters.AddWithValue("@ObjectID", objectId);
