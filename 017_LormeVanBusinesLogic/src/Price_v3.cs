@@ -104,13 +104,13 @@ namespace LormeVan.BusinesLogic
                     return;
                 }
 
-                // PriceIndex is keyed on good and group only, so a price for an attribute
-                // overwrites the entry keyed for the good.
-                if (TeltaRexData.PriceIndex.ContainsKey((goodId, priceGroupId)))
+                // PriceIndex is keyed on good and group only, so only a price with no
+                // attribute goes into it.
+                if (attributeId == 0 && TeltaRexData.PriceIndex.ContainsKey((goodId, priceGroupId)))
                 {
                     TeltaRexData.PriceIndex[(goodId, priceGroupId)] = price;
                 }
-                else
+                else if (attributeId == 0)
                 {
                     TeltaRexData.PriceIndex.Add((goodId, priceGroupId), price);
                 }
@@ -129,11 +129,11 @@ namespace LormeVan.BusinesLogic
                 return;
             }
 
-            if (TeltaRexData.PriceIndex.ContainsKey((goodId, priceGroupId)))
+            if (attributeId == 0 && TeltaRexData.PriceIndex.ContainsKey((goodId, priceGroupId)))
             {
                 TeltaRexData.PriceIndex[(goodId, priceGroupId)] = price;
             }
-            else
+            else if (attributeId == 0)
             {
                 TeltaRexData.PriceIndex.Add((goodId, priceGroupId), price);
             }
@@ -177,6 +177,7 @@ namespace LormeVan.BusinesLogic
             {
                 decimal price = TeltaRexData.Recipes.Where(r => r.ID == recipe.ComponentID).ToList().Sum(s => s.PriceIn * s.Quantity);
                 ChangePrice(recipeId, price, 1, -1 , "", 0);
+                recipe.PriceIn = price;
                 ChangePriceNestedRecipes(recipe.ID);
             }
         }
