@@ -165,14 +165,14 @@ namespace LormeVan.BusinesLogic
                     cmd.Parameters.AddWithValue("@ID", ID);
                     PGID = cmd.ExecuteNonQuery();
                 }
-                // Returns the number of affected rows; zero covers both a missing ID and a logged
-                // SQL error.
+                // Returns the number of affected rows; zero means no row has that ID. A SQL error
+                // is logged and rethrown.
                 return PGID;
             }
             catch (SqlException SQLex)
             {
                 AppLogs.MessageLog(SQLex);
-                return PGID;
+                throw;
             }
         }
         #endregion
@@ -198,7 +198,7 @@ namespace LormeVan.BusinesLogic
             catch (SqlException SQLex)
             {
                 AppLogs.MessageLog(SQLex);
-                return PGID;
+                throw;
             }
         } 
         #endregion
