@@ -18,6 +18,8 @@ namespace LormeVan.BusinesLogic
 
         private BindingSource bsRules;
 
+        private static Tuple<string, Assembly> compiledRules;
+
         public MethodsRules(DataSet dsGlobalData)
         {
             this.dsGlobalData = dsGlobalData;
@@ -394,7 +396,16 @@ namespace LormeVan.BusinesLogic
                 }
 
                 //Компиляция и выполнение скриптов
-                Assembly script = CSScript.LoadMethod(stb.ToString());
+                string source = stb.ToString();
+                Tuple<string, Assembly> cached = compiledRules;
+                Assembly script;
+                if (cached != null && cached.Item1 == source)
+                    script = cached.Item2;
+                else
+                {
+                    script = CSScript.LoadMethod(source);
+                    compiledRules = Tuple.Create(source, script);
+                }
                 i = 1;
 
                 foreach (DataRowView dataRow in bsRules)
