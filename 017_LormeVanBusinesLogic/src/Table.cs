@@ -359,13 +359,13 @@ namespace LormeVan.BusinesLogic
                     string.Empty : "AND T.[GroupID] IN (" + string.Join(", ", tablesGroups.Select((g, i) => "@GroupID" + i)) + ") ";
 
                 // A table is marked IsUsed when any order for this object has a non-zero TableID
-                // and a status outside 0 and 5. Several such orders repeat the table row, and only
+                // and a status outside 0 and 5. Several such orders still give one table row, and only
                 // tables with Status 1 are listed.
                 string SQL =
                     "SELECT [ID], [Code], [DisplayName], [PrintName], [Location], [Note], [GroupID], [Status], " +
                     "(CASE WHEN Ord.[TableID] IS NULL THEN 0 ELSE 1 END) [IsUsed] " +
                     "FROM [Tables] T " +
-                    "LEFT JOIN(SELECT [TableID] FROM [Orders] " +
+                    "LEFT JOIN(SELECT DISTINCT [TableID] FROM [Orders] " +
                     "WHERE NOT [TableID] = 0 " +
                     "AND [ObjectID] = @ObjectID " +
                     "AND [Status] NOT IN(0, 5)) Ord " +
