@@ -109,6 +109,7 @@ namespace LormeVan.BusinesLogic
         }
         public User_v2 AddUser()
         {
+            string plainCard = CardNumber, plainPassword = Password;
             CardNumber = Crypto.Encrypt(CardNumber, "<PASSPHRASE>", "<SALT>", "SHA1", 2, "<INIT_VECTOR16B>");
             Password = Crypto.Encrypt(Password, "<PASSPHRASE>", "<SALT>", "SHA1", 2, "<INIT_VECTOR16B>");
             bool res = InsertUserBase();
@@ -118,10 +119,13 @@ namespace LormeVan.BusinesLogic
                 DataRowView CurrentRow = (DataRowView)bsDictionary.AddNew();
                 UpdateDataDictionary(CurrentRow);
             }
+            CardNumber = plainCard;
+            Password = plainPassword;
             return res ? this : null;
         }
         public User_v2 UpdateUser()
         {
+            string plainCard = CardNumber, plainPassword = Password;
             CardNumber = Crypto.Encrypt(CardNumber, "<PASSPHRASE>", "<SALT>", "SHA1", 2, "<INIT_VECTOR16B>");
             Password = Crypto.Encrypt(Password, "<PASSPHRASE>", "<SALT>", "SHA1", 2, "<INIT_VECTOR16B>");
             bool res = UpdateUserBase();
@@ -130,6 +134,8 @@ namespace LormeVan.BusinesLogic
                 DataRowView CurrentRow = (DataRowView)bsDictionary.Current;
                 UpdateDataDictionary(CurrentRow);
             }
+            CardNumber = plainCard;
+            Password = plainPassword;
             return res ? this : null;
         }
         public bool UpdateStatus()
