@@ -34,7 +34,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
 
         public Uri GetAuthorizationUri(string state, OneDriveResponseType responseType = OneDriveResponseType.Code, OneDriveDisplayType? displayType = null, string locale = null)
         {
-            // State, display type and locale parameters are accepted but never added to this
+            // Display type and locale parameters are accepted but never added to this
             // address.
             string url = "https://login.microsoftonline.com/common/oauth2/v2.0/authorize";
             url = Defs.ServiceDefs.Auth.GraphOAuthLocation + new Uri(url).AbsolutePath;
@@ -46,6 +46,11 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
             // Makes the service ask the user to pick an account instead of reusing a signed-in
             // one.
             request += "&prompt=select_account";
+
+            if (!string.IsNullOrEmpty(state))
+            {
+                request += "&state=" + Uri.EscapeDataString(state);
+            }
 
             // return graph api url
             return new Uri(url + "?" + request);   
@@ -73,7 +78,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
             {
                 bodyBuilder
                     .Append("&")
-                    .AppendFormat("{0}={1}", "client_secret", AuthData.ClientSecret);
+                    .AppendFormat("{0}={1}", "client_secret", Uri.EscapeDataString(AuthData.ClientSecret));
             }
 
             request.AddParameter(new Parameter
@@ -124,9 +129,9 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
                        .Append("&")
                        .AppendFormat("{0}={1}", "redirect_uri", AuthData.RedirectUri)
                        .Append("&")
-                       .AppendFormat("{0}={1}", "client_secret", AuthData.ClientSecret)
+                       .AppendFormat("{0}={1}", "client_secret", Uri.EscapeDataString(AuthData.ClientSecret ?? string.Empty))
                        .Append("&")
-                       .AppendFormat("{0}={1}", "refresh_token", refreshToken)
+                       .AppendFormat("{0}={1}", "refresh_token", Uri.EscapeDataString(refreshToken ?? string.Empty))
                        .Append("&")
                        .AppendFormat("{0}={1}", "grant_type", "refresh_token");
 
