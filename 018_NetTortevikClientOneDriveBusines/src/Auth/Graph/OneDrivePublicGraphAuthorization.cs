@@ -34,12 +34,15 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
 
         public Uri GetAuthorizationUri(string state, OneDriveResponseType responseType = OneDriveResponseType.Code, OneDriveDisplayType? displayType = null, string locale = null)
         {
-            // State, display type and locale are ignored; the address is fixed apart from the
-            // AuthData values.
+            // Display type and locale are ignored; the address is fixed apart from the
+            // AuthData values and the state.
             string url = "https://login.microsoftonline.com/common/oauth2/v2.0/authorize";
             url = Defs.ServiceDefs.Auth.GraphOAuthLocation + new Uri(url).AbsolutePath;
 
             string request = "client_id=" + AuthData.ClientId + "&scope=" + AuthData.Scope +"&response_type=" + responseType.GetStringValue() + "&redirect_uri=" + AuthData.RedirectUri;
+
+            if (!string.IsNullOrEmpty(state))
+                request += "&state=" + Uri.EscapeDataString(state);
 
             // Forces the account chooser at every sign-in.
             request += "&prompt=select_account";
