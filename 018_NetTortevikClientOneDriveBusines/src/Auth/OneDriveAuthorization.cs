@@ -131,16 +131,16 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth
 
             RestRequest request = new RestRequest(ServiceDefs.Auth.TokenResource, Method.POST);
 
-            // Values are joined as given, without URL-encoding, so a value holding '&' or '='
-            // would split into extra fields.
+            // The secret and code are URL-encoded so a value holding '&' or '=' stays inside its
+            // own field.
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.AppendFormat("{0}={1}", ServiceDefs.Auth.ClientIdParameterName, authData.ClientId)
                        .Append("&")
                        .AppendFormat("{0}={1}", ServiceDefs.Auth.RedirectUriParameterName, authData.RedirectUri)
                        .Append("&")
-                       .AppendFormat("{0}={1}", ServiceDefs.Auth.ClientSecretParameterName, authData.ClientSecret)
+                       .AppendFormat("{0}={1}", ServiceDefs.Auth.ClientSecretParameterName, FormEncode(authData.ClientSecret))
                        .Append("&")
-                       .AppendFormat("{0}={1}", ServiceDefs.Auth.CodeParameterName, code)
+                       .AppendFormat("{0}={1}", ServiceDefs.Auth.CodeParameterName, FormEncode(code))
                        .Append("&")
                        .AppendFormat("{0}={1}", ServiceDefs.Auth.GrantTypeParameterName, grantTypeValue);
 
@@ -196,7 +196,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth
             string grantTypeValue = OneDriveGrantType.RefreshToken.GetStringValue();
 
             RestRequest request = new RestRequest(ServiceDefs.Auth.TokenResource, Method.POST);
-            // Same unencoded form body as ConfirmAuthorization, carrying the refresh token in
+            // Same form body as ConfirmAuthorization, carrying the refresh token in
             // place of the code.
             request.AddParameter(
                 "application/x-www-form-urlencoded",
@@ -206,9 +206,9 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth
                               ServiceDefs.Auth.RedirectUriParameterName,
                               authData.RedirectUri,
                               ServiceDefs.Auth.ClientSecretParameterName,
-                              authData.ClientSecret,
+                              FormEncode(authData.ClientSecret),
                               ServiceDefs.Auth.RefreshTokenParameterName,
-                              refreshToken,
+                              FormEncode(refreshToken),
                               ServiceDefs.Auth.GrantTypeParameterName,
                               grantTypeValue),
                 ParameterType.RequestBody);
@@ -230,6 +230,12 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth
                     });
 
             return response;
+        }
+
+        private static string FormEncode(object value)
+        {
+            string text = Convert.ToString(value);
+            return string.IsNullOrEmpty(text) ? string.Empty : Uri.EscapeDataString(text);
         }
 
         #endregion Methods, Operators
