@@ -134,6 +134,25 @@ namespace CloudClients.Tests
         }
 
         [Fact]
+        public void DownloadFile_RetriedAfterAServerError_WritesTheFileFromTheStart()
+        {
+            var file = Upload("db.bak", Encoding.UTF8.GetBytes("backup content"));
+            var received = new MemoryStream();
+            _server.FailNext(503, "/content");
+
+            // Each chunk is written at its position and the empty last one ends the file, as a file on disk is written.
+            _client.Execute(new OneDriveFileDownloadRequest(file.Id, new FileDownloadHandler((position, chunk) =>
+            {
+                received.Position = position;
+                received.Write(chunk, 0, chunk.Length);
+                if (chunk.Length == 0) received.SetLength(position);
+            })));
+
+            Assert.Equal(0, _server.PendingFailures);
+            Assert.Equal("backup content", Encoding.UTF8.GetString(received.ToArray()));
+        }
+
+        [Fact]
         public void DeleteItem_RemovesTheFile()
         {
             var file = Upload("db.bak", new byte[1]);

@@ -70,6 +70,7 @@ namespace Net.Tortevik.Client.Box.Business.Interaction
             // memory.
             request.ResponseWriter = stream =>
             {
+                bytesTotalCount = 0;
                 var buffer = new byte[1024 * 1024]; // 1MB
                 int bytesRead;
                 while ((bytesRead = stream.Read(buffer, 0, buffer.Length)) > 0)

@@ -96,6 +96,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Interaction
             // only when the stream opens.
             request.ResponseWriter = (stream) =>
             {
+                bytesTotalCount = 0;
                 var buffer = new byte[1024 * 1024]; // 1 MB
                 int bytesReadCount;
                 while ((bytesReadCount = stream.Read(buffer, 0, buffer.Length)) > 0)
@@ -112,8 +113,8 @@ namespace Net.Tortevik.Client.OneDrive.Business.Interaction
                 }
             };
 
-            // Retries and a token refresh repeat the request, and bytesTotalCount is not reset, so
-            // a repeated body would be written at later offsets.
+            // Retries and a token refresh repeat the request; the writer then resets bytesTotalCount,
+            // so a repeated body is written again from offset 0.
             RequestHandler.Request<OneDriveEntityInfo>(
                 restClient, request, CancellationPending, expectedStatusCodes);
 

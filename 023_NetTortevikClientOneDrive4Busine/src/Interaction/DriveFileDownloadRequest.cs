@@ -58,11 +58,12 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business.Interaction
             // Downloads default to 30 minutes per request rather than the client-wide timeout.
             restRequest.Timeout = DoGetTimeout();
             var expectedStatusCodes = ExpectedStatusCodes;
-            // Offset of the next chunk. Captured by the writer and never reset, so a repeat of the
-            // request by RequestHandler goes on writing after the bytes already received.
+            // Offset of the next chunk. The writer resets it, so a repeat of the request by
+            // RequestHandler writes the body again from offset 0.
             long bytesTotalCount = 0;
             restRequest.ResponseWriter = (stream) =>
             {
+                bytesTotalCount = 0;
                 var buffer = new byte[1024 * 1024];
                 int bytesRead;
                 while ((bytesRead = stream.Read(buffer, 0, buffer.Length)) > 0)
