@@ -196,7 +196,7 @@ public class Scheduler
 			using SqlConnection sqlConnection = new SqlConnection(CurrentSettings_v2.ConnectionString);
 			sqlConnection.Open();
 			SqlCommand sqlCommand = new SqlCommand(cmdText, sqlConnection);
-			sqlCommand.Parameters.AddWithValue("@StartDate", StartDate);
+			sqlCommand.Parameters.AddWithValue("@StartDate", StartDate.Date);
 			sqlCommand.Parameters.AddWithValue("@EndDate", EndDate);
 			sqlCommand.Parameters.AddWithValue("@ObjectID", ObjectID);
 			sqlCommand.Parameters.AddWithValue("@TypeID", TypeID);
@@ -313,7 +313,7 @@ public class Scheduler
 			int num = sqlCommand.ExecuteNonQuery();
 			return num > 0;
 		}
-		catch (SqlException ex)
+		catch (Exception ex)
 		{
 			AppLogs.MessageLog(ex, "");
 			return false;
