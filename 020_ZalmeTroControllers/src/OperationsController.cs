@@ -34,19 +34,22 @@ namespace ZalmeTro.Controllers
 
                 message.Table = tableName.DisplayName;
 
-                foreach (var subscriber in subscribers)
+                lock (lockObject)
                 {
-                    var pcNotifications = notifications.FirstOrDefault(x => x.PC_IP == subscriber);
-                    if (pcNotifications != null)
+                    foreach (var subscriber in subscribers)
                     {
-                        pcNotifications.Messages.Add(message);
-                    }
-                    else
-                    {
-                        pcNotifications = new NotificationsFromPC { PC_IP = subscriber };
-                        pcNotifications.Messages = new List<NotificationModel>();
-                        pcNotifications.Messages.Add(message);
-                        notifications.Add(pcNotifications);
+                        var pcNotifications = notifications.FirstOrDefault(x => x.PC_IP == subscriber);
+                        if (pcNotifications != null)
+                        {
+                            pcNotifications.Messages.Add(message);
+                        }
+                        else
+                        {
+                            pcNotifications = new NotificationsFromPC { PC_IP = subscriber };
+                            pcNotifications.Messages = new List<NotificationModel>();
+                            pcNotifications.Messages.Add(message);
+                            notifications.Add(pcNotifications);
+                        }
                     }
                 }
             }
@@ -60,16 +63,19 @@ namespace ZalmeTro.Controllers
         {
             try
             {
-                var messageWaiter = notifications.FirstOrDefault(x => x.PC_IP == pc_ip);
+                lock (lockObject)
+                {
+                    var messageWaiter = notifications.FirstOrDefault(x => x.PC_IP == pc_ip);
 
-                if (messageWaiter != null)
-                {
-                    notifications.RemoveWhere(n => n.PC_IP == pc_ip);
-                    return Ok(messageWaiter.Messages);
-                }
-                else
-                {
-                    return Ok();
+                    if (messageWaiter != null)
+                    {
+                        notifications.RemoveWhere(n => n.PC_IP == pc_ip);
+                        return Ok(messageWaiter.Messages);
+                    }
+                    else
+                    {
+                        return Ok();
+                    }
                 }
             }
             catch (Exception ex)
@@ -83,12 +89,15 @@ namespace ZalmeTro.Controllers
         {
             try
             {
-                switch (type)
+                lock (lockObject)
                 {
-                    case 1: { return Ok(subscribers); }
-                    case 2: { return Ok(notifications); }
-                    case 3: { return Ok(ordersforprint); }
-                    default: { return Ok(); }
+                    switch (type)
+                    {
+                        case 1: { return Ok(subscribers.ToList()); }
+                        case 2: { return Ok(notifications.ToList()); }
+                        case 3: { return Ok(ordersforprint.ToList()); }
+                        default: { return Ok(); }
+                    }
                 }
 
             }
@@ -103,16 +112,19 @@ namespace ZalmeTro.Controllers
         {
             try
             {
-                var LastOrder = ordersforprint.FirstOrDefault(x => x.PC_IP == pc_ip);
+                lock (lockObject)
+                {
+                    var LastOrder = ordersforprint.FirstOrDefault(x => x.PC_IP == pc_ip);
 
-                if (LastOrder != null)
-                {
-                    ordersforprint.RemoveWhere(n => n.PC_IP == pc_ip);
-                    return Ok(LastOrder.Messages);
-                }
-                else
-                {
-                    return Ok();
+                    if (LastOrder != null)
+                    {
+                        ordersforprint.RemoveWhere(n => n.PC_IP == pc_ip);
+                        return Ok(LastOrder.Messages);
+                    }
+                    else
+                    {
+                        return Ok();
+                    }
                 }
             }
             catch (Exception ex)
@@ -625,19 +637,22 @@ namespace ZalmeTro.Controllers
 
                 if (printModel.PrintItems.Any())
                 {
-                    foreach (var subscriber in subscribers)
+                    lock (lockObject)
                     {
-                        var ord = ordersforprint.FirstOrDefault(x => x.PC_IP == subscriber);
-                        if (ord != null)
+                        foreach (var subscriber in subscribers)
                         {
-                            ord.Messages.Add(printModel);
-                        }
-                        else
-                        {
-                            ord = new OrdersFromPC { PC_IP = subscriber };
-                            ord.Messages = new List<PrintModel>();
-                            ord.Messages.Add(printModel);
-                            ordersforprint.Add(ord);
+                            var ord = ordersforprint.FirstOrDefault(x => x.PC_IP == subscriber);
+                            if (ord != null)
+                            {
+                                ord.Messages.Add(printModel);
+                            }
+                            else
+                            {
+                                ord = new OrdersFromPC { PC_IP = subscriber };
+                                ord.Messages = new List<PrintModel>();
+                                ord.Messages.Add(printModel);
+                                ordersforprint.Add(ord);
+                            }
                         }
                     }
                 }
@@ -701,19 +716,22 @@ namespace ZalmeTro.Controllers
 
                 if (printModel.PrintItems.Any())
                 {
-                    foreach (var subscriber in subscribers)
+                    lock (lockObject)
                     {
-                        var ord = ordersforprint.FirstOrDefault(x => x.PC_IP == subscriber);
-                        if (ord != null)
+                        foreach (var subscriber in subscribers)
                         {
-                            ord.Messages.Add(printModel);
-                        }
-                        else
-                        {
-                            ord = new OrdersFromPC { PC_IP = subscriber };
-                            ord.Messages = new List<PrintModel>();
-                            ord.Messages.Add(printModel);
-                            ordersforprint.Add(ord);
+                            var ord = ordersforprint.FirstOrDefault(x => x.PC_IP == subscriber);
+                            if (ord != null)
+                            {
+                                ord.Messages.Add(printModel);
+                            }
+                            else
+                            {
+                                ord = new OrdersFromPC { PC_IP = subscriber };
+                                ord.Messages = new List<PrintModel>();
+                                ord.Messages.Add(printModel);
+                                ordersforprint.Add(ord);
+                            }
                         }
                     }
                 }
