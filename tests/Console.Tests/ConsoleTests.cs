@@ -99,6 +99,27 @@ namespace Console.Tests
             Assert.Equal("TeltaRex Console", exq.QueryScalar("SELECT MessageSource FROM ApplicationLog"));
         }
 
+        [Fact]
+        public void Repair_of_duplicate_recipes_keeps_one_row_of_each_good()
+        {
+            ConsoleOptions.ConnectionString = CreateDatabase("ConsoleRecipes",
+                "CREATE TABLE Operations (ID int IDENTITY(1,1), OperType int, GoodID int);" +
+                "INSERT INTO Operations (OperType, GoodID) VALUES (21, 7); INSERT INTO Operations (OperType, GoodID) VALUES (21, 7);" +
+                "INSERT INTO Operations (OperType, GoodID) VALUES (21, 8); INSERT INTO Operations (OperType, GoodID) VALUES (21, 8);" +
+                "INSERT INTO Operations (OperType, GoodID) VALUES (21, 9); INSERT INTO Operations (OperType, GoodID) VALUES (2, 8);" +
+                "CREATE TABLE ApplicationLog (ID int IDENTITY(1,1), Message nvarchar(200), UserID int, UserRealtime datetime, MessageSource nvarchar(50))");
+            fConsole_v2.isBackUp = false;
+
+            using (var repair = new fRepairDatabase("cmsDoubleRecipes"))
+                repair.Run();
+
+            var exq = new ExecuteQuery();
+            Assert.Equal(1, Convert.ToInt32(exq.QueryScalar("SELECT COUNT(*) FROM Operations WHERE OperType = 21 AND GoodID = 7")));
+            Assert.Equal(1, Convert.ToInt32(exq.QueryScalar("SELECT COUNT(*) FROM Operations WHERE OperType = 21 AND GoodID = 8")));
+            Assert.Equal(1, Convert.ToInt32(exq.QueryScalar("SELECT COUNT(*) FROM Operations WHERE OperType = 21 AND GoodID = 9")));
+            Assert.Equal(1, Convert.ToInt32(exq.QueryScalar("SELECT COUNT(*) FROM Operations WHERE OperType = 2")));
+        }
+
         /// <summary>
         /// Runs Program.Main with the arguments on a thread of its own and, once the console window is shown, does the
         /// step in it and leaves through the menu's exit; Mono's message boxes (its own forms) are answered with OK.

@@ -298,18 +298,17 @@ namespace Console.RepairScript
 
                 ExecuteQuery queryCommand = new ExecuteQuery();
 
-                // OperType 21 rows are treated as recipe lines here. The final condition keeps one
-                // single ID from the first TOP 1 subquery, which has no ORDER BY and covers all
-                // duplicated goods together. Because of this, a good whose recipe rows all differ
-                // from that one ID loses every one of its rows, not all but one.
+                // OperType 21 rows are treated as recipe lines here. The final condition keeps the
+                // lowest ID of each duplicated good, so every such good keeps exactly one of its
+                // rows.
                 string curQuery = "DELETE FROM [Operations] WHERE [ID] IN " +
                                     "(SELECT [ID] FROM [Operations] WHERE [OperType] = 21 AND [GoodID] IN " +
                                         " (SELECT [GoodID] FROM [Operations] " +
                                             "WHERE [OperType] = 21 GROUP BY [GoodID] HAVING COUNT([GoodID]) > 1)) " +
-                                          "AND [ID] <> (SELECT TOP 1 [ID] FROM [Operations] WHERE [OperType] = 21 " +
+                                          "AND [ID] NOT IN (SELECT MIN([ID]) FROM [Operations] WHERE [OperType] = 21 " +
                                             "AND [GoodID] IN " +
                                          "(SELECT [GoodID] FROM [Operations] WHERE [OperType] = 21 " +
-                                            "GROUP BY [GoodID] HAVING COUNT([GoodID]) > 1))";
+                                            "GROUP BY [GoodID] HAVING COUNT([GoodID]) > 1) GROUP BY [GoodID])";
 
                 object res = queryCommand.QueryNoResult(curQuery);
                 newTextScripts(curQuery);
