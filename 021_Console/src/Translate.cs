@@ -204,8 +204,8 @@ namespace Console
         /// The two languages state the direction in different forms: the Bulgarian text as an
         /// assignment, the Russian one in words. Keep both meaning the same direction.
         /// </summary>
-        public static string DateInUserRealTime = ConsoleOptions.isLanguageBg ? "[UserRealTime] = [Date]" : "Изменить [Date] на основе [UserRealTime]";
-        public static string UserRealTimeInDate = ConsoleOptions.isLanguageBg ? "[Date] = [UserRealTime]" : "Изменить [UserRealTime] на основе [Date]";
+        public static string DateInUserRealTime = ConsoleOptions.isLanguageBg ? "[Date] = [UserRealTime]" : "Изменить [Date] на основе [UserRealTime]";
+        public static string UserRealTimeInDate = ConsoleOptions.isLanguageBg ? "[UserRealTime] = [Date]" : "Изменить [UserRealTime] на основе [Date]";
 
 
         /// <summary>
