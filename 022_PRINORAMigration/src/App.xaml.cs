@@ -21,7 +21,7 @@ namespace PRINORA.Migration
             ProgramDataPath = GetArg(e.Args, MigrateAgr);
             string clearOption = GetArg(e.Args, ClearOldSettingsArg);
             // A missing or empty -clearOld value means false.
-            DeletaOldProgrammDataFolder = bool.Parse(string.IsNullOrEmpty(clearOption) ? false.ToString() : clearOption);
+            DeletaOldProgrammDataFolder = bool.TryParse(clearOption, out var clearOld) && clearOld;
 
             // With none of the four command paths there is nothing to run, so the app shuts down.
             // IsSilent only decides whether the user is told.
