@@ -85,8 +85,9 @@ namespace LormeVan
         /// <returns> false = действие не выполнилось, true = действие выполнилось </returns>
         private bool ChangeFavourites(object sender)
         {
-            // Returns false only when the favourites switch is unchecked, so the caller goes on
-            // with the normal action; every other path returns true and the caller stops.
+            // Returns false while the favourites switch is not unchecked (it starts checked), so the
+            // caller goes on with the normal action; unchecked is the edit mode, where every path
+            // returns true and the caller stops.
             if (chbChangeFavourites.Checked != ButtonCheckState.Unchecked)
                 return false;
 
