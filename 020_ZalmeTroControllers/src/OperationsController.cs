@@ -637,24 +637,7 @@ namespace ZalmeTro.Controllers
 
                 if (printModel.PrintItems.Any())
                 {
-                    lock (lockObject)
-                    {
-                        foreach (var subscriber in subscribers)
-                        {
-                            var ord = ordersforprint.FirstOrDefault(x => x.PC_IP == subscriber);
-                            if (ord != null)
-                            {
-                                ord.Messages.Add(printModel);
-                            }
-                            else
-                            {
-                                ord = new OrdersFromPC { PC_IP = subscriber };
-                                ord.Messages = new List<PrintModel>();
-                                ord.Messages.Add(printModel);
-                                ordersforprint.Add(ord);
-                            }
-                        }
-                    }
+                    AddOrderForPrint(printModel);
                 }
 
                 return new ObjectResult(ordersDetatils);
@@ -663,6 +646,31 @@ namespace ZalmeTro.Controllers
             {
                 string CurrentMethod = MethodBase.GetCurrentMethod().Name;
                 return BadRequest(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Queues the print model for every subscribed PC, under the lock that guards the shared sets.
+        /// </summary>
+        private static void AddOrderForPrint(PrintModel printModel)
+        {
+            lock (lockObject)
+            {
+                foreach (var subscriber in subscribers)
+                {
+                    var ord = ordersforprint.FirstOrDefault(x => x.PC_IP == subscriber);
+                    if (ord != null)
+                    {
+                        ord.Messages.Add(printModel);
+                    }
+                    else
+                    {
+                        ord = new OrdersFromPC { PC_IP = subscriber };
+                        ord.Messages = new List<PrintModel>();
+                        ord.Messages.Add(printModel);
+                        ordersforprint.Add(ord);
+                    }
+                }
             }
         }
 
@@ -716,24 +724,7 @@ namespace ZalmeTro.Controllers
 
                 if (printModel.PrintItems.Any())
                 {
-                    lock (lockObject)
-                    {
-                        foreach (var subscriber in subscribers)
-                        {
-                            var ord = ordersforprint.FirstOrDefault(x => x.PC_IP == subscriber);
-                            if (ord != null)
-                            {
-                                ord.Messages.Add(printModel);
-                            }
-                            else
-                            {
-                                ord = new OrdersFromPC { PC_IP = subscriber };
-                                ord.Messages = new List<PrintModel>();
-                                ord.Messages.Add(printModel);
-                                ordersforprint.Add(ord);
-                            }
-                        }
-                    }
+                    AddOrderForPrint(printModel);
                 }
                 return new ObjectResult(order);
 
