@@ -546,16 +546,7 @@ namespace LormeVan
 
                 // A file that does not parse as a TemplateReport is skipped, and the scan goes on
                 // with the remaining files.
-                TemplateReport report;
-                try
-                {
-                    report = JsonConvert.DeserializeObject<TemplateReport>(File.ReadAllText(file));
-                }
-                catch (Exception)
-                {
-                    continue;
-                }
-
+                var report = TemplateReport.ReadFile(file);
                 if (report == null)
                 {
                     continue;

@@ -161,6 +161,22 @@ namespace LormeVan.BusinesLogic
 
     public partial class TemplateReport
     {
+        /// <summary>
+        /// The template saved in the file, or null when the file does not read as one (an empty or broken file), so a
+        /// folder scan can skip it and go on.
+        /// </summary>
+        public static TemplateReport ReadFile(string path)
+        {
+            try
+            {
+                return JsonConvert.DeserializeObject<TemplateReport>(System.IO.File.ReadAllText(path));
+            }
+            catch (System.Exception)
+            {
+                return null;
+            }
+        }
+
         [JsonIgnore]
         public string NameValue => Translate_v2.Get(Name);
         [JsonIgnore]

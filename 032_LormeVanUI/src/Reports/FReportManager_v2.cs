@@ -78,15 +78,7 @@ namespace LormeVan.UI.Reports
                 //проверим, есть ли галка видимости отчета
                 bool visible = Configuration_v2.GetBool(fi.Name, true, -1);
                 // A file that does not parse as a TemplateReport is skipped.
-                TemplateReport template;
-                try
-                {
-                    template = JsonConvert.DeserializeObject<TemplateReport>(System.IO.File.ReadAllText(item));
-                }
-                catch (Exception)
-                {
-                    continue;
-                }
+                TemplateReport template = TemplateReport.ReadFile(item);
                 if (template == null)
                     continue;
                 // Only the file name is kept, without the directory, and it becomes the node tag
