@@ -120,7 +120,6 @@ namespace LormeVan.BusinesLogic.API
                 // Checked before starting work; once a Task.Run has begun, the token does not stop
                 // CancelPay part way, while Pay checks it between polls.
                 var token = ctsPayQR.Token;
-                payToken = token;
                 if (ctsPayQR.IsCancellationRequested || ctsPayQR.Token.IsCancellationRequested)
                 {
                     return false;
@@ -128,7 +127,7 @@ namespace LormeVan.BusinesLogic.API
                 // Any operation type other than Sale is handled as a reversal.
                 if (opData.OperType == ECodeOperationType.Sale)
                 {
-                    return await Task.Run(() => Pay(), ctsPayQR.Token);
+                    return await Task.Run(() => Pay(token), ctsPayQR.Token);
                 }
                 else
                 {
@@ -155,10 +154,6 @@ namespace LormeVan.BusinesLogic.API
         /// as still pending.
         /// </summary>
         int status;
-        /// <summary>
-        /// Token of the current PayAsync call, watched by the polling loops in Pay.
-        /// </summary>
-        System.Threading.CancellationToken payToken;
         #endregion
         /// <summary>
         /// post запрос для отмены операции через qr код
@@ -252,7 +247,7 @@ namespace LormeVan.BusinesLogic.API
         /// запрос для оплаты через QR код
         /// </summary>
         /// <returns></returns>
-        private async Task<bool> Pay()
+        private async Task<bool> Pay(System.Threading.CancellationToken token)
         {
             //отправить запрос на получение QR
             opData.SetResponse("ОПЛАТИ.BY. Создание QR-кода.");
@@ -267,7 +262,7 @@ namespace LormeVan.BusinesLogic.API
             int count = 0;
             while (true)
             {
-                if (payToken.IsCancellationRequested)
+                if (token.IsCancellationRequested)
                 {
                     opData.SetImage(null);
                     return false;
@@ -292,7 +287,7 @@ namespace LormeVan.BusinesLogic.API
                 }
                 // The delay applies only after a try that failed, so a ready consumer is picked up
                 // at once.
-                await Task.WhenAny(Task.Delay(3000, payToken));
+                await Task.WhenAny(Task.Delay(3000, token));
                 count++;
             }
             // отправить на сервер opData для его оплаты
@@ -319,7 +314,7 @@ namespace LormeVan.BusinesLogic.API
             count = 0;
             while (true)
             {
-                if (payToken.IsCancellationRequested)
+                if (token.IsCancellationRequested)
                 {
                     return false;
                 }
@@ -348,7 +343,7 @@ namespace LormeVan.BusinesLogic.API
                             return false;
                     }
                 }
-                await Task.WhenAny(Task.Delay(3000, payToken));
+                await Task.WhenAny(Task.Delay(3000, token));
                 count++;
             }
         }
