@@ -184,7 +184,8 @@ namespace LormeVan.BusinesLogic.LabelManager
                     conn.Open();
                     // Partners are selected only by the given IDs. Non-numeric parts of the filter
                     // are removed first.
-                    System.Data.SqlClient.SqlDataAdapter da = new System.Data.SqlClient.SqlDataAdapter("SELECT [ID], [Code] AS [Код], [DisplayName] AS [Имя партнёра], [PrintName] AS [Имя партнёра для печати], [Address] AS [Фактический адрес], [AddressBusiness] AS [Юридический адрес], [IdentityNumber] AS [ИНН], [TaxNumber] AS [КПП], [RegistrationNumber], [UniqueCode] AS [Уникальный код], [ResponsiblePerson], [Director] AS [Директор], [Accountant] AS [Бухгалтер], [Phone] AS [Телефон], [Email], [CardNumber] AS [Номер карты], [BankName] AS [Банк], [BankCode] AS [БИК], [BankSWIFT] AS [SWIFT], [BankAccount], [BankAccount2], [ClassifierCode], [PublicCode], [Discount] AS [Скидка], [TypeID], [PriceGroupID], [Note] AS [Примечание], [GroupID] AS [ИД группы], [Birthday], [Blacklisted] AS [В чёрном списке], [Status] AS [Состояние] FROM [Partners] WHERE ID IN (" + (string.IsNullOrWhiteSpace(SanitizeIdList(Filter)) ? "NULL" : SanitizeIdList(Filter)) + ")", conn);
+                    string ids = SanitizeIdList(Filter);
+                    System.Data.SqlClient.SqlDataAdapter da = new System.Data.SqlClient.SqlDataAdapter("SELECT [ID], [Code] AS [Код], [DisplayName] AS [Имя партнёра], [PrintName] AS [Имя партнёра для печати], [Address] AS [Фактический адрес], [AddressBusiness] AS [Юридический адрес], [IdentityNumber] AS [ИНН], [TaxNumber] AS [КПП], [RegistrationNumber], [UniqueCode] AS [Уникальный код], [ResponsiblePerson], [Director] AS [Директор], [Accountant] AS [Бухгалтер], [Phone] AS [Телефон], [Email], [CardNumber] AS [Номер карты], [BankName] AS [Банк], [BankCode] AS [БИК], [BankSWIFT] AS [SWIFT], [BankAccount], [BankAccount2], [ClassifierCode], [PublicCode], [Discount] AS [Скидка], [TypeID], [PriceGroupID], [Note] AS [Примечание], [GroupID] AS [ИД группы], [Birthday], [Blacklisted] AS [В чёрном списке], [Status] AS [Состояние] FROM [Partners] WHERE ID IN (" + (string.IsNullOrWhiteSpace(ids) ? "NULL" : ids) + ")", conn);
                     da.SelectCommand.CommandTimeout = 0;
                     da.Fill(tComboBox);
                     return tComboBox;
@@ -205,9 +206,10 @@ namespace LormeVan.BusinesLogic.LabelManager
                     new System.Data.SqlClient.SqlConnection(CurrentSettings_v2.ConnectionString))
                 {
                     conn.Open();
+                    string ids = SanitizeIdList(Filter);
                     System.Data.SqlClient.SqlDataAdapter da =
                         new System.Data.SqlClient.SqlDataAdapter(
-                            @"SELECT [ID], [Code] AS [Код], [DisplayName] AS [Имя пользователя], [PrintName] AS [Имя пользователя для печати], [Position] AS [Должность], [Passport] AS [Данные паспорта], [Address] AS [Адрес], [UniqueCode] AS [Уникальный код (ИНН)], [Phone] AS [Телефон], [Email], [CardNumber] AS [Номер карты], [Note] AS [Примечание], [Password],[RoleID] AS [ИД роли пользователя], [GroupID] AS [ИД группы], [OrganizationID] AS [ИД организации], [ObjectID] AS [ИД объекта],[Birthday] AS [Дата рождения], [Status] AS [Состояние] FROM [Users] WHERE ID IN (" + (string.IsNullOrWhiteSpace(SanitizeIdList(Filter)) ? "NULL" : SanitizeIdList(Filter)) + ")", conn);
+                            @"SELECT [ID], [Code] AS [Код], [DisplayName] AS [Имя пользователя], [PrintName] AS [Имя пользователя для печати], [Position] AS [Должность], [Passport] AS [Данные паспорта], [Address] AS [Адрес], [UniqueCode] AS [Уникальный код (ИНН)], [Phone] AS [Телефон], [Email], [CardNumber] AS [Номер карты], [Note] AS [Примечание], [Password],[RoleID] AS [ИД роли пользователя], [GroupID] AS [ИД группы], [OrganizationID] AS [ИД организации], [ObjectID] AS [ИД объекта],[Birthday] AS [Дата рождения], [Status] AS [Состояние] FROM [Users] WHERE ID IN (" + (string.IsNullOrWhiteSpace(ids) ? "NULL" : ids) + ")", conn);
 
                     da.SelectCommand.CommandTimeout = 0;
                     da.Fill(tComboBox);
