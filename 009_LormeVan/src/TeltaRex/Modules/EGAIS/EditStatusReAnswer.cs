@@ -187,7 +187,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                                     AppLogs.MessageLog(string.Format("Получен тикет {0} {1} по перезапросу ТТН № {2}", gj.Result.Conclusion, gj.Result.Comments, c.OperNumber), ELogStatus.Information, false);
                                     c.Ticket1 = gj.Result.Comments?.ToString() ?? string.Empty;
                                     Datatables.BSGetNotProcessedTTN.EndEdit();
-                                    DataBaseEgaisManager.InsertTickets(c.DocSendID, FileWbReply, gj.Result.Comments?.ToString() ?? string.Empty);
+                                    DataBaseEgaisManager.InsertTickets(c.DocSendID, FileWbReply, c.Ticket1);
                                     GetUTM.StartAsyncDeleteUTM(ticketlist[j].ToString());
 
                                     // A conclusion other than Rejected or Accepted leaves the

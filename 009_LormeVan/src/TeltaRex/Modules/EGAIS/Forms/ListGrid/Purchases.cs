@@ -919,7 +919,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                             // tickets without a Result are skipped and left on the module.
                             AppLogs.MessageLog($"Получен тикет {ticket.Result.Conclusion} {ticket.Result.Comments} по ТТН № {p.Number}", ELogStatus.Information);
                             p.Ticket = ticket.Result.Comments?.ToString() ?? string.Empty;
-                            DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBytes, ticket.Result.Comments?.ToString() ?? string.Empty);
+                            DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBytes, p.Ticket);
                             // Each processed reply is stored against DocSendID and then removed
                             // from the transport module so the next poll does not handle it again.
                             GetUTM.StartAsyncDeleteUTM(docID[i].ToString());
@@ -1128,7 +1128,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
 
                             AppLogs.MessageLog($"Получен тикет {ticket.Result.Conclusion} {ticket.Result.Comments} по отзыву акта по ТТН № {p.Number}", ELogStatus.Information);
                             p.Ticket = ticket.Result.Comments?.ToString() ?? string.Empty;
-                            DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBytes, ticket.Result.Comments?.ToString() ?? string.Empty);
+                            DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBytes, p.Ticket);
                             GetUTM.StartAsyncDeleteUTM(docID[i].ToString());
                         }
                     }

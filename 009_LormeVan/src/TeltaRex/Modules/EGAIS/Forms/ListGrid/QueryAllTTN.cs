@@ -192,7 +192,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                             p.Ticket1 = ticket.Result.Comments?.ToString() ?? string.Empty;
 
                             //Добавляем в историю тикет 1
-                            DataBaseEgaisManager.InsertTickets(p.DocSendID, ArrayFileMessage, ticket.Result.Comments?.ToString() ?? string.Empty);
+                            DataBaseEgaisManager.InsertTickets(p.DocSendID, ArrayFileMessage, p.Ticket1);
 
                             //и сразу удалим из банка УТМ
                             GetUTM.StartAsyncDeleteUTM(listFilesDocs[i]);

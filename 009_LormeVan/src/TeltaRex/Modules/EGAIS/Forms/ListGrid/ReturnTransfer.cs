@@ -193,7 +193,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                                     AppLogs.MessageLog(string.Format("Получен тикет {0} {1} по Возврату № {2}", ticket.Result.Conclusion.ToString(), ticket.Result.Comments, OperNumber), ELogStatus.Information, false);
 
                                     rt.Ticket = ticket.Result.Comments?.ToString() ?? string.Empty;
-                                    DataBaseEgaisManager.InsertTickets(DocSendID, mDocument, ticket.Result.Comments?.ToString() ?? string.Empty);
+                                    DataBaseEgaisManager.InsertTickets(DocSendID, mDocument, rt.Ticket);
                                     // The answer is deleted from the transport module after it is
                                     // stored, so the next poll does not read it again.
                                     GetUTM.StartAsyncDeleteUTM(itemsIn[i].ToString());

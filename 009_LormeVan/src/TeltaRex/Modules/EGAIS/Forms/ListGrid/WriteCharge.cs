@@ -168,7 +168,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                         AppLogs.MessageLog($"Получен тикет {t.Result.Conclusion} {t.Result.Comments} по ТТН № {p.OperNumber}", ELogStatus.Information);
                     }
                     p.Ticket = t.Result.Comments?.ToString() ?? string.Empty;
-                    DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBuffer, t.Result.Comments?.ToString() ?? string.Empty);
+                    DataBaseEgaisManager.InsertTickets(p.DocSendID, TicketBuffer, p.Ticket);
                     GetUTM.StartAsyncDeleteUTM(GetReply[i].ToString());
                 }
             }
