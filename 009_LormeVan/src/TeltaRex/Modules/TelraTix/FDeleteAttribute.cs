@@ -77,7 +77,7 @@ namespace LormeVan.TeltaRex.Modules.TelraTix
                     DelAttribute("GoodsImages", "AttributeID", AttributeID);
                     ApplicationLog.AddRecord($"Характеристика [{AttributeID.ToString()}] с штрих кодом {item["GaBarcode"].ToString()} был удален из таблицы изображений.", ELogStatus.Information, "ТоргСток приемка");
                 }
-                // This is reached only when every listed row got through all three deletes.
+                // This is reached only when every listed row's variant row was deleted.
                 scope.Complete();
             }
             // The scan list is cleared only after a full pass, so a failed run leaves it on
