@@ -168,9 +168,9 @@ namespace PRINORA.Migration
                             }));
                     }
 
-                    // Deletion needs both -clearOld true and a -migrate path. A failure is only
-                    // logged, so the window still closes.
-                    if (App.DeletaOldProgrammDataFolder && !string.IsNullOrEmpty(App.ProgramDataPath))
+                    // Deletion needs -clearOld true, a -migrate path and no failed job. A failure is
+                    // only logged, so the window still closes.
+                    if (App.DeletaOldProgrammDataFolder && !string.IsNullOrEmpty(App.ProgramDataPath) && string.IsNullOrEmpty(message))
                     {
                         try
                         {
@@ -296,14 +296,15 @@ namespace PRINORA.Migration
                 _protocol.Add(fileName, string.Empty);
             }
 
-            // A failure of Import is only logged. The returned task never faults, so Wait in
-            // RunImport does not throw for it.
+            // A failure of Import is logged and recorded in the report. The returned task never
+            // faults, so Wait in RunImport does not throw for it.
             return Task.Factory.StartNew(() => importer.Import(true)).ContinueWith(
                 x =>
                 {
                     if (x.Exception != null)
                     {
                         log.Error(x.Exception, "{0}. Error import", "RunImport");
+                        _protocol[fileName] = x.Exception.GetBaseException().Message;
                     }
                 });
         }
