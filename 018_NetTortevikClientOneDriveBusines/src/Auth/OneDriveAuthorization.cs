@@ -131,12 +131,12 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth
 
             RestRequest request = new RestRequest(ServiceDefs.Auth.TokenResource, Method.POST);
 
-            // The secret and code are URL-encoded so a value holding '&' or '=' stays inside its
-            // own field.
+            // The redirect address, secret and code are URL-encoded so a value holding '&' or '='
+            // stays inside its own field.
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.AppendFormat("{0}={1}", ServiceDefs.Auth.ClientIdParameterName, authData.ClientId)
                        .Append("&")
-                       .AppendFormat("{0}={1}", ServiceDefs.Auth.RedirectUriParameterName, authData.RedirectUri)
+                       .AppendFormat("{0}={1}", ServiceDefs.Auth.RedirectUriParameterName, FormEncode(authData.RedirectUri))
                        .Append("&")
                        .AppendFormat("{0}={1}", ServiceDefs.Auth.ClientSecretParameterName, FormEncode(authData.ClientSecret))
                        .Append("&")
@@ -204,7 +204,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth
                               ServiceDefs.Auth.ClientIdParameterName,
                               authData.ClientId,
                               ServiceDefs.Auth.RedirectUriParameterName,
-                              authData.RedirectUri,
+                              FormEncode(authData.RedirectUri),
                               ServiceDefs.Auth.ClientSecretParameterName,
                               FormEncode(authData.ClientSecret),
                               ServiceDefs.Auth.RefreshTokenParameterName,

@@ -124,13 +124,13 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business.Auth
 
             var request = new RestRequest(ServiceDefs.Auth.TokenResource, Method.POST);
             var content = new System.Text.StringBuilder();
-            // The form body is joined by hand without URL encoding, so a redirect address, code or
-            // resource holding '&' or '=' would split into extra fields.
+            // The form body is joined by hand; the redirect address and code are URL encoded so
+            // '&', '=' or '+' in them stay inside their own fields.
             content.AppendFormat("{0}={1}", ServiceDefs.Auth.ClientIdParameterName, authData.ClientId)
                 .Append("&")
-                .AppendFormat("{0}={1}", ServiceDefs.Auth.RedirectUriParameterName, authData.RedirectUri)
+                .AppendFormat("{0}={1}", ServiceDefs.Auth.RedirectUriParameterName, Uri.EscapeDataString(authData.RedirectUri))
                 .Append("&")
-                .AppendFormat("{0}={1}", ServiceDefs.Auth.CodeParameterName, code)
+                .AppendFormat("{0}={1}", ServiceDefs.Auth.CodeParameterName, Uri.EscapeDataString(code))
                 .Append("&")
                 .AppendFormat("{0}={1}", ServiceDefs.Auth.GrantTypeParameterName, grantType)
                 .Append("&")
@@ -177,9 +177,9 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business.Auth
             var grantType = StringValueAttribute.GetStringValue(DriveGrantType.RefreshToken, null);
 
             var request = new RestRequest(ServiceDefs.Auth.TokenResource, Method.POST);
-            // Same hand-built, unencoded form body as ConfirmAuthorization, with refresh_token in
-            // place of code.
-            request.AddParameter("application/x-www-form-urlencoded", string.Format("{0}={1}&{2}={3}&{4}={5}&{6}={7}&{8}={9}", ServiceDefs.Auth.ClientIdParameterName, authData.ClientId, ServiceDefs.Auth.RedirectUriParameterName, authData.RedirectUri, ServiceDefs.Auth.RefreshTokenParameterName, refreshToken, ServiceDefs.Auth.GrantTypeParameterName, grantType, ServiceDefs.Auth.EndPointParameterName, authData.EndPointResource), ParameterType.RequestBody);
+            // Same hand-built form body as ConfirmAuthorization, with refresh_token in place of
+            // code.
+            request.AddParameter("application/x-www-form-urlencoded", string.Format("{0}={1}&{2}={3}&{4}={5}&{6}={7}&{8}={9}", ServiceDefs.Auth.ClientIdParameterName, authData.ClientId, ServiceDefs.Auth.RedirectUriParameterName, Uri.EscapeDataString(authData.RedirectUri), ServiceDefs.Auth.RefreshTokenParameterName, Uri.EscapeDataString(refreshToken), ServiceDefs.Auth.GrantTypeParameterName, grantType, ServiceDefs.Auth.EndPointParameterName, authData.EndPointResource), ParameterType.RequestBody);
             var result = RequestHandler.Request<DriveTokenInfo>(AccountClient, request,
                     httpStatusCodes: HttpStatusCode.OK)
                 ;

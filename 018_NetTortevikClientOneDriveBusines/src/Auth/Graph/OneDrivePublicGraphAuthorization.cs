@@ -65,7 +65,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth.Graph
                        .Append("&")
                        .AppendFormat("{0}={1}", "redirect_uri", AuthData.RedirectUri)
                        .Append("&")
-                       .AppendFormat("{0}={1}", "code", code)
+                       .AppendFormat("{0}={1}", "code", Uri.EscapeDataString(code ?? string.Empty))
                        .Append("&")
                        .AppendFormat("{0}={1}", "grant_type", "authorization_code");
 
