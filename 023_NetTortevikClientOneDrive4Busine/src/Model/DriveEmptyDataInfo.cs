@@ -22,7 +22,7 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business.Model
             {
                 if (!string.IsNullOrEmpty(_error))
                 {
-                    return string.Empty;
+                    return _error;
                 }
                 else if(ErrorResponse == null)
                 {
@@ -43,7 +43,7 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business.Model
             {
                 if (!string.IsNullOrEmpty(_errorDescription))
                 {
-                    return string.Empty;
+                    return _errorDescription;
                 }
                 else if (ErrorResponse == null)
                 {
