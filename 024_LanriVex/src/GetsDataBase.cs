@@ -172,7 +172,7 @@ namespace LanriVex
                     // document sum query; other types report 0 so the goods lines add up to
                     // SumDocPriceOut.
                     string query = "select g.code as [Good_Code], Quantity, PriceIn, PriceOut, case when o.opertype in (2,34) then o.Discount else 0 end as Discount, PriceIn-VatIn as [VatIn], PriceOut-VatOut as [VatOut] from operations o left join goods g on g.id = o.goodid Where o.docnumber = @docNumber " +
-                        "and o.opertype = @operType and o.objectid = @objectid and sign = @sign and MachineName = @machinaName";
+                        "and o.opertype = @operType and o.objectid = @objectid and sign = @sign and MachineName = @machinaName and o.status = 1";
 
                     var param = new
                     {
