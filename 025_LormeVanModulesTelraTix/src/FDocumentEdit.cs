@@ -10,6 +10,7 @@ namespace LormeVan.Modules.TelraTix
     public partial class FDocumentEdit : Form
     {
         List<string> listGrouping = new List<string>();
+        string loadedDocList;
         public FDocumentEdit()
         {
             InitializeComponent();
@@ -35,6 +36,7 @@ namespace LormeVan.Modules.TelraTix
                 // The result is stored in the field and reused by btnGo_Click as the list of old
                 // cycle numbers to replace.
                 listGrouping = SelectGrouping(docList);
+                loadedDocList = tbDokList.Text;
                 var infoDok = InfoDok(docList);
                 tsslnfoCaption.Text = string.Empty;
 
@@ -155,7 +157,7 @@ namespace LormeVan.Modules.TelraTix
                     foreach (var item in listGrouping)
                     {
                         SqlCommand command = new SqlCommand(string.Empty, connection);
-                        command.CommandText = $"Update GoodsAttributes set grouping = replace(grouping, @oldGrouping, @NewGrouping) where ID in (select attributeid from operations where docnumber in ({AddDocNumberParameters(command, docNumbers)})  and opertype = 1)";
+                        command.CommandText = $"Update GoodsAttributes set grouping = replace(grouping, @oldGrouping, @NewGrouping) where ID in (select attributeid from operations where docnumber in ({AddDocNumberParameters(command, docNumbers)})  and opertype = 1) and replace(replace(replace(grouping, 'Дефект. ', ''), 'Отложенный. ', ''), 'Брак. ', '') = @oldGrouping";
                         command.Parameters.AddWithValue("NewGrouping", newGrouping);
                         command.Parameters.AddWithValue("OldGrouping", item);
                         command.ExecuteNonQuery();
@@ -198,7 +200,7 @@ namespace LormeVan.Modules.TelraTix
                 if (MessageBox.Show("Вы действительно хотите заменить номер цикла в указанных документах? Операция необратима!", "Внимание!", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                     return;
 
-                if (listGrouping == null)
+                if (listGrouping == null || listGrouping.Count == 0 || tbDokList.Text != loadedDocList)
                 {
                     AppLogs.MessageLog("Документы не были подгружены. Продолжение невозможно", ELogStatus.Warning, true);
                     return;
