@@ -242,9 +242,8 @@ namespace LormeVan.Modules.TelraTix
                         TypeID = c.TypeID,
                         ExpirationDate = c.ExpirationDate
                     };
-                    // If an attribute can't be added, the whole import stops here. Rows already
-                    // collected are never posted, and no completion message is shown.
-                    if (!attribute.Add("Мега Хенд - Перемещение")) return;
+                    // If an attribute can't be added, only this row is skipped.
+                    if (!attribute.Add("Мега Хенд - Перемещение")) continue;
 
                     // Price group 2 is the one GetGoods reads on the sending side, so exported
                     // prices come back as sale prices.
