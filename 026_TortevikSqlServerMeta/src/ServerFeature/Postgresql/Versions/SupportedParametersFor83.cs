@@ -60,6 +60,7 @@ namespace Tortevik.SqlServerMeta.ServerFeature.Postgresql.Versions
             yield return "--no-acl";
             yield return "--disable-dollar-quoting";
             yield return "--disable-triggers";
+            yield return "--use-set-session-authorization";
             yield return "-Z";
             yield return "--compress";
             yield return "-h";

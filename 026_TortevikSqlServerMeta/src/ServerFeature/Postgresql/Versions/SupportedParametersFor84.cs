@@ -64,6 +64,7 @@ namespace Tortevik.SqlServerMeta.ServerFeature.Postgresql.Versions
             yield return "--attribute-inserts";
             yield return "--disable-dollar-quoting";
             yield return "--disable-triggers";
+            yield return "--use-set-session-authorization";
             yield return "--lock-wait-timeout";
             yield return "--no-tablespaces";
             yield return "-h";

@@ -72,6 +72,7 @@ namespace Tortevik.SqlServerMeta.ServerFeature.Postgresql.Versions
             yield return "--no-unlogged-table-data";
             yield return "--quote-all-identifiers";
             yield return "--serializable-deferrable";
+            yield return "--use-set-session-authorization";
             yield return "-?";
             yield return "--help";
             yield return "-h";

@@ -70,6 +70,7 @@ namespace Tortevik.SqlServerMeta.ServerFeature.Postgresql.Versions
             yield return "--quote-all-identifiers";
             yield return "--section";
             yield return "--serializable-deferrable";
+            yield return "--use-set-session-authorization";
             yield return "-?";
             yield return "--help";
             yield return "-h";
