@@ -44,11 +44,11 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business.Ext
             {
                 result = new BackupJobInfo();
                 // One set of SMTP settings serves both notifications. The legacy format keeps one
-                // per mail kind. If the success address is null or empty, the SuccessMail entry is
-                // used; otherwise the FailureMail entry is used.
+                // per mail kind. If the success address is null or empty, the FailureMail entry is
+                // used; otherwise the SuccessMail entry is used.
                 var smtpInfo = string.IsNullOrEmpty(jobInfo.Email.SuccessMail.AddressTo)
-                    ? jobInfo.Email.SuccessMail
-                    : jobInfo.Email.FailureMail;
+                    ? jobInfo.Email.FailureMail
+                    : jobInfo.Email.SuccessMail;
 
                 // The SMTP type rule: ZeroConfig gives Automatic, otherwise a server name exactly
                 // equal to "smtp.gmail.com" gives GMail and anything else gives Custom. The
