@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
 
 namespace AlteTix
 {
@@ -36,8 +37,12 @@ namespace AlteTix
         // Этот метод вызывает исполняющая среда. Используйте этот метод, чтобы настроить конвейер HTTP-запросов.
         public void Configure(IApplicationBuilder app)
         {
-            // Runs unconditionally, so full exception details are returned in every environment.
-            app.UseDeveloperExceptionPage();
+            // Full exception details are returned only in the development environment.
+            var env = app.ApplicationServices.GetRequiredService<IWebHostEnvironment>();
+            if (env.IsDevelopment())
+            {
+                app.UseDeveloperExceptionPage();
+            }
             // Must precede UseStaticFiles: it only rewrites a folder request to its default file,
             // which UseStaticFiles then serves.
             app.UseDefaultFiles();
