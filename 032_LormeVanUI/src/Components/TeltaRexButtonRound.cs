@@ -134,7 +134,12 @@ namespace LormeVan.UI.Components
 
         public void DisposeAll()
         {
+            if (opData != null)
+                opData.VisibleGroup -= Button_Visible;
+            var children = Controls.Cast<Control>().ToArray();
             Controls.Clear();
+            foreach (var child in children)
+                child.Dispose();
         }
 
         private void kgbMain_MouseMove(object sender, MouseEventArgs e)
