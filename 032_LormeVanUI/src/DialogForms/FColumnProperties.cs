@@ -15,6 +15,7 @@ namespace LormeVan.UI.DialogForms
 	{
 		private System.ComponentModel.IContainer components;
 		private List<DictMenu> listDict;
+		private List<System.Action> restoreState;
 		public FormReportPreview FormReportPreview;
 
 		#region FColumnProperties
@@ -23,8 +24,14 @@ namespace LormeVan.UI.DialogForms
 		{
 			this.FormReportPreview = FormReportPreview;
 			// Shares the preview's list. The handlers change Checked, DisplayIndex and IsSumColumn
-			// on its items in place.
+			// on its items in place; their first values are put back unless the dialog closes with OK.
 			this.listDict = FormReportPreview.GridHeaderMenu;
+			this.restoreState = listDict.Select(x =>
+			{
+				var c = x.Checked; var d = x.DisplayIndex; var s = x.IsSumColumn;
+				return (System.Action)(() => { x.Checked = c; x.DisplayIndex = d; x.IsSumColumn = s; });
+			}).ToList();
+			this.FormClosed += (s, e) => { if (this.DialogResult != DialogResult.OK) this.restoreState.ForEach(a => a()); };
 			this.InitializeComponent();
 		}
 
@@ -94,9 +101,12 @@ namespace LormeVan.UI.DialogForms
 			var selectDictMenu = (DictMenu)this.lbUnVisibleColumn.SelectedItem;
 			selectDictMenu.Checked = true;
 
-			// Renumbering runs over the old lists, so the shown column keeps an index above every
-			// visible one and lands at the end of the visible list. For example, with visible A0
-			// C1 and hidden B2 D3, showing D gives A, C, D.
+			// The shown column keeps an index above every visible one, so it lands at the end of
+			// the visible list; renumbering then runs over the new lists. For example, with visible
+			// A0 C1 and hidden B2 D3, showing D gives A, C, D.
+			this.lbVisibleColumn.DataSource = new TeltaRexBindingList<DictMenu>(listDict.Where(x => x.Checked).OrderBy(x => x.DisplayIndex).ToList());
+			this.lbUnVisibleColumn.DataSource = new TeltaRexBindingList<DictMenu>(listDict.Where(x => !x.Checked).OrderBy(x => x.DisplayIndex).ToList());
+
 			int i = 0;
 
 			foreach (var item in (TeltaRexBindingList<DictMenu>)this.lbVisibleColumn.DataSource)
@@ -105,8 +115,6 @@ namespace LormeVan.UI.DialogForms
 			foreach (var item in (TeltaRexBindingList<DictMenu>)this.lbUnVisibleColumn.DataSource)
 				item.DisplayIndex = i++;
 
-			this.lbVisibleColumn.DataSource = new TeltaRexBindingList<DictMenu>(listDict.Where(x => x.Checked).OrderBy(x => x.DisplayIndex).ToList());
-			this.lbUnVisibleColumn.DataSource = new TeltaRexBindingList<DictMenu>(listDict.Where(x => !x.Checked).OrderBy(x => x.DisplayIndex).ToList());
 			this.lbVisibleColumn.SelectedItem = selectDictMenu;
 		}
 
