@@ -64,9 +64,8 @@ namespace LormeVan.UI.Dictionaries.FormsEdit
             {
                 string alcoCode = tbAlcoCode.Text;
 
-                // The duplicate check is skipped while good.ID is 0. Otherwise, any alcohol on a
-                // different good with the exact same code blocks saving.
-                var alcoholWithSameCode = TeltaRexData.Alcohols.FirstOrDefault(a => good.ID != 0 && a.GoodID != good.ID && a.AlcoCode.Equals(alcoCode));
+                // Any alcohol on a different good with the exact same code blocks saving.
+                var alcoholWithSameCode = TeltaRexData.Alcohols.FirstOrDefault(a => a.GoodID != good.ID && a.AlcoCode.Equals(alcoCode));
                 if (alcoholWithSameCode != null)
                 {
                     AppLogs.MessageLog(string.Format(LormeVan.Resources.Lang.АлкокодУжеПривязанКДругомуТовару, alcoCode), ELogStatus.Error, true);
