@@ -957,7 +957,7 @@ namespace LormeVan.UI
             {
                 if(bsTemplates.Count > 0)
                 {
-                    bsTemplates.Position = 1;
+                    bsTemplates.Position = 0;
                     LoadTemplate();
                 }
             }
