@@ -1103,9 +1103,11 @@ namespace LormeVan.UI
                 FilterBuilder(0, string.Empty);
             }
 
-            // The filter is built with GroupID 0, that is the selected node, so this is the record
-            // count of the group being deleted.
-            if (bsDictionary.Count > 0)
+            // The rows of the whole table (or of the taps list) are counted by the selected node's
+            // group id, so neither the search text nor the other filters affect the record count.
+            if (bsDictionary.DataSource is DataTable table
+                ? table.Select(string.Format("GroupId = {0}", tvDictionary.SelectedNode.Tag)).Length > 0
+                : TeltaRexData.BeerTaps.OriginalList.Any(t => t.GroupID == (int)tvDictionary.SelectedNode.Tag))
             {
                 BusinesLogic.AppLogs.MessageLog("Невозможно удалить текущую группу если в ней есть записи!", ELogStatus.Warning, true);
                 return;

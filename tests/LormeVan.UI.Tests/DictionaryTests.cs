@@ -69,6 +69,57 @@ namespace LormeVan.UI.Tests
                 sql.Messages + MainMenu.Faults);
         }
 
+        /// <summary>
+        /// A group that holds a partner is kept when the user deletes it while hidden records are shown and a search that
+        /// finds nothing is typed: the question "delete the group?" is answered Yes.
+        /// </summary>
+        [Fact]
+        public void GroupWithAPartner_IsNotDeletedWhileASearchFindsNothing()
+        {
+            int groupID;
+            string question = null;
+            using (var main = MainMenu.Open(sql))
+            {
+                var partners = MainMenu.Press<FDictionary>(main, "tsmiPartners", "tsmiDictionary_Click");
+                Assert.True(partners != null, sql.Messages + MainMenu.Faults);
+                // "Создать группу" opens the new group's name for editing in the tree; the name is typed there and a click
+                // into the tree ends the edit.
+                MainMenu.Handler(partners, "tsmiCreateGroup_Click");
+                var tree = partners.Controls.Find("tvDictionary", true).OfType<TreeView>().Single();
+                tree.Controls.OfType<TextBox>().Single(box => box.Visible).Text = "Поставщики";
+                tree.Focus();
+                groupID = (int)tree.SelectedNode.Tag;
+                using (FillCard<FPartnersEdit>("ООО Молокозавод"))
+                    MainMenu.Handler(partners, "tsbAdd_ButtonClick");
+
+                // "Скрытые" is clicked in the options menu, and a name no partner has is typed into the search box.
+                partners.Controls.Find("tsDictionary", true).OfType<ToolStrip>().Single().Items.OfType<ToolStripDropDownItem>()
+                    .SelectMany(menu => menu.DropDownItems.Cast<ToolStripItem>()).Single(item => item.Text == "Скрытые").PerformClick();
+                partners.Controls.Find("tbSearch", true).Single().Text = "Хлебозавод";
+                var grid = partners.Controls.Find("dgwDictionary", true).OfType<DataGridView>().Single();
+                // The search runs half a second after the last key.
+                for (var until = System.DateTime.Now.AddSeconds(5); grid.Rows.Cast<DataGridViewRow>().Any(r => !r.IsNewRow) && System.DateTime.Now < until;)
+                    Application.DoEvents();
+                Assert.True(grid.Rows.Cast<DataGridViewRow>().All(r => r.IsNewRow), sql.Messages + MainMenu.Faults);
+
+                var yes = new Timer { Interval = 50 };
+                yes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(box =>
+                {
+                    var buttons = box.Controls.OfType<Button>().ToList();
+                    question += string.Join("|", buttons.Select(b => b.Text)) + ";";
+                    var button = buttons.FirstOrDefault(b => b.Text.Replace("&", "") == "Yes" || b.Text.Replace("&", "") == "Да");
+                    if (button != null) button.PerformClick(); else box.Close();
+                });
+                yes.Start();
+                using (yes)
+                    MainMenu.Handler(partners, "tsmiRemoveGroup_Click");
+                main.Close();
+            }
+
+            Assert.True("Поставщики".Equals(MainMenu.Scalar("SELECT [Name] FROM [PartnersGroups] WHERE [ID] = @ID", ("@ID", groupID))),
+                question + sql.Messages + MainMenu.Faults);
+        }
+
         [Fact]
         public void SuperUser_AddsATable()
         {
