@@ -64,9 +64,10 @@ namespace LormeVan.UI
             base.OnKeyDown(e);
 
             // KeyPreview is set on the form, so Escape reaches this handler from any control.
-            // Unlike btnCancel, it does not call CancelEdit on the binding source.
+            // Like btnCancel, it calls CancelEdit on the binding source.
             if (e.KeyCode == Keys.Escape)
             {
+                bsDSpecial.CancelEdit();
                 DialogResult = DialogResult.Cancel;
             }
         }
