@@ -106,6 +106,7 @@ namespace LormeVan.UI
 
             // Показываем кнопку "Первая выгрузка"
             btnFirstExport.Visible = true;
+            btnExport.Visible = true;
 
             // Показать/спрятать доп. параметры
             ShowHideOptions(true, true, true, true, true);
@@ -113,7 +114,7 @@ namespace LormeVan.UI
             // Лого выбранного устройства
             pbLogoDevice.BackgroundImage = Properties.Resources.NoImage;
 
-            tvGoodsGroups.Enabled = true;
+            tvGoodsGroups.Enabled = !chbAllGroups.Checked;
             chbAllGroups.Enabled = true;
 
             // Настройки объекта по-умолчанию
