@@ -152,7 +152,7 @@ namespace LormeVan.UI
             {
                 //при лоаде формы подправить значение для винды на русском!
                 var settingsArray = this.GroupFont.Split(';');
-                var concurrentValue = settingsArray[1].Replace(",", separator).Replace(".", separator);
+                var concurrentValue = settingsArray.Length > 1 ? settingsArray[1].Replace(",", separator).Replace(".", separator) : string.Empty;
                 int index = 0;
                 string elementString = string.Empty;
                 // Reassembles the parts with ';' and only element 1 replaced, keeping the original
@@ -344,7 +344,7 @@ namespace LormeVan.UI
             {
                 if (IsPhoto)
                 {
-                    this.btnOpenImage.Enabled = false;
+                    this.btnOpenImage.Enabled = this.videoDevice == null;
                     // Requires a device chosen in cbVideoDevice; with no cameras videoDevice stays
                     // null and nothing happens.
                     if (this.videoDevice != null && this.vspGroup.VideoSource == null)

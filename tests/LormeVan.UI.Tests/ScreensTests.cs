@@ -78,6 +78,44 @@ namespace LormeVan.UI.Tests
             }
         }
 
+        /// <summary>
+        /// A goods group whose button font was saved where the culture's list separator is a comma (the group window writes
+        /// the font dialog's choice as "Name, 12pt", with no ';') opens again for editing with that font.
+        /// </summary>
+        [Fact]
+        public void GoodsGroupWithACommaSeparatedFont_Opens()
+        {
+            float? size = null;
+            string font;
+            using (var main = MainMenu.Open(sql))
+            {
+                var goods = MainMenu.Press<FDictionary>(main, "tsmiGoods", "tsmiDictionary_Click");
+                Assert.True(goods != null, sql.Messages + MainMenu.Faults);
+                // The group's "Свойства": "Изменить шрифт кнопки" picks size 12 in the font dialog, and the group is saved.
+                using (MainMenu.OnDialog<FGoodsGroupEdit>(edit =>
+                {
+                    using (MainMenu.OnDialog<Form>(fonts =>
+                    {
+                        fonts.Controls.OfType<ListBox>().Single(list => list.Items.Contains("12")).SelectedItem = "12";
+                        ((Button)fonts.AcceptButton).PerformClick();
+                    }, MainMenu.Faults, modal: true, which: f => !(f is FGoodsGroupEdit)))
+                        MainMenu.Handler(edit, "tsmiChangeFontButton_Click");
+                    edit.Controls.Find("btnSave", true).OfType<Button>().Single().PerformClick();
+                }, MainMenu.Faults, modal: true))
+                    MainMenu.Handler(goods, "tsmiProperiesGroup_Click");
+                // FontConverter writes the font with the culture's list separator, here a comma: "DejaVu Sans, 12pt".
+                font = MainMenu.Scalar("SELECT [Font] FROM [GoodsGroups] WHERE [ID] = @ID",
+                    ("@ID", goods.Controls.Find("tvDictionary", true).OfType<TreeView>().Single().SelectedNode.Tag)) as string;
+
+                using (MainMenu.OnDialog<FGoodsGroupEdit>(edit => size = edit.Controls.Find("btnGroupColorButton", true).Single().Font.Size, MainMenu.Faults, modal: true))
+                    MainMenu.Handler(goods, "tsmiProperiesGroup_Click");
+                main.Close();
+            }
+
+            Assert.DoesNotContain(";", font);
+            Assert.True(size == 12f, font + " " + size + sql.Messages + MainMenu.Faults);
+        }
+
         [Fact]
         public void Export1C_WritesTheGoodsFile()
         {
