@@ -318,6 +318,15 @@ namespace LormeVan.UI
             {
                 return;
             }
+            if (e.Cancelled || e.Error != null)
+            {
+                pnlDownLoad.Visible = false;
+                isDownLoad = false;
+                webClient.DownloadProgressChanged -= webClient_DownloadProgressChanged;
+                webClient.DownloadFileCompleted -= webClient_DownloadFileCompleted;
+                AppLogs.MessageLog(e.Error ?? new OperationCanceledException());
+                return;
+            }
             progressBarX1.Value = 100;
             labelX1.Text = Lang.ЗагрузкаЗавершена;
             labelX1.Refresh();
