@@ -256,6 +256,8 @@ namespace LormeVan.UI
             }
             catch (Exception ex)
             {
+                dgvOperation.Visible = true;
+                tsslStatus.Text = string.Empty;
                 AppLogs.MessageLog(ex, $"Метод [{nameof(FOperations)}.{nameof(tsmiSelectedGoodsInFile)}]");
             }
         }
@@ -296,7 +298,7 @@ namespace LormeVan.UI
                         // A back-dated document is refused when IsExistDocument finds a document
                         // for this object between that date and now; otherwise the user must
                         // confirm.
-                        if (dtpDateOperation.Value < DateTime.Now)
+                        if (dtpDateOperation.Value.Date < DateTime.Today)
                         {
                             if (Operations.IsExistDocument(dtpDateOperation.Value, opData.Object.ID))
                             {
@@ -328,7 +330,7 @@ namespace LormeVan.UI
                             bsCurrentOperation.EndEdit();
                             dgvOperation.Refresh();
                         }
-                        else if (dtpDateOperation.Value > DateTime.Now)
+                        else if (dtpDateOperation.Value.Date > DateTime.Today)
                         {
                             if (MessageBox.Show(Resources.Lang.ВыДействительноХотитеПровестиОперациюБудущимЧислом, Resources.Lang.Внимание, MessageBoxButtons.YesNo, MessageBoxIcon.Question) !=
                                 DialogResult.Yes)
@@ -342,7 +344,7 @@ namespace LormeVan.UI
                         }
                         else
                         {
-                            // Only a value exactly equal to the current time reaches this branch.
+                            // Only a value dated today reaches this branch.
                             PreparingPanelOptions(false);
                         }
                         break;

@@ -39,9 +39,9 @@ namespace LormeVan.TeltaRex.FormsOperations
 				return true;
 			}
 
-			// The comparison includes the time of day, so an earlier time on today's date also
-			// counts as backdating.
-			if (dtpDateOperation.Value < DateTime.Now)
+			// The comparison is by date only, so an earlier time on today's date does not count
+			// as backdating.
+			if (dtpDateOperation.Value.Date < DateTime.Today)
 			{
 				// A stocktake between the chosen date and now blocks backdating outright, and the
 				// date snaps back to the current moment.
@@ -81,7 +81,7 @@ namespace LormeVan.TeltaRex.FormsOperations
 
 				dgvOperation.Refresh();
 			}
-			else if (dtpDateOperation.Value > DateTime.Now)
+			else if (dtpDateOperation.Value.Date > DateTime.Today)
 			{
 				if (MessageBox.Show("Вы действительно хотите провести операцию будущим числом?", "Внимание",
 					MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)

@@ -794,6 +794,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             catch (Exception ex)
             {
                 dgvOperation.Visible = true;
+                tsslStatus.Text = string.Empty;
                 AppLogs.MessageLog(ex, "Метод [FOperations.tsmiSelectedGoodsInFile]", ELogStatus.Error, false, true);
             }
         }
