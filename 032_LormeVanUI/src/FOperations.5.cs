@@ -142,6 +142,7 @@ namespace LormeVan.UI
             int col = dgv.CurrentCell.ColumnIndex;
 
             // The key filter is attached only to numeric columns.
+            e.Control.KeyPress -= new KeyPressEventHandler(CheckKey);
             if (dgv.Columns[col].ValueType == typeof(decimal) || dgv.Columns[col].ValueType == typeof(double))
             {
                 e.Control.KeyPress += new KeyPressEventHandler(CheckKey);
@@ -247,8 +248,8 @@ namespace LormeVan.UI
                                         if (bshgEnterQuantity.Checked == Krypton.Toolkit.ButtonCheckState.Unchecked)
                                         {
                                             FCheckPrice frm = new FCheckPrice(ETypeEnterValue.Quantity);
-                                            frm.ShowDialog();
-                                            ((Operation)bsCurr.Current).Quantity += frm.NewValue - (decimal)CurrentSettings_v2.DefaultQuantity;
+                                            if (frm.ShowDialog() == DialogResult.OK)
+                                                ((Operation)bsCurr.Current).Quantity += frm.NewValue - (decimal)CurrentSettings_v2.DefaultQuantity;
                                         }
 
                                         // A scan always leaves the cursor on an empty row, so the
@@ -262,8 +263,8 @@ namespace LormeVan.UI
                                     if (bshgEnterQuantity.Checked == Krypton.Toolkit.ButtonCheckState.Unchecked)
                                     {
                                         FCheckPrice frm = new FCheckPrice(ETypeEnterValue.Quantity);
-                                        frm.ShowDialog();
-                                        ((Operation)bsCurr.Current).Quantity = frm.NewValue;
+                                        if (frm.ShowDialog() == DialogResult.OK)
+                                            ((Operation)bsCurr.Current).Quantity = frm.NewValue;
                                     }
 
                                     dgv.CurrentCell = dgv["DisplayName", dgv.Rows.GetLastRow(DataGridViewElementStates.None)];

@@ -518,6 +518,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             DataGridView dgv = (DataGridView)sender;
             int columnIndex = dgv.CurrentCell.ColumnIndex;
             // Numeric columns get the key filter on their editor.
+            e.Control.KeyPress -= CheckKey;
             if (dgv.Columns[columnIndex].ValueType == typeof(decimal) ||
                 dgv.Columns[columnIndex].ValueType == typeof(double))
                 e.Control.KeyPress += CheckKey;
@@ -643,10 +644,9 @@ namespace LormeVan.TeltaRex.FormsOperations
                                 {
                                     FCheckPrice fCheckPrice =
                                         new FCheckPrice(ETypeEnterValue.Quantity, false, "");
-                                    fCheckPrice.ShowDialog();
-
-                                    ((Operation)bsData.Current).Quantity +=
-                                        fCheckPrice.NewValue - (decimal)CurrentSettings_v2.DefaultQuantity;
+                                    if (fCheckPrice.ShowDialog() == DialogResult.OK)
+                                        ((Operation)bsData.Current).Quantity +=
+                                            fCheckPrice.NewValue - (decimal)CurrentSettings_v2.DefaultQuantity;
                                 }
 
                                 bsData.Position = index;
@@ -660,9 +660,8 @@ namespace LormeVan.TeltaRex.FormsOperations
                             {
                                 FCheckPrice fCheckPrice =
                                     new FCheckPrice(ETypeEnterValue.Quantity, false, "");
-                                fCheckPrice.ShowDialog();
-
-                                ((Operation)bsData.Current).Quantity = fCheckPrice.NewValue;
+                                if (fCheckPrice.ShowDialog() == DialogResult.OK)
+                                    ((Operation)bsData.Current).Quantity = fCheckPrice.NewValue;
                             }
 
                             dgv.CurrentCell = dgv["DisplayName", dgv.Rows.GetLastRow(DataGridViewElementStates.None)];
