@@ -626,7 +626,7 @@ namespace LormeVan.UI
 
                                     if (op.Good.TypeID == 2)
                                     {
-                                        Price_v3.ChangePrice(op.Good.ID, priceIn, opData.PriceGroupID, -1, "",
+                                        Price_v3.ChangePrice(op.Good.ID, priceIn, 1, -1, "",
                                                              op.Attribute.ID);
                                     }
                                     else if (op.Good.TypeID == 1 || op.Good.TypeID == 5)
@@ -639,13 +639,13 @@ namespace LormeVan.UI
                                 {
                                     if (op.Good.TypeID == 2)
                                     {
-                                        Price_v3.ChangePrice(op.Good.ID, op.PriceOut,
+                                        Price_v3.ChangePrice(op.Good.ID, opData.Currency.ID == 1 ? op.PriceOut : op.PriceOut * opData.Currency.Value,
                                                              opData.PriceGroupID, -1, "",
                                                              op.Attribute.ID);
                                     }
                                     else
                                     {
-                                        Price_v3.ChangePrice(op.Good.ID, op.PriceOut,
+                                        Price_v3.ChangePrice(op.Good.ID, opData.Currency.ID == 1 ? op.PriceOut : op.PriceOut * opData.Currency.Value,
                                                              opData.PriceGroupID, -1, "",
                                                              0);
                                     }

@@ -120,7 +120,8 @@ namespace LormeVan.TeltaRex.FormsOperations
 
                     case ECodeOperationType.Inventory:
                         // Prices change during an inventory only when the change-price menu item
-                        // is checked. Unlike a receipt, the prices are not converted by currency.
+                        // is checked. Unlike a receipt, the purchase price is not converted by currency;
+                        // the sale price is.
                         if (tsmiChangePrice.Checked)
                         {
                             if (op.PriceIn != op.GoodLastPriceIn)
@@ -139,13 +140,14 @@ namespace LormeVan.TeltaRex.FormsOperations
 
                             if (opData.PriceGroupID != 1 && op.PriceOut != op.PriceOutNotEdit)
                             {
+                                goodPrice = opData.Currency.ID == 1 ? op.PriceOut : op.PriceOut * opData.Currency.Value;
                                 if (op.Good.TypeID == 2)
                                 {
-                                    GoodAttribute_v3.UpdatePrice(op.Good.ID, op.AttributeID, op.PriceOut, true);
+                                    GoodAttribute_v3.UpdatePrice(op.Good.ID, op.AttributeID, goodPrice, true);
                                 }
                                 else
                                 {
-                                    Price_v3.ChangePrice(op.Good.ID, op.PriceOut, opData.PriceGroupID, -1);
+                                    Price_v3.ChangePrice(op.Good.ID, goodPrice, opData.PriceGroupID, -1);
                                 }
                             }
                         }
