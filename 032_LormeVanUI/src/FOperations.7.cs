@@ -200,6 +200,7 @@ namespace LormeVan.UI
                     if (p.PayType == EPayType.СМС || p.PayType == EPayType.ЛиснаяКартаПокупателя)
                     {
                         if (!Payments.AddPayment(opData, docNumber, mSum, p.PayType, 0, p.Note)) return false;
+                        mSum = 0;
                         continue;
                     }
 
@@ -234,6 +235,7 @@ namespace LormeVan.UI
                             PartnerOffer = opData.Partner.ID
                         }.AddCashRecord();
                     }
+                    mSum = 0;
                 }
                 else if ((mSum - paySum) < 0)
                 {
