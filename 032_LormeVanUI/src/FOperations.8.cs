@@ -178,7 +178,7 @@ namespace LormeVan.UI
                 // Only for an inventory dated today are quantities reloaded from the database.
                 // RealQuantity then shows current stock. Other dates keep the quantities already
                 // loaded in opData.store.
-                if (dtpDateOperation.Value.Date == DateTime.Now.Date)
+                if (dtpDateOperation.Value.Date == DateTime.Now.Date && opData.Object != null)
                 {
                     lFind = true;
                     tsslStatus.Text = Resources.Lang.ОбновлениеРеальныхКоличеств;
