@@ -327,7 +327,7 @@ namespace LormeVan.UI
                     (bsSubOperation.Current as Operation).GoodTotal = op.Quantity * (percentQuantity / 100) * component.PriceIn;
                 }
 
-                currentTotalGood += component.Quantity * component.PriceIn;
+                currentTotalGood += (percentQuantity / 100) * component.PriceIn;
             }
 
             op.PriceIn = currentTotalGood;
