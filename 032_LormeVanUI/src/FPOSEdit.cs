@@ -62,6 +62,7 @@ namespace LormeVan.UI
             // KeyPreview is on, so Escape reaches the form even when a child control has focus.
             if (e.KeyCode == Keys.Escape)
             {
+                bsDSpecial.CancelEdit();
                 DialogResult = DialogResult.Cancel;
             }
         }
