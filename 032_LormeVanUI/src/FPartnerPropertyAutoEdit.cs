@@ -48,7 +48,8 @@ namespace LormeVan.UI
             // as typed.
             ktbBrand.Text = string.Format("{0} {1}, {2}", vinInfo.Brand, vinInfo.Model, vinInfo.FuelType);
             ktbChassis.Text = vinInfo.Version;
-            kdtpCreateYear.Value = new DateTime(vinInfo.Year, 1, 1);
+            if (vinInfo.Year >= kdtpCreateYear.MinDate.Year && vinInfo.Year <= kdtpCreateYear.MaxDate.Year)
+                kdtpCreateYear.Value = new DateTime(vinInfo.Year, 1, 1);
         }
 
         private void ktbVIN_KeyDown(object sender, KeyEventArgs e)
