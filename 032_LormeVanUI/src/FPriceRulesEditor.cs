@@ -430,26 +430,38 @@ namespace LormeVan.UI
 					{
 						// "GoodsGroups" minus "Groups" gives "Goods" and "PartnersGroups" gives
 						// "Partners", and these are parsed as ECodeDataType names. Renaming a
-						// condition or an enum member breaks this parse at runtime. The check
-						// state is set from the picker result on both check and uncheck, so
-						// unchecking reopens the picker.
-						bool resultGroupSelect = SelectGroup(
-                            (ECodeDataType)Enum.Parse(typeof(ECodeDataType), name.Replace("Groups", "")));
+						// condition or an enum member breaks this parse at runtime. On check the
+						// state is set from the picker result; on uncheck the stored groups are
+						// cleared.
+						if (e.NewValue == CheckState.Checked)
+						{
+							bool resultGroupSelect = SelectGroup(
+                                (ECodeDataType)Enum.Parse(typeof(ECodeDataType), name.Replace("Groups", "")));
 
-						e.NewValue = resultGroupSelect ? CheckState.Checked : CheckState.Unchecked;
+							e.NewValue = resultGroupSelect ? CheckState.Checked : CheckState.Unchecked;
+						}
+						else if (name == "GoodsGroups")
+							variableRule.GoodsGroupsID = null;
+						else
+							variableRule.PartnersGroupsID = null;
                     }
                     break;
 
 				case "GoodsGroupsException":
-					// This branch runs on both check and uncheck. Cancelling the picker leaves the
+					// The picker opens only on check. Cancelling the picker leaves the
 					// box unchecked and returns early, so the rule description is not refreshed.
-					if (!SelectGroup(
-						(ECodeDataType)Enum.Parse(typeof(ECodeDataType), name.Replace("GroupsException", "")),
-						name))
+					if (e.NewValue == CheckState.Checked)
 					{
-						e.NewValue = CheckState.Unchecked;
-						return;
+						if (!SelectGroup(
+							(ECodeDataType)Enum.Parse(typeof(ECodeDataType), name.Replace("GroupsException", "")),
+							name))
+						{
+							e.NewValue = CheckState.Unchecked;
+							return;
+						}
 					}
+					else
+						variableRule.GoodsGroupsException = null;
 					break;
 
                 case "PartnerID":
