@@ -119,8 +119,8 @@ namespace LormeVan.UI
         #region Methods
 
         /// <summary>
-        /// Any exception is logged and swallowed. The grid then stays unbound, and the constructor
-        /// carries on with whatever rows were added.
+        /// Any exception is logged and swallowed. The grid then stays unbound, the print button is
+        /// disabled, and the constructor carries on with whatever rows were added.
         /// </summary>
         private void LoadDocument(int objectId, int docNumber, string docPrefix, int operType, string machineName)
         {
@@ -163,6 +163,7 @@ namespace LormeVan.UI
             catch (Exception ex)
             {
                 AppLogs.MessageLog(ex, "Method [FReceiptCorrection.LoadDocument]");
+                kbPay.Enabled = false;
             }
         }
         private void AddItemInOperation(BusinesLogic.Item item, List<BusinesLogic.ReceiptModifier> modifiers = null)
