@@ -83,6 +83,8 @@ namespace LormeVan.UI
                         // it already has one.
                         telegram = tbTelegramLogin.Text.StartsWith("@") ? tbTelegramLogin.Text : "@" + tbTelegramLogin.Text;
                     }
+                    else
+                        telegram = tbTelegramLogin.Text;
                     telegram = "(" + telegram + ")";
                 }
 
