@@ -89,7 +89,10 @@ namespace LormeVan.UI
             base.OnKeyDown(e);
             // KeyPreview is on, so Escape reaches the form from any focused control.
             if (e.KeyCode == Keys.Escape) // esc key
+            {
+                bsDSpecial.CancelEdit();
                 DialogResult = DialogResult.Cancel;
+            }
         }
 
         private bool CheckAddress()
@@ -157,7 +160,7 @@ namespace LormeVan.UI
                     break;
                 case 2:
                     // The GUID identifies the edited row, so the loop can keep its flag while
-                    // clearing all others.
+                    // clearing all others when it is checked.
                     var guid = (bsDSpecial.Current as DataRowView)["GUID"].ToString();
                     useUTMSale = bsDSpecial.Find("UseUTMSale", true);
                     if (useUTMSale != -1)
@@ -166,7 +169,10 @@ namespace LormeVan.UI
                         foreach (DataRowView drv in bsDSpecial)
                         {
                             if (guid != drv["GUID"].ToString())
-                                drv["UseUTMSale"] = false;
+                            {
+                                if (chbUseUTMSale.Checked)
+                                    drv["UseUTMSale"] = false;
+                            }
                             else
                                 drv["UseUTMSale"] = chbUseUTMSale.Checked;
                             // Each row is committed inside the loop as it is changed.
