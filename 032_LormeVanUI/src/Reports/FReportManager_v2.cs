@@ -254,10 +254,10 @@ namespace LormeVan.UI.Reports
         {
             try
             {
-                // The report opened is the node under the mouse pointer, not the node passed in
-                // the event, so selecting by keyboard with the pointer off the tree opens nothing.
+                // The report opened is the selected node; the node under the mouse pointer is
+                // used only when nothing is selected.
                 System.Drawing.Point p = tvReport.PointToClient(Control.MousePosition);
-                TreeNode node = tvReport.GetNodeAt(p);
+                TreeNode node = tvReport.SelectedNode ?? tvReport.GetNodeAt(p);
 
                 if (node == null)
                     return;
@@ -303,7 +303,12 @@ namespace LormeVan.UI.Reports
 
                 //Очищаем панель и добаляем новый отчет
                 pnlReport.SuspendLayout();
+                List<Control> oldControls = pnlReport.Controls.Cast<Control>().ToList();
                 pnlReport.Controls.Clear();
+                foreach (Control oldControl in oldControls)
+                {
+                    oldControl.Dispose();
+                }
                 pnlReport.Controls.Add(fReport);
                 pnlReport.ResumeLayout();
             }
