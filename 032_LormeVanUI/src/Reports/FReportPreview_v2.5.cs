@@ -105,6 +105,9 @@ namespace LormeVan.UI.Reports
                         {
                             foreach (DataRow dr in dsReport.Tables["Report"].Rows)
                             {
+                                if (string.IsNullOrWhiteSpace(dr[columns].ToString()))
+                                    continue;
+
                                 JObject joResponse = JObject.Parse(dr[columns].ToString());
 
                                 if (joResponse != null)
@@ -152,7 +155,9 @@ namespace LormeVan.UI.Reports
                 dgvReport.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
                 dgvReport.RowHeadersVisible = false;
 
+                dgvReport.CellMouseClick -= dgvReport_CellMouseClick;
                 dgvReport.CellMouseClick += dgvReport_CellMouseClick;
+                dgvReport.DataBindingComplete -= dgvReport_DataBindingComplete;
                 dgvReport.DataBindingComplete += dgvReport_DataBindingComplete;
 
                 bsReport = new BindingSource();
