@@ -32,7 +32,7 @@ namespace LormeVan.UI.Reports
 				// selected item's Tag. A value of 0 or less leaves the menu unchanged.
 				if (CurrentTypeReport > 0)
 				{
-					if (cmsTypeReport.Items.Count < CurrentTypeReport)
+					if (cmsTypeReport.Items.Count <= CurrentTypeReport)
 					{
 						CurrentTypeReport = 0;
 						return;
@@ -743,9 +743,14 @@ namespace LormeVan.UI.Reports
 			if (attributeId > 0)
 			{
 				GoodAttribute_v3 ga = TeltaRexData.Attributes.FirstOrDefault((GoodAttribute_v3 a) => a.ID == attributeId && a.GoodID == goodId);
+				if (ga == null)
+				{
+					AppLogs.ShowInfo("Данный элемент невозможно сформировать для печати");
+					return;
+				}
 				// PriceOut is taken from the price with PriceGroupID 2. The good's attribute list
 				// is then replaced so that the label carries only this attribute.
-				ga.PriceOut = ga.Prices.FirstOrDefault((Price_v3 x) => x.PriceGroupID == 2).Price;
+				ga.PriceOut = ga.Prices.FirstOrDefault((Price_v3 x) => x.PriceGroupID == 2)?.Price ?? ga.PriceOut;
 				gd.Attributes = new List<GoodAttribute_v3>();
 				gd.Attributes.Add(ga);
 			}
