@@ -110,18 +110,17 @@ namespace LormeVan.UI.Reports
         {
             List<string> list = new List<string>();
             string replace = original.ToLower().TrimStart(' ').StartsWith("and") ? "and" :
-                original.TrimStart(' ').StartsWith("or") ? "or" : string.Empty;
+                original.ToLower().TrimStart(' ').StartsWith("or") ? "or" : string.Empty;
 
-            string _original = original.ToLower().Replace("=", string.Empty)
-                .Replace("like", string.Empty)
-                .Replace("in", string.Empty)
+            string _original = Regex.Replace(original.ToLower().Replace("=", string.Empty)
+                .Replace("like", string.Empty), @"\bin\b", string.Empty)
                 .Replace(wordToFind.ToLower(), string.Empty)
                 .TrimStart(' ')
                 .TrimEnd(' ')
                 .Replace("'", string.Empty);
 
             if (!string.IsNullOrWhiteSpace(replace))
-                _original = _original.Replace(replace, string.Empty);
+                _original = Regex.Replace(_original, "^" + replace, string.Empty);
 
             foreach (string s in replacement.Split(','))
                 list.Add(_original + " like '%" + s.Replace("'", "''") + "%'");
