@@ -442,7 +442,7 @@ public partial class FReportPreview_v2 : Form
 						IsVisible = ((DateTimePicker)(object)control).Checked
 					});
 				}
-				else if (control is KryptonComboBox)
+				else if (control is ComboBox)
 				{
 					// Only the index is kept, not the item. If the list changes length between
 					// runs, restoring an index past the end throws, and DeserializingFilter has no
@@ -500,8 +500,12 @@ public partial class FReportPreview_v2 : Form
 			{
 				return;
 			}
-			// The current view is always replaced by the last used one stored in the file.
-			CurrentTypeReport = serData.FormReportPreview_v2.LastUseReportType;
+			// An explicitly chosen report type keeps the current view. Otherwise the last used view
+			// from the file is loaded.
+			if (string.IsNullOrWhiteSpace(reportType))
+			{
+				CurrentTypeReport = serData.FormReportPreview_v2.LastUseReportType;
+			}
 			TypeReport typeReport = serData.FormReportPreview_v2.ListReportType.FirstOrDefault((TypeReport x) => x.UseReportType == CurrentTypeReport);
 			if (typeReport == null)
 			{
