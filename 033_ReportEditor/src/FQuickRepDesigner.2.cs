@@ -676,6 +676,7 @@ namespace ReportEditor
 
 		private void tsbSaveRep_Click(object sender, EventArgs e)
 		{
+			if (template == null) return;
 			CreateTemplate();
 			string JSON = JsonConvert.SerializeObject(template, Formatting.Indented);
 
