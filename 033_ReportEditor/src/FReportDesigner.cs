@@ -200,6 +200,9 @@ namespace ReportEditor
 			cbRoleUserID.ValueMember = "ID";
 			cbRoleUserID.DisplayMember = "RoleName";
 			cbRoleUserID.DataSource = stypes;
+
+			if (args.Length != 0 && !string.IsNullOrWhiteSpace(args[0]))
+				cbRoleUserID.SelectedValue = (int)template.RoleID;
 		}
 
         #region Создание временных таблиц в памяти
@@ -424,10 +427,10 @@ namespace ReportEditor
 				tlpFilter.RowStyles[7].Height = lblFilterComboQuery.Visible ? 26 : 0;
 
 				tbComboQuery.AutoSize = false;
-				// This uses the same 5 pixels per character and 16 pixels per line rule with no
-				// lower limit, so a short or empty query gives a height of 0. It divides by zero
-				// if the box is narrower than 5 pixels.
-				tbComboQuery.Height = (tbComboQuery.Text.Length / (tbComboQuery.Width / 5)) * 16;
+				// This uses the same 5 pixels per character and 16 pixels per line rule, with at
+				// least one line of 16 pixels. It divides by zero if the box is narrower than 5
+				// pixels.
+				tbComboQuery.Height = Math.Max(16, (tbComboQuery.Text.Length / (tbComboQuery.Width / 5)) * 16);
 
 				fctbSQL.Range.ClearStyle(greenstyle);
 				fctbSQL.Range.SetStyle(regularstyle);
@@ -649,13 +652,12 @@ namespace ReportEditor
 						f.Close();
 					}
 
-				// From this point on, args[0] points to the temporary copy, so a later save with
-				// overwrite writes to that copy and not to the file the user opened.
-				args[0] = patch;
+				// The test run reads the temporary copy, while args[0] keeps pointing to the file
+				// the user opened, so a later save with overwrite writes to that file.
 				Text = "Конструктор отчетов. Просматриваемый отчет: " + args[0];
 
 				string n = "Отчет: ";
-				string patch2 = args[0];
+				string patch2 = patch;
 
 				DataSet ds;
 				string q;
@@ -791,10 +793,12 @@ namespace ReportEditor
 			if (cbFilters.SelectedItem == null)
 				return;
 
-			// A diagram is only removed from the list here, not from the view's TemplateDiagram,
-			// so it comes back the next time the view is opened.
+			// A filter is removed from the view's Filters and a diagram from its TemplateDiagram,
+			// so neither comes back the next time the view is opened.
 			if (cbFilters.SelectedItem is TemplateFilters)
 				((Template)cbVidReport.SelectedItem).Filters.Remove(cbFilters.SelectedItem as TemplateFilters);
+			else if (cbFilters.SelectedItem is Diagram)
+				((Template)cbVidReport.SelectedItem).TemplateDiagram = null;
 
 			cbFilters.Items.Remove(cbFilters.SelectedItem);
 			SerializeTemplate();
