@@ -463,7 +463,7 @@ namespace Net.Tortevik.Client.YandexDisk
                         }))
                 using (var httpClient = new HttpClient())
                 using (var httpRequest = new HttpRequestMessage(new HttpMethod(link.Method), link.Href))
-                using (var streamContent = new StreamContent(streamReader, (int)Math.Min(1048576, totalSize)))
+                using (var streamContent = new StreamContent(streamReader, (int)Math.Max(1, Math.Min(1048576, totalSize))))
                 {
                     httpRequest.Content = streamContent;
                     // Content-Length is stated explicitly so the server receives the exact byte
