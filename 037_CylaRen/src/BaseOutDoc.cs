@@ -95,6 +95,7 @@ namespace CylaRen
             get { return ((StatusOutDoc)Status).ToString(); }
         }
         public string Response { get; set; } = "";// Ответ как строка 
+        [JsonIgnore]
         public string Note { get; set; }
 
         public DateTime CreatedDateTime { get; set; }
@@ -266,6 +267,7 @@ namespace CylaRen
                         item.ShipperOrgID = temp.ShipperOrgID;
                         item.ConsigneOrgID = temp.ConsigneOrgID;
                         item.DocNumberBaseOp = temp.DocNumberBaseOp;
+                        item.DocNumberXML = temp.DocNumberXML;
                         item.Response = temp.Response;
                         item.EdoID_Buyer = temp.EdoID_Buyer;
                         item.EdoID_Sender = temp.EdoID_Sender;

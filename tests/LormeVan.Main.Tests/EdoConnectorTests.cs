@@ -173,6 +173,20 @@ namespace LormeVan.Main.Tests
             Assert.Equal(("Вода питьевая", 2m), (line.НаимТов, line.КолТов));
         }
 
+        /// <summary>An outgoing document read back from EDOFiles and saved again keeps its XML number, and its Note holds the fields once.</summary>
+        [Fact]
+        public void OutgoingDoc_SavedAgain_KeepsItsXmlNumber()
+        {
+            MainWindowTests.StartProgram(sql);
+            Object_v3.GetObjects();
+            CurrentSettings_v2.EDOObject = TeltaRexData.Objects.First();
+            Assert.True(new BaseOutDoc { DocNumberXML = "15", UPDDocByte = new byte[] { 1 } }.InserBase(), sql.Messages);
+            Assert.True(BaseOutDoc.GetDataFromDatabase().Single().UpdateBase(), sql.Messages);
+            var saved = BaseOutDoc.GetDataFromDatabase().Single();
+            Assert.Equal("15", saved.DocNumberXML);
+            Assert.DoesNotContain("Note", saved.Note);
+        }
+
         private static void Execute(string sqlText)
         {
             using (var connection = new System.Data.SqlClient.SqlConnection(CurrentSettings_v2.ConnectionString))
