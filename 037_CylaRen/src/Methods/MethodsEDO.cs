@@ -129,9 +129,9 @@ namespace CylaRen.Methods
             {
                 case ((int)EDOProvider.Potok):
                     ((dynamic)Methods).GetDocumentsStatus();
-                    DocumentsStatus documentsStatuses = JsonConvert.DeserializeObject<DocumentsStatus>(((PotokMethods)Methods).documentsJson);
                     if (string.IsNullOrWhiteSpace(((PotokMethods)Methods).documentsJson))
                         return false;
+                    DocumentsStatus documentsStatuses = JsonConvert.DeserializeObject<DocumentsStatus>(((PotokMethods)Methods).documentsJson);
                     DocStatus = documentsStatuses.result;
                     return true;
             }
@@ -284,8 +284,10 @@ namespace CylaRen.Methods
                 case ((int)EDOProvider.Bidmart):
                     return true;
                 default:
-                    ((dynamic)Methods).GetFormalDoc();
-                    documentContent = ((RuNoProviderMethods)Methods).documentContent;
+                    // Only the Russian no-operator class reads a file; with the other one the
+                    // content stays null.
+                    (Methods as RuNoProviderMethods)?.GetFormalDoc();
+                    documentContent = (Methods as RuNoProviderMethods)?.documentContent;
                     return true;
             }
         }
