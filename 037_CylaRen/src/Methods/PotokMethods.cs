@@ -28,6 +28,7 @@ namespace CylaRen.Methods
         /// is received.
         /// </summary>
         private DateTime lifeTocken;
+        private bool retryingTocken;
         private X509Certificate2 x509Certificate2;
         private X509Certificate x509Certificate;
 
@@ -246,10 +247,19 @@ namespace CylaRen.Methods
                 AppLogs.MessageLog($@"Получен токен", ELogStatus.Error, false);
                 if (string.IsNullOrWhiteSpace(tocken))
                 {
+                    if (retryingTocken)
+                        return false;
                     AppLogs.MessageLog($@"Предпринята повторная попытка получения токена.", ELogStatus.Error, false);
-                    // The result of this recursive retry is ignored, and the method returns true
-                    // either way. There is no limit on how many times it recurses.
-                    GetTocken();
+                    // One recursive retry is made, and its result is returned.
+                    retryingTocken = true;
+                    try
+                    {
+                        return GetTocken();
+                    }
+                    finally
+                    {
+                        retryingTocken = false;
+                    }
                 }
                 //Строка получена верная, получаем токен
                 return true;
@@ -762,7 +772,7 @@ namespace CylaRen.Methods
                 request.Method = Method.GET;
                 IRestResponse response = client.Get(request);
 
-                var typeRawBytesstr = response.ContentType.GetType();
+                var typeRawBytesstr = response.ContentType?.GetType();
 
                 // Text is decoded as Windows-1251 whatever charset the response declares. For
                 // binary content such as PDF, use documentContentByte and not documentContent.
@@ -786,9 +796,11 @@ namespace CylaRen.Methods
             }
             catch (Exception ex)
             {
-                // Exceptions only get logged here, and the output fields may still hold the
-                // previous document's content.
+                // Exceptions get logged here, and the output fields are cleared.
                 AppLogs.MessageLog($"GetFormalDoc() \n {ex.Message}", ELogStatus.Error, false);
+                documentContent = string.Empty;
+                documentContentByte = null;
+                documentContentType = string.Empty;
             }
         }
     }
