@@ -143,14 +143,15 @@ namespace CylaRen
                     if (tmpGood == null)
                         return;
 
+                    string rowName = DisplayName;
                     Good = tmpGood;
                     // так как пользователь выбирает сам Товар, то номенклатуру пытаемся не менять.
                     ApplicationLog.AddRecord($"Пользователь Выбрал товар. Строка № {NumStr} ID товара {Id}", ELogStatus.Information, "TeltaRex. ЭДО");
-                    ApplicationLog.AddRecord($"После сохранения документа имя для товара с кодом [{tmpGood.Code}], [{tmpGood.DisplayName}] будет заменено на [{DisplayName}]", ELogStatus.Information, "TeltaRex Commerce");
+                    ApplicationLog.AddRecord($"После сохранения документа имя для товара с кодом [{tmpGood.Code}], [{tmpGood.DisplayName}] будет заменено на [{rowName}]", ELogStatus.Information, "TeltaRex Commerce");
                     // The chosen good takes this row's current display name, which is read before
                     // Good is switched. The log line above records the renaming that happens on
                     // save.
-                    tmpGood.DisplayName = DisplayName;
+                    tmpGood.DisplayName = rowName;
                     Good = tmpGood;
 
                     Good.Barcodes = TeltaRexData.Barcodes.Where(x => x.GoodID == tmpGood.ID).GetDeepClone().ToList();
@@ -649,12 +650,12 @@ namespace CylaRen
             {
                 // For non-tobacco types the 14 characters after the 2-character prefix are taken,
                 // with leading zeros kept.
-                return excise.Substring(2, 14);
+                return excise.Length >= 16 ? excise.Substring(2, 14) : excise;
             }
             else
             {
                 //на сегодня 99% имеют кода в начале 01, и информацию о акцизе в середине    
-                return (excise.Substring(0, 2) == "01") && excise.Contains("21") ? excise.Substring(2, 14).TrimStart(new char[] { '0' }) : excise.Substring(0, 14).TrimStart(new char[] { '0' });
+                return excise.Length >= 16 && (excise.Substring(0, 2) == "01") && excise.Contains("21") ? excise.Substring(2, 14).TrimStart(new char[] { '0' }) : excise.Substring(0, 14).TrimStart(new char[] { '0' });
             }
         }
 
