@@ -46,7 +46,8 @@ namespace CylaRen
                 curObject = TeltaRexData.Objects.FirstOrDefault(x => x.Status != 0);
             
             // Passing true also selects the object's organization from its OrganizationID.
-            SelectObject(curObject, true);
+            if (curObject != null)
+                SelectObject(curObject, true);
 
             // Only the designer columns are shown; without this, the grid would add a column for
             // every property of DocumentChZ.
@@ -110,7 +111,7 @@ namespace CylaRen
                 var org = TeltaRexData.Organizations.FirstOrDefault(x => x.ID == obj.OrganizationID);
                 SelectOrganization(org);
 
-                if (org.IdentityNumber.Length == 10)
+                if (org.IdentityNumber?.Length == 10)
                     bsaObjectTaxNumber.Text = string.IsNullOrWhiteSpace(obj.TaxNumber) ? "КПП" : obj.TaxNumber;
                 else
                     ktbAddressCode.Text = obj.AddressCode;
