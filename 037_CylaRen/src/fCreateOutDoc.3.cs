@@ -167,8 +167,8 @@ namespace CylaRen
         {
             try
             {
-                // Throws if there is no signer; the empty catch below then leaves the rest of the
-                // form unfilled.
+                // Throws if there is no signer; the catch below then shows the error, and the rest
+                // of the form stays unfilled.
                 ФайлДокументПодписант signer = doc.Документ.Подписант[0];
 
                 // Bindings use the signer array as the data source, so they track its current
@@ -294,9 +294,9 @@ namespace CylaRen
                 dgvGoods.DataSource = listGoods;
                 LabelSum();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                AppLogs.MessageLog(ex, "Method [fCreateOutDoc.PreparingText]");
             }
         }
         
