@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using DorroTra;
@@ -16,7 +17,8 @@ namespace CylaRen
         {
 
 
-            if (doc.Документ.СвСчФакт.СвПокуп[0] != null)
+            if (doc.Документ.СвСчФакт.СвПокуп != null && doc.Документ.СвСчФакт.СвПокуп.Any() &&
+                doc.Документ.СвСчФакт.СвПокуп[0] != null)
             {
 
 
@@ -55,7 +57,7 @@ namespace CylaRen
                         }
                     }
 
-                    var address = doc.Документ.СвСчФакт.СвПокуп[0].Адрес.Item as
+                    var address = doc.Документ.СвСчФакт.СвПокуп[0].Адрес?.Item as
                         Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.АдрРФТип;
 
                     if (address != null)
@@ -65,7 +67,7 @@ namespace CylaRen
                     }
                     else
                     {
-                        var inAddress = doc.Документ.СвСчФакт.СвПокуп[0].Адрес.Item as
+                        var inAddress = doc.Документ.СвСчФакт.СвПокуп[0].Адрес?.Item as
                             Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.АдрИнфТип;
 
                         if (inAddress != null)
