@@ -196,8 +196,9 @@ namespace CylaRen
 
                 dgv.DataSource = bsSearchData;
 
-                // This flag is read but not applied to the quantity shown.
+                // When this flag is set, the quantity column is hidden.
                 bool hideFreeQuantity = Configuration_v2.GetBool("HideRealQuantity", false);
+                dgv.Columns["colSearchItemQuantity"].Visible = !hideFreeQuantity;
 
                 foreach (var good in goods)
                 {
