@@ -57,9 +57,10 @@ namespace CylaRen
             }
             else if (!item.IsRequiredMark)
             {
-                // The result of the quantity dialog is ignored: on cancel the quantity stays 0, so
-                // an existing row gains nothing and a new row is added with quantity 0.
-                CheckQuantity(out quantity, item.Good.DisplayName, item.Good);
+                // Cancelling the quantity dialog aborts the whole addition, so no row is added or
+                // changed.
+                if (!CheckQuantity(out quantity, item.Good.DisplayName, item.Good))
+                    return;
             }
 
             // ищем выбранный товар в уже добавленных в документ...
@@ -149,9 +150,9 @@ namespace CylaRen
 
                 goodTmp.СумНал = new Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.СумНДСТип();
                 // With a zero rate, the amount is the "без НДС" marker only when the rate code
-                // also maps to безНДС; otherwise a zero is cast to the enum type and stored.
+                // also maps to безНДС; otherwise a numeric zero is stored.
                 if (vatValue == 0)
-                    goodTmp.СумНал.Item = goodTmp.НалСт == Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.ФайлДокументТаблСчФактСведТовНалСт.безНДС ? Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.СумНДСТипБезНДС.безНДС : (Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.СумНДСТипБезНДС)0m;
+                    goodTmp.СумНал.Item = goodTmp.НалСт == Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.ФайлДокументТаблСчФактСведТовНалСт.безНДС ? (object)Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.СумНДСТипБезНДС.безНДС : 0m;
                 else
                     goodTmp.СумНал.Item = Math.Round((item.Good.PriceOut - item.Good.PriceOut / (1 + vatValue / 100)) * goodTmp.КолТов, 2);
 
@@ -270,7 +271,7 @@ namespace CylaRen
 
                 good.СумНал = new Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.СумНДСТип();
                 if (vatValue == 0)
-                    good.СумНал.Item = good.НалСт == Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.ФайлДокументТаблСчФактСведТовНалСт.безНДС ? Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.СумНДСТипБезНДС.безНДС : (Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.СумНДСТипБезНДС)0m;
+                    good.СумНал.Item = good.НалСт == Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.ФайлДокументТаблСчФактСведТовНалСт.безНДС ? (object)Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.СумНДСТипБезНДС.безНДС : 0m;
                 else
                     good.СумНал.Item = Math.Round((item.Good.PriceOut - item.Good.PriceOut / (1 + vatValue / 100)) * good.КолТов, 2);
 
@@ -660,6 +661,8 @@ namespace CylaRen
         private void bsaBuyerSelect_Click(object sender, EventArgs e)
         {
             OpenDictionaryPartners(out LormeVan.BusinesLogic.Partner_v3 partner);
+            if (partner == null)
+                return;
             // When the buyer's price group differs from the object's, goods can be reloaded at the
             // buyer's prices; rows already in the document keep their old prices.
             if (partner.PriceGroupID != LormeVan.BusinesLogic.CurrentSettings_v2.EDOObject.PriceGroupID)

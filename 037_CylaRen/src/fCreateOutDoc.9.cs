@@ -85,7 +85,7 @@ namespace CylaRen
                 };
                 goodTmp.СумНал = new СумНДСТип();
                 if (vatValue == 0)
-                    goodTmp.СумНал.Item = goodTmp.НалСт == ФайлДокументТаблСчФактСведТовНалСт.безНДС ? СумНДСТипБезНДС.безНДС : СумНДСТипБезНДС.безНДС;
+                    goodTmp.СумНал.Item = goodTmp.НалСт == ФайлДокументТаблСчФактСведТовНалСт.безНДС ? (object)СумНДСТипБезНДС.безНДС : 0m;
                 else
                     goodTmp.СумНал.Item = (item.Good.PriceOut - (item.Good.PriceOut / (1 + (vatValue / 100)))) * goodTmp.КолТов;
                 // Net amount = price / (1 + rate/100) × quantity, rounded to 2 places. For
@@ -221,7 +221,7 @@ namespace CylaRen
                         if (goodTmp.НалСт == ФайлДокументТаблСчФактСведТовНалСт.безНДС || goodTmp.НалСт == ФайлДокументТаблСчФактСведТовНалСт.Item0)
                         {
                             goodTmp.СтТовБезНДС = Math.Round(price * goodTmp.КолТов, 2);
-                            goodTmp.СумНал.Item = goodTmp.НалСт == ФайлДокументТаблСчФактСведТовНалСт.безНДС ? СумНДСТипБезНДС.безНДС : СумНДСТипБезНДС.безНДС;
+                            goodTmp.СумНал.Item = goodTmp.НалСт == ФайлДокументТаблСчФактСведТовНалСт.безНДС ? (object)СумНДСТипБезНДС.безНДС : 0m;
                         }
                         else
                         {

@@ -65,13 +65,16 @@ namespace LormeVan.Main.Tests
             return timer;
         }
 
-        /// <summary>Answers the question of the outgoing-document window ("Выберите действие") with No (save the UPD only); any other dialog is closed, its caption kept.</summary>
+        /// <summary>
+        /// Answers the question of the outgoing-document window ("Выберите действие") with No (save the UPD only); any other dialog is
+        /// closed with Cancel (for "Загрузить марки из файла?" that is its button "Открыть справочник товаров."), its caption kept.
+        /// </summary>
         private static Timer AnswerDialogs(System.Text.StringBuilder seen)
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is fCreateOutDoc) && !(f is FCheckPrice)).ToList())
+                foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is fCreateOutDoc) && !(f is FCheckPrice) && !(f is FDictionary)).ToList())
                 {
                     seen.AppendLine(dialog.Text);
                     dialog.DialogResult = dialog.Text == "Выберите действие" ? DialogResult.No : DialogResult.Cancel;
@@ -173,18 +176,130 @@ namespace LormeVan.Main.Tests
             Assert.Equal(("Вода питьевая", 2m), (line.НаимТов, line.КолТов));
         }
 
-        /// <summary>An outgoing document read back from EDOFiles and saved again keeps its XML number, and its Note holds the fields once.</summary>
+        /// <summary>A good as its catalogue card saves it (FGoodsEdit's OK: Good_v2.AddGood with its properties), in a VAT group of a new install.</summary>
+        private static void MakeGood(string code, string name, int vatGroupId)
+        {
+            var good = new Good_v2 { Code = code, DisplayName = name, PrintName = name, GroupID = 1, VatGroupID = vatGroupId, Status = 1, PriceOut = 50 };
+            good.GoodProperty = new GoodProperty(good, good.Properties);
+            Assert.NotNull(good.AddGood(true));
+        }
+
+        /// <summary>Double-clicks the row with the given name in the list a "..." of the document opens.</summary>
+        private static Timer PickInList(string name) => When<FDictionary>(list =>
+        {
+            var grid = (DataGridView)list.Controls.Find("dgwDictionary", true)[0];
+            var row = grid.Rows.Cast<DataGridViewRow>().First(r => name.Equals(r.Cells["DisplayName"].Value));
+            grid.CurrentCell = row.Cells["DisplayName"];
+            Call(list, "dgwDictionary_CellMouseDoubleClick", grid, new DataGridViewCellMouseEventArgs(0, row.Index, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
+        });
+
+        /// <summary>
+        /// The outgoing-document window as the connector's "Создать" opens it on the outgoing tab: the UPD's number typed, the
+        /// seller's INN and address, the signer's footing, buyer and consignee chosen with their "..." in the partners list and their
+        /// boxes filled, one good added on the goods page with Enter in its search box (asked "Загрузить марки из файла?", answered
+        /// "Открыть справочник товаров.", the good double-clicked in the goods list, quantity 2), and "Далее" pressed to the end
+        /// (asked "Выберите действие", answered "No": the UPD saved without an operation).
+        /// </summary>
+        private static void MakeUpd(fEDOConnectorMain connector, string number, string good)
+        {
+            var tabs = (TabControl)connector.Controls.Find("tcMain", true)[0];
+            tabs.SelectedTab = tabs.TabPages["tpOutDoc"];
+            using (When<fCreateOutDoc>(upd =>
+            {
+                foreach (var field in new[] { ("ktbDocNumber", number), ("tbSenderINN", "7701000001"), ("tbSenderAddress", "Москва, ул. Первая, 1"), ("tbSenderEDO", "box-seller"), ("tbSignerFooting", "Устав") })
+                    SetText(upd, field.Item1, field.Item2);
+                using (PickInList("Служебный партнер"))
+                    Call(upd, "bsaBuyerSelect_Click", upd, EventArgs.Empty);
+                using (PickInList("Служебный партнер"))
+                    Call(upd, "bsaConsigneSelect_Click", upd, EventArgs.Empty);
+                foreach (var field in new[] { ("tbBuyerINN", "7702000002"), ("tbBuyerAddress", "Москва, ул. Вторая, 2"), ("tbBuyerEDO", "box-buyer"),
+                    ("tbConsigneINN", "7702000002"), ("tbConsigneAddress", "Москва, ул. Вторая, 2") })
+                    SetText(upd, field.Item1, field.Item2);
+                for (int page = 0; page < 4; page++)
+                    Call(upd, "btnNext_Click", upd, EventArgs.Empty);
+                using (PickInList(good))
+                using (When<FCheckPrice>(quantity => { quantity.Controls.OfType<NumericUpDown>().Single().Value = 2; ((Button)quantity.AcceptButton).PerformClick(); }))
+                    Call(upd, "mdtbhSearchGood_KeyDown", upd.Controls.Find("mdtbhSearchGood", true)[0], new KeyEventArgs(Keys.Return));
+                Call(upd, "btnNext_Click", upd, EventArgs.Empty);
+                if (upd.Visible) upd.Close();
+            }))
+                Assert.Equal("", MainWindowTests.ThrownWhile(() => Call(connector, "btnCreateDoc_Click", connector, EventArgs.Empty)));
+        }
+
+        /// <summary>
+        /// A UPD made in the connector's outgoing-document window, then listed again from the database ("Загрузить документы"),
+        /// opened by a double-click on its row and saved again with "Далее": it keeps the number it was made with, and its Note holds
+        /// the document's fields once.
+        /// </summary>
         [Fact]
         public void OutgoingDoc_SavedAgain_KeepsItsXmlNumber()
         {
-            MainWindowTests.StartProgram(sql);
-            Object_v3.GetObjects();
-            CurrentSettings_v2.EDOObject = TeltaRexData.Objects.First();
-            Assert.True(new BaseOutDoc { DocNumberXML = "15", UPDDocByte = new byte[] { 1 } }.InserBase(), sql.Messages);
-            Assert.True(BaseOutDoc.GetDataFromDatabase().Single().UpdateBase(), sql.Messages);
+            EdoDevice(EDOProvider.Platform, "AA11", "box-seller");
+            var dialogs = new System.Text.StringBuilder();
+            // The shop's Windows is Russian: the reopened UPD's date (dd.MM.yyyy) is read in its culture.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ru-RU");
+            try
+            {
+                using (var form = OpenConnector(sql, out var connector))
+                using (AnswerDialogs(dialogs))
+                {
+                    MakeGood("100", "Вода питьевая", 1);
+                    MakeUpd(connector, "15", "Вода питьевая");
+
+                    // "Загрузить документы", its row double-clicked, "Далее" through the pages of the window it opens.
+                    Call(connector, "btnEditDoc_Click", connector, EventArgs.Empty);
+                    var grid = (DataGridView)connector.Controls.Find("dgvOutDocs", true)[0];
+                    grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single().Cells[0];
+                    string thrown;
+                    using (When<fCreateOutDoc>(upd =>
+                    {
+                        for (int page = 0; page < 5 && upd.Visible; page++)
+                            Call(upd, "btnNext_Click", upd, EventArgs.Empty);
+                        if (upd.Visible) upd.Close();
+                    }))
+                        thrown = MainWindowTests.ThrownWhile(() => Call(connector, "tsmiOpenDoc_Click", grid, EventArgs.Empty));
+                    Assert.True(thrown == "", thrown);
+                    form.Close();
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.True(dialogs.ToString().Replace("\r", "") == "Загрузить марки из файла?\nВыберите действие\nВыберите действие\n", dialogs.ToString() + sql.Messages);
+
             var saved = BaseOutDoc.GetDataFromDatabase().Single();
             Assert.Equal("15", saved.DocNumberXML);
             Assert.DoesNotContain("Note", saved.Note);
+        }
+
+        /// <summary>
+        /// A good of the new install's 0% VAT group ("Налоговая группа для экспортируемых товаров", not "НДС не облагается") in a
+        /// UPD made in the connector's outgoing-document window: the saved UPD's line has the tax amount 0.
+        /// </summary>
+        [Fact]
+        public void ZeroRateGood_InOutgoingUpd_HasTaxAmountZero()
+        {
+            EdoDevice(EDOProvider.Platform, "AA11", "box-seller");
+            var dialogs = new System.Text.StringBuilder();
+            using (var form = OpenConnector(sql, out var connector))
+            using (AnswerDialogs(dialogs))
+            {
+                Assert.True(VAT.GetAll());
+                Assert.Equal((3, 0m), TeltaRexData.VATs.Where(v => v.DisplayName == "Налоговая группа для экспортируемых товаров").Select(v => (v.ID, v.VatValue)).Single());
+                MakeGood("100", "Хлеб", 3);
+                MakeUpd(connector, "16", "Хлеб");
+                form.Close();
+            }
+            Assert.True(dialogs.ToString().Replace("\r", "") == "Загрузить марки из файла?\nВыберите действие\n", dialogs.ToString() + sql.Messages);
+
+            var saved = BaseOutDoc.GetDataFromDatabase().Single();
+            var upd = (CylaRen.Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.Файл)new System.Xml.Serialization.XmlSerializer(typeof(CylaRen.Models.ru_SchemsDoc.UPD.ON_NSCHFDOPPR.Файл))
+                .Deserialize(new System.IO.StringReader(System.Text.Encoding.GetEncoding(1251).GetString(saved.UPDDocByte)));
+            var line = upd.Документ.ТаблСчФакт.СведТов.Single();
+            Assert.Equal(("Хлеб", 2m), (line.НаимТов, line.КолТов));
+            Assert.Equal(0m, line.СумНал.Item);
         }
 
         private static void Execute(string sqlText)
