@@ -739,9 +739,9 @@ namespace CylaRen
             else
             {
                 tbOperationContains.Enabled = false;
-                // SelectedItem is assumed to be non-null here, because this branch also runs for
-                // index -1.
-                tbOperationContains.Text = cbOperationContains.SelectedItem.ToString();
+                // SelectedItem is null for index -1, which this branch also handles, and the
+                // field is then cleared.
+                tbOperationContains.Text = cbOperationContains.SelectedItem?.ToString() ?? string.Empty;
             }
         }
 
