@@ -193,7 +193,7 @@ namespace CylaRen
             {
                 // The menu acts on the selected row, not necessarily on the row that was
                 // right-clicked.
-                var selectedRow = dgvGoods.SelectedRows[0];
+                var selectedRow = dgvGoods.SelectedRows.Count > 0 ? dgvGoods.SelectedRows[0] : null;
                 if (selectedRow == null)
                     return;
 
@@ -244,16 +244,16 @@ namespace CylaRen
                                     vatValue = 20;
                                     break;
                                 case ФайлДокументТаблСчФактСведТовНалСт.Item10110:
-                                    vatValue = 110;
+                                    vatValue = 10;
                                     break;
                                 case ФайлДокументТаблСчФактСведТовНалСт.Item5105:
-                                    vatValue = 105;
+                                    vatValue = 5;
                                     break;
                                 case ФайлДокументТаблСчФактСведТовНалСт.Item7107:
-                                    vatValue = 107;
+                                    vatValue = 7;
                                     break;
                                 case ФайлДокументТаблСчФактСведТовНалСт.Item20120:
-                                    vatValue = 120;
+                                    vatValue = 20;
                                     break;
                             }
 
