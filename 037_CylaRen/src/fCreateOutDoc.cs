@@ -533,9 +533,9 @@ namespace CylaRen
 
             foreach (var good in listGoods)
             {
-                // Indexes [0] directly, so each goods line must have a non-null ИнфПолФХЖ2 array
-                // with at least one element.
-                if (good.ИнфПолФХЖ2[0] == null || good.ИнфПолФХЖ2[0].Идентиф != "ИД") continue; // Не обнарежен ID
+                // Lines without ИнфПолФХЖ2 are skipped; otherwise [0] is indexed directly, so a
+                // non-null ИнфПолФХЖ2 array must have at least one element.
+                if (good.ИнфПолФХЖ2 == null || good.ИнфПолФХЖ2[0] == null || good.ИнфПолФХЖ2[0].Идентиф != "ИД") continue; // Не обнарежен ID
 
                 var code = good.ИнфПолФХЖ2[0].Значен.ToInt();
                     if (!Good_v3.Get(code, out Good_v3 good_))
