@@ -104,7 +104,7 @@ namespace CylaRen
             {
                 methods.GetDocuments("UTD, NEW_UTD, COR_UTD, NEW_COR_UTD, TRADE");
                 // A short reply is logged but not treated as the end. Deserialization still runs,
-                // and a null result returns before the list is rebuilt.
+                // and a null result is treated as an empty list.
                 if (methods.documentsJson.Length < 5)
                 {
                     AppLogs.MessageLog("Нет документов для отображения", ELogStatus.Warning);
@@ -117,7 +117,7 @@ namespace CylaRen
                 // logs the raw reply text.
                 var documentsPlatformOfd = JsonConvert.DeserializeObject<IEnumerable<ItemDocumentsPlatforma>>(methods.documentsJson);
                 if (documentsPlatformOfd == null)
-                    return;
+                    documentsPlatformOfd = new List<ItemDocumentsPlatforma>();
 
 
                 listAllDocumentsPlatforma = new TeltaRexBindingList<ItemDocumentsPlatforma>(documentsPlatformOfd.ToList());
@@ -157,12 +157,14 @@ namespace CylaRen
 
             try
             {
-                // Unlike the first request, an empty or error reply returns here. Any free-form
-                // documents from an earlier load stay as they were.
+                // Unlike the first request, an empty or error reply returns here. An empty reply
+                // clears the free-form grid; after an error earlier documents stay as they were.
                 methods.GetDocuments("UNFORMALIZED");
                 if (methods.documentsJson.Length < 5)
                 {
                     AppLogs.MessageLog("Нет документов для отображения", ELogStatus.Warning);
+                    listUnFormalDocumentsPlatforma = new TeltaRexBindingList<ItemDocumentsPlatforma>(new List<ItemDocumentsPlatforma>());
+                    bsUnFormalDocs.DataSource = listUnFormalDocumentsPlatforma;
                     return;
                 }
                 else if (methods.documentsJson == "Error")
