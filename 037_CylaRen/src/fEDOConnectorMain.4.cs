@@ -184,8 +184,9 @@ namespace CylaRen
 
         private void OpenOutDoc()
         {
-            // SelectedRows[0] throws when no row is selected, so the null check on the next line
-            // never covers that case.
+            // With no row selected there is nothing to open, so the handler returns before
+            // reading SelectedRows[0].
+            if (dgvOutDocs.SelectedRows.Count == 0) { return; }
             DataGridViewRow row = dgvOutDocs.SelectedRows[0];
             if (row == null) { return; }
             var content = row.DataBoundItem as BaseOutDoc;
