@@ -202,10 +202,8 @@ namespace CylaRen
                     CurrentSettings_v2.UsedEDO = currentDicUsedEDO.GUID;
                     CurrentSettings_v2.SetSetting("UsedEDO", CurrentSettings_v2.UsedEDO, true);
                     // The recursive call re-enters with UsedEDO now set, so it takes the else
-                    // branch and does the full setup. Its result is ignored and true is returned
-                    // even if that inner pass failed.
-                    CheckConfiguration();
-                    return true;
+                    // branch and does the full setup. Its result is returned to the caller.
+                    return CheckConfiguration();
                 }
                 else
                 {                  
