@@ -61,13 +61,14 @@ namespace CylaRen
             // codes are skipped, and their details list is left as it was.
             foreach (ViewDocModel row in bsGoods)
             {
-                // Repeated runs append to ListExcisesInfo without clearing it, so details can
-                // accumulate across clicks.
+                // Details from an earlier run are dropped before a row with codes is checked
+                // again.
                 if (row.ListExcise == null || !row.ListExcise.Any())
                 {
                     continue;
                 }
 
+                row.ListExcisesInfo = null;
                 if (row.ListOtherBarcodes == null) row.ListOtherBarcodes = new List<string>();
                 GetAllExcise(row.ListExcise, row);
                 dgvExcises.Refresh();
@@ -98,16 +99,18 @@ namespace CylaRen
                         // Only leaf codes (no children) are recorded. When a code lists children,
                         // the children are queued for the next recursive pass instead, so a
                         // package contributes its contents, not itself.
+                        JArray certDocs = exciseInfoIn.cisInfo?.certDoc as JArray;
+                        dynamic firstCertDoc = certDocs != null && certDocs.Count > 0 ? certDocs[0] : null;
                         ExcisesInfo excisesInfo = new ExcisesInfo
                         {
                             Excise = exciseInfoIn.cisInfo?.requestedCis,
                             ExpirationDate = exciseInfoIn.cisInfo?.expirationDate,
                             MaxRetailPrice = exciseInfoIn.cisInfo?.maxRetailPrice,
                             Status = exciseInfoIn.cisInfo?.status,
-                            StatusGroup = exciseInfoIn.cisInfo?.certDoc?[0].statusGroup,
-                            DateDoc = exciseInfoIn.cisInfo?.certDoc?[0].date,
-                            NumberDoc = exciseInfoIn.cisInfo?.certDoc?[0].number,
-                            TypeDoc = exciseInfoIn.cisInfo?.certDoc?[0].type
+                            StatusGroup = firstCertDoc?.statusGroup,
+                            DateDoc = firstCertDoc?.date,
+                            NumberDoc = firstCertDoc?.number,
+                            TypeDoc = firstCertDoc?.type
                         };
                         if (row.ListExcisesInfo == null)
                             row.ListExcisesInfo = new List<ExcisesInfo>();
@@ -125,11 +128,13 @@ namespace CylaRen
                 if (row.ListExcisesInfo == null) row.ListExcisesInfo = new List<ExcisesInfo>();
                 // Row goods type, GTIN and price cap are taken from the first code of the last
                 // pass alone. The other codes are assumed to share that product group.
+                if (jsonArray.Count == 0) return;
                 dynamic exciseInfoIn = JsonConvert.DeserializeObject(jsonArray[0].ToString());
+                if (exciseInfoIn?.cisInfo == null) return;
                 row.GTIN = exciseInfoIn?.cisInfo.gtin;
                 // The service price is divided by 100 before being stored. For example, 12550 from
                 // the service becomes 125.5 in MRC, and a missing price becomes 0.
-                row.MRC = exciseInfoIn.cisInfo.maxRetailPrice == null ? 0 : exciseInfoIn.cisInfo.maxRetailPrice / 100;
+                row.MRC = exciseInfoIn.cisInfo.maxRetailPrice == null ? 0 : exciseInfoIn.cisInfo.maxRetailPrice / 100m;
                 string serverString = exciseInfoIn.cisInfo.productGroup;
                 if (String.IsNullOrWhiteSpace(serverString))
                 {
