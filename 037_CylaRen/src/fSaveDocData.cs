@@ -42,7 +42,7 @@ namespace CylaRen
         {
             // An empty field returns without setting DialogResult, so the dialog stays open until
             // a consignee is entered.
-            if(string.IsNullOrEmpty(tbshipToContact.Text))
+            if(string.IsNullOrWhiteSpace(tbshipToContact.Text))
             { return; }
             shipToContact = tbshipToContact.Text.Trim();
             receiverSealNumber = tbreceiverSealNumber.Text;
