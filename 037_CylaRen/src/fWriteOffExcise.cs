@@ -185,7 +185,7 @@ namespace CylaRen
                 if (frm.ShowDialog(this) != DialogResult.OK) return;
 
                 // Stops the same mark being added twice to one document.
-                if (listWrite.Any(x => x.Cis == tap.Mark))
+                if (listWrite.Any(x => x.Cis == tap.Mark.Replace("\x001D", String.Empty)))
                 {
                     AppLogs.MessageLog("Данная марка уже добавлена в документ, повторное добавление не требуется", ELogStatus.Warning, true);
                     return;
@@ -279,7 +279,7 @@ namespace CylaRen
                 if (jsonResponses == null) continue;
 
                 // If there is no status, the error message is shown in the status column instead.
-                item.StatusChZ = jsonResponses.cisInfo.status != null
+                item.StatusChZ = jsonResponses.cisInfo != null && jsonResponses.cisInfo.status != null
                     ? jsonResponses.cisInfo.status
                     : jsonResponses.errorMessage;
 
