@@ -157,8 +157,8 @@ namespace LormeVan.DeviceManager
                         {
                             // Rows flagged NotPrint are never registered on the fiscal receipt.
                             // Their price times quantity is summed here, and that total is
-                            // subtracted from every payment sent below. For example, price 50 ×
-                            // quantity 2 takes 100 off each payment.
+                            // subtracted once, from the first payment sent below. For example,
+                            // price 50 × quantity 2 takes 100 off that payment.
                             notPrintGoodSum += Convert.ToDecimal(row["PriceOut"]) * Convert.ToDecimal(row["Quantity"]);
                         }
                         else
@@ -259,6 +259,7 @@ namespace LormeVan.DeviceManager
                     if (!CheckError(ref data)) return false;
 
                     totalSum -= Convert.ToDecimal(Convert.ToDouble(row["Sum"]) - Convert.ToDouble(notPrintGoodSum));
+                    notPrintGoodSum = 0;
                 }
 
                 // The other payment types are sent only while part of the total is still uncovered
@@ -281,6 +282,7 @@ namespace LormeVan.DeviceManager
                         FPC.setParam(FPC.LIBFPTR_PARAM_PAYMENT_SUM, Convert.ToDouble(row["Sum"]) - Convert.ToDouble(notPrintGoodSum));
                         FPC.payment();
                         if (!CheckError(ref data)) return false;
+                        notPrintGoodSum = 0;
                     }
                 }
             }

@@ -1666,9 +1666,10 @@ namespace LormeVan.DeviceManager
                     if (item["Sum"] == null || Convert.ToDecimal(item["Sum"]) == 0)
                         continue;
 
-                    // DeltaLost is subtracted from every non-zero payment row. For example, a
+                    // DeltaLost is subtracted once, from the first non-zero payment row. For example, a
                     // hidden position of 2 × 50 = 100 turns a payment of 300 into 200.
                     Total(PaidMode(Convert.ToInt32(item["ID"]), item["Name"].ToString()), Convert.ToDouble((Convert.ToDecimal(item["Sum"])) - DeltaLost));
+                    DeltaLost = 0;
                     // CheckError cancels the document on most failures, but not on NotPaper.
                     if (!CheckError(IsResponse)) return false;
                 }
@@ -1683,6 +1684,7 @@ namespace LormeVan.DeviceManager
                         continue;
 
                     Total(PaidMode(Convert.ToInt32(item["ID"]), item["Name"].ToString()), Convert.ToDouble((Convert.ToDecimal(item["Sum"])) - DeltaLost));
+                    DeltaLost = 0;
                     if (!CheckError(IsResponse)) return false;
                 }
 

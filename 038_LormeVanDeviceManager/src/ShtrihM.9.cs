@@ -74,7 +74,7 @@ namespace LormeVan.DeviceManager
                         if (!string.IsNullOrWhiteSpace(rowGoods["NotPrint"].ToString()) && (bool)rowGoods["NotPrint"])
                         {
                             // Example: price 50 and quantity 2 add 100 to the amount taken off the
-                            // payments below.
+                            // first payment below.
                             NotPrintGoodSum += Convert.ToDouble(rowGoods["PriceOut"]) * Convert.ToDouble(rowGoods["Quantity"]);
                         }
                         else
@@ -177,6 +177,7 @@ namespace LormeVan.DeviceManager
                                         // receipt. Example: cash 500 with 100 of items not printed
                                         // sends 400.
                                         pays[0] = Convert.ToDouble(pay["Sum"]) - NotPrintGoodSum;
+                                        NotPrintGoodSum = 0;
                                         break;
                                     }
                                 // Site payments and card payments share the card slot. A later row
@@ -186,6 +187,7 @@ namespace LormeVan.DeviceManager
                                 case ECodeTypePay.Account:
                                     {
                                         pays[1] = Convert.ToDouble(pay["Sum"]) - NotPrintGoodSum;
+                                        NotPrintGoodSum = 0;
                                         // Marks that card was used; it is passed to the rounding
                                         // calculation when the check is closed.
                                         IsOnlyPayCard = true;
@@ -227,12 +229,14 @@ namespace LormeVan.DeviceManager
                                 case ECodeTypePay.Cash:
                                     {
                                         pays[0] = Convert.ToDouble(pay["Sum"]) - NotPrintGoodSum;
+                                        NotPrintGoodSum = 0;
                                         break;
                                     }
                                 case ECodeTypePay.PlusSite:
                                 case ECodeTypePay.Account:
                                     {
                                         pays[1] = Convert.ToDouble(pay["Sum"]) - NotPrintGoodSum;
+                                        NotPrintGoodSum = 0;
                                         break;
                                     }
                                 default:
