@@ -217,7 +217,7 @@ namespace LormeVan.DeviceManager
                 // only affects how GetTotalRoundSum rounds the cart total.
                 foreach (DataRow row in data.dtPayClientSum.Rows)
                 {
-                    if (row["Sum"] != null && Convert.ToDecimal(row["Sum"]) > 0)
+                    if (row["Sum"] != null && row["Sum"] != DBNull.Value && Convert.ToDecimal(row["Sum"]) > 0)
                         if ((int)row["ID"] == 3 || (int)row["ID"] == 9)
                         {
                             flag2 = true;
@@ -247,7 +247,7 @@ namespace LormeVan.DeviceManager
                         continue;
                     }
 
-                    if (row["Sum"] == null || Convert.ToDecimal(row["Sum"]) == 0)
+                    if (row["Sum"] == null || row["Sum"] == DBNull.Value || Convert.ToDecimal(row["Sum"]) == 0)
                     {
                         continue;
                     }
@@ -273,7 +273,7 @@ namespace LormeVan.DeviceManager
                             continue;
                         }
 
-                        if (row["Sum"] == null || Convert.ToDecimal(row["Sum"]) == 0)
+                        if (row["Sum"] == null || row["Sum"] == DBNull.Value || Convert.ToDecimal(row["Sum"]) == 0)
                         {
                             continue;
                         }

@@ -189,7 +189,7 @@ namespace LormeVan.DeviceManager
                 {
                     // Rows with a zero, negative or null sum are skipped, so they never reach the
                     // device as payments.
-                    if (row["Sum"] != null && Convert.ToDecimal(row["Sum"]) > 0)
+                    if (row["Sum"] != null && row["Sum"] != DBNull.Value && Convert.ToDecimal(row["Sum"]) > 0)
                     {
                         // Тип оплаты
                         FPC.setParam(FPC.LIBFPTR_PARAM_PAYMENT_TYPE, PaidMode((int)row["ID"]));

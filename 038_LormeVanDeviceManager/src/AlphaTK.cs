@@ -514,7 +514,7 @@ namespace LormeVan.DeviceManager
                 // whose sum is zero are skipped.
                 foreach (DataRow dt in data.dtPayClientSum.Rows)
                 {
-                    if (dt["Sum"] == null || Convert.ToDecimal(dt["Sum"]) == 0) continue;
+                    if (dt["Sum"] == null || dt["Sum"] == DBNull.Value || Convert.ToDecimal(dt["Sum"]) == 0) continue;
                     switch (Convert.ToInt32(dt["ID"]))
                     {
                         case 1: pay.Cash = Convert.ToDecimal(dt["Sum"]); break; //Наличные
@@ -670,7 +670,7 @@ namespace LormeVan.DeviceManager
             BusinesLogic.AppLogs.MessageLog("Передачи данных об оплате.", BusinesLogic.ELogStatus.Information, false);
             foreach (DataRow dt in data.dtPayClientSum.Rows)
             {
-                if (dt["Sum"] == null || Convert.ToDecimal(dt["Sum"]) == 0) continue;
+                if (dt["Sum"] == null || dt["Sum"] == DBNull.Value || Convert.ToDecimal(dt["Sum"]) == 0) continue;
                 switch (Convert.ToInt32(dt["ID"]))
                 {
                     case 1: pay.Cash = Convert.ToDecimal(dt["Sum"]); break; //Наличные
@@ -1042,7 +1042,7 @@ namespace LormeVan.DeviceManager
                             var SumPay = default(decimal);
                             foreach (DataRow dt in data.dtPayClientSum.Rows)
                             {
-                                if (dt["Sum"] != null && Convert.ToDouble(dt["Sum"]) > 0)
+                                if (dt["Sum"] != null && dt["Sum"] != DBNull.Value && Convert.ToDouble(dt["Sum"]) > 0)
                                 {
                                     SumPay += Convert.ToDecimal(dt["Sum"]);
                                     Alpha.TextString textString = new Alpha.TextString()

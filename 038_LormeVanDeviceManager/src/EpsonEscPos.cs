@@ -651,7 +651,7 @@ namespace LormeVan.DeviceManager
                                     {
                                         // Only payment types with a sum greater than zero are
                                         // printed.
-                                        if (paySum["Sum"] != null && Convert.ToDouble(paySum["Sum"]) > 0)
+                                        if (paySum["Sum"] != null && paySum["Sum"] != DBNull.Value && Convert.ToDouble(paySum["Sum"]) > 0)
                                         {
                                             // Prints lines such as "Cash: 12.50", with the sum
                                             // formatted to two decimals.

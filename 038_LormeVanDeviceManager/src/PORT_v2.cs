@@ -1663,7 +1663,7 @@ namespace LormeVan.DeviceManager
                         continue;
 
                     // Rows with a zero sum are skipped, because the device rejects zero payments.
-                    if (item["Sum"] == null || Convert.ToDecimal(item["Sum"]) == 0)
+                    if (item["Sum"] == null || item["Sum"] == DBNull.Value || Convert.ToDecimal(item["Sum"]) == 0)
                         continue;
 
                     // DeltaLost is subtracted once, from the first non-zero payment row. For example, a
@@ -1680,7 +1680,7 @@ namespace LormeVan.DeviceManager
                     if (Convert.ToInt32(item["ID"]) == 3)
                         continue;
 
-                    if (item["Sum"] == null || Convert.ToDecimal(item["Sum"]) == 0)
+                    if (item["Sum"] == null || item["Sum"] == DBNull.Value || Convert.ToDecimal(item["Sum"]) == 0)
                         continue;
 
                     Total(PaidMode(Convert.ToInt32(item["ID"]), item["Name"].ToString()), Convert.ToDouble((Convert.ToDecimal(item["Sum"])) - DeltaLost));
@@ -1903,7 +1903,7 @@ namespace LormeVan.DeviceManager
                     if (Convert.ToInt32(item["ID"]) != 3)
                         continue;
 
-                    if (item["Sum"] == null || Convert.ToDecimal(item["Sum"]) == 0)
+                    if (item["Sum"] == null || item["Sum"] == DBNull.Value || Convert.ToDecimal(item["Sum"]) == 0)
                         continue;
 
                     Total(PaidMode(Convert.ToInt32(item["ID"]), item["Name"].ToString()), Convert.ToDouble(Convert.ToDecimal(item["Sum"])));
@@ -1916,7 +1916,7 @@ namespace LormeVan.DeviceManager
                     if (Convert.ToInt32(item["ID"]) == 3)
                         continue;
 
-                    if (item["Sum"] == null || Convert.ToDecimal(item["Sum"]) == 0)
+                    if (item["Sum"] == null || item["Sum"] == DBNull.Value || Convert.ToDecimal(item["Sum"]) == 0)
                         continue;
 
                     Total(PaidMode(Convert.ToInt32(item["ID"]), item["Name"].ToString()), Convert.ToDouble(Convert.ToDecimal(item["Sum"])));
@@ -2383,7 +2383,7 @@ namespace LormeVan.DeviceManager
                             decimal Sum = 0;
                             foreach (DataRow row in data.dtPayClientSum.Rows)
                             {
-                                if (row["Sum"] != null && Convert.ToDouble(row["Sum"]) > 0)
+                                if (row["Sum"] != null && row["Sum"] != DBNull.Value && Convert.ToDouble(row["Sum"]) > 0)
                                 {
                                     Sum += Convert.ToDecimal(row["Sum"]);
                                     NotFiscalRow($"{row["Name"]}: {row["Sum"]:0.00}", _Bold, _Italic, _DoubleH, _Underline, _Alignment, _Compress);

@@ -166,7 +166,7 @@ namespace LormeVan.DeviceManager
                     {
                         // Zero and negative sums are skipped so the slot for that payment kind
                         // stays at zero.
-                        if (pay["Sum"] != null && Convert.ToDouble(pay["Sum"]) > 0)
+                        if (pay["Sum"] != null && pay["Sum"] != DBNull.Value && Convert.ToDouble(pay["Sum"]) > 0)
                         {
                             switch ((ECodeTypePay)pay["ID"])
                             {
@@ -222,7 +222,7 @@ namespace LormeVan.DeviceManager
                     double[] pays = new double[4];
                     foreach (DataRow pay in data.dtPayClientSum.Rows)
                     {
-                        if (pay["Sum"] != null && Convert.ToDouble(pay["Sum"]) > 0)
+                        if (pay["Sum"] != null && pay["Sum"] != DBNull.Value && Convert.ToDouble(pay["Sum"]) > 0)
                         {
                             switch ((ECodeTypePay)pay["ID"])
                             {
