@@ -34,12 +34,13 @@ namespace LormeVan.DeviceManager
                     CheckError(ref data);
                     return false;
                 }
-                // This loop has no limit or delay: while checkDocumentClosed returns a negative
-                // value it keeps polling and logging the error code.
-                while (FPC.checkDocumentClosed() < 0) // ждем закрытия документа
+                // If checkDocumentClosed returns a negative value the error code is logged
+                // and false is returned.
+                if (FPC.checkDocumentClosed() < 0) // проверяем закрытие документа
                 {
                     AppLogs.MessageLog("АТОЛ. Не удалось закрыть или допечатать документ.", ELogStatus.Error, true);
                     AppLogs.MessageLog("АТОЛ. Не удалось закрыть или допечатать документ. \nОтвет устройства: " + FPC.errorCode().ToString(), ELogStatus.Error);
+                    return false;
                 }
                 // The number is read from the last fiscal document, so it must come after the
                 // report has finished printing.

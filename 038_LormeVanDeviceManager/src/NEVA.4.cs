@@ -28,13 +28,13 @@ namespace LormeVan.DeviceManager
                     CheckError();
                     return false;
                 }
-                // Loops until the device reports the document closed, logging each failed check;
-                // no retry limit or delay is applied, so a device that never confirms keeps this
-                // call here.
-                while (FPC.checkDocumentClosed() < 0)
+                // If the device does not report the document closed, the error code is logged
+                // and false is returned.
+                if (FPC.checkDocumentClosed() < 0)
                 {
                     BusinesLogic.AppLogs.MessageLog(string.Format(Lang.НеУдалосьЗакрытьИлиДопечататьДокумент, _context.Device.Name), BusinesLogic.ELogStatus.Error, true);
                     BusinesLogic.AppLogs.MessageLog(_context.Device.Name + ". Не удалось закрыть или допечатать документ. \nОтвет устройства: " + FPC.errorCode().ToString(), BusinesLogic.ELogStatus.Error);
+                    return false;
                 }
                 FPC.setParam(FPC.LIBFPTR_PARAM_FN_DATA_TYPE, FPC.LIBFPTR_FNDT_LAST_DOCUMENT);
                 FPC.fnQueryData();
