@@ -261,8 +261,8 @@ namespace LormeVan.DeviceManager
             foreach (System.Data.DataRow pRow in data.dtPayClientSum.Rows)
             {
                 // Only positive sums are passed to the device; zero or negative rows are skipped.
-                // A row with a DBNull Sum passes the null check and throws in Convert.
-                if (pRow["Sum"] != null)
+                // A row with a null or DBNull Sum is skipped.
+                if (pRow["Sum"] != null && pRow["Sum"] != DBNull.Value)
                     if (Convert.ToDouble(pRow["Sum"]) > 0)
                     {
                         // The ID column must box an int, since the direct cast throws for any
@@ -351,7 +351,7 @@ namespace LormeVan.DeviceManager
             //Оплата
             foreach (System.Data.DataRow pRow in data.dtPayClientSum.Rows)
             {
-                if (pRow["Sum"] != null)
+                if (pRow["Sum"] != null && pRow["Sum"] != DBNull.Value)
                     if (Convert.ToDouble(pRow["Sum"]) > 0)
                     {
                         DeviceMethod.SetProp("TypeClose", PaidMode((int)pRow["ID"]), FPObject, FPC);
@@ -531,6 +531,7 @@ namespace LormeVan.DeviceManager
                 // the device stops returning this code or a step fails.
                 case (int)ErrorFP.Session24Hours: //-3822
                     data.Response = AppLogs.MessageLog("АТОЛ. Смена превысила 24 часа.", ELogStatus.Error, NotPrint);
+                    object requestedMode = DeviceMethod.GetProp("Mode", FPObject, FPC);
                     //Попробуем сделать Z отчет автоматически
                     if (!ReportZ(ref data, DeviceID, true))
                     {
@@ -543,6 +544,8 @@ namespace LormeVan.DeviceManager
                         AppLogs.MessageLog("АТОЛ. Смена превысила 24. Не удалость повторно проверить связь с устройством!", ELogStatus.Error, NotPrint);
                         return result;
                     }                    
+                    DeviceMethod.SetProp("Password", "30", FPObject, FPC);
+                    DeviceMethod.SetProp("Mode", requestedMode, FPObject, FPC);
                     //Повторно выполним установку режима
                     return SetMode(ref data, DeviceID);
                 case (int)ErrorFP.NotForCurrentMode: //-16
