@@ -52,6 +52,7 @@ namespace LormeVan.DeviceManager
             // length check below relies on. MessageLine2 must not be null.
             List<byte> BL1 = new List<byte>(System.Text.Encoding.GetEncoding(866).GetBytes(MessageLine1));
             List<byte> BL2 = new List<byte>(System.Text.Encoding.GetEncoding(866).GetBytes(MessageLine2));
+            if (BL2.Count > LineLength) BL2.RemoveRange(LineLength, BL2.Count - LineLength);
 
             // Both commands go out on every call, before the text, even when cancellation later
             // skips the text.
@@ -73,7 +74,7 @@ namespace LormeVan.DeviceManager
                 // then returns to 0.
                 int TimeSleep = BL1.Count - LineLength;
                 // Replacing exactly BL2.Count bytes keeps BB at 40 only if line 2 has at most 20
-                // bytes. Longer input makes RemoveRange throw.
+                // bytes. Line 2 is cut to 20 bytes above, so it always fits.
                 BB.RemoveRange(LineLength, BL2.Count);
                 BB.InsertRange(LineLength, BL2.ToArray());
 
