@@ -219,7 +219,7 @@ namespace LormeVan.DeviceManager
                 // before the next command.
                 do
                 {
-                    result = Read();
+                    result = (byte)serialPort.ReadByte();
                     response.Add(result);
                 } while (result != ETX);
 
