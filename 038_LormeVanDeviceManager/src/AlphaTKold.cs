@@ -1103,9 +1103,9 @@ namespace LormeVan.DeviceManager
         private enum EShiftState
         {
             Error = -1,
-            Closed = 1,
-            Opened = 2,
-            Session24Hours = 3,
+            Closed = 0,
+            Opened = 1,
+            Session24Hours = 2,
         }
 
         /// <summary>
