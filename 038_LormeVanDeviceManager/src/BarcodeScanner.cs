@@ -176,13 +176,26 @@ namespace LormeVan.DeviceManager
           code = code.Replace("\r", "").Replace("\n", "");
         }
 
+        Exception threadError = null;
         Thread thread = new Thread(() =>
         {
-          Clipboard.SetText(code);
+          try
+          {
+            Clipboard.SetText(code);
+          }
+          catch (Exception exc)
+          {
+            threadError = exc;
+          }
         });
         thread.SetApartmentState(ApartmentState.STA);
         thread.Start();
         thread.Join();
+
+        if (threadError != null)
+        {
+          throw threadError;
+        }
 
         SendKeys.SendWait("+{INSERT}"); //вставка из буфера
 
