@@ -324,7 +324,9 @@ namespace LormeVan.DeviceManager
 
                 var listMarks = new List<string>() { item.Mark.SafeMark };
 
-                if (!TryGetAuthKey(item.Good.Property.TaxSystem, out var authKey, out var itemObject))
+                int code = _opData.Organization.TaxSystemID == 0 ? item.Good.Property.TaxSystem : _opData.Organization.TaxSystemID;
+                code = _opData.SelectedTaxSystem == 0 ? code : _opData.SelectedTaxSystem;
+                if (!TryGetAuthKey(code, out var authKey, out var itemObject))
                 {
                     uResponse.CustomCode = (int)ESpecialCode.MessageError;
                     uResponse.Description = uResponse.Header + Lang.НевозможноПроверитьМаркуТокенСоответствующийСНОТовараНеНайден;
@@ -499,7 +501,9 @@ namespace LormeVan.DeviceManager
             string descr = default;
             try
             {
-                if (!TryGetAuthKey(item.Good.Property.TaxSystem, out var authKey, out var itemObject))
+                int code = _opData.Organization.TaxSystemID == 0 ? item.Good.Property.TaxSystem : _opData.Organization.TaxSystemID;
+                code = _opData.SelectedTaxSystem == 0 ? code : _opData.SelectedTaxSystem;
+                if (!TryGetAuthKey(code, out var authKey, out var itemObject))
                 {
                     uResponse.CustomCode = (int)ESpecialCode.MessageError;
                     uResponse.Description = uResponse.Header + Lang.НевозможноПроверитьМаркуТокенСоответствующийСНОТовараНеНайден;
