@@ -31,13 +31,22 @@ namespace LormeVan.DeviceManager
             var goods = TeltaRexData.Goods.ToList();
             var groups = TeltaRexData.GoodsGroups.ToList();
             // GoodsGroups is a comma-separated list of group IDs compared as strings. Goods are
-            // kept only when their own GroupID is listed, and groups only when their own ID is
-            // listed.
+            // kept only when their own GroupID is listed, and groups when their own ID is
+            // listed, together with their ancestors so that the tree keeps its roots.
             if (!String.IsNullOrEmpty(exchange.GoodsGroups))
             {
                 var parentGroups = exchange.GoodsGroups.Split(',');
                 goods = TeltaRexData.Goods.Where(g => parentGroups.Any(s => s == @g.GroupID.ToString())).ToList();
                 groups = TeltaRexData.GoodsGroups.Where(g => parentGroups.Any(s => s == @g.ID.ToString())).ToList();
+                var allGroups = TeltaRexData.GoodsGroups.ToList();
+                for (var i = 0; i < groups.Count; i++)
+                {
+                    if (groups[i].ParentID == 0)
+                        continue;
+                    var parent = allGroups.FirstOrDefault(p => p.ID == groups[i].ParentID);
+                    if (parent != null && !groups.Any(x => x.ID == parent.ID))
+                        groups.Add(parent);
+                }
             }
 
             // When nothing matches, this reports success without writing a file.
@@ -112,6 +121,7 @@ namespace LormeVan.DeviceManager
                 product.Описание = g.Description;
 
                 var vat = TeltaRexData.VATs.FirstOrDefault(x => x.ID == g.VatGroupID);
+                if (vat != null)
                 product.СтавкиНалогов = new[] {
                     new ТоварСтавкаНалога {
                         Наименование = vat.DisplayName,
