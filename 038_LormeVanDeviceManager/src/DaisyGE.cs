@@ -342,21 +342,25 @@ namespace LormeVan.DeviceManager
         {
             try
             {
-                // The header goes out as 35 and each printed item after it takes the next number.
-                // The footer gets the last number, so the count follows the printed items, not all
-                // items.
-                int seq = 35;
+                // The header lines go out from 35 on and each printed item after them takes the
+                // next number. The footer gets the last number, so the count follows the printed
+                // lines and items, not all items.
+                int seq = 34;
                 this.PrintString(EPartTemplate.Header, out var bytesHeader);
-                var commandHeader = this.PreparingPacket(Convert.ToByte(seq), ECmd.PrintServiceText, bytesHeader.ToArray());
-                var resultHeader = serial.ExecuteCommandWithResponse(commandHeader);
-                if (!this.PreparingResponse(resultHeader, out var resultDataHeader, out var resultStatusHeader))
+                foreach (byte[] lineHeader in SplitLines(bytesHeader))
                 {
-                    return false;
-                }
+                    seq++;
+                    var commandHeader = this.PreparingPacket(Convert.ToByte(seq), ECmd.PrintServiceText, lineHeader);
+                    var resultHeader = serial.ExecuteCommandWithResponse(commandHeader);
+                    if (!this.PreparingResponse(resultHeader, out var resultDataHeader, out var resultStatusHeader))
+                    {
+                        return false;
+                    }
 
-                if (!this.CheckStatus(resultStatusHeader))
-                {
-                    return false;
+                    if (!this.CheckStatus(resultStatusHeader))
+                    {
+                        return false;
+                    }
                 }
 
                 foreach (ReceiptPrintItem item in this._context.Data.GetReceiptPrintItems())
@@ -906,6 +910,26 @@ namespace LormeVan.DeviceManager
             return this.serial.ClosePort();
         }
 
+        private static List<byte[]> SplitLines(List<byte> bytes)
+        {
+            var lines = new List<byte[]>();
+            var current = new List<byte>();
+            foreach (var b in bytes)
+            {
+                if (b == 10)
+                {
+                    lines.Add(current.ToArray());
+                    current.Clear();
+                    continue;
+                }
+
+                current.Add(b);
+            }
+
+            lines.Add(current.ToArray());
+            return lines;
+        }
+
         private void PrintString(EPartTemplate ePart, out List<byte> listByte, ReceiptPrintItem printItem = null)
         {
             listByte = new List<byte>();
@@ -936,8 +960,13 @@ namespace LormeVan.DeviceManager
                             continue;
                         }
 
-                        // Lines are joined with no separator between them, so one packet carries
-                        // them all. Its total length is subject to the 252-byte packet limit.
+                        // Lines are separated by a line feed, and the caller sends each line in
+                        // its own packet.
+                        if (listByte.Count > 0)
+                        {
+                            listByte.Add(10);
+                        }
+
                         listByte.AddRange(Encoding.UTF8.GetBytes(str));
                     }
                     return;
