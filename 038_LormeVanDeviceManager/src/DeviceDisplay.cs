@@ -215,8 +215,14 @@ namespace LormeVan.DeviceManager
             {
                 // Devices are written one after another, so a long scroll on one display delays
                 // every display after it in the list.
+                CancellationToken token = cancelToken.Token;
                 foreach (var itemDevice in DeviceDisplay.devices)
                 {
+                    if (token.IsCancellationRequested)
+                    {
+                        break;
+                    }
+
                     if(MessageType == EMessageType.END_OF_THE_CHEQUE)
                     {
                         textLine1 = itemDevice.ClosePosText;
@@ -239,14 +245,14 @@ namespace LormeVan.DeviceManager
 
                             using (var atol = new ATOL_PD2800_EPSON(itemDevice))
                             {
-                                atol.SendText(textLine1, textLine2, IsClear, cancelToken.Token);
+                                atol.SendText(textLine1, textLine2, IsClear, token);
                             }
                             break;
 
                         case (int)EModelDisplayClient.AURES_ADM_08C:
                             using (var aures = new PosCenterPCP220(itemDevice))
                             {
-                                aures.SendText(textLine1, textLine2, IsClear, cancelToken.Token);
+                                aures.SendText(textLine1, textLine2, IsClear, token);
                             }
                             break;
 
@@ -262,7 +268,7 @@ namespace LormeVan.DeviceManager
                         case (int)EModelDisplayClient.Flytech_FP73_DSP800:
                             using (var flytech = new Flytech_FP73_DSP800(itemDevice))
                             {
-                                flytech.SendText(textLine1, textLine2, IsClear, cancelToken.Token);
+                                flytech.SendText(textLine1, textLine2, IsClear, token);
                             }
                             break;
 
@@ -280,13 +286,13 @@ namespace LormeVan.DeviceManager
                         case (int)EModelDisplayClient.Posiflex_PD23xx_PDXX00:
                             using (var posiflex = new Posiflex_PDXX00(itemDevice))
                             {
-                                posiflex.SendText(textLine1, textLine2, IsClear, cancelToken.Token);
+                                posiflex.SendText(textLine1, textLine2, IsClear, token);
                             }
                             break;
                         case (int)EModelDisplayClient.Nixdorf_BA63:
                         using (var nixdorf = new Nixdorf_BA63(itemDevice))
                             {
-                                nixdorf.SendText(textLine1, textLine2, IsClear, cancelToken.Token);
+                                nixdorf.SendText(textLine1, textLine2, IsClear, token);
                             }
                             break;
                     }
