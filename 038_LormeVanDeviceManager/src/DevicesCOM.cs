@@ -201,13 +201,13 @@ namespace LormeVan.DeviceManager
             _serialPort.DiscardOutBuffer();
             _serialPort.DiscardInBuffer();
 
-            // The port keeps this write timeout after the call; only the unused _timeOut field is
-            // reset below.
+            // This write timeout applies to this call only.
             _serialPort.WriteTimeout = TimeOut;
             _serialPort.Write(cmd, 0, cmd.Length);
 
             // TimeOut записи -> default
             _timeOut = _timeOutDefault;
+            _serialPort.WriteTimeout = _timeOutDefault;
         }
 
         /// <summary>
@@ -219,14 +219,13 @@ namespace LormeVan.DeviceManager
             // reply.
             _serialPort.DiscardOutBuffer();
             _serialPort.DiscardInBuffer();
-            // Throws if the port was opened through OpenPortSpecial, since _receiveNow is only
-            // created in OpenPort.
-            _receiveNow.Reset();
+            // _receiveNow is only created in OpenPort, so it may be absent after OpenPortSpecial.
+            _receiveNow?.Reset();
 
             _serialPort.Write(cmd, 0, cmd.Length);
 
             // A value of 100 leaves the port's current ReadTimeout in place, and any other value
-            // stays set on the port after the call.
+            // applies to this call only.
             if (TimeOut != 100) _serialPort.ReadTimeout = TimeOut;
 
             // Returns null when the instance was built with IsRead false, even though the command
@@ -235,6 +234,7 @@ namespace LormeVan.DeviceManager
 
             // TimeOut чтения -> default
             _timeOut = _timeOutDefault;
+            _serialPort.ReadTimeout = _timeOutDefault;
 
             return result;
         }
