@@ -70,14 +70,14 @@ namespace LormeVan.DeviceManager
                         sBarcode = good.Barcode;
                         // The product number is characters 3–7 of the barcode, e.g.
                         // "2312345000017" gives "12345", which parses to 12345. A barcode shorter
-                        // than seven characters throws here and ends the whole load in the catch
-                        // below.
-                        sPLU = good.Barcode.Substring(2, 5);
+                        // than seven characters leaves the product number empty and the good is
+                        // skipped.
+                        sPLU = (good.Barcode?.Length ?? 0) >= 7 ? good.Barcode.Substring(2, 5) : string.Empty;
                     }
                     else
                     {
                         sBarcode = good.BarcodeWeight;
-                        sPLU = good.BarcodeWeight.Substring(2, 5);
+                        sPLU = good.BarcodeWeight.Length >= 7 ? good.BarcodeWeight.Substring(2, 5) : string.Empty;
                     }
 
                     if (int.TryParse(sPLU, out int PLU) && sBarcode.Length >= 7)

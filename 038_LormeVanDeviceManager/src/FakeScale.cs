@@ -42,13 +42,13 @@ namespace LormeVan.DeviceManager
                     {
                         barcode = item.Barcode;
                         // Characters 2..6 of the barcode are taken as the code; a barcode shorter
-                        // than 7 characters throws, and the whole run then returns false.
-                        coutstring = item.Barcode.Substring(2, 5);
+                        // than 7 characters leaves the code empty and the good is skipped.
+                        coutstring = (item.Barcode?.Length ?? 0) >= 7 ? item.Barcode.Substring(2, 5) : string.Empty;
                     }
                     else
                     {
                         barcode = item.BarcodeWeight;
-                        coutstring = item.BarcodeWeight.Substring(2, 5);
+                        coutstring = item.BarcodeWeight.Length >= 7 ? item.BarcodeWeight.Substring(2, 5) : string.Empty;
                     }
                     if (int.TryParse(coutstring, out _))
                     {

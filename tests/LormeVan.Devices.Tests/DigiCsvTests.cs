@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.IO;
+using LormeVan.BusinesLogic;
+using LormeVan.DeviceManager;
+using LormeVan.DeviceManager.Models.Devices_v3;
+using Xunit;
+
+namespace LormeVan.Devices.Tests
+{
+    [Collection("Devices")]
+    public class DigiCsvTests
+    {
+        [Fact]
+        public void AShortBarcodeIsSkippedAndTheOtherGoodsAreWritten()
+        {
+            AppLogs.ShowMessage = (message, status) => { };
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            CurrentSettings_v2.PathOffline = folder;
+            var goods = new List<Good_v3>
+            {
+                new Good_v3 { Barcode = "123", PrintName = "Короткий" },
+                new Good_v3 { Barcode = "2312345000017", PrintName = "Сыр" },
+            };
+
+            using (var scale = new Digi_CSV(new ScaleDevice { Name = "Digi" }))
+            {
+                scale.Inizialization(goods);
+                Assert.True(scale.LoadGoodsScale());
+            }
+
+            string[] files = Directory.GetFiles(folder, "SMImport*.dat");
+            Assert.Single(files);
+            Assert.Contains("A;12345;2312345.;", File.ReadAllText(files[0], System.Text.Encoding.GetEncoding(1251)));
+            Directory.Delete(folder, true);
+        }
+    }
+}
