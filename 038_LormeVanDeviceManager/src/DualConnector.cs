@@ -103,9 +103,9 @@ namespace LormeVan.DeviceManager
         /// <returns>Результат попытки загрузки объекта DualConnector.</returns>
         private bool LoadConnector(ref Scripts.DataTemplate data)
         {
-            // The ProgID lookup and the instance creation happen only once per DualConnector
-            // instance. Later calls reuse the cached object, even after CloseConnection has called
-            // Dispose on it, because Connector is never reset to null.
+            // The ProgID lookup and the instance creation happen only when no connector is
+            // cached. Later calls reuse the cached object until CloseConnection disposes it and
+            // resets Connector to null.
             try
             {
                 //проверка загрузки библиотеки связи
@@ -541,8 +541,15 @@ namespace LormeVan.DeviceManager
             // method just returns. Otherwise FreeResources runs before Dispose, which reverses
             // InitResources.
             if (Connector == null) return;
-            Connector.FreeResources();
-            Connector.Dispose();
+            try
+            {
+                Connector.FreeResources();
+                Connector.Dispose();
+            }
+            finally
+            {
+                Connector = null;
+            }
         }
     }
 }
