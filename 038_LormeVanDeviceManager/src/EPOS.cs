@@ -154,10 +154,9 @@ namespace LormeVan.DeviceManager
                     {
                         if (payment.PaySum != 0)
                         {
-                            // This assigns rather than adds, so with several non-zero card-type
-                            // payments only the last one's sum reaches the device, while semitotal
-                            // still subtracts every one of them.
-                            request.Params.ReceivedCard = (int)(payment.PaySum * 100);
+                            // Card amounts accumulate across all non-zero card-type payments,
+                            // matching what semitotal subtracts.
+                            request.Params.ReceivedCard += (int)(payment.PaySum * 100);
                             // semitotal starts as the sum of item totals and is reduced by card
                             // payments, so it ends as the part left for non-card payment.
                             semitotal -= payment.PaySum;
@@ -274,7 +273,7 @@ namespace LormeVan.DeviceManager
                     {
                         if (payment.PaySum != 0)
                         {
-                            request.Params.ReceivedCard = (int)(payment.PaySum * 100);
+                            request.Params.ReceivedCard += (int)(payment.PaySum * 100);
                             semitotal -= payment.PaySum;
                         }
                     }
