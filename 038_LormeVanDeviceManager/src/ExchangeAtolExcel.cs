@@ -63,8 +63,7 @@ namespace LormeVan.DeviceManager
             }
             else
             {
-                // dtSource is created once per run and never cleared, so rows read from earlier
-                // files are inserted again with each later file.
+                // dtSource is created once per run and cleared before each file is read.
                 CreateTable();
                 int IndexSuccess = 0;
 
@@ -78,6 +77,7 @@ namespace LormeVan.DeviceManager
                     {
                         continue;
                     }
+                    dtSource.Clear();
                     // Files with no data rows are left in place and never archived.
                     if (ReadFile(FullFileName) == 0)
                     {
