@@ -313,8 +313,7 @@ namespace LormeVan.DeviceManager
                 };
 
                 // Object is looked up by exchange.ObjectID; if none matches, opData.Object is
-                // null, this line throws, and the outer catch returns false without calling
-                // Disconnection.
+                // null, this line throws, and the outer catch disconnects and returns false.
                 opData.Organization = TeltaRexData.Organizations.FirstOrDefault(x => x.ID == opData.Object.OrganizationID);
 
                 var operation = new OperationHelper().Init(ECodeOperationType.Purchase, opData);
@@ -402,6 +401,10 @@ namespace LormeVan.DeviceManager
             catch (Exception ex)
             {
                 AppLogs.MessageLog(ex, "Method [ExchangeCipherLab.ImportData]", ELogStatus.Error, false, false);
+                if (FPC != null)
+                {
+                    try { Disconnection(); } catch { }
+                }
                 return false;
             }
         }
