@@ -197,10 +197,6 @@ namespace LormeVan.DeviceManager
                     return false;
                 }
 
-                // The starting number is read once per store, before any rows are built. Documents
-                // in this batch then take consecutive numbers from it in memory, so nothing
-                // written elsewhere between this read and the bulk insert is taken into account.
-                MaxDocNumber = Operations.MaxDocNumber(exchange.ObjectID, 2);
                 defaultClient = Convert.ToInt32(Configuration.GetRecord("DefaultClient"));
                 dtProperties = Good_v2.GetAllProperties();
                 Partner_v2.GetPartners(dsGlobalData);
@@ -216,6 +212,11 @@ namespace LormeVan.DeviceManager
                 var partner = new Partner_v2() { ID = defaultClient };
                 partner.Find(bsPartners, "");
                 var obj = new Object_v2() { ID = exchange.ObjectID, bsDictionary = bsObjects };
+                obj.Find(GUID);
+                // The starting number is read once per store, before any rows are built. Documents
+                // in this batch then take consecutive numbers from it in memory, so nothing
+                // written elsewhere between this read and the bulk insert is taken into account.
+                MaxDocNumber = Operations.MaxDocNumber(obj.ID, 2);
                 var user = new User_v2 { bsDictionary = bsUsers };
                 DataTable dtOperations = null; //список операций для внесения в базу
                 methodsOperations.GetDataTableOperations(ref dtOperations);
@@ -303,6 +304,13 @@ namespace LormeVan.DeviceManager
             // after the loop.
             if (Operations.GetExistDoc(document.Uuid))
                 return true;
+
+            var missingId = document.Transactions.FirstOrDefault(t => t.Type == "REGISTER_POSITION" && string.IsNullOrWhiteSpace(t.CommodityUuid));
+            if (missingId != null)
+            {
+                AppLogs.MessageLog($"Документ №{document.Number} не был импортирован. Отсутствует идентификатор для товара [{missingId.CommodityName}] в Эвотор Облако.", ELogStatus.Error, false);
+                return true;
+            }
 
             decimal summ = 0;
             foreach (var transaction in document.Transactions)
