@@ -57,7 +57,7 @@ namespace LormeVan.DeviceManager
                             {
                                 Name = good.DisplayName,
                                 Price = good.PriceOut,
-                                Quantity = TeltaRexData.Store.FirstOrDefault(s => (s.GoodID == good.ID) && (s.ObjectID == exchange.ObjectID)).Quantity,
+                                Quantity = TeltaRexData.Store.FirstOrDefault(s => (s.GoodID == good.ID) && (s.ObjectID == exchange.ObjectID))?.Quantity ?? 0,
                                 Barcode = good.Barcode
                             };
                         }
@@ -67,7 +67,7 @@ namespace LormeVan.DeviceManager
                             {
                                 Name = good.DisplayName,
                                 Price = good.PriceOut,
-                                Quantity = TeltaRexData.Store.FirstOrDefault(s => (s.GoodID == good.ID) && (s.ObjectID == exchange.ObjectID)).Quantity,
+                                Quantity = TeltaRexData.Store.FirstOrDefault(s => (s.GoodID == good.ID) && (s.ObjectID == exchange.ObjectID))?.Quantity ?? 0,
                                 Barcode = good.Barcode
                             };
                         }
