@@ -147,7 +147,7 @@ namespace LormeVan.DeviceManager
 
         /// <summary>
         /// Runs the export for the configured register type. Returns false only when the handler
-        /// reports failure or an exception is caught; PORT, MINIDAYSRN and unknown types always
+        /// reports failure or an exception is caught; PORT and unknown types always
         /// return true.
         /// </summary>
         public bool ExportData(DataSet dsGlobalData)
@@ -213,11 +213,11 @@ namespace LormeVan.DeviceManager
                         Good_v2.GetGoods(dsGlobalData, ObjectID, (int)EPriceGroup.Retail);
                         dsGlobalData.Tables[ECodeDataType.Goods.ToString()].DefaultView.RowFilter = string.IsNullOrWhiteSpace(GoodsGroups) ? string.Empty : "GroupID IN (" + GoodsGroups + ")";
                         Lazy<ExchangeMobileSMARTS> MobileSMARTS = new Lazy<ExchangeMobileSMARTS>(() => new ExchangeMobileSMARTS(this, dsGlobalData));
-                        // The handler result is kept but the method still returns true for this
+                        // The handler result is returned to the caller for this
                         // type.
                         bRes = MobileSMARTS.Value.ExportData();
                         if (MobileSMARTS.IsValueCreated) MobileSMARTS.Value.Dispose();
-                        break;
+                        return bRes;
 
                     default:
                         break;
