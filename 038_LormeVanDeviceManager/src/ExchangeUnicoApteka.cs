@@ -94,8 +94,13 @@ namespace LormeVan.DeviceManager
                         }
                         // Files are renamed to a date plus a running index, e.g. the third DBF
                         // file on a run gives 2503153 style names; the index counts only DBF
-                        // files, starting at 1 per run.
+                        // files, starting at 1 per run and skipping names already taken.
                         var fileName = DateTime.Now.ToString("yyMMdd") + fileIndex.ToString();
+                        while (File.Exists(FileUmk.DirectoryName + "\\" + fileName + ".dbf") || File.Exists(exchange.PathExchange + "\\Backup\\" + fileName + ".dbf"))
+                        {
+                            fileIndex++;
+                            fileName = DateTime.Now.ToString("yyMMdd") + fileIndex.ToString();
+                        }
                         var modifiedFileSave = FileUmk.DirectoryName + "\\" + fileName + ".dbf";
                         //rename file
                         File.Move(FileUmk.FullName, modifiedFileSave);
@@ -322,13 +327,13 @@ namespace LormeVan.DeviceManager
                     var cmd = cn.CreateCommand();
                     // The full path is used as the table name; the driver resolves the DBF file
                     // from it.
-                    cmd.CommandText = "SELECT * FROM " + filePath;
+                    cmd.CommandText = "SELECT * FROM [" + filePath + "]";
                     var reader = cmd.ExecuteReader();
                     if (!reader.HasRows)
                         return doc;
 
                     // Missing alternative columns make GetOrdinal throw, which lands in the catch
-                    // and yields an empty or partial list.
+                    // and yields an empty list.
                     int indexDocNumber = HasColumn(reader, "N_NAKL") ? reader.GetOrdinal("N_NAKL") : reader.GetOrdinal("N_NACL");
                     int indexDocDate = HasColumn(reader, "D_NAKL") ? reader.GetOrdinal("D_NAKL") : reader.GetOrdinal("D_NACL");
                     // CODE is optional; without it every position has an empty code and goods are
@@ -376,7 +381,7 @@ namespace LormeVan.DeviceManager
             catch (Exception ex)
             {
                 AppLogs.MessageLog(ex, "Метод [ExchangeUnicoApteka.GetDocument]", ELogStatus.Error, false, false);
-                return doc;
+                return new List<UnicoAptekaDocument>();
             }
         }
         #endregion
