@@ -127,18 +127,18 @@ namespace LormeVan.DeviceManager
             commandText.AddRange(emptyLine);
             commandText.AddRange(remainLine);
 
-            // Longer text scrolls. With 25 characters, steps = 5: windows start at offsets 1
-            // through 4, then the first 20 characters show again and the cycle repeats.
+            // Longer text scrolls. With 25 characters, steps = 6: windows start at offsets 1
+            // through 5, then the first 20 characters show again and the cycle repeats.
             if (MessageLine1.Length > LineLength)
             {
                 commandText.RemoveRange(0, LineLength);
                 commandText.InsertRange(0, arrByte1.GetRange(0, LineLength).ToArray());
 
-                int steps = arrByte1.Count - LineLength;
+                int steps = arrByte1.Count - LineLength + 1;
 
                 // Line 2 overwrites the padding in place; a second line over 20 bytes makes the
                 // frame longer than 40 bytes.
-                commandText.RemoveRange(LineLength, arrByte2.Count);
+                commandText.RemoveRange(LineLength, Math.Min(arrByte2.Count, commandText.Count - LineLength));
                 commandText.InsertRange(LineLength, arrByte2.ToArray());
 
                 itemDevice.ExecuteCommand(commandText.ToArray(), commandText.Count);
@@ -191,7 +191,7 @@ namespace LormeVan.DeviceManager
             commandText.RemoveRange(0, arrByte1.Count);
             commandText.InsertRange(0, arrByte1.ToArray());
 
-            commandText.RemoveRange(LineLength, arrByte2.Count);
+            commandText.RemoveRange(LineLength, Math.Min(arrByte2.Count, commandText.Count - LineLength));
             commandText.InsertRange(LineLength, arrByte2.ToArray());
 
             itemDevice.ExecuteCommand(commandText.ToArray(), commandText.Count);
