@@ -122,7 +122,7 @@ namespace LormeVan.DeviceManager
                 // and ends in the catch block.
                 string Symbols = Barcode.Substring(7,6);
 
-                switch (Symbols)
+                switch (Symbols.StartsWith("wwwww") ? "wwwww" : Symbols)
                 {
                     case "w.wwww":
                         // For example, weight "12345" gives "1" + Separator + "2345"; Weight must
