@@ -141,7 +141,7 @@ namespace LormeVan.DeviceManager.Kassa4ek_v2
         /// <summary>
         /// Скидка или наценка в процентах
         /// </summary>
-        [JsonProperty("change_percent ", NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("change_percent", NullValueHandling = NullValueHandling.Ignore)]
         public string ChangePercent { get; set; }
 
         /// <summary>
