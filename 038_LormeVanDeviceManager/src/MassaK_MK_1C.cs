@@ -55,6 +55,7 @@ namespace LormeVan.DeviceManager
                 string[] HostPort = Host.Split(':');
                 Host = HostPort[0];
                 Port = HostPort.Length == 2 ? Convert.ToInt32(HostPort[1]) : Port;
+                this.TimeOut = TimeOut;
                 RemoteIpEndPoint = new IPEndPoint(IPAddress.Parse(Host), Port);
             }
         }
@@ -323,14 +324,15 @@ namespace LormeVan.DeviceManager
             {
                 List<byte> data_stream = new List<byte>();
                 stream = tcpClient.GetStream();
-                // Each Read adds the whole 14-byte buffer whatever its count, so a short read
-                // leaves zeros or earlier bytes behind.
+                // Each Read adds only the bytes it returned; reading goes on until at least
+                // 14 bytes have arrived and no more data is waiting.
                 byte[] buffer = new byte[14];
                 do
                 {
                     int bytes = stream.Read(buffer, 0, buffer.Length);
-                    data_stream.AddRange(buffer);
-                } while (stream.DataAvailable);
+                    if (bytes == 0) break;
+                    data_stream.AddRange(buffer.Take(bytes));
+                } while (stream.DataAvailable || data_stream.Count < buffer.Length);
                 return data_stream;
             }
             catch(Exception exc)
@@ -349,6 +351,7 @@ namespace LormeVan.DeviceManager
             {
                 decimal weightResult = 0;
                 tcpClient = new TcpClient();
+                if (TimeOut > 0) tcpClient.ReceiveTimeout = TimeOut;
                 tcpClient.Connect(RemoteIpEndPoint);
                 List<byte> CMD_GetWeightCmd = new List<byte>();
                 // Same request frame as the RS232 path.
