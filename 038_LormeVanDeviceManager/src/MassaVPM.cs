@@ -165,13 +165,22 @@ namespace LormeVan.DeviceManager
             udpClient.Send(CMD_UDP_POOL.ToArray(), CMD_UDP_POOL.ToArray().Length);
             // Получаем ответ от весов
             // [0] - Адрес устройства; [1] - PLU; [2] - Младший байт номера версии ПО контроллера; [3] - Старший байт номера версии ПО контроллера; [4] - CS1; [5] - CS2.
-            List<byte> udpPoolReceive = new List<byte>(udpClient.Receive(ref RemoteIpEndPoint));
-            // Receive blocks until a datagram arrives and never returns null, so this branch is
-            // never taken.
+            List<byte> udpPoolReceive;
+            udpClient.Client.ReceiveTimeout = 5000;
+            try
+            {
+                udpPoolReceive = new List<byte>(udpClient.Receive(ref RemoteIpEndPoint));
+            }
+            catch (SocketException)
+            {
+                udpPoolReceive = null;
+            }
+            // Receive waits for a datagram until the timeout; on timeout or socket error the list
+            // is null and this branch is taken.
             if (udpPoolReceive == null)
             {
                 AppLogs.MessageLog("Не удалось установить соединение с весами.", ELogStatus.Warning, true);
-                Disconnect();
+                udpClient.Close();
                 return false;
             }
             else udpClient.Close();
