@@ -216,7 +216,15 @@ namespace LormeVan.DeviceManager
 
                 if (png == null)
                 {
-                    link.DeleteProductImages(item.Code, null);
+                    try
+                    {
+                        link.DeleteProductImages(item.Code, null);
+                    }
+                    catch (Exception ex)
+                    {
+                        imageErrors++;
+                        AppLogs.MessageLog($"{_device.Name}. Изображение \"{item.Good.PrintName}\": {ex.Message}", ELogStatus.Warning, false);
+                    }
                     continue;
                 }
 
