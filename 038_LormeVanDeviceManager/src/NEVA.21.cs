@@ -89,7 +89,7 @@ namespace LormeVan.DeviceManager
                 if (_context.Data.opData.PrintItems.Count > 0)
                 {
                     // Items flagged as not printed are left off the receipt, but their total is
-                    // kept in notPrintSum and taken off each payment sum below.
+                    // kept in notPrintSum and taken off the first non-zero payment sum below.
                     foreach (ReceiptPrintItem item in _context.Data.GetReceiptPrintItems(true))
                     {
                         if (item.IsNotPrint)
@@ -100,8 +100,8 @@ namespace LormeVan.DeviceManager
                         methodsFiscal.FillDataRow(item, _context.Data);
                         if (!RegistrationPosition(item))
                         {
-                            // This return and the later CheckError returns leave the open receipt
-                            // uncancelled.
+                            // This return and the later CheckError returns cancel the open receipt.
+                            FPC.cancelReceipt();
                             return false;
                         }
                         PrintString(EPartTemplate.Details, item);
@@ -134,11 +134,13 @@ namespace LormeVan.DeviceManager
                         FPC.payment();
                         if (!CheckError())
                         {
+                            FPC.cancelReceipt();
                             return false;
                         }
                         // This goes through double and back to decimal, so the balance can pick up
                         // binary rounding.
                         totalReceipt -= Convert.ToDecimal(Convert.ToDouble(payment.PaySum) - Convert.ToDouble(notPrintSum));
+                        notPrintSum = 0;
                     }
                 }
                 // Other payment types are sent only while this balance is above zero, so they are
@@ -154,14 +156,16 @@ namespace LormeVan.DeviceManager
                                 continue;
                             }
                             FPC.setParam(FPC.LIBFPTR_PARAM_PAYMENT_TYPE, PaidMode(payment.PayType));
-                            // notPrintSum is taken off every non-zero payment, not once per
+                            // notPrintSum is taken off only the first non-zero payment of the
                             // receipt.
                             FPC.setParam(FPC.LIBFPTR_PARAM_PAYMENT_SUM, Convert.ToDouble(payment.PaySum) - Convert.ToDouble(notPrintSum));
                             FPC.payment();
                             if (!CheckError())
                             {
+                                FPC.cancelReceipt();
                                 return false;
                             }
+                            notPrintSum = 0;
                         }
                     }
                 }
@@ -169,6 +173,7 @@ namespace LormeVan.DeviceManager
                 FPC.closeReceipt();
                 if (!CheckError())
                 {
+                    FPC.cancelReceipt();
                     return false;
                 }
                 // closeReceipt can succeed and still leave the document unfinished, so closing is
