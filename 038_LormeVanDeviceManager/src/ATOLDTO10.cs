@@ -102,7 +102,7 @@ namespace LormeVan.DeviceManager
 
                 var filePath = Paths.PathDataApp + "Atol10.cfg";
 
-                using (var file = new StreamReader(filePath))
+                using (var file = new StreamReader(filePath, Encoding.Default))
                 {
                     AtolConfig = file.ReadToEnd();
                 }

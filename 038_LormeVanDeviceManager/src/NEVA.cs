@@ -121,7 +121,7 @@ namespace LormeVan.DeviceManager
                 if (!new FileInfo(path).Exists)
                     return false;
 
-                using (StreamReader strRdr = new StreamReader(path))
+                using (StreamReader strRdr = new StreamReader(path, Encoding.Default))
                     nevaConfig = strRdr.ReadToEnd();
                 return true;
             }
@@ -157,8 +157,8 @@ namespace LormeVan.DeviceManager
                 //Сохранить конфиги
                 string path = LormeVan.BusinesLogic.Paths.PathDataApp + "Neva.cfg";
                 // Overwrites the file in the system default ANSI encoding; StreamReader in
-                // ReadSettings detects encoding from a byte order mark and otherwise reads it as
-                // UTF-8.
+                // ReadSettings detects encoding from a byte order mark and otherwise reads it in
+                // the same ANSI encoding.
                 using (StreamWriter strWrt = new StreamWriter(path, false, Encoding.Default))
                     strWrt.WriteLine(nevaConfig);
 
