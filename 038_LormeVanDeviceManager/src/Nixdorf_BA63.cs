@@ -87,8 +87,8 @@ namespace LormeVan.DeviceManager
                 itemDevice.ExecuteCommand(list.ToArray(), 100);
 
                 // The number of scroll steps, as in the PCP220. A 25-character line scrolls
-                // through offsets 1..4, then redraws from offset 0.
-                int l = bufMessageLine1.Count - LineLength;
+                // through offsets 1..5, then redraws from offset 0.
+                int l = bufMessageLine1.Count - LineLength + 1;
                 Thread.Sleep(500);
 
                 int j = 1;
