@@ -146,7 +146,7 @@ namespace LormeVan.DeviceManager
                         Count = item.Quantity.ToString("F3").Replace(",", "."),
                         Tax = PreparingTax(item),
                         Amount = (item.PriceOut * item.Quantity).ToString("F2").Replace(",", "."), //У товара цена умножаем на кол-во
-                        ChangePercent = 0.ToString("F3")
+                        ChangePercent = 0.ToString("F3").Replace(",", ".")
                     };
 
                     //GS1
@@ -282,7 +282,7 @@ namespace LormeVan.DeviceManager
                         Count = item.Quantity.ToString("F3").Replace(",", "."),
                         Tax = PreparingTax(item),
                         Amount = (item.PriceOut * item.Quantity).ToString("F2").Replace(",", "."), //У товара цена умножаем на кол-во
-                        ChangePercent = 0.ToString("F3")
+                        ChangePercent = 0.ToString("F3").Replace(",", ".")
                     };
 
                     //GS1
