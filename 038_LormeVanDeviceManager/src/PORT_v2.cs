@@ -1459,7 +1459,7 @@ namespace LormeVan.DeviceManager
                 int Leng = 0;
                 for (int i = 0; i < RowOnText; i++)
                 {
-                    NotFiscalRow(Text.Substring(Leng), Bold, Italic, DoubleH, Underline, Alignment, Compress);
+                    NotFiscalRow(Text.Substring(Leng, Math.Min(LengthString, Text.Length - Leng)), Bold, Italic, DoubleH, Underline, Alignment, Compress);
                     Leng += LengthString;
                 }
             }

@@ -124,7 +124,7 @@ namespace LormeVan.DeviceManager
         {
             // The driver is released only when the device is set to unload it. Otherwise the COM
             // object and its connection stay alive for the next operation.
-            if (!_context.Device.IsUnloadDriver) return;
+            if (!_context.Device.IsUnloadDriver || FPC == null) return;
             FPC.Disconnect();
             FPObject = null;
             FPC = null;
@@ -602,7 +602,7 @@ namespace LormeVan.DeviceManager
             int index = 0;
             for (int i = 0; i < count; i++)
             {
-                NotFiscalRow(Text.Substring(index), Bold, Italic, DoubleH, Underline, Alignment);
+                NotFiscalRow(Text.Substring(index, Math.Min(LengthString, Text.Length - index)), Bold, Italic, DoubleH, Underline, Alignment);
                 
                 index += LengthString;
             }
@@ -709,16 +709,16 @@ namespace LormeVan.DeviceManager
             #region   Опалата
             foreach (var payment in _context.Data.opData.Payments)
             {
-                // Payments of type 3 are always sent to Total before all other types. Each amount
-                // sent has totalNotPrint taken off it. Example: PaySum 1000 with 150 of hidden
-                // items sends 850.
-                if (payment.PayType == 3 && payment.PaySum != decimal.Zero && !Total(payment.PayType, Convert.ToDouble(payment.PaySum - totalNotPrint)))
+                // Payments of type 3 are always sent to Total before all other types. The
+                // totalNotPrint is taken off the amounts in that order, each giving up at most its
+                // own sum. Example: PaySum 1000 with 150 of hidden items sends 850.
+                if (payment.PayType == 3 && payment.PaySum != decimal.Zero && !Total(payment.PayType, Convert.ToDouble(TakeNotPrint(payment.PaySum, ref totalNotPrint))))
                     return false;
             }
 
             foreach (var payment in _context.Data.opData.Payments)
             {
-                if (payment.PayType != 3 && payment.PaySum != decimal.Zero && !Total(payment.PayType, Convert.ToDouble(payment.PaySum - totalNotPrint)))
+                if (payment.PayType != 3 && payment.PaySum != decimal.Zero && !Total(payment.PayType, Convert.ToDouble(TakeNotPrint(payment.PaySum, ref totalNotPrint))))
                     return false;
             }
             #endregion
@@ -729,6 +729,13 @@ namespace LormeVan.DeviceManager
 
             AppLogs.Info(Lang.ЧекРаспечатанУспешноДокументЗакрыт, _context.Device.Name, _context.Data.ReceiptNumber);
             return true;
+        }
+
+        private static decimal TakeNotPrint(decimal paySum, ref decimal notPrint)
+        {
+            decimal part = Math.Min(paySum, notPrint);
+            notPrint -= part;
+            return paySum - part;
         }
 
         private bool Service()
