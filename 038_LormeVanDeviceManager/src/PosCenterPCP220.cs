@@ -43,6 +43,7 @@ namespace LormeVan.DeviceManager
             // Code page 866 gives one byte per character, so byte counts match string lengths.
             var messageLine1 = new List<byte>(Encoding.GetEncoding(866).GetBytes(MessageLine1));
             var messageLine2 = new List<byte>(Encoding.GetEncoding(866).GetBytes(MessageLine2));
+            if (messageLine2.Count > LineLength) messageLine2.RemoveRange(LineLength, messageLine2.Count - LineLength);
 
 
             // These two commands are sent before every message, not just the first.
@@ -57,8 +58,8 @@ namespace LormeVan.DeviceManager
                 list.RemoveRange(0, LineLength);
                 list.InsertRange(0, messageLine1.GetRange(0, LineLength).ToArray());
 
-                // The number of scroll steps. For example, a 25-character line gives 5 steps,
-                // showing windows starting at offsets 1 through 4 before wrapping back to 0.
+                // The last scroll offset. For example, a 25-character line gives 5,
+                // showing windows starting at offsets 1 through 5 before wrapping back to 0.
                 int length = messageLine1.Count - LineLength;
 
                 // Line 2 replaces its own length of padding, so it has to fit in 20 bytes.
@@ -76,9 +77,9 @@ namespace LormeVan.DeviceManager
                         break;
                     }
 
-                    // At the last offset the text wraps back to the start and pauses longer (500
+                    // After the last offset the text wraps back to the start and pauses longer (500
                     // ms versus 300 ms per step).
-                    if (j == length)
+                    if (j > length)
                     {
                         list.RemoveRange(0, LineLength);
                         list.InsertRange(0, messageLine1.GetRange(0, LineLength).ToArray());
