@@ -422,10 +422,11 @@ namespace LormeVan.DeviceManager
         {
             try
             {
-                // The Connector field itself is not cleared after Dispose.
+                // The Connector field is cleared after Dispose so that the next Load creates it again.
                 if (Connector == null) return;
                 Connector.FreeResources();
                 Connector.Dispose();
+                Connector = null;
             }
             catch (Exception ex)
             {
