@@ -148,7 +148,7 @@ namespace LormeVan.DeviceManager
                 }
 
                 List<byte> arrByte1 = new(Encoding.GetEncoding(866).GetBytes(messageLine1));
-                List<byte> arrByte2 = new(Encoding.GetEncoding(866).GetBytes(messageLine2));
+                List<byte> arrByte2 = new(Encoding.GetEncoding(866).GetBytes(messageLine2 ?? string.Empty).Take(LineLength));
                 #endregion
 
                 #region Printing first two lines.
@@ -162,9 +162,9 @@ namespace LormeVan.DeviceManager
                     commandText.RemoveRange(0, LineLength);
                     commandText.InsertRange(0, arrByte1.GetRange(0, LineLength).ToArray());
 
-                    int steps = arrByte1.Count - LineLength;
+                    int steps = arrByte1.Count - LineLength + 1;
 
-                    // A second line over 20 bytes makes the frame longer than 40 bytes.
+                    // A second line over 20 bytes is cut to 20, so the frame stays 40 bytes.
                     commandText.RemoveRange(LineLength, arrByte2.Count);
                     commandText.InsertRange(LineLength, arrByte2.ToArray());
 
