@@ -536,11 +536,16 @@ namespace LormeVan.DeviceManager
                     {
                         continue;
                     }
-                    // Once the goods total is covered, later payment rows keep their Sum and
-                    // SumGroupPay unchanged.
+                    // Once the goods total is covered, a non-last register carries the later
+                    // payment rows whole in SumGroupPay. The last register keeps their full Sum.
                     if (Sum == 0m)
                     {
-                        break;
+                        if (data.PositionDevice < CountFP)
+                        {
+                            Row["Sum"] = 0m;
+                            Row["SumGroupPay"] = SumRow;
+                        }
+                        continue;
                     }
                     if ((SumRow - Sum) >= 0)
                     {

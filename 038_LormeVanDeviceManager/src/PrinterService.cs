@@ -1571,10 +1571,17 @@ namespace LormeVan.DeviceManager
                 if (paySum == 0)
                     continue;
 
-                // Once the lines are covered, the remaining payments keep their full PaySum and
-                // their SumGroupPay as previously set.
+                // Once the lines are covered, a non-last register carries the remaining payments
+                // whole in SumGroupPay. The last register keeps their full PaySum.
                 if (totalItems == 0)
-                    return;
+                {
+                    if (data.PositionDevice < countFP)
+                    {
+                        payment.PaySum = 0;
+                        payment.SumGroupPay = paySum;
+                    }
+                    continue;
+                }
 
                 decimal balance = paySum - totalItems;
                 if (balance >= 0)
