@@ -156,8 +156,8 @@ namespace LormeVan.DeviceManager
                     case ECodeTypePay.Cash:
                         // Items skipped as printed earlier were summed into marksTotal, so that
                         // amount is taken off the payment sent here. Example: a 500 cash payment
-                        // with 120 already printed gives 380. The same deduction is made in each
-                        // payment branch.
+                        // with 120 already printed gives 380. The deduction is made once, on the
+                        // first payment sent.
                         arrPayments[0] = Convert.ToDouble(payment.PaySum) - marksTotal;
                         break;
                     case ECodeTypePay.Card:
@@ -172,7 +172,10 @@ namespace LormeVan.DeviceManager
                     case ECodeTypePay.Certificate:
                         arrPayments[14] = Convert.ToDouble(payment.PaySum) - marksTotal;
                         break;
+                    default:
+                        continue;
                 }
+                marksTotal = 0;
 
             }
 

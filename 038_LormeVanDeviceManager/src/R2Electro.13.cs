@@ -72,10 +72,10 @@ namespace LormeVan.DeviceManager
                 switch ((ECodeTypePay)item.PayType)
                 {
                     case ECodeTypePay.Bonus:
-                        break;
+                        continue;
                     case ECodeTypePay.Cash:
                         // Example: cash 100 with 30 of unprinted items sends 70, matching the
-                        // printed items.
+                        // printed items. The deduction is made once, on the first payment sent.
                         Payments[0] = Convert.ToDouble(item.PaySum) - PayNotPrint;
                         break;
                     case ECodeTypePay.Plastic:
@@ -87,8 +87,9 @@ namespace LormeVan.DeviceManager
                         break;
 
                     default:
-                        break;
+                        continue;
                 }
+                PayNotPrint = 0;
             }
             FPC.Summ1 = Payments[0];
             FPC.Summ2 = Payments[1];

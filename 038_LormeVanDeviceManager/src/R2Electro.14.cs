@@ -68,9 +68,9 @@ namespace LormeVan.DeviceManager
                 }
                 switch ((ECodeTypePay)payment.PayType)
                 {
-                    // The total of non-printed items is taken off each non-zero payment type. For
-                    // example, a cash payment of 500 with 100 in non-printed items gives Summ1 =
-                    // 400.
+                    // The total of non-printed items is taken off the first non-zero payment sent.
+                    // For example, a cash payment of 500 with 100 in non-printed items gives Summ1
+                    // = 400.
                     case ECodeTypePay.Cash: payments[0] = Convert.ToDouble(payment.PaySum) - amount; break;
                     case ECodeTypePay.Card: payments[1] = Convert.ToDouble(payment.PaySum) - amount; break;
                     case ECodeTypePay.WriteOff:
@@ -81,6 +81,7 @@ namespace LormeVan.DeviceManager
                     // 0.
                     default: continue;
                 }
+                amount = 0;
             }
             FPC.Summ1 = payments[0];
             FPC.Summ2 = payments[1];

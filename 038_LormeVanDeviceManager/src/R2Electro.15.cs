@@ -156,26 +156,26 @@ namespace LormeVan.DeviceManager
                         case (int)ECodeTypePay.ForeInCash:
                             // Sums of lines flagged IsNotPrint are taken off the tender amount, so
                             // the payments match only the lines sent to the register. If a receipt
-                            // has two payments, only the first one is reduced by the skipped total.
+                            // has two payments, only the first one sent is reduced by the skipped
+                            // total.
                             PaymentSums[0] = Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
-                            DotalItemPrintNo = 0;
                             break;
                         case (int)ECodeTypePay.Electron:
                         case (int)ECodeTypePay.GallebexNeft:
                             PaymentSums[1] = Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
-                            DotalItemPrintNo = 0;
                             break;
                         case (int)ECodeTypePay.BankCharge:
                         case (int)ECodeTypePay.Card:
                         case (int)ECodeTypePay.Regulation:
                             PaymentSums[13] = Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
-                            DotalItemPrintNo = 0;
                             break;
                         case (int)ECodeTypePay.Certificate:
                             PaymentSums[14] = Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
-                            DotalItemPrintNo = 0;
                             break;
+                        default:
+                            continue;
                     }
+                    DotalItemPrintNo = 0;
                 }
 
                 FPC.Summ1 = PaymentSums[0];

@@ -65,7 +65,7 @@ namespace LormeVan.DeviceManager
                         {
                             // Rows flagged IsNotPrint are never sent to the device. Their price
                             // times quantity is collected here and later subtracted from the
-                            // non-cash and card payment sums. For example, price 50 and quantity 2
+                            // first of the non-cash and card payment sums. For example, price 50 and quantity 2
                             // add 100, so a card payment of 300 is sent as 200.
                             lTotalSumEncash += Convert.ToDouble(dr[DataTemplate.DeclarationDetails.PriceOut]) * Convert.ToDouble(dr[DataTemplate.DeclarationDetails.Quantity]);
                         }
@@ -157,12 +157,14 @@ namespace LormeVan.DeviceManager
                             switch ((ECodeTypePay)row[DataTemplate.ClientSum.IDClassifier])
                             {
                                 case ECodeTypePay.Account:
-                                    // The same not-printed total is subtracted from every matching
-                                    // payment row, not split between them.
+                                    // The not-printed total is subtracted once, from the first
+                                    // matching payment row.
                                     iSum1[0] = Convert.ToDouble(row[DataTemplate.ClientSum.Sum]) - lTotalSumEncash;
+                                    lTotalSumEncash = 0;
                                     break;
                                 case ECodeTypePay.Card:
                                     iSum1[1] = Convert.ToDouble(row[DataTemplate.ClientSum.Sum]) - lTotalSumEncash;
+                                    lTotalSumEncash = 0;
                                     break;
                             }
                         }
@@ -197,9 +199,11 @@ namespace LormeVan.DeviceManager
                             {
                                 case ECodeTypePay.Account:
                                     iSum1[0] = Convert.ToDouble(row[DataTemplate.ClientSum.Sum]) - lTotalSumEncash;
+                                    lTotalSumEncash = 0;
                                     break;
                                 case ECodeTypePay.Card:
                                     iSum1[1] = Convert.ToDouble(row[DataTemplate.ClientSum.Sum]) - lTotalSumEncash;
+                                    lTotalSumEncash = 0;
                                     break;
                             }
                         }

@@ -174,8 +174,8 @@ namespace LormeVan.DeviceManager
                                     {
                                         // The sum of items that are not printed is removed from
                                         // the payment so the paid amount matches the items on the
-                                        // receipt. Example: cash 500 with 100 of items not printed
-                                        // sends 400.
+                                        // receipt, once, on the first payment sent. Example: cash
+                                        // 500 with 100 of items not printed sends 400.
                                         pays[0] = Convert.ToDouble(pay["Sum"]) - NotPrintGoodSum;
                                         NotPrintGoodSum = 0;
                                         break;
