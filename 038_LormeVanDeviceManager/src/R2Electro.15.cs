@@ -40,6 +40,13 @@ namespace LormeVan.DeviceManager
                 PrintDisable(true);
                 PrintString(EPartTemplate.Header, null);
                 
+                // The correction document is opened once, before any line is registered.
+                FPC.Password = DEFAULT_PASSWORD;
+                FPC.CheckType = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 2 : 0;
+                ResultCode = FPC.FNOpenCheckCorrection();
+                if (!CheckError(EventType.Standart))
+                    return false;
+
                 double DotalItemPrintNo = 0;
                 // With no print items, the receipt is still closed, with the payments and rounding
                 // only.
@@ -106,10 +113,10 @@ namespace LormeVan.DeviceManager
 
                         FPC.PaymentTypeSign = MethodsFiscalPrint.GetPaymentTypeSign(_context.Data.opData.Payments, _context.Data.opData, isService);
 
-                        // A correction document is opened once for each printed line. The line's
+                        // Each printed line is registered in the correction document here. The line's
                         // fields set above must be in place before this call, because the register
                         // reads them here.
-                        ResultCode = FPC.FNOpenCheckCorrection();
+                        ResultCode = FPC.FNOperation();
                         if (!CheckError(EventType.Standart))
                             return false;
 
