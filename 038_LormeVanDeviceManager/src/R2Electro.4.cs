@@ -14,13 +14,13 @@ namespace LormeVan.DeviceManager
             // separately below, each step with its own password assignment.
             FPC.Date = DateTime.Now.Date;
             ResultCode = FPC.SetDate();
-            // ResultCode is overwritten by each call, so only the result of the last step
-            // (SetTime) reaches the CheckError check below.
-            ResultCode = FPC.ConfirmDate();
+            // Each step runs only if the previous one succeeded, so the first failing result
+            // reaches the CheckError check below.
+            if (ResultCode == 0) ResultCode = FPC.ConfirmDate();
 
             FPC.Password = DEFAULT_PASSWORD;
             FPC.Time = DateTime.Now;
-            ResultCode = FPC.SetTime();
+            if (ResultCode == 0) ResultCode = FPC.SetTime();
             
             // The connection is closed before the result is checked, so failure still releases the
             // device.
