@@ -121,12 +121,14 @@ namespace LormeVan.DeviceManager
 
         private bool CheckPrint()
         {
-            // This polls until the device reports -34, 80 or 0. There is no timeout.
+            // This polls until the device reports -34, 80 or 0, or the same code twice in a row.
+            int previousCode;
             do
             {
+                previousCode = ResultCode;
                 ResultCode = FPC.WaitForPrinting();
             }
-            while (!(ResultCode == -34 || ResultCode == 80 || ResultCode == 0));
+            while (!(ResultCode == -34 || ResultCode == 80 || ResultCode == 0 || ResultCode == previousCode));
 
             // On -34 the log call is given true, and the wait is repeated once. A second -34 is
             // left to CheckError.
@@ -135,9 +137,10 @@ namespace LormeVan.DeviceManager
                 AppLogs.MessageLog(_context.Device.Name + ". Нет бумаги. Проверьте и установите буману и после нажмите [OK] для продолжения операции.", ELogStatus.Error, true);
                 do
                 {
+                    previousCode = ResultCode;
                     ResultCode = FPC.WaitForPrinting();
                 }
-                while (!(ResultCode == -34 || ResultCode == 80 || ResultCode == 0));
+                while (!(ResultCode == -34 || ResultCode == 80 || ResultCode == 0 || ResultCode == previousCode));
             }
 
             return CheckError(EventType.Standart);

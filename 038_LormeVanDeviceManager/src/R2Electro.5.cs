@@ -127,13 +127,15 @@ namespace LormeVan.DeviceManager
                     return false;
                 }
 
-                // Repeats the wait call until it returns busy, printing or OK, and only then
-                // rechecks for errors.
+                // Repeats the wait call until it returns busy, printing or OK, or the same code
+                // twice in a row, and only then rechecks for errors.
+                int previousCode;
                 do
                 {
+                    previousCode = ResultCode;
                     ResultCode = FPC.WaitForPrinting();
                 }
-                while ((ResultCode != (int)EStatusNamber.Busy) && (ResultCode != (int)EStatusNamber.Printing) && (ResultCode != (int)EStatusNamber.OK));
+                while ((ResultCode != (int)EStatusNamber.Busy) && (ResultCode != (int)EStatusNamber.Printing) && (ResultCode != (int)EStatusNamber.OK) && (ResultCode != previousCode));
 
                 if (!CheckError(EventType.ReportX))
                     return false;

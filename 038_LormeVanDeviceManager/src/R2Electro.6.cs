@@ -122,12 +122,14 @@ namespace LormeVan.DeviceManager
                     return false;
                 }
 
-                // Polls until the printer reports one of the three stop codes; any other result,
-                // including a later error code, keeps the loop running, so it has no timeout.
+                // Polls until the printer reports one of the three stop codes or the same code
+                // twice in a row; any other new result keeps the loop running.
+                int previousCode;
                 do
                 {
+                    previousCode = ResultCode;
                     ResultCode = FPC.WaitForPrinting();
-                } while (ResultCode != -34 && ResultCode != 0x50 && ResultCode != 0);
+                } while (ResultCode != -34 && ResultCode != 0x50 && ResultCode != 0 && ResultCode != previousCode);
 
                 if (!CheckError(EventType.ReportX))
                     return false;

@@ -36,13 +36,15 @@ namespace LormeVan.DeviceManager
             SetOperator();
             FPC.Password = DEFAULT_PASSWORD;
             ResultCode = FPC.FNOpenSession();
-            // Polls until the result is -34, 80 or 0; any other code keeps the loop running, with
-            // no limit.
+            // Polls until the result is -34, 80 or 0, or the same code twice in a row; any other
+            // new code keeps the loop running.
+            int previousCode;
             do
             {
+                previousCode = ResultCode;
                 ResultCode = FPC.WaitForPrinting();
             }
-            while (ResultCode != -34 && ResultCode != 80 && ResultCode != 0);
+            while (ResultCode != -34 && ResultCode != 80 && ResultCode != 0 && ResultCode != previousCode);
         }
 
         private string FNGetVersion()
