@@ -20,16 +20,13 @@ namespace LormeVan.DeviceManager
             DeviceNumber = deviceNumber;
             if (LoadFP(out bool isLoad) == false)
                 return;
-            // The device is set up only when this call created the driver; if another instance
-            // loaded it earlier, this device number is stored but not made current.
-            if (isLoad == false)
-            {
-                FPC.CurrentDeviceNumber = DeviceNumber;
-                FPC.InitialDispl();
-                FPC.Brightness = 1;
-                FPC.ClearDispl();
-                FPC.SMSetCodeSymbolInDispl(1);
-            }
+            // The device is made current and set up whether this call created the driver or
+            // another instance loaded it earlier.
+            FPC.CurrentDeviceNumber = DeviceNumber;
+            FPC.InitialDispl();
+            FPC.Brightness = 1;
+            FPC.ClearDispl();
+            FPC.SMSetCodeSymbolInDispl(1);
         }
         /// <summary>
         /// Создание объекта без инициализации устройства
@@ -116,6 +113,8 @@ namespace LormeVan.DeviceManager
         /// <param name="message1">Следующая (если нужно)</param>
         public async void SendText(string message, string message1 = "")
         {
+            if (FPC == null)
+                return;
             int row = 1;
             // Each line is made exactly 20 characters: shorter text is padded with spaces and
             // longer text is cut, so the old contents are fully overwritten.
