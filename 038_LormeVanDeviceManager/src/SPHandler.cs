@@ -227,6 +227,8 @@ namespace LormeVan.DeviceManager
                         }
                         byte[] response;
 
+                        try
+                        {
                         switch (TypeDevice)
                         {
                             #region CAS
@@ -248,6 +250,8 @@ namespace LormeVan.DeviceManager
                                     // decimal with '.' as separator. An unparsable value is
                                     // logged, and the result stays 0.
                                     response = ExecuteCommand(new byte[] { 0x11 }, 15);
+                                    if (response == null)
+                                        break;
 
                                     if (!decimal.TryParse(Encoding.ASCII.GetString(response).Substring(3, 7),
                                         NumberStyles.Number, CultureInfo.InvariantCulture,
@@ -327,14 +331,17 @@ namespace LormeVan.DeviceManager
                                     #region Тип устройства:  CAS SW-II
 
                                     #region ЧТЕНИЕ ПАРАМЕТРОВ ВЕСОВ
-                                    // No null check here: a failed exchange throws at response[0]
-                                    // and escapes GetScaleWeight with the port still open.
+                                    // A failed exchange leaves the result at 0.
                                     response = ExecuteCommand(new byte[] { 0x05 }, 1);
+                                    if (response == null)
+                                        break;
                                     // CAS SW II выдает ответ 6 при установившемся весе
                                     if (response[0] != 0x06)
                                         break;
 
                                     response = ExecuteCommand(new byte[] { 0x11 }, 15);
+                                    if (response == null)
+                                        break;
                                     // Bytes 4 to 9 are parsed as ASCII text that may contain a
                                     // decimal point.
                                     byte[] responseWeightBytes = new byte[] { response[4], response[5], response[6], response[7], response[8], response[9] };
@@ -352,11 +359,11 @@ namespace LormeVan.DeviceManager
                             case (int)Enums.TypeScale.BP60:
                                 {
                                     #region Тип устройства: BP-60
-                                    // ExecuteCommand returns null on failure, so the length check
-                                    // can throw instead of returning 0.
+                                    // ExecuteCommand returns null on failure, which leaves the
+                                    // result at 0.
                                     response = ExecuteCommand(new byte[] { 0x03 }, 18);
 
-                                    if (response.Length < 6)
+                                    if (response == null || response.Length < 6)
                                         break;
 
                                     byte[] responseWeightBytes = new byte[] { response[0], response[1], response[2], response[3], response[4], response[5] };
@@ -374,8 +381,11 @@ namespace LormeVan.DeviceManager
                                 }
                             #endregion
                         }
-
-                        Close();
+                        }
+                        finally
+                        {
+                            Close();
+                        }
                         break;
                     }
             }
