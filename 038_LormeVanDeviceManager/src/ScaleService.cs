@@ -173,7 +173,7 @@ namespace LormeVan.DeviceManager
                 string[] arrGroups = (device.GoodGroups ?? "0").Split(',');
                 // Only active goods that carry weight-code marking are sent: a "wc" barcode or a
                 // weight barcode. g.Barcode must not be null here.
-                var goodsTmp = device.GoodGroups == "0" ? TeltaRexData.Goods.Where(g => g.Status != 0 && (g.Barcode.Contains("wc") || !string.IsNullOrWhiteSpace(g.BarcodeWeight))).ToList()
+                var goodsTmp = (device.GoodGroups ?? "0") == "0" ? TeltaRexData.Goods.Where(g => g.Status != 0 && (g.Barcode.Contains("wc") || !string.IsNullOrWhiteSpace(g.BarcodeWeight))).ToList()
                                                     : TeltaRexData.Goods.Where(g => g.Status != 0 && arrGroups.Any(s => s == g.GroupID.ToString())
                                                                                 && (g.Barcode.Contains("wc")
                                                                                     || !string.IsNullOrWhiteSpace(g.BarcodeWeight)))
