@@ -308,7 +308,7 @@ namespace LormeVan.DeviceManager
                             // 1150 = 50.00. Change is never printed below 0.00.
                             decimal RestCash = 0;
                             foreach (DataRow row in data.dtPayClientSum.Rows)
-                                if (row["Sum"] != null && Convert.ToDecimal(row["Sum"]) > 0)
+                                if (row["Sum"] != DBNull.Value && Convert.ToDecimal(row["Sum"]) > 0)
                                     RestCash += Convert.ToDecimal(row["Sum"]);
                             if (RestCash - data.TotalSum <= 0)
                                 TextPrint = TextPrint.Replace("[Rest]", string.Format("{0:0.00}", 0));
@@ -410,7 +410,7 @@ namespace LormeVan.DeviceManager
                             // document.
                             decimal DocCashSum = 0;
                             foreach (DataRow row in data.dtPayClientSum.Rows)
-                                if (row["SumDefault"] != null && Convert.ToDecimal(row["SumDefault"]) > 0)
+                                if (row["SumDefault"] != DBNull.Value && Convert.ToDecimal(row["SumDefault"]) > 0)
                                     DocCashSum += Convert.ToDecimal(row["SumDefault"]);
                             if (DocCashSum - data.TotalDocSum <= 0)
                                 TextPrint = TextPrint.Replace(item.Tag, string.Format("{0:0.00}", 0));
@@ -469,7 +469,7 @@ namespace LormeVan.DeviceManager
                             // characters 2 to 5, framed by "**". For example, "1234567890" becomes
                             // "**3456**". A card shorter than 8 characters is printed in full.
                             string card = data.Partner.CardNumber;
-                            if (card.Length >= 8)
+                            if (card != null && card.Length >= 8)
                             {
                                 card = "**" + card.Substring(2, 4) + "**";
                             }

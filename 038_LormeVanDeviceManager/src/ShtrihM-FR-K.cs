@@ -151,7 +151,7 @@ namespace LormeVan.DeviceManager
                         // than non-cash and card fall through the switch. Each match assigns
                         // rather than adds, so a later row of the same type replaces an earlier
                         // one.
-                        if ((row[DataTemplate.ClientSum.Sum] != null) &&
+                        if ((row[DataTemplate.ClientSum.Sum] != DBNull.Value) &&
                             (Convert.ToDouble(row[DataTemplate.ClientSum.Sum]) > 0))
                         {
                             switch ((ECodeTypePay)row[DataTemplate.ClientSum.IDClassifier])
@@ -192,7 +192,7 @@ namespace LormeVan.DeviceManager
                     double[] iSum1 = new double[4];
                     foreach (DataRow row in data.dtPayClientSum.Rows)
                     {
-                        if ((row[DataTemplate.ClientSum.Sum] != null) &&
+                        if ((row[DataTemplate.ClientSum.Sum] != DBNull.Value) &&
                             (Convert.ToDouble(row[DataTemplate.ClientSum.Sum]) > 0))
                         {
                             switch ((ECodeTypePay)row[DataTemplate.ClientSum.IDClassifier])

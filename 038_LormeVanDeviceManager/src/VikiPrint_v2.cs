@@ -905,7 +905,7 @@ namespace LormeVan.DeviceManager
                                 decimal GetSumNotZero = 0;
                                 foreach (DataRow row in data.dtPayClientSum.Rows)
                                 {
-                                    if (row["Sum"] != null && Convert.ToDouble(row["Sum"]) > 0)
+                                    if (row["Sum"] != DBNull.Value && Convert.ToDouble(row["Sum"]) > 0)
                                     {
                                         GetSumNotZero += Convert.ToDecimal(row["Sum"]);
                                         PiritLib.libPrintString(ConvertTo866(string.Format("{0}: {1:0.00}", row["Name"], row["Sum"])), (byte)Font);
