@@ -89,7 +89,8 @@ namespace LormeVan.DeviceManager
 
                                 // The mark for this row is handled only after the item operation
                                 // succeeds.
-                                CheckMark(dr, 3);
+                                if (!CheckMark(dr, 3))
+                                    return false;
                             }
                             else
                             {

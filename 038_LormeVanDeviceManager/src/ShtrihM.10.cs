@@ -35,10 +35,10 @@ namespace LormeVan.DeviceManager
             if (string.IsNullOrWhiteSpace(good["Mark"].ToString()))
                 return true;
 
-            // SetMark115 returns false only under format 1.2, so SetMark120 runs only in that
-            // case.
-            if (SetMark115(good))
-                return true;
+            // SetMark115 handles every format but 1.2, and its result is returned; SetMark120
+            // runs only under 1.2.
+            if (ffdVersion != "1.2")
+                return SetMark115(good);
 
             return SetMark120(good, status);
         }
@@ -65,11 +65,14 @@ namespace LormeVan.DeviceManager
             FPC.ItemStatus = status;
             FPC.CheckItemMode = 0;
 
-            FPC.FNCheckItemBarcode();
+            ResultCode = FPC.FNCheckItemBarcode();
+            if (!CheckError(EventType.Standart))
+                return false;
 
-            // Only the result of the final send reaches CheckError, because this code is
-            // overwritten.
+            // Each step's result reaches CheckError before the next call is made.
             ResultCode = FPC.FNAcceptMarkingCode();
+            if (!CheckError(EventType.Standart))
+                return false;
 
             // The password and barcode are set again before sending, because the check and accept
             // calls come first.
@@ -111,7 +114,9 @@ namespace LormeVan.DeviceManager
                 // The serial is padded with spaces on the right to at least 13 characters.
                 FPC.SerialNumber = good["Serial"].ToString().PadRight(13, ' ');
 
-                FPC.FNSendItemCodeData();
+                ResultCode = FPC.FNSendItemCodeData();
+                if (!CheckError(EventType.Standart))
+                    return false;
             }        
 
             return true;

@@ -99,7 +99,8 @@ namespace LormeVan.DeviceManager
                                     return false;
 
                                 //Проверка данных маркированной продукции
-                                CheckMark(rowGoods, 1);
+                                if (!CheckMark(rowGoods, 1))
+                                    return false;
 
                                 // Отправка данных агента
                                 SendAgentData(rowGoods);
