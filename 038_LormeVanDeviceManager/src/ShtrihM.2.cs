@@ -77,12 +77,14 @@ namespace LormeVan.DeviceManager
             FPC.Date = DateTime.Now.Date;
             ResultCode = FPC.SetDate();
             // The date is only applied once the second, confirming call is made.
-            ResultCode = FPC.ConfirmDate();
+            if (ResultCode == 0)
+                ResultCode = FPC.ConfirmDate();
 
             // Устанавливаем пароль
             FPC.Password = DEFAULT_PASSWORD;
             FPC.Time = DateTime.Now;
-            ResultCode = FPC.SetTime();
+            if (ResultCode == 0)
+                ResultCode = FPC.SetTime();
 
             // Закрываем соединение с кассой
             CloseConnection();
