@@ -128,13 +128,15 @@ namespace LormeVan.DeviceManager
         /// <returns></returns>
         private bool CheckPrint()
         {
-            // Polls until the printer reports one of three codes: -34 (no paper), 80 or 0; any
-            // other code keeps the loop going, with no delay and no retry limit.
+            // Polls until the printer reports one of three codes: -34 (no paper), 80 or 0, or
+            // the same code twice in a row; any other new code keeps the loop going.
+            int previousCode;
             do
             {
+                previousCode = ResultCode;
                 ResultCode = FPC.WaitForPrinting();
 
-            } while (ResultCode != -34 && ResultCode != 80 && ResultCode != 0);
+            } while (ResultCode != -34 && ResultCode != 80 && ResultCode != 0 && ResultCode != previousCode);
 
 
             // Out of paper: the operator is told to load paper, then polling restarts on the same
@@ -145,9 +147,10 @@ namespace LormeVan.DeviceManager
 
                 do
                 {
+                    previousCode = ResultCode;
                     ResultCode = FPC.WaitForPrinting();
 
-                } while (ResultCode != -34 && ResultCode != 80 && ResultCode != 0);
+                } while (ResultCode != -34 && ResultCode != 80 && ResultCode != 0 && ResultCode != previousCode);
             }
                         
             return CheckError(EventType.Standart);

@@ -79,11 +79,15 @@ namespace LormeVan.DeviceManager
                     return false;
                 }
 
-                // Polls until one of the codes -34, 80 or 0 comes back; any other code keeps the
-                // loop waiting.
+                // Polls until one of the codes -34, 80 or 0 comes back, or the same code twice in
+                // a row; any other new code keeps the loop waiting.
+                int previousCode;
                 do
+                {
+                    previousCode = ResultCode;
                     ResultCode = FPC.WaitForPrinting();
-                while (ResultCode != -34 && ResultCode != 80 && ResultCode != 0);
+                }
+                while (ResultCode != -34 && ResultCode != 80 && ResultCode != 0 && ResultCode != previousCode);
 
                 if (!CheckError(EventType.ReportX))
                     return false;

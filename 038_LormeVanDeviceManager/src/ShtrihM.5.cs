@@ -72,9 +72,10 @@ namespace LormeVan.DeviceManager
                     return false;
                 }
 
-                // Poll until the device returns one of these three codes. Any other result keeps
-                // the loop spinning, and there is no retry limit.
-                do { ResultCode = FPC.WaitForPrinting(); } while (ResultCode != -34 && ResultCode != 80 && ResultCode != 0);
+                // Poll until the device returns one of these three codes, or the same code twice
+                // in a row. Any other new result keeps the loop spinning.
+                int previousCode;
+                do { previousCode = ResultCode; ResultCode = FPC.WaitForPrinting(); } while (ResultCode != -34 && ResultCode != 80 && ResultCode != 0 && ResultCode != previousCode);
                 // ReportX is passed so that an over-24-hours code counts as success at this point.
                 // A closed-shift code also passes, because it is only rejected for ReportZ.
                 if (!CheckError(EventType.ReportX)) return false;

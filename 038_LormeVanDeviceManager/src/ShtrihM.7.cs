@@ -43,12 +43,14 @@ namespace LormeVan.DeviceManager
                 // attributes, then FNOpenSession, so the attributes are sent inside the
                 // session-opening sequence.
                 ResultCode = (int)FPC.FNOpenSession();
-                // Polls until WaitForPrinting returns 0, 80 or -34; any other code, including a
-                // repeated error, keeps the loop running with no limit.
+                // Polls until WaitForPrinting returns 0, 80 or -34, or returns the same code
+                // twice in a row; any other new code keeps the loop running.
+                int previousCode;
                 do
                 {
+                    previousCode = ResultCode;
                     ResultCode = (int)FPC.WaitForPrinting();
-                } while (ResultCode != -34 && ResultCode != 80 && ResultCode != 0);
+                } while (ResultCode != -34 && ResultCode != 80 && ResultCode != 0 && ResultCode != previousCode);
 
             }
         }
