@@ -74,7 +74,8 @@ namespace LormeVan.DeviceManager
         /// </summary>
         public override void OpenDrawer()
         {
-            if (!LoadFP())
+            // Selects this instance's logical device and connects, so the drawer opens on it.
+            if (!ConnectionOpen(EPrintTypeCode.Service))
                 return;
 
             FPC.Password = DEFAULT_PASSWORD;

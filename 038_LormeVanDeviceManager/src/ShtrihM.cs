@@ -181,9 +181,18 @@ namespace LormeVan.DeviceManager
             if (!LoadFP())
                 return;
 
-            // The drawer is opened without SetActiveLD or Connect, so it goes to whatever device
-            // the driver currently has active.
+            // The logical device number is set and made active before connecting, so the drawer
+            // opens on this instance's device.
+            FPC.LDNumber = DeviceID;
+            FPC.SetActiveLD();
             FPC.Password = DEFAULT_PASSWORD;
+
+            if (FPC.Connect() != 0)
+            {
+                CloseConnection();
+                return;
+            }
+
             FPC.DrawerNumber = 0;
             FPC.OpenDrawer();
             CloseConnection();

@@ -131,7 +131,8 @@ namespace LormeVan.DeviceManager
 
         public override void OpenDrawer()
         {
-            if (!LoadFP())
+            // Selects this instance's logical device and connects, so the drawer opens on it.
+            if (!ConnectionOpen())
                 return;
             FPC.GetType().InvokeMember(
                  "Password",
