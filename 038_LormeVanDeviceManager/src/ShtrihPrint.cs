@@ -175,6 +175,8 @@ namespace LormeVan.DeviceManager
                     return false;
 
                 SetMessageData(row["Description"].ToString(), MessageNumber);
+                if ((ErrorFP)ResultCode != ErrorFP.NotError)
+                    return false;
 
                 RowNumber++;
             }
@@ -217,10 +219,11 @@ namespace LormeVan.DeviceManager
                 device.StringNumber = StringNumber;
                 device.MessageString = str;
                 ResultCode = device.SetMessageData();
-                // StringNumber moves on only after a successful write, so a failed line's number
-                // is reused by the next chunk.
-                if (CheckError())
-                    StringNumber++;
+                // StringNumber moves on only after a successful write; a failed write stops the
+                // message.
+                if (!CheckError())
+                    return;
+                StringNumber++;
             }
         }
 
