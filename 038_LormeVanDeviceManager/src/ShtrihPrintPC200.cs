@@ -133,6 +133,7 @@ namespace LormeVan.DeviceManager
                     ItemPC200 good = new ItemPC200()
                     {
                         Code = code,
+                        Barcode = barCode,
                         Name = item.DisplayName,
                         Type = barCode.Contains('.') ? 0 : 1,
                         Price = item.PriceOut.ToString().Replace(',', '.'),
