@@ -37,13 +37,17 @@ namespace LormeVan.DeviceManager
             FPC.Password = DEFAULT_PASSWORD;
             resultCode = FPC.FNOpenSession();
             // Polls until printing ends in success, an unfinished non-fiscal document or an
-            // unprinted document; any other code keeps the loop running.
+            // unprinted document, or the same code comes twice in a row; any other new code keeps
+            // the loop running.
+            int previousCode;
             do
             {
+                previousCode = resultCode;
                 resultCode = FPC.WaitForPrinting();
             } while (resultCode != ResultCode.NonFiscalDocumentNotFinished &&
                      resultCode != ResultCode.DocumentNotPrinted &&
-                     resultCode != ResultCode.OperationSuccessful);
+                     resultCode != ResultCode.OperationSuccessful &&
+                     resultCode != previousCode);
         }
 
         #region Получить информацию
