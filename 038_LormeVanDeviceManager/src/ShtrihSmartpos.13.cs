@@ -140,24 +140,27 @@ namespace LormeVan.DeviceManager
                 switch ((ECodeTypePay)payment.PayType)
                 {
                     case ECodeTypePay.Cash:
-                        // Cash, salary/compensation, card/e-money/SBP and generic cashless each
-                        // subtract the whole non-printed total, so with two such payment types it
-                        // is deducted twice. Example: cash 500, card 300, non-printed 100 sends
-                        // 400 and 200.
+                        // Cash, salary/compensation, card/e-money/SBP and generic cashless
+                        // subtract the non-printed total from the first such payment only.
+                        // Example: cash 500, card 300, non-printed 100 sends 400 and 300.
                         a[0] = Convert.ToDouble(payment.PaySum) - nonPrintTotal;
+                        nonPrintTotal = 0;
                         break;
                     case ECodeTypePay.salary:
                     case ECodeTypePay.compensation:
                         a[1] = Convert.ToDouble(payment.PaySum) - nonPrintTotal;
+                        nonPrintTotal = 0;
                         break;
                     case ECodeTypePay.Card:
                     case ECodeTypePay.Electron:
                     case ECodeTypePay.SBP:
                         a[13] = Convert.ToDouble(payment.PaySum) - nonPrintTotal;
+                        nonPrintTotal = 0;
                         break;
                     // получаем сумму безналичного расчета
                     case ECodeTypePay.Account:
                         a[14] = Convert.ToDouble(payment.PaySum) - nonPrintTotal;
+                        nonPrintTotal = 0;
                         break;
                 }
             }
