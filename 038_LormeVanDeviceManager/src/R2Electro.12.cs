@@ -145,7 +145,7 @@ namespace LormeVan.DeviceManager
             double[] arrPayments = new double[16];
 
             // Zero payments are skipped, and payment types with no case leave their slot at zero.
-            // Two payments that map to the same slot overwrite each other rather than add up.
+            // Two payments that map to the same slot add up.
             foreach (Payment_v2 payment in _context.Data.opData.Payments)
             {
                 if (payment.PaySum == 0)
@@ -158,19 +158,19 @@ namespace LormeVan.DeviceManager
                         // amount is taken off the payment sent here. Example: a 500 cash payment
                         // with 120 already printed gives 380. The deduction is made once, on the
                         // first payment sent.
-                        arrPayments[0] = Convert.ToDouble(payment.PaySum) - marksTotal;
+                        arrPayments[0] += Convert.ToDouble(payment.PaySum) - marksTotal;
                         break;
                     case ECodeTypePay.Card:
                     case ECodeTypePay.VouchBankCard:
-                        arrPayments[1] = Convert.ToDouble(payment.PaySum) - marksTotal;
+                        arrPayments[1] += Convert.ToDouble(payment.PaySum) - marksTotal;
                         break;
                     case ECodeTypePay.SBP:
                     case ECodeTypePay.OnlineForInternet:
                     case ECodeTypePay.PlusSite:
-                        arrPayments[13] = Convert.ToDouble(payment.PaySum) - marksTotal;
+                        arrPayments[13] += Convert.ToDouble(payment.PaySum) - marksTotal;
                         break;
                     case ECodeTypePay.Certificate:
-                        arrPayments[14] = Convert.ToDouble(payment.PaySum) - marksTotal;
+                        arrPayments[14] += Convert.ToDouble(payment.PaySum) - marksTotal;
                         break;
                     default:
                         continue;

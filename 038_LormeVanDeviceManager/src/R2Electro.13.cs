@@ -76,14 +76,14 @@ namespace LormeVan.DeviceManager
                     case ECodeTypePay.Cash:
                         // Example: cash 100 with 30 of unprinted items sends 70, matching the
                         // printed items. The deduction is made once, on the first payment sent.
-                        Payments[0] = Convert.ToDouble(item.PaySum) - PayNotPrint;
+                        Payments[0] += Convert.ToDouble(item.PaySum) - PayNotPrint;
                         break;
                     case ECodeTypePay.Plastic:
                     case ECodeTypePay.Card:
-                        Payments[1] = Convert.ToDouble(item.PaySum) - PayNotPrint;
+                        Payments[1] += Convert.ToDouble(item.PaySum) - PayNotPrint;
                         break;
                     case ECodeTypePay.Cash2:
-                        Payments[2] = Convert.ToDouble(item.PaySum) - PayNotPrint;
+                        Payments[2] += Convert.ToDouble(item.PaySum) - PayNotPrint;
                         break;
 
                     default:

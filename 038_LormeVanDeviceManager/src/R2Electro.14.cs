@@ -71,12 +71,12 @@ namespace LormeVan.DeviceManager
                     // The total of non-printed items is taken off the first non-zero payment sent.
                     // For example, a cash payment of 500 with 100 in non-printed items gives Summ1
                     // = 400.
-                    case ECodeTypePay.Cash: payments[0] = Convert.ToDouble(payment.PaySum) - amount; break;
-                    case ECodeTypePay.Card: payments[1] = Convert.ToDouble(payment.PaySum) - amount; break;
+                    case ECodeTypePay.Cash: payments[0] += Convert.ToDouble(payment.PaySum) - amount; break;
+                    case ECodeTypePay.Card: payments[1] += Convert.ToDouble(payment.PaySum) - amount; break;
                     case ECodeTypePay.WriteOff:
-                    // WriteOff and BonusPayment share slot 2, so when both are present the later
-                    // one in the list replaces the earlier.
-                    case ECodeTypePay.Bonus: payments[2] = Convert.ToDouble(payment.PaySum) - amount; break;
+                    // WriteOff and BonusPayment share slot 2, so when both are present their sums
+                    // add up.
+                    case ECodeTypePay.Bonus: payments[2] += Convert.ToDouble(payment.PaySum) - amount; break;
                     // Other payment types are left out. Slot 3 is never filled, so Summ4 is always
                     // 0.
                     default: continue;

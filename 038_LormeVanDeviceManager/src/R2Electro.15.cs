@@ -147,14 +147,13 @@ namespace LormeVan.DeviceManager
                 }
 
                 // There are sixteen tender slots, matching Summ1..Summ16. Slots that no payment
-                // fills are sent as zero. If two payments map to the same slot, the later one
-                // overwrites the earlier; they are not added together.
+                // fills are sent as zero. If two payments map to the same slot, they are added
+                // together.
                 double[] PaymentSums = new double[16];
 
                 foreach (Payment_v2 payment in _context.Data.opData.Payments)
                 {
-                    // Zero payments are skipped so they cannot overwrite a slot already filled by
-                    // another payment of the same group.
+                    // Zero payments are skipped so they do not take the skipped total off a slot.
                     if (payment.PaySum == 0)
                         continue;
 
@@ -165,19 +164,19 @@ namespace LormeVan.DeviceManager
                             // the payments match only the lines sent to the register. If a receipt
                             // has two payments, only the first one sent is reduced by the skipped
                             // total.
-                            PaymentSums[0] = Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
+                            PaymentSums[0] += Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
                             break;
                         case (int)ECodeTypePay.Electron:
                         case (int)ECodeTypePay.GallebexNeft:
-                            PaymentSums[1] = Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
+                            PaymentSums[1] += Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
                             break;
                         case (int)ECodeTypePay.BankCharge:
                         case (int)ECodeTypePay.Card:
                         case (int)ECodeTypePay.Regulation:
-                            PaymentSums[13] = Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
+                            PaymentSums[13] += Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
                             break;
                         case (int)ECodeTypePay.Certificate:
-                            PaymentSums[14] = Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
+                            PaymentSums[14] += Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
                             break;
                         default:
                             continue;

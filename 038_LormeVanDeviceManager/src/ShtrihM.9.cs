@@ -182,12 +182,11 @@ namespace LormeVan.DeviceManager
                                         break;
                                     }
                                 // Site payments and card payments share the card slot. A later row
-                                // of either kind overwrites an earlier one instead of adding to
-                                // it.
+                                // of either kind adds to an earlier one.
                                 case ECodeTypePay.PlusSite:
                                 case ECodeTypePay.Account:
                                     {
-                                        pays[1] = Convert.ToDouble(pay["Sum"]) - NotPrintGoodSum;
+                                        pays[1] += Convert.ToDouble(pay["Sum"]) - NotPrintGoodSum;
                                         NotPrintGoodSum = 0;
                                         // Marks that card was used; it is passed to the rounding
                                         // calculation when the check is closed.
@@ -236,7 +235,7 @@ namespace LormeVan.DeviceManager
                                 case ECodeTypePay.PlusSite:
                                 case ECodeTypePay.Account:
                                     {
-                                        pays[1] = Convert.ToDouble(pay["Sum"]) - NotPrintGoodSum;
+                                        pays[1] += Convert.ToDouble(pay["Sum"]) - NotPrintGoodSum;
                                         NotPrintGoodSum = 0;
                                         break;
                                     }

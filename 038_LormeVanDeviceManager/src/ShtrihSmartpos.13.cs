@@ -128,8 +128,8 @@ namespace LormeVan.DeviceManager
                     return false;
             }
 
-            // Sixteen slots map one to one onto Summ1..Summ16. A type sent more than once keeps
-            // only its last amount, and unlisted types leave their slot at zero.
+            // Sixteen slots map one to one onto Summ1..Summ16. A type sent more than once adds up
+            // its amounts, and unlisted types leave their slot at zero.
             double[] a = new double[16];
 
             foreach (Payment_v2 payment in _context.Data.opData.Payments)
@@ -143,23 +143,23 @@ namespace LormeVan.DeviceManager
                         // Cash, salary/compensation, card/e-money/SBP and generic cashless
                         // subtract the non-printed total from the first such payment only.
                         // Example: cash 500, card 300, non-printed 100 sends 400 and 300.
-                        a[0] = Convert.ToDouble(payment.PaySum) - nonPrintTotal;
+                        a[0] += Convert.ToDouble(payment.PaySum) - nonPrintTotal;
                         nonPrintTotal = 0;
                         break;
                     case ECodeTypePay.salary:
                     case ECodeTypePay.compensation:
-                        a[1] = Convert.ToDouble(payment.PaySum) - nonPrintTotal;
+                        a[1] += Convert.ToDouble(payment.PaySum) - nonPrintTotal;
                         nonPrintTotal = 0;
                         break;
                     case ECodeTypePay.Card:
                     case ECodeTypePay.Electron:
                     case ECodeTypePay.SBP:
-                        a[13] = Convert.ToDouble(payment.PaySum) - nonPrintTotal;
+                        a[13] += Convert.ToDouble(payment.PaySum) - nonPrintTotal;
                         nonPrintTotal = 0;
                         break;
                     // получаем сумму безналичного расчета
                     case ECodeTypePay.Account:
-                        a[14] = Convert.ToDouble(payment.PaySum) - nonPrintTotal;
+                        a[14] += Convert.ToDouble(payment.PaySum) - nonPrintTotal;
                         nonPrintTotal = 0;
                         break;
                 }

@@ -91,30 +91,34 @@ namespace LormeVan.DeviceManager
             // to 1, bonus and gift card to 13, and credit to 14. Any other payment type leaves
             // every slot unchanged.
             var summAll = new double[16];
+            double notPrintLeft = totalNotPrint;
             foreach (var payment in _context.Data.opData.Payments)
             {
-                // Zero payments are skipped so they cannot overwrite a slot already filled by
-                // another payment of the same group.
+                // Zero payments are skipped so they do not take the non-printed total off a slot.
                 if (payment.PaySum == 0) continue;
                 switch ((ECodeTypePay)payment.PayType)
                 {
                     case ECodeTypePay.Cash:
                         // Items flagged IsNotPrint are not registered on the receipt, so their
-                        // total is taken off the payment sum to keep it equal to the registered
+                        // total is taken off the payment sums once to keep them equal to the registered
                         // items. For example, a cash payment of 500 with 120 of non-printed items
                         // sends 380.
-                        summAll[0] = Convert.ToDouble(payment.PaySum) - totalNotPrint;
+                        summAll[0] += Convert.ToDouble(payment.PaySum) - notPrintLeft;
+                        notPrintLeft = 0;
                         break;
                     case ECodeTypePay.Card:
                     case ECodeTypePay.BarclayCard:
-                        summAll[1] = Convert.ToDouble(payment.PaySum) - totalNotPrint;
+                        summAll[1] += Convert.ToDouble(payment.PaySum) - notPrintLeft;
+                        notPrintLeft = 0;
                         break;
                     case ECodeTypePay.Bonus:
                     case ECodeTypePay.Certificate:
-                        summAll[13] = Convert.ToDouble(payment.PaySum) - totalNotPrint;
+                        summAll[13] += Convert.ToDouble(payment.PaySum) - notPrintLeft;
+                        notPrintLeft = 0;
                         break;
                     case ECodeTypePay.Credit:
-                        summAll[14] = Convert.ToDouble(payment.PaySum) - totalNotPrint;
+                        summAll[14] += Convert.ToDouble(payment.PaySum) - notPrintLeft;
+                        notPrintLeft = 0;
                         break;
 
                 }
