@@ -13,11 +13,15 @@ namespace LormeVan.DeviceManager
 
             FPC.Password = DEFAULT_PASSWORD;
             FPC.Date = DateTime.Now.Date;
-            FPC.SetDate();
-            FPC.ConfirmDate();
-            FPC.Password = DEFAULT_PASSWORD;
-            FPC.Time = DateTime.Now;
-            resultCode = FPC.SetTime();
+            resultCode = FPC.SetDate();
+            if (resultCode == 0)
+                resultCode = FPC.ConfirmDate();
+            if (resultCode == 0)
+            {
+                FPC.Password = DEFAULT_PASSWORD;
+                FPC.Time = DateTime.Now;
+                resultCode = FPC.SetTime();
+            }
             // The connection closes before CheckError, which reads the stored resultCode.
             CloseConnection();
 
