@@ -45,7 +45,7 @@ namespace LormeVan.DeviceManager
                     // Convert.ToInt32 throws FormatException on non-numeric text and gives 0 for
                     // null.
                     FPC.TagValueInt = Convert.ToInt32(attributeValue);
-                    FPC.FNSendTagOperation();
+                    resultCode = Convert.ToInt32(FPC.FNSendTagOperation());
                     return CheckError(EventType.Standart);
                 case (EReceiptProperty.SupplierData):
                 case (EReceiptProperty.ForSendCheckMark):
