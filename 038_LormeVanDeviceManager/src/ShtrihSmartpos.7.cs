@@ -120,11 +120,13 @@ namespace LormeVan.DeviceManager
                     return false;
                 }
                 // Polls until printing is ready, reports no error, or times out. Any other code
-                // keeps the loop going.
+                // keeps the loop going unless the same code is returned twice in a row.
+                int previousCode;
                 do
                 {
+                    previousCode = resultCode;
                     resultCode = FPC.WaitForPrinting();
-                } while (resultCode != (int)EResultCode.Timeout && (resultCode != (int)EPrinterStatus.Ready && resultCode != (int)ErrorCode.NoError));
+                } while (resultCode != previousCode && resultCode != (int)EResultCode.Timeout && (resultCode != (int)EPrinterStatus.Ready && resultCode != (int)ErrorCode.NoError));
 
                 // This check returns without closing the connection, unlike the other failure
                 // paths.
