@@ -37,6 +37,10 @@ namespace LormeVan.DeviceManager
             if (SetMark1162(printItem))
                 return true;
 
+            // A DataBar mark the device refused is not bound again by length.
+            if (printItem.ItemMark.MarkCodeType == EMarkCodeType.eGS1_DataBar)
+                return false;
+
             return SetMark120(printItem);
         }
 
@@ -57,8 +61,8 @@ namespace LormeVan.DeviceManager
                     // SafeMark is sent as the serial number with marking type 21062; the shown
                     // comment notes that for this type only FNSendItemCodeData is needed.
                     FPC.SerialNumber = printItem.ItemMark.SafeMark;
-                    FPC.FNSendItemCodeData();
-                    return true;
+                    resultCode = FPC.FNSendItemCodeData();
+                    return CheckError();
             }
 
             // Any other mark type falls through to the length-based binding in SetMark120.
