@@ -865,11 +865,10 @@ namespace LormeVan.DeviceManager
 
                 foreach (ReceiptPrintItem printItem in printItems)
                 {
-                    // Unlike the sale path, a single IsNotPrint item aborts the whole refund with
-                    // false, before anything is sent and without a message to the user.
+                    // As in the sale path, items marked IsNotPrint are skipped.
                     if (printItem.IsNotPrint)
                     {
-                        return false;
+                        continue;
                     }
                     long.TryParse(printItem.Good.Code, out var code);
                     SaleItem saleItem = new SaleItem();
@@ -877,6 +876,7 @@ namespace LormeVan.DeviceManager
                     saleItem.NameTitle = _context.Device.PrintType == 2 ? "Товар_1" : printItem.PrintName;
                     saleItem.Price = $"{printItem.PriceOut:0.00}";
                     saleItem.Amount = $"{printItem.Quantity:0.000}";
+                    saleItem.TaxRate = GetVatGroup(printItem.VatGroupCode);
                     
                     //Маркировка
                     if (printItem.ItemMark != null)
