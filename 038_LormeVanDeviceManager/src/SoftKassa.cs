@@ -986,12 +986,11 @@ namespace LormeVan.DeviceManager
                 if (!string.IsNullOrWhiteSpace(data.ClientAddress) && data.ClientAddress.Contains("@"))
                     jsonObject.Headers.Emails = data.ClientAddress;
 
-                // The advance amount is the first positive payment. The item is one unit at that
+                // The advance amount is the sum of all payments. The item is one unit at that
                 // price, with VAT code 4, which GetVatGroup maps to no tax rate.
-                Payment_v2 pay = data.opData.Payments.FirstOrDefault(p => p.PaySum > 0);
                 var item = new Item
                 {
-                    Price = $"{pay.PaySum:0.00}",
+                    Price = $"{data.opData.Payments.Sum(p => p.PaySum):0.00}",
                     Quantity = $"{1:0.000}",
                     Name = "Аванс",
                     TaxRate = GetVatGroup(4),
@@ -1232,10 +1231,11 @@ namespace LormeVan.DeviceManager
                                 // renewal isRestart stays false, and later invalid-session errors
                                 // in this instance fail without another attempt.
                                 isRestart = true;
-                                // Returning true makes SendRequest report success even though the
-                                // request that raised this error was not repeated. The caller then
-                                // goes on to read a response that holds the error object.
-                                return true;
+                                // The request that raised this error was not repeated, so the
+                                // operation is reported as failed and the user is asked to retry.
+                                data.Response = MessageLog(device.Name + ". Получен новый идентификатор сессии. Повторите операцию.",
+                                    ELogStatus.Error, isOpenMsgBox);
+                                return false;
                             }
                         case ErrorFP.TIN_CODE_LEN:
                         case ErrorFP.AVQFR_BAD_KEY_AUTH_DATA:
