@@ -2,6 +2,7 @@ using LormeVan.BusinesLogic;
 using System;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace LormeVan.DeviceManager
@@ -225,11 +226,11 @@ namespace LormeVan.DeviceManager
             if (templateRow.Line.Contains("[FS:"))
             {
                 // The first [FS:...] marker supplies the font size, for example [FS:12] gives 12
-                // pt. If the value does not parse, TryParse sets tFontSize to 0 and the 8.25
-                // default is lost.
-                string str = Regex.Match(txtStyle, @"\[FS:([^\}]+)\]").Groups[1].Value;
-                string regex = Regex.Match(txtStyle, @"\[FS:([^\}]+)\]").ToString();
-                float.TryParse(str, out tFontSize);
+                // pt. If the value does not parse, the 8.25 default is kept.
+                string str = Regex.Match(txtStyle, @"\[FS:([^\]]+)\]").Groups[1].Value;
+                string regex = Regex.Match(txtStyle, @"\[FS:([^\]]+)\]").ToString();
+                if (!float.TryParse(str, out tFontSize) && !float.TryParse(str, NumberStyles.Float, CultureInfo.InvariantCulture, out tFontSize))
+                    tFontSize = 8.25f;
                 txtStyle = txtStyle.Replace(regex, string.Empty);
             }
 
@@ -240,7 +241,7 @@ namespace LormeVan.DeviceManager
             {
                 foreach (DataRow item in data.dtPayClientSum.Rows)
                 {
-                    if (item["Sum"] != null && Convert.ToDouble(item["Sum"]) > 0)
+                    if (item["Sum"] != null && item["Sum"] != DBNull.Value && Convert.ToDouble(item["Sum"]) > 0)
                         TextObject($"{item["Name"]}: {item["Sum"]:0.00}", fontStyle, horzAlign, tFontSize);
                 }
             }
@@ -248,7 +249,7 @@ namespace LormeVan.DeviceManager
             {
                 foreach (DataRow item in data.dtPayClientSum.Rows)
                 {
-                    if (item["SumDefault"] != null && Convert.ToDouble(item["SumDefault"]) > 0)
+                    if (item["SumDefault"] != null && item["SumDefault"] != DBNull.Value && Convert.ToDouble(item["SumDefault"]) > 0)
                         TextObject($"{item["Name"]}: {item["SumDefault"]:0.00}", fontStyle, horzAlign, tFontSize);
                 }
             }
