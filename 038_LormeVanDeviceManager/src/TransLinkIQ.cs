@@ -224,11 +224,13 @@ namespace LormeVan.DeviceManager
                 // the close.
                 if (!GetEvent(out string response, out _))
                 {
-                    data.Response = response;
+                    if (string.IsNullOrEmpty(response))
+                        response = data.Response;
 
                     if (!CloseDoc())
                         AppLogs.Warning("{0}. Не удалось закрыть документ транзакции на терминале.", device.Name);
 
+                    data.Response = response;
                     return false;
                 }
 
@@ -267,11 +269,13 @@ namespace LormeVan.DeviceManager
 
                 if (!GetEvent(out string response, out _))
                 {
-                    data.Response = response;
+                    if (string.IsNullOrEmpty(response))
+                        response = data.Response;
 
                     if (!CloseDoc())
                         AppLogs.Warning("{0}. Не удалось закрыть документ транзакции на терминале.", device.Name);
 
+                    data.Response = response;
                     return false;
                 }
 
