@@ -980,13 +980,10 @@ namespace LormeVan.DeviceManager
                 if (!string.IsNullOrWhiteSpace(_context.Data.ClientAddress) && _context.Data.ClientAddress.Contains("@"))
                     message.Headers.Emails = _context.Data.ClientAddress;
 
-                // The prepayment is a single item priced at the first positive payment. With no
-                // positive payment, paymentPrepayment is null, the exception handler catches it
-                // and the cashier gets the generic error.
-                var paymentPrepayment = _context.Data.opData.Payments.FirstOrDefault(p => p.PaySum > decimal.Zero);
+                // The prepayment is a single item priced at the sum of all payments.
                 var item = new Item()
                 {
-                    Price = $"{paymentPrepayment.PaySum:0.00}",
+                    Price = $"{_context.Data.opData.Payments.Sum(p => p.PaySum):0.00}",
                     Quantity = $"{1:0.000}",
                     Name = "Аванс",
                     TaxRate = GetVatGroup(4),
@@ -1213,10 +1210,10 @@ namespace LormeVan.DeviceManager
                                 // re-init it stays false, so later invalid-session errors on this
                                 // instance are not retried.
                                 isRestart = true;
-                                // Returning true makes SendRequest report success for the original
-                                // request even though that request was rejected. The caller then
-                                // parses the error response as if it were its own answer.
-                                return true;
+                                // The original request was rejected and is not resent, so it is
+                                // reported as failed and the operation must be repeated.
+                                _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Сессия была перезапущена. Повторите операцию.", ELogStatus.Error, isOpenMsgBox);
+                                return false;
                             }
 
                         case ErrorFP.TIN_CODE_LEN:
