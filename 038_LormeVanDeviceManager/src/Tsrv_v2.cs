@@ -760,8 +760,7 @@ namespace LormeVan.DeviceManager
 
                 foreach (ReceiptPrintItem o in _context.Data.GetReceiptPrintItems(true))
                 {
-                    // A sale skips items that are not to be printed. A refund instead fails as a
-                    // whole when it meets one.
+                    // A sale skips items that are not to be printed, and so does a refund.
                     if (o.IsNotPrint) continue;
 
                     // Item names are cut to 128 characters. If the device PrintType is 2, every
@@ -884,7 +883,7 @@ namespace LormeVan.DeviceManager
 
                 Item item = new Item()
                 {
-                    Price = $"{_context.Data.opData.Payments.FirstOrDefault(p => p.PaySum > 0).PaySum:0.00}",
+                    Price = $"{_context.Data.opData.Payments.Sum(p => p.PaySum):0.00}",
                     Quantity = $"{1:0.000}",
                     Name = "Аванс",
                     TaxRate = GetVatGroup(4),
@@ -965,7 +964,7 @@ namespace LormeVan.DeviceManager
                 {
                     if(o.IsNotPrint)
                     {
-                        return false;
+                        continue;
                     }
 
                     long.TryParse(o.Good.Code, out long codeGoods);
