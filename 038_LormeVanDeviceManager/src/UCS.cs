@@ -189,10 +189,11 @@ namespace LormeVan.DeviceManager
 
 		private void CloseSession()
 		{
-			// Nothing to destroy if the session handle was never created. self is not cleared
-			// here, so a later call sees the previous handle.
+			// Nothing to destroy if the session handle was never created. self is cleared
+			// here, so a later call does not see the previous handle.
 			if (self == null) return;
 			FPC.eftp_destroy(self);
+			self = null;
 		}
 
 		/// <summary>
@@ -805,8 +806,8 @@ namespace LormeVan.DeviceManager
 			}
 			finally
 			{
-				// Called from inside Sale, this also destroys the shared handle, and Sale's own
-				// finally then calls eftp_destroy with the same handle a second time.
+				// Called from inside Sale, this also destroys the shared handle, so Sale's own
+				// finally finds no handle left to destroy.
 				CloseSession();
 			}
 		}
