@@ -306,9 +306,8 @@ namespace LormeVan.DeviceManager
                 BindingSource BsTemp = new BindingSource();
 
                 BsTemp.DataSource = data.dsDetails.Tables["Details"];
-                // This filter leaves out print groups, so the lines sent can differ from the lines
-                // SendCheque counted.
-                BsTemp.Filter = "PropertyType='1' AND CodeAP NOT IN ('261', '262', '263', '500', '510', '520')";
+                // This filter matches the one in SendCheque, print groups included.
+                BsTemp.Filter = string.IsNullOrWhiteSpace(data.PrintGroups) ? "PropertyType='1' AND CodeAP NOT IN ('261', '262', '263', '500', '510', '520')" : data.PrintGroups + " AND PropertyType='1' AND CodeAP NOT IN ('261', '262', '263', '500', '510', '520')";
 
                 List<SchemaCheck.Bottle> bottles = new List<SchemaCheck.Bottle>();
 
