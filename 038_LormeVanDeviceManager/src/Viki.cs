@@ -419,7 +419,7 @@ namespace LormeVan.DeviceManager
 					}
 				}
 
-				// Payments of type 3 or 9 go first, and each is reduced by the total of
+				// Payments of type 3 or 9 go first, and the first of them is reduced by the total of
 				// non-printed items. Other payment types are added only if positions are still
 				// uncovered. For example, with items totalling 1000 and a type-3 payment of 600,
 				// 400 remains, so the cash payments are added too. If the type-3 payment were
@@ -433,6 +433,7 @@ namespace LormeVan.DeviceManager
 					}
 
 					decimal paymentSum = payment.PaySum - totalNotPrint;
+					totalNotPrint = 0;
 					request.Payments.Add(new VikiPayment
 					{
 						Type = GetPaidMode(payment.PayType),
@@ -443,7 +444,7 @@ namespace LormeVan.DeviceManager
 				}
 
 				// The second pass adds every remaining non-zero payment in full, minus non-printed
-				// items. It does not split them to match the remainder.
+				// items if no earlier payment carried them. It does not split them to match the remainder.
 				if (totalPositionSum > 0)
 				{
 					foreach (var payment in _context.Data.opData.Payments)
@@ -454,6 +455,7 @@ namespace LormeVan.DeviceManager
 						}
 
 						decimal paymentSum = payment.PaySum - totalNotPrint;
+						totalNotPrint = 0;
 						request.Payments.Add(new VikiPayment
 						{
 							Type = GetPaidMode(payment.PayType),
@@ -589,6 +591,7 @@ namespace LormeVan.DeviceManager
 					}
 
 					decimal paymentSum = payment.PaySum - totalNotPrint;
+					totalNotPrint = 0;
 					request.Payments.Add(new VikiPayment
 					{
 						Type = GetPaidMode(payment.PayType),
@@ -608,6 +611,7 @@ namespace LormeVan.DeviceManager
 						}
 
 						decimal paymentSum = payment.PaySum - totalNotPrint;
+						totalNotPrint = 0;
 						request.Payments.Add(new VikiPayment
 						{
 							Type = GetPaidMode(payment.PayType),
