@@ -191,10 +191,10 @@ namespace LormeVan.DeviceManager
             {
                 // 1227 is passed together with the buyer's print name so it goes onto the receipt.
                 // Partner must be a Dictionarу for this cast.
-                PiritLib.libCloseDocument(ref mData, 0, 1227, 0, ConvertTo866("ПОКУПАТЕЛЬ"), ConvertTo866(((Dictionarу)data.Partner).PrintName));
+                ResultCode = PiritLib.libCloseDocument(ref mData, 0, 1227, 0, ConvertTo866("ПОКУПАТЕЛЬ"), ConvertTo866(((Dictionarу)data.Partner).PrintName));
             }
             else
-                PiritLib.libCloseDocument(ref mData, 0, 0, 0, "", "");
+                ResultCode = PiritLib.libCloseDocument(ref mData, 0, 0, 0, "", "");
         }
 
         /// <summary>
@@ -477,6 +477,7 @@ namespace LormeVan.DeviceManager
                 // (code 14).
                 if (!CheckError(EventType.MoneyInOut)) { return false; }
                 CloseDocument();
+                if (!CheckError()) { return false; }
                 Disconnection();
                 AppLogs.MessageLog(device.Name + ". Операция внесения/выплата выполнена успешно");
                 return true;
@@ -629,12 +630,21 @@ namespace LormeVan.DeviceManager
                         // empty NotPrint counts as printable.
                         if (!string.IsNullOrWhiteSpace(good["NotPrint"].ToString()) && (bool)good["NotPrint"]) continue;
                         methodsFiscal.FillDataRow(good, ref data);
-                        // Mark status 1 is used for a sale and 3 for a refund. The returned result
-                        // is ignored, so a rejected mark does not stop the position from being
-                        // added.
-                        CheckMark(good, eDocType == EDocType.Sale ? 1 : 3);
+                        // Mark status 1 is used for a sale and 3 for a refund. A rejected mark
+                        // cancels the receipt.
+                        if (!CheckMark(good, eDocType == EDocType.Sale ? 1 : 3))
+                        {
+                            PiritLib.libCancelDocument();
+                            Disconnection();
+                            return false;
+                        }
                         ResultCode = PiritLib.libAddPosition(ConvertTo866(data.GoodName), string.Empty, Convert.ToDouble(data.Quantity), Convert.ToDouble(data.PriceOut), GetVatGroup(good["VatGroupCode"].ToString()), 0, 1, 0, string.Empty, 0.0, 4, Convert.ToInt32(good["TypeGoodFPID"]));
-                        if (!CheckError()) { return false; }
+                        if (!CheckError())
+                        {
+                            PiritLib.libCancelDocument();
+                            Disconnection();
+                            return false;
+                        }
                     }
                 }
                 ResultCode = PiritLib.libSubTotal();
@@ -655,6 +665,7 @@ namespace LormeVan.DeviceManager
                 SetPartnerData();
                 SetClientAddress();
                 CloseDocument();
+                if (!CheckError()) { return false; }
                 Disconnection();
                 AppLogs.MessageLog($"{device.Name}. Чек №{data.ReceiptNumber} распечатан успешно. Документ закрыт.");
                 return true;
