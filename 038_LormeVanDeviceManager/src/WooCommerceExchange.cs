@@ -39,7 +39,14 @@ namespace LormeVan.DeviceManager
             exchange.SetResponse("Подключение к сайту");
             wc = new WooCommerceNET.WooCommerce.v3.WCObject(rest);
             exchange.SetResponse("Получение документов");
-            var documentsWooAll = await wc.Order.GetAll();
+            var documentsWooAll = new List<Order>();
+            for (int page = 1; ; page++)
+            {
+                var batch = await wc.Order.GetAll(new Dictionary<string, string> { { "page", page.ToString() } });
+                if (batch == null || batch.Count == 0)
+                    break;
+                documentsWooAll.AddRange(batch);
+            }
             // Only orders in the "processing" status are imported; completing them afterwards
             // keeps them out of the next run.
             var documentsWoo = documentsWooAll.Where(x => x.status == "processing").ToList();
@@ -105,14 +112,8 @@ namespace LormeVan.DeviceManager
                 pid.IdOrder = doc.id.ToString();
                 pid.OperationData = opData;
                 previewImportDoc.Add(pid);
-                // Without preview, the order is marked completed on the site right after it is
-                // registered. This happens before Operations.NewOperation saves anything, so a
-                // later failure leaves shop orders completed with no sales document.
-                if (!exchange.IsPreviewDocument)
-                {
-                    doc.status = "completed";
-                    await wc.Order.Update((int)doc.id, doc);
-                }
+                // Without preview, the registered orders are marked completed on the site only
+                // after Operations.NewOperation has saved them.
             }
             bool a = true;
             if (exchange.IsPreviewDocument)
@@ -145,6 +146,14 @@ namespace LormeVan.DeviceManager
             // cancelled, the table is discarded and the orders remain in "processing".
             if ((a) && (!Operations.NewOperation(dtOperations)))
                 return false;
+            if (!exchange.IsPreviewDocument)
+            {
+                foreach (var doc in documentsWoo.Where(d => previewImportDoc.Any(p => p.IdOrder == d.id.ToString())))
+                {
+                    doc.status = "completed";
+                    await wc.Order.Update((int)doc.id, doc);
+                }
+            }
             return true;
         }
         async Task<bool> RegisterDoc(Order document, OperationData opData,
@@ -240,7 +249,14 @@ namespace LormeVan.DeviceManager
             if (goods.Count == 0)
                 return true;
             exchange.SetResponse("Получение товаров");
-            var products = await wc.Product.GetAll();
+            var products = new List<Product>();
+            for (int page = 1; ; page++)
+            {
+                var batch = await wc.Product.GetAll(new Dictionary<string, string> { { "page", page.ToString() } });
+                if (batch == null || batch.Count == 0)
+                    break;
+                products.AddRange(batch);
+            }
             foreach (var good in goods)
             {
                 if (good.TypeID != (int)EGoodType.GoodBase)
