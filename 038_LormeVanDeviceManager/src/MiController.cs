@@ -139,8 +139,8 @@ namespace LormeVan.DeviceManager
             // An empty reply is the only failure detected here; the content of a non-empty reply
             // is not checked.
             response = workCom.ExecuteCommand(list.ToArray(), list.Count);
-            // This assumes ExecuteCommand returns an array and never null.
-            if (response.Length == 0)
+            // ExecuteCommand returns null when the write or the read fails.
+            if (response == null || response.Length == 0)
             {
                 responseHost?.SetResponse(AppLogs.MessageLog(device.Name + ". Не получен ответ от устройства.", ELogStatus.Error, false), (int)EResponse.OK);
                 return false;

@@ -26,6 +26,8 @@ namespace LormeVan.DeviceManager
 
     private void SetPort()
     {
+      Close();
+
       serialPort = new SerialPort(comNumber, baudRate)
       {
         Parity = Parity.None,
@@ -160,7 +162,7 @@ namespace LormeVan.DeviceManager
       catch (Exception exc)
       {
         AppLogs.MessageLog(exc, $"{deviceName}. Не удалось получить ответ от устройства.", ELogStatus.Error);
-        return responser;
+        return null;
       }
     }
 
