@@ -152,6 +152,11 @@ namespace LormeVan.DeviceManager
                 Good_v2.GetGoods(dsGlobalData, exchange.ObjectID, ObjectPriceGroupID);
                 bsGood = new BindingSource(dsGlobalData, ECodeDataType.Goods.ToString());
             }
+            else
+            {
+                AppLogs.MessageLog("Не указан объект для обмена", ELogStatus.Information, true);
+                return;
+            }
 
             // Document numbers start from the value returned here and rise by one for each
             // distinct receipt number.
@@ -164,9 +169,13 @@ namespace LormeVan.DeviceManager
             {
                 foreach (DataRow row in dtImport.Rows)
                 {
-                    // When the article is not found the position stays where it was, and the
-                    // values below are taken from whichever good was current before.
+                    // When the article is not found the import stops before anything is saved.
                     int pos = bsGood.Find("Code", row["Артикул"].ToString());
+                    if (pos == -1)
+                    {
+                        AppLogs.MessageLog($"Товар с артикулом {row["Артикул"]} не найден", ELogStatus.Information, true);
+                        return;
+                    }
                     bsGood.Position = pos;
 
                     int posPartner = bsPartners.Find("DisplayName", row["Имя клиента"].ToString());

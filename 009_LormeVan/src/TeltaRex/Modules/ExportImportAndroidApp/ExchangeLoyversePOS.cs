@@ -219,6 +219,11 @@ namespace LormeVan.TeltaRex.Modules.ExportImportAndroidApp
                 Good_v2.GetGoods(dsGlobalData, ObjectID, ObjectPriceGroupID);
                 bsGood = new BindingSource(dsGlobalData, "Goods");
             }
+            else
+            {
+                AppLogs.MessageLog("Не указан объект для обмена", ELogStatus.Information, true);
+                return;
+            }
 
             int maxNumber = Operations.MaxDocNumber(ObjectID, 2);
 
@@ -229,9 +234,13 @@ namespace LormeVan.TeltaRex.Modules.ExportImportAndroidApp
                 foreach (DataRow dr in dt.Rows)
                 {
 
-                    // Find returns -1 for an unknown code; bsGood.Current then refers to a row
-                    // other than the match, or is null, and the lookups below depend on it.
+                    // An unknown code stops the import before anything is saved.
                     int posGood = bsGood.Find("Code", dr["Артикул"].ToString());
+                    if (posGood == -1)
+                    {
+                        AppLogs.MessageLog($"Товар с артикулом {dr["Артикул"]} не найден", ELogStatus.Information, true);
+                        return;
+                    }
                     bsGood.Position = posGood;
 
                     int posPartner = bsPartners.Find("DisplayName", dr["Имя клиента"].ToString());
