@@ -96,12 +96,7 @@ namespace LormeVan.DeviceManager
             {
                 if (MarkProduction.IsCheckMarkChz(item))
                 {
-                    // Priority of the tax-system code: the operator's selection, then the
-                    // organization's, then the good's own. For example, with organization 0 and
-                    // good 2, the code is 2 when nothing is selected. Selecting 4 makes it 4 for
-                    // every item.
-                    int code = _opData.Organization.TaxSystemID == 0 ? item.Good.Property.TaxSystem : _opData.Organization.TaxSystemID;
-                    code = _opData.SelectedTaxSystem == 0 ? code : _opData.SelectedTaxSystem;
+                    int code = TaxSystemCode(item.Good);
 
                     // Several items with the same tax system merge into one list. Duplicate marks
                     // are kept, not collapsed.
@@ -119,6 +114,18 @@ namespace LormeVan.DeviceManager
             }
 
             return codeDictionary;
+        }
+
+        /// <summary>
+        /// Priority of the tax-system code: the operator's selection, then the organization's,
+        /// then the good's own. For example, with organization 0 and good 2, the code is 2 when
+        /// nothing is selected. Selecting 4 makes it 4 for every item.
+        /// </summary>
+        int TaxSystemCode(Good_v3 good)
+        {
+            int code = _opData.Organization.TaxSystemID == 0 ? good.Property.TaxSystem : _opData.Organization.TaxSystemID;
+            code = _opData.SelectedTaxSystem == 0 ? code : _opData.SelectedTaxSystem;
+            return code;
         }
 
         /// <summary>
@@ -324,9 +331,7 @@ namespace LormeVan.DeviceManager
 
                 var listMarks = new List<string>() { item.Mark.SafeMark };
 
-                int code = _opData.Organization.TaxSystemID == 0 ? item.Good.Property.TaxSystem : _opData.Organization.TaxSystemID;
-                code = _opData.SelectedTaxSystem == 0 ? code : _opData.SelectedTaxSystem;
-                if (!TryGetAuthKey(code, out var authKey, out var itemObject))
+                if (!TryGetAuthKey(TaxSystemCode(item.Good), out var authKey, out var itemObject))
                 {
                     uResponse.CustomCode = (int)ESpecialCode.MessageError;
                     uResponse.Description = uResponse.Header + Lang.НевозможноПроверитьМаркуТокенСоответствующийСНОТовараНеНайден;
@@ -501,9 +506,7 @@ namespace LormeVan.DeviceManager
             string descr = default;
             try
             {
-                int code = _opData.Organization.TaxSystemID == 0 ? item.Good.Property.TaxSystem : _opData.Organization.TaxSystemID;
-                code = _opData.SelectedTaxSystem == 0 ? code : _opData.SelectedTaxSystem;
-                if (!TryGetAuthKey(code, out var authKey, out var itemObject))
+                if (!TryGetAuthKey(TaxSystemCode(item.Good), out var authKey, out var itemObject))
                 {
                     uResponse.CustomCode = (int)ESpecialCode.MessageError;
                     uResponse.Description = uResponse.Header + Lang.НевозможноПроверитьМаркуТокенСоответствующийСНОТовараНеНайден;

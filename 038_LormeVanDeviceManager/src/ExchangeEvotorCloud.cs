@@ -305,10 +305,14 @@ namespace LormeVan.DeviceManager
             if (Operations.GetExistDoc(document.Uuid))
                 return true;
 
+            // A position without a commodity UUID is looked for before any row is built, so none of
+            // the document's payment rows is left behind without its operations.
             var missingId = document.Transactions.FirstOrDefault(t => t.Type == "REGISTER_POSITION" && string.IsNullOrWhiteSpace(t.CommodityUuid));
             if (missingId != null)
             {
                 AppLogs.MessageLog($"Документ №{document.Number} не был импортирован. Отсутствует идентификатор для товара [{missingId.CommodityName}] в Эвотор Облако.", ELogStatus.Error, false);
+                // Returning true drops only this document and lets the remaining documents
+                // of the store go on.
                 return true;
             }
 
@@ -344,14 +348,6 @@ namespace LormeVan.DeviceManager
                 }
                 else if (transaction.Type == "REGISTER_POSITION")
                 {
-                    if (string.IsNullOrWhiteSpace(transaction.CommodityUuid))
-                    {
-                        AppLogs.MessageLog($"Документ №{document.Number} не был импортирован. Отсутствует идентификатор для товара [{transaction.CommodityName}] в Эвотор Облако.", ELogStatus.Error, false);
-                        // Returning true drops only this document and lets the remaining documents
-                        // of the store go on.
-                        return true;
-                    }
-
                     var good = new Good_v2 { bsDictionary = bsGoods };
                     // The product is found by the cloud commodity UUID stored in its property
                     // GUID, the one set when goods were created from the cloud. A product that

@@ -286,8 +286,9 @@ namespace CylaRen.Methods
                 default:
                     // Only the Russian no-operator class reads a file; with the other one the
                     // content stays null.
-                    (Methods as RuNoProviderMethods)?.GetFormalDoc();
-                    documentContent = (Methods as RuNoProviderMethods)?.documentContent;
+                    var ruMethods = Methods as RuNoProviderMethods;
+                    ruMethods?.GetFormalDoc();
+                    documentContent = ruMethods?.documentContent;
                     return true;
             }
         }
