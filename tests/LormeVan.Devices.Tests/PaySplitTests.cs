@@ -9,6 +9,11 @@ namespace LormeVan.Devices.Tests
     [Collection("Devices")]
     public class PaySplitTests
     {
+        public PaySplitTests()
+        {
+            CurrentSettings_v2.ActiveUser = new User_v3 { PrintName = "Кассир" };
+        }
+
         [Fact]
         public void CashIsCarriedToTheNextRegisterWhenTheCardCoversTheFirst()
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using LormeVan.BusinesLogic;
 using LormeVan.DeviceManager;
 using Xunit;
 
@@ -7,6 +8,11 @@ namespace LormeVan.Devices.Tests
 {
     public class ScriptsTests
     {
+        public ScriptsTests()
+        {
+            CurrentSettings_v2.ActiveUser = new User_v3 { PrintName = "Кассир" };
+        }
+
         [Fact]
         public void RestSkipsPaymentRowWithoutSum()
         {
