@@ -74,7 +74,7 @@ namespace LormeVan.UI
                     this.tlpCommonData.RowStyles[4].Height = 0F;
                     this.tlpCommonData.RowStyles[5].SizeType = SizeType.Absolute;
                     this.tlpCommonData.RowStyles[5].Height = 0F;
-                    // Production is posted only with the object it goes to (FOperations.8.cs), so its "В объект" row stays.
+                    // Production is posted only with the object it goes to (FOperations.SaveApplyClick.cs), so its "В объект" row stays.
                     if (this.opData.OperType == ECodeOperationType.Production)
                     {
                         this.tlpCommonData.RowStyles[4].Height = 20F;

@@ -19,7 +19,7 @@ namespace LormeVan.TeltaRex.FormsOperations
         /// Predicate used to match an organization against the current transfer; compares only the
         /// ID, so two distinct objects with the same ID both match.
         /// </summary>
-        private bool mv(Organization_v3 o)
+        private bool IsTransferOrganization(Organization_v3 o)
         {
             // Dereferences opData.ObjectTransfer, so a transfer must be loaded before this is
             // called.
