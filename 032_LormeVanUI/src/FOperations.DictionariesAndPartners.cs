@@ -135,12 +135,12 @@ namespace LormeVan.UI
 			}
 			if (isTransfer)
 			{
-				int? iD = opData.Object?.ID;
+				int? sourceObjectId = opData.Object?.ID;
 				dictionaryId = fDictionary.selectedItems[0].ID;
 				// Lifted-nullable comparison: when no source object is chosen yet, HasValue is
 				// false and any target is accepted. A transfer may never have the same object as
 				// source and target.
-				if (iD.GetValueOrDefault() == dictionaryId & iD.HasValue)
+				if (sourceObjectId.GetValueOrDefault() == dictionaryId & sourceObjectId.HasValue)
 				{
 					AppLogs.MessageLog(Lang.ИсходныйОбъектИОбъектДляПеремещенияНеМогутСовпадать, ELogStatus.Error, true);
 				}
@@ -368,11 +368,11 @@ namespace LormeVan.UI
 			// A price group override of 0 means the partner's own group is used. LoadGoods first
 			// makes sure Partner is not null because this line reads Partner.PriceGroupID.
 			int priceGroupId = PriceGroup.GetId(opData.TypeOperation, (opData.priceGroupChangeId == 0 ? opData.Partner.PriceGroupID : opData.priceGroupChangeId), opData.Object.PriceGroupID);
-			bool newPriceGroupId = priceGroupId != opData.PriceGroupID;
+			bool isPriceGroupChanged = priceGroupId != opData.PriceGroupID;
 			opData.PriceGroupID = priceGroupId;
 			// Goods and stock are reloaded only for a real object (ID not 0), and only when the
 			// object changed, a refresh was asked for, or the price group differs.
-			if (opData.Object.ID != 0 && (flag || isRefresh || newPriceGroupId))
+			if (opData.Object.ID != 0 && (flag || isRefresh || isPriceGroupChanged))
 			{
 				opData.store = GoodStore.GetQuantities(opData.Object.ID);
 				TeltaRexData.LoadGoods(opData.PriceGroupID, opData.store);
@@ -446,9 +446,9 @@ namespace LormeVan.UI
 			}
 			if (isTransfer)
 			{
-				int? iD = opData.Object?.ID;
-				int iD1 = objectV3.ID;
-				if (iD.GetValueOrDefault() == iD1 & iD.HasValue)
+				int? sourceObjectId = opData.Object?.ID;
+				int foundTargetId = objectV3.ID;
+				if (sourceObjectId.GetValueOrDefault() == foundTargetId & sourceObjectId.HasValue)
 				{
 					AppLogs.MessageLog(Lang.ИсходныйОбъектИОбъектДляПеремещенияНеМогутСовпадать, ELogStatus.Error, true);
 					return string.Empty;
@@ -457,8 +457,8 @@ namespace LormeVan.UI
 				return opData.ObjectTransfer.DisplayName;
 			}
 			int? transferId = opData.ObjectTransfer?.ID;
-			int iD2 = objectV3.ID;
-			if (transferId.GetValueOrDefault() == iD2 & transferId.HasValue)
+			int foundSourceId = objectV3.ID;
+			if (transferId.GetValueOrDefault() == foundSourceId & transferId.HasValue)
 			{
 				AppLogs.MessageLog(Lang.ИсходныйОбъектИОбъектДляПеремещенияНеМогутСовпадать, ELogStatus.Error, true);
 				return string.Empty;
