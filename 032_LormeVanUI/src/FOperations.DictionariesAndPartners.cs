@@ -759,8 +759,8 @@ namespace LormeVan.UI
             string name = dgv.Columns[e.ColumnIndex].Name;
             if (name == "colOpen" || name == "colSubOpen")
             {
-                int iD = ((Operation)bindingSource.Current).Good.ID;
-                this.OpenDictionaryGoods(bindingSource, iD, "", "", true);
+                int goodId = ((Operation)bindingSource.Current).Good.ID;
+                this.OpenDictionaryGoods(bindingSource, goodId, "", "", true);
                 // A good ID of 0 after the dictionary means nothing was chosen, so the cursor
                 // stays.
                 if (((Operation)bindingSource.Current).Good.ID == 0)

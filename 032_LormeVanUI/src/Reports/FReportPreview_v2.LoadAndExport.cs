@@ -150,10 +150,10 @@ namespace LormeVan.UI.Reports
 						IEnumerable<string> commandLineArgs = Environment.GetCommandLineArgs().Skip(1);
 						// The file name has minute precision, so two runs in the same minute
 						// overwrite the same file.
-						string text2 = Paths.GetPathConsole + "\\" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".midc";
-						File.WriteAllText(text2, BuildQuery().ToString());
+						string queryFile = Paths.GetPathConsole + "\\" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".midc";
+						File.WriteAllText(queryFile, BuildQuery().ToString());
 						List<string> source = commandLineArgs.ToList();
-						source.Add(text2);
+						source.Add(queryFile);
 						commandLineArgs = source;
 						Process.Start(AppDomain.CurrentDomain.BaseDirectory + "\\Console.exe", commandLineArgs == null ? string.Empty : string.Join(" ", commandLineArgs));
 						break;
