@@ -191,7 +191,7 @@ namespace LormeVan.UI
 
             // Defaults to 0 so that saving stores no organization when none is set or it is not
             // found.
-            ktbOrganization.Tag = (int)0;
+            ktbOrganization.Tag = 0;
             if (device.OrganizationID != 0)
             {
                 Organization_v3 org = TeltaRexData.Organizations.FirstOrDefault(o => o.ID == device.OrganizationID);
