@@ -35,7 +35,7 @@ namespace LormeVan.UI
 
         private void bsaSelectOrganization_Click(object sender, EventArgs e)
         {
-            using (FDictionary f = new FDictionary(string.Empty, string.Empty, false) { TypeData = (int)ECodeDataType.Organizations, TypeChange = 5 })
+            using (FDictionary f = new FDictionary(string.Empty, string.Empty, false) { TypeData = (int)ECodeDataType.Organizations, TypeChange = (int)TypesChanges.Select })
             {
                 if (f.ShowDialog(this) != DialogResult.OK || f.selectedItems.Count == 0)
                 {

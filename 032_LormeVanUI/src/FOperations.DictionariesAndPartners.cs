@@ -313,7 +313,7 @@ namespace LormeVan.UI
 			{
 				return;
 			}
-			opData.Employee = (User_v3)(object)fDictionary.selectedItems[0];
+			opData.Employee = (User_v3)fDictionary.selectedItems[0];
 			ktbUser.Text = opData.Employee.DisplayName;
 			ChangeFocusControl();
 		}
