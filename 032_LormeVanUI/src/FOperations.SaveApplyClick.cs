@@ -579,9 +579,9 @@ namespace LormeVan.UI
             // For other types, a group listed in the comma-separated GoodsGroupsChangePrice
             // setting gets no discount. The group is read from the current row of
             // bsCurrentOperation, not from op.
-            var gg = CurrentSettings_v2.GoodsGroupsChangePrice.Split(',');
+            var changePriceGroups = CurrentSettings_v2.GoodsGroupsChangePrice.Split(',');
 
-            foreach (string s in gg)
+            foreach (string s in changePriceGroups)
             {
                 if (s == ((Operation)bsCurrentOperation.Current).GroupID.ToString())
                 {
