@@ -273,12 +273,12 @@ namespace PelvoZa
                     П100000000011 = Math.Round(Convert.ToDecimal(dr["op34DAL"]), 5) + (decimal)0.00001,
                     П100000000012 = Math.Round(Convert.ToDecimal(dr["op4DAL"]), 5) > 0 ? Math.Round(Convert.ToDecimal(dr["op4DAL"]), 5) + (decimal)0.00001 : 0,
                     П100000000013 = Math.Round(Convert.ToDecimal(dr["op7DAL"]), 5) + (decimal)0.00001,
-                    П100000000014 = decimal.Round(Convert.ToDecimal(dr["op1DAL"]) + Convert.ToDecimal(dr["op7DAL"]) + Convert.ToDecimal(dr["op34DAL"]), 5) + (Math.Round(Convert.ToDecimal(dr["op4DAL"]), 5) > 0 ? (decimal)Math.Round(Convert.ToDecimal(dr["op4DAL"]), 5) : 0) + (decimal)0.00001,
+                    П100000000014 = decimal.Round(Convert.ToDecimal(dr["op1DAL"]) + Convert.ToDecimal(dr["op7DAL"]) + Convert.ToDecimal(dr["op34DAL"]), 5) + (Math.Round(Convert.ToDecimal(dr["op4DAL"]), 5) > 0 ? Math.Round(Convert.ToDecimal(dr["op4DAL"]), 5) : 0) + (decimal)0.00001,
                     П100000000015 = Math.Round(Convert.ToDecimal(dr["op2DAL"]), 5) + (decimal)0.00001,
-                    П100000000016 = Math.Round(Convert.ToDecimal(dr["op3DAL"]), 5) + (Math.Round(Convert.ToDecimal(dr["op4DAL"]), 5) < 0 ? (decimal)Math.Round(Math.Abs(Convert.ToDecimal(dr["op4DAL"])), 5) : 0),
+                    П100000000016 = Math.Round(Convert.ToDecimal(dr["op3DAL"]), 5) + (Math.Round(Convert.ToDecimal(dr["op4DAL"]), 5) < 0 ? Math.Round(Math.Abs(Convert.ToDecimal(dr["op4DAL"])), 5) : 0),
                     П100000000017 = Math.Round(Convert.ToDecimal(dr["op39DAL"]), 5) + (decimal)0.00001,
-                    П100000000018 = 0 + (decimal)Math.Round(Convert.ToDecimal(dr["op8DAL"]), 5) + (decimal)0.00001,
-                    П100000000019 = 0 + (decimal)Math.Round(Convert.ToDecimal(dr["op2DAL"]) + Convert.ToDecimal(dr["op8DAL"]) + Convert.ToDecimal(dr["op39DAL"]), 5) + ((Math.Round(Convert.ToDecimal(dr["op4DAL"]), 5) < 0 ? (decimal)Math.Round(Math.Abs(Convert.ToDecimal(dr["op4DAL"])), 5) : 0)) + (decimal)Math.Round(Convert.ToDecimal(dr["op3DAL"]), 5) + (decimal)0.00001,
+                    П100000000018 = 0 + Math.Round(Convert.ToDecimal(dr["op8DAL"]), 5) + (decimal)0.00001,
+                    П100000000019 = 0 + Math.Round(Convert.ToDecimal(dr["op2DAL"]) + Convert.ToDecimal(dr["op8DAL"]) + Convert.ToDecimal(dr["op39DAL"]), 5) + ((Math.Round(Convert.ToDecimal(dr["op4DAL"]), 5) < 0 ? Math.Round(Math.Abs(Convert.ToDecimal(dr["op4DAL"])), 5) : 0)) + Math.Round(Convert.ToDecimal(dr["op3DAL"]), 5) + (decimal)0.00001,
                     П100000000020 = Math.Round(Convert.ToDecimal(dr["postDAL"]), 5) + (decimal)0.00001
 
                 };
