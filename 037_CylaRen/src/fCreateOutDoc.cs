@@ -277,8 +277,8 @@ namespace CylaRen
             {
                 // Заполнение полей по умолчанию
                 // Сгенерировать мах номер документа
-                var dd = Operations.MaxDocNumber(CurrentSettings_v2.EDOObject.ID, (int)ECodeOperationType.Purchase);
-                ktbDocNumber.Text = dd.ToString();
+                var maxDocNumber = Operations.MaxDocNumber(CurrentSettings_v2.EDOObject.ID, (int)ECodeOperationType.Purchase);
+                ktbDocNumber.Text = maxDocNumber.ToString();
 
                 this.baseDoc = new BaseOutDoc();
 
