@@ -119,14 +119,14 @@ namespace MiriNor
             // The period is widened to whole days: start at 00:00:00 of the first day, end at
             // 23:59:59 of the last, so 05.03 to 06.03 covers 05.03 00:00:00 through 06.03 23:59:59
             // whatever times the pickers hold.
-            DateTime dt = new DateTime(dtpStart.Value.Year, dtpStart.Value.Month, dtpStart.Value.Day, 00, 00, 00);
-            DateTime dt1 = new DateTime(dtpEnd.Value.Year, dtpEnd.Value.Month, dtpEnd.Value.Day, 23, 59, 59);
+            DateTime periodStart = new DateTime(dtpStart.Value.Year, dtpStart.Value.Month, dtpStart.Value.Day, 00, 00, 00);
+            DateTime periodEnd = new DateTime(dtpEnd.Value.Year, dtpEnd.Value.Month, dtpEnd.Value.Day, 23, 59, 59);
             // The handler is added on every click and never removed, so after three exports each
             // status update reaches OpData_ChangeDocType three times on the same shared methods
             // instance.
             methods.ChangeDocType += new MethodsExport1CKZ.С1EventArgsHandler(OpData_ChangeDocType);
             methods.paths = path;
-            methods.GetFile(dt, dt1);
+            methods.GetFile(periodStart, periodEnd);
             AppLogs.MessageLog("Выгрузка завершена успешно", ELogStatus.Information, true);
         }
 
