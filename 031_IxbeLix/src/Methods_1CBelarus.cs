@@ -544,74 +544,74 @@ namespace IxbeLix
             foreach (good G in Goodd.good)
             {
                 newTxtLabel(string.Format("Загрузка информации о товарах {0} из {1}", i, CountOp));
-                Good_v3 gg1 = null;
+                Good_v3 goodV3 = null;
                 // The flags are checked in order, and each one that is set overwrites the previous
                 // match. If several are set, the last one wins, and isCodeBarcode takes priority.
                 if (isCode)
                 {
-                    gg1 = TeltaRexData.Goods.FirstOrDefault(x => x.Code == G.Code);
+                    goodV3 = TeltaRexData.Goods.FirstOrDefault(x => x.Code == G.Code);
                 }
                 if (isBarcode)
                 {
-                    gg1 = TeltaRexData.Goods.FirstOrDefault(x => x.Barcode == G.BarCode1);
+                    goodV3 = TeltaRexData.Goods.FirstOrDefault(x => x.Barcode == G.BarCode1);
                 }
                 if (isCodeBarcode)
                 {
-                    gg1 = TeltaRexData.Goods.FirstOrDefault(x => x.Code == G.Code && x.Barcode == G.BarCode1);
+                    goodV3 = TeltaRexData.Goods.FirstOrDefault(x => x.Code == G.Code && x.Barcode == G.BarCode1);
                 }
 
-                if (gg1 == null)
+                if (goodV3 == null)
                 {
-                    gg1 = new Good_v3();
+                    goodV3 = new Good_v3();
                 }
 
-                gg1.Code = G.Code;
-                gg1.Barcode = G.BarCode1;
-                gg1.DisplayName = G.Name;
-                gg1.PrintName = G.Name2;
-                gg1.MeasureMain = G.Measure1;
-                gg1.MeasureAdv = G.Measure2;
-                gg1.Ratio = G.Ratio;
-                gg1.PriceIn = Convert.ToDecimal(G.PriceIn);
-                gg1.PriceOut = Convert.ToDecimal(G.PriceOut2);
-                gg1.Description = G.Description;
+                goodV3.Code = G.Code;
+                goodV3.Barcode = G.BarCode1;
+                goodV3.DisplayName = G.Name;
+                goodV3.PrintName = G.Name2;
+                goodV3.MeasureMain = G.Measure1;
+                goodV3.MeasureAdv = G.Measure2;
+                goodV3.Ratio = G.Ratio;
+                goodV3.PriceIn = Convert.ToDecimal(G.PriceIn);
+                goodV3.PriceOut = Convert.ToDecimal(G.PriceOut2);
+                goodV3.Description = G.Description;
                 // A type of 0 in the file is stored as 1; any other value is kept as it is.
-                gg1.TypeID = G.Type == 0 ? Convert.ToInt32(G.Type + 1) : Convert.ToInt32(G.Type);
+                goodV3.TypeID = G.Type == 0 ? Convert.ToInt32(G.Type + 1) : Convert.ToInt32(G.Type);
                 // Deleted equal to -1 gives status 0; any other value gives status 1.
-                gg1.Status = G.Deleted == -1 ? 0 : 1;
-                gg1.IsWeight = true;
-                gg1.VatGroupID = GetVatID(G.VAT);
-                gg1.GroupID = string.IsNullOrWhiteSpace(G.Group.Code) ? 1 : Convert.ToInt32(G.Group.Code);
+                goodV3.Status = G.Deleted == -1 ? 0 : 1;
+                goodV3.IsWeight = true;
+                goodV3.VatGroupID = GetVatID(G.VAT);
+                goodV3.GroupID = string.IsNullOrWhiteSpace(G.Group.Code) ? 1 : Convert.ToInt32(G.Group.Code);
                 // An ID of 0 means no existing good matched, so this is an insert. Add must assign
-                // an ID, because the price calls below use gg1.ID.
-                if (gg1.ID == 0)
+                // an ID, because the price calls below use goodV3.ID.
+                if (goodV3.ID == 0)
                 {
-                    gg1.Add("TeltaRex. Экспорт Импорт 1С");
-                    ApplicationLog.AddRecord(string.Format("Добавлен товар ID: [{0}] Имя: [{1}] Код: [{2}]", gg1.ID, gg1.DisplayName, gg1.Code), ELogStatus.Information, "Экспорт Импорт 1С");
+                    goodV3.Add("TeltaRex. Экспорт Импорт 1С");
+                    ApplicationLog.AddRecord(string.Format("Добавлен товар ID: [{0}] Имя: [{1}] Код: [{2}]", goodV3.ID, goodV3.DisplayName, goodV3.Code), ELogStatus.Information, "Экспорт Импорт 1С");
                     i++;
                     countGoodsIns++;
-                    Price_v3.ChangePrice(gg1.ID, G.PriceIn, 1, -1, "", 0);
-                    Price_v3.ChangePrice(gg1.ID, G.PriceOut2, 2, -1, "", 0);
+                    Price_v3.ChangePrice(goodV3.ID, G.PriceIn, 1, -1, "", 0);
+                    Price_v3.ChangePrice(goodV3.ID, G.PriceOut2, 2, -1, "", 0);
                 }
                 else if (isUpdateGoods)
                 {
-                    if (string.IsNullOrWhiteSpace(gg1.GroupID.ToString()) || gg1.GroupID == 0)
+                    if (string.IsNullOrWhiteSpace(goodV3.GroupID.ToString()) || goodV3.GroupID == 0)
                     {
-                        gg1.GroupID = Convert.ToInt32(G.Group.Code);
+                        goodV3.GroupID = Convert.ToInt32(G.Group.Code);
                     }
-                    if (string.IsNullOrWhiteSpace(gg1.Barcode))
+                    if (string.IsNullOrWhiteSpace(goodV3.Barcode))
                     {
-                        gg1.Barcode = G.BarCode1;
+                        goodV3.Barcode = G.BarCode1;
                     }
-                    gg1.BeginEdit();
-                    if (!gg1.Update("TeltaRex. Экспорт Импорт 1С"))
-                        gg1.CancelEdit();
-                    gg1.EndEdit();
-                    Price_v3.ChangePrice(gg1.ID, G.PriceIn, 1, -1, "", 0);
-                    Price_v3.ChangePrice(gg1.ID, G.PriceOut2, 2, -1, "", 0);
+                    goodV3.BeginEdit();
+                    if (!goodV3.Update("TeltaRex. Экспорт Импорт 1С"))
+                        goodV3.CancelEdit();
+                    goodV3.EndEdit();
+                    Price_v3.ChangePrice(goodV3.ID, G.PriceIn, 1, -1, "", 0);
+                    Price_v3.ChangePrice(goodV3.ID, G.PriceOut2, 2, -1, "", 0);
                     i++;
                     countGoodsUpd++;
-                    ApplicationLog.AddRecord(string.Format("Редакция товара ID: [{0}] Имя: [{1}] Код: [{2}]", gg1.ID, gg1.DisplayName, gg1.Code), ELogStatus.Information, "Экспорт Импорт 1С");
+                    ApplicationLog.AddRecord(string.Format("Редакция товара ID: [{0}] Имя: [{1}] Код: [{2}]", goodV3.ID, goodV3.DisplayName, goodV3.Code), ELogStatus.Information, "Экспорт Импорт 1С");
                 }
             }
         }
