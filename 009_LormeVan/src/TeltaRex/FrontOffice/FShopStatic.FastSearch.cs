@@ -150,7 +150,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             Visible = true
           };
           mdbGood.TextInfo = good.PriceOut.ToString("F2");
-          mdbGood.IsPriceVisible = (bool)CurrentSettings_v2.GoodButtonPrice;
+          mdbGood.IsPriceVisible = CurrentSettings_v2.GoodButtonPrice;
           mdbGood.ClickSpecial += btnGoodFound_Click;
           ttMain.SetToolTip(mdbGood, good.DisplayName);
           if (CurrentSettings_v2.ShowImageButtonGoodsAndGroups == 1 || CurrentSettings_v2.ShowImageButtonGoodsAndGroups == 2)

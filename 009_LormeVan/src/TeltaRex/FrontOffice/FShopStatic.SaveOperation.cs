@@ -102,7 +102,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
                 // Cash is reset to the total of the remaining rows. For example rows of 2×150 and
                 // 1×200 give 500.
-                var sum = bsOpWithRules.List.OfType<Operation>().Sum(op => (decimal)(op.PriceOut * op.Quantity));
+                var sum = bsOpWithRules.List.OfType<Operation>().Sum(op => op.PriceOut * op.Quantity);
                 var paymentOpNal = data.opData.Payments.FirstOrDefault(p => p.PayType == (int)ECodeTypePay.Cash && (p.PaySum > 0 || p.SumDefault > 0));
                 if (paymentOpNal != null)
                 {
