@@ -375,28 +375,28 @@ namespace LormeVan.TeltaRex.FrontOffice
             {
                 lblFastMessage.Visible = true;
 
-                // The discount model must be fetched before any of the mh flags below are read.
-                mh.GetDiscountModel();
-                string newCycle = mh.IsNewCycle ? "Новый завоз! " : "";
-                string happyBirthday = mh.IsHappyBirthday ? $"День рождения! Всем +{mh.HappyBirthdayDiscount}% скидки! " : "";
+                // The discount model must be fetched before any of the discountItem flags below are read.
+                discountItem.GetDiscountModel();
+                string newCycle = discountItem.IsNewCycle ? "Новый завоз! " : "";
+                string happyBirthday = discountItem.IsHappyBirthday ? $"День рождения! Всем +{discountItem.HappyBirthdayDiscount}% скидки! " : "";
 
-                if (mh.IsPriceDay)
+                if (discountItem.IsPriceDay)
                 {
-                    lblFastMessage.Text = $"{newCycle}{happyBirthday}Фиксированная цена: {mh.PriceDay:0}";
+                    lblFastMessage.Text = $"{newCycle}{happyBirthday}Фиксированная цена: {discountItem.PriceDay:0}";
                 }
                 else
                 {
-                    lblFastMessage.Text = $"{newCycle}{happyBirthday}Скидка дня: {(mh.CurrentDiscount):0}%";
+                    lblFastMessage.Text = $"{newCycle}{happyBirthday}Скидка дня: {(discountItem.CurrentDiscount):0}%";
                 }
 
                 // These checks run last and replace the daily message: an empty discount cycle,
                 // then an additional date-based discount, takes priority.
-                if (mh.ListDiscount == null || mh.ListDiscount.Count == 0)
+                if (discountItem.ListDiscount == null || discountItem.ListDiscount.Count == 0)
                 {
                     lblFastMessage.Text = "Цикл скидок не настроен.";
                 }
 
-                if (mh.IsAdditionalDiscount)
+                if (discountItem.IsAdditionalDiscount)
                 {
                     lblFastMessage.Text = "Скидка в зависимости от даты выкладки товара.";
                 }

@@ -187,10 +187,10 @@ namespace LormeVan.TeltaRex.FrontOffice
         {
             if (CurrentSettings_v2.IsSecondHand)
             {
-                if (mh.IsAdditionalDiscount && item != null)
-                    currentDiscount = mh.GetGoodDiscount(item.Attribute.ExpirationDate);
+                if (discountItem.IsAdditionalDiscount && item != null)
+                    currentDiscount = discountItem.GetGoodDiscount(item.Attribute.ExpirationDate);
                 else
-                    currentDiscount = mh.CurrentDiscount;
+                    currentDiscount = discountItem.CurrentDiscount;
             }
 
             // When the two are equal the partner's discount is used; the larger value always wins.
@@ -222,7 +222,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
         /// <summary>
         /// This follows the same group rules as CheckDiscount. A group that is locked keeps the
-        /// operation's own PriceOut, and any other group takes mh.PriceDay.
+        /// operation's own PriceOut, and any other group takes discountItem.PriceDay.
         /// </summary>
         private decimal CheckPriceOut(Operation op)
         {
@@ -240,7 +240,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 }
             }
 
-            return mh.PriceDay;
+            return discountItem.PriceDay;
         }
 
         #endregion

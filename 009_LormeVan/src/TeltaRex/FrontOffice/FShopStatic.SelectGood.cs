@@ -178,7 +178,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             }
 
             // Не продаём товары следующего цикла
-            if (CurrentSettings_v2.IsSecondHand && mh.IsNotSale)
+            if (CurrentSettings_v2.IsSecondHand && discountItem.IsNotSale)
             {
                 if (item.Attribute != null)
                 {
@@ -291,7 +291,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 operation.PriceOut = Math.Round(attributePriceOut == 0 ? priceOut : attributePriceOut, 2, MidpointRounding.AwayFromZero);
 
                 // Если включен режим Секонд Хенд
-                if (CurrentSettings_v2.IsSecondHand && mh.IsPriceDay)
+                if (CurrentSettings_v2.IsSecondHand && discountItem.IsPriceDay)
                 {
                     // In second-hand mode with a price day active, the rounded price is replaced
                     // by CheckPriceOut.

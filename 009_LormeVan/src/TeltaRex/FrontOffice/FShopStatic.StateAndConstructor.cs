@@ -51,7 +51,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 		private SemaphoreSlim checkServicesLock = new SemaphoreSlim(1, 1);
 
 
-		DisountItem mh = new DisountItem();
+		DisountItem discountItem = new DisountItem();
 
 		BindingSource bsMenuPostions = new BindingSource();
 		BindingSource bsCurrentOperation = new BindingSource();
