@@ -179,18 +179,18 @@ namespace LormeVan.TeltaRex.FrontOffice
                     if (goodStore != null)
                     {
                         var quantity = goodStore.Quantity;
-                        var worlQuantity = opers.IsPartialMark ? Math.Round(opers.Quantity / opers.Good.Ratio, 3, MidpointRounding.AwayFromZero) : opers.Quantity;
+                        var stockQuantity = opers.IsPartialMark ? Math.Round(opers.Quantity / opers.Good.Ratio, 3, MidpointRounding.AwayFromZero) : opers.Quantity;
 
                         if (opData.SettlementMode != ESettlementMode.Prepayment)
                         {
                             // Type 2 takes stock away and every other operation type adds it back.
                             if (opData.TypeOperation == 2)
                             {
-                                goodStore.Quantity = quantity - worlQuantity;
+                                goodStore.Quantity = quantity - stockQuantity;
                             }
                             else
                             {
-                                goodStore.Quantity = quantity + worlQuantity;
+                                goodStore.Quantity = quantity + stockQuantity;
                             }
 
                             if (Good_v3.Get(goodStore.GoodID, out Good_v3 good))
@@ -573,7 +573,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 }
                 // Partial-mark lines convert to stock units by dividing by Ratio and rounding to 3
                 // places. Quantity 250 with Ratio 1000 gives 0.25.
-                var worldQuantity = op.IsPartialMark ? Math.Round(op.Quantity / op.Good.Ratio, 3, MidpointRounding.AwayFromZero) : op.Quantity;
+                var stockQuantity = op.IsPartialMark ? Math.Round(op.Quantity / op.Good.Ratio, 3, MidpointRounding.AwayFromZero) : op.Quantity;
 
                 (int goodId, int attributeId) = (op.Good.ID, op.AttributeID);
                 if (!opData.StoreForChange.ContainsKey((goodId, attributeId)))
@@ -607,12 +607,12 @@ namespace LormeVan.TeltaRex.FrontOffice
                         // and marked unshipped below.
                         if (opData.SettlementMode != ESettlementMode.Prepayment)
                         {
-                            opData.StoreForChange[(goodId, attributeId)] -= worldQuantity;
+                            opData.StoreForChange[(goodId, attributeId)] -= stockQuantity;
                         }
                         break;
                     case ECodeOperationType.CommissionsPartnerPayment:
                         operationHelper.AddRowRefundClient(op, ref RemainRoundSum, opData.Note);
-                        opData.StoreForChange[(goodId, attributeId)] += worldQuantity;
+                        opData.StoreForChange[(goodId, attributeId)] += stockQuantity;
                         break;
                 }
 

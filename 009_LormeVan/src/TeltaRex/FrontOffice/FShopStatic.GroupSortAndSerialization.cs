@@ -272,11 +272,11 @@ namespace LormeVan.TeltaRex.FrontOffice {
             // The lookup order is: shared configuration first, then the user's own file, then the
             // common file, then an empty default.
             if (CurrentSettings_v2.IsCommonDesignFront) {
-                string intDesL = Configuration_v2.Get("IsCommonDesignFront");
+                string commonDesign = Configuration_v2.Get("IsCommonDesignFront");
                 // "NotConf" marks a shared layout that is unset, so it falls through to the
                 // file-based layouts.
-                if (!string.IsNullOrWhiteSpace(intDesL) && !intDesL.Equals("NotConf")) {
-                    specResult = Serializing_v2.LoadSpecial(intDesL, ref serData);
+                if (!string.IsNullOrWhiteSpace(commonDesign) && !commonDesign.Equals("NotConf")) {
+                    specResult = Serializing_v2.LoadSpecial(commonDesign, ref serData);
                 }
             }
             if (specResult) {
