@@ -314,15 +314,15 @@ namespace LormeVan.TeltaRex.FrontOffice
             Enabled = false;
             try
             {
-                var rr = await new ActionOperation(goodsGroups, methodsOperations)
+                var transferResult = await new ActionOperation(goodsGroups, methodsOperations)
                     .TransferToOtherDevice(opData, bsCurrentOperation, bsOrders);
-                if (rr.Complete)
+                if (transferResult.Complete)
                 {
                     // On success the relay is reset and the deferred receipt for the transferred
                     // document is removed before the operation is cleared.
                     UsbRelayController.GetInstance().Reset();
-                    dictDeferOrders.Remove(rr.CurrDoc);
-                    var doc = rr.CurrDoc;
+                    dictDeferOrders.Remove(transferResult.CurrDoc);
+                    var doc = transferResult.CurrDoc;
                     ClearOperation("", false, EDeferReceiptPath.None);
                     bsOrders.RemoveCurrent();
                     // The setting has the form "mode/text". Mode 0 shows the text, and mode 1

@@ -173,7 +173,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 {
                     if (!Good_v3.Get(f.GoodID, out var good))
                         continue;
-                    var ir = new Item(good)
+                    var item = new Item(good)
                     {
                         PriceOut = f.PriceOut,
                         Quantity = f.Quantity,
@@ -182,21 +182,21 @@ namespace LormeVan.TeltaRex.FrontOffice
 
                     // Items needing a marking code are left out because the stored document line
                     // has no mark to attach.
-                    if (ir.IsRequiredMark)
+                    if (item.IsRequiredMark)
                         continue;
 
                     // A positive attribute id means the line was sold as a specific variant, so
                     // the variant is recreated with the line's own price.
                     if (f.AttributeID > 0)
                     {
-                        ir.Attribute = new GoodAttribute_v3
+                        item.Attribute = new GoodAttribute_v3
                         {
                             ID = f.AttributeID,
                             PriceOut = f.PriceOut,
                             Value = f.AttributeValue
                         };
                     }
-                    AddItemInOperation(ir, null);
+                    AddItemInOperation(item, null);
                     // In the food-store mode each added line is also written to the open order at
                     // once, so the order stays in step line by line.
                     if (CurrentSettings_v2.FrontMode == TeltaRexEFrontMode.FoodStore && opData.Order != null)
