@@ -43,7 +43,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Form
             DialogResult = true;
         }
 
-        private void SelectTypicalBackupPlanWindow_OnSourceInitialized(object sevpnder, EventArgs e)
+        private void SelectTypicalBackupPlanWindow_OnSourceInitialized(object sender, EventArgs e)
         {
             WindowTools.RemoveIcon(this);
         }

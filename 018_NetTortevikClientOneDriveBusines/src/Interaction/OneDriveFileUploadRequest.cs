@@ -236,7 +236,7 @@ namespace Net.Tortevik.Client.OneDrive.Business.Interaction
                 var localStream = LocalStream;
                 var localStreamLength = localStream.Length;
 
-                int lentoSend;
+                int lengthToSend;
                 long sendedTotal = 0;
 
                 // The session URL is absolute, so it gets its own REST client, which reuses the
@@ -245,10 +245,10 @@ namespace Net.Tortevik.Client.OneDrive.Business.Interaction
 
                 // A read can return fewer bytes than the buffer holds. The byte range is always
                 // built from the count actually read, so short reads stay correct.
-                while ((lentoSend = localStream.Read(fragment, 0, fragment.Length)) > 0)
+                while ((lengthToSend = localStream.Read(fragment, 0, fragment.Length)) > 0)
                 {
                     var lastResponseStatusCode = default(HttpStatusCode);
-                    fileInfo = UploadFragment(restClient, fragment, sendedTotal, lentoSend, localStreamLength, out lastResponseStatusCode);
+                    fileInfo = UploadFragment(restClient, fragment, sendedTotal, lengthToSend, localStreamLength, out lastResponseStatusCode);
 
                     // 200 marks the finished file. Intermediate pieces return 202 or 201 and the
                     // loop goes on. No progress event is raised for the final piece.
@@ -257,11 +257,11 @@ namespace Net.Tortevik.Client.OneDrive.Business.Interaction
                         break;
                     }
 
-                    RaiseUploadProgress(sendedTotal + lentoSend, localStreamLength);
+                    RaiseUploadProgress(sendedTotal + lengthToSend, localStreamLength);
 
                     // Advanced only after the progress report, so the report shows the end of the
                     // piece just sent.
-                    sendedTotal += lentoSend;
+                    sendedTotal += lengthToSend;
                 }
 
                 result = new OneDriveResponse<Model.OneDriveFileInfo>(fileInfo);
@@ -315,23 +315,23 @@ namespace Net.Tortevik.Client.OneDrive.Business.Interaction
             return result;
         }
 
-        private Model.OneDriveFileInfo UploadFragment(IRestClient client, byte[] data, long sendedByte, int lentoSend, long totalLength, out HttpStatusCode statusCode)
+        private Model.OneDriveFileInfo UploadFragment(IRestClient client, byte[] data, long sendedByte, int lengthToSend, long totalLength, out HttpStatusCode statusCode)
         {
             // Trims the reused buffer to the bytes read, so leftovers from an earlier, longer
             // piece are never sent.
-            var bytes = data.Take(lentoSend).ToArray();
+            var bytes = data.Take(lengthToSend).ToArray();
 
             // The range end is inclusive. Example: a 5242880-byte file sends "bytes
             // 0-2097151/5242880", then "bytes 2097152-4194303/5242880", then "bytes
             // 4194304-5242879/5242880".
-            var contentRangeHeader = string.Format("bytes {0}-{1}/{2}", sendedByte, sendedByte + lentoSend - 1, totalLength);
+            var contentRangeHeader = string.Format("bytes {0}-{1}/{2}", sendedByte, sendedByte + lengthToSend - 1, totalLength);
             var request = new RestRequest
             { 
                 Method = Method.PUT,
                 Timeout = DoGetTimeout(),
                 ReadWriteTimeout = DoGetReadWriteTimeout()
             }
-            .AddHeader("Content-Length", lentoSend.ToString())
+            .AddHeader("Content-Length", lengthToSend.ToString())
             .AddHeader("Content-Range", contentRangeHeader)
             .AddParameter(string.Empty, bytes, ParameterType.RequestBody);
 

@@ -204,20 +204,20 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business.Interaction
         private string UploadFragment(OneDrive4BusinessClient client, RestClient restClient,
                                       byte[] data,
                                       long sendedByte,
-                                      int lentoSend,
+                                      int lengthToSend,
                                       long totalLength)
         {
-            var buf = data.Take(lentoSend).ToArray();
+            var buf = data.Take(lengthToSend).ToArray();
             // The Content-Range end is inclusive. For 5242880 bytes starting at 0 out of 12582912,
             // this gives "bytes 0-5242879/12582912".
-            var contentRange = $"bytes {sendedByte}-{sendedByte + lentoSend - 1}/{totalLength}";
+            var contentRange = $"bytes {sendedByte}-{sendedByte + lengthToSend - 1}/{totalLength}";
             var uploadFragmentRequest =
                 new RestRequest()
                 {
                     Method = Method.PUT
                 }
                     .AddHeader("Authorization", $@"Bearer {client.Authenticator.GetTokenInfo(false).AccessToken}")
-                    .AddHeader("Content-Length", lentoSend.ToString())
+                    .AddHeader("Content-Length", lengthToSend.ToString())
                     .AddHeader("Content-Range", contentRange)
                     .AddParameter(string.Empty, buf, ParameterType.RequestBody);
 
