@@ -37,7 +37,7 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business
         {
             Log.Debug("{0}. Begin.", nameof(Execute));
             OneDrive4BusinessResponse<T> response = null;
-            RequestErrorAction nextActoin;
+            RequestErrorAction nextAction;
             do
             {
                 try
@@ -49,9 +49,9 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business
                     Log.Debug(ex, nameof(Execute));
                     // With no subscriber the default is Interrupt, so a failure is rethrown at
                     // once and never retried.
-                    nextActoin = RaiseRequestError(ex, RequestErrorAction.Interrupt);
-                    Log.Debug("{0}. NextAction: \"{1}\".", nameof(Execute), nextActoin);
-                    switch (nextActoin)
+                    nextAction = RaiseRequestError(ex, RequestErrorAction.Interrupt);
+                    Log.Debug("{0}. NextAction: \"{1}\".", nameof(Execute), nextAction);
+                    switch (nextAction)
                     {
                         case RequestErrorAction.Backoff:
                             break;
@@ -62,10 +62,10 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business
                     // try's failures are logged with the handler's answer.
                     continue;
                 }
-                // Reached only on success. The loop condition is skipped, so a stale nextActoin
+                // Reached only on success. The loop condition is skipped, so a stale nextAction
                 // value from an earlier failure has no effect.
                 break;
-            } while (nextActoin == RequestErrorAction.Backoff);
+            } while (nextAction == RequestErrorAction.Backoff);
             Log.Debug("{0}. Return: \"{1}\".", nameof(Execute), (object)response);
             return response;
         }

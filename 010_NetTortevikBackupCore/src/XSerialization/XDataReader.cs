@@ -298,11 +298,11 @@ namespace Net.Tortevik.BackupCore.XSerialization {
 					result = string.Empty;
 				else {
 					Type propertyType = null;
-					object propo = rootObj.Data;
+					object ownerData = rootObj.Data;
 					object existingValue = null;
 					try {
 						propertyType = GetPropertyType(propertyInfo);
-						existingValue = propertyInfo.GetValue(propo, null);
+						existingValue = propertyInfo.GetValue(ownerData, null);
 						// An existing property value is reused, so collections created by the
 						// owner's constructor are filled in place rather than replaced.
 						result = existingValue ?? Activator.CreateInstance(propertyType);

@@ -253,12 +253,12 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business
                             object activTask;
                             scheduler.Activate(Marshal.PtrToStringUni(ptrItem), ref iTaskInterface, out activTask);
 
-                            IntPtr ptrPAram;
-                            ((ITask)activTask).GetParameters(out ptrPAram);
+                            IntPtr ptrParam;
+                            ((ITask)activTask).GetParameters(out ptrParam);
 
                             try
                             {
-                                var paramStr = Marshal.PtrToStringUni(ptrPAram);
+                                var paramStr = Marshal.PtrToStringUni(ptrParam);
                                 if (paramStr != null && jobName != null)
                                 {
                                     // The task arguments carry the job file path wrapped in run
@@ -277,7 +277,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business
                             {
                                 // The parameter string was allocated by the COM task object and
                                 // must be freed here even when reading it throws.
-                                Marshal.FreeCoTaskMem(ptrPAram);
+                                Marshal.FreeCoTaskMem(ptrParam);
                             }
                         }
                         finally

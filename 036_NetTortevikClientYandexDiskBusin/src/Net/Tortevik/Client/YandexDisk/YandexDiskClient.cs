@@ -668,9 +668,9 @@ namespace Net.Tortevik.Client.YandexDisk
                                 httpResponse.EnsureSuccessStatusCode();
 
                                 using (var httpContentStream = httpResponse.Content.ReadAsStreamAsync().Result)
-                                using (var ctask = httpContentStream.CopyToAsync(streamContext, 1048576, ctsLinked.Token))
+                                using (var copyTask = httpContentStream.CopyToAsync(streamContext, 1048576, ctsLinked.Token))
                                 {
-                                    ctask.GetAwaiter().GetResult();
+                                    copyTask.GetAwaiter().GetResult();
                                 }
                             }
 
@@ -798,9 +798,9 @@ namespace Net.Tortevik.Client.YandexDisk
                         httpResponse.EnsureSuccessStatusCode();
 
                         using (var httpContentStream = httpResponse.Content.ReadAsStreamAsync().Result)
-                        using (var ctask = httpContentStream.CopyToAsync(streamWriter, 1048576, cancellationToken))
+                        using (var copyTask = httpContentStream.CopyToAsync(streamWriter, 1048576, cancellationToken))
                         {
-                            ctask.GetAwaiter().GetResult();
+                            copyTask.GetAwaiter().GetResult();
                         }
                     }
 
