@@ -236,13 +236,13 @@ namespace ZalmeTro.Controllers
                 {
                     item.Groups = menugroup.Where(x => x.MenuID == item.ID).ToList();
 
-                    foreach (var itemgg in item.Groups.Where(x => x.MenuID == item.ID).ToList())
+                    foreach (var groupItem in item.Groups.Where(x => x.MenuID == item.ID).ToList())
                     {
-                        List<int> mg = menuGoodOrGroup.Where(menuGoods => menuGoods.MenuGroupID == itemgg.ID).Select(menuGoods => menuGoods.GoodID).ToList();
+                        List<int> groupGoodIds = menuGoodOrGroup.Where(menuGoods => menuGoods.MenuGroupID == groupItem.ID).Select(menuGoods => menuGoods.GoodID).ToList();
 
-                        itemgg.ListGoods = goodsInMenu.Where(goods => mg.Contains(goods.ID)).ToList();
+                        groupItem.ListGoods = goodsInMenu.Where(goods => groupGoodIds.Contains(goods.ID)).ToList();
 
-                        foreach (var good in itemgg.ListGoods)
+                        foreach (var good in groupItem.ListGoods)
                         {
                             good.PriceOut = prices.FirstOrDefault(x => x.GoodID == good.ID)?.Price;
                             if (good.PriceOut == null) { good.PriceOut = 0; }
