@@ -2,7 +2,7 @@ namespace LormeVan.BusinesLogic.API
 {
     /// <summary>
     /// Наименование товара по штрих-коду из веб-сервиса штрих-кодов. Из таких сервисов в коде есть один: Olegon
-    /// (при заданном ключе OlegonAPI), как в том же поиске формы операций 009 (FOperations.8, GetDataGood).
+    /// (при заданном ключе OlegonAPI), как в том же поиске формы операций 009 (FOperations.SelectGood, GetDataGood).
     /// </summary>
     public partial class BarcodeService
     {

@@ -92,7 +92,7 @@ namespace LormeVan.BusinesLogic
 
     /// <summary>
     /// Новый статус акцизных марок объекта после проведения (Excises.UpdateStatusExcises NewStatus):
-    /// 2 - как в том же вызове формы операций 009 (FOperations.7)
+    /// 2 - как в том же вызове формы операций 009 (FOperations.SaveAndPrint)
     /// </summary>
     public enum EExciseOperationType
     {
@@ -101,7 +101,7 @@ namespace LormeVan.BusinesLogic
 
     /// <summary>
     /// Тип товара строки (Operation.TypeID) в подсветке строк документа: 2 - с характеристикой (красным, если
-    /// характеристика не выбрана), 3 - без остатка (количество не сверяется); как в форме операций 009 (FOperations.9)
+    /// характеристика не выбрана), 3 - без остатка (количество не сверяется); как в форме операций 009 (FOperations.RowValidation)
     /// </summary>
     public enum ECategoryDocument
     {
@@ -111,7 +111,7 @@ namespace LormeVan.BusinesLogic
 
     /// <summary>
     /// Тип характеристики товара (GoodAttribute_v3.TypeID): 4 - введённая вручную с датой в Grouping,
-    /// как в форме операций 009 (FOperations.10)
+    /// как в форме операций 009 (FOperations.PricesRulesAndMenuHandlers)
     /// </summary>
     public enum EGoodAttributeType
     {

@@ -258,10 +258,10 @@ namespace LormeVan.BusinesLogic
         RemovedFromTeltaRex = 12,
         SendToChZ = 13,
         PlacedAtCheckout = 13,
-        // 4 — марка в инвентаризации (032 FOperations.8: «состояние акцизов 4-Инвентаризация»).
+        // 4 — марка в инвентаризации (032 FOperations.SaveApplyClick: «состояние акцизов 4-Инвентаризация»).
         InventoryRevision = 4,
         InInventoryProcessing = 4,
-        /// <summary>Марка учтена за объектом; при проведении её статус меняют на 2 (032 FOperations.7). Значение нигде не видно: следующее свободное.</summary>
+        /// <summary>Марка учтена за объектом; при проведении её статус меняют на 2 (032 FOperations.SaveAndPrint). Значение нигде не видно: следующее свободное.</summary>
         Учтён = 14,
         // Статусы марок ЕГАИС в EGAISExcise (DataBaseEgaisManager: 0 продана, 1 вскрыта, 2 на балансе)
         Sold = 0,
