@@ -28,11 +28,11 @@ namespace LormeVan.DeviceManager
                 // The rendered row may hold several lines; splitting on CR and LF with
                 // RemoveEmptyEntries drops blank lines, so a CRLF pair never yields an empty print
                 // call.
-                foreach (string obj2 in Scripts.GetDataRow(_context.Template.Header[0].Line, _context.Data, out visualEffect).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string headerLine in Scripts.GetDataRow(_context.Template.Header[0].Line, _context.Data, out visualEffect).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     // A cut marker is never printed as text. It always sets isCutCheck, but the
                     // paper is cut only when the device supports cutting.
-                    if (Validations.IsCutSymbol(obj2))
+                    if (Validations.IsCutSymbol(headerLine))
                     {
                         if (_context.Device.IsCut)
                         {
@@ -43,7 +43,7 @@ namespace LormeVan.DeviceManager
                     }
                     // The password is set before every print call rather than once per receipt.
                     FPC.Password = DEFAULT_PASSWORD;
-                    FPC.StringForPrinting = obj2;
+                    FPC.StringForPrinting = headerLine;
                     FPC.PrintString();
                 }
             }
