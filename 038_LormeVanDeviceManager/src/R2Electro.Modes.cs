@@ -25,7 +25,7 @@ namespace LormeVan.DeviceManager
         {
             SharpClosed = ErrorFP.SessionClose,
 
-            /// <summary>Коды, на которых X-отчёт перестаёт ждать WaitForPrinting: те же -34, 0x50 и 0, что в CheckPrint (R2Electro.17)</summary>
+            /// <summary>Коды, на которых X-отчёт перестаёт ждать WaitForPrinting: те же -34, 0x50 и 0, что в CheckPrint (R2Electro.MarksAndTaxes)</summary>
             Busy = ErrorFP.NotPaper34,
             Printing = 0x50,
             OK = ErrorFP.NotError,

@@ -2,8 +2,8 @@ namespace LormeVan.DeviceManager
 {
     public partial class ShtrihSmartpos : FiscalPrintBase
     {
-        // Коды, на которых Z-отчёт (ShtrihSmartpos.7) перестаёт ждать WaitForPrinting:
-        // те же -34, 0x50 и 0, что в CheckPrint (ShtrihSmartpos.Fiscal) и ResultCode (ShtrihSmartpos.10).
+        // Коды, на которых Z-отчёт (ShtrihSmartpos.AgentPartnerAndReportZ) перестаёт ждать WaitForPrinting:
+        // те же -34, 0x50 и 0, что в CheckPrint (ShtrihSmartpos.Fiscal) и ResultCode (ShtrihSmartpos.SessionAndInfo).
 
         private enum EResultCode
         {
