@@ -11,10 +11,10 @@ namespace LormeVan.DeviceManager
     {
         public override bool PrintExpense()
         {
-            // oda marks that item registration has started; odb marks that the receipt closed and
+            // opened marks that item registration has started; closed marks that the receipt closed and
             // was checked.
-            var oda = false;
-            var odb = false;
+            var opened = false;
+            var closed = false;
             try
             {
                 if (!ConnectionOpen(EPrintTypeCode.Fiscal))
@@ -42,7 +42,7 @@ namespace LormeVan.DeviceManager
 
                 // From here on a receipt may be open on the register, so any failure must cancel
                 // it in finally.
-                oda = true;
+                opened = true;
 
                 if (_context.Data.opData.PrintItems.Count > 0)
                 {
@@ -153,14 +153,14 @@ namespace LormeVan.DeviceManager
 
                 // The number is read right after the close succeeds, before the final print check.
                 _context.Data.ReceiptNumber = FPC.DocumentNumber;
-                // A failed print check after closing still returns false, but odb stays false, so
+                // A failed print check after closing still returns false, but closed stays false, so
                 // finally calls CancelCheck.
                 if (!CheckPrint())
                 {
                     return false;
                 }
 
-                odb = true;
+                closed = true;
                 AppLogs.MessageLog(string.Format(Lang.ЧекРаспечатанУспешноДокументЗакрыт, _context.Device.Name, _context.Data.ReceiptNumber));
                 return true;
             }
@@ -171,9 +171,9 @@ namespace LormeVan.DeviceManager
             }
             finally
             {
-                // Cancel only when a receipt may be open (oda) and was not finished (odb); an
+                // Cancel only when a receipt may be open (opened) and was not finished (closed); an
                 // early return or exception before the status check leaves nothing to cancel.
-                if (!odb && oda) { FPC.CancelCheck(); }
+                if (!closed && opened) { FPC.CancelCheck(); }
                 CloseConnection();
             }
         }
