@@ -33,7 +33,7 @@ namespace LormeVan.DeviceManager
 		private static dynamic FPC;
 
 		private readonly long terminalId;
-		private string self;
+		private string handle;
 
 		public UCS(PosDevice device, Scripts.DataTemplate data)
 		{
@@ -127,9 +127,9 @@ namespace LormeVan.DeviceManager
 
 				FPC.Load(@"C:\UCS\BIN");
 				string responce = "";
-				// The returned handle is kept in self and must be passed to every eftp_do and to
+				// The returned handle is kept in the handle field and must be passed to every eftp_do and to
 				// eftp_destroy.
-				self = FPC.eftp_create(string.Empty);
+				handle = FPC.eftp_create(string.Empty);
 
 				string operation = PreparingOperation("3", "0");
 				string response = SendCommand(operation, out responce);
@@ -184,16 +184,16 @@ namespace LormeVan.DeviceManager
 		private string SendCommand(string command, out string response)
 		{
 			response = string.Empty;
-			return FPC.eftp_do(self, command, ref response);
+			return FPC.eftp_do(handle, command, ref response);
 		}
 
 		private void CloseSession()
 		{
-			// Nothing to destroy if the session handle was never created. self is cleared
+			// Nothing to destroy if the session handle was never created. handle is cleared
 			// here, so a later call does not see the previous handle.
-			if (self == null) return;
-			FPC.eftp_destroy(self);
-			self = null;
+			if (handle == null) return;
+			FPC.eftp_destroy(handle);
+			handle = null;
 		}
 
 		/// <summary>
