@@ -55,7 +55,7 @@ namespace LormeVan.DeviceManager
             // response was empty when the check started.
             bool messageIsEmpty = String.IsNullOrEmpty(_context.Data.Response);
             // Проверка на наличие ошибок
-            switch ((int)resultCode)
+            switch (resultCode)
             {
                 case (int)ErrorFP.NotError:
                     return true;
