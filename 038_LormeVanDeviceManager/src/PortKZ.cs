@@ -956,10 +956,10 @@ namespace LormeVan.DeviceManager
                 if (effect.IsModifiers)
                 {
                     // Modifier text is split by line, and each line is wrapped on its own.
-                    string[] xxx = text.Split('\n');
+                    string[] lines = text.Split('\n');
 
-                    foreach (var itemxxx in xxx)
-                        LargeName(itemxxx, Bold, Italic, TwoHeight, Underlined, Position,length);
+                    foreach (var itemText in lines)
+                        LargeName(itemText, Bold, Italic, TwoHeight, Underlined, Position,length);
 
                     return;
 

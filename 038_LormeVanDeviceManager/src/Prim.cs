@@ -263,7 +263,7 @@ namespace LormeVan.DeviceManager
                         // Quantity is scaled by 1,000,000, so 1.5 becomes 1500000. Quantities
                         // above about 2147 overflow Convert.ToInt32 and throw, which the catch
                         // turns into a failed, cancelled receipt.
-                        int coun = Convert.ToInt32(printItem.Quantity * 1000M * 1000);
+                        int quantity = Convert.ToInt32(printItem.Quantity * 1000M * 1000);
 
                         // The department byte is always 0, so only the VAT index varies per item.
                         ushort wareType = AzimuthLib.MakeWareType(0, printItem.VatGroupCode);
@@ -272,7 +272,7 @@ namespace LormeVan.DeviceManager
                         bool isExcise = printItem.Good.TypeID == 8;
                         byte payItemType = (byte)MethodsFiscalPrint.GetPaymentTypeSign(_context.Data.opData.Payments, _context.Data.opData, isExcise);
 
-                        resultCode = AzimuthLib.ItemReceiptPlus20(printItem.PrintName, printItem.Good.Code, measure, string.Empty, retRes, coun,
+                        resultCode = AzimuthLib.ItemReceiptPlus20(printItem.PrintName, printItem.Good.Code, measure, string.Empty, retRes, quantity,
                                                                   wareType, (byte)printItem.FPID, payItemType, 0);
                         if (!CheckError())
                         {

@@ -47,7 +47,7 @@ namespace LormeVan.DeviceManager
                 if (!CheckError(EventType.Standart))
                     return false;
 
-                double DotalItemPrintNo = 0;
+                double totalItemsNotPrinted = 0;
                 // With no print items, the receipt is still closed, with the payments and rounding
                 // only.
                 if (_context.Data.opData.PrintItems.Count > 0)
@@ -59,7 +59,7 @@ namespace LormeVan.DeviceManager
                         // некоторые товары не печатаем в чеке, но добавляем в общую сумму
                         if (printItem.IsNotPrint)
                         {
-                            DotalItemPrintNo += Convert.ToDouble(printItem.Total);
+                            totalItemsNotPrinted += Convert.ToDouble(printItem.Total);
                             continue;
                         }
 
@@ -164,24 +164,24 @@ namespace LormeVan.DeviceManager
                             // the payments match only the lines sent to the register. If a receipt
                             // has two payments, only the first one sent is reduced by the skipped
                             // total.
-                            PaymentSums[0] += Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
+                            PaymentSums[0] += Convert.ToDouble(payment.PaySum) - totalItemsNotPrinted;
                             break;
                         case (int)ECodeTypePay.Electron:
                         case (int)ECodeTypePay.GallebexNeft:
-                            PaymentSums[1] += Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
+                            PaymentSums[1] += Convert.ToDouble(payment.PaySum) - totalItemsNotPrinted;
                             break;
                         case (int)ECodeTypePay.BankCharge:
                         case (int)ECodeTypePay.Card:
                         case (int)ECodeTypePay.Regulation:
-                            PaymentSums[13] += Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
+                            PaymentSums[13] += Convert.ToDouble(payment.PaySum) - totalItemsNotPrinted;
                             break;
                         case (int)ECodeTypePay.Certificate:
-                            PaymentSums[14] += Convert.ToDouble(payment.PaySum) - DotalItemPrintNo;
+                            PaymentSums[14] += Convert.ToDouble(payment.PaySum) - totalItemsNotPrinted;
                             break;
                         default:
                             continue;
                     }
-                    DotalItemPrintNo = 0;
+                    totalItemsNotPrinted = 0;
                 }
 
                 FPC.Summ1 = PaymentSums[0];

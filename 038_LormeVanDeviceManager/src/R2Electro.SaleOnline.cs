@@ -106,9 +106,9 @@ namespace LormeVan.DeviceManager
 
                     // Game cards are passed apart so that the payment type sign can differ for
                     // them.
-                    bool gamCard = prodPrintItem.Good.TypeID == (byte)EGoodType.GameCard;
+                    bool gameCard = prodPrintItem.Good.TypeID == (byte)EGoodType.GameCard;
                     FPC.PaymentTypeSign = MethodsFiscalPrint.
-                        GetPaymentTypeSign(_context.Data.opData.Payments, _context.Data.opData, gamCard);
+                        GetPaymentTypeSign(_context.Data.opData.Payments, _context.Data.opData, gameCard);
 
                     ResultCode = FPC.FNOperation();
 
