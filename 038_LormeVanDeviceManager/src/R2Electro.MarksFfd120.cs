@@ -77,7 +77,7 @@ namespace LormeVan.DeviceManager
                     FPC.TagValueFVLN = Convert.ToDouble(item.Quantity);
                     FPC.GetTagAsTLV();
 
-                    var quntityTLVData = FPC.TLVDataHex;
+                    var quantityTLVData = FPC.TLVDataHex;
 
                     if (item.Operation.IsPartialMark)
                     {
@@ -123,10 +123,10 @@ namespace LormeVan.DeviceManager
 
                         // Concatenation order is measure unit, then quantity, then the 1291
                         // remainder block.
-                        FPC.TLVDataHex = barcodeTLVData + quntityTLVData + partTLVData;
+                        FPC.TLVDataHex = barcodeTLVData + quantityTLVData + partTLVData;
                     }
                     else
-                        FPC.TLVDataHex = barcodeTLVData + quntityTLVData;
+                        FPC.TLVDataHex = barcodeTLVData + quantityTLVData;
                 }
 
                 ResultCode = FPC.FNCheckItemBarcode();

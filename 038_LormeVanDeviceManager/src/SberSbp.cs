@@ -226,13 +226,13 @@ namespace LormeVan.DeviceManager
                     Password = device.AuthPassword,
                 };
 
-                var requestrRest = new RestSharp.RestRequest(API_URL_ORDER_STATUS, RestSharp.Method.POST);
+                var requestRest = new RestSharp.RestRequest(API_URL_ORDER_STATUS, RestSharp.Method.POST);
                 ServicePointManager.Expect100Continue = true;
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
-                requestrRest.AddHeader("Content-Type", "application/json");
-                requestrRest.AddParameter("application/json", request.ToSerializeJson(Formatting.Indented), RestSharp.ParameterType.RequestBody);
-                var response = await client.PostAsync<StatusResponse>(requestrRest);
+                requestRest.AddHeader("Content-Type", "application/json");
+                requestRest.AddParameter("application/json", request.ToSerializeJson(Formatting.Indented), RestSharp.ParameterType.RequestBody);
+                var response = await client.PostAsync<StatusResponse>(requestRest);
 
                 if (response == null)
                 {

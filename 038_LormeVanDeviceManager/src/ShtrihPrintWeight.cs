@@ -107,11 +107,11 @@ namespace LormeVan.DeviceManager
                 FPC.SetPrice();
                 FPC.Password = DEFAULT_PASSWORD;
                 FPC.GetWeight();
-                dynamic wieght = FPC.Weight;
+                dynamic weight = FPC.Weight;
 
                 Disconnect();
 
-                return Convert.ToDecimal(wieght);
+                return Convert.ToDecimal(weight);
             }
             catch (Exception ex)
             {

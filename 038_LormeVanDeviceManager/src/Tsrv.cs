@@ -1048,16 +1048,16 @@ namespace LormeVan.DeviceManager
                 if (!string.IsNullOrWhiteSpace(_context.Data.ClientAddress) && _context.Data.ClientAddress.Contains("@"))
                     message.Headers.Emails = _context.Data.ClientAddress;
 
-                var listrPrintItem = _context.Data.GetReceiptPrintItems(true);
+                var printItems = _context.Data.GetReceiptPrintItems(true);
                 // The device takes only one refund item per document. More than one item is
                 // rejected before anything is sent.
-                if (listrPrintItem.Count > 1)
+                if (printItems.Count > 1)
                 {
                     _context.Data.Response = AppLogs.MessageLog($"{_context.Device.Name}. Данное устройство позволяет возвращать только одну позицию за раз.", ELogStatus.Success, false);
                     return false;
                 }
 
-                foreach (var item in listrPrintItem)
+                foreach (var item in printItems)
                 {
                     // A non-printable item aborts the refund without setting any message.
                     if (item.IsNotPrint)
