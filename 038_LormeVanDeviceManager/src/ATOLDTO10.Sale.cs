@@ -13,7 +13,7 @@ namespace LormeVan.DeviceManager
         /// </summary>
         public static bool Sale(EPrintTypeCode TypePrint, ref DataTemplate data, TemplateReceipt Template, bool isElectronicReceipt = false)
         {
-            bool flag1 = string.IsNullOrEmpty(data.Response);
+            bool isResponseEmpty = string.IsNullOrEmpty(data.Response);
             MethodsFiscalPrint methodsFiscalPrint = new MethodsFiscalPrint();
             bool flag2 = false;
 

@@ -1073,12 +1073,12 @@ namespace LormeVan.DeviceManager
             // The sum is rendered as hex digits, leading zeros trimmed and then padded back to at
             // least four digits; a sum such as 0x1A3 becomes "01A3". A sum above 0xFFFF gives more
             // than four digits, and so more than four checksum bytes.
-            string sGirls = LormeVan.BusinesLogic.ConvertString.ByteArrayToString(calc.ToArray()).TrimStart('0').PadLeft(4, '0');
+            string checksumHex = LormeVan.BusinesLogic.ConvertString.ByteArrayToString(calc.ToArray()).TrimStart('0').PadLeft(4, '0');
             string girlsToWoman = string.Empty;
             // Each hex digit becomes "3" plus that digit, so the digit characters 0-9 map to the
             // bytes 0x30-0x39 and A-F to 0x3A-0x3F. With "01A3" the packet gets 0x30 0x31 0x3A
             // 0x33.
-            foreach (char c in sGirls)
+            foreach (char c in checksumHex)
             {
                 girlsToWoman += $"3{c}";
             }

@@ -33,7 +33,7 @@ namespace LormeVan.DeviceManager
 		public static void LoadDeviceTemlate()
 		{
 			string[] fileArray = Directory.GetFiles(Paths.GetPathTemplateReceipt);
-			string ff = string.Empty;
+			string templateJson = string.Empty;
 			// Clearing first keeps a reload from duplicating rows.
 			RecordJson.Clear();
 			TemplateReceipt tp;
@@ -45,11 +45,11 @@ namespace LormeVan.DeviceManager
 					case (int)EDeviceType.Kds:
 						foreach (string file in fileArray)
 						{
-							ff = File.ReadAllText(file);
-							tp = JsonConvert.DeserializeObject<TemplateReceipt>(ff);
+							templateJson = File.ReadAllText(file);
+							tp = JsonConvert.DeserializeObject<TemplateReceipt>(templateJson);
 							if (tp.Guid == r["Template"].ToString())
 							{
-								RecordJson.Rows.Add((r["Template"].ToString()), ff);
+								RecordJson.Rows.Add((r["Template"].ToString()), templateJson);
 								// Only the first matching file is kept for each device.
 								break;
 							}

@@ -191,10 +191,10 @@ namespace LormeVan.DeviceManager
                     data.Payments.Add(paymentItem);
                 }
 
-                string data1 = JsonConvert.SerializeObject(data);
+                string requestJson = JsonConvert.SerializeObject(data);
                 var request = new RestRequest(urlPoint, Method.POST);
                 request.AddHeader("Authorization", $"Bearer {this.token}");
-                request.AddParameter("application/json", data1, ParameterType.RequestBody);
+                request.AddParameter("application/json", requestJson, ParameterType.RequestBody);
                 IRestResponse response = this.client.Execute(request);
                 if (response is null)
                 {
@@ -236,12 +236,12 @@ namespace LormeVan.DeviceManager
                 // The sign is dropped, because the endpoint already gives the direction. A
                 // withdrawal of -150.00 is sent as 15000.
                 data.Sum = Convert.ToInt32(Math.Abs(_context.Data.SumMoneyInOut) * 100);
-                string data1 = JsonConvert.SerializeObject(data);
+                string requestJson = JsonConvert.SerializeObject(data);
 
                 var request = new RestRequest("api/workstations.doc.deposit", Method.POST);
                 request.AddHeader("Content-Type", "application/json");
                 request.AddHeader("Authorization", $"Bearer {this.token}");
-                request.AddParameter("application/json", data1, ParameterType.RequestBody);
+                request.AddParameter("application/json", requestJson, ParameterType.RequestBody);
                 IRestResponse response = this.client.Execute(request);
                 if (response is null)
                 {
@@ -278,12 +278,12 @@ namespace LormeVan.DeviceManager
                 Common data = new Common();
                 data.Header.Cashier = ConvertString.SafeSubstring(_context.Data.User, 0, 20);
                 data.Sum = Convert.ToInt32(Math.Abs(_context.Data.SumMoneyInOut) * 100);
-                string data1 = JsonConvert.SerializeObject(data);
+                string requestJson = JsonConvert.SerializeObject(data);
 
                 var request = new RestRequest("api/workstations.doc.withdraw", Method.POST);
                 request.AddHeader("Content-Type", "application/json");
                 request.AddHeader("Authorization", $"Bearer {this.token}");
-                request.AddParameter("application/json", data1, ParameterType.RequestBody);
+                request.AddParameter("application/json", requestJson, ParameterType.RequestBody);
                 IRestResponse response = this.client.Execute(request);
                 if (response is null)
                 {

@@ -70,13 +70,13 @@ namespace LormeVan.DeviceManager
                    
                    // The status is 1 for a sales return and 3 for any other operation. A
                    // partial-quantity mark uses 2 and 4 instead.
-                   int f1 = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 1 : 3;
+                   int markStatus = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 1 : 3;
                    
                    if (itemMark.UsePartMark)
                    {
-                       f1 = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 2 : 4;
+                       markStatus = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 2 : 4;
                        
-                       FPC.setParam(FPC.LIBFPTR_PARAM_MARKING_CODE_STATUS, f1);
+                       FPC.setParam(FPC.LIBFPTR_PARAM_MARKING_CODE_STATUS, markStatus);
                        // Only a partial mark sends a quantity and a measure. A whole mark is
                        // checked with no quantity.
                        FPC.setParam(FPC.LIBFPTR_PARAM_QUANTITY, Convert.ToDouble(itemMark.Quantity));
@@ -84,7 +84,7 @@ namespace LormeVan.DeviceManager
                    }
                    else
                    {
-                       FPC.setParam(FPC.LIBFPTR_PARAM_MARKING_CODE_STATUS, f1);
+                       FPC.setParam(FPC.LIBFPTR_PARAM_MARKING_CODE_STATUS, markStatus);
                    }
                    
                    // Setting this to 1 makes the register wait for the online result, and the loop

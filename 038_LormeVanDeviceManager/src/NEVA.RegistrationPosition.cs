@@ -10,9 +10,9 @@ namespace LormeVan.DeviceManager
         bool RegistrationPosition(ReceiptPrintItem printItem)
         {
             CheckMark(printItem);
-            byte[] long_mark = null;
-            // long_mark is filled here and must reach SendAgentData unchanged.
-            GetAgentData(printItem, out long_mark);
+            byte[] supplierInfo = null;
+            // supplierInfo is filled here and must reach SendAgentData unchanged.
+            GetAgentData(printItem, out supplierInfo);
 
             FPC.setParam(FPC.LIBFPTR_PARAM_COMMODITY_NAME, printItem.PrintName);
             FPC.setParam(FPC.LIBFPTR_PARAM_PRICE, Convert.ToDouble(printItem.PriceOut));
@@ -26,7 +26,7 @@ namespace LormeVan.DeviceManager
             FPC.setParam(1214, MethodsFiscalPrint.GetPaymentTypeSign(_context.Data.opData.Payments, _context.Data.opData, isGood));
             FPC.setParam(FPC.LIBFPTR_PARAM_TAX_TYPE, GetVatGroup(printItem.VatGroupCode));
             SetMeasure(printItem);
-            SendAgentData(printItem, long_mark);
+            SendAgentData(printItem, supplierInfo);
             // Every parameter above must be set before registration, which consumes them.
             FPC.registration();
             // The line's result is the device error check, not the registration call itself.
