@@ -74,7 +74,7 @@ namespace LormeVan.DeviceManager
                 // Partner attributes are sent only when the partner has an identity number.
                 if (!string.IsNullOrWhiteSpace(data.Partner.IdentityNumber))
                 {
-                    FPC.setParam(AttributeNumber.PartnerName, ((Dictionarу)data.Partner).PrintName);
+                    FPC.setParam(AttributeNumber.PartnerName, data.Partner.PrintName);
                     FPC.setParam(AttributeNumber.PartnerIdentityNumber, data.Partner.IdentityNumber);
                 }
 

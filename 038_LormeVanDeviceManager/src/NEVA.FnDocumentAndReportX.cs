@@ -46,7 +46,7 @@ namespace LormeVan.DeviceManager
 				int reportType = 2;
 				try
 				{
-					reportType = (int)Convert.ToInt32(FPC.LIBFPTR_RT_FN_DOC_BY_NUMBER);
+					reportType = Convert.ToInt32(FPC.LIBFPTR_RT_FN_DOC_BY_NUMBER);
 				}
 				catch
 				{
