@@ -10,7 +10,7 @@ namespace LormeVan.DeviceManager
     }
 
     /// <summary>
-    /// Признак предмета расчёта позиции с маркой (FPC.PaymentItemSign); номера - как у ветвей ШТРИХ-СМАРТПОС (ShtrihSmartpos.13).
+    /// Признак предмета расчёта позиции с маркой (FPC.PaymentItemSign); номера - как у ветвей ШТРИХ-СМАРТПОС (ShtrihSmartpos.Sale).
     /// </summary>
     public enum ESignOfSubject
     {
