@@ -103,11 +103,11 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                                 // Otherwise it keeps its current group.
                                 if (string.IsNullOrWhiteSpace(currentGood.GroupID.ToString()) || currentGood.GroupID == 0)
                                 {
-                                    NewGroupID = (int)1;
+                                    NewGroupID = 1;
                                 }
                                 else
                                 {
-                                    NewGroupID = (int)currentGood.GroupID;
+                                    NewGroupID = currentGood.GroupID;
                                 }
                             }
                             else
@@ -168,12 +168,12 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                             VAT tempVat = TeltaRexData.VATs.FirstOrDefault(x => x.Code == tempVatCode);
                             if (tempVat == null)
                             {
-                                currentGood.VatGroupID = (int)TeltaRexData.VATs.FirstOrDefault().ID;
+                                currentGood.VatGroupID = TeltaRexData.VATs.FirstOrDefault().ID;
                                 currentGood.VAT = TeltaRexData.VATs.FirstOrDefault();
                             }
                             else
                             {
-                                currentGood.VatGroupID = (int)tempVat.ID;
+                                currentGood.VatGroupID = tempVat.ID;
                                 currentGood.VAT = tempVat;
                             }
 
@@ -590,11 +590,11 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                             {
                                 if (string.IsNullOrWhiteSpace(currentGood.GroupID.ToString()) || currentGood.GroupID == 0)
                                 {
-                                    NewGroupID = (int)1;
+                                    NewGroupID = 1;
                                 }
                                 else
                                 {
-                                    NewGroupID = (int)currentGood.GroupID;
+                                    NewGroupID = currentGood.GroupID;
                                 }
                             }
                             else
@@ -642,12 +642,12 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                             VAT tempVat = TeltaRexData.VATs.FirstOrDefault(x => x.Code == tempVatCode);
                             if (tempVat == null)
                             {
-                                currentGood.VatGroupID = (int)TeltaRexData.VATs.FirstOrDefault().ID;
+                                currentGood.VatGroupID = TeltaRexData.VATs.FirstOrDefault().ID;
                                 currentGood.VAT = TeltaRexData.VATs.FirstOrDefault();
                             }
                             else
                             {
-                                currentGood.VatGroupID = (int)tempVat.ID;
+                                currentGood.VatGroupID = tempVat.ID;
                                 currentGood.VAT = tempVat;
                             }
 
@@ -928,12 +928,12 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                             VAT tempVat = TeltaRexData.VATs.FirstOrDefault(x => x.Code == tempVatCode);
                             if (tempVat == null)
                             {
-                                currentGood.VatGroupID = (int)TeltaRexData.VATs.FirstOrDefault().ID;
+                                currentGood.VatGroupID = TeltaRexData.VATs.FirstOrDefault().ID;
                                 currentGood.VAT = TeltaRexData.VATs.FirstOrDefault();
                             }
                             else
                             {
-                                currentGood.VatGroupID = (int)tempVat.ID;
+                                currentGood.VatGroupID = tempVat.ID;
                                 currentGood.VAT = tempVat;
                             }
 
@@ -945,11 +945,11 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                             {
                                 if (string.IsNullOrWhiteSpace(currentGood.GroupID.ToString()) || currentGood.GroupID == 0)
                                 {
-                                    NewGroupID = (int)1;
+                                    NewGroupID = 1;
                                 }
                                 else
                                 {
-                                    NewGroupID = (int)currentGood.GroupID;
+                                    NewGroupID = currentGood.GroupID;
                                 }
                             }
                             else
