@@ -1470,7 +1470,7 @@ namespace Console
             {
                 return;
             }
-            StringBuilder stsstext = new StringBuilder();
+            StringBuilder definitionText = new StringBuilder();
 
             // Closing brackets and quotes are doubled so the name stays inside both the
             // [dbo].[...] identifier and the N'...' literal.
@@ -1479,9 +1479,9 @@ namespace Console
             // in order.
             foreach (System.Data.DataRow r in ((System.Data.DataSet)exq.QueryAll("select text from syscomments where id = object_id(N'[dbo].[" + objectName + "]')", out _, false).DataSource).Tables[0].Rows)
             {
-                stsstext.AppendLine(r[0].ToString());
+                definitionText.AppendLine(r[0].ToString());
             }
-            GetFctb().Text = stsstext.ToString();
+            GetFctb().Text = definitionText.ToString();
 
         }
 
