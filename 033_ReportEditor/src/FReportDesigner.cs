@@ -438,11 +438,11 @@ namespace ReportEditor
 				// The filter's parameter is marked in green wherever it appears in the SQL text.
 				// The styles are reset just before this so that marks left by the previously
 				// selected filter do not remain.
-				var nn = FindAll("@" + f.Name, fctbSQL);
+				var ranges = FindAll("@" + f.Name, fctbSQL);
 
-				if (nn.Count != 0)
+				if (ranges.Count != 0)
 				{
-					foreach (var item in nn)
+					foreach (var item in ranges)
 					{
 						item.SetStyle(greenstyle);
 					}
@@ -452,12 +452,12 @@ namespace ReportEditor
 
 				// The pattern has a space after the colon to match the indented JSON that
 				// Formatting.Indented writes. The st string above has no space and is not used.
-				nn = FindAll("\"Name\": \"" + f.Name + "\"", fctbFileRep);
+				ranges = FindAll("\"Name\": \"" + f.Name + "\"", fctbFileRep);
 
-				if (nn.Count == 0)
+				if (ranges.Count == 0)
 					return;
 
-				fctbFileRep.Selection = nn[0];
+				fctbFileRep.Selection = ranges[0];
 				fctbFileRep.DoSelectionVisible();
 
 				int n = 0;
@@ -499,9 +499,9 @@ namespace ReportEditor
 
 				var d = cbFilters.SelectedItem as Diagram;
 				
-				var nn = FindAll("TemplateDiagram", fctbFileRep);
+				var ranges = FindAll("TemplateDiagram", fctbFileRep);
 
-				if (nn.Count == 0)
+				if (ranges.Count == 0)
 					return;
 
 				var tl = (cbFilters.SelectedItem as Diagram);
@@ -543,7 +543,7 @@ namespace ReportEditor
 				rn = Convert.ToInt32(chartPalette);
 				cbPalette.SelectedValue = rn;
 
-				fctbFileRep.Selection = nn[0];
+				fctbFileRep.Selection = ranges[0];
 				fctbFileRep.DoSelectionVisible();
 			}
 		}
@@ -642,13 +642,13 @@ namespace ReportEditor
 				// The test run writes the template as JSON to the shared application data folder,
 				// under the name of the open file or "Temp". The filter window then reads it from
 				// there.
-				string patch = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\MiDays\LormeVan\" + name + ".json";
-				File.WriteAllText(patch, json);
+				string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\MiDays\LormeVan\" + name + ".json";
+				File.WriteAllText(path, json);
 
 				if (chbFastRep.Checked)
-					if (!File.Exists(@".\Reports\" + Path.GetFileNameWithoutExtension(patch) + ".frx"))
+					if (!File.Exists(@".\Reports\" + Path.GetFileNameWithoutExtension(path) + ".frx"))
 					{//не существует файл создаем пустой
-						var f = File.Create(@".\Reports\" + Path.GetFileNameWithoutExtension(patch) + ".frx");
+						var f = File.Create(@".\Reports\" + Path.GetFileNameWithoutExtension(path) + ".frx");
 						f.Close();
 					}
 
@@ -657,7 +657,7 @@ namespace ReportEditor
 				Text = "Конструктор отчетов. Просматриваемый отчет: " + args[0];
 
 				string n = "Отчет: ";
-				string patch2 = patch;
+				string path2 = path;
 
 				DataSet ds;
 				string q;
@@ -666,7 +666,7 @@ namespace ReportEditor
 				// The filter dialog is always disposed in finally, including on early returns. Its
 				// results are copied into locals first because the preview window is built after
 				// it is disposed.
-				FReportFilters fReportFilters = new FReportFilters(patch2, false,-1);
+				FReportFilters fReportFilters = new FReportFilters(path2, false,-1);
 				try
 				{
 					LormeVan.BusinesLogic.ApplicationLog.AddRecord("Запущен отчёт: " + (sender as ToolStripItem).Text, ELogStatus.Information, "TeltaRex Commerce");
@@ -697,7 +697,7 @@ namespace ReportEditor
 							return;
 						}
 
-						Reporting.ShowReport(patch2, ds, fReportFilters.IsDesigner);
+						Reporting.ShowReport(path2, ds, fReportFilters.IsDesigner);
 						return;
 					}
 
@@ -712,7 +712,7 @@ namespace ReportEditor
 					if (fReportFilters != null) fReportFilters.Dispose();
 				}
 
-				FReportPreview r = new FReportPreview(ft, ds, patch2, null) { FinalQuery = q, Text = n };
+				FReportPreview r = new FReportPreview(ft, ds, path2, null) { FinalQuery = q, Text = n };
 
 				r.Show();
 			}
