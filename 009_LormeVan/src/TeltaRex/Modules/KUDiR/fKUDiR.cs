@@ -225,13 +225,13 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
             // here appear, and their names are the keys used by the saved layout and the
             // visibility menu.
             PreparingGrid();
-            var lst2 = ItemType.GetSignPay();
+            var signTypes = ItemType.GetSignPay();
             // Every filter list gets an entry with ID 0 named "Все" at the top;
             // BsCashRecordsFilter treats 0 as "no condition" for that field.
-            lst2.Insert(0, new ItemType(0, "Все"));
+            signTypes.Insert(0, new ItemType(0, "Все"));
             kcbOperType.ValueMember = "ID";
             kcbOperType.DisplayMember = "Name";
-            kcbOperType.DataSource = lst2;
+            kcbOperType.DataSource = signTypes;
             Partner_v3.GetAll();
            Object_v3.GetObjects();
             var obj = TeltaRexData.Objects.Where(o => o.Status > 0).ToList();
@@ -244,13 +244,13 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
             kcbUser.DataSource = users;
             // The pay type table is copied before the "Все" row is added, so the extra row with ID
             // 0 goes into the copy's view and BsPayTypes keeps its original rows.
-            var dt2_1 = ((DataTable) BsPayTypes.DataSource).Copy();
-            var dv1 = dt2_1.DefaultView;
-            var row = dv1.AddNew();
+            var payTypesCopy = ((DataTable) BsPayTypes.DataSource).Copy();
+            var payTypesView = payTypesCopy.DefaultView;
+            var row = payTypesView.AddNew();
             row["ID"] = 0;
             row["Name"] = "Все";
             row.EndEdit();
-            kcbPayType.DataSource = dv1;
+            kcbPayType.DataSource = payTypesView;
             kcbPayType.ValueMember = "ID";
             kcbPayType.DisplayMember = "Name";
             kcbType.DataSource = BsCashTypes;
