@@ -526,11 +526,11 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
       Partner_v3.GetAll();
 
       // Добавить в источник данных массив клиентов для подсказки
-      var custonDataSource = new AutoCompleteStringCollection();
+      var customDataSource = new AutoCompleteStringCollection();
       // OfType<string>() drops null display names before they are added to the suggestion list.
-      custonDataSource.AddRange(TeltaRexData.Partners.Select(u => u.DisplayName).OfType<string>().ToArray());
+      customDataSource.AddRange(TeltaRexData.Partners.Select(u => u.DisplayName).OfType<string>().ToArray());
       tbSearch.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
-      tbSearch.AutoCompleteCustomSource = custonDataSource;
+      tbSearch.AutoCompleteCustomSource = customDataSource;
       tbSearch.AutoCompleteSource = AutoCompleteSource.CustomSource;
     }
 
@@ -543,10 +543,10 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
       User_v3.GetUsers();
 
       // Добавить в источник данных массив пользователей для подсказки
-      var custonDataSource = new AutoCompleteStringCollection();
-      custonDataSource.AddRange(TeltaRexData.Users.Select(u => u.DisplayName).OfType<string>().ToArray());
+      var customDataSource = new AutoCompleteStringCollection();
+      customDataSource.AddRange(TeltaRexData.Users.Select(u => u.DisplayName).OfType<string>().ToArray());
       tbSearch.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
-      tbSearch.AutoCompleteCustomSource = custonDataSource;
+      tbSearch.AutoCompleteCustomSource = customDataSource;
       tbSearch.AutoCompleteSource = AutoCompleteSource.CustomSource;
     }
 
