@@ -1,5 +1,5 @@
 /* Stand-in for the Windows user32.dll call that LormeVan's till makes (GetLastInputInfo, FShopStatic and FDisplayClient):
-   Mono loads this library in its place through the dllmap in LormeVan.exe.config (009_LormeVan/App.config).
+   Mono loads this library in its place through the dllmap in LormeVan.exe.config (LormeVan/App.config).
    The last input is what the X server knows of it: its MIT-SCREEN-SAVER idle time (libXss), on the display in DISPLAY.
    dwTime is a tick count in milliseconds on Mono's Environment.TickCount clock (CLOCK_MONOTONIC). */
 #include <dlfcn.h>

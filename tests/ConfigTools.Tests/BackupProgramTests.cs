@@ -217,7 +217,7 @@ namespace ConfigTools.Tests
         public void Product_name_is_found_from_the_programs_output_folder()
         {
             // As the program reads it (MainWindow, the job delete confirmation), with the assemblies of PRINORA.Application.exe's folder.
-            var folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "001_NetTortevikSQLBackupAndFTP", "bin", "Debug", "net48");
+            var folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "Net.Tortevik.SQLBackupAndFTP", "bin", "Debug", "net48");
             var start = new ProcessStartInfo("csharp", "-r:\"" + Path.GetFullPath(Path.Combine(folder, "Net.Tortevik.SqlBak.Provider.dll")) + "\" -e " +
                 "\"print(Net.Tortevik.SqlBak.Provider.Context.ProductInfo.ProductProvider.ProductInfo.ProductName);\"")
             {

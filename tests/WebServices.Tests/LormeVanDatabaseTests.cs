@@ -24,7 +24,7 @@ namespace WebServices.Tests
         {
             string server = Regex.Match(sql.ConnectionString("master"), @"Server=([^;]+)").Groups[1].Value;
             string repo = AppContext.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(repo, "009_LormeVan")))
+            while (!Directory.Exists(Path.Combine(repo, "LormeVan")))
                 repo = Path.GetDirectoryName(repo)!;
             string script = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".cs");
             File.WriteAllText(script,
@@ -35,7 +35,7 @@ namespace WebServices.Tests
                 $"LormeVan.Database.DatabaseManager.GetConnectionString(out cs, false, false, \"sa\", \"Secret1\", \"{server}\", \"Shop\");\n" +
                 "Console.WriteLine(manager.CreateTables(cs, \"Shop\") && manager.VerifyingObjectsDB(cs));\n");
             var start = new ProcessStartInfo("csharp") { UseShellExecute = false, RedirectStandardOutput = true };
-            start.ArgumentList.Add("-r:" + Path.Combine(repo, "009_LormeVan", "bin", "Debug", "net48", "LormeVan.exe"));
+            start.ArgumentList.Add("-r:" + Path.Combine(repo, "LormeVan", "bin", "Debug", "net48", "LormeVan.exe"));
             start.ArgumentList.Add(script);
             start.Environment["XDG_CONFIG_HOME"] = start.Environment["APPDATA"] = Path.GetTempPath();
             using (var mono = Process.Start(start)!)
