@@ -10,7 +10,7 @@ namespace LormeVan.DeviceManager
 
             BusinesLogic.AppLogs.MessageLog(_context.Device.Name + ". Передача значения марки по ФФД 1.05", BusinesLogic.ELogStatus.Information);
 
-            int ITEM_CODE_TOBACCO = 1162;
+            int ITEM_CODE_TOBACCO = (int)AttributeNumber.MarkGood;
 
             // Any sub-type other than tobacco is sent as footwear.
             if (printItem.GoodSubType == BusinesLogic.EGoodSubType.ProIvnoeProizvedenieTabachnayaProduktsiya)

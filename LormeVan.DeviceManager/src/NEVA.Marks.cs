@@ -57,7 +57,7 @@ namespace LormeVan.DeviceManager
                 case EMarkCodeType.Footwear:
                     // SafeMark, not Value, goes into requisite 1162 for footwear.
                     var buffer = System.Text.Encoding.GetEncoding(1251).GetBytes(itemMark.SafeMark);
-                    FPC.setParam(1162, buffer);
+                    FPC.setParam((int)AttributeNumber.MarkGood, buffer);
                     return true;
                 default:
                     return false;

@@ -22,8 +22,8 @@ namespace LormeVan.DeviceManager
             // goes to 3.02 rather than banker's 3.02/3.01 drift; the device gets this exact value.
             double sum = Convert.ToDouble(Math.Round(printItem.PriceOut * printItem.Quantity, 2, MidpointRounding.AwayFromZero));
             FPC.setParam(FPC.LIBFPTR_PARAM_POSITION_SUM, sum);
-            FPC.setParam(1212, printItem.FPID);
-            FPC.setParam(1214, MethodsFiscalPrint.GetPaymentTypeSign(_context.Data.opData.Payments, _context.Data.opData, isGood));
+            FPC.setParam((int)AttributeNumber.TypeGood, printItem.FPID);
+            FPC.setParam((int)AttributeNumber.TypePay, MethodsFiscalPrint.GetPaymentTypeSign(_context.Data.opData.Payments, _context.Data.opData, isGood));
             FPC.setParam(FPC.LIBFPTR_PARAM_TAX_TYPE, GetVatGroup(printItem.VatGroupCode));
             SetMeasure(printItem);
             SendAgentData(printItem, supplierInfo);
