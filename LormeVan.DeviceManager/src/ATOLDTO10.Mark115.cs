@@ -22,7 +22,7 @@ namespace LormeVan.DeviceManager
             if (string.IsNullOrWhiteSpace(good["PropertyType"].ToString()))
                 return true;
             AppLogs.MessageLog("АТОЛ. Передача значения марки по ФФД 1.05", ELogStatus.Information, false);
-            const int mark_type = 1162;// Тег 1162
+            const int mark_type = (int)AttributeNumber.MarkGood;// Тег 1162
             switch (TaxValue)
             {
                 case "5":

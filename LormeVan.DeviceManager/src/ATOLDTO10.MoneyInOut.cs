@@ -16,8 +16,8 @@ namespace LormeVan.DeviceManager
             if (!ConnectionOpen(ref data))
                 return false;
             // Устанавливаем параметры.
-            FPC.setParam(1021, data.User);
-            FPC.setParam(1203, data.UserUCode);
+            FPC.setParam((int)AttributeNumber.OperatorName, data.User);
+            FPC.setParam((int)AttributeNumber.OperatorIdentityNumber, data.UserUCode);
             if (FPC.operatorLogin() != 0)
                 return false;
             // The device gets the absolute value; direction comes from the call below. A zero sum

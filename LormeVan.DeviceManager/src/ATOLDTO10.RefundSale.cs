@@ -167,7 +167,7 @@ namespace LormeVan.DeviceManager
                         FPC.setParam(FPC.LIBFPTR_PARAM_TAX_TYPE, GetVatGroup(Convert.ToInt32(row["VatGroupCode"])));
 
                         // признак предмета расчета
-                        FPC.setParam(1212, Convert.ToInt32(row["TypeGoodFPID"]));
+                        FPC.setParam((int)AttributeNumber.TypeGood, Convert.ToInt32(row["TypeGoodFPID"]));
 
                         // Регистрируем позицию.
                         FPC.registration();

@@ -187,7 +187,7 @@ namespace LormeVan.DeviceManager
                             FPC.setParam(FPC.LIBFPTR_PARAM_POSITION_SUM, posSum);
                             // Tag 1212 takes the row's TypeGoodFPID as an integer, and it is set
                             // before registration.
-                            FPC.setParam(1212, Convert.ToInt32(row["TypeGoodFPID"]));
+                            FPC.setParam((int)AttributeNumber.TypeGood, Convert.ToInt32(row["TypeGoodFPID"]));
                             FPC.setParam(FPC.LIBFPTR_PARAM_TAX_TYPE, GetVatGroup(Convert.ToInt32(row["VatGroupCode"])));
 
                             SendAgentData(row, requisites);

@@ -13,26 +13,26 @@ namespace LormeVan.DeviceManager
             switch(data.TaxSystem)
             {
                 case 1:
-                    FPC.setParam(1055, FPC.LIBFPTR_TT_OSN);
+                    FPC.setParam((int)AttributeNumber.TaxSystem, FPC.LIBFPTR_TT_OSN);
                     break;
                 case 2:
-                    FPC.setParam(1055, FPC.LIBFPTR_TT_USN_INCOME);
+                    FPC.setParam((int)AttributeNumber.TaxSystem, FPC.LIBFPTR_TT_USN_INCOME);
                     break;
                 case 3:
-                    FPC.setParam(1055, FPC.LIBFPTR_TT_USN_INCOME_OUTCOME);
+                    FPC.setParam((int)AttributeNumber.TaxSystem, FPC.LIBFPTR_TT_USN_INCOME_OUTCOME);
                     break;
                 case 4:
-                    FPC.setParam(1055, FPC.LIBFPTR_TT_ENVD);
+                    FPC.setParam((int)AttributeNumber.TaxSystem, FPC.LIBFPTR_TT_ENVD);
                     break;
                 case 5:
-                    FPC.setParam(1055, FPC.LIBFPTR_TT_ESN);
+                    FPC.setParam((int)AttributeNumber.TaxSystem, FPC.LIBFPTR_TT_ESN);
                     break;
                 case 6:
-                    FPC.setParam(1055, FPC.LIBFPTR_TT_PATENT);
+                    FPC.setParam((int)AttributeNumber.TaxSystem, FPC.LIBFPTR_TT_PATENT);
                     break;
                 // Any code outside 1 to 6 falls back to the same regime as case 4.
                 default:
-                    FPC.setParam(1055, FPC.LIBFPTR_TT_ENVD);
+                    FPC.setParam((int)AttributeNumber.TaxSystem, FPC.LIBFPTR_TT_ENVD);
                     break;
             }
         }
