@@ -281,8 +281,7 @@ namespace LormeVan.DeviceManager
             UnicodeEncoding ue = new UnicodeEncoding();
             byte[] byteText = ue.GetBytes(text);
 
-            string str = ue.GetString(byteText);
-            return str;
+            return ue.GetString(byteText);
         }
 
         /// <summary>

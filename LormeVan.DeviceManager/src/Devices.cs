@@ -1342,8 +1342,7 @@ namespace LormeVan.DeviceManager
             // gets DBNull.
             int.TryParse(((DataRowView)bsDevices.Current)["ConnectType"].ToString(), out int connectionType);
             
-            decimal Weight = SPHandler.GetScaleWeight(connectionType, deviceType, comNumber, baudRate, ipAddress);
-            return Weight;
+            return SPHandler.GetScaleWeight(connectionType, deviceType, comNumber, baudRate, ipAddress);
         }
         /// <summary>
         /// Загрузка товаров в весы

@@ -153,8 +153,7 @@ namespace LormeVan.DeviceManager
             // Если в шаблоне используются русские символы, то для корректной печати на EPSON принтерах нужно менять кодировку текста.
             var codePage = Encoding.GetEncoding("CP866");
             var unicodeString = Encoding.Unicode;
-            var codePageBytes = Encoding.Convert(unicodeString, codePage, unicodeString.GetBytes(text));
-            return codePageBytes;
+            return Encoding.Convert(unicodeString, codePage, unicodeString.GetBytes(text));
         }
 
         /// <summary>

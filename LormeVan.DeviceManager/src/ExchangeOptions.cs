@@ -334,8 +334,7 @@ namespace LormeVan.DeviceManager
         /// </summary>
         public object Clone()
         {
-            ExchangeOptions obj = (ExchangeOptions)this.MemberwiseClone();
-            return obj;
+            return this.MemberwiseClone();
         }
     }
 }

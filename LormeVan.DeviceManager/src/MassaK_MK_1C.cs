@@ -170,8 +170,7 @@ namespace LormeVan.DeviceManager
                 receiveNow.Reset();
                 serialPort.Write(cmd, 0, cmd.Length);
                 serialPort.ReadTimeout = TimeOut;
-                byte[] response = ReadResponse(countByte);
-                return response;
+                return ReadResponse(countByte);
             }
             catch
             {
