@@ -1074,15 +1074,15 @@ namespace LormeVan.DeviceManager
             // least four digits; a sum such as 0x1A3 becomes "01A3". A sum above 0xFFFF gives more
             // than four digits, and so more than four checksum bytes.
             string checksumHex = LormeVan.BusinesLogic.ConvertString.ByteArrayToString(calc.ToArray()).TrimStart('0').PadLeft(4, '0');
-            string girlsToWoman = string.Empty;
+            string hashSumHex = string.Empty;
             // Each hex digit becomes "3" plus that digit, so the digit characters 0-9 map to the
             // bytes 0x30-0x39 and A-F to 0x3A-0x3F. With "01A3" the packet gets 0x30 0x31 0x3A
             // 0x33.
             foreach (char c in checksumHex)
             {
-                girlsToWoman += $"3{c}";
+                hashSumHex += $"3{c}";
             }
-            byte[] hashSum = LormeVan.BusinesLogic.ConvertString.StringToByteArray(girlsToWoman);
+            byte[] hashSum = LormeVan.BusinesLogic.ConvertString.StringToByteArray(hashSumHex);
             packet.AddRange(hashSum);
 
             packet.Add(ETH);
