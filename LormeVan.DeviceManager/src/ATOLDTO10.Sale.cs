@@ -15,7 +15,7 @@ namespace LormeVan.DeviceManager
         {
             bool isResponseEmpty = string.IsNullOrEmpty(data.Response);
             MethodsFiscalPrint methodsFiscalPrint = new MethodsFiscalPrint();
-            bool flag2 = false;
+            bool hasCardOrQrPayment = false;
 
             #region Обнуление переменных
 
@@ -213,14 +213,14 @@ namespace LormeVan.DeviceManager
 
                 #region Проверка типов оплат
 
-                // flag2 becomes true when any payment row with ID 3 or 9 has a positive sum. It
+                // hasCardOrQrPayment becomes true when any payment row with ID 3 or 9 has a positive sum. It
                 // only affects how GetTotalRoundSum rounds the cart total.
                 foreach (DataRow row in data.dtPayClientSum.Rows)
                 {
                     if (row["Sum"] != null && row["Sum"] != DBNull.Value && Convert.ToDecimal(row["Sum"]) > 0)
                         if ((int)row["ID"] == 3 || (int)row["ID"] == 9)
                         {
-                            flag2 = true;
+                            hasCardOrQrPayment = true;
                             break;
                         }
                 }
@@ -228,7 +228,7 @@ namespace LormeVan.DeviceManager
 
 
 
-                decimal cartSum = methodsFiscalPrint.GetTotalRoundSum(totalSum, data, flag2);
+                decimal cartSum = methodsFiscalPrint.GetTotalRoundSum(totalSum, data, hasCardOrQrPayment);
                 if (cartSum > 0)
                 {
                     // Convert.ToInt32 rounds to a whole number, with halves going to the even
