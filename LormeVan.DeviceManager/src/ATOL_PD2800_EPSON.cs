@@ -62,8 +62,8 @@ namespace LormeVan.DeviceManager
             BB.AddRange(L1);
             BB.AddRange(L2);
 
-            var ss = MessageLine1.Length > LineLength;
-            if (ss)
+            var isLine1TooLong = MessageLine1.Length > LineLength;
+            if (isLine1TooLong)
             {
 
                 BB.RemoveRange(0, LineLength);
