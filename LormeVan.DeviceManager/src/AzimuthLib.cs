@@ -380,7 +380,7 @@ namespace LormeVan.DeviceManager
         /// <returns>Код ответа</returns>
         public static int Pay(int type, decimal sum)
         {
-            int retRes;
+            int sumInKopecks;
 
             // The application payment type is cast to ECodeTypePay and mapped to a driver tender
             // number. Any value not listed, including unknown casts, becomes tender 0.
@@ -394,9 +394,9 @@ namespace LormeVan.DeviceManager
             };
             // The amount is sent in kopecks, for example 150.25 becomes 15025. Convert.ToInt32
             // rounds half to even and throws OverflowException above int.MaxValue kopecks.
-            retRes = Convert.ToInt32(sum * 100);
+            sumInKopecks = Convert.ToInt32(sum * 100);
             // An empty card name is passed for every tender.
-            return TenderReceipt(payType, retRes, string.Empty);
+            return TenderReceipt(payType, sumInKopecks, string.Empty);
         }
 
         /// <summary>
