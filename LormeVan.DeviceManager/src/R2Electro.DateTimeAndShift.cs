@@ -50,7 +50,7 @@ namespace LormeVan.DeviceManager
 
                 int ecrMode = FPC.ECRMode;
 
-                if (ecrMode == 2)
+                if (ecrMode == (int)ERomModeNamber.OpenSession)
                 {
                     SetShiftStatus(DateTime.Now.AddHours(24));
                     CloseConnection();
@@ -59,7 +59,7 @@ namespace LormeVan.DeviceManager
 
                 // Result codes 78 and 22 are treated the same as mode 3: the shift is over 24
                 // hours and a Z-report is needed.
-                if (ecrMode == 3 || ResultCode == 78 || ResultCode == 22)
+                if (ecrMode == (int)ERomModeNamber.Session24Hour || ResultCode == 78 || ResultCode == 22)
                 {
                     _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Смена превысила 24 часа. Необходимо снять Z-отчёт.");
                     CloseConnection();
@@ -67,12 +67,12 @@ namespace LormeVan.DeviceManager
                 }
 
                 // After opening the session the mode is read again; only mode 2 counts as success.
-                if (ResultCode == 73 || ecrMode == 4)
+                if (ResultCode == 73 || ecrMode == (int)ERomModeNamber.CloseSharp)
                 {
                     FNOpenSession();
                     CheckOpenDocument();    // На всякий случай проверяем документ
 
-                    if (FPC.ECRMode == 2)
+                    if (FPC.ECRMode == (int)ERomModeNamber.OpenSession)
                     {
                         SetShiftStatus(DateTime.Now.AddHours(24));
                         CloseConnection();
