@@ -25,7 +25,7 @@ namespace LormeVan.DeviceManager
             FPC.SetActiveLD();
             FPC.Password = DEFAULT_PASSWORD;
 
-            if (FPC.Connect() != 0)
+            if (FPC.Connect() != (int)ErrorFP.NotError)
             {
                 _context.Data.Response =
                     AppLogs.MessageLog(String.Format(Lang.ОтсутствуетСоединенияСУстройством, _context.Device.Name),
@@ -37,7 +37,7 @@ namespace LormeVan.DeviceManager
             {
                 ResultCode = FPC.FNGetVersion(); //код результата
                 // Result 55 only clears IsOnlineFP; the code still goes through CheckError.
-                if (ResultCode == 55)
+                if (ResultCode == (int)ErrorFP.NotForCurrentFP)
                 {
                     IsOnlineFP = false;
                 }

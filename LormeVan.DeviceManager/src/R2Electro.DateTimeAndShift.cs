@@ -16,11 +16,11 @@ namespace LormeVan.DeviceManager
             ResultCode = FPC.SetDate();
             // Each step runs only if the previous one succeeded, so the first failing result
             // reaches the CheckError check below.
-            if (ResultCode == 0) ResultCode = FPC.ConfirmDate();
+            if (ResultCode == (int)ErrorFP.NotError) ResultCode = FPC.ConfirmDate();
 
             FPC.Password = DEFAULT_PASSWORD;
             FPC.Time = DateTime.Now;
-            if (ResultCode == 0) ResultCode = FPC.SetTime();
+            if (ResultCode == (int)ErrorFP.NotError) ResultCode = FPC.SetTime();
             
             // The connection is closed before the result is checked, so failure still releases the
             // device.
@@ -59,7 +59,7 @@ namespace LormeVan.DeviceManager
 
                 // Result codes 78 and 22 are treated the same as mode 3: the shift is over 24
                 // hours and a Z-report is needed.
-                if (ecrMode == (int)ERomModeNamber.Session24Hour || ResultCode == 78 || ResultCode == 22)
+                if (ecrMode == (int)ERomModeNamber.Session24Hour || ResultCode == (int)ErrorFP.Session24Hours || ResultCode == (int)ErrorFP.Session24Hours_v2)
                 {
                     _context.Data.Response = AppLogs.MessageLog(_context.Device.Name + ". Смена превысила 24 часа. Необходимо снять Z-отчёт.");
                     CloseConnection();
@@ -67,7 +67,7 @@ namespace LormeVan.DeviceManager
                 }
 
                 // After opening the session the mode is read again; only mode 2 counts as success.
-                if (ResultCode == 73 || ecrMode == (int)ERomModeNamber.CloseSharp)
+                if (ResultCode == (int)ErrorFP.SessionClose || ecrMode == (int)ERomModeNamber.CloseSharp)
                 {
                     FNOpenSession();
                     CheckOpenDocument();    // На всякий случай проверяем документ

@@ -132,7 +132,7 @@ namespace LormeVan.DeviceManager
 
             // On -34 the log call is given true, and the wait is repeated once. A second -34 is
             // left to CheckError.
-            if (ResultCode == -34)
+            if (ResultCode == (int)ErrorFP.NotPaper34)
             {
                 AppLogs.MessageLog(_context.Device.Name + ". Нет бумаги. Проверьте и установите буману и после нажмите [OK] для продолжения операции.", ELogStatus.Error, true);
                 do

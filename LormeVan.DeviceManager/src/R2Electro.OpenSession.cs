@@ -24,7 +24,7 @@ namespace LormeVan.DeviceManager
         {
             // Opens a shift only when the last result code is 73; any other code leaves the device
             // untouched.
-            if (ResultCode != 73)
+            if (ResultCode != (int)ErrorFP.SessionClose)
             {
                 return;
             }
