@@ -129,7 +129,7 @@ namespace LormeVan.DeviceManager
                 {
                     previousCode = ResultCode;
                     ResultCode = FPC.WaitForPrinting();
-                } while (ResultCode != -34 && ResultCode != 0x50 && ResultCode != 0 && ResultCode != previousCode);
+                } while (ResultCode != (int)EStatusNamber.Busy && ResultCode != (int)EStatusNamber.Printing && ResultCode != (int)EStatusNamber.OK && ResultCode != previousCode);
 
                 if (!CheckError(EventType.ReportX))
                     return false;

@@ -128,7 +128,7 @@ namespace LormeVan.DeviceManager
                 previousCode = ResultCode;
                 ResultCode = FPC.WaitForPrinting();
             }
-            while (!(ResultCode == -34 || ResultCode == 80 || ResultCode == 0 || ResultCode == previousCode));
+            while (!(ResultCode == (int)EStatusNamber.Busy || ResultCode == (int)EStatusNamber.Printing || ResultCode == (int)EStatusNamber.OK || ResultCode == previousCode));
 
             // On -34 the log call is given true, and the wait is repeated once. A second -34 is
             // left to CheckError.
@@ -140,7 +140,7 @@ namespace LormeVan.DeviceManager
                     previousCode = ResultCode;
                     ResultCode = FPC.WaitForPrinting();
                 }
-                while (!(ResultCode == -34 || ResultCode == 80 || ResultCode == 0 || ResultCode == previousCode));
+                while (!(ResultCode == (int)EStatusNamber.Busy || ResultCode == (int)EStatusNamber.Printing || ResultCode == (int)EStatusNamber.OK || ResultCode == previousCode));
             }
 
             return CheckError(EventType.Standart);

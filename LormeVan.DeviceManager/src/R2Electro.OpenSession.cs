@@ -44,7 +44,7 @@ namespace LormeVan.DeviceManager
                 previousCode = ResultCode;
                 ResultCode = FPC.WaitForPrinting();
             }
-            while (ResultCode != -34 && ResultCode != 80 && ResultCode != 0 && ResultCode != previousCode);
+            while (ResultCode != (int)EStatusNamber.Busy && ResultCode != (int)EStatusNamber.Printing && ResultCode != (int)EStatusNamber.OK && ResultCode != previousCode);
         }
 
         private string FNGetVersion()
