@@ -64,7 +64,7 @@ namespace LormeVan.DeviceManager
                     new object[]
                {
                 }
-              )) != 0)
+              )) != (int)ErrorFP.NotError)
             {
                 _context.Data.Response = AppLogs.MessageLog(string.Format(Lang.ОтсутствуетСоединенияСУстройством, _context.Device.Name), BusinesLogic.ELogStatus.Error, isResponse);
                 return false;

@@ -14,9 +14,9 @@ namespace LormeVan.DeviceManager
             FPC.Password = DEFAULT_PASSWORD;
             FPC.Date = DateTime.Now.Date;
             resultCode = FPC.SetDate();
-            if (resultCode == 0)
+            if (resultCode == (int)ErrorFP.NotError)
                 resultCode = FPC.ConfirmDate();
-            if (resultCode == 0)
+            if (resultCode == (int)ErrorFP.NotError)
             {
                 FPC.Password = DEFAULT_PASSWORD;
                 FPC.Time = DateTime.Now;
@@ -56,7 +56,7 @@ namespace LormeVan.DeviceManager
                 }
 
                 // Mode 3, or result 78 or 22, needs a Z-report first, so no shift is opened.
-                if (mode == 3 || resultCode == 78 || resultCode == 22)//смена превысила 24 часа
+                if (mode == 3 || resultCode == (int)ErrorFP.Session24Hours || resultCode == (int)ErrorFP.Session24Hours_v2)//смена превысила 24 часа
                 {
                     _context.Data.Response = AppLogs.MessageLog($@"{_context.Device.Name}. Смена превысила 24 часа. Необходимо снять Z-отчёт.");
                     CloseConnection();
@@ -65,7 +65,7 @@ namespace LormeVan.DeviceManager
 
                 // Any mode other than 4 without result 73 is left to CheckError, and a success
                 // there is treated as an open shift.
-                if (resultCode != 73 && mode != 4)//4 - закрыта, можно открыть
+                if (resultCode != (int)ErrorFP.SessionClose && mode != 4)//4 - закрыта, можно открыть
                 {
                     if (CheckError(EventType.Standart))
                     {

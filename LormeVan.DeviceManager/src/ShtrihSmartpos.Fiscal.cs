@@ -125,7 +125,7 @@ namespace LormeVan.DeviceManager
                     && resultCode != 0x50
                     && resultCode != 0);
 
-            if (resultCode == -34)
+            if (resultCode == (int)ErrorFP.NotPaper34)
             {
                 AppLogs.MessageLog($"{_context.Device.Name}. Нет бумаги. Проверьте и установите буману и после нажмите [OK] для продолжения операции.", ELogStatus.Error, true);
                 // While the operator does not confirm that paper is loaded, SetResponse is asked

@@ -117,9 +117,9 @@ namespace LormeVan.DeviceManager
             switch (resultCode)
             {
                 case (int)ErrorFP.ConnectTimeout:
-                case -3:
-                case -2:
-                case -1:
+                case (int)ErrorFP.PortUsed:
+                case (int)ErrorFP.NotAvailablePort:
+                case (int)ErrorFP.NotConn:
                     _context.Data.Response = AppLogs.MessageLog(String.Format(Resources.Lang.ОтсутствуетСоединенияСУстройством, _context.Device.Name), ELogStatus.Warning);
                     CloseConnection();
                     return false;

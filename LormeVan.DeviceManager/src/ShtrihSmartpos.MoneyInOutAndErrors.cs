@@ -127,7 +127,7 @@ namespace LormeVan.DeviceManager
                 case (int)ErrorFP.WaitCommandPrint:
                     FPC.Password = DEFAULT_PASSWORD;
                     resultCode = FPC.ContinuePrint();
-                    if (resultCode == 0) return true;
+                    if (resultCode == (int)ErrorFP.NotError) return true;
                     CloseConnection();
                     return false;
 

@@ -32,11 +32,11 @@ namespace LormeVan.DeviceManager
                     break;
                 case 3: //Открытая смена 24 закончились
                     AppLogs.Info("{0}. Текущий режим устройства [Открытая смена 24 закончились].", _context.Device.Name);
-                    resultCode = 78;
+                    resultCode = (int)ErrorFP.Session24Hours;
                     break;
                 case 4: //Закрытая смена
                     AppLogs.Info("{0}. Текущий режим устройства [Закрытая смена].", _context.Device.Name);
-                    resultCode = 73;
+                    resultCode = (int)ErrorFP.SessionClose;
                     break;
                 case 8: //Открыт фискальный чек. Будет предпринята попытка аннулирования ранее открытого чека.
                     AppLogs.Warning("{0}. Открыт фискальный чек. Будет предпринята попытка аннулирования ранее открытого чека.", _context.Device.Name);
