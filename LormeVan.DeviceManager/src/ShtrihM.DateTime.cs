@@ -77,13 +77,13 @@ namespace LormeVan.DeviceManager
             FPC.Date = DateTime.Now.Date;
             ResultCode = FPC.SetDate();
             // The date is only applied once the second, confirming call is made.
-            if (ResultCode == 0)
+            if (ResultCode == (int)ErrorFP.NotError)
                 ResultCode = FPC.ConfirmDate();
 
             // Устанавливаем пароль
             FPC.Password = DEFAULT_PASSWORD;
             FPC.Time = DateTime.Now;
-            if (ResultCode == 0)
+            if (ResultCode == (int)ErrorFP.NotError)
                 ResultCode = FPC.SetTime();
 
             // Закрываем соединение с кассой

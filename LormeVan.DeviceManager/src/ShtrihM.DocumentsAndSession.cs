@@ -19,7 +19,7 @@ namespace LormeVan.DeviceManager
         private void FNOpenSession()
         {
             //Если ошибка ответа "сессия истекла", то открываем смену
-            if (ResultCode == 73)
+            if (ResultCode == (int)ErrorFP.SessionClose)
             {
                 LormeVan.BusinesLogic.AppLogs.MessageLog("ШтрихМ. Открытие смены.", BusinesLogic.ELogStatus.Information, false);
 

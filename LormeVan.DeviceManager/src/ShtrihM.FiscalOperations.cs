@@ -186,7 +186,7 @@ namespace LormeVan.DeviceManager
                 case ErrorFP.WaitCommandPrint:
                     FPC.Password = DEFAULT_PASSWORD;
                     ResultCode = FPC.ContinuePrint();
-                    if (ResultCode == 0) return true;
+                    if (ResultCode == (int)ErrorFP.NotError) return true;
 
                     CloseConnection();
                     return false;

@@ -141,7 +141,7 @@ namespace LormeVan.DeviceManager
 
             // Out of paper: the operator is told to load paper, then polling restarts on the same
             // three codes. A second -34 is not handled again and goes to CheckError.
-            if (ResultCode == -34)
+            if (ResultCode == (int)ErrorFP.NotPaper34)
             {
                 AppLogs.MessageLog("Нет бумаги. Проверьте и установите буману и после нажмите [OK] для продолжения операции.", ELogStatus.Error, true);
 

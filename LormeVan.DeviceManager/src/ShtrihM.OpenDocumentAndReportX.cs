@@ -31,11 +31,11 @@ namespace LormeVan.DeviceManager
                     break;
                 case 3:
                     AppLogs.MessageLog("ШтрихМ. Текущий режим устройства [Открытая смена 24 закончились].");
-                    ResultCode = 78;
+                    ResultCode = (int)ErrorFP.Session24Hours;
                     break;
                 case 4:
                     AppLogs.MessageLog("ШтрихМ. Текущий режим устройства [Закрытая смена].");
-                    ResultCode = 73;
+                    ResultCode = (int)ErrorFP.SessionClose;
                     break;
                 case 8:
                     AppLogs.MessageLog("ШтрихМ. Открыт фискальный чек. Будет предпринята попытка аннулирования ранее открытого чека.", ELogStatus.Warning);

@@ -130,7 +130,7 @@ namespace LormeVan.DeviceManager
             FPC.SetActiveLD();
             FPC.Password = DEFAULT_PASSWORD;
 
-            if (FPC.Connect() != 0)
+            if (FPC.Connect() != (int)ErrorFP.NotError)
             {
                 this.data.Response = AppLogs.MessageLog("ШтрихМ. Отсутствует соединения с устройством", ELogStatus.Error, IsNewConnect);
                 return false;
@@ -145,7 +145,7 @@ namespace LormeVan.DeviceManager
                 // Result code 55 from the storage version query only clears IsOnlineFP; CheckError
                 // still runs on that same code below, so the device is treated as not online
                 // rather than failing here.
-                if (ResultCode == 55)
+                if (ResultCode == (int)ErrorFP.NotForCurrentFP)
                     IsOnlineFP = false;
 
                 if (!CheckError(EventType.Standart))
@@ -187,7 +187,7 @@ namespace LormeVan.DeviceManager
             FPC.SetActiveLD();
             FPC.Password = DEFAULT_PASSWORD;
 
-            if (FPC.Connect() != 0)
+            if (FPC.Connect() != (int)ErrorFP.NotError)
             {
                 CloseConnection();
                 return;
