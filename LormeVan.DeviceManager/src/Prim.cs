@@ -505,8 +505,8 @@ namespace LormeVan.DeviceManager
                     // Status 15 passes as M+, and 0, 3, 16 and 19 pass as M. 1, 5, 7 and 17 pass
                     // only if AllowUncheckedMarks is set, and every other value rejects the
                     // receipt.
-                    var resultProverki = ConvertString.ToInt(printItem.ItemMark.Status, false);
-                    switch (resultProverki)
+                    var markCheckResult = ConvertString.ToInt(printItem.ItemMark.Status, false);
+                    switch (markCheckResult)
                     {
                         case 15:
                             AppLogs.Info("{0}. Результат проверки марки в ОИСМ [{1}]: {2}[M+]", _context.Device.Name, markDataType, printItem.ItemMark.Status);
