@@ -184,7 +184,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                         if (opData.SettlementMode != ESettlementMode.Prepayment)
                         {
                             // Type 2 takes stock away and every other operation type adds it back.
-                            if (opData.TypeOperation == 2)
+                            if (opData.TypeOperation == (byte)ECodeOperationType.Sale)
                             {
                                 goodStore.Quantity = quantity - stockQuantity;
                             }

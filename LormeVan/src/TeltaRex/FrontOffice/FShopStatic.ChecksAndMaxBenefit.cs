@@ -112,7 +112,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     break;
             }
             // Operation type 34 always earns no bonuses, whatever the rows contain.
-            if (opData.TypeOperation == 34)
+            if (opData.TypeOperation == (int)ECodeOperationType.RefundClient)
             {
                 BonusesSum = decimal.Zero;
                 return;
@@ -363,7 +363,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             bool maxBenefitActive = _maxBenefitRestore.Count > 0;
             RestoreMaxBenefit();
             CancelPricesRules();
-            opData.TypeOperation = 2;
+            opData.TypeOperation = (int)ECodeOperationType.Sale;
             ApplicationLog.AddWarning(Lang.ОтменаОплаты);
             opData.Payments = new List<Payment_v2>();
             opData.ReceiptNumberRefund = string.Empty;

@@ -71,7 +71,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				data.Order.SecondNumber = message.SecondDocNumber;
 				data.Order.Partner = TeltaRexData.Partners.FirstOrDefault(x => x.ID == message.PartnerID);
 				data.Object = opObject;
-				data.TypeOperation = 2;
+				data.TypeOperation = (int)ECodeOperationType.Sale;
 				data.Organization = organization;
 				// The table cache is loaded only when it is empty, so a table added after the
 				// first load gives a null Table here.

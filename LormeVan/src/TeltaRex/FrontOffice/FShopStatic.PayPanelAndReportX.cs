@@ -195,7 +195,7 @@ public partial class FShopStatic : TeltaRexFormFront
 		// The total is cached so it can be restored if saving fails after the payment form changed
 		// it.
 		TotalSaleSumCache = TotalSaleSum;
-		string info = ((opData.TypeOperation != 34) ? string.Format(LormeVan.Resources.Lang.ВыбранТипОплаты, LormeVan.Resources.Translate_v2.Get(((ECodeTypePay)payType).ToString())) : string.Format(LormeVan.Resources.Lang.ВыбранаОплатаДляОперацииВозвратПоФД, opData.ReceiptNumberRefund));
+		string info = ((opData.TypeOperation != (int)ECodeOperationType.RefundClient) ? string.Format(LormeVan.Resources.Lang.ВыбранТипОплаты, LormeVan.Resources.Translate_v2.Get(((ECodeTypePay)payType).ToString())) : string.Format(LormeVan.Resources.Lang.ВыбранаОплатаДляОперацииВозвратПоФД, opData.ReceiptNumberRefund));
 		// If this log record cannot be written the database is taken as unreachable and payment is
 		// abandoned before the payment form opens.
 		if (!ApplicationLog.AddRecord(isWriteLog: false, info, ELogStatus.Success))
@@ -231,7 +231,7 @@ public partial class FShopStatic : TeltaRexFormFront
 		}
 		// TypeOperation returns to 2 whether or not the save worked, which also ends a refund of
 		// type 34.
-		opData.TypeOperation = 2;
+		opData.TypeOperation = (int)ECodeOperationType.Sale;
 		BlockControls(true);
 		tbSearch.Focus();
 	}
@@ -265,7 +265,7 @@ public partial class FShopStatic : TeltaRexFormFront
 		{
 			return;
 		}
-		opData.TypeOperation = 2;
+		opData.TypeOperation = (int)ECodeOperationType.Sale;
 		// DeleteRow 0 asks for access before anything else; 2 asks only when the line was not yet
 		// printed in full; other values never ask.
 		int deleteRowAccess = Configuration_v2.GetInt("DeleteRow", -1);
@@ -435,13 +435,13 @@ public partial class FShopStatic : TeltaRexFormFront
 			CheckRow(null, IsCalcDiscount: false);
 			if (bsCurrentOperation.Count >= 1)
 			{
-				opData.TypeOperation = 34;
+				opData.TypeOperation = (int)ECodeOperationType.RefundClient;
 				OpenPayPanel_v2(0);
 			}
 		}
 		else if (bsCurrentOperation.Count >= 1)
 		{
-			opData.TypeOperation = 34;
+			opData.TypeOperation = (int)ECodeOperationType.RefundClient;
 			OpenPayPanel_v2(0);
 		}
 		else

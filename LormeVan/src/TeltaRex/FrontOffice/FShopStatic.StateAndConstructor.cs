@@ -226,7 +226,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				TelraTix.StopDiscount(TelraTix.TelraTixDiscount);
 
 				// Marks the operation as type 2 before any handlers or UI are attached.
-				opData.TypeOperation = 2;
+				opData.TypeOperation = (int)ECodeOperationType.Sale;
 
 				methodsOperations = new MethodsOperations();
 
