@@ -461,7 +461,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     }
                     // The batch, stock, UTM and fiscal registrar checks below apply only when
                     // Country is 0. Other country values skip all of them.
-                    if (CurrentSettings_v2.Country == 0)
+                    if (CurrentSettings_v2.Country == (int)LormeVan.Plugins.ECountry.Russia)
                     {
                         if (op.Good.Property.GoodSubType == EGoodSubType.AlcoholicBeverageByBatch && opData.OperType == ECodeOperationType.Sale)
                         {
@@ -519,7 +519,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             {
                 return false;
             }
-            if (CurrentSettings_v2.Country != 0) return false;
+            if (CurrentSettings_v2.Country != (int)LormeVan.Plugins.ECountry.Russia) return false;
             if (opData.OperType != ECodeOperationType.Sale) return false;
             var settings = MaxBenefitSettings.Load(readFromDB: false);
             return settings.HasOpenRule(DateTime.Now, BenefitGroupIds());

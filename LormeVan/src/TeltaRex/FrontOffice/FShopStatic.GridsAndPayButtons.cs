@@ -212,7 +212,7 @@ namespace LormeVan.TeltaRex.FrontOffice
             columnSpecialTotalWithDiacount.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
             // The marked-goods column and its menu item exist only when Country is 0. For other
             // countries neither is created, so nothing else may look this column up by name.
-            if (CurrentSettings_v2.Country == 0)
+            if (CurrentSettings_v2.Country == (int)LormeVan.Plugins.ECountry.Russia)
             {
                 dgvOperation.Columns.Add(columnMarkSign);
                 AddItemContextMenu(columnMarkSign.Name, columnMarkSign.HeaderText);
