@@ -249,7 +249,7 @@ ELogStatus.Information, false);
 /// </summary>
 private void PreparingMenuKazakhstan(string itemMenuName, ref bool isVisible)
 {
-if (CurrentSettings_v2.Country != 2)
+if (CurrentSettings_v2.Country != (int)ECountry.Kazakhstan)
 return;
 
 switch (itemMenuName)
@@ -270,7 +270,7 @@ break;
 
 private void PreparingMenuUzbekistan(string itemMenuName, ref bool isVisible)
 {
-if (CurrentSettings_v2.Country != 5)
+if (CurrentSettings_v2.Country != (int)ECountry.Uzbekistan)
 return;
 
 switch (itemMenuName)
@@ -291,7 +291,7 @@ break;
 
 private void PreparingMenuGeorgia(string itemMenuName, ref bool isVisible)
 {
-if (CurrentSettings_v2.Country != 3)
+if (CurrentSettings_v2.Country != (int)ECountry.Georgia)
 return;
 
 if (itemMenuName is "tsmiEGAIS" or "tsmiEDO" or "tsmiEPD" or "tsmiAlcoholSaleBan" or "tsmiMaxBenefit")
@@ -300,7 +300,7 @@ isVisible = false;
 
 private void PreparingMenuBelarus(string itemMenuName, ref bool isVisible)
 {
-if (CurrentSettings_v2.Country != 1)
+if (CurrentSettings_v2.Country != (int)ECountry.Belarus)
 return;
 
 if (itemMenuName is "tsmiEGAIS" or "tsmiVETIS" or "tsmiEPD" or "tsmiAlcoholSaleBan" or "tsmiMaxBenefit")
@@ -309,7 +309,7 @@ isVisible = false;
 
 private void PreparingMenuBulgaria(string itemMenuName, ref bool isVisible)
 {
-if (CurrentSettings_v2.Country != 4)
+if (CurrentSettings_v2.Country != (int)ECountry.Bulgaria)
 return;
 
 if (itemMenuName is "tsmiEGAIS" or "tsmiEDO" or "tsmiEPD" or "tsmiVETIS" or "tsmiAlcoholSaleBan" or "tsmiMaxBenefit")
