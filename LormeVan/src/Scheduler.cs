@@ -34,8 +34,7 @@ public class Scheduler
 			// Round-tripping through the "yyyy-MM-ddTHH:mm" string drops seconds and milliseconds,
 			// so 10:15:42.500 becomes 10:15:00. An unset start (MinValue) reads as the current
 			// minute, so the getter can return a different value on each call.
-			DateTime result = ((!(startDate == DateTime.MinValue)) ? DateTime.Parse(startDate.ToString("yyyy-MM-ddTHH:mm")) : DateTime.Parse(DateTime.Now.ToString("yyyy-MM-ddTHH:mm")));
-			return result;
+			return ((!(startDate == DateTime.MinValue)) ? DateTime.Parse(startDate.ToString("yyyy-MM-ddTHH:mm")) : DateTime.Parse(DateTime.Now.ToString("yyyy-MM-ddTHH:mm")));
 		}
 		set
 		{

@@ -263,8 +263,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 var readStream = new StreamReader(dataStream, encode);
                 var xmlString = readStream.ReadToEnd();
                 // The body may be base64-wrapped XML. GetXMLFromString unwraps it.
-                var result = GetXMLFromString(xmlString);
-                return result;
+                return GetXMLFromString(xmlString);
             }
             catch (Exception ex)
             {
@@ -286,8 +285,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                     return null;
 
                 var dataString = File.ReadAllText(url, System.Text.Encoding.UTF8);
-                var result = GetXMLFromString(dataString);
-                return result;
+                return GetXMLFromString(dataString);
             }
             catch (Exception ex)
             {
