@@ -8,8 +8,7 @@ namespace NortaDor
         {
             // The query and the operation type are joined with no separator, so the query must end
             // where the type value can follow, such as "... where opertype = ".
-            string s = Query + OperType;
-            return s;
+            return Query + OperType;
         }
         /// <summary>
         /// A group's parent is the group whose code is its own code minus the last three
