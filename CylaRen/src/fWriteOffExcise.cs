@@ -343,8 +343,7 @@ namespace CylaRen
                     serializer.Serialize(writer, listWrite);
                 }
 
-                var xml = sww.ToString();
-                return xml;
+                return sww.ToString();
             }
         }
         /// <summary>Формируем XML для документа вывода из оборота </summary>
@@ -359,8 +358,7 @@ namespace CylaRen
                     serializer.Serialize(writer, dravalTurnover);
                 }
 
-                var xml = sww.ToString();
-                return xml;
+                return sww.ToString();
             }
         }
         #endregion
