@@ -32,8 +32,7 @@ namespace IxvaTo
                         string sql = @"Select '' as Name Union All Select distinct MachineName From ApplicationLog";
 
                         // A commandTimeout of 0 lets the query run with no time limit.
-                        var liste = conn.Query<string>(sql: sql, commandTimeout: 0).ToList();
-                        return liste;
+                        return conn.Query<string>(sql: sql, commandTimeout: 0).ToList();
                     
                 }
             }
@@ -60,8 +59,7 @@ namespace IxvaTo
                     // source filter in GetLog.
                     string sql = @"Select '' as Name Union All Select distinct MessageSource From ApplicationLog";
 
-                    var liste = conn.Query<string>(sql: sql, commandTimeout: 0).ToList();
-                    return liste;
+                    return conn.Query<string>(sql: sql, commandTimeout: 0).ToList();
 
                 }
             }
