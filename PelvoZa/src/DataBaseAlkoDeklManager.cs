@@ -76,8 +76,7 @@ namespace PelvoZa
                     else
                         command.CommandText = @"Insert into dbo.[AlcoDeclPartners] (PartnerID, isProducer, License) values (@PartnerID,0, @License) SELECT SCOPE_IDENTITY()";
 
-                    var AuthID = Convert.ToInt32(command.ExecuteScalar());
-                    return AuthID;
+                    return Convert.ToInt32(command.ExecuteScalar());
                 }
                 catch (SqlException ex)
                 {
