@@ -22,8 +22,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Converters
       var r = ((Color) writerBrush.GetValue(SolidColorBrush.ColorProperty)).R;
       var g = ((Color) writerBrush.GetValue(SolidColorBrush.ColorProperty)).G;
       var b = ((Color) writerBrush.GetValue(SolidColorBrush.ColorProperty)).B;
-      var color = Color.FromArgb(a, r, g, b);
-      return color;
+      return Color.FromArgb(a, r, g, b);
     }
 
     public object ConvertBack(object value, Type targetType,
