@@ -564,8 +564,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Form
 						{
 							try
 							{
-								var dependencyObject = XamlReader.Parse(content) as DependencyObject;
-								adsControl.Content = dependencyObject;
+								adsControl.Content = XamlReader.Parse(content) as DependencyObject;
 							}
 							catch (Exception ex)
 							{
