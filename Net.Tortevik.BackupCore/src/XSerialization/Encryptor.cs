@@ -45,8 +45,7 @@ namespace Net.Tortevik.BackupCore.XSerialization
                 cs.Write(input, 0, input.Length);
                 cs.FlushFinalBlock();
 
-                var encrypted = ms.ToArray();
-                return encrypted;
+                return ms.ToArray();
             }
             finally
             {
@@ -98,8 +97,7 @@ namespace Net.Tortevik.BackupCore.XSerialization
                 cs.Write(input, 0, input.Length);
                 cs.FlushFinalBlock();
 
-                var decrypted = ms.ToArray();
-                return decrypted;
+                return ms.ToArray();
             }
             finally
             {
