@@ -35,8 +35,7 @@ namespace Net.Tortevik.Client.OneDrive4Business.Business.Serialization
 
             // DataContractJsonSerializer writes UTF-8, so decoding with UTF8 keeps non-ASCII text
             // intact.
-            var json = Encoding.UTF8.GetString(bytes);
-            return json;
+            return Encoding.UTF8.GetString(bytes);
         }
 
         public string RootElement { get; set; }
