@@ -505,7 +505,7 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business.Ext
                         };
                         break;
                     case SqlServerType.PhpMyAdmin:
-                        var i = new PhpMyAdminCredentialsInfo
+                        result = new PhpMyAdminCredentialsInfo
                         {
                             ServerType = ServerType.PhpMyAdminServer,
                             Name = mySqlServerInfo.PhpMyAdminServerOptions.Server,
@@ -513,7 +513,6 @@ namespace Net.Tortevik.SQLBackupAndFTP.Legacy.Business.Ext
                             UserName = mySqlServerInfo.PhpMyAdminServerOptions.UserName,
                             Password = mySqlServerInfo.PhpMyAdminServerOptions.XmlPassword
                         };
-                        result = i;
                         break;
                     // Any other server type still yields phpMyAdmin credentials built from the
                     // phpMyAdmin options. ServerType and Name are left at their defaults.
