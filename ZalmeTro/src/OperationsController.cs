@@ -218,14 +218,14 @@ namespace ZalmeTro.Controllers
 
                 var menuGoodOrGroup = await db.MenuGoods.AsNoTracking().ToListAsync();
 
-                int pgid = 2;
+                int priceGroupId = 2;
                 if (objectid != 0)
                 {
                     var obj = await db.Objects.AsNoTracking().Where(x => x.ID == objectid).ToListAsync();
-                    if (obj != null) { pgid = obj.FirstOrDefault().PriceGroupID; }
+                    if (obj != null) { priceGroupId = obj.FirstOrDefault().PriceGroupID; }
                 }
 
-                var prices = await db.Prices.AsNoTracking().Where(x => x.PriceGroupID == pgid && menuGoodsIDs.Contains(x.GoodID)).ToListAsync();
+                var prices = await db.Prices.AsNoTracking().Where(x => x.PriceGroupID == priceGroupId && menuGoodsIDs.Contains(x.GoodID)).ToListAsync();
 
                 if (menu == null || !menu.Any() || menugroup == null || !menugroup.Any())
                 {
@@ -279,13 +279,13 @@ namespace ZalmeTro.Controllers
                     return BadRequest("Меню видимо не создано");
                 }
 
-                int pgid = 2;
+                int priceGroupId = 2;
                 if (objectid != 0)
                 {
                     var obj = await db.Objects.AsNoTracking().Where(x => x.ID == objectid).ToListAsync();
-                    if (obj != null) { pgid = obj.FirstOrDefault().PriceGroupID; }
+                    if (obj != null) { priceGroupId = obj.FirstOrDefault().PriceGroupID; }
                 }
-                var prices = await db.Prices.AsNoTracking().Where(x => x.PriceGroupID == pgid && menuGoodsIDs.Contains(x.GoodID)).ToListAsync();
+                var prices = await db.Prices.AsNoTracking().Where(x => x.PriceGroupID == priceGroupId && menuGoodsIDs.Contains(x.GoodID)).ToListAsync();
                 List<GoodsDict> ListGoods = new List<GoodsDict>();
                 foreach (var good in goodsInMenu)
                 {
@@ -299,7 +299,7 @@ namespace ZalmeTro.Controllers
               .Where(goods => modifiersId.Contains(goods.ID))
               .ToListAsync();
 
-                prices = await db.Prices.AsNoTracking().Where(x => x.PriceGroupID == pgid && modifiersId.Contains(x.GoodID)).ToListAsync();
+                prices = await db.Prices.AsNoTracking().Where(x => x.PriceGroupID == priceGroupId && modifiersId.Contains(x.GoodID)).ToListAsync();
 
                 foreach (var good in goodsInMod)
                 {
