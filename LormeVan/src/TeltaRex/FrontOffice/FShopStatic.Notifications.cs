@@ -57,11 +57,9 @@ namespace LormeVan.TeltaRex.FrontOffice
 			{
 				case EFrontMode.Продажа:
 					{
-						bool flag2 = opData.Order != null;
-						if (flag2)
+						if (opData.Order != null)
 						{
-							bool flag3 = !CheckOrderStatus(true);
-							if (flag3)
+							if (!CheckOrderStatus(true))
 							{
 								return;
 							}
@@ -71,13 +69,11 @@ namespace LormeVan.TeltaRex.FrontOffice
 				case EFrontMode.Регистрация:
 				case EFrontMode.Покупка:
 					{
-						bool flag4 = opData.Order == null;
-						if (flag4)
+						if (opData.Order == null)
 						{
 							return;
 						}
-						bool flag5 = !CheckOrderStatus(true);
-						if (flag5)
+						if (!CheckOrderStatus(true))
 						{
 							return;
 						}
@@ -85,8 +81,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 					}
 				case EFrontMode.Списание:
 					{
-						bool flag6 = !CheckOrderStatus(false);
-						if (flag6)
+						if (!CheckOrderStatus(false))
 						{
 							return;
 						}
@@ -96,8 +91,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 			// The good is cloned so that the quantity entered for this line does not change the
 			// tap's shared Good instance.
 			Item item = new Item((Good_v3)beerTap.Good.Clone());
-			bool flag7 = !EnterQuantity(item, tbSearch.Text);
-			if (flag7)
+			if (!EnterQuantity(item, tbSearch.Text))
 			{
 				return;
 			}
