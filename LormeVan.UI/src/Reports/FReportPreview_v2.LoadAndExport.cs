@@ -190,12 +190,12 @@ namespace LormeVan.UI.Reports
 				{
 					// The variable row is found by control Name, so each filter control's Name
 					// must equal its variable's Name.
-					int num = bsVariables.Find("Name", control.Name);
-					if (num == -1)
+					int variableIndex = bsVariables.Find("Name", control.Name);
+					if (variableIndex == -1)
 					{
 						break;
 					}
-					bsVariables.Position = num;
+					bsVariables.Position = variableIndex;
 					((DataRowView)bsVariables.Current)["Value"] = 0;
 					bsVariables.EndEdit();
 					((ComboBox)control).SelectedIndex = 0;
@@ -208,24 +208,24 @@ namespace LormeVan.UI.Reports
 					{
 						continue;
 					}
-					int num2 = bsVariables.Find("Name", control.Name);
-					if (num2 == -1)
+					int variableIndex = bsVariables.Find("Name", control.Name);
+					if (variableIndex == -1)
 					{
 						break;
 					}
-					bsVariables.Position = num2;
+					bsVariables.Position = variableIndex;
 					((DataRowView)bsVariables.Current)["Value"] = "";
 					bsVariables.EndEdit();
 					control.Text = "";
 				}
 				else if (control is DateTimePicker)
 				{
-					int num3 = bsVariables.Find("Name", control.Name);
-					if (num3 == -1)
+					int variableIndex = bsVariables.Find("Name", control.Name);
+					if (variableIndex == -1)
 					{
 						break;
 					}
-					bsVariables.Position = num3;
+					bsVariables.Position = variableIndex;
 					((DataRowView)bsVariables.Current)["Value"] = DateTime.Now.ToString();
 					bsVariables.EndEdit();
 					control.Text = DateTime.Now.ToString();
@@ -254,8 +254,8 @@ namespace LormeVan.UI.Reports
 				{
 					// The header is trimmed to match a column Name. When a matching column exists,
 					// its HeaderText is shown instead.
-					string text = item.header.Trim(' ');
-					DataGridViewColumn dataGridViewColumn = dgvReport.Columns[text];
+					string columnName = item.header.Trim(' ');
+					DataGridViewColumn dataGridViewColumn = dgvReport.Columns[columnName];
 					if (dataGridViewColumn != null)
 					{
 						item.header = dataGridViewColumn.HeaderText;
@@ -300,7 +300,7 @@ namespace LormeVan.UI.Reports
 					}
 					else if (enumerable != null && enumerable.Count() != 0)
 					{
-						string text = string.Empty;
+						string columnName = string.Empty;
 						// The label Tag holds a header text. It is matched first against template
 						// total columns by header, then against grid column names; a label
 						// matching neither is skipped.
@@ -312,14 +312,14 @@ namespace LormeVan.UI.Reports
 							{
 								continue;
 							}
-							text = dataGridViewColumn.Name;
+							columnName = dataGridViewColumn.Name;
 						}
 						else
 						{
-							text = columnsProperties.Name;
+							columnName = columnsProperties.Name;
 						}
 						kryptonLabel.Values.ExtraText = string.Format("{0}", kryptonLabel.Tag);
-						kryptonLabel.Values.Text = string.Format("{0}", CalcTotalColumn(text));
+						kryptonLabel.Values.Text = string.Format("{0}", CalcTotalColumn(columnName));
 					}
 				}
 			}
@@ -369,28 +369,28 @@ namespace LormeVan.UI.Reports
 		{
 			try
 			{
-				string text = "";
+				string rowFilter = "";
 				if (SearchText != "")
 				{
-					text = $"{SearchText}";
+					rowFilter = $"{SearchText}";
 					// The parentheses keep the search's OR terms together. Without them, "a OR b
 					// AND filter" would apply the column filter to the last term only, because AND
 					// binds tighter than OR.
-					text = "(" + text + ")";
+					rowFilter = "(" + rowFilter + ")";
 				}
 				DataGridViewAutoFilterColumnHeaderCell.GetFilter(dgvReport, out var af);
 				foreach (DataGridViewAutoFilterColumnHeaderCell.ValueFilter item in af)
 				{
-					if (string.IsNullOrWhiteSpace(text))
+					if (string.IsNullOrWhiteSpace(rowFilter))
 					{
-						text += item.strFilter;
+						rowFilter += item.strFilter;
 					}
 					else
 					{
-						text = text + " AND " + item.strFilter;
+						rowFilter = rowFilter + " AND " + item.strFilter;
 					}
 				}
-				((BindingSource)dgvReport.DataSource).Filter = text;
+				((BindingSource)dgvReport.DataSource).Filter = rowFilter;
 			}
 			catch (Exception ex)
 			{
@@ -428,8 +428,8 @@ namespace LormeVan.UI.Reports
 				{
 					return;
 				}
-				string text = dgvReport.Rows[e.RowIndex].Cells[e.ColumnIndex].Value?.ToString();
-				ktbSelectedText.Text = text;
+				string cellText = dgvReport.Rows[e.RowIndex].Cells[e.ColumnIndex].Value?.ToString();
+				ktbSelectedText.Text = cellText;
 			}
 		}
 
@@ -567,8 +567,8 @@ namespace LormeVan.UI.Reports
 			// totals panel is rebuilt with the row-count label last, and the layout is reapplied.
 			SerializingTable();
 			// If no saved entry has UseReportType equal to CurrentTypeReport, nothing happens.
-			int num = serData.FormReportPreview_v2.ListReportType.IndexOf(serData.FormReportPreview_v2.ListReportType.FirstOrDefault((TypeReport x) => x.UseReportType == CurrentTypeReport));
-			TypeReport typeReport = ((num == -1) ? null : serData.FormReportPreview_v2.ListReportType[num]);
+			int reportTypeIndex = serData.FormReportPreview_v2.ListReportType.IndexOf(serData.FormReportPreview_v2.ListReportType.FirstOrDefault((TypeReport x) => x.UseReportType == CurrentTypeReport));
+			TypeReport typeReport = ((reportTypeIndex == -1) ? null : serData.FormReportPreview_v2.ListReportType[reportTypeIndex]);
 			if (typeReport != null)
 			{
 				FColumnProperties fColumnProperties = new FColumnProperties(typeReport.FormReportPreview);
@@ -576,7 +576,7 @@ namespace LormeVan.UI.Reports
 				{
 					return;
 				}
-				serData.FormReportPreview_v2.ListReportType[num].FormReportPreview = fColumnProperties.FormReportPreview;
+				serData.FormReportPreview_v2.ListReportType[reportTypeIndex].FormReportPreview = fColumnProperties.FormReportPreview;
 				pTotal.Controls.Clear();
 				BuildTotalPanel_v2();
 				AddLabel(DockStyle.Top, isButton: false);
@@ -613,11 +613,11 @@ namespace LormeVan.UI.Reports
 				{
 					return;
 				}
-				string text = DataExport.ToCsv((DataTable)bsReport.DataSource, false);
-				if (text != null)
+				string csv = DataExport.ToCsv((DataTable)bsReport.DataSource, false);
+				if (csv != null)
 				{
 					// Encoding.UTF8 writes a byte order mark at the start of the file.
-					File.WriteAllText(sfdExport.FileName, text.ToString(), System.Text.Encoding.UTF8);
+					File.WriteAllText(sfdExport.FileName, csv.ToString(), System.Text.Encoding.UTF8);
 				}
 				AppLogs.MessageLog("Отчет успешно экспортирован.", ELogStatus.Information, true);
 			}
@@ -633,77 +633,77 @@ namespace LormeVan.UI.Reports
 			{
 				using XLWorkbook xLWorkbook = new XLWorkbook();
 				IXLWorksheet iXLWorksheet = xLWorkbook.Worksheets.Add("Sample Sheet");
-				DataTable dataTable = (DataTable)bsReport.DataSource;
-				dataTable = (DataTable)((BindingSource)dgvReport.DataSource).DataSource;
+				DataTable reportTable = (DataTable)bsReport.DataSource;
+				reportTable = (DataTable)((BindingSource)dgvReport.DataSource).DataSource;
 
-				int num = 1;
+				int sheetColumn = 1;
 				// Grid column i is paired with table column i by position. The header row and the
 				// data rows skip the same hidden columns, so the sheet columns line up.
-				for (int i = 0; i <= dataTable.Columns.Count - 1; i++)
+				for (int i = 0; i <= reportTable.Columns.Count - 1; i++)
 				{
 					if (dgvReport.Columns[i].Visible)
 					{
-						iXLWorksheet.Cell(1, num).Value = dgvReport.Columns[i].HeaderText;
-						num++;
+						iXLWorksheet.Cell(1, sheetColumn).Value = dgvReport.Columns[i].HeaderText;
+						sheetColumn++;
 					}
 				}
 				string sortedColumFieldName = ((dgvReport.SortedColumn != null) ? dgvReport.SortedColumn.Name : string.Empty);
 				ListSortDirection sortDirection = ((dgvReport.SortOrder == System.Windows.Forms.SortOrder.Descending) ? ListSortDirection.Descending : ListSortDirection.Ascending);
 				// The grid's current sort is rebuilt on a DataView so that rows in the sheet
 				// follow the grid's order.
-				DataView dataView = new DataView(dataTable);
+				DataView dataView = new DataView(reportTable);
 				if (!string.IsNullOrEmpty(sortedColumFieldName))
 				{
 					dataView.Sort = sortedColumFieldName + ((sortDirection == ListSortDirection.Descending) ? " DESC" : " ASC");
 				}
-				DataTable dataTable2 = dataView.ToTable();
+				DataTable sortedTable = dataView.ToTable();
 				// Data starts at sheet row 2 (j + 2) because row 1 holds the headers.
-				for (int j = 0; j <= dataTable2.Rows.Count - 1; j++)
+				for (int j = 0; j <= sortedTable.Rows.Count - 1; j++)
 				{
-					num = 1;
-					for (int k = 0; k <= dataTable2.Columns.Count - 1; k++)
+					sheetColumn = 1;
+					for (int k = 0; k <= sortedTable.Columns.Count - 1; k++)
 					{
 						if (!dgvReport.Columns[k].Visible)
 						{
 							continue;
 						}
-						string text = dataTable2.Rows[j][k].ToString();
+						string cellText = sortedTable.Rows[j][k].ToString();
 						// Values shorter than 8 characters that parse as decimal in the current
 						// culture become numbers rounded to 3 places, e.g. "1.23456" gives 1.235.
 						// Digit-only strings of 8 or more characters fall through to the date
 						// check and then stay text.
-						if (text.Length < 8 && decimal.TryParse(text, out var result))
+						if (cellText.Length < 8 && decimal.TryParse(cellText, out var number))
 						{
-							iXLWorksheet.Cell(j + 2, num).SetDataType(XLDataType.Number);
-							iXLWorksheet.Cell(j + 2, num).SetValue(Math.Round(result, 3));
+							iXLWorksheet.Cell(j + 2, sheetColumn).SetDataType(XLDataType.Number);
+							iXLWorksheet.Cell(j + 2, sheetColumn).SetValue(Math.Round(number, 3));
 						}
-						else if (DateTime.TryParse(text, out var result2))
+						else if (DateTime.TryParse(cellText, out var dateValue))
 						{
 							// Dates before 1900-01-01 are written as text because Excel's date
 							// system starts at 1900. The bound date is itself parsed in the
 							// current culture.
-							if (result2 >= Convert.ToDateTime("01.01.1900"))
+							if (dateValue >= Convert.ToDateTime("01.01.1900"))
 							{
-								iXLWorksheet.Cell(j + 2, num).SetDataType(XLDataType.DateTime);
-								iXLWorksheet.Cell(j + 2, num).SetValue(result2);
+								iXLWorksheet.Cell(j + 2, sheetColumn).SetDataType(XLDataType.DateTime);
+								iXLWorksheet.Cell(j + 2, sheetColumn).SetValue(dateValue);
 							}
 							else
 							{
-								iXLWorksheet.Cell(j + 2, num).SetDataType(XLDataType.Text);
-								iXLWorksheet.Cell(j + 2, num).SetValue(text);
+								iXLWorksheet.Cell(j + 2, sheetColumn).SetDataType(XLDataType.Text);
+								iXLWorksheet.Cell(j + 2, sheetColumn).SetValue(cellText);
 							}
 						}
-						else if (text.Length > 8 && decimal.TryParse(text, out result) && (text.Contains(",") || text.Contains(".")))
+						else if (cellText.Length > 8 && decimal.TryParse(cellText, out number) && (cellText.Contains(",") || cellText.Contains(".")))
 						{
-							iXLWorksheet.Cell(j + 2, num).SetDataType(XLDataType.Number);
-							iXLWorksheet.Cell(j + 2, num).SetValue(Math.Round(result, 3));
+							iXLWorksheet.Cell(j + 2, sheetColumn).SetDataType(XLDataType.Number);
+							iXLWorksheet.Cell(j + 2, sheetColumn).SetValue(Math.Round(number, 3));
 						}
 						else
 						{
-							iXLWorksheet.Cell(j + 2, num).SetDataType(XLDataType.Text);
-							iXLWorksheet.Cell(j + 2, num).SetValue(text);
+							iXLWorksheet.Cell(j + 2, sheetColumn).SetDataType(XLDataType.Text);
+							iXLWorksheet.Cell(j + 2, sheetColumn).SetValue(cellText);
 						}
-						num++;
+						sheetColumn++;
 					}
 				}
 				// The workbook is built before the save dialog opens; if the dialog is cancelled,
