@@ -278,15 +278,15 @@ public partial class FReportPreview_v2 : Form
 			{
 				return;
 			}
-			int result;
-			if (!int.TryParse(dgvReport.Tag.ToString(), out result))
+			int tagReportType;
+			if (!int.TryParse(dgvReport.Tag.ToString(), out tagReportType))
 			{
 				return;
 			}
 			// Saves only when the grid's Tag matches the current view. This keeps one view's
 			// layout from being written under another view's entry. A null Tag throws here, and
 			// the catch below logs it.
-			if (CurrentTypeReport != result)
+			if (CurrentTypeReport != tagReportType)
 			{
 				return;
 			}
@@ -303,16 +303,16 @@ public partial class FReportPreview_v2 : Form
 				serData.FormReportPreview_v2.ListReportType = new List<TypeReport>();
 			}
 			// FirstOrDefault returns null when no entry has this view, so IndexOf gives -1.
-			int num = serData.FormReportPreview_v2.ListReportType.IndexOf(serData.FormReportPreview_v2.ListReportType.FirstOrDefault((TypeReport x) => x.UseReportType == CurrentTypeReport));
-			TypeReport typeReport = ((num != -1) ? serData.FormReportPreview_v2.ListReportType[num] : null);
+			int reportTypeIndex = serData.FormReportPreview_v2.ListReportType.IndexOf(serData.FormReportPreview_v2.ListReportType.FirstOrDefault((TypeReport x) => x.UseReportType == CurrentTypeReport));
+			TypeReport typeReport = ((reportTypeIndex != -1) ? serData.FormReportPreview_v2.ListReportType[reportTypeIndex] : null);
 			if (typeReport == null)
 			{
 				typeReport = new TypeReport();
 				typeReport.UseReportType = CurrentTypeReport;
 				serData.FormReportPreview_v2.ListReportType.Add(typeReport);
 				// The entry was just added and no earlier one matched, so this lookup finds it.
-				num = serData.FormReportPreview_v2.ListReportType.IndexOf(serData.FormReportPreview_v2.ListReportType.FirstOrDefault((TypeReport x) => x.UseReportType == CurrentTypeReport));
-				typeReport = serData.FormReportPreview_v2.ListReportType[num];
+				reportTypeIndex = serData.FormReportPreview_v2.ListReportType.IndexOf(serData.FormReportPreview_v2.ListReportType.FirstOrDefault((TypeReport x) => x.UseReportType == CurrentTypeReport));
+				typeReport = serData.FormReportPreview_v2.ListReportType[reportTypeIndex];
 			}
 			if (typeReport.FormReportPreview == null)
 			{
@@ -351,7 +351,7 @@ public partial class FReportPreview_v2 : Form
 			}
 			typeReport.FormReportPreview.IsAlternativeStyle = tsmiAlternativeRowColor.Checked;
 			typeReport.FormReportPreview.IsLandScape = isLandScape;
-			serData.FormReportPreview_v2.ListReportType[num] = typeReport;
+			serData.FormReportPreview_v2.ListReportType[reportTypeIndex] = typeReport;
 			string value = JsonConvert.SerializeObject(serData, Formatting.Indented);
 			// The whole settings object is rewritten, so table and filter state share one file per
 			// form name and report file name.
@@ -382,17 +382,17 @@ public partial class FReportPreview_v2 : Form
 			{
 				serData.FormReportPreview_v2.ListReportType = new List<TypeReport>();
 			}
-			int num = serData.FormReportPreview_v2.ListReportType.IndexOf(serData.FormReportPreview_v2.ListReportType.FirstOrDefault((TypeReport x) => x.UseReportType == CurrentTypeReport));
-			TypeReport typeReport = ((num != -1) ? serData.FormReportPreview_v2.ListReportType[num] : null);
+			int reportTypeIndex = serData.FormReportPreview_v2.ListReportType.IndexOf(serData.FormReportPreview_v2.ListReportType.FirstOrDefault((TypeReport x) => x.UseReportType == CurrentTypeReport));
+			TypeReport typeReport = ((reportTypeIndex != -1) ? serData.FormReportPreview_v2.ListReportType[reportTypeIndex] : null);
 			if (typeReport == null)
 			{
 				typeReport = new TypeReport();
 				typeReport.UseReportType = CurrentTypeReport;
 				serData.FormReportPreview_v2.ListReportType.Add(typeReport);
-				num = serData.FormReportPreview_v2.ListReportType.IndexOf(serData.FormReportPreview_v2.ListReportType.FirstOrDefault((TypeReport x) => x.UseReportType == CurrentTypeReport));
-				typeReport = serData.FormReportPreview_v2.ListReportType[num];
+				reportTypeIndex = serData.FormReportPreview_v2.ListReportType.IndexOf(serData.FormReportPreview_v2.ListReportType.FirstOrDefault((TypeReport x) => x.UseReportType == CurrentTypeReport));
+				typeReport = serData.FormReportPreview_v2.ListReportType[reportTypeIndex];
 			}
-			int num2 = -1;
+			int variableIndex = -1;
 			typeReport.FormReportFilter = new FormReportFilter();
 			typeReport.FormReportFilter.ListValues = new List<ListValue>();
 			typeReport.UseReportType = CurrentTypeReport;
@@ -418,10 +418,10 @@ public partial class FReportPreview_v2 : Form
 					// its chosen value are stored apart, and the value comes from the matching
 					// variables row. If no row matches, the field is not saved at all. Moving
 					// Position also changes the binding source's current row.
-					num2 = bsVariables.Find("Name", control.Name);
-					if (num2 != -1)
+					variableIndex = bsVariables.Find("Name", control.Name);
+					if (variableIndex != -1)
 					{
-						bsVariables.Position = num2;
+						bsVariables.Position = variableIndex;
 						typeReport.FormReportFilter.ListValues.Add(new ListValue
 						{
 							Name = control.Name,
@@ -472,7 +472,7 @@ public partial class FReportPreview_v2 : Form
 					});
 				}
 			}
-			serData.FormReportPreview_v2.ListReportType[num] = typeReport;
+			serData.FormReportPreview_v2.ListReportType[reportTypeIndex] = typeReport;
 			string value = JsonConvert.SerializeObject(serData, Formatting.Indented);
 			// Same file as SerializingTable, so each save also keeps the other method's last
 			// state.
@@ -612,10 +612,10 @@ public partial class FReportPreview_v2 : Form
 				{
 					continue;
 				}
-				int num = bsVariables.Find("Name", item.Name);
-				if (num != -1)
+				int variableIndex = bsVariables.Find("Name", item.Name);
+				if (variableIndex != -1)
 				{
-					bsVariables.Position = num;
+					bsVariables.Position = variableIndex;
 					tlpFilters.Controls[item.Name].Text = item.Value;
 					((DataRowView)bsVariables.Current)["Value"] = item.ValueAdv;
 					bsVariables.EndEdit();
@@ -653,9 +653,9 @@ public partial class FReportPreview_v2 : Form
 		// including empty ones, are skipped.
 		foreach (object datum in (BindingSource)dgvReport.DataSource)
 		{
-			if (decimal.TryParse(((DataRowView)datum)[ColumnName].ToString(), out var result2))
+			if (decimal.TryParse(((DataRowView)datum)[ColumnName].ToString(), out var cellValue))
 			{
-				result += result2;
+				result += cellValue;
 			}
 		}
 		// decimal.Round defaults to banker's rounding. For example, 1.2345 + 2 = 3.2345 rounds to
