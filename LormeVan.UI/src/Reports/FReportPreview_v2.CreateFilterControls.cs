@@ -476,7 +476,6 @@ namespace LormeVan.UI.Reports
             {
                 return;
             }
-            var val = chbFilterName.Name;
             // The new row links the filter name to its position in the template's Filters list.
             // OpenForm reads that Index back to find the filter's Type.
             bsVariables.AddNew();
