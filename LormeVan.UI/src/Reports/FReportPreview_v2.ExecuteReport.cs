@@ -54,11 +54,11 @@ namespace LormeVan.UI.Reports
             {
                 string report = string.IsNullOrWhiteSpace(template.FastReportsName) ? ReportFile : template.FastReportsName;
 
-                bool flag = false;
+                bool noReportData = false;
 
                 if (dsReport.Tables.Count == 0)
                 {
-                    flag = true;
+                    noReportData = true;
                 }
                 else
                 {
@@ -68,15 +68,15 @@ namespace LormeVan.UI.Reports
                         {
                             if (dt.Rows.Count > 0)
                             {
-                                flag = false;
+                                noReportData = false;
                                 break;
                             }
                             else
-                                flag = true;
+                                noReportData = true;
                         }
                     }
                 }
-                if (flag)
+                if (noReportData)
                 {
                     AppLogs.ShowInfo("Нет данных для формирования отчёта. При использовании фильтров, пробуйте указать другие значения.");
                     return;

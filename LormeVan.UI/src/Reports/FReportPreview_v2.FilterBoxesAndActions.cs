@@ -453,19 +453,19 @@ namespace LormeVan.UI.Reports
             if (e.Index == -1)
                 return;
 
-            string text = (sender as ComboBox).GetItemText((sender as ComboBox).Items[e.Index]);
+            string itemText = (sender as ComboBox).GetItemText((sender as ComboBox).Items[e.Index]);
             e.DrawBackground();
 
             using (SolidBrush br = new SolidBrush(e.ForeColor))
             {
-                e.Graphics.DrawString(text, e.Font, br, e.Bounds);
+                e.Graphics.DrawString(itemText, e.Font, br, e.Bounds);
             }
 
             // The tooltip shows the full text of the highlighted entry only while the list is
             // open. CbFilterValue_DropDownClosed hides it again.
             if ((e.State & DrawItemState.Selected) == DrawItemState.Selected && (sender as ComboBox).DroppedDown)
             {
-                ttComboText.Show(text, sender as ComboBox, e.Bounds.Right, e.Bounds.Bottom);
+                ttComboText.Show(itemText, sender as ComboBox, e.Bounds.Right, e.Bounds.Bottom);
             }
 
             e.DrawFocusRectangle();
