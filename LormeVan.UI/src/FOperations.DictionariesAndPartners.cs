@@ -336,7 +336,7 @@ namespace LormeVan.UI
 
 		private void LoadGoods(Object_v3 selectedObject, bool isRefresh = false)
 		{
-			bool flag;
+			bool isObjectChanged;
 			OperationData operationDatum = opData;
 			if (operationDatum.Partner == null)
 			{
@@ -353,16 +353,16 @@ namespace LormeVan.UI
 					Object_v3 objectV3 = new Object_v3();
 					operationDatum.Object = objectV3;
 				}
-				flag = true;
+				isObjectChanged = true;
 			}
 			else if (opData.Object == null)
 			{
 				opData.Object = selectedObject;
-				flag = true;
+				isObjectChanged = true;
 			}
 			else
 			{
-				flag = opData.Object.ID != selectedObject.ID;
+				isObjectChanged = opData.Object.ID != selectedObject.ID;
 				opData.Object = selectedObject;
 			}
 			// A price group override of 0 means the partner's own group is used. LoadGoods first
@@ -372,7 +372,7 @@ namespace LormeVan.UI
 			opData.PriceGroupID = priceGroupId;
 			// Goods and stock are reloaded only for a real object (ID not 0), and only when the
 			// object changed, a refresh was asked for, or the price group differs.
-			if (opData.Object.ID != 0 && (flag || isRefresh || isPriceGroupChanged))
+			if (opData.Object.ID != 0 && (isObjectChanged || isRefresh || isPriceGroupChanged))
 			{
 				opData.store = GoodStore.GetQuantities(opData.Object.ID);
 				TeltaRexData.LoadGoods(opData.PriceGroupID, opData.store);
@@ -494,13 +494,13 @@ namespace LormeVan.UI
 			{
 				return;
 			}
-			string str = this.SearchObject((sender as Krypton.Toolkit.KryptonTextBox).Text, (sender as Krypton.Toolkit.KryptonTextBox).Name == "ktbTransferObject");
-			if (string.IsNullOrEmpty(str))
+			string objectDisplayName = this.SearchObject((sender as Krypton.Toolkit.KryptonTextBox).Text, (sender as Krypton.Toolkit.KryptonTextBox).Name == "ktbTransferObject");
+			if (string.IsNullOrEmpty(objectDisplayName))
 			{
 				OpenDictionaryObjects((sender as Krypton.Toolkit.KryptonTextBox).Name == "ktbTransferObject");
 				return;
 			}
-			(sender as Krypton.Toolkit.KryptonTextBox).Text = str;
+			(sender as Krypton.Toolkit.KryptonTextBox).Text = objectDisplayName;
 			// Target stock is refreshed even when only the source was entered, so it stays current
 			// whenever a target exists.
 			if (opData.ObjectTransfer != null)
@@ -510,11 +510,11 @@ namespace LormeVan.UI
 			// The sender's name decides which object gets the display text.
 			if ((sender as Krypton.Toolkit.KryptonTextBox).Name != "ktbObject")
 			{
-				opData.ObjectTransfer.DisplayName = str;
+				opData.ObjectTransfer.DisplayName = objectDisplayName;
 			}
 			else
 			{
-				opData.Object.DisplayName = str;
+				opData.Object.DisplayName = objectDisplayName;
 			}
 			ChangeFocusControl();
 		}
@@ -721,10 +721,10 @@ namespace LormeVan.UI
 				}
 				else
 				{
-					foreach (Operation obj in bsCurrentOperation)
+					foreach (Operation operation in bsCurrentOperation)
 					{
-						obj.VatInGroup = vAT;
-						obj.PriceIn = MethodsOperations.CalcVatPlus(obj.VatIn, obj.VatInGroup.VatValue);
+						operation.VatInGroup = vAT;
+						operation.PriceIn = MethodsOperations.CalcVatPlus(operation.VatIn, operation.VatInGroup.VatValue);
 					}
 					this.CheckRow(null);
 					ApplicationLog.Add("Изменена ставка НДС на [{0} ({1})] для всех товаров в операции", new object[]
@@ -744,16 +744,16 @@ namespace LormeVan.UI
                 return;
             }
             BindingSource bindingSource;
-            string str;
+            string openColumnName;
             // The grid name picks the binding source and its open-button column.
             if (dgv.Name == "dgvOperation")
             {
-                str = "colOpen";
+                openColumnName = "colOpen";
                 bindingSource = this.bsCurrentOperation;
             }
             else
             {
-                str = "colSubOpen";
+                openColumnName = "colSubOpen";
                 bindingSource = this.bsSubOperation;
             }
             string name = dgv.Columns[e.ColumnIndex].Name;
@@ -776,7 +776,7 @@ namespace LormeVan.UI
                 // collection order, whose DisplayIndex is past the open button.
                 foreach (DataGridViewColumn column in dgv.Columns)
                 {
-                    if (column.DisplayIndex <= dgv.Columns[str].DisplayIndex || !column.Visible)
+                    if (column.DisplayIndex <= dgv.Columns[openColumnName].DisplayIndex || !column.Visible)
                     {
                         continue;
                     }
