@@ -317,20 +317,20 @@ namespace LormeVan.UI
                 // An empty suggestion list means the tax ID was not found, and the caller shows
                 // "not found". Only the first suggestion is used.
                 if (response.suggestions.Count == 0 || response == null) return false;
-                var result = response.suggestions[0];
-                if (result == null) return false;
+                var party = response.suggestions[0];
+                if (party == null) return false;
                 // Each value is written to both the text box and the model, so the model stays
                 // current even before the binding pushes the value. A missing address gives null
                 // through the ?. operator.
-                tbAddressBusiness.Text = result.data.address?.value;
+                tbAddressBusiness.Text = party.data.address?.value;
                 organization.AddressBusiness = tbAddressBusiness.Text;
-                tbTaxNumber.Text = result.data.kpp;
+                tbTaxNumber.Text = party.data.kpp;
                 organization.TaxNumber = tbTaxNumber.Text;
-                tbRegistrationNumber.Text = result.data.ogrn;
+                tbRegistrationNumber.Text = party.data.ogrn;
                 organization.RegistrationNumber = tbRegistrationNumber.Text;
-                tbDisplayName.Text = result.data.name.short_with_opf;
+                tbDisplayName.Text = party.data.name.short_with_opf;
                 organization.DisplayName = tbDisplayName.Text;
-                tbPrintName.Text = result.data.name.full_with_opf;
+                tbPrintName.Text = party.data.name.full_with_opf;
                 organization.PrintName = tbPrintName.Text;
                 return true;
             }
@@ -352,20 +352,20 @@ namespace LormeVan.UI
                 // The same bank lookup is used for both the bank code and SWIFT input. At most 5
                 // suggestions are asked for, and only the first is used.
                 var response = ((SuggestClientSync)api).SuggestBank(BankCode, 5);
-                var result = response.suggestions[0];
+                var bankSuggestion = response.suggestions[0];
                 // When a match is found, the bank name, code, SWIFT, correspondent account and
                 // classifier code are all overwritten with the registry values.
-                if (result != null)
+                if (bankSuggestion != null)
                 {
-                    tbBankName.Text = result.data.name.payment;
+                    tbBankName.Text = bankSuggestion.data.name.payment;
                     organization.BankName = tbBankName.Text;
-                    tbBankCode.Text = result.data.bic;
+                    tbBankCode.Text = bankSuggestion.data.bic;
                     organization.BankCode = tbBankCode.Text;
-                    tbBankSWIFT.Text = result.data.swift;
+                    tbBankSWIFT.Text = bankSuggestion.data.swift;
                     organization.BankSWIFT = tbBankSWIFT.Text;
-                    tbBankAccount2.Text = result.data.correspondent_account;
+                    tbBankAccount2.Text = bankSuggestion.data.correspondent_account;
                     organization.BankAccount2 = tbBankAccount2.Text;
-                    tbPublicCode.Text = result.data.okpo;
+                    tbPublicCode.Text = bankSuggestion.data.okpo;
                     organization.PublicCode = tbPublicCode.Text;
                 }
             }
@@ -961,10 +961,10 @@ namespace LormeVan.UI
                         LocationY = this.Location.Y
                     }
                 };
-                var result = Newtonsoft.Json.JsonConvert.SerializeObject(serialization,Formatting.Indented);
+                var json = Newtonsoft.Json.JsonConvert.SerializeObject(serialization,Formatting.Indented);
                 // One JSON file is kept per form, named after the form's Name and stored under the
                 // serialization folder.
-                System.IO.File.WriteAllText(BusinesLogic.Paths.GetPathSerialization + this.Name + ".json", result);
+                System.IO.File.WriteAllText(BusinesLogic.Paths.GetPathSerialization + this.Name + ".json", json);
             }
             catch (Exception fe)
             {
