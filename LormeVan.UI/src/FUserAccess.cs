@@ -99,7 +99,7 @@ namespace LormeVan.UI
                 lbl.TextAlign = ContentAlignment.MiddleLeft;
                 string KeyName =  row_i["KeyName"].ToString();
                 string KeyValue = row_i["KeyValue"].ToString();
-                int result;
+                int selectedIndex;
                 switch (KeyName)
                 {
                     case "DiscountReceipt":
@@ -190,8 +190,8 @@ namespace LormeVan.UI
                         // A value that does not parse falls back to index 0, the first item. The
                         // stored value must be 0 to 2, because SelectedIndex outside the three
                         // items throws.
-                        int.TryParse(row_i["KeyValue"].ToString(), out result);
-                        cmb.SelectedIndex = result;
+                        int.TryParse(row_i["KeyValue"].ToString(), out selectedIndex);
+                        cmb.SelectedIndex = selectedIndex;
                         tlpConfigurations.Controls.Add(cmb, 1, row);
                         row++;
                         break;
