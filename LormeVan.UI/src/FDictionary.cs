@@ -2288,8 +2288,8 @@ namespace LormeVan.UI
                 serializationData.FormDictionary.GridHeaderMenu = gridHeaderMenu;
                 serializationData.FormDictionary.DictTreeView = treeView;
 
-                string str = JsonConvert.SerializeObject(serializationData, Formatting.Indented);
-                File.WriteAllText(Paths.GetPathSerialization + this.Name + ((ECodeDataType)TypeData).ToString() + ".json", str);
+                string json = JsonConvert.SerializeObject(serializationData, Formatting.Indented);
+                File.WriteAllText(Paths.GetPathSerialization + this.Name + ((ECodeDataType)TypeData).ToString() + ".json", json);
             }
             catch (Exception ex)
             {
