@@ -1150,8 +1150,8 @@ namespace LormeVan.UI
                 else
                 {
                     // An ID matches only as a whole list item, so "1" does not match "12".
-                    foreach (string val in device.PrintGroups.Split(','))
-                        if (val == tr.Tag.ToString()) tr.Checked = true;
+                    foreach (string printGroupId in device.PrintGroups.Split(','))
+                        if (printGroupId == tr.Tag.ToString()) tr.Checked = true;
                 }
                 treeView.Nodes.Add(tr);
                 FillNode(tr, dt);
@@ -1180,8 +1180,8 @@ namespace LormeVan.UI
                 }
                 else
                 {
-                    foreach (string val in device.PrintGroups.Split(','))
-                        if (val == tr.Tag.ToString()) tr.Checked = true;
+                    foreach (string printGroupId in device.PrintGroups.Split(','))
+                        if (printGroupId == tr.Tag.ToString()) tr.Checked = true;
                 }
                 parentNode.Nodes.Add(tr);
                 FillNode(tr, dt);
@@ -1253,8 +1253,8 @@ namespace LormeVan.UI
             cmsTemplate.Items.Add("Дизайн");
             cmsTemplate.Items.Add("Разное");
             cmsTemplate.Items.Add("Стол");
-            var list = LormeVan.DeviceManager.Scripts.GetMacros();
-            foreach (var macro in list)
+            var macros = LormeVan.DeviceManager.Scripts.GetMacros();
+            foreach (var macro in macros)
             {
                 var tsmi = new ToolStripMenuItem();
                 tsmi.Click += new EventHandler(Tsmi_Click);
