@@ -323,7 +323,7 @@ namespace LormeVan.UI.Components
 				return;
 			}
 			flpNumPad.Controls.Clear();
-			string[] array = new string[]
+			string[] keys = new string[]
 			{
 				"7",
 				"8",
@@ -350,9 +350,9 @@ namespace LormeVan.UI.Components
 			// Layout is paused while keys are added, so the panel rearranges once instead of once
 			// for each key.
 			flpNumPad.SuspendLayout();
-			foreach (string num in array)
+			foreach (string key in keys)
 			{
-				flpNumPad.Controls.Add(CreateButton(num));
+				flpNumPad.Controls.Add(CreateButton(key));
 			}
 			flpNumPad.ResumeLayout();
 		}
@@ -364,7 +364,7 @@ namespace LormeVan.UI.Components
 				return;
 			}
 			flpNumPad.Controls.Clear();
-			string[] array = new string[]
+			string[] keys = new string[]
 			{
 				"7",
 				"8",
@@ -385,9 +385,9 @@ namespace LormeVan.UI.Components
 				"DiscountReceipt"
 			};
 			flpNumPad.SuspendLayout();
-			foreach (string num in array)
+			foreach (string key in keys)
 			{
-				flpNumPad.Controls.Add(CreateButton(num));
+				flpNumPad.Controls.Add(CreateButton(key));
 			}
 			flpNumPad.ResumeLayout();
 		}
@@ -399,7 +399,7 @@ namespace LormeVan.UI.Components
 				return;
 			}
 			flpNumPad.Controls.Clear();
-			string[] array = new string[]
+			string[] keys = new string[]
 			{
 				"7",
 				"8",
@@ -422,9 +422,9 @@ namespace LormeVan.UI.Components
 				"DiscountReceipt"
 			};
 			flpNumPad.SuspendLayout();
-			foreach (string num in array)
+			foreach (string key in keys)
 			{
-				flpNumPad.Controls.Add(CreateButton(num));
+				flpNumPad.Controls.Add(CreateButton(key));
 			}
 			flpNumPad.ResumeLayout();
 		}
@@ -436,7 +436,7 @@ namespace LormeVan.UI.Components
 				return;
 			}
 			flpNumPad.Controls.Clear();
-			string[] array = new string[]
+			string[] keys = new string[]
 			{
 				"7",
 				"8",
@@ -452,9 +452,9 @@ namespace LormeVan.UI.Components
 				"Backspace"
 			};
 			flpNumPad.SuspendLayout();
-			foreach (string num in array)
+			foreach (string key in keys)
 			{
-				flpNumPad.Controls.Add(CreateButton(num));
+				flpNumPad.Controls.Add(CreateButton(key));
 			}
 			flpNumPad.ResumeLayout();
 		}
@@ -467,7 +467,7 @@ namespace LormeVan.UI.Components
 			}
 			flpNumPad.Controls.Clear();
 			// The digits run from 1 to 9, unlike the 7-8-9 order at the top of the other layouts.
-			string[] array = new string[]
+			string[] keys = new string[]
 			{
 				"1",
 				"2",
@@ -483,9 +483,9 @@ namespace LormeVan.UI.Components
 				"Cancel"
 			};
 			flpNumPad.SuspendLayout();
-			foreach (string num in array)
+			foreach (string key in keys)
 			{
-				flpNumPad.Controls.Add(CreateButton(num));
+				flpNumPad.Controls.Add(CreateButton(key));
 			}
 			flpNumPad.ResumeLayout();
 		}
@@ -497,7 +497,7 @@ namespace LormeVan.UI.Components
 				return;
 			}
 			flpNumPad.Controls.Clear();
-			string[] array = new string[]
+			string[] keys = new string[]
 			{
 				"1",
 				"2",
@@ -514,9 +514,9 @@ namespace LormeVan.UI.Components
 				"Cancel"
 			};
 			flpNumPad.SuspendLayout();
-			foreach (string num in array)
+			foreach (string key in keys)
 			{
-				flpNumPad.Controls.Add(CreateButton(num));
+				flpNumPad.Controls.Add(CreateButton(key));
 			}
 			flpNumPad.ResumeLayout();
 		}
