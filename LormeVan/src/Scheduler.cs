@@ -131,12 +131,12 @@ public class Scheduler
 		// also changes the current item for any bound controls. Returns false if the ID is not in
 		// the list. Table is not copied.
 		Scheduler value = bsDictionary.List.OfType<Scheduler>().ToList().Find((Scheduler w) => w.ID == ID);
-		int num = bsDictionary.IndexOf(value);
-		if (num == -1)
+		int taskIndex = bsDictionary.IndexOf(value);
+		if (taskIndex == -1)
 		{
 			return false;
 		}
-		bsDictionary.Position = num;
+		bsDictionary.Position = taskIndex;
 		Scheduler scheduler = (Scheduler)bsDictionary.Current;
 		Name = scheduler.Name;
 		Description = scheduler.Description;
@@ -309,8 +309,8 @@ public class Scheduler
 			sqlCommand.Parameters.AddWithValue("DocNumber", DocNumber);
 			sqlCommand.Parameters.AddWithValue("TypeID", TypeID);
 			sqlCommand.Parameters.AddWithValue("Status", Status);
-			int num = sqlCommand.ExecuteNonQuery();
-			return num > 0;
+			int rowsAffected = sqlCommand.ExecuteNonQuery();
+			return rowsAffected > 0;
 		}
 		catch (Exception ex)
 		{
@@ -333,8 +333,8 @@ public class Scheduler
 			sqlCommand.Parameters.AddWithValue("ID", ID);
 			sqlCommand.Parameters.AddWithValue("StartDate", StartDate);
 			sqlCommand.Parameters.AddWithValue("EndDate", EndDate);
-			int num = sqlCommand.ExecuteNonQuery();
-			return num > 0;
+			int rowsAffected = sqlCommand.ExecuteNonQuery();
+			return rowsAffected > 0;
 		}
 		catch (SqlException ex)
 		{
@@ -352,8 +352,8 @@ public class Scheduler
 			SqlCommand sqlCommand = new SqlCommand("UPDATE [Scheduler] SET [Name] = @Name WHERE [ID] = @ID", sqlConnection);
 			sqlCommand.Parameters.AddWithValue("ID", ID);
 			sqlCommand.Parameters.AddWithValue("Name", Name);
-			int num = sqlCommand.ExecuteNonQuery();
-			return num > 0;
+			int rowsAffected = sqlCommand.ExecuteNonQuery();
+			return rowsAffected > 0;
 		}
 		catch (SqlException ex)
 		{
@@ -376,8 +376,8 @@ public class Scheduler
 			sqlCommand.Parameters.AddWithValue("ID", ID);
 			sqlCommand.Parameters.AddWithValue("TypeID", TypeID);
 			sqlCommand.Parameters.AddWithValue("Status", Status);
-			int num = sqlCommand.ExecuteNonQuery();
-			return num > 0;
+			int rowsAffected = sqlCommand.ExecuteNonQuery();
+			return rowsAffected > 0;
 		}
 		catch (SqlException ex)
 		{
@@ -397,8 +397,8 @@ public class Scheduler
 			sqlConnection.Open();
 			SqlCommand sqlCommand = new SqlCommand("DELETE FROM [Scheduler] WHERE [ID] = @ID", sqlConnection);
 			sqlCommand.Parameters.AddWithValue("@ID", ID);
-			int num = sqlCommand.ExecuteNonQuery();
-			return num > 0;
+			int rowsAffected = sqlCommand.ExecuteNonQuery();
+			return rowsAffected > 0;
 		}
 		catch (SqlException ex)
 		{
