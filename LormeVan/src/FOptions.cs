@@ -250,13 +250,13 @@ namespace LormeVan
             if (!(setting.Type == ESettingType.Boolean && setting.ControlType == EControlType.ComboBox)) return;
             if (setting.GetValues().Count > 0) return;
 
-            bool val = setting.Value.ToBool();
+            bool isChecked = setting.Value.ToBool();
             CheckBox ch = new CheckBox()
             {
                 Dock = DockStyle.Fill,
                 Name = "chb" + setting.Name,
-                Checked = val,
-                Text = setting.GetBoolText(val),
+                Checked = isChecked,
+                Text = setting.GetBoolText(isChecked),
                 Tag = setting
             };
 
@@ -615,8 +615,8 @@ namespace LormeVan
                 case "kbsActiveCdnChz":
                     {
                         ChZMethods _zMethods = new(CurrentSettings_v2.ChZ_AuthKey);
-                        bool result = _zMethods.GetCDN(out string lastCDN);
-                        if (!result)
+                        bool isCdnReceived = _zMethods.GetCDN(out string lastCDN);
+                        if (!isCdnReceived)
                             break;
                         textBox.Text = lastCDN;
                         break;
@@ -757,54 +757,54 @@ namespace LormeVan
         {
             try
             {
-                string val = string.Empty;
+                string newValue = string.Empty;
                 Setting setting = (sender as Control).Tag is Setting ? (Setting)(sender as Control).Tag : null;
 
                 if (sender is TextBox)
                 {
-                    val = (sender as TextBox).Text;
-                    setting.Value = val;
+                    newValue = (sender as TextBox).Text;
+                    setting.Value = newValue;
                 }
                 else if (sender is KryptonTextBox)
                 {
-                    val = (sender as KryptonTextBox).Text;
-                    setting.Value = val;
+                    newValue = (sender as KryptonTextBox).Text;
+                    setting.Value = newValue;
                 }
                 else if (sender is MaskedTextBox)
                 {
                     MaskedTextBox textBox = (MaskedTextBox)sender;
-                    val = Resources.Lang.ЗначениеДанногоПоляСкрыто;
+                    newValue = Resources.Lang.ЗначениеДанногоПоляСкрыто;
                     setting.Value = Crypto.Encrypt(textBox.Text, "CRYPTO_PASSPHRASE", "CRYPTO_SALT", "SHA1", 2, "INIT_VECTOR_16CH", 256);
                 }
                 else if (sender is DateTimePicker)
                 {
                     DateTimePicker dateTimePicker = (DateTimePicker)sender;
 
-                    val = dateTimePicker.Text;
+                    newValue = dateTimePicker.Text;
 
                     if (setting.ControlType == EControlType.RangeTime)
                     {
-                        val = dateTimePicker.Name.Contains("Min") ? $"{dateTimePicker.Text}-{setting.Value.Split('-')[1]}" : $"{setting.Value.Split('-')[0]}-{dateTimePicker.Text}";
+                        newValue = dateTimePicker.Name.Contains("Min") ? $"{dateTimePicker.Text}-{setting.Value.Split('-')[1]}" : $"{setting.Value.Split('-')[0]}-{dateTimePicker.Text}";
                     }
 
-                    setting.Value = val;
+                    setting.Value = newValue;
                 }
                 else if (sender is NumericUpDown)
                 {
-                    val = Convert.ToInt32(((NumericUpDown)sender).Value).ToString();
-                    setting.Value = val;
+                    newValue = Convert.ToInt32(((NumericUpDown)sender).Value).ToString();
+                    setting.Value = newValue;
                 }
                 else if (sender is CheckBox)
                 {
                     CheckBox cb = (CheckBox)sender;
-                    val = setting.GetBoolText(cb.Checked);
-                    cb.Text = val;
+                    newValue = setting.GetBoolText(cb.Checked);
+                    cb.Text = newValue;
                     setting.Value = Convert.ToInt32(cb.Checked).ToString();
                 }
                 else if (sender is ComboBox)
                 {
                     ComboBox cb = (ComboBox)sender;
-                    val = cb.Text;
+                    newValue = cb.Text;
                     if (cb.SelectedValue == null && cb.Items.Count > 0)
                     {
                         setting.Value = cb.SelectedItem == null ? cb.Text : cb.SelectedItem.ToString();
@@ -815,7 +815,7 @@ namespace LormeVan
                     }
                 }
 
-                ApplicationLog.Add(Resources.Lang.ПользовательИзменилНастройкуНа, Resources.Translate_v2.Get(setting.Name), val);
+                ApplicationLog.Add(Resources.Lang.ПользовательИзменилНастройкуНа, Resources.Translate_v2.Get(setting.Name), newValue);
 
             }
             catch (Exception ex)
