@@ -214,8 +214,8 @@ namespace LormeVan
 
             #region Инициализация двумерного массива запросов, параметра, имени объекта и создание филтров для первого запроса
 
-            string text = File.ReadAllText(ReportFilePath);
-            templateReport = Newtonsoft.Json.JsonConvert.DeserializeObject<TemplateReport>(text);
+            string templateJson = File.ReadAllText(ReportFilePath);
+            templateReport = Newtonsoft.Json.JsonConvert.DeserializeObject<TemplateReport>(templateJson);
 
             this.Text = "Отчёт: " + templateReport.Name;
             tsslReportName.Text = "Вид: " + templateReport.Template[0].QueryName;
