@@ -1154,19 +1154,19 @@ namespace LormeVan
 		private void tsmiPrintTable_Click(object sender, EventArgs e)
 		{
 			// для отправки на печать временный datatable только с отображаемыми столбцами
-			var dataTable = ((DataView)(this.dgvReport.DataSource as BindingSource).List).ToTable().Copy();
-			dataTable.TableName = "Report";
+			var printTable = ((DataView)(this.dgvReport.DataSource as BindingSource).List).ToTable().Copy();
+			printTable.TableName = "Report";
 
 			// удаляем невидимые для пользователя столбцы
 			var columnsToRemove = new List<DataColumn>();
 			for (int i = 0; i < dgvReport.Columns.Count; i++)
-				foreach (DataColumn dataColumn in dataTable.Columns)
+				foreach (DataColumn dataColumn in printTable.Columns)
 					if (dataColumn.ColumnName == dgvReport.Columns[i].Name && !dgvReport.Columns[i].Visible)
 						columnsToRemove.Add(dataColumn);
-			foreach (var dataColumn in columnsToRemove) dataTable.Columns.Remove(dataColumn);
+			foreach (var dataColumn in columnsToRemove) printTable.Columns.Remove(dataColumn);
 
 			// dtFilter is copied here only when the report has a filter table.
-			var dsPrint = new DataSet { Tables = { dataTable } };
+			var dsPrint = new DataSet { Tables = { printTable } };
 			if (dtFilter != null) dsPrint.Tables.Add(dtFilter.Copy());
 			Reporting.PreviewReports(dsPrint, this.Text, objName);
 		}
