@@ -17,8 +17,8 @@ namespace LormeVan
     {
         public void ShowGoodsGroups()
         {
-            var result = MessageBox.Show("Вы действительно хотите все группы товаров сделать видимыми для фронта?", "Внимание", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-            if (result != DialogResult.Yes)
+            var answer = MessageBox.Show("Вы действительно хотите все группы товаров сделать видимыми для фронта?", "Внимание", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            if (answer != DialogResult.Yes)
                 return;
             // The stored setting and the in-memory copy are both reset to "0", so the change
             // applies now and also after a restart.
