@@ -170,18 +170,18 @@ public class FPrintDocument : ThemeForm
         /// </summary>
         private void SelectDoc()
         {
-            bool flag = false;
+            bool noDocSelected = false;
 
             if (tvPrintDocs.SelectedNode == null)
-                flag = true;
-            if (!flag)
+                noDocSelected = true;
+            if (!noDocSelected)
             {
                 if (tvPrintDocs.SelectedNode.Tag == null)
-                    flag = true;
+                    noDocSelected = true;
             }
             if (tvPrintDocs.SelectedNode != null && !(tvPrintDocs.SelectedNode.Tag is Docs))
                 return;
-            if (flag)
+            if (noDocSelected)
             {
                 AppLogs.MessageLog("Невозможно выбрать документ. Обратитесь к специалисту", ELogStatus.Warning, true);
                 return;
