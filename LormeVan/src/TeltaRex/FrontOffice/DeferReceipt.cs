@@ -118,17 +118,17 @@ namespace LormeVan.TeltaRex.FrontOffice
                 int index = bsDeferReceipts.Find("GUID", GUID);
                 if (index == -1) bsDeferReceipts.AddNew(); else bsDeferReceipts.Position = index;
 
-                var dataRow = (DataRowView)bsDeferReceipts.Current;
-                dataRow["GUID"] = GUID;
-                dataRow["DateTimeReceipt"] = DateTimeReceipt;
-                dataRow["UserID"] = UserID;
-                dataRow["ObjectID"] = ObjectID;
-                dataRow["PartnerID"] = PartnerID;
+                var receiptRow = (DataRowView)bsDeferReceipts.Current;
+                receiptRow["GUID"] = GUID;
+                receiptRow["DateTimeReceipt"] = DateTimeReceipt;
+                receiptRow["UserID"] = UserID;
+                receiptRow["ObjectID"] = ObjectID;
+                receiptRow["PartnerID"] = PartnerID;
                 // The total comes from the caller's TotalSaleSum, not from the lines;
                 // LoadDeferReceipts recomputes it as the sum of Quantity * PriceOut.
-                dataRow["HelpNote"] = $"Сумма:{TotalSaleSum} [{HelpNote}]";
-                dataRow["JSON"] = json;
-                dataRow["Path"] = path;
+                receiptRow["HelpNote"] = $"Сумма:{TotalSaleSum} [{HelpNote}]";
+                receiptRow["JSON"] = json;
+                receiptRow["Path"] = path;
 
                 bsDeferReceipts.EndEdit();
             }
@@ -169,15 +169,15 @@ namespace LormeVan.TeltaRex.FrontOffice
                         foreach (var rd in deferReceipt.receiptDetails) TotalSaleSum += rd.Quantity * rd.PriceOut;
 
                         bsDeferReceipts.AddNew();
-                        var dataRow1 = (DataRowView)bsDeferReceipts.Current;
-                        dataRow1["GUID"] = deferReceipt.GUID;
-                        dataRow1["DateTimeReceipt"] = deferReceipt.DateTimeReceipt;
-                        dataRow1["UserID"] = deferReceipt.UserID;
-                        dataRow1["ObjectID"] = deferReceipt.ObjectID;
-                        dataRow1["PartnerID"] = deferReceipt.PartnerID;
-                        dataRow1["HelpNote"] = $"Сумма:{TotalSaleSum} [{deferReceipt.HelpNote}]"; ;
-                        dataRow1["JSON"] = json;
-                        dataRow1["Path"] = file;
+                        var receiptRow = (DataRowView)bsDeferReceipts.Current;
+                        receiptRow["GUID"] = deferReceipt.GUID;
+                        receiptRow["DateTimeReceipt"] = deferReceipt.DateTimeReceipt;
+                        receiptRow["UserID"] = deferReceipt.UserID;
+                        receiptRow["ObjectID"] = deferReceipt.ObjectID;
+                        receiptRow["PartnerID"] = deferReceipt.PartnerID;
+                        receiptRow["HelpNote"] = $"Сумма:{TotalSaleSum} [{deferReceipt.HelpNote}]"; ;
+                        receiptRow["JSON"] = json;
+                        receiptRow["Path"] = file;
 
                         bsDeferReceipts.EndEdit();
                     }
