@@ -165,14 +165,14 @@ namespace LormeVan.TeltaRex.FrontOffice
                 // the caption is the same every time.
                 foreach (OrderDetails modifier in order.CookDetails.Where(x => x.ReferenceID == dish.ID && x.Status != 0).OrderBy(x => x.ID))
                 {
-                    string text = modifier.DisplayName ?? string.Empty;
+                    string modifierText = modifier.DisplayName ?? string.Empty;
                     // A quantity of 0 or 1 is left out of the text. For example, 2 × "cheese" with
                     // note "extra" gives "2 cheese (extra)".
                     if (modifier.Quantity != 0m && modifier.Quantity != 1m)
-                        text = FormatReadyQty(modifier.Quantity) + " " + text;
+                        modifierText = FormatReadyQty(modifier.Quantity) + " " + modifierText;
                     if (!string.IsNullOrWhiteSpace(modifier.Note))
-                        text = string.IsNullOrWhiteSpace(text) ? modifier.Note.Trim() : text + " (" + modifier.Note.Trim() + ")";
-                    if (!string.IsNullOrWhiteSpace(text)) extras.Add(text);
+                        modifierText = string.IsNullOrWhiteSpace(modifierText) ? modifier.Note.Trim() : modifierText + " (" + modifier.Note.Trim() + ")";
+                    if (!string.IsNullOrWhiteSpace(modifierText)) extras.Add(modifierText);
                 }
             }
             if (!string.IsNullOrWhiteSpace(dish.Note)) extras.Add(dish.Note.Trim());
@@ -316,10 +316,10 @@ namespace LormeVan.TeltaRex.FrontOffice
         }
         private void DataGridViewPrePaint(int rowIndex)
         {
-            object obj = dgvOperation.Rows[rowIndex].HeaderCell.Value;
+            object headerValue = dgvOperation.Rows[rowIndex].HeaderCell.Value;
             // The header is written only when its number differs from the row position. Setting it
             // every time would trigger another repaint of the same row.
-            if (obj == null || !obj.Equals((rowIndex + 1).ToString()))
+            if (headerValue == null || !headerValue.Equals((rowIndex + 1).ToString()))
             {
                 dgvOperation.Rows[rowIndex].HeaderCell.Value = (rowIndex + 1).ToString();
             }
