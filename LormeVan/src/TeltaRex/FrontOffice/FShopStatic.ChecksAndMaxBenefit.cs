@@ -168,9 +168,9 @@ namespace LormeVan.TeltaRex.FrontOffice
             // the local record never runs ahead of the card service.
             if (!LormeVan.BusinesLogic.TelraTix.MethodsTelraTix.AddBalance(opData.Partner.CardNumber, opData.Partner.UniqueCode, payment_v.PaySum, opData.Object.DisplayName, false))
             {
-                string text = string.Format(Lang.НеуспешноеВнесениеСписаниеБонусовНаСчетПартнераДляМегаХенд, payment_v.PaySum, opData.Partner.CardNumber);
-                ApplicationLog.AddRecord(text, ELogStatus.Error, "TeltaRex Commerce");
-                MessageFront.Show(text, "", "", "Понятно", "");
+                string errorMessage = string.Format(Lang.НеуспешноеВнесениеСписаниеБонусовНаСчетПартнераДляМегаХенд, payment_v.PaySum, opData.Partner.CardNumber);
+                ApplicationLog.AddRecord(errorMessage, ELogStatus.Error, "TeltaRex Commerce");
+                MessageFront.Show(errorMessage, "", "", "Понятно", "");
                 return;
             }
             if (Bonuses.InsertBonuse(opData.Partner.ID, payment_v.PaySum, opData.Object.ID, Lang.РучноеВнечесениеСписениеБонусовИзФронта, "", EBonuseStatus.Active) == 0)
