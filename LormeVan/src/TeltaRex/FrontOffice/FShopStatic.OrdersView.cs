@@ -380,9 +380,9 @@ namespace LormeVan.TeltaRex.FrontOffice
             // The grid can repaint a row index that the rebound source no longer has. Such indices
             // are skipped.
             if (rowIndex < 0 || rowIndex >= bsOrders.Count) return;
-            object obj = bsOrders[rowIndex];
+            object rowItem = bsOrders[rowIndex];
             // Rows that are not Order objects keep their current style.
-            if (!(obj is Order order)) return;
+            if (!(rowItem is Order order)) return;
             switch ((EOrderStatus)order.Status)
             {
                 case EOrderStatus.Created:
