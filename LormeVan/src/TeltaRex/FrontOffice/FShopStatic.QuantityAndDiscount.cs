@@ -493,7 +493,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 
 		private void btnQuantity_Click(object sender, EventArgs e)
 		{
-			var text = tbSearch.Text;
+			var quantityText = tbSearch.Text;
 			var op = (Operation)bsCurrentOperation.Current;
 
 			if (op == null)
@@ -517,7 +517,7 @@ namespace LormeVan.TeltaRex.FrontOffice
 				return;
 			}
 
-			if (string.IsNullOrWhiteSpace(text))
+			if (string.IsNullOrWhiteSpace(quantityText))
 			{
 				using (var f = new FCheckPrice(ETypeEnterValue.Quantity, true, string.Empty, good))
 				{
@@ -534,11 +534,11 @@ namespace LormeVan.TeltaRex.FrontOffice
 						f.NewValue = quantity;
 					}
 
-					text = f.NewValue.ToString();
+					quantityText = f.NewValue.ToString();
 				}
 			}
 
-			ChangeQuantity(text);
+			ChangeQuantity(quantityText);
 		}
 
 		private void Discount(string textSearch)
