@@ -290,18 +290,18 @@ namespace LormeVan.TeltaRex.FrontOffice
                             return false;
                         }
 
-                        var result = await BusinesLogic.API.BarcodeService.GetAsync(textSearch);
+                        var barcodeInfo = await BusinesLogic.API.BarcodeService.GetAsync(textSearch);
                         // Names offered to the new-good form come from the service's items. If it
                         // returns none, its single Name is used; if the lookup fails, one empty
                         // name is offered.
-                        var names = result.IsResult
-                            ? (result.Items.Count > 0 ? result.Items.Select(s => s.Name).ToArray() : new[] { result.Name ?? string.Empty })
+                        var names = barcodeInfo.IsResult
+                            ? (barcodeInfo.Items.Count > 0 ? barcodeInfo.Items.Select(s => s.Name).ToArray() : new[] { barcodeInfo.Name ?? string.Empty })
                             : new[] { string.Empty };
 
                         // Focus is released from the search box before the modal form opens.
                         // Barcode input is delivered to that form only while the scope is open.
                         ReleaseSearchFocusForModal();
-                        using (var f = new FCreateGood(names, textSearch, result.IsResult && result.IsMarked, result.IsResult ? result.Ntin : null))
+                        using (var f = new FCreateGood(names, textSearch, barcodeInfo.IsResult && barcodeInfo.IsMarked, barcodeInfo.IsResult ? barcodeInfo.Ntin : null))
                         {
                             using (DeviceManager.BarcodeInput_v2.BarcodeInput_v2.EnterDeliveryScope(f))
                             {
