@@ -233,10 +233,10 @@ namespace LormeVan.TeltaRex.FrontOffice
         /// </summary>
         private async System.Threading.Tasks.Task<bool> SearchByBarcodeAsync(object sender)
         {
-            string text = tbSearch.Text.Trim();
-            if (string.IsNullOrEmpty(text) || !TeltaRexData.Barcodes.Any(b => b.Barcode == text))
+            string barcode = tbSearch.Text.Trim();
+            if (string.IsNullOrEmpty(barcode) || !TeltaRexData.Barcodes.Any(b => b.Barcode == barcode))
                 return false;
-            await SearchGood_v2(text);
+            await SearchGood_v2(barcode);
             tbSearch.Clear();
             return true;
         }
