@@ -651,22 +651,22 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             // fixed text.
             if (fwb.Shipper.Item != null)
             {
-                var obj = fwb.Shipper.Item;
-                if (obj is FLType)
+                var shipper = fwb.Shipper.Item;
+                if (shipper is FLType)
                 {
-                    klConsigne.Text = string.IsNullOrWhiteSpace(((FLType)obj).FullName) ? Lang.НеУказан : ((FLType)obj).FullName;
-                    klConsigneAddress.Values.ExtraText = string.IsNullOrWhiteSpace(((FLType)obj).address.description) ? Lang.НеУказан : ((FLType)obj).address.description;
-                    klConsigneFSRARID.Values.ExtraText = string.IsNullOrWhiteSpace(((FLType)obj).ClientRegId) ? Lang.НеУказан : ((FLType)obj).ClientRegId;
-                    klConsigneINN.Values.ExtraText = string.IsNullOrWhiteSpace(((FLType)obj).INN) ? Lang.НеУказан : ((FLType)obj).INN;
+                    klConsigne.Text = string.IsNullOrWhiteSpace(((FLType)shipper).FullName) ? Lang.НеУказан : ((FLType)shipper).FullName;
+                    klConsigneAddress.Values.ExtraText = string.IsNullOrWhiteSpace(((FLType)shipper).address.description) ? Lang.НеУказан : ((FLType)shipper).address.description;
+                    klConsigneFSRARID.Values.ExtraText = string.IsNullOrWhiteSpace(((FLType)shipper).ClientRegId) ? Lang.НеУказан : ((FLType)shipper).ClientRegId;
+                    klConsigneINN.Values.ExtraText = string.IsNullOrWhiteSpace(((FLType)shipper).INN) ? Lang.НеУказан : ((FLType)shipper).INN;
                     klConsigneKPP.Values.ExtraText = "Не указан";
                 }
-                else if (obj is ULType)
+                else if (shipper is ULType)
                 {
-                    klConsigne.Values.ExtraText = string.IsNullOrWhiteSpace(((ULType)obj).FullName) ? Lang.НеУказан : ((ULType)obj).FullName;
-                    klConsigneAddress.Values.ExtraText = string.IsNullOrWhiteSpace(((ULType)obj).address.description) ? Lang.НеУказан : ((ULType)obj).address.description;
-                    klConsigneFSRARID.Values.ExtraText = string.IsNullOrWhiteSpace(((ULType)obj).ClientRegId) ? Lang.НеУказан : ((ULType)obj).ClientRegId;
-                    klConsigneINN.Values.ExtraText = string.IsNullOrWhiteSpace(((ULType)obj).INN) ? Lang.НеУказан : ((ULType)obj).INN;
-                    klConsigneKPP.Values.ExtraText = string.IsNullOrWhiteSpace(((ULType)obj).KPP) ? Lang.НеУказан : ((ULType)obj).KPP;
+                    klConsigne.Values.ExtraText = string.IsNullOrWhiteSpace(((ULType)shipper).FullName) ? Lang.НеУказан : ((ULType)shipper).FullName;
+                    klConsigneAddress.Values.ExtraText = string.IsNullOrWhiteSpace(((ULType)shipper).address.description) ? Lang.НеУказан : ((ULType)shipper).address.description;
+                    klConsigneFSRARID.Values.ExtraText = string.IsNullOrWhiteSpace(((ULType)shipper).ClientRegId) ? Lang.НеУказан : ((ULType)shipper).ClientRegId;
+                    klConsigneINN.Values.ExtraText = string.IsNullOrWhiteSpace(((ULType)shipper).INN) ? Lang.НеУказан : ((ULType)shipper).INN;
+                    klConsigneKPP.Values.ExtraText = string.IsNullOrWhiteSpace(((ULType)shipper).KPP) ? Lang.НеУказан : ((ULType)shipper).KPP;
                 }
             }
 
