@@ -260,18 +260,18 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
 		private void GetLastOperation()
 		{
 			var maxDoc = 1;
-			var obj = (int)cbObjects.SelectedValue;
+			var objectId = (int)cbObjects.SelectedValue;
 			var oper = (int)cbTypeOperation.SelectedValue;
 
 			// Object 0 skips the lookup and shows the range 1..1.
-			if (obj == 0)
+			if (objectId == 0)
 			{
 				tbRangeMin.Text = maxDoc.ToString();
 				tbRangeMax.Text = maxDoc.ToString();
 				return;
 			}
 
-			maxDoc = Operations.MaxDocNumber(obj, oper);
+			maxDoc = Operations.MaxDocNumber(objectId, oper);
 			// Suggests the document before the highest number, with a floor of 1: a maximum of 10
 			// gives 9, while 1 or less gives 1.
 			maxDoc = maxDoc <= 1 ? 1 : maxDoc - 1;
