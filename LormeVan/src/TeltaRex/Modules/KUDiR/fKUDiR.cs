@@ -234,11 +234,11 @@ namespace LormeVan.TeltaRex.Modules.KUDiR
             kcbOperType.DataSource = signTypes;
             Partner_v3.GetAll();
            Object_v3.GetObjects();
-            var obj = TeltaRexData.Objects.Where(o => o.Status > 0).ToList();
-            obj.Insert(0, new Object_v3 { ID = 0, DisplayName = "Все" });
+            var objects = TeltaRexData.Objects.Where(o => o.Status > 0).ToList();
+            objects.Insert(0, new Object_v3 { ID = 0, DisplayName = "Все" });
             kcbObject.ValueMember = "ID";
             kcbObject.DisplayMember = "DisplayName";
-            kcbObject.DataSource = obj;
+            kcbObject.DataSource = objects;
             kcbUser.ValueMember = "ID";
             kcbUser.DisplayMember = "DisplayName";
             kcbUser.DataSource = users;
