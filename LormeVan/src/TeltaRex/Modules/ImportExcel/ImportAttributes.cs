@@ -11,15 +11,15 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
 		public static bool InsertAttributes()
 		{
 			
-			int num = 0;
+			int rowNumber = 0;
 			int rows = FImportExcel.DTViewData.Rows.Count;
 			// Rows are handled in order, and each row opens and fills its own product. A failed
 			// product insert skips only that row, but a failed variant insert stops the whole
 			// import with rows already saved.
 			foreach (DataRow dtRow in FImportExcel.DTViewData.Rows)
 			{
-				num++;
-				GlobalEvent.UpdateProgress($"Обработка строки: {num} из {rows}");
+				rowNumber++;
+				GlobalEvent.UpdateProgress($"Обработка строки: {rowNumber} из {rows}");
 				int iIDGood = 0;
 				string iValue = "";
 				string iBarcode = "";
