@@ -271,17 +271,17 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
             if (string.IsNullOrWhiteSpace(file)) return 0;
             if (registr == EnumInfoTypeDocs.InfoTypeDocs.R1)
             {
-                var list = new TeltaRexBindingList<QuantityR1>();
+                var quantitiesR1 = new TeltaRexBindingList<QuantityR1>();
                 foreach (var st in GetDataInTTN.GetStockPositionType1(file) ?? new StockPositionType1[0])
-                    list.Add(new QuantityR1 { St1 = st });
-                bsQuantityR1Good.DataSource = list;
-                return list.Count;
+                    quantitiesR1.Add(new QuantityR1 { St1 = st });
+                bsQuantityR1Good.DataSource = quantitiesR1;
+                return quantitiesR1.Count;
             }
-            var list2 = new TeltaRexBindingList<QuantityR2>();
+            var quantitiesR2 = new TeltaRexBindingList<QuantityR2>();
             foreach (var st in GetDataInTTN.GetShopPositionType(file) ?? new ShopPositionType[0])
-                list2.Add(new QuantityR2 { St = st });
-            bsQuantityR2Good.DataSource = list2;
-            return list2.Count;
+                quantitiesR2.Add(new QuantityR2 { St = st });
+            bsQuantityR2Good.DataSource = quantitiesR2;
+            return quantitiesR2.Count;
         }
 
         /// <summary>Перезапрос ТТН (QueryResendDoc) по списку</summary>
