@@ -1060,7 +1060,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public static TeltaRexBindingList<Position_v2> GetPos(WayBillType_v3 wayb, WayBillInformF2RegType form2, BindingSource BsGoods, BindingSource BsProp)
         {
             var result = new TeltaRexBindingList<Position_v2>();
-            var num = 1;
+            var rowNumber = 1;
             foreach (var pos in wayb.Content)
             {
                 var BottlingDate = DateTime.Now;
@@ -1072,7 +1072,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 var OldPriceIn = decimal.Zero;
                 var position = new Position_v2
                 {
-                    RowNumber = num,
+                    RowNumber = rowNumber,
                     Identity = pos.Identity,
                     FullName = pos.Product.FullName,
                     ShortName = pos.Product.ShortName,
@@ -1093,7 +1093,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                     SumPriceIn = pos.InformF2?.MarkInfo != null ? (pos.InformF2?.MarkInfo?[0].amclist == null ? pos.Quantity * pos.Price : decimal.Zero) : pos.Quantity * pos.Price,
                     AmcList = GetExcise(pos)
                 };
-                num++;
+                rowNumber++;
                 // The form 2 lookup and the goods lookup run after the position is built. Their
                 // results overwrite or add fields, so these assignments must stay after the
                 // initializer.
@@ -1129,7 +1129,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public static TeltaRexBindingList<Position_v2> GetPos(WayBillType_v4 wayb, WayBillInformF2RegType form2, BindingSource BsGoods, BindingSource BsProp)
         {
             var result = new TeltaRexBindingList<Position_v2>();
-            var num = 1;
+            var rowNumber = 1;
             foreach (var pos in wayb.Content)
             {
                 var BottlingDate = DateTime.Now;
@@ -1141,7 +1141,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 var OldPriceIn = decimal.Zero;
                 var position = new Position_v2
                 {
-                    RowNumber = num,
+                    RowNumber = rowNumber,
                     Identity = pos.Identity,
                     FullName = pos.Product.FullName,
                     ShortName = pos.Product.ShortName,
@@ -1162,7 +1162,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                     SumPriceIn = pos.InformF2?.MarkInfo != null ? (pos.InformF2?.MarkInfo?[0].amclist == null ? pos.Quantity * pos.Price : decimal.Zero) : pos.Quantity * pos.Price,
                     AmcList = GetExcise(pos)
                 };
-                num++;
+                rowNumber++;
                 GetForm2(pos.Identity, form2, out BottlingDate, out FormB);
                 position.BottlingDate = BottlingDate;
                 position.FormBRegInfo = FormB;
@@ -1420,12 +1420,12 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
         public static TeltaRexBindingList<Position_v2> GetPosition_v2(List<Position> listpos)
         {
             var result = new TeltaRexBindingList<Position_v2>();
-            var num = 1;
+            var rowNumber = 1;
             foreach (var pos in listpos)
             {
                 var position = new Position_v2
                 {
-                    RowNumber = num,
+                    RowNumber = rowNumber,
                     ID = string.IsNullOrWhiteSpace(pos.ID) ? 0 : Convert.ToInt32(pos.ID),
                     Identity = pos.Identity,
                     BottlingDate = Convert.ToDateTime(pos.BottlingDate),
@@ -1453,7 +1453,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                     Producer = GetOrgInfo_v2(pos.Producer),
                     PackID = pos.PackID
                 };
-                num++;
+                rowNumber++;
                 result.Add(position);
             }
             return result;
