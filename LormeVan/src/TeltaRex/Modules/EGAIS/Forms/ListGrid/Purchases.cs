@@ -448,12 +448,12 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
         /// <returns></returns>
         public static OrgInfoRus_v2 GetOrgInfoRus_v2(Partner partner)
         {
-            object obj = null;
+            object orgItem = null;
             // A partner without a KPP is written as a person with an INN; one with a KPP is
             // written as a legal entity.
             if (string.IsNullOrWhiteSpace(partner.KPP))
             {
-                obj = new FLType
+                orgItem = new FLType
                 {
                     FullName = partner.FullName,
                     ShortName = partner.ShortName,
@@ -469,7 +469,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
             }
             else
             {
-                obj = new ULType()
+                orgItem = new ULType()
                 {
                     FullName = partner.FullName,
                     ShortName = partner.ShortName,
@@ -487,7 +487,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
 
             return new OrgInfoRus_v2
             {
-                Item = obj
+                Item = orgItem
             };
         }
         /// <summary>
@@ -497,14 +497,14 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
         /// <returns></returns>
         public static OrgInfo_v2 GetOrgInfo_v2(Partner partner)
         {
-            object obj = null;
+            object orgItem = null;
             // Without both KPP and INN the partner is written as a foreign organisation, whose
             // address has no region code.
             if (string.IsNullOrWhiteSpace(partner.KPP))
             {
                 if (string.IsNullOrWhiteSpace(partner.INN))
                 {
-                    obj = new FOType()
+                    orgItem = new FOType()
                     {
                         FullName = partner.FullName,
                         ShortName = partner.ShortName,
@@ -518,7 +518,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
                 }
                 else
                 {
-                    obj = new FLType
+                    orgItem = new FLType
                     {
                         FullName = partner.FullName,
                         ShortName = partner.ShortName,
@@ -535,7 +535,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
             }
             else
             {
-                obj = new ULType()
+                orgItem = new ULType()
                 {
                     FullName = partner.FullName,
                     ShortName = partner.ShortName,
@@ -553,7 +553,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
 
             return new OrgInfo_v2
             {
-                Item = obj
+                Item = orgItem
             };
         }
         /// <summary>
