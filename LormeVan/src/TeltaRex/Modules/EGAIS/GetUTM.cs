@@ -213,10 +213,10 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
 
                         int x = ss.LastIndexOf("/") + 1;
                         int utmtype = ss.Substring(0, x - 2).LastIndexOf("/") + 1;
-                        string str = ss.Substring(x, ss.Length - x);
+                        string documentNumber = ss.Substring(x, ss.Length - x);
 
                         var len = (urlUTM.Length + ("/opt/" + InOut + "/").Length ) ;
-                        dt.Rows.Add(ss, str, ss.Substring(utmtype, x-len-1),replyID);
+                        dt.Rows.Add(ss, documentNumber, ss.Substring(utmtype, x-len-1),replyID);
                     }
                 }
             }
