@@ -149,9 +149,9 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
 
 				serializationData.FormDetailsTTN.windowState = this.WindowState;
 
-				string text = Serializing_v2.ToSerializeJson(serializationData, Newtonsoft.Json.Formatting.Indented);
+				string json = Serializing_v2.ToSerializeJson(serializationData, Newtonsoft.Json.Formatting.Indented);
 
-				System.IO.File.WriteAllText(Paths.GetPathSerialization + this.Name + ".json", text);
+				System.IO.File.WriteAllText(Paths.GetPathSerialization + this.Name + ".json", json);
 			}
 			catch (Exception ex)
 			{
