@@ -281,14 +281,14 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Models.GetData {
             if (!string.IsNullOrWhiteSpace(s.Signature)) {
                 var listflag = GetUTM.GetOutDoc(CurrentSettings_v2.Egais_UTM, $"?replyId={s.Signature}");
                 if(listflag != null && listflag.Length > 0) {
-                    foreach(string flag in listflag) {
+                    foreach(string outDocUrl in listflag) {
                         string URL = string.Empty;
-                        ReplyAP data = GetDataInTTN.GetReplyAP(flag, ref URL);
+                        ReplyAP data = GetDataInTTN.GetReplyAP(outDocUrl, ref URL);
 
                         TicketType tick = null;
                         if(data == null) {
                             AppLogs.MessageLog("Не удалось получить ответ по товару " + s.AlcoCode, ELogStatus.Warning, false);
-                            tick = GetDataInTTN.GetTicket(flag, ref URL);
+                            tick = GetDataInTTN.GetTicket(outDocUrl, ref URL);
                             if(tick != null) {
                                 s.Status = EnumerationStatusQueryGoods.GetDescription(EnumerationStatusQueryGoods.StatusQueryGoods.RejectUTM);
                                 s.StatusInt = (int)EnumerationStatusQueryGoods.StatusQueryGoods.RejectUTM;
@@ -296,7 +296,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Models.GetData {
                                 // The outgoing document is deleted from the transport module only
                                 // after it has been handled. Unreadable flags are left in place,
                                 // so a later poll can retry them.
-                                GetUTM.StartAsyncDeleteUTM(flag);
+                                GetUTM.StartAsyncDeleteUTM(outDocUrl);
                                 return false;
                             }
                             continue;
@@ -333,7 +333,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Models.GetData {
                         s.GoodDisplayName = data.Products[0].FullName;
                             s.CodeAP = data.Products[0].ProductVCode;
 
-                        GetUTM.StartAsyncDeleteUTM(flag);
+                        GetUTM.StartAsyncDeleteUTM(outDocUrl);
                         return true;
                     }
                 }
@@ -402,8 +402,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Models.GetData {
                     // The new ID is copied to every item whose importer or producer has the same FSRAR ID, so
                     // later items in this pass update that partner instead of adding a duplicate.
                     // Items that have this ID as their producer get it on Producer.ID.
-                    var list = listgood.Where(x => x.Importer.ProducerFsrarID == q.Importer.ProducerFsrarID || x.Producer.ProducerFsrarID == q.Importer.ProducerFsrarID);
-                    foreach (var g in list) {
+                    var sameFsrarGoods = listgood.Where(x => x.Importer.ProducerFsrarID == q.Importer.ProducerFsrarID || x.Producer.ProducerFsrarID == q.Importer.ProducerFsrarID);
+                    foreach (var g in sameFsrarGoods) {
                         if(g.Importer.ProducerFsrarID == q.Importer.ProducerFsrarID) g.Importer.ID = partner.ID;
                         if(g.Producer.ProducerFsrarID == q.Importer.ProducerFsrarID) g.Producer.ID = partner.ID;
                     }
@@ -430,8 +430,8 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Models.GetData {
                     q.Producer.ID = partner.ID;
                     // Same spreading for the producer. The new ID is set on Producer.ID or
                     // Importer.ID of matching items, whichever holds that FSRAR ID.
-                    var list = listgood.Where(x => x.Importer.ProducerFsrarID == q.Producer.ProducerFsrarID || x.Producer.ProducerFsrarID == q.Producer.ProducerFsrarID);
-                    foreach (var g in list) {
+                    var sameFsrarGoods = listgood.Where(x => x.Importer.ProducerFsrarID == q.Producer.ProducerFsrarID || x.Producer.ProducerFsrarID == q.Producer.ProducerFsrarID);
+                    foreach (var g in sameFsrarGoods) {
                         if(g.Producer.ProducerFsrarID == q.Producer.ProducerFsrarID) g.Producer.ID = partner.ID;
                         if(g.Importer.ProducerFsrarID == q.Producer.ProducerFsrarID) g.Importer.ID = partner.ID;
                     }
