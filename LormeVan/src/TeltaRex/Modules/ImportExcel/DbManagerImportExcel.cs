@@ -244,7 +244,7 @@ select get_dynamic_goods_query()
         /// property type and each price group. Returns null only on a SqlException.
         /// </summary>
         public static DataTable GetExportGoods() {
-            DataTable dataTable = new DataTable();
+            DataTable goodsTable = new DataTable();
             try {
                 string SQL;
                 if(CurrentSettings_v2.DatabaseType == 2) {
@@ -254,10 +254,10 @@ select get_dynamic_goods_query()
                             // On PostgreSQL the first command only builds the query text. The
                             // second command runs that text on the same provider to fill the
                             // table.
-                            object result = cm.ExecuteScalar();
-                            using (IDbCommand cm2 = qp.CreateCommand(result.ToString(), CommandType.Text)) {
-                                cm2.Fill(dataTable);
-                                return dataTable;
+                            object exportQuery = cm.ExecuteScalar();
+                            using (IDbCommand cm2 = qp.CreateCommand(exportQuery.ToString(), CommandType.Text)) {
+                                cm2.Fill(goodsTable);
+                                return goodsTable;
                             }
                         }
                     }
@@ -268,8 +268,8 @@ select get_dynamic_goods_query()
                 // This SQL Server path runs only when the PostgreSQL branch above did not return.
                 using (QueryProvider qp = new QueryProvider()) {
                     using (IDbCommand cm = qp.CreateCommand(SQL, CommandType.Text)) {
-                        cm.Fill(dataTable);
-                        return dataTable;
+                        cm.Fill(goodsTable);
+                        return goodsTable;
                     }
                 }
             }
