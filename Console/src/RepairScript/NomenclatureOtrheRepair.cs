@@ -30,12 +30,12 @@ namespace Console.RepairScript
                 newTextScripts(curQuery);
                 // QueryNoResult returns an object, so the cast assumes it is a boxed int row count
                 // or null. Null is counted as zero rows.
-                int result = (res == null) ? 0 : (int)res;
+                int rowsChanged = (res == null) ? 0 : (int)res;
                 newTextResult("Готово");
 
                 // A log entry is written only when at least one row changed, so running the repair
                 // again on clean data leaves no new log record.
-                if (result == 0) return;
+                if (rowsChanged == 0) return;
                 curQuery = string.Format("INSERT INTO [ApplicationLog] ([Message], [UserID], [UserRealtime], [MessageSource]) " +
                         "VALUES ('Исправлены пустые имена товаров', {0}, GETDATE(), '{1}')", 1, "TeltaRex Console");
                 queryCommand.QueryNoResult(curQuery);
@@ -64,16 +64,16 @@ namespace Console.RepairScript
                 string curQuery = string.Format("UPDATE [Goods] SET [Measure1]='{0}' WHERE [Measure1]=''", measureValue);
                 object res = queryCommand.QueryNoResult(curQuery);
                 newTextScripts(curQuery);
-                int result = (res == null) ? 0 : (int)res;
+                int rowsChanged = (res == null) ? 0 : (int)res;
 
                 curQuery = string.Format("UPDATE [Goods] SET  [Measure2]='{0}' WHERE [Measure2]=''", measureValue);
                 res = queryCommand.QueryNoResult(curQuery);
                 newTextScripts(curQuery);
-                result += (res == null) ? 0 : (int)res;
+                rowsChanged += (res == null) ? 0 : (int)res;
 
                 newTextResult("Готово");
 
-                if (result == 0) return;
+                if (rowsChanged == 0) return;
                 curQuery = string.Format("INSERT INTO [ApplicationLog] ([Message], [UserID], [UserRealtime], [MessageSource]) " +
                         "VALUES ('Исправлены пустые единицы измерения', {0}, GETDATE(), '{1}')", 1, "TeltaRex Console");
                 queryCommand.QueryNoResult(curQuery);
@@ -92,7 +92,7 @@ namespace Console.RepairScript
 
                 ExecuteQuery queryCommand = new ExecuteQuery();
 
-                int result = 0;
+                int rowsChanged = 0;
                 // '?' appears twice, so its UPDATE runs twice. The second run matches nothing.
                 // Characters that fall to the default branch are removed, not replaced.
                 char[] strToDel = { '?', '%', '/', '*', '?', '\'', '#', '№', '`', '~', '|', '{', '}', '[', ']', '<', '>' };
@@ -134,7 +134,7 @@ namespace Console.RepairScript
                             curQuery = "UPDATE [Goods] SET [Name]=REPLACE([Name], '''', ''), [Name2]=REPLACE([Name2], '''', '') WHERE [Name] LIKE '%['']%' OR [Name2] LIKE '%['']%'";
                             res = queryCommand.QueryNoResult(curQuery);
                             newTextScripts(curQuery);
-                            result += (res == null) ? 0 : (int)res;
+                            rowsChanged += (res == null) ? 0 : (int)res;
                             continue;
                         default:
                             newItem = string.Empty;
@@ -146,12 +146,12 @@ namespace Console.RepairScript
                     curQuery = string.Format("UPDATE [Goods] SET [Name]=REPLACE([Name], '{0}', '{1}'), [Name2]=REPLACE([Name2], '{2}', '{3}') WHERE [Name] LIKE '%[{4}]%' OR [Name2] LIKE '%[{5}]%'", item, newItem, item, newItem, item, item);
                     res = queryCommand.QueryNoResult(curQuery);
                     newTextScripts(curQuery);
-                    result += (res == null) ? 0 : (int)res;
+                    rowsChanged += (res == null) ? 0 : (int)res;
                 }
 
                 newTextResult("Готово");
 
-                if (result == 0) return;
+                if (rowsChanged == 0) return;
                 string newQuery = string.Format("INSERT INTO [ApplicationLog] ([Message], [UserID], [UserRealtime], [MessageSource]) " +
                         "VALUES ('Исправлены символы в имени товаров', {0}, GETDATE(), '{1}')", 1, "TeltaRex Console");
                 queryCommand.QueryNoResult(newQuery);
@@ -170,7 +170,7 @@ namespace Console.RepairScript
 
                 ExecuteQuery queryCommand = new ExecuteQuery();
 
-                int result = 0;
+                int rowsChanged = 0;
                 // Unlike names, codes also lose '.' and ','. Those characters fall to the default
                 // branch and are deleted.
                 char[] strToDel = { '?', '%', '/', '*', '?', '\'', '#', '№', '`', '~', '|', '{', '}', '[', ']', '<', '>', '.', ',' };
@@ -209,7 +209,7 @@ namespace Console.RepairScript
                             curQuery = "UPDATE [Goods] SET [Code]=REPLACE([Code], '''', '') WHERE [Code] LIKE '%['']%'";
                             res = queryCommand.QueryNoResult(curQuery);
                             newTextScripts(curQuery);
-                            result += (res == null) ? 0 : (int)res;
+                            rowsChanged += (res == null) ? 0 : (int)res;
                             continue;
                         default:
                             newItem = string.Empty;
@@ -219,12 +219,12 @@ namespace Console.RepairScript
                     curQuery = string.Format("UPDATE [Goods] SET [Code]=REPLACE([Code], '{0}', '{1}') WHERE [Code] LIKE '%[{2}]%'", item, newItem, item);
                     res = queryCommand.QueryNoResult(curQuery);
                     newTextScripts(curQuery);
-                    result += (res == null) ? 0 : (int)res;
+                    rowsChanged += (res == null) ? 0 : (int)res;
                 }
 
                 newTextResult("Готово");
 
-                if (result == 0) return;
+                if (rowsChanged == 0) return;
 
                 string newQuery = string.Format("INSERT INTO [ApplicationLog] ([Message], [UserID], [UserRealtime], [MessageSource]) " +
                         "VALUES ('Исправлены символы в кодах товаров', {0}, GETDATE(), '{1}')", 1, "TeltaRex Console");
@@ -252,9 +252,9 @@ namespace Console.RepairScript
 
                 newTextResult("Готово");
 
-                int result = (res == null) ? 0 : (int)res;
+                int rowsChanged = (res == null) ? 0 : (int)res;
 
-                if (result == 0) return;
+                if (rowsChanged == 0) return;
 
                 string newQuery = string.Format("INSERT INTO [ApplicationLog] ([Message], [UserID], [UserRealtime], [MessageSource]) " +
                         "VALUES ('Исправлен коэфф. трансформации = 0', {0}, GETDATE(), '{1}')", 1, "TeltaRex Console");
@@ -277,10 +277,10 @@ namespace Console.RepairScript
                 string curQuery = "UPDATE [Goods] SET [GroupID] = -1 WHERE ABS([GroupID]) NOT IN (SELECT [ID] FROM [GoodsGroups])";
                 object res = queryCommand.QueryNoResult(curQuery);
                 newTextScripts(curQuery);
-                int result = (res == null) ? 0 : (int)res;
+                int rowsChanged = (res == null) ? 0 : (int)res;
                 this.newTextResult("Готово");
 
-                if (result == 0) return;
+                if (rowsChanged == 0) return;
                 curQuery = string.Format("INSERT INTO [ApplicationLog] ([Message], [UserID], [UserRealtime], [MessageSource]) " +
                         "VALUES ('Исправлены товары с несуществующими группами', {0}, GETDATE(), '{1}')", 1, "TeltaRex Console");
                 queryCommand.QueryNoResult(curQuery);
@@ -312,11 +312,11 @@ namespace Console.RepairScript
 
                 object res = queryCommand.QueryNoResult(curQuery);
                 newTextScripts(curQuery);
-                int result = (res == null) ? 0 : (int)res;
+                int rowsChanged = (res == null) ? 0 : (int)res;
 
                 this.newTextResult("Готово");
 
-                if (result == 0) return;
+                if (rowsChanged == 0) return;
 
                 curQuery = string.Format("INSERT INTO [ApplicationLog] ([Message], [UserID], [UserRealtime], [MessageSource]) " +
                         "VALUES ('Удалены дубли рецептов', {0}, GETDATE(), '{1}')", 1, "TeltaRex Console");
@@ -345,11 +345,11 @@ namespace Console.RepairScript
                 object res = queryCommand.QueryNoResult(curQuery);
                 newTextScripts(curQuery);
 
-                int result = (res == null) ? 0 : (int)res;
+                int rowsChanged = (res == null) ? 0 : (int)res;
 
                 this.newTextResult("Готово");
 
-                if (result == 0) return;
+                if (rowsChanged == 0) return;
 
                 curQuery = string.Format("INSERT INTO [ApplicationLog] ([Message], [UserID], [UserRealtime], [MessageSource]) " +
                         "VALUES ('Исправлены рецептурные товары без ингредиентов', {0}, GETDATE(), '{1}')", 1, "TeltaRex Console");
@@ -380,11 +380,11 @@ namespace Console.RepairScript
 
                 object res = queryCommand.QueryNoResult(stringBuilder.ToString());
                 newTextScripts(stringBuilder.ToString());
-                int result = (res == null) ? 0 : (int)res;
+                int rowsChanged = (res == null) ? 0 : (int)res;
 
                 this.newTextResult("Готово");
 
-                if (result == 0) return;
+                if (rowsChanged == 0) return;
 
                 queryCommand.QueryNoResult("INSERT INTO [ApplicationLog] ([Message], [UserID], [UserRealtime], [MessageSource]) " +
                         "VALUES ('Удалены товары, не участвовавшие в операциях', 1, GETDATE(), 'TeltaRex Console')");
@@ -425,11 +425,11 @@ namespace Console.RepairScript
 
                 object res = queryCommand.QueryNoResult(stringBuilder.ToString());
                 newTextScripts(stringBuilder.ToString());
-                int result = (res == null) ? 0 : (int)res;
+                int rowsChanged = (res == null) ? 0 : (int)res;
 
                 this.newTextResult("Готово");
 
-                if (result == 0) return;
+                if (rowsChanged == 0) return;
 
                 queryCommand.QueryNoResult("INSERT INTO [ApplicationLog] ([Message], [UserID], [UserRealtime], [MessageSource]) " +
                         "VALUES ('Изменены статусы товаров', 1, GETDATE(), 'TeltaRex Console')");
@@ -458,11 +458,11 @@ namespace Console.RepairScript
 
                 object res = queryCommand.QueryNoResult(stringBuilder.ToString());
                 newTextScripts(stringBuilder.ToString());
-                int result = (res == null) ? 0 : (int)res;
+                int rowsChanged = (res == null) ? 0 : (int)res;
 
                 this.newTextResult("Готово");
 
-                if (result == 0) return;
+                if (rowsChanged == 0) return;
 
                 queryCommand.QueryNoResult("INSERT INTO [ApplicationLog] ([Message], [UserID], [UserRealtime], [MessageSource]) " +
                         "VALUES ('Изменены группы НДС', 1, GETDATE(), 'TeltaRex Console')");
@@ -491,11 +491,11 @@ namespace Console.RepairScript
 
                 object res = queryCommand.QueryNoResult(stringBuilder.ToString());
                 newTextScripts(stringBuilder.ToString());
-                int result = (res == null) ? 0 : (int)res;
+                int rowsChanged = (res == null) ? 0 : (int)res;
 
                 this.newTextResult("Готово");
 
-                if (result == 0) return;
+                if (rowsChanged == 0) return;
 
                 queryCommand.QueryNoResult("INSERT INTO [ApplicationLog] ([Message], [UserID], [UserRealtime], [MessageSource]) " +
                         "VALUES ('Изменены единицы измерения', 1, GETDATE(), 'TeltaRex Console')");
@@ -538,7 +538,7 @@ namespace Console.RepairScript
 
                     res = queryCommand.QueryNoResult(curQuery);
                     newTextScripts(curQuery);
-                    int result = (res == null) ? 0 : (int)res;
+                    int rowsChanged = (res == null) ? 0 : (int)res;
 
                     newTextCounter(string.Format("Выполнено изменение группы НДС {0} из {1}", InfoItemIsRowsPrc++, dtGoods.Rows.Count));
                 }
