@@ -41,15 +41,15 @@ namespace Console.RepairScript
 
                 string InfoRepairOper = string.Empty;
 
-                int result = 0;
+                int rowsUpdated = 0;
                 // WHERE 1 = 1 lets every optional filter start with AND.
                 string curQuery = string.Format("UPDATE [Operations] SET {0} WHERE 1 = 1 {1}", updateFields, dateRange);
 
                 object res = queryCommand.QueryNoResult(curQuery);
                 newTextScripts(curQuery);
 
-                result = (res == null) ? 0 : (int)res;
-                InfoRepairOper = string.Format("Обновлено {0} записей в Operations", result) + Environment.NewLine;
+                rowsUpdated = (res == null) ? 0 : (int)res;
+                InfoRepairOper = string.Format("Обновлено {0} записей в Operations", rowsUpdated) + Environment.NewLine;
 
                 // The same SET and filter are used for Payments and Cashbook, so those tables need
                 // the same Date, UserRealTime and objectID columns.
@@ -57,15 +57,15 @@ namespace Console.RepairScript
                 res = queryCommand.QueryNoResult(curQuery);
                 newTextScripts(curQuery);
 
-                result = (res == null) ? 0 : (int)res;
-                InfoRepairOper += string.Format("Обновлено {0} записей в Payments", result) + Environment.NewLine;
+                rowsUpdated = (res == null) ? 0 : (int)res;
+                InfoRepairOper += string.Format("Обновлено {0} записей в Payments", rowsUpdated) + Environment.NewLine;
 
                 curQuery = string.Format("UPDATE [Cashbook] SET {0} WHERE 1 = 1 {1}", updateFields, dateRange);
                 res = queryCommand.QueryNoResult(curQuery);
                 newTextScripts(curQuery);
 
-                result = (res == null) ? 0 : (int)res;
-                InfoRepairOper += string.Format("Обновлено {0} записей в CashBook", result);
+                rowsUpdated = (res == null) ? 0 : (int)res;
+                InfoRepairOper += string.Format("Обновлено {0} записей в CashBook", rowsUpdated);
 
                 // Each table's row count is shown separately, so a table with zero updated rows
                 // still appears.
