@@ -256,7 +256,7 @@ namespace Console
         {
             try
             {
-                object val = e.Value;
+                object cellValue = e.Value;
                 // Sorting is turned off for the settings grid because sorting would pull section
                 // headings away from their rows.
                 if (((DataGridView)sender).Name == "dgvConfig")
@@ -282,7 +282,7 @@ namespace Console
                 }
                 // Database nulls are shown as the text "NULL" on orange, so they differ from empty
                 // strings.
-                if (val != null && val.Equals(e.CellStyle.DataSourceNullValue))
+                if (cellValue != null && cellValue.Equals(e.CellStyle.DataSourceNullValue))
                 {
                     DataGridViewCellStyle nullStyle = new DataGridViewCellStyle();
                     nullStyle.NullValue = "NULL";
@@ -295,7 +295,7 @@ namespace Console
                 {
                     // Any value that parses as a date, including some strings, is given the
                     // general date/time format.
-                    if (val != null && DateTime.TryParse(val.ToString(), out _))
+                    if (cellValue != null && DateTime.TryParse(cellValue.ToString(), out _))
                     {
                         DataGridViewCellStyle dateStyle = new DataGridViewCellStyle();
                         dateStyle.Format = "G";
@@ -1302,13 +1302,13 @@ namespace Console
                 return;
             }
 
-            string text = tvTables.SelectedNode.Text;
-            table = text;
-            if (text.Split('.').Length > 1)
+            string nodeName = tvTables.SelectedNode.Text;
+            table = nodeName;
+            if (nodeName.Split('.').Length > 1)
             {
                 // A schema-qualified name from the tree such as "sales.Orders" becomes
                 // "sales.[Orders]"; dbo tables have no prefix because the tree query drops it.
-                table = text.Split('.')[0] + ".[" + text.Split('.')[1] + "]";
+                table = nodeName.Split('.')[0] + ".[" + nodeName.Split('.')[1] + "]";
             }
             List<string> columns = new List<string>();
             List<string> columns2 = new List<string>();
