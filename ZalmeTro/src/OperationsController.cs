@@ -221,8 +221,8 @@ namespace ZalmeTro.Controllers
                 int priceGroupId = 2;
                 if (objectid != 0)
                 {
-                    var obj = await db.Objects.AsNoTracking().Where(x => x.ID == objectid).ToListAsync();
-                    if (obj != null) { priceGroupId = obj.FirstOrDefault().PriceGroupID; }
+                    var objects = await db.Objects.AsNoTracking().Where(x => x.ID == objectid).ToListAsync();
+                    if (objects != null) { priceGroupId = objects.FirstOrDefault().PriceGroupID; }
                 }
 
                 var prices = await db.Prices.AsNoTracking().Where(x => x.PriceGroupID == priceGroupId && menuGoodsIDs.Contains(x.GoodID)).ToListAsync();
@@ -282,8 +282,8 @@ namespace ZalmeTro.Controllers
                 int priceGroupId = 2;
                 if (objectid != 0)
                 {
-                    var obj = await db.Objects.AsNoTracking().Where(x => x.ID == objectid).ToListAsync();
-                    if (obj != null) { priceGroupId = obj.FirstOrDefault().PriceGroupID; }
+                    var objects = await db.Objects.AsNoTracking().Where(x => x.ID == objectid).ToListAsync();
+                    if (objects != null) { priceGroupId = objects.FirstOrDefault().PriceGroupID; }
                 }
                 var prices = await db.Prices.AsNoTracking().Where(x => x.PriceGroupID == priceGroupId && menuGoodsIDs.Contains(x.GoodID)).ToListAsync();
                 List<GoodsDict> ListGoods = new List<GoodsDict>();
@@ -372,8 +372,7 @@ namespace ZalmeTro.Controllers
                         }
                         else
                         {
-                            var flag = listDetatils.Any(x => x.OrderID == ord.ID);
-                            if (flag)
+                            if (listDetatils.Any(x => x.OrderID == ord.ID))
                                 table.OrdStatus = OrderStatus.OrderNoEmpty;
                             else
                                 table.OrdStatus = OrderStatus.OrderEmpty;
@@ -778,8 +777,7 @@ namespace ZalmeTro.Controllers
                 }
                 else
                 {
-                    var flag = listDetatils.Any(x => x.OrderID == order.ID);
-                    if (flag)
+                    if (listDetatils.Any(x => x.OrderID == order.ID))
                         table.OrdStatus = OrderStatus.OrderNoEmpty;
                     else
                         table.OrdStatus = OrderStatus.OrderEmpty;
@@ -1202,13 +1200,13 @@ namespace ZalmeTro.Controllers
         public async Task<ActionResult> GetCheckConnection()
         {
 
-            var str = db.Database.GetConnectionString();
+            var connectionString = db.Database.GetConnectionString();
             if (db.Database.CanConnect() == false)
             {
-                return BadRequest($"Нет подключения к базе данных [{str}]");
+                return BadRequest($"Нет подключения к базе данных [{connectionString}]");
             }
 
-            return new OkObjectResult(str);
+            return new OkObjectResult(connectionString);
         }
     }
 }
