@@ -196,10 +196,10 @@ namespace CylaRen.Methods
 
                 var response = client.Get(request);
 
-                var str = response.Content;
+                var responseJson = response.Content;
                 // If the body is empty or is not JSON, result or result.status can be null. The
                 // NullReferenceException that follows is caught below and becomes false.
-                var result = JsonConvert.DeserializeObject<AuthorizationAnswerStamp>(str);
+                var result = JsonConvert.DeserializeObject<AuthorizationAnswerStamp>(responseJson);
 
                 if (result.status.code != 0)
                 {
@@ -228,11 +228,11 @@ namespace CylaRen.Methods
                 request.AddParameter("application/json", uploadData, ParameterType.RequestBody);
                 response = client.Post(request);
 
-                str = response.Content;
+                responseJson = response.Content;
 
                 AppLogs.MessageLog($"Ответ на запрос токена: {response.StatusCode}", ELogStatus.Warning, false);
 
-                var result2 = JsonConvert.DeserializeObject<AuthorizationAnswer>(str);
+                var result2 = JsonConvert.DeserializeObject<AuthorizationAnswer>(responseJson);
                 if (result2.status.code != 0)
                 {
                     //Видимо проблемы или не включен компонент подписи
@@ -431,9 +431,9 @@ namespace CylaRen.Methods
             request.Method = Method.GET;
             IRestResponse response = client.Get(request);
 
-            var str = response.Content;
+            var responseJson = response.Content;
 
-            var result = JsonConvert.DeserializeObject<ItemDocumentsPotok>(str);
+            var result = JsonConvert.DeserializeObject<ItemDocumentsPotok>(responseJson);
             row = (Datum)((dynamic)result.result).ToObject(typeof(Datum));
 
             return true;
@@ -495,8 +495,8 @@ namespace CylaRen.Methods
                     return false;
                 }
 
-                var str = response.Content;
-                var result1 = JsonConvert.DeserializeObject<ItemDocumentsPotok>(str);
+                var responseJson = response.Content;
+                var result1 = JsonConvert.DeserializeObject<ItemDocumentsPotok>(responseJson);
                 if (result1.status.code != 0)
                 {
                     AppLogs.MessageLog($"Ошибка отправки ИОП \n {result1.status.message}", ELogStatus.Error, false);
@@ -538,8 +538,8 @@ namespace CylaRen.Methods
                     return false;
                 }
 
-                var str = response.Content;
-                var result1 = JsonConvert.DeserializeObject<ItemDocumentsPotok>(str);
+                var responseJson = response.Content;
+                var result1 = JsonConvert.DeserializeObject<ItemDocumentsPotok>(responseJson);
                 if (result1.status.code != 0)
                 {
                     AppLogs.MessageLog($"Ошибка отправки Титула покупателя \n {result1.status.message}", ELogStatus.Error, false); 
@@ -614,12 +614,12 @@ namespace CylaRen.Methods
 
                 IRestResponse response = client.Post(request);
 
-                var str = response.Content;
-                var result1 = JsonConvert.DeserializeObject<ItemDocumentsPotok>(str);
+                var responseJson = response.Content;
+                var result1 = JsonConvert.DeserializeObject<ItemDocumentsPotok>(responseJson);
                 if (result1.status.code != 0)
                 {
                     AppLogs.MessageLog($"Ошибка в создании ИОП \n {result1.status.message}", ELogStatus.Error, false);
-                    AppLogs.MessageLog($@"{str}", ELogStatus.Warning, false);
+                    AppLogs.MessageLog($@"{responseJson}", ELogStatus.Warning, false);
                     return false;
                 }
 
@@ -683,8 +683,8 @@ namespace CylaRen.Methods
 
                 IRestResponse response = client.Post(request);
 
-                var str = response.Content;
-                var result1 = JsonConvert.DeserializeObject<ItemDocumentsPotok>(str);
+                var responseJson = response.Content;
+                var result1 = JsonConvert.DeserializeObject<ItemDocumentsPotok>(responseJson);
                 if (result1.status.code != 0)
                 {
                     AppLogs.MessageLog($"Ошибка в создании Титула покупателя \n {result1.status.message}", ELogStatus.Error, false);
@@ -789,8 +789,8 @@ namespace CylaRen.Methods
                     return;
                 }
 
-                var str = rightCoding.GetString(response.RawBytes);
-                documentContent = str;
+                var decodedContent = rightCoding.GetString(response.RawBytes);
+                documentContent = decodedContent;
                 documentContentByte = response.RawBytes;
                 documentContentType = response.ContentType;
             }
