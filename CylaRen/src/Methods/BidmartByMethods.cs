@@ -608,8 +608,8 @@ namespace CylaRen.Methods
             try
             {
                 byte[] bytes = Convert.FromBase64String(t);
-                string text = System.Text.Encoding.UTF8.GetString(bytes);
-                if (IsFullBlrwbrXml(text))
+                string decodedXml = System.Text.Encoding.UTF8.GetString(bytes);
+                if (IsFullBlrwbrXml(decodedXml))
                     return bytes;
             }
             catch (FormatException) { }

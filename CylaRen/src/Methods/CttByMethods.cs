@@ -567,8 +567,8 @@ namespace CylaRen.Methods
             try
             {
                 byte[] decoded = Convert.FromBase64String(t);
-                string text = Encoding.UTF8.GetString(decoded);
-                if (IsFullBlrwbrXml(text))
+                string decodedXml = Encoding.UTF8.GetString(decoded);
+                if (IsFullBlrwbrXml(decodedXml))
                     return decoded;
             }
             catch (FormatException) { }
