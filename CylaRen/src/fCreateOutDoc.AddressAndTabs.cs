@@ -78,7 +78,7 @@ namespace CylaRen
 
         private void NextTab()
         {
-            string str = ((Control)knMain.SelectedPage).Name;
+            string selectedPageName = ((Control)knMain.SelectedPage).Name;
             // The document header is checked before any page, so a header error blocks every step
             // and the current page's check is not run.
             if (!CheckDataInfoDoc(out Control control))
@@ -87,7 +87,7 @@ namespace CylaRen
                     BlinkControl(control);
             }
             else
-                switch (str)
+                switch (selectedPageName)
                 {
                     case "kpInfoSender":
                         if (CheckDataInfoSender(out control))
