@@ -160,11 +160,11 @@ namespace MiriNor
                     cmd.Parameters.AddWithValue("@ReceiptType", (int)LormeVan.DeviceManager.EReceiptType.ReportZ);
                     cmd.Parameters.AddWithValue("@MachineName", machineName);
                     cmd.Parameters.AddWithValue("@dtStart", dtStart);
-                    object obj = cmd.ExecuteScalar();
-                    if (obj == null)
+                    object createdDateTime = cmd.ExecuteScalar();
+                    if (createdDateTime == null)
                         return true;
 
-                    result = Convert.ToDateTime(obj);
+                    result = Convert.ToDateTime(createdDateTime);
 
                     return true;
                 }
@@ -196,10 +196,10 @@ namespace MiriNor
                     cmd.Parameters.AddWithValue("@ReceiptType", (int)LormeVan.DeviceManager.EReceiptType.ReportZ);
                     cmd.Parameters.AddWithValue("@MachineName", machineName);
                     cmd.Parameters.AddWithValue("@dtStart", dtStart);
-                    object obj = cmd.ExecuteScalar();
-                    if (obj == null)
+                    object createdDateTime = cmd.ExecuteScalar();
+                    if (createdDateTime == null)
                         return true;
-                    result = Convert.ToDateTime(obj);
+                    result = Convert.ToDateTime(createdDateTime);
                     return true;
                 }
             }
