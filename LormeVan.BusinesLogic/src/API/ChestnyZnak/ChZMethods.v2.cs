@@ -193,15 +193,15 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
                 RestClient client = new RestClient(url);
                 RestRequest request = new RestRequest();
 
-                object obj;
+                object payload;
                 // The inn field is left out of the JSON altogether when the setting is blank, not
                 // sent as an empty string.
                 if (string.IsNullOrWhiteSpace(CurrentSettings_v2.ChZ_INN))
-                    obj = new { uuid = uuid, data = sData };
+                    payload = new { uuid = uuid, data = sData };
                 else
-                    obj = new { uuid = uuid, data = sData, inn = CurrentSettings_v2.ChZ_INN };
+                    payload = new { uuid = uuid, data = sData, inn = CurrentSettings_v2.ChZ_INN };
 
-                string body = JsonConvert.SerializeObject(obj);
+                string body = JsonConvert.SerializeObject(payload);
 
                 request.AddHeader("Content-Type", "application/json");
                 request.AddParameter("application/json", body, ParameterType.RequestBody);
@@ -359,8 +359,8 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
 
                     x509Certificate2.SubjectName.Format(true);
                     // Certificates whose subject has no CN= part are skipped and never match.
-                    int num = x509Certificate2.SubjectName.Name.IndexOf("CN=", 0, StringComparison.InvariantCulture);
-                    if (num == -1)
+                    int cnIndex = x509Certificate2.SubjectName.Name.IndexOf("CN=", 0, StringComparison.InvariantCulture);
+                    if (cnIndex == -1)
                     {
                         continue;
                     }
@@ -876,9 +876,9 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
             else
             {
                 ResultExcises el = iD.result.Last();
-                DateTime dt = el.emissionDate;
-                string str = el.sgtin;
-                return GetExciseList(dt, str);
+                DateTime lastEmissionDate = el.emissionDate;
+                string lastSgtin = el.sgtin;
+                return GetExciseList(lastEmissionDate, lastSgtin);
             }
         }
         /// <summary>
@@ -1051,9 +1051,9 @@ namespace LormeVan.BusinesLogic.API.ChestnyZnak
                 else
                     body.fiasId = curObject.AddressCode;
 
-                string str = JsonConvert.SerializeObject(body);
+                string docJson = JsonConvert.SerializeObject(body);
                 CreateDoc newDoc = new CreateDoc();
-                newDoc.doc = str;
+                newDoc.doc = docJson;
 
                 document = newDoc;
                 if (!SendDoc())
