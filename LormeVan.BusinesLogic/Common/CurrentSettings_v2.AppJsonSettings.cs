@@ -93,18 +93,18 @@ namespace LormeVan.BusinesLogic
         /// </summary>
         static public void SetSetting(string name, object value, bool isSave = true)
         {
-            string text = value is bool b ? (b ? "1" : "0") : Convert.ToString(value);
+            string valueText = value is bool b ? (b ? "1" : "0") : Convert.ToString(value);
             Setting setting = All.FirstOrDefault(s => s.Name == name);
             if (setting == null)
             {
                 Setting defaultSetting = Setting.DefaultSettings.FirstOrDefault(s => s.Name == name);
-                setting = new Setting(defaultSetting?.Sort ?? 0, name, text, defaultSetting?.Type ?? ESettingType.String, defaultSetting?.Group ?? string.Empty);
+                setting = new Setting(defaultSetting?.Sort ?? 0, name, valueText, defaultSetting?.Type ?? ESettingType.String, defaultSetting?.Group ?? string.Empty);
                 All.Add(setting);
             }
-            setting.Value = text;
+            setting.Value = valueText;
             DictSettings = DictSettings ?? new Dictionary<string, string>();
-            DictSettings[name] = text;
-            GlobalCommon.SetStaticVariable(name, text);
+            DictSettings[name] = valueText;
+            GlobalCommon.SetStaticVariable(name, valueText);
             if (isSave)
                 Setting.Save();
         }
