@@ -642,11 +642,11 @@ namespace LormeVan.BusinesLogic
                     connection.Open();
                     SqlCommand command = new SqlCommand("SELECT [ImageData] FROM [GoodsGroups] WHERE [ID] = @ID", connection);
                     command.Parameters.AddWithValue("@ID", ID);
-                    object obj = command.ExecuteScalar();
+                    object imageValue = command.ExecuteScalar();
 
                     // A missing row gives null from ExecuteScalar, and a null cast to byte[] stays
                     // null, so no image is returned.
-                    byte[] imgData = DBNull.Value.Equals(obj) ? null : (byte[])obj;
+                    byte[] imgData = DBNull.Value.Equals(imageValue) ? null : (byte[])imageValue;
 
 
                     if (imgData != null)
