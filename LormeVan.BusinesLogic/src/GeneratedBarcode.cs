@@ -96,14 +96,14 @@ public static partial class GeneratedBarcode {
             if (!char.IsNumber(code[i]))
                 return false;
 
-            int num = (int)char.GetNumericValue(code[i]);
+            int digit = (int)char.GetNumericValue(code[i]);
             // Digits in the same parity as the length get weight 1 and the rest weight 3, so the
             // check digit always gets weight 1. Example: "4006381333931" sums to 89, and (10 - 9)
             // % 10 = 1 matches.
             if ((code.Length + i) % 2 == 0)
-                sum += num * 3;
+                sum += digit * 3;
             else
-                sum += num;
+                sum += digit;
         }
 
         char lastDigit = code[code.Length - 1];
