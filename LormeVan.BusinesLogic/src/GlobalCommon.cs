@@ -435,8 +435,8 @@ namespace LormeVan.BusinesLogic
 				{
 					if (service.ID == 2)
 					{
-						var obj = ChZMethods.GetHealthActiveCDN(service);
-						servicesData.Add(obj);
+						var cdnHealthTask = ChZMethods.GetHealthActiveCDN(service);
+						servicesData.Add(cdnHealthTask);
 						continue;
 					}
 
