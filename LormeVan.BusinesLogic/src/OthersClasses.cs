@@ -537,8 +537,8 @@ namespace LormeVan.BusinesLogic
                     sqlCmd.Parameters.AddWithValue("@CreatedUserID", CurrentSettings_v2.ActiveUserID);
                     sqlCmd.Parameters.AddWithValue("@Note", Note);
                     sqlCmd.Parameters.AddWithValue("@MachineName", Environment.MachineName);
-                    int flag = sqlCmd.ExecuteNonQuery();
-                    return (flag > 0);
+                    int rowsAffected = sqlCmd.ExecuteNonQuery();
+                    return (rowsAffected > 0);
                 }
             }
             catch (SqlException ex)
