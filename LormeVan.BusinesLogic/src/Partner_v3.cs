@@ -648,8 +648,8 @@ namespace LormeVan.BusinesLogic
             string[] strArrays1 = strArrays;
             for (int i = 0; i < (int)strArrays1.Length; i++)
             {
-                string str = strArrays1[i];
-                switch (str)
+                string searchField = strArrays1[i];
+                switch (searchField)
                 {
                     case "Code":
                         {
@@ -991,13 +991,13 @@ namespace LormeVan.BusinesLogic
         /// </summary>
         public bool ChangeBonuses(string transaction = "", int objectId = 0)
         {
-            bool flag;
+            bool isInserted;
             if (this.BonusesToChange == decimal.Zero)
             {
                 return true;
             }
-            flag = new BonusSystem().InsertBonuseBase(this.ID, this.BonusesToChange, objectId, Lang.АвтоматическоеИзменениеБонусов, transaction, EBonuseStatus.Active);
-            return flag;
+            isInserted = new BonusSystem().InsertBonuseBase(this.ID, this.BonusesToChange, objectId, Lang.АвтоматическоеИзменениеБонусов, transaction, EBonuseStatus.Active);
+            return isInserted;
         }
         /// <summary>
         /// Zero writes nothing and counts as success; otherwise the signed amount is stored as one
@@ -1227,11 +1227,11 @@ namespace LormeVan.BusinesLogic
                 // payments of that type, minus (refunds minus refund payments). For example 1000
                 // bought, 600 paid, 100 refunded with nothing paid back gives 1000 - 600 - 100 =
                 // 300.
-                string str = "SELECT (ISNULL([Doc].[DocSum], 0) - ISNULL([Pay].[PaySum], 0))" + mathStr + " AS [Debt] FROM [Partners] P LEFT JOIN(SELECT SUM(ROUND(Quantity * PriceIn, 2)) AS [DocSum], [PartnerID] FROM [Operations] WHERE [OperType] = @OperType AND [Status] = 1 " + bonusSumOpers + " GROUP BY [PartnerID]) AS [Doc] ON [Doc].[PartnerID] = P.[ID] LEFT JOIN(SELECT SUM([PaySum]) AS [PaySum], [PartnerID] FROM [Payments] WHERE [OperType] = @OperType " + bonusSumOpers + " GROUP BY [PartnerID]) AS [Pay] ON [Pay].[PartnerID] = [P].[ID] " + joinDoc + " WHERE [P].[ID] = @PartnerID";
+                string sql = "SELECT (ISNULL([Doc].[DocSum], 0) - ISNULL([Pay].[PaySum], 0))" + mathStr + " AS [Debt] FROM [Partners] P LEFT JOIN(SELECT SUM(ROUND(Quantity * PriceIn, 2)) AS [DocSum], [PartnerID] FROM [Operations] WHERE [OperType] = @OperType AND [Status] = 1 " + bonusSumOpers + " GROUP BY [PartnerID]) AS [Doc] ON [Doc].[PartnerID] = P.[ID] LEFT JOIN(SELECT SUM([PaySum]) AS [PaySum], [PartnerID] FROM [Payments] WHERE [OperType] = @OperType " + bonusSumOpers + " GROUP BY [PartnerID]) AS [Pay] ON [Pay].[PartnerID] = [P].[ID] " + joinDoc + " WHERE [P].[ID] = @PartnerID";
                 using (SqlConnection connection = new SqlConnection(CurrentSettings_v2.ConnectionString))
                 {
                     connection.Open();
-                    SqlCommand command = new SqlCommand(str, connection);
+                    SqlCommand command = new SqlCommand(sql, connection);
                     command.Parameters.AddWithValue("PartnerID", ID);
                     command.Parameters.AddWithValue("OperType", TypeOperation);
                     command.Parameters.AddWithValue("ObjectID", ObjectID);
@@ -1263,11 +1263,11 @@ namespace LormeVan.BusinesLogic
                 // Per document the stored total is used, less rounding; when the total sums to 0
                 // it is recomputed from price, quantity and percent discount. For example price
                 // 100, quantity 2, discount 10 and rounding 0 gives 200 - 20 = 180.
-                string str = "SELECT (ISNULL([Doc].[DocSum], 0) - ISNULL([Pay].[PaySum], 0))" + mathStr + " AS [Debt] FROM [Partners] P LEFT JOIN(select sum(docsum) AS [DocSum], partnerid from (SELECT case when isnull(sum(total), 0) = 0 then SUM(priceout*quantity - priceout*quantity*discount/100 - roundsum) else  sum(total-roundsum) end AS [DocSum], [PartnerID] FROM [Operations] WHERE [OperType] = 2 and status not in (0,2)  GROUP BY [PartnerID], docnumber) as tempOp group by Partnerid) AS [Doc] ON [Doc].[PartnerID] = P.[ID] LEFT JOIN(SELECT SUM([PaySum]) AS [PaySum], [PartnerID] FROM [Payments] WHERE [OperType] = 2  GROUP BY [PartnerID]) AS [Pay] ON [Pay].[PartnerID] = [P].[ID] " + joinDoc + " WHERE [P].[ID] = @PartnerID";
+                string sql = "SELECT (ISNULL([Doc].[DocSum], 0) - ISNULL([Pay].[PaySum], 0))" + mathStr + " AS [Debt] FROM [Partners] P LEFT JOIN(select sum(docsum) AS [DocSum], partnerid from (SELECT case when isnull(sum(total), 0) = 0 then SUM(priceout*quantity - priceout*quantity*discount/100 - roundsum) else  sum(total-roundsum) end AS [DocSum], [PartnerID] FROM [Operations] WHERE [OperType] = 2 and status not in (0,2)  GROUP BY [PartnerID], docnumber) as tempOp group by Partnerid) AS [Doc] ON [Doc].[PartnerID] = P.[ID] LEFT JOIN(SELECT SUM([PaySum]) AS [PaySum], [PartnerID] FROM [Payments] WHERE [OperType] = 2  GROUP BY [PartnerID]) AS [Pay] ON [Pay].[PartnerID] = [P].[ID] " + joinDoc + " WHERE [P].[ID] = @PartnerID";
                 using (SqlConnection connection = new SqlConnection(CurrentSettings_v2.ConnectionString))
                 {
                     connection.Open();
-                    SqlCommand command = new SqlCommand(str, connection);
+                    SqlCommand command = new SqlCommand(sql, connection);
                     command.Parameters.AddWithValue("PartnerID", ID);
                     result = Convert.ToDecimal(command.ExecuteScalar());
                 }
@@ -1415,13 +1415,13 @@ namespace LormeVan.BusinesLogic
         {
             try
             {
-                string str = "UPDATE [Partners] SET [Discount] = @Discount";
+                string sql = "UPDATE [Partners] SET [Discount] = @Discount";
 
                 if (groupId > 0)
                 {
-                    str = str + " WHERE [GroupID] = " + groupId.ToString();
+                    sql = sql + " WHERE [GroupID] = " + groupId.ToString();
                 }
-                using (SqlCommand command = new SqlCommand(str, GlobalCommon.ConnectDb))
+                using (SqlCommand command = new SqlCommand(sql, GlobalCommon.ConnectDb))
                 {
                     command.Parameters.AddWithValue("Discount", discount);
                     return (command.ExecuteNonQuery() > 0);
@@ -1445,13 +1445,13 @@ namespace LormeVan.BusinesLogic
         {
             try
             {
-                string str = "UPDATE [Partners] SET [TypeID] = @TypeID";
+                string sql = "UPDATE [Partners] SET [TypeID] = @TypeID";
 
                 if (groupId > 0)
                 {
-                    str = str + " WHERE [GroupID] = " + groupId.ToString();
+                    sql = sql + " WHERE [GroupID] = " + groupId.ToString();
                 }
-                using (SqlCommand command = new SqlCommand(str, GlobalCommon.ConnectDb))
+                using (SqlCommand command = new SqlCommand(sql, GlobalCommon.ConnectDb))
                 {
                     command.Parameters.AddWithValue("TypeID", typeId);
                     return (command.ExecuteNonQuery() > 0);
@@ -1492,22 +1492,22 @@ namespace LormeVan.BusinesLogic
             decimal result;
             try
             {
-                string str = string.Empty;
+                string periodFilter = string.Empty;
                 // Any other period value adds no date filter and sums all sale payments. Month
                 // bounds use the SQL Server clock, not the client clock.
                 switch ((EPeriodType)type)
                 {
                     case EPeriodType.OnlyCurrentMonth:
-                        str = " AND CreatedDate >= DATEADD(month, DATEDIFF(month, 0, getdate()), 0)";
+                        periodFilter = " AND CreatedDate >= DATEADD(month, DATEDIFF(month, 0, getdate()), 0)";
                         break;
                     case EPeriodType.OnlyLastMonth:
-                        str = " AND CreatedDate >= DATEADD(month, DATEDIFF(month, 0, getdate()) - 1, 0) AND CreatedDate < DATEADD(month, DATEDIFF(month, 0, getdate()), 0)";
+                        periodFilter = " AND CreatedDate >= DATEADD(month, DATEDIFF(month, 0, getdate()) - 1, 0) AND CreatedDate < DATEADD(month, DATEDIFF(month, 0, getdate()), 0)";
                         break;
                     case EPeriodType.WithLastMonth:
-                        str = " AND CreatedDate >= DATEADD(month, DATEDIFF(month, 0, getdate()) - 1, 0)";
+                        periodFilter = " AND CreatedDate >= DATEADD(month, DATEDIFF(month, 0, getdate()) - 1, 0)";
                         break;
                 }
-                string s = "SELECT ISNULL(SUM(PaySum), 0) AS [PaySum] FROM [Payments] WHERE [OperType] = 2 AND [PartnerID] = @PartnerID" + str;
+                string s = "SELECT ISNULL(SUM(PaySum), 0) AS [PaySum] FROM [Payments] WHERE [OperType] = 2 AND [PartnerID] = @PartnerID" + periodFilter;
                 using (SqlConnection connection = new SqlConnection(CurrentSettings_v2.ConnectionString))
                 {
                     connection.Open();
@@ -1533,14 +1533,14 @@ namespace LormeVan.BusinesLogic
             decimal result;
             try
             {
-                string str = "SELECT ISNULL(SUM([Quantity]), 0) FROM [Operations] WHERE [OperType] = 2 AND [PartnerID] = @PartnerID AND [GoodID] = @GoodID";
+                string sql = "SELECT ISNULL(SUM([Quantity]), 0) FROM [Operations] WHERE [OperType] = 2 AND [PartnerID] = @PartnerID AND [GoodID] = @GoodID";
                 switch (Period.ToUpper())
                 {
                     case "MONTH":
-                        str = str + " AND MONTH([CreatedDateTime]) = MONTH(GetDate())";
+                        sql = sql + " AND MONTH([CreatedDateTime]) = MONTH(GetDate())";
                         break;
                     case "YEAR":
-                        str = str + " AND YEAR([CreatedDateTime]) = YEAR(GetDate())";
+                        sql = sql + " AND YEAR([CreatedDateTime]) = YEAR(GetDate())";
                         break;
                     case "ALL":
                         break;
@@ -1548,7 +1548,7 @@ namespace LormeVan.BusinesLogic
                 using (SqlConnection connection = new SqlConnection(CurrentSettings_v2.ConnectionString))
                 {
                     connection.Open();
-                    SqlCommand command = new SqlCommand(str, connection);
+                    SqlCommand command = new SqlCommand(sql, connection);
                     command.Parameters.AddWithValue("PartnerID", ID);
                     command.Parameters.AddWithValue("GoodID", GoodID);
                     result = Convert.ToDecimal(command.ExecuteScalar());
