@@ -186,8 +186,8 @@ namespace LormeVan.BusinesLogic
           dataAdapter.SelectCommand.CommandTimeout = 0;
 
           DataSet dataSet = new DataSet("TeltaRex");
-          DataTable dataTable = new DataTable("CurrentPayments");
-          dataSet.Tables.Add(dataTable);
+          DataTable paymentsTable = new DataTable("CurrentPayments");
+          dataSet.Tables.Add(paymentsTable);
 
           dataAdapter.Fill(dataSet.Tables["CurrentPayments"]);
 

@@ -40,8 +40,8 @@ namespace LormeVan.BusinesLogic
           dataAdapter.SelectCommand.CommandTimeout = 0;
 
           DataSet dataSet = new DataSet("TeltaRex");
-          DataTable dataTable = new DataTable("CurrentPayments");
-          dataSet.Tables.Add(dataTable);
+          DataTable paymentsTable = new DataTable("CurrentPayments");
+          dataSet.Tables.Add(paymentsTable);
 
           //Запись результата выборки в таблицу
           dataAdapter.Fill(dataSet.Tables["CurrentPayments"]);
