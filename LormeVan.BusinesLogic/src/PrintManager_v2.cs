@@ -93,40 +93,40 @@ namespace LormeVan.BusinesLogic {
         public static DataTable GetPrintDocuments {
             get {
                 DataSet dataSet = new DataSet("TeltaRex");
-                DataTable dataTable = new DataTable("PrintManager");
+                DataTable printDocumentsTable = new DataTable("PrintManager");
                 string path = Paths.PathDataApp;
                 FileInfo fi = new FileInfo(path + @"PrintManager.xml");
                 // The columns are declared before ReadXml so that OperType, ID and ActionType are
                 // read as integers rather than strings.
                 if (fi.Exists) {
-                    dataTable.Columns.Add("GUID");
-                    dataTable.Columns.Add("OperType", System.Type.GetType("System.Int32"));
-                    dataTable.Columns.Add("DocName");
-                    dataTable.Columns.Add("DocFilePath");
-                    dataTable.Columns.Add("ID", System.Type.GetType("System.Int32"));
-                    dataTable.Columns.Add("Priority");
-                    dataTable.Columns.Add("Country");
-                    dataTable.Columns.Add("Language");
-                    dataTable.Columns.Add("ActionType", typeof(int));
+                    printDocumentsTable.Columns.Add("GUID");
+                    printDocumentsTable.Columns.Add("OperType", System.Type.GetType("System.Int32"));
+                    printDocumentsTable.Columns.Add("DocName");
+                    printDocumentsTable.Columns.Add("DocFilePath");
+                    printDocumentsTable.Columns.Add("ID", System.Type.GetType("System.Int32"));
+                    printDocumentsTable.Columns.Add("Priority");
+                    printDocumentsTable.Columns.Add("Country");
+                    printDocumentsTable.Columns.Add("Language");
+                    printDocumentsTable.Columns.Add("ActionType", typeof(int));
 
-                    dataSet.Tables.Add(dataTable);
+                    dataSet.Tables.Add(printDocumentsTable);
                     dataSet.Tables["PrintManager"].ReadXml(path + @"PrintManager.xml");
                     return dataSet.Tables["PrintManager"];
                 }
                 else {
                     // Without a file, an empty table with the same schema is returned, so callers
                     // can bind and add rows.
-                    dataTable.TableName = "PrintManager";
-                    dataTable.Columns.Add("GUID");
-                    dataTable.Columns.Add("OperType", System.Type.GetType("System.Int32"));
-                    dataTable.Columns.Add("DocName");
-                    dataTable.Columns.Add("DocFilePath");
-                    dataTable.Columns.Add("ID", System.Type.GetType("System.Int32"));
-                    dataTable.Columns.Add("Priority");
-                    dataTable.Columns.Add("Country");
-                    dataTable.Columns.Add("Language");
-                    dataTable.Columns.Add("ActionType", typeof(int));
-                    dataSet.Tables.Add(dataTable);
+                    printDocumentsTable.TableName = "PrintManager";
+                    printDocumentsTable.Columns.Add("GUID");
+                    printDocumentsTable.Columns.Add("OperType", System.Type.GetType("System.Int32"));
+                    printDocumentsTable.Columns.Add("DocName");
+                    printDocumentsTable.Columns.Add("DocFilePath");
+                    printDocumentsTable.Columns.Add("ID", System.Type.GetType("System.Int32"));
+                    printDocumentsTable.Columns.Add("Priority");
+                    printDocumentsTable.Columns.Add("Country");
+                    printDocumentsTable.Columns.Add("Language");
+                    printDocumentsTable.Columns.Add("ActionType", typeof(int));
+                    dataSet.Tables.Add(printDocumentsTable);
 
                     return dataSet.Tables["PrintManager"];
                 }
