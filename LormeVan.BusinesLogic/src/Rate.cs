@@ -97,21 +97,21 @@ namespace LormeVan.BusinesLogic
                     // The shared list is cleared before the query, so a failed query leaves
                     // TeltaRexData.Rates empty rather than stale.
                     TeltaRexData.Rates.Clear();
-                    var list = connection.Query<Rate>(sql, null, null, true, 0, null);
+                    var rates = connection.Query<Rate>(sql, null, null, true, 0, null);
 
                     if (TeltaRexData.Tables.Count > 0)
                     {
                         // Inner join: rates whose TableID matches no loaded table are dropped from
                         // the list; when no tables are loaded, the join is skipped and every rate
                         // is kept with Table left null.
-                        list = list.Join(TeltaRexData.Tables, r => r.TableID, t => t.ID, (r, t) => 
+                        rates = rates.Join(TeltaRexData.Tables, r => r.TableID, t => t.ID, (r, t) => 
                         {
                             r.Table = t;
                             return r;
                         });
                     }
 
-                    TeltaRexData.Rates = new FilteredBindingList<Rate>(list.ToList());
+                    TeltaRexData.Rates = new FilteredBindingList<Rate>(rates.ToList());
                     return true;
                 }
             }
