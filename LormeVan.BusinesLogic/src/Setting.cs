@@ -725,8 +725,8 @@ namespace LormeVan.BusinesLogic
 
                 case "MenuTemplate":
 
-                    var dataTable = MenuTemplate.GetTemplates();
-                    foreach (DataRow row in dataTable.Rows)
+                    var templatesTable = MenuTemplate.GetTemplates();
+                    foreach (DataRow row in templatesTable.Rows)
                     {
                         list.Add(new ItemSimple(Convert.ToInt32(row["ID"]), row["Name"].ToString()));
                     }
