@@ -987,8 +987,8 @@ namespace LormeVan.DeviceManager
             if (Template.Name.Contains("Слип банка"))
             {
                 if (ePart != EPartTemplate.Header) return;
-                var val = Scripts.GetDataRow(Template.Header[0].Line, data);
-                string[] vals = val.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                var headerText = Scripts.GetDataRow(Template.Header[0].Line, data);
+                string[] vals = headerText.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (var item in vals)
                 {
                     if (item.Contains("~S") || item.Any(c => c == 0x12 || c == 0x01))
