@@ -1015,11 +1015,11 @@ namespace LormeVan.DeviceManager
                                 // ОПЛАТЫ" line is printed instead.
                                 if (SummAllPayTypes == decimal.Zero)
                                 {
-                                    var str = new TextString
+                                    var noPaymentRow = new TextString
                                     {
                                         Text = "БЕЗ ОПЛАТЫ"
                                     };
-                                    listText.Add(str);
+                                    listText.Add(noPaymentRow);
                                 }
                                 continue;
                             }
