@@ -142,10 +142,10 @@ namespace LormeVan.DeviceManager.BarcodeInput_v2
 			}
 			try
 			{
-				var text = _port.ReadExisting();
-				for (int i = 0; i < text.Length; i++)
+				var receivedText = _port.ReadExisting();
+				for (int i = 0; i < receivedText.Length; i++)
 				{
-					var character = text[i];
+					var character = receivedText[i];
 					Read(character);
 				}
 			}
