@@ -687,7 +687,7 @@ namespace LormeVan.DeviceManager.BarcodeInput_v2
                 return;
             }
 
-            string text = _buffer.ToString();
+            string scannedText = _buffer.ToString();
             int caretBeforeScan = _selectionStartAtScan;
             _frameSeq++;
             var frameNo = _frameSeq;
@@ -702,7 +702,7 @@ namespace LormeVan.DeviceManager.BarcodeInput_v2
             AppLogs.Info(string.Format(
                 "HID_v2 FRAME #{0}: len={1}, gapMs={2}, enter={3}",
                 frameNo,
-                text.Length,
+                scannedText.Length,
                 gapFromPrev < 0 ? "-" : ((int)gapFromPrev).ToString(),
                 pressEnter ? "scanner-pass" : "no"));
             var handler = BarcodeCompleted;
@@ -719,7 +719,7 @@ namespace LormeVan.DeviceManager.BarcodeInput_v2
             {
                 // The second argument is always false here, and the caret value is the selection
                 // start taken when the session began, before any scanner keys were swallowed.
-                handler(text, false, caretBeforeScan);
+                handler(scannedText, false, caretBeforeScan);
             }
             catch (Exception ex)
             {
