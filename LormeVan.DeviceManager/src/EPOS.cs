@@ -27,8 +27,8 @@ namespace LormeVan.DeviceManager
             this.methodsFiscal = new MethodsFiscalPrint(this._context.Data);
             // With no address configured, the device is expected on the local machine at port
             // 8347.
-            string str = string.IsNullOrEmpty(this._context.Device.Address) ? "localhost:8347" : this._context.Device.Address;
-            this.client = new RestClient(str.ToWithHttp(false));
+            string address = string.IsNullOrEmpty(this._context.Device.Address) ? "localhost:8347" : this._context.Device.Address;
+            this.client = new RestClient(address.ToWithHttp(false));
         }
 
         public override FiscalPrintInfo GetInfo()
