@@ -17,16 +17,16 @@ namespace LormeVan.DeviceManager
 		{
 			get
 			{
-				DataTable dataTable = new DataTable();
-				dataTable.Columns.Add("ID", typeof(int));
-				dataTable.Columns.Add("Name");
-				dataTable.Rows.Add(1, "LoyversePOS");
-				dataTable.Rows.Add(7, "Mobile SMARTS");
-				dataTable.Rows.Add(3, "АТОЛ (ньюджеры)");
-				dataTable.Rows.Add(2, "ККМ ПОРТ");
-				dataTable.Rows.Add(4, "Эвотор ОБЛАКО");
-				dataTable.Rows.Add(5, "Юнико Аптека");
-				return dataTable;
+				DataTable servicesTable = new DataTable();
+				servicesTable.Columns.Add("ID", typeof(int));
+				servicesTable.Columns.Add("Name");
+				servicesTable.Rows.Add(1, "LoyversePOS");
+				servicesTable.Rows.Add(7, "Mobile SMARTS");
+				servicesTable.Rows.Add(3, "АТОЛ (ньюджеры)");
+				servicesTable.Rows.Add(2, "ККМ ПОРТ");
+				servicesTable.Rows.Add(4, "Эвотор ОБЛАКО");
+				servicesTable.Rows.Add(5, "Юнико Аптека");
+				return servicesTable;
 			}
 		}
 
@@ -52,14 +52,14 @@ namespace LormeVan.DeviceManager
 		{
 			try
 			{
-				string text = LormeVan.BusinesLogic.AppSettings.PathApp + "Exchanges.json";
-				FileInfo fileInfo = new FileInfo(text);
+				string filePath = LormeVan.BusinesLogic.AppSettings.PathApp + "Exchanges.json";
+				FileInfo fileInfo = new FileInfo(filePath);
 				// A missing file means no exchanges are set up yet, which is not an error.
 				if (!fileInfo.Exists)
 				{
 					return new List<ExchangeOptions>();
 				}
-				string value = File.ReadAllText(text);
+				string value = File.ReadAllText(filePath);
 				return Newtonsoft.Json.JsonConvert.DeserializeObject<List<ExchangeOptions>>(value);
 			}
 			catch (Exception ex)
@@ -91,55 +91,55 @@ namespace LormeVan.DeviceManager
 
 		public static DataTable FromCSV(string FileRead)
 		{
-			// An empty file makes array[0] throw, so the caller gets this table with no columns. A
+			// An empty file makes lines[0] throw, so the caller gets this table with no columns. A
 			// later failure keeps the rows already added but drops the rest.
-			DataTable dataTable = new DataTable("Receipts");
+			DataTable receiptsTable = new DataTable("Receipts");
 			try
 			{
-				string[] array = File.ReadAllLines(FileRead);
+				string[] lines = File.ReadAllLines(FileRead);
 				// The first line gives the column names. A duplicate name, or one matching an
 				// added column such as DocPrefix, throws DuplicateNameException.
-				for (int i = 0; i < array[0].Split(',').Length; i++)
+				for (int i = 0; i < lines[0].Split(',').Length; i++)
 				{
-					dataTable.Columns.Add(array[0].Split(',')[i].ToString());
+					receiptsTable.Columns.Add(lines[0].Split(',')[i].ToString());
 				}
-				dataTable.Columns.Add("DocPrefix");
-				dataTable.Columns.Add("DocNumber");
-				dataTable.Columns.Add("PartnerID");
-				dataTable.Columns.Add("GoodID");
-				dataTable.Columns.Add("ObjectID");
-				dataTable.Columns.Add("PriceIn");
-				dataTable.Columns.Add("PriceOut");
-				dataTable.Columns.Add("PriceOutNotEdit");
-				dataTable.Columns.Add("Discount");
-				dataTable.Columns.Add("VatIn");
-				dataTable.Columns.Add("VatOut");
-				dataTable.Columns.Add("CreatedUserID");
+				receiptsTable.Columns.Add("DocPrefix");
+				receiptsTable.Columns.Add("DocNumber");
+				receiptsTable.Columns.Add("PartnerID");
+				receiptsTable.Columns.Add("GoodID");
+				receiptsTable.Columns.Add("ObjectID");
+				receiptsTable.Columns.Add("PriceIn");
+				receiptsTable.Columns.Add("PriceOut");
+				receiptsTable.Columns.Add("PriceOutNotEdit");
+				receiptsTable.Columns.Add("Discount");
+				receiptsTable.Columns.Add("VatIn");
+				receiptsTable.Columns.Add("VatOut");
+				receiptsTable.Columns.Add("CreatedUserID");
 				// Data starts on the second line, and empty lines are skipped.
-				for (int j = 1; j < array.Length; j++)
+				for (int j = 1; j < lines.Length; j++)
 				{
-					if (!string.IsNullOrEmpty(array[j]))
+					if (!string.IsNullOrEmpty(lines[j]))
 					{
-						DataRow dataRow = dataTable.NewRow();
+						DataRow receiptRow = receiptsTable.NewRow();
 						// Fields are split on every comma, with no quote handling. Extra fields
 						// are ignored; too few throw IndexOutOfRangeException.
-						for (int k = 0; k < array[0].Split(',').Length; k++)
+						for (int k = 0; k < lines[0].Split(',').Length; k++)
 						{
-							dataRow[array[0].Split(',')[k].ToString()] = array[j].Split(',')[k].ToString();
+							receiptRow[lines[0].Split(',')[k].ToString()] = lines[j].Split(',')[k].ToString();
 						}
-						dataRow["DocPrefix"] = string.Empty;
-						dataRow["DocNumber"] = string.Empty;
-						dataRow["PartnerID"] = string.Empty;
-						dataRow["GoodID"] = string.Empty;
-						dataRow["ObjectID"] = string.Empty;
-						dataRow["PriceIn"] = string.Empty;
-						dataRow["PriceOut"] = string.Empty;
-						dataRow["PriceOutNotEdit"] = string.Empty;
-						dataRow["Discount"] = string.Empty;
-						dataRow["VatIn"] = string.Empty;
-						dataRow["VatOut"] = string.Empty;
-						dataRow["CreatedUserID"] = string.Empty;
-						dataTable.Rows.Add(dataRow);
+						receiptRow["DocPrefix"] = string.Empty;
+						receiptRow["DocNumber"] = string.Empty;
+						receiptRow["PartnerID"] = string.Empty;
+						receiptRow["GoodID"] = string.Empty;
+						receiptRow["ObjectID"] = string.Empty;
+						receiptRow["PriceIn"] = string.Empty;
+						receiptRow["PriceOut"] = string.Empty;
+						receiptRow["PriceOutNotEdit"] = string.Empty;
+						receiptRow["Discount"] = string.Empty;
+						receiptRow["VatIn"] = string.Empty;
+						receiptRow["VatOut"] = string.Empty;
+						receiptRow["CreatedUserID"] = string.Empty;
+						receiptsTable.Rows.Add(receiptRow);
 					}
 				}
 			}
@@ -147,7 +147,7 @@ namespace LormeVan.DeviceManager
 			{
 				LormeVan.BusinesLogic.AppLogs.MessageLog(ex, "", LormeVan.BusinesLogic.ELogStatus.Error, false, true);
 			}
-			return dataTable;
+			return receiptsTable;
 		}
 	}
 }
