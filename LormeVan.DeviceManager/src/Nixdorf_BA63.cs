@@ -31,7 +31,7 @@ namespace LormeVan.DeviceManager
                 return;
             }
 
-            var list = new List<byte>();
+            var commandBytes = new List<byte>();
 
             var bufMessageLine1 = new List<byte>(Encoding.GetEncoding(866).GetBytes(messageLine1));
             var bufMessageLine2 = new List<byte>(Encoding.GetEncoding(866).GetBytes(messageLine2));
@@ -63,9 +63,9 @@ namespace LormeVan.DeviceManager
                 #region Одна или две строки
                 SelectLine();
                 ClearLine();
-                list.Clear();
+                commandBytes.Clear();
 
-                list.AddRange(new byte[]
+                commandBytes.AddRange(new byte[]
                 {
                     byte.Parse("2"),
                     byte.Parse("0")
@@ -73,18 +73,18 @@ namespace LormeVan.DeviceManager
 
                 // BitConverter adds a 4-byte little-endian count after the two leading bytes. For
                 // example, 20 gives 20,0,0,0.
-                list.AddRange(BitConverter.GetBytes(bufMessageLine1.GetRange(0, LineLength).Count));
-                list.AddRange(bufMessageLine1.GetRange(0, LineLength).ToArray());
+                commandBytes.AddRange(BitConverter.GetBytes(bufMessageLine1.GetRange(0, LineLength).Count));
+                commandBytes.AddRange(bufMessageLine1.GetRange(0, LineLength).ToArray());
                 // The length argument here is 100 rather than the buffer size; how ExecuteCommand
                 // treats that is not visible in this code.
-                itemDevice.ExecuteCommand(list.ToArray(), 100);
+                itemDevice.ExecuteCommand(commandBytes.ToArray(), 100);
 
                 SelectLine(50);
                 ClearLine();
-                list.Clear();
+                commandBytes.Clear();
 
-                list.AddRange(bufMessageLine2.ToArray());
-                itemDevice.ExecuteCommand(list.ToArray(), 100);
+                commandBytes.AddRange(bufMessageLine2.ToArray());
+                itemDevice.ExecuteCommand(commandBytes.ToArray(), 100);
 
                 // The number of scroll steps, as in the PCP220. A 25-character line scrolls
                 // through offsets 1..5, then redraws from offset 0.
@@ -99,36 +99,36 @@ namespace LormeVan.DeviceManager
                         break;
                     }
 
-                    list.Clear();
+                    commandBytes.Clear();
                     SelectLine();
                     ClearLine();
 
                     if (j == l)
                     {
-                        list.Clear();
-                        list.AddRange(new byte[]
+                        commandBytes.Clear();
+                        commandBytes.AddRange(new byte[]
                         {
                             byte.Parse("2"),
                             byte.Parse("0")
                         });
-                        list.AddRange(BitConverter.GetBytes(bufMessageLine1.GetRange(0, LineLength).Count));
-                        list.AddRange(bufMessageLine1.GetRange(0, LineLength).ToArray());
-                        itemDevice.ExecuteCommand(list.ToArray(), 100);
+                        commandBytes.AddRange(BitConverter.GetBytes(bufMessageLine1.GetRange(0, LineLength).Count));
+                        commandBytes.AddRange(bufMessageLine1.GetRange(0, LineLength).ToArray());
+                        itemDevice.ExecuteCommand(commandBytes.ToArray(), 100);
 
                         j = 0;
                         Thread.Sleep(500);
                     }
                     else
                     {
-                        list.AddRange(bufMessageLine1.GetRange(j, LineLength).ToArray());
+                        commandBytes.AddRange(bufMessageLine1.GetRange(j, LineLength).ToArray());
                         // Scroll frames carry the two leading bytes but no 4-byte count, unlike
                         // the first and the wrapped frames.
-                        list.InsertRange(0, new byte[]
+                        commandBytes.InsertRange(0, new byte[]
                         {
                             byte.Parse("2"),
                             byte.Parse("0")
                         });
-                        itemDevice.ExecuteCommand(list.ToArray(), list.Count);
+                        itemDevice.ExecuteCommand(commandBytes.ToArray(), commandBytes.Count);
                         Thread.Sleep(300);
                     }
                     j++;
@@ -147,21 +147,21 @@ namespace LormeVan.DeviceManager
             SelectLine();
             ClearLine();
 
-            list.AddRange(new byte[] 
+            commandBytes.AddRange(new byte[] 
             {
                 byte.Parse("2"),
                 byte.Parse("0")
             });
-            list.AddRange(BitConverter.GetBytes(bufMessageLine1.Count));
-            list.AddRange(bufMessageLine1.ToArray());
-            itemDevice.ExecuteCommand(list.ToArray(), 100);
+            commandBytes.AddRange(BitConverter.GetBytes(bufMessageLine1.Count));
+            commandBytes.AddRange(bufMessageLine1.ToArray());
+            itemDevice.ExecuteCommand(commandBytes.ToArray(), 100);
 
             SelectLine(50);
             ClearLine();
-            list.Clear();
+            commandBytes.Clear();
 
-            list.AddRange(bufMessageLine2.ToArray());
-            itemDevice.ExecuteCommand(list.ToArray(), 100); 
+            commandBytes.AddRange(bufMessageLine2.ToArray());
+            itemDevice.ExecuteCommand(commandBytes.ToArray(), 100); 
             #endregion
         }
 
