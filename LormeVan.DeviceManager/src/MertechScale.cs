@@ -447,8 +447,8 @@ namespace LormeVan.DeviceManager
                 return "файл обработан с ошибкой";
             }
 
-            string text = Encoding.UTF8.GetString(body, lengthIndex + 2, length).Trim();
-            return string.IsNullOrWhiteSpace(text) ? "файл обработан с ошибкой" : text;
+            string errorText = Encoding.UTF8.GetString(body, lengthIndex + 2, length).Trim();
+            return string.IsNullOrWhiteSpace(errorText) ? "файл обработан с ошибкой" : errorText;
         }
     }
 }
