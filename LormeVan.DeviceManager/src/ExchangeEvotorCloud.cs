@@ -420,16 +420,16 @@ namespace LormeVan.DeviceManager
                     return false;
                 }
 
-                var list = JsonConvert.DeserializeObject<List<EvotorCloudGoods>>(response.Content);
+                var cloudGoods = JsonConvert.DeserializeObject<List<EvotorCloudGoods>>(response.Content);
                 // An empty product list counts as a failure for this store. GetBasicData ignores
                 // that result and goes on with the next store.
-                if (list == null || list.Count == 0)
+                if (cloudGoods == null || cloudGoods.Count == 0)
                 {
                     AppLogs.MessageLog("Получен пустой список товаров для объекта с UUID: [" + GUID + "]", ELogStatus.Error, true);
                     return false;
                 }
                 int i = 0;
-                foreach (var item in list)
+                foreach (var item in cloudGoods)
                 {
                     var good = new Good_v2()
                     {
@@ -452,7 +452,7 @@ namespace LormeVan.DeviceManager
                     if (good.AddGood(true) == null)
                         continue;
                     i++;
-                    exchange.SetResponse(string.Format("Состояние: импотирование товара {0} из {1} в базу", i, list.Count));
+                    exchange.SetResponse(string.Format("Состояние: импотирование товара {0} из {1} в базу", i, cloudGoods.Count));
                 }
                 return true;
             }
@@ -599,7 +599,7 @@ namespace LormeVan.DeviceManager
                 if (bsGoods.Count == 0)
                     return true;
                 int i = 0;
-                var list = new List<EvotorCloudGoods>();
+                var goodsToSend = new List<EvotorCloudGoods>();
                 foreach (DataRowView row in bsGoods)
                 {
                     // The row is located by ID in a binding source of its own, so the class-level
@@ -637,14 +637,14 @@ namespace LormeVan.DeviceManager
                         goods.UUID = good.GoodProperty.GUID; 
                     }
 
-                    list.Add(goods);
+                    goodsToSend.Add(goods);
                     i++;
                     exchange.SetResponse(String.Format("Состояние: подготовка товаров {0} из {1} для экспорта", i, bsGoods.Count));
                 }
 
                 // All goods are sent in one POST per store. The same list is prepared again for
                 // every store.
-                string json = JsonConvert.SerializeObject(list);
+                string json = JsonConvert.SerializeObject(goodsToSend);
                 var client = new RestClient(string.Format(ApiUrlGoods, GUID));
                 var request = new RestRequest();
                 request.Method = Method.POST;
