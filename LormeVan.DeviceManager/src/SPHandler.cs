@@ -166,15 +166,15 @@ namespace LormeVan.DeviceManager
             var b = new byte[byteCount];
             try
             {
-                var list = new List<byte>();
+                var readBytes = new List<byte>();
 
-                while (list.Count < byteCount)
+                while (readBytes.Count < byteCount)
                 {
                     var y = (byte)_serialPort.ReadByte();
-                    list.Add(y);
+                    readBytes.Add(y);
                 }
 
-                b = list.ToArray();
+                b = readBytes.ToArray();
 
                 return b;
             }
