@@ -103,8 +103,8 @@ namespace LormeVan.DeviceManager
                         {
                             // The '#'-separated symbol format is handled only in the header; a
                             // detail or footer line with it falls through to plain printing.
-                            var str = PrintstringSymbol.GetStringSymbols(result, "#");
-                            foreach (var s in str)
+                            var lines = PrintstringSymbol.GetStringSymbols(result, "#");
+                            foreach (var s in lines)
                             {
                                 FPC.StringForPrinting = s;
                                 FPC.PrintString();
