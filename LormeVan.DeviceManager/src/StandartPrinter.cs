@@ -227,9 +227,9 @@ namespace LormeVan.DeviceManager
             {
                 // The first [FS:...] marker supplies the font size, for example [FS:12] gives 12
                 // pt. If the value does not parse, the 8.25 default is kept.
-                string str = Regex.Match(txtStyle, @"\[FS:([^\]]+)\]").Groups[1].Value;
+                string fontSizeText = Regex.Match(txtStyle, @"\[FS:([^\]]+)\]").Groups[1].Value;
                 string regex = Regex.Match(txtStyle, @"\[FS:([^\]]+)\]").ToString();
-                if (!float.TryParse(str, out tFontSize) && !float.TryParse(str, NumberStyles.Float, CultureInfo.InvariantCulture, out tFontSize))
+                if (!float.TryParse(fontSizeText, out tFontSize) && !float.TryParse(fontSizeText, NumberStyles.Float, CultureInfo.InvariantCulture, out tFontSize))
                     tFontSize = 8.25f;
                 txtStyle = txtStyle.Replace(regex, string.Empty);
             }
