@@ -651,8 +651,8 @@ namespace LormeVan.DeviceManager
                 if (!CheckError()) { return false; }
                 // Rounding is applied as a discount after the subtotal, and only when the rounded
                 // amount is positive.
-                int val = methodsFiscal.GetRoundSum(data.TotalSum, data, true);
-                if (val > 0) PiritLib.libAddDiscount(1, "Округление", val);
+                int roundingSum = methodsFiscal.GetRoundSum(data.TotalSum, data, true);
+                if (roundingSum > 0) PiritLib.libAddDiscount(1, "Округление", roundingSum);
                 foreach (DataRow PayCash in data.dtPayClientSum.Rows)
                 {
                     // Each payment is sent in kopecks, e.g. 150.50 → 15050. The ID is mapped
