@@ -61,23 +61,23 @@ namespace LormeVan.Modules.FrontOffice
 
             //...Вход пользователя.
             int accessUserID;
-            string str;
+            string deniedMessage;
             // Passing true opens the authorization form in extend-rights mode; a cancelled or
             // closed form counts as refused.
             if (!UserLogin(owner, out accessUserID, true))
             {
-                str = Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
-                ApplicationLog.AddRecord(str, ELogStatus.Information, "TeltaRex Commerce");
-                MessageBoxShow(owner, str);
+                deniedMessage = Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
+                ApplicationLog.AddRecord(deniedMessage, ELogStatus.Information, "TeltaRex Commerce");
+                MessageBoxShow(owner, deniedMessage);
                 return false;
             }
             // The right is read again, this time for the user who just logged in; the operator's
             // own refusal above does not carry over.
             if (!Configuration_v2.GetBool(nameAccess, false, accessUserID))
             {
-                str = Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
-                ApplicationLog.AddRecord(str, ELogStatus.Information, "TeltaRex Commerce");
-                MessageBoxShow(owner, str);
+                deniedMessage = Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
+                ApplicationLog.AddRecord(deniedMessage, ELogStatus.Information, "TeltaRex Commerce");
+                MessageBoxShow(owner, deniedMessage);
                 return false;
             }
             // The rights check alone is not enough: the approving user must also exist in the
@@ -109,21 +109,21 @@ namespace LormeVan.Modules.FrontOffice
 
             //...Вход пользователя.
             int accessUserID;
-            string str;
+            string deniedMessage;
             if (!UserLogin(owner, out accessUserID, true))
             {
-                str = Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
-                ApplicationLog.AddRecord(str, ELogStatus.Information, "TeltaRex Commerce");
-                MessageBoxShow(owner, str);
+                deniedMessage = Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
+                ApplicationLog.AddRecord(deniedMessage, ELogStatus.Information, "TeltaRex Commerce");
+                MessageBoxShow(owner, deniedMessage);
                 return false;
             }
             // Unlike the first check, this compares the setting to the exact value in allowed, so
             // any other number, larger or smaller, refuses the operation.
             if (Configuration_v2.GetInt(nameAccess, accessUserID) != allowed)
             {
-                str = Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
-                ApplicationLog.AddRecord(str, ELogStatus.Information, "TeltaRex Commerce");
-                MessageBoxShow(owner, str);
+                deniedMessage = Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
+                ApplicationLog.AddRecord(deniedMessage, ELogStatus.Information, "TeltaRex Commerce");
+                MessageBoxShow(owner, deniedMessage);
                 return false;
             }
             var user = TeltaRexData.Users.FirstOrDefault(u => u.Status == 1 && u.ID == accessUserID);
@@ -131,9 +131,9 @@ namespace LormeVan.Modules.FrontOffice
             // the same as a refused login.
             if (user == null)
             {
-                str = Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
-                ApplicationLog.AddRecord(str, ELogStatus.Information, "TeltaRex Commerce");
-                MessageBoxShow(owner, str);
+                deniedMessage = Lang.УДанногоПользователяНеДостаточноПравДляВыполненияДаннойОперации;
+                ApplicationLog.AddRecord(deniedMessage, ELogStatus.Information, "TeltaRex Commerce");
+                MessageBoxShow(owner, deniedMessage);
                 return false;
             }
 
