@@ -379,8 +379,8 @@ namespace LormeVan.Modules.FrontOffice.Models
 		{
 			try
 			{
-				var list = bsCurrentOperation.List.OfType<Operation>();
-				ChzCommonHelper chzHelper = new ChzCommonHelper(opData, list);
+				var operations = bsCurrentOperation.List.OfType<Operation>();
+				ChzCommonHelper chzHelper = new ChzCommonHelper(opData, operations);
 				return ApplyMarkCheck(chzHelper.Check());
 			}
 			catch (Exception ex)
