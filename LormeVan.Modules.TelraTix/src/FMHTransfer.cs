@@ -100,7 +100,7 @@ namespace LormeVan.Modules.TelraTix
         {
             try
             {
-                var list = new TeltaRexBindingList<TelraTixGoods>();
+                var goods = new TeltaRexBindingList<TelraTixGoods>();
                 using (SqlConnection connection = new SqlConnection(CurrentSettings_v2.ConnectionString))
                 {
                     connection.Open();
@@ -128,10 +128,10 @@ namespace LormeVan.Modules.TelraTix
                             Grouping = reader["Grouping"].ToString(),
                             GroupName = reader["GroupName"].ToString()
                         };
-                        list.Add(good);
+                        goods.Add(good);
                     }
 
-                    return list;
+                    return goods;
                 }
             }
             catch (SqlException exception)
