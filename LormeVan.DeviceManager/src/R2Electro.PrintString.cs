@@ -136,27 +136,27 @@ namespace LormeVan.DeviceManager
                             FPC.Password = DEFAULT_PASSWORD;
                             // Detail rows are rendered against the current item, so this case is
                             // expected to run once per receipt item.
-                            var dataRow = Scripts.GetDataRow(templateRow2.Line, this._context.Data, out VisualEffect effect2, printItem);
+                            var lineText = Scripts.GetDataRow(templateRow2.Line, this._context.Data, out VisualEffect effect2, printItem);
                             int boldFlag = 0;
                             if (effect2.IsEAN)
                             {
-                                FPC.BarCode = dataRow;
+                                FPC.BarCode = lineText;
                                 FPC.PrintBarCode();
                             }
                             else if (effect2.IsQR)
                             {
-                                dataRow = dataRow.ToHexString();
+                                lineText = lineText.ToHexString();
                                 byte blockSize = 128;
-                                int numberBlock = (dataRow.Length + blockSize - 1) / blockSize;
+                                int numberBlock = (lineText.Length + blockSize - 1) / blockSize;
                                 for (int j = 0; j < numberBlock; j++)
                                 {
                                     FPC.BlockType = 0;
                                     FPC.BlockNumber = j;
-                                    FPC.BlockDataHex = dataRow.SafeSubstring(j * blockSize, blockSize);
+                                    FPC.BlockDataHex = lineText.SafeSubstring(j * blockSize, blockSize);
                                     FPC.LoadBlockData();
                                 }
                                 FPC.BarcodeType = 3;
-                                FPC.BarcodeDataLength = dataRow.Length / 2;
+                                FPC.BarcodeDataLength = lineText.Length / 2;
                                 FPC.BarcodeStartBlockNumber = 0;
                                 FPC.BarcodeParameter1 = 0;
                                 FPC.BarcodeParameter2 = 0;
@@ -176,7 +176,7 @@ namespace LormeVan.DeviceManager
                                 // so a carriage return would stay in the text.
                                 if (!effect2.IsModifiers)
                                 {
-                                    FPC.StringForPrinting = dataRow;
+                                    FPC.StringForPrinting = lineText;
                                     if (boldFlag == 0)
                                     {
                                         FPC.PrintString();
@@ -188,7 +188,7 @@ namespace LormeVan.DeviceManager
                                 }
                                 else
                                 {
-                                    string[] modifiers = dataRow.Split(new char[] { '\n' });
+                                    string[] modifiers = lineText.Split(new char[] { '\n' });
                                     foreach (var modifier in modifiers)
                                     {
                                         FPC.StringForPrinting = modifier;
@@ -210,27 +210,27 @@ namespace LormeVan.DeviceManager
                         {
                             FPC.Password = DEFAULT_PASSWORD;
 
-                            var dataRow = Scripts.GetDataRow(templateRow3.Line, this._context.Data, out VisualEffect effect, printItem);
+                            var lineText = Scripts.GetDataRow(templateRow3.Line, this._context.Data, out VisualEffect effect, printItem);
                             int boldFlag = 0;
                             if (effect.IsEAN)
                             {
-                                FPC.BarCode = dataRow;
+                                FPC.BarCode = lineText;
                                 FPC.PrintBarCode();
                             }
                             else if (effect.IsQR)
                             {
-                                dataRow = dataRow.ToHexString();
+                                lineText = lineText.ToHexString();
                                 byte blockSize = 128;
-                                int numberBlock = (dataRow.Length + blockSize - 1) / blockSize;
+                                int numberBlock = (lineText.Length + blockSize - 1) / blockSize;
                                 for (int j = 0; j < numberBlock; j++)
                                 {
                                     FPC.BlockType = 0;
                                     FPC.BlockNumber = j;
-                                    FPC.BlockDataHex = dataRow.SafeSubstring(j * blockSize, blockSize);
+                                    FPC.BlockDataHex = lineText.SafeSubstring(j * blockSize, blockSize);
                                     FPC.LoadBlockData();
                                 }
                                 FPC.BarcodeType = 3;
-                                FPC.BarcodeDataLength = dataRow.Length / 2;
+                                FPC.BarcodeDataLength = lineText.Length / 2;
                                 FPC.BarcodeStartBlockNumber = 0;
                                 FPC.BarcodeParameter1 = 0;
                                 FPC.BarcodeParameter2 = 0;
@@ -249,7 +249,7 @@ namespace LormeVan.DeviceManager
                                 // its rendered text.
                                 if (!effect.IsPayTypeSum)
                                 {
-                                    FPC.StringForPrinting = dataRow;
+                                    FPC.StringForPrinting = lineText;
                                     if (boldFlag == 0)
                                     {
                                         FPC.PrintString();
