@@ -143,12 +143,12 @@ namespace PelvoZa
                     using (SqlDataReader dataReader = comm.ExecuteReader())
                         while (dataReader.Read())
                         {
-                            var obj = Convert.ToInt32(dataReader["ObjectID"]);
+                            var objectId = Convert.ToInt32(dataReader["ObjectID"]);
 
                             // The row with ObjectID 0 holds the organization-level data: address,
                             // license, accountant and director. Every other row is one object
                             // included in the declaration.
-                            if (obj == 0)
+                            if (objectId == 0)
                             {
                                 AddressSplit = dataReader["Address"].ToString();
                                 // The license is stored as "^"-separated fields:
@@ -177,7 +177,7 @@ namespace PelvoZa
                             {
                                 // objec is null when no loaded object has this ID. It is passed to
                                 // GetObj as is.
-                                var objec = TeltaRexData.Objects.FirstOrDefault(o => o.ID == obj);
+                                var objec = TeltaRexData.Objects.FirstOrDefault(o => o.ID == objectId);
                                 var objAlco = new ObjectAlco();
 
                                 // An empty address is replaced by ten empty fields, nine "^"
