@@ -234,8 +234,8 @@ namespace Net.Tortevik.Client.OneDrive.Business.Auth
 
         private static string FormEncode(object value)
         {
-            string text = Convert.ToString(value);
-            return string.IsNullOrEmpty(text) ? string.Empty : Uri.EscapeDataString(text);
+            string valueText = Convert.ToString(value);
+            return string.IsNullOrEmpty(valueText) ? string.Empty : Uri.EscapeDataString(valueText);
         }
 
         #endregion Methods, Operators
