@@ -165,7 +165,7 @@ namespace LormeVan.DeviceManager
             // Every row is revisited for every receipt, so the work grows as receipts times rows.
             // The numbering condition below ensures each row ends with the number of its own
             // receipt.
-            foreach (var obj in data)
+            foreach (var receipt in data)
             {
                 foreach (DataRow row in dtImport.Rows)
                 {
@@ -187,7 +187,7 @@ namespace LormeVan.DeviceManager
                     int iPartnerID = posPartner != -1 ? (int)((DataRowView)bsPartners.Current)["ID"] : 1;
                     int iUserID = posUser != -1 ? (int)((DataRowView)bsUser.Current)["ID"] : 1;
                      
-                    if (row["Номер чека"].ToString() == obj.DocIn.ToString())
+                    if (row["Номер чека"].ToString() == receipt.DocIn.ToString())
                     {
                         row["DocNumber"] = DocNumber;
                     }
