@@ -192,13 +192,13 @@ namespace PelvoZa
             List<ФайлДокументОбъемОборотаОборот> Object = new List<ФайлДокументОбъемОборотаОборот>();
             var valuesOborot = Enum.GetValues(typeof(ФайлДокументОбъемОборотаОборотП000000000003));
             //Перебираем все возможные вариации видов алкоголя уникальные по кодам алкоголя.
-            foreach (var val in valuesOborot)
+            foreach (var alcoCode in valuesOborot)
             {
                 ФайлДокументОбъемОборотаОборот Oborot = new ФайлДокументОбъемОборотаОборот()
                 {
-                    П000000000003 = (ФайлДокументОбъемОборотаОборотП000000000003)val,
+                    П000000000003 = (ФайлДокументОбъемОборотаОборотП000000000003)alcoCode,
                     ПN = oborotPN,
-                    СведПроизвИмпорт = GetSvedProizvImport(((int)val).ToString(), ObjectID)
+                    СведПроизвИмпорт = GetSvedProizvImport(((int)alcoCode).ToString(), ObjectID)
                 };
 
                 
