@@ -373,7 +373,7 @@ namespace LormeVan.BusinesLogic
                 stb.AppendLine("using LormeVan.TeltaRex;");
                 stb.AppendLine("using LormeVan.BusinesLogic;");
 
-                foreach (DataRowView dataRow in bsRules)
+                foreach (DataRowView ruleRow in bsRules)
                 {
                     // Each rule becomes StartRule1, StartRule2, ... in sorted order. The second
                     // loop relies on the same enumeration order to pair names with rows.
@@ -383,7 +383,7 @@ namespace LormeVan.BusinesLogic
                     stb.AppendLine("        {");
                     stb.AppendLine("            bool IsUsed = false;");
                     stb.AppendLine("            Variable Var = new Variable();");
-                    stb.AppendLine(dataRow["Script"].ToString());
+                    stb.AppendLine(ruleRow["Script"].ToString());
                     stb.AppendLine("        }");
                     // A runtime error inside one rule makes only that rule return false, and the
                     // rest continue.
@@ -408,7 +408,7 @@ namespace LormeVan.BusinesLogic
                 }
                 i = 1;
 
-                foreach (DataRowView dataRow in bsRules)
+                foreach (DataRowView ruleRow in bsRules)
                 {
                     // The wildcard "*." matches the method in whatever class CSScript generates
                     // around the loose methods.
@@ -418,9 +418,9 @@ namespace LormeVan.BusinesLogic
                     i++;
 
                     if (result && activeRules != null)
-                        activeRules.Append(activeRules.Length > 0 ? ", " : "").Append(dataRow["Name"]);
+                        activeRules.Append(activeRules.Length > 0 ? ", " : "").Append(ruleRow["Name"]);
                     if (result)
-                        ApplicationLog.AddRecord(string.Format("Применено ценовое правило: " + dataRow["Name"].ToString()),
+                        ApplicationLog.AddRecord(string.Format("Применено ценовое правило: " + ruleRow["Name"].ToString()),
                      ELogStatus.Information, "TeltaRex Commerce");
                 }
 
