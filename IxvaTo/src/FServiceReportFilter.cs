@@ -202,12 +202,12 @@ namespace IxvaTo
 
                                 foreach (KryptonContextMenuItem item in kcmMenuStatus.Items) item.Checked = false;
 
-                                foreach (string val in lv.Value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                                foreach (string statusTag in lv.Value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                                 {
                                     // Saved status values are the enum's integer tags, not its
                                     // names; a value that is not a number throws here, and the
                                     // catch below drops the rest of the restore.
-                                    var kcmi = kcmMenuStatus.Items.FirstOrDefault(x => (int)((KryptonContextMenuItem)x).Tag == Convert.ToInt32(val));
+                                    var kcmi = kcmMenuStatus.Items.FirstOrDefault(x => (int)((KryptonContextMenuItem)x).Tag == Convert.ToInt32(statusTag));
 
                                     // Setting Checked raises Kcmi_CheckStateChanged, which appends
                                     // the name to the button text. Every item was unchecked above,
