@@ -81,9 +81,9 @@ namespace LanriVex
             }
 
             // One stamp is shared by every file of this run, so files from separate runs do not
-            // overwrite each other. Colons are replaced because they are not allowed in Windows
-            // file names. The text follows the current culture's date format.
-            var date = DateTime.Now.ToString().Replace(":", "_");
+            // overwrite each other. Colons and slashes are replaced because they are not allowed in
+            // Windows file names. The text follows the current culture's date format.
+            var date = DateTime.Now.ToString().Replace(":", "_").Replace("/", "_");
 
             #region "Разделение по объекту и по дате"
 

@@ -107,6 +107,20 @@ namespace Plugins.Tests
         }
 
         [Fact]
+        public void RussiaExportWritesItsFilesWhereTheCultureWritesDatesWithSlashes()
+        {
+            var date = new DateTime(2024, 3, 5, 12, 0, 0);
+            ShopWithOperation(2, 78, 1m, date);
+            AppSettings.IsConfigExists();
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+
+            string folder = NewFolder();
+            Assert.True(new LanriVex.MethodsExport1CRussia { Paths = folder.TrimEnd(Path.DirectorySeparatorChar) }.GetFile_New2(date.Date, date.Date, "1", 1, isFiscal: true));
+            Assert.Single(Written(folder, "*ExportTeltaRexToOneS_Operations_*.json"));
+            Assert.Single(Written(folder, "*ExportTeltaRexToOneS_Goods_*.json"));
+        }
+
+        [Fact]
         public void BelarusExportWritesTheFiscalSaleIntoTheOperationsFile()
         {
             var date = new DateTime(2024, 3, 5, 12, 0, 0);
