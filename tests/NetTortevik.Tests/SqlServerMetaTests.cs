@@ -4,6 +4,8 @@ using Tortevik.SqlServerMeta;
 using Tortevik.SqlServerMeta.ServerFeature;
 using Tortevik.SqlServerMeta.ServerFeature.Ext;
 using Tortevik.SqlServerMeta.ServerFeature.Postgresql;
+using Tortevik.SqlServerMeta.SqlServerInstanseFeature;
+using Tortevik.SqlServerMeta.SqlServerInstanseFeature.Ext;
 using Xunit;
 
 namespace NetTortevik.Tests
@@ -46,6 +48,14 @@ namespace NetTortevik.Tests
             Assert.IsType<EmptyServerFeatures>(ServerType.Undefined.GetFeatures());
             Assert.Throws<InvalidOperationException>(() => ServerFeaturesFactory.GetServerFeatures(ServerType.Undefined));
             Assert.Throws<InvalidOperationException>(() => ((ServerType)99).GetFeatures());
+        }
+
+        [Fact]
+        public void Export_type_gives_its_file_extension()
+        {
+            Assert.Equal(".bacpac", SqlServerExportType.Bacpac.GetExtenstion());
+            Assert.Equal(".dacpac", SqlServerExportType.Dacpac.GetExtenstion());
+            Assert.Equal(RemoteMSSqlServerFeatures.BackupSqlFileExtension, SqlServerExportType.Sql.GetExtenstion());
         }
     }
 }
