@@ -130,16 +130,16 @@ namespace ReportEditor
         private void btnAddFilter_Click(object sender, EventArgs e)
         {
             if (filter.ComboFilter == null)
-                filter.ComboFilter = new List<ComboFilter>();
+                bs.DataSource = filter.ComboFilter = new List<ComboFilter>();
 
             ComboFilter newFilter = new ComboFilter();
             fAddComboFilter fAddComboFilter = new fAddComboFilter(newFilter);
             if (fAddComboFilter.ShowDialog() != DialogResult.OK)
                 return;
 
-            // Inserting at Count appends the item, and the binding list passes the change on to
-            // the grid.
-            filter.ComboFilter.Insert(filter.ComboFilter.Count, newFilter);
+            // Inserting at Count through the binding source appends the item to the filter's list
+            // and passes the change on to the grid.
+            bs.Insert(bs.Count, newFilter);
         }
 
         private void btnEditFilter_Click(object sender, EventArgs e)
