@@ -31,9 +31,9 @@ namespace Net.Tortevik.Client.YandexDisk.Business.Interaction
         public string PreviewSize { get; set; }
 
         /// <summary>
-        /// Sent under the service's own parameter name, which must stay spelled this way.
+        /// Sent as the service's preview_crop parameter: previews are cropped to PreviewSize.
         /// </summary>
-        [RestParameter("preview_croup")]
+        [RestParameter("preview_crop")]
         public bool PreviewCroup { get; set; }
     }
 }

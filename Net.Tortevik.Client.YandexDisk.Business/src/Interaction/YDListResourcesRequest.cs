@@ -49,7 +49,7 @@ namespace Net.Tortevik.Client.YandexDisk.Business.Interaction
         [RestParameter("preview_size")]
         public string PreviewSize { get; set; }
 
-        [RestParameter("preview_croup")]
+        [RestParameter("preview_crop")]
         public bool PreviewCroup { get; set; }
 
         protected override int GetRetryCount()
