@@ -78,7 +78,7 @@ namespace LormeVan
                         // The transaction is created after the count query has run, and the
                         // commands are only created after it; whether they enlist depends on
                         // QueryProvider. Complete is reached only when both deletes succeed.
-                        var trans = TransactionBuilder.CreateReadUncommitted();
+                        using var trans = TransactionBuilder.CreateReadUncommitted();
                         if (CurrentSettings_v2.DatabaseType == 2)
                         {
                             sql = @"DELETE FROM payments p USING operations o WHERE o.docnumber = p.docnumber AND o.objectid = p.objectid AND o.machinename = p.machinename AND o.opertype = p.opertype AND o.docprefix = p.docprefix AND o.status = 0;";

@@ -14,7 +14,7 @@ namespace LormeVan.UI.Tests
     /// sums in the ABC report), the organizations and currencies catalogues, production to a second object, the taps catalogue,
     /// a label template made in Печать Этикеток and printed from there and from the goods list, Печать Этикеток opened again on a
     /// template chosen in it, its goods listed again after Создать and Печать with none ticked, a partner found in a document by the
-    /// ИНН typed on its card.
+    /// ИНН typed on its card, the service mode's removal of cancelled documents.
     /// </summary>
     [Collection("SqlServer")]
     public class BackOfficeJobsTests
@@ -442,6 +442,34 @@ namespace LormeVan.UI.Tests
                 // The pages go to Windows' default printer; this machine has none.
                 string shown = sql.Messages.Substring(seen);
                 Assert.True(System.Text.RegularExpressions.Regex.Matches(shown, "No printers are installed").Count == 2, shown + Failures);
+            }
+        }
+
+        /// <summary>
+        /// Режим обслуживания, "удаляет все документы помеченные для аннулирования", Выполнить answered Да: the cancelled sale is
+        /// deleted, and the job leaves no transaction behind on the window's thread for the saves that follow.
+        /// </summary>
+        [Fact]
+        public void CancelledDocumentsRemovedInServiceMode_LeaveNoTransactionOpen()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                MainMenu.Scalar("INSERT INTO [Operations] ([OperType], [ParentDoc], [DocPrefix], [DocNumber], [PartnerID], [GoodID], [AttributeID], [ObjectID], [Quantity], [Sign], " +
+                    "[PriceIn], [PriceOut], [PriceOutNotEdit], [Discount], [VatIn], [VatOut], [RoundSum], [CurrencyID], [CurrencyValue], [CreatedUserID], [CreatedDateTime], " +
+                    "[EditedUserID], [EditedDateTime], [EmployeeID], [DocInNote], [DocInDate], [Note], [MachineName], [Status]) " +
+                    "VALUES (2, '', '', 21, 1, 1, 0, 1, 1, -1, 40, 50, 50, 0, 48, 60, 0, 1, 1, 1, GETDATE(), 1, GETDATE(), 0, '', GETDATE(), '', 'POS1', 0)");
+                using (var yes = new Timer { Interval = 50 })
+                using (var godMode = new FGodMode())
+                {
+                    yes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()
+                        .ForEach(box => box.GetType().GetMethod("YesClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { box, EventArgs.Empty }));
+                    yes.Start();
+                    godMode.Show();
+                    MainMenu.Handler(godMode, "btnRemoveRevokeDocs_Click");
+                }
+
+                Assert.Equal(0, Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [Operations] WHERE [Status] = 0")));
+                Assert.True(System.Transactions.Transaction.Current == null, Failures);
             }
         }
     }
