@@ -157,6 +157,7 @@ namespace LormeVan
                             lstImg.Add(obImg);
 
                         } while (rdr.Read());
+                        rdr.Close();
 
                         if (lstImg.Count > 0)
                         {

@@ -14,7 +14,8 @@ namespace LormeVan.UI.Tests
     /// sums in the ABC report), the organizations and currencies catalogues, production to a second object, the taps catalogue,
     /// a label template made in Печать Этикеток and printed from there and from the goods list, Печать Этикеток opened again on a
     /// template chosen in it, its goods listed again after Создать and Печать with none ticked, a partner found in a document by the
-    /// ИНН typed on its card, the service mode's removal of cancelled documents.
+    /// ИНН typed on its card, the service mode's removal of cancelled documents and of
+    /// sold goods' images.
     /// </summary>
     [Collection("SqlServer")]
     public class BackOfficeJobsTests
@@ -470,6 +471,38 @@ namespace LormeVan.UI.Tests
 
                 Assert.Equal(0, Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [Operations] WHERE [Status] = 0")));
                 Assert.True(System.Transactions.Transaction.Current == null, Failures);
+            }
+        }
+
+        /// <summary>
+        /// Режим обслуживания, "удаление картинок для проданных товаров", Выполнить answered Да: the image of a good sold three weeks ago is
+        /// written to its file under Logs\RemovedImages and deleted from the database.
+        /// </summary>
+        [Fact]
+        public void SoldGoodsImagesRemovedInServiceMode_AreSavedToFilesAndDeleted()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                int goodId = Convert.ToInt32(MainMenu.Scalar("EXEC [dbo].[sp_AddNewGood] '102', N'Шарф', N'Шарф', '', '4600000000002', N'шт', '', 1.0, 0, 1, 1, '', 1, 1"));
+                MainMenu.Scalar("INSERT INTO [GoodsImages] ([GoodID], [AttributeID], [FileName], [ImageData]) VALUES (@GoodID, 7, 'scarf.jpg', @Data)",
+                    ("@GoodID", goodId), ("@Data", new byte[] { 1, 2, 3 }));
+                MainMenu.Scalar("INSERT INTO [Operations] ([OperType], [ParentDoc], [DocPrefix], [DocNumber], [PartnerID], [GoodID], [AttributeID], [ObjectID], [Quantity], [Sign], " +
+                    "[PriceIn], [PriceOut], [PriceOutNotEdit], [Discount], [VatIn], [VatOut], [RoundSum], [CurrencyID], [CurrencyValue], [CreatedUserID], [CreatedDateTime], " +
+                    "[EditedUserID], [EditedDateTime], [EmployeeID], [DocInNote], [DocInDate], [Note], [MachineName], [Status]) " +
+                    "VALUES (2, '', '', 22, 1, @GoodID, 7, 1, 1, -1, 40, 50, 50, 0, 48, 60, 0, 1, 1, 1, @Date, 1, @Date, 0, '', @Date, '', 'POS1', 1)",
+                    ("@GoodID", goodId), ("@Date", DateTime.Now.AddDays(-21)));
+                using (var yes = new Timer { Interval = 50 })
+                using (var godMode = new FGodMode())
+                {
+                    yes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()
+                        .ForEach(box => box.GetType().GetMethod("YesClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { box, EventArgs.Empty }));
+                    yes.Start();
+                    godMode.Show();
+                    MainMenu.Handler(godMode, "Button1_Click");
+                }
+
+                Assert.True(File.Exists($"{Paths.PathDataApp}Logs\\RemovedImages\\{goodId}_7.jpg"), Failures);
+                Assert.True(Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [GoodsImages]")) == 0, Failures);
             }
         }
     }
