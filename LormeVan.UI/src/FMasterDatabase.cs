@@ -35,23 +35,23 @@ namespace LormeVan.UI
         string dBName = string.Empty;
 
         // Программа установки SQL Backup and FTP
-        const string urlSQLBackupAndFTPSetup = @"http://updates.example/AutoUpdate/MS SQL/SQLBackupAndFTPSetup.exe";
+        const string urlSQLBackupAndFTPSetup = @"https://updates.example/AutoUpdate/MS SQL/SQLBackupAndFTPSetup.exe";
         const string fileSQLBackupAndFTPSetup = @"DownLoad\SQLBackupAndFTPSetup.exe";
 
         // MS SQL LocalDB 
-        const string urlSqlLocalDB = @"http://updates.example/AutoUpdate/MS SQL/SqlLocalDB.msi";
+        const string urlSqlLocalDB = @"https://updates.example/AutoUpdate/MS SQL/SqlLocalDB.msi";
         const string fileSqlLocalDB = @"DownLoad\SqlLocalDB.msi";
 
         // MS SQL LocalDB 86x
-        const string urlSqlLocalDB_x86 = @"http://updates.example/AutoUpdate/MS SQL/SqlLocalDB_x86.msi";
+        const string urlSqlLocalDB_x86 = @"https://updates.example/AutoUpdate/MS SQL/SqlLocalDB_x86.msi";
         const string fileSqlLocalDB_x86 = @"DownLoad\SqlLocalDB_x86.msi";
 
         // MS SQL 2014
-        const string urlTeltaRexSetup_MS_SQL_2014_x64 = @"http://updates.example/AutoUpdate/MS SQL/TeltaRexSetup_MS SQL 2014 x64.exe";
+        const string urlTeltaRexSetup_MS_SQL_2014_x64 = @"https://updates.example/AutoUpdate/MS SQL/TeltaRexSetup_MS SQL 2014 x64.exe";
         const string fileTeltaRexSetup_MS_SQL_2014_x64 = @"DownLoad\TeltaRexSetup_MS SQL 2014 x64.exe";
 
         // MS SQL 2014 x86
-        const string urlTeltaRexSetup_MS_SQL_2014_x86 = @"http://updates.example/AutoUpdate/MS SQL/TeltaRexSetup_MS SQL 2014 x86.exe";
+        const string urlTeltaRexSetup_MS_SQL_2014_x86 = @"https://updates.example/AutoUpdate/MS SQL/TeltaRexSetup_MS SQL 2014 x86.exe";
         const string fileTeltaRexSetup_MS_SQL_2014_x86 = @"DownLoad\TeltaRexSetup_MS SQL 2014 x86.exe";
 
         List<ItemSimple> countries = new List<ItemSimple>();
