@@ -181,7 +181,7 @@ namespace LormeVan.TeltaRex.FormsOperations
             // their own add-ons.
             if ((opData.OperType == ECodeOperationType.Expense || opData.OperType == ECodeOperationType.RefundSupplier || opData.OperType == ECodeOperationType.RefundClient) && isAddModifiers)
             {
-                var modifiers = TeltaRexData.Modifiers.Where(m => m.GoodID == item.Good.ID).Select(m => m.GoodID).ToList();
+                var modifiers = TeltaRexData.Modifiers.Where(m => m.GoodID == item.Good.ID).Select(m => m.ModifierID).ToList();
                 if (modifiers != null && modifiers.Count > 0)
                 {
                     CalcTotalRow(null, null);
