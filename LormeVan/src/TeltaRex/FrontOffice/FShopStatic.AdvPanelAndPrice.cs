@@ -326,9 +326,8 @@ namespace LormeVan.TeltaRex.FrontOffice
                     ClearOperation("", false, EDeferReceiptPath.None);
                     bsOrders.RemoveCurrent();
                     // The setting has the form "mode/text". Mode 0 shows the text, and mode 1
-                    // shows it for 3000. The default "0" has no second part, so res[1] would throw
-                    // with that default.
-                    var res = Configuration_v2.GetString("MessageTransferenceSuccessful", "0", -1)
+                    // shows it for 3000. The default "0/" is mode 0 with an empty text.
+                    var res = Configuration_v2.GetString("MessageTransferenceSuccessful", "0/", -1)
                         .Split(new[] { '/' });
                     switch (res[0])
                     {
