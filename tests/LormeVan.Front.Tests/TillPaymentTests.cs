@@ -3,8 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DorroTra.FP.FakeDevice;
 using LormeVan.BusinesLogic;
+using LormeVan.DeviceManager;
+using LormeVan.DeviceManager.Models.Devices_v3;
 using LormeVan.TeltaRex.FrontOffice;
+using LormeVan.UI;
 using LormeVan.Tests;
 using Xunit;
 using static LormeVan.Front.Tests.Till;
@@ -103,6 +107,116 @@ namespace LormeVan.Front.Tests
             Assert.Equal(8990, Scalar($"SELECT SUM(PaySum) FROM Payments WHERE OperType = {(int)ECodeOperationType.RefundClient}"));
             Assert.Equal(8990, Scalar($"SELECT SUM(TotalSum) FROM Receipts WHERE OperType = {(int)ECodeOperationType.RefundClient}"));
             Assert.Equal("0.00", change);
+        }
+
+        /// <summary>
+        /// A fake register from the device list that prints only the given goods group (its "all groups" box cleared and
+        /// the group ticked in its tree).
+        /// </summary>
+        private static void AddRegisterForGroup(int groupID)
+        {
+            using (var list = new FDictionaryDevices())
+            {
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var editor = Open<FDevicesEdit_v3>();
+                    if (editor == null) return;
+                    timer.Stop();
+                    ((ComboBox)Field(editor, "cbTypeDevice")).SelectedValue = (int)EModelDevice.Custom;
+                    ((CheckBox)Field(editor, "chbAllPrintGroups")).Checked = false;
+                    foreach (TreeNode node in ((TreeView)Field(editor, "tvGoodsGroups")).Nodes)
+                        node.Checked = (int)node.Tag == groupID;
+                    Press(editor, "btnSave_Click", editor, EventArgs.Empty);
+                };
+                timer.Start();
+                list.Show();
+                Press(list, "bshgAdd_Click", list, EventArgs.Empty);
+                list.Close();
+                timer.Dispose();
+            }
+            Devices_v2.Load();
+            DevicesRegistry.Load();
+        }
+
+        /// <summary>The register window that is open and not yet answered, answered with the code (0 success, 1 no connection).</summary>
+        private static Func<FShopStatic, bool> RegisterAnswers(int code, List<FFakeCodes> answered) => till =>
+        {
+            var fake = Application.OpenForms.OfType<FFakeCodes>().FirstOrDefault(f => f.Visible && !answered.Contains(f));
+            if (fake == null) return false;
+            answered.Add(fake);
+            fake.resultCode = code;
+            fake.Close();
+            return true;
+        };
+
+        /// <summary>The goods' IDs that the query gives, in order.</summary>
+        private static List<int> Goods(string sqlText)
+        {
+            var goods = new List<int>();
+            using (var connection = new System.Data.SqlClient.SqlConnection(CurrentSettings_v2.ConnectionString))
+            using (var command = new System.Data.SqlClient.SqlCommand(sqlText, connection))
+            {
+                connection.Open();
+                using (var reader = command.ExecuteReader())
+                    while (reader.Read()) goods.Add(Convert.ToInt32(reader[0]));
+            }
+            return goods;
+        }
+
+        [Fact]
+        public void SaleOnTwoRegisters_SecondFailing_SavesWhatTheFirstPrintedAndKeepsTheRest()
+        {
+            Start(sql, () =>
+            {
+                CurrentSettings_v2.SetSetting("IsPartialSaveOperation", true, false);
+                // the second group as the goods catalogue's "Создать группу" saves it
+                int drinks = DictionaryGroups.CreateGroup(ECodeDataType.Goods, "Напитки", 0);
+                AddRegisterForGroup(1);
+                AddRegisterForGroup(drinks);
+                AddGoodOnCard("1", "Молоко 1л", "Молоко 1л", "4600000000015", 60m, 89.90m);
+                var juice = new Good_v2 { GroupID = drinks, PriceGroupID = 2 };
+                juice.GoodProperty = new GoodProperty(juice, juice.Properties);
+                using (var card = new FGoodsEdit(juice, new BindingSource(), CurrentSettings_v2.dsGlobalData) { TypeChange = 1 })
+                {
+                    card.Show();
+                    var fields = card.Controls.OfType<TableLayoutPanel>().Single().Controls.Cast<Control>().Where(c => !(c is Label)).ToList();
+                    object[] typed = { "2", "Сок яблочный", "Сок яблочный", "4600000000022", 50m, 75.50m };
+                    for (int i = 0; i < typed.Length; i++)
+                    {
+                        if (fields[i] is NumericUpDown number) number.Value = (decimal)typed[i];
+                        else fields[i].Text = (string)typed[i];
+                    }
+                    ((Button)card.AcceptButton).PerformClick();
+                }
+            });
+            // the registers' windows are answered by the steps below, not by Till.Run
+            registerAnswersAfter = TimeSpan.FromMinutes(5);
+            var answered = new List<FFakeCodes>();
+            List<int> cart = null;
+            var steps = new List<Func<FShopStatic, bool>>
+            {
+                ScanGood,
+                till => Scan("4600000000022")(till) && ((Control)Field(till, "lblTotal")).Text == "165.40",
+                Click("btnPayCash"),
+                Pay(200),
+                RegisterAnswers(0, answered),
+                RegisterAnswers(1, answered),
+                Answer("сохранена частично", DialogResult.OK),
+                till =>
+                {
+                    cart = ((BindingSource)Field(till, "bsCurrentOperation")).List.OfType<Operation>().Where(o => o.Good.ID != 0).Select(o => o.Good.ID).ToList();
+                    return true;
+                },
+            };
+            steps.AddRange(Close);
+            string thrown = RunTill(steps.ToArray());
+
+            Assert.True(thrown == "" && answered.Count == 2, thrown + sql.Messages);
+            // the milk's receipt was printed: its sale is saved; the juice's was not: it stays in the receipt
+            Assert.Equal(new[] { 1 }, Goods($"SELECT GoodID FROM Operations WHERE OperType = {(int)ECodeOperationType.Sale}"));
+            Assert.Equal(new[] { 2 }, cart);
+            Assert.Equal(8990, Scalar($"SELECT SUM(PaySum) FROM Payments WHERE PayType = {(int)ECodeTypePay.Cash}"));
         }
     }
 }

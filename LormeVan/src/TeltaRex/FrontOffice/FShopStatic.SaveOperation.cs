@@ -67,13 +67,13 @@ namespace LormeVan.TeltaRex.FrontOffice
             {
                 if (data == null) { return false; }
 
-                // Despite the name, this list holds the items that printed; their goods are the
+                // Items not printed (failed, or never reached a register); their goods are the
                 // ones dropped from the partial save below.
-                var failPrintItems = opData.PrintItems.Where(p => p.Status != EStatusPrintItem.LineNotPrinted).ToList();
+                var failPrintItems = opData.PrintItems.Where(p => p.Status != EStatusPrintItem.PositionPrintedSuccessfully).ToList();
                 if (!failPrintItems.Any()) { return false; }
                 // Partial save needs a mix: at least one printed and at least one failed item; all
                 // printed or all failed returns false.
-                if (!opData.PrintItems.Where(p => p.Status == EStatusPrintItem.LineNotPrinted).ToList().Any()) { return false; }
+                if (!opData.PrintItems.Where(p => p.Status == EStatusPrintItem.PositionPrintedSuccessfully).ToList().Any()) { return false; }
 
                 var msg = "Возникла проблема при печати чека. " + data.Response + "\nВыполняется попытка частичного сохранения операции.";
                 ApplicationLog.AddRecord(msg, ELogStatus.Warning, "TeltaRex Commerce");
@@ -91,9 +91,9 @@ namespace LormeVan.TeltaRex.FrontOffice
                 // Iterates a snapshot so RemoveAt does not disturb the loop.
                 foreach (Operation op in bsOpWithRules.List.OfType<Operation>().ToList())
                 {
-                    // Matching is by good ID, so every row of a good that printed is removed, even
-                    // if it appears in several rows.
-                    var printItem = failPrintItems.Where(p => p.Good.ID == op.GoodID).FirstOrDefault();
+                    // Matching is by good ID, so every row of a good that did not print is
+                    // removed, even if it appears in several rows.
+                    var printItem = failPrintItems.Where(p => p.Good.ID == op.Good.ID).FirstOrDefault();
                     if (printItem == null) { continue; }
 
                     var index = bsOpWithRules.IndexOf(op);
@@ -116,11 +116,11 @@ namespace LormeVan.TeltaRex.FrontOffice
                 opData.Total(sum);
                 await SaveApplyOperation(false);
 
-                // After the save the cart keeps only rows whose good printed; the rest are removed
-                // from the list.
+                // After the save the cart keeps only rows whose good did not print; the saved
+                // ones are removed from the list.
                 foreach (Operation op in bsCurrentOperation.List.OfType<Operation>().ToList())
                 {
-                    var printItem = failPrintItems.Where(p => p.Good.ID == op.GoodID).FirstOrDefault();
+                    var printItem = failPrintItems.Where(p => p.Good.ID == op.Good.ID).FirstOrDefault();
                     if (printItem != null) { continue; }
 
                     var index = bsCurrentOperation.IndexOf(op);
