@@ -15,7 +15,7 @@ namespace LormeVan.UI.Tests
 {
     /// <summary>
     /// Screens that nothing opens yet open on a new database behind the main window (InitializeComponent and Load run);
-    /// the 1C export writes the goods file, and its import takes in a partner.
+    /// the 1C export writes the goods file, and its import takes in a partner and a payment.
     /// </summary>
     [Collection("SqlServer")]
     public class ScreensTests
@@ -238,6 +238,47 @@ namespace LormeVan.UI.Tests
 
             var address = MainMenu.Scalar("SELECT [Address] FROM [Partners] WHERE [Code] = @Code AND [DisplayName] = @Name", ("@Code", "П-7"), ("@Name", "ИП Смирнов"));
             Assert.True("" == address as string, sql.Messages + MainMenu.Faults);
+        }
+
+        /// <summary>
+        /// A payment of the 1C files, from a partner of the same files, at the object and by the user of this database (both
+        /// code 1), is imported.
+        /// </summary>
+        [Fact]
+        public void Import1C_AddsAPaymentOfThePartnerAtTheObjectByTheUser()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "import1c-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var partner = new Partner
+            {
+                Code = "П-8", DisplayName = "ИП Кузнецов", PrintName = "ИП Кузнецов", Address = "", AddressBusiness = "", IdentityNumber = "", TaxNumber = "",
+                RegistrationNumber = "", UniqueCode = "", ResponsiblePerson = "", Director = "", Accountant = "", Phone = "", Email = "", CardNumber = "",
+                BankName = "", BankCode = "", BankSWIFT = "", BankAccount = "", BankAccount2 = "", ClassifierCode = "", PublicCode = "", Note = "",
+                TypeID = 1, PriceGroupID = 2, Birthday = new DateTime(1990, 1, 1), Status = 1, Group = new PartnerGroup { Code = "1", Name = "Партнеры" }
+            };
+            using (var writer = File.Create(Path.Combine(folder, "Partners.xml")))
+                new XmlSerializer(typeof(Partners)).Serialize(writer, new Partners { Partner = new System.Collections.Generic.List<Partner> { partner } });
+            var payment = new Payment
+            {
+                OperType = 2, Acct = "15", Partner_Code = "П-8", qtty = 250, Sign = 1, Date = "03.03.2024", User_Code = "1", Object_Code = "1", Type = 1, TransactionNumber = ""
+            };
+            using (var writer = File.Create(Path.Combine(folder, "payments.xml")))
+                new XmlSerializer(typeof(LormeVan.TeltaRex.Modules.Export1C_Renridex.Payments)).Serialize(writer, new LormeVan.TeltaRex.Modules.Export1C_Renridex.Payments { Payment = new System.Collections.Generic.List<Payment> { payment } });
+
+            using (var main = MainMenu.Open(sql))
+            {
+                using (var import = new fExport1CRenridex(CurrentSettings_v2.dsGlobalData))
+                {
+                    import.Show();
+                    Field<TextBox>(import, "tbPathIn").Text = folder;
+                    Field<ComboBox>(import, "cbSettImport").SelectedIndex = 0;
+                    MainMenu.Handler(import, "btnStartImport_Click");
+                }
+                main.Close();
+            }
+
+            var paid = MainMenu.Scalar("SELECT SUM(y.[PaySum]) FROM [Payments] y JOIN [Partners] p ON p.[ID] = y.[PartnerID] WHERE y.[DocNumber] = 15 AND y.[ObjectID] = 1 AND p.[Code] = @Code", ("@Code", "П-8"));
+            Assert.True(paid is double sum && sum == 250, paid + sql.Messages + MainMenu.Faults);
         }
     }
 }

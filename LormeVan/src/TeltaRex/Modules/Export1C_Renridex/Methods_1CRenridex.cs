@@ -39,8 +39,8 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
         private BindingSource BsOperationsNotFiscal = new BindingSource();
         private BindingSource BsOperationGoodsNotFiscal = new BindingSource();
         /// <summary>
-        /// BsUsers and BsObjects never get a DataSource in the shown code. Lookups through them
-        /// depend on something else filling them first.
+        /// ImportData fills BsUsers and BsObjects from the database before operations and payments
+        /// look their users and objects up by code.
         /// </summary>
         private BindingSource BsUsers = new BindingSource();
         private BindingSource BsObjects = new BindingSource();
@@ -314,6 +314,8 @@ namespace LormeVan.TeltaRex.Modules.Export1C_Renridex
             countOperations = 0;
             countPartners = 0;
             countPayments = 0;
+            BsUsers.DataSource = GetsDataBase.GetUsers();
+            BsObjects.DataSource = GetsDataBase.GetObjects();
 
             if (File.Exists(FilePartners))
             {
