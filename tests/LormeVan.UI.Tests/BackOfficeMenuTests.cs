@@ -353,5 +353,57 @@ namespace LormeVan.UI.Tests
                 Assert.Equal(239.0, Convert.ToDouble(MainMenu.Scalar("SELECT p.[Price] FROM [Goods] g JOIN [GoodsPrices] p ON p.[GoodID] = g.[ID] AND p.[PriceGroupID] = 2 WHERE g.[Code] = '102' AND g.[DisplayName] = N'Масло сливочное 82%' AND g.[Barcode] = '4602222222221'")), 3);
             }
         }
+
+        /// <summary>A partner of the Excel file gets the price group that its "Ценовая группа" column names by ID.</summary>
+        [Fact]
+        public void ExcelImport_PartnerTakesThePriceGroupOfTheFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            using (var main = MainMenu.Open(sql))
+            {
+                Execute("INSERT INTO [PricesGroups] ([Name]) VALUES (N'Оптовая цена')");
+                int wholesale = Convert.ToInt32(MainMenu.Scalar("SELECT MAX([ID]) FROM [PricesGroups]"));
+                using (var book = new XLWorkbook())
+                {
+                    var partners = book.AddWorksheet("Партнеры");
+                    partners.Cell("A1").Value = "Код"; partners.Cell("B1").Value = "Имя"; partners.Cell("C1").Value = "Ценовая группа";
+                    partners.Cell("A2").Value = "П-501"; partners.Cell("B2").Value = "ООО Оптовик"; partners.Cell("C2").Value = wholesale;
+                    var options = book.AddWorksheet("Options");
+                    string[,] settings = { { "Страница с данными", "Партнеры" }, { "Начальная строка", "2" }, { "Конечная строка", "2" }, { "Код", "A" }, { "Имя", "B" }, { "Ценовая группа", "C" } };
+                    for (int i = 0; i < settings.GetLength(0); i++)
+                    {
+                        options.Cell(i + 1, 1).Value = settings[i, 0];
+                        options.Cell(i + 1, 2).Value = settings[i, 1];
+                    }
+                    book.SaveAs(file);
+                }
+
+                string read = null;
+                // The wizard's own MessageBox ("nothing read") answered and kept for the message, as in the goods import above.
+                var boxes = new Timer { Interval = 50 };
+                boxes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(box =>
+                {
+                    DialogFaults.AppendLine(box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box) as string);
+                    box.Close();
+                });
+                boxes.Start();
+                using (boxes)
+                using (OnDialog<LormeVan.TeltaRex.Modules.ImportExcel.FImportExcel>(import =>
+                {
+                    // "Партнеры", the file, "Далее" (the settings from its "Options" sheet), "Далее" (its rows), "Далее" (the import).
+                    Field<RadioButton>(import, "rbPartners").Checked = true;
+                    Field<TextBox>(import, "tbSelectFile").Text = file;
+                    MainMenu.Handler(import, "BtnStart_Click");
+                    MainMenu.Handler(import, "BtnStart_Click");
+                    read = string.Join(",", LormeVan.TeltaRex.Modules.ImportExcel.FImportExcel.DTViewData.Rows.Cast<System.Data.DataRow>().Select(r => r["Ценовая группа"]));
+                    MainMenu.Handler(import, "BtnStart_Click");
+                }))
+                    MainMenu.Press<Form>(main, "tsmiImportExcel", "tsmiImportExcel_Click");
+
+                Assert.True(read == wholesale.ToString(), read + DialogFaults + sql.Messages + MainMenu.Faults);
+                object priceGroup = MainMenu.Scalar("SELECT [PriceGroupID] FROM [Partners] WHERE [Code] = N'П-501' AND [DisplayName] = N'ООО Оптовик'");
+                Assert.True(priceGroup != null && Convert.ToInt32(priceGroup) == wholesale, $"{priceGroup}" + DialogFaults + sql.Messages + MainMenu.Faults);
+            }
+        }
     }
 }

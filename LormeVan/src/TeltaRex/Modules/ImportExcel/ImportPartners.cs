@@ -133,8 +133,8 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                                 partner.TypeID = group_id;
                                 break;
                             case "Ценовая группа":
-                                // Any value in this column, even a blank one, sets price group 2.
-                                partner.PriceGroupID = 2;
+                                // The cell holds the price group's ID; a blank or non-numeric one sets price group 2.
+                                partner.PriceGroupID = int.TryParse(dr[dc].ToString(), out int priceGroupID) ? priceGroupID : 2;
                                 break;
                             case "Примечание":
                                 partner.Note = (String.IsNullOrWhiteSpace(dr[dc].ToString()) ? string.Empty : dr[dc].ToString());
