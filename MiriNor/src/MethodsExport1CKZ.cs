@@ -53,9 +53,9 @@ namespace MiriNor
             newTxtLabel("Сохранение в файл");
             XmlSerializer ser = new XmlSerializer(typeof(Message));
             // paths is prefixed without a separator, so it must end with one.
-            // DateTime.Now.ToString() depends on the current culture. Colons are replaced because
-            // Windows does not allow them in file names.
-            using (FileStream fs = new FileStream(paths + "ExportMiDaysToOneS_" + DateTime.Now.ToString().Replace(":", "_") + ".xml", FileMode.OpenOrCreate))
+            // DateTime.Now.ToString() depends on the current culture. Colons and slashes are replaced
+            // because Windows does not allow them in file names.
+            using (FileStream fs = new FileStream(paths + "ExportMiDaysToOneS_" + DateTime.Now.ToString().Replace(":", "_").Replace("/", "_") + ".xml", FileMode.OpenOrCreate))
             {
                 // Mapping the empty prefix here makes the serializer emit its namespace
                 // declaration in place of the default xsi and xsd prefixes.

@@ -107,7 +107,7 @@ namespace Plugins.Tests
         }
 
         [Fact]
-        public void RussiaExportWritesItsFilesWhereTheCultureWritesDatesWithSlashes()
+        public void ExportsWriteTheirFilesWhereTheCultureWritesDatesWithSlashes()
         {
             var date = new DateTime(2024, 3, 5, 12, 0, 0);
             ShopWithOperation(2, 78, 1m, date);
@@ -118,6 +118,10 @@ namespace Plugins.Tests
             Assert.True(new LanriVex.MethodsExport1CRussia { Paths = folder.TrimEnd(Path.DirectorySeparatorChar) }.GetFile_New2(date.Date, date.Date, "1", 1, isFiscal: true));
             Assert.Single(Written(folder, "*ExportTeltaRexToOneS_Operations_*.json"));
             Assert.Single(Written(folder, "*ExportTeltaRexToOneS_Goods_*.json"));
+
+            string kazakhstan = NewFolder();
+            Assert.True(new MiriNor.MethodsExport1CKZ { paths = kazakhstan }.GetFile(date.Date, date.Date.AddDays(1)));
+            Assert.Single(Directory.GetFiles(kazakhstan, "ExportMiDaysToOneS_*.xml"));
         }
 
         [Fact]
