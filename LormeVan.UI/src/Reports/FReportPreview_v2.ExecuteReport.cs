@@ -4,9 +4,11 @@ using LormeVan.BusinesLogic;
 using LormeVan.Resources;
 using Newtonsoft.Json.Linq;
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
@@ -21,7 +23,7 @@ namespace LormeVan.UI.Reports
             if (string.IsNullOrWhiteSpace(FinalQuery))
                 return;
 
-            MethodsReports.ExecuteReport(ref dsReport, FinalQuery);
+            MethodsReports.ExecuteReport(ref dsReport, FinalQuery, queryParameters.ToArray());
 
             dsReport.Tables.Add(dtFilters);
 
@@ -429,6 +431,7 @@ namespace LormeVan.UI.Reports
         {
             string query = template.SQL;
             dtFilters = new DataTable("ReportFilter");
+            queryParameters = new List<System.Data.SqlClient.SqlParameter>();
             bsVariables.Sort = "Index";
 
             foreach (DataRowView row in bsVariables)
@@ -440,6 +443,9 @@ namespace LormeVan.UI.Reports
                     var itemTemplate = template.Filters[(int)row["Index"]];
                     var name = itemTemplate.Name;
                     var nameFilter = $"@{itemTemplate.Name}";
+                    // Typed text goes to the server as the parameter nameFilter, typedSql standing in the template
+                    string typedValue = null;
+                    var typedSql = nameFilter;
                     var strQuery = itemTemplate.Value;
                     var isRequiredField = itemTemplate.IsRequiredField;
 
@@ -471,10 +477,13 @@ namespace LormeVan.UI.Reports
                         case EFilterType.SimpleText:
                         case EFilterType.SimpleNumber:
                             value = ((KryptonTextBox)tlpFilters.Controls[name]).Text;
+                            typedValue = value;
                             break;
                         case EFilterType.NumberWithCondition:
                             value = ((KryptonTextBox)tlpFilters.Controls[name]).Text;
                             var condition = ((KryptonTextBox)tlpFilters.Controls[name]).ButtonSpecs[0].Tag.ToString();
+                            typedValue = value.Replace(",", ".");
+                            typedSql = $"{condition} {nameFilter}";
                             if (value != string.Empty)
                                 value = $"{condition} {value.Replace(",", ".")}";
                             break;
@@ -610,6 +619,14 @@ namespace LormeVan.UI.Reports
                         if (itemTemplate.Type == (int)EFilterType.ListItemsSingleDynamicStd)
                         {
                             strQuery = MethodsReports.ReplaceWholeWord_Words(strQuery, nameFilter, value);
+                            query = MethodsReports.ReplaceWholeWord(query, nameFilter, strQuery);
+                        }
+                        else if (typedValue != null)
+                        {
+                            // Inside a quoted literal of the template the parameter is joined to its parts: '%@Name%' gives '%' + @Name + '%'
+                            queryParameters.Add(new System.Data.SqlClient.SqlParameter(nameFilter, typedValue.Trim(' ')));
+                            strQuery = Regex.Replace(strQuery, "'(?:[^']|'')*'", m => MethodsReports.ReplaceWholeWord(m.Value, nameFilter, $"' + {nameFilter} + '"));
+                            strQuery = MethodsReports.ReplaceWholeWord(strQuery, nameFilter, typedSql);
                             query = MethodsReports.ReplaceWholeWord(query, nameFilter, strQuery);
                         }
                         else

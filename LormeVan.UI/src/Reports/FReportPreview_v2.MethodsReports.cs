@@ -48,7 +48,8 @@ namespace LormeVan.UI.Reports
         /// </summary>
         /// <param name="dsReport">Результирующий набор</param>
         /// <param name="query">Запрос</param>
-        public static void ExecuteReport(ref DataSet dsReport, string query)
+        /// <param name="parameters">Параметры запроса</param>
+        public static void ExecuteReport(ref DataSet dsReport, string query, params SqlParameter[] parameters)
         {
             try
             {
@@ -63,6 +64,7 @@ namespace LormeVan.UI.Reports
                         {
                             command.CommandText = query;
                             command.CommandTimeout = 600; //10 минут
+                            command.Parameters.AddRange(parameters);
                             using (DbDataReader reader = command.ExecuteReader())
                             {
                                 int idx = 1;

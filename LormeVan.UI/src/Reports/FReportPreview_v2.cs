@@ -61,6 +61,8 @@ public partial class FReportPreview_v2 : Form
 
 	private DataTable dtFilters = null;
 
+	private List<System.Data.SqlClient.SqlParameter> queryParameters = null;
+
 	private Form mainForm;
 
 	public DataSet dsReport;
