@@ -254,11 +254,11 @@ namespace LormeVan.UI
                         {
                             // Example: column Name with text "ab" gives "Convert([Name],
                             // System.String) LIKE '%ab%'". Further columns are joined with OR.
-                            filter = string.Format("Convert([{0}], System.String) LIKE '%{1}%'", column.Name, tbSearch.Text);
+                            filter = string.Format("Convert([{0}], System.String) LIKE '%{1}%'", column.Name, tbSearch.Text.Replace("'", "''"));
                         }
                         else
                         {
-                            filter = string.Format("{0} OR Convert([{1}], System.String) LIKE '%{2}%'", filter, column.Name, tbSearch.Text);
+                            filter = string.Format("{0} OR Convert([{1}], System.String) LIKE '%{2}%'", filter, column.Name, tbSearch.Text.Replace("'", "''"));
                         }
                     }
                     else
@@ -267,13 +267,14 @@ namespace LormeVan.UI
                     }
                 }
             }
+            FilterBuilder(0, filter);
         }
 
         #region FunctionBlock
         /// <summary>
         /// Builds a BindingSource filter. GroupID 0 means "use the selected node". Example: GroupID
         /// 3 with SearchText "X" gives "GroupId = 3 AND (X)". The group part is added only when a
-        /// tree node is selected.
+        /// tree node is selected; without it the filter is the search alone.
         /// </summary>
         public void FilterBuilder(int GroupID, string SearchText)
         {
@@ -294,7 +295,7 @@ namespace LormeVan.UI
 
                 if (SearchText != "")
                 {
-                    filter = string.Format("{0} AND ({1})", filter, SearchText);
+                    filter = filter == "" ? SearchText : string.Format("{0} AND ({1})", filter, SearchText);
                 }
                 else
                 {

@@ -189,6 +189,32 @@ namespace LormeVan.UI.Tests
             }
         }
 
+        /// <summary>Text typed into the currencies' search box leaves the rows that hold it; text that none holds leaves none.</summary>
+        [Fact]
+        public void Currencies_SearchBoxKeepsTheRowsHoldingTheTypedText()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                int all = -1, none = -1, found = -1, holding = -1, cleared = -1;
+                using (OnDialog<FDictionarySpecial>(list =>
+                {
+                    var grid = Field<DataGridView>(list, "dgvDictionarySpecial");
+                    var search = Field<TextBox>(list, "tbSearch");
+                    all = grid.Rows.Count;
+                    string name = grid.Rows[0].Cells["DisplayName"].Value.ToString();
+                    search.Text = "нет такой валюты";
+                    none = grid.Rows.Count;
+                    search.Text = name;
+                    found = grid.Rows.Count;
+                    holding = grid.Rows.Cast<DataGridViewRow>().Count(r => r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value).Contains(name)));
+                    search.Text = "";
+                    cleared = grid.Rows.Count;
+                }))
+                    MainMenu.Press<Form>(main, "tsmiCurrencies", "tsmiCurrencies_Click");
+                Assert.True(all > 0 && none == 0 && found > 0 && found == holding && cleared == all, $"{all} {none} {found} {holding} {cleared}" + Failures);
+            }
+        }
+
         /// <summary>
         /// A second object made on the objects card; after a new start of the program a recipe is produced into it, the
         /// object picked in the production's "В объект" list.
