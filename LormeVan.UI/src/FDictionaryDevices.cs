@@ -54,6 +54,8 @@ namespace LormeVan.UI
             colSelect.Visible = true;
             khgDevices.ValuesPrimary.Heading = "Выберите устройство или сервис";
 
+            // The list stays on the given type: a page change must not refill it with a group
+            knTypes.Selected -= knTypes_Selected;
             knTypes.SelectedPage = kpDevices;
         }
 

@@ -429,5 +429,38 @@ namespace LormeVan.Main.Tests
                 form.Close();
             }
         }
+
+        /// <summary>With two EDO devices the EDO menu asks which one to use: the list offers the two, and the one picked is the connector's.</summary>
+        [Fact]
+        public void EdoMenu_WithTwoEdoDevices_OffersThemAndOpensThePickedOne()
+        {
+            MainWindowTests.StartProgram(sql);
+            CurrentSettings_v2.Country = 0;
+            EdoDevice(EDOProvider.Platform, "AA11", "box-seller");
+            Devices_v2.AllDevices.Add(new Devices_v2 { Name = "ЭДО " + EDOProvider.Bidmart, GroupID = EDeviceType.EDO, Status = true, EDOProvider = ((int)EDOProvider.Bidmart).ToString(), EDOGuid = "BY100", EDOLogin = "seller", EDOPassword = "right", ObjectID = 1 });
+            Devices_v2.Save();
+            using (var form = new FMain_v2())
+            {
+                Assert.Equal("", MainWindowTests.ThrownWhile(form.Show));
+                string[] offered = null;
+                using (When<FDictionaryDevices>(list =>
+                {
+                    var grid = (DataGridView)list.Controls.Find("dgvDevices", true)[0];
+                    offered = grid.Rows.Cast<DataGridViewRow>().Select(r => ((Devices_v2)r.DataBoundItem).Name).ToArray();
+                    var row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => ((Devices_v2)r.DataBoundItem).Name == "ЭДО Platform");
+                    if (row == null) { list.Close(); return; }
+                    int select = grid.Columns["colSelect"].Index;
+                    grid.CurrentCell = row.Cells[select];
+                    Call(list, "dgvDevices_CellContentClick", grid, new DataGridViewCellEventArgs(select, row.Index));
+                }))
+                    Assert.Equal("", MainWindowTests.ThrownWhile(() => Call(form, "tsmiEDO_Click", form, EventArgs.Empty)));
+
+                Assert.Equal(new[] { "ЭДО Platform", "ЭДО Bidmart" }, offered);
+                var connector = MainWindowTests.Find<fEDOConnectorMain>(form);
+                Assert.NotNull(connector);
+                Assert.Equal("box-seller", ((Label)connector.Controls.Find("lblIDClients", true)[0]).Text);
+                form.Close();
+            }
+        }
     }
 }
