@@ -149,7 +149,7 @@ namespace LormeVan.UI
             };
             // On failure the dialog stays open with the entered data so the operator can retry.
             if (!Yagoda_api.CreateCustomer(customer)) return;
-            partner = new Partner_v3 { DisplayName = tbDisplayName.Text, Phone = mtbPhone.Text };
+            partner = new Partner_v3 { DisplayName = tbDisplayName.Text, Phone = mtbPhone.Text, Email = tbEmail.Text };
             DialogResult = DialogResult.OK;
         }
 
