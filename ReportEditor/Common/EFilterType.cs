@@ -5,9 +5,9 @@ namespace LormeVan.BusinesLogic
     /// <summary>
     /// Тип фильтра шаблона отчета (TemplateFilters.Type), как его выбирает конструктор отчетов. Числа те же, что у
     /// типов LormeVan.BusinesLogic.EFilterType, которые читают окна отчета (FReportFilters, FReportPreview_v2):
-    /// String - SimpleText, NumedMinMax - NumberBoxInterval, DateMonth - MonthAndYear, DateInterval - DateBoxBegEnd,
-    /// DateDays - Number, DateTimeInterval - TwoDateTime, ListObject - TextBoxButton3 (объекты), CheckBox - CheckBox,
-    /// Combo - ComboBoxList, ComboAdd - ComboBoxListQuery. Boolean там своего типа не имеет.
+    /// String - SimpleText, NumedMinMax - NumberBoxInterval (Number), DateMonth - MonthAndYear, DateInterval - DateBoxBegEnd,
+    /// DateTimeInterval - TwoDateTime, ListObject - TextBoxButton3 (объекты), CheckBox - CheckBox,
+    /// Combo - ComboBoxList, ComboAdd - ComboBoxListQuery. DateDays и Boolean там своего типа не имеют.
     /// </summary>
     public enum EFilterType
     {

@@ -28,7 +28,7 @@ namespace LormeVan.Main.Tests
         }
 
         /// <summary>Puts a one-query template into the program's Reports folder, where the main window and the report manager read them.</summary>
-        private static void WriteTemplate(string file, string name, string query)
+        private static void WriteTemplate(string file, string name, string query, params TemplateFilters[] filters)
         {
             // The folder as the program names it (base directory + "Reports\\"; under the test host the base directory has no closing slash).
             // It is not made here: this project's build makes it, after LormeVan's MakeReportsFolder (see the .csproj).
@@ -37,22 +37,23 @@ namespace LormeVan.Main.Tests
             {
                 Name = name,
                 Group = "Продажи",
-                Template = new System.Collections.Generic.List<Template> { new Template { QueryName = name, SQL = query, Filters = new System.Collections.Generic.List<TemplateFilters>() } },
+                Template = new System.Collections.Generic.List<Template> { new Template { QueryName = name, SQL = query, Filters = new System.Collections.Generic.List<TemplateFilters>(filters) } },
             };
             File.WriteAllText(Path.Combine(folder, file), Newtonsoft.Json.JsonConvert.SerializeObject(template));
         }
 
-        /// <summary>A posted sale of 3 pieces at 10.00, document 7.</summary>
-        private static void PostSale()
+        /// <summary>A posted sale of 3 pieces at 10.00, document 7 unless another number (and note) is given.</summary>
+        private static void PostSale(int docNumber = 7, string note = "")
         {
             using (var connection = new SqlConnection(CurrentSettings_v2.ConnectionString))
             using (var command = new SqlCommand(
                 "INSERT INTO [Operations] ([OperType], [DocPrefix], [DocNumber], [PartnerID], [GoodID], [AttributeID], [ObjectID], [Quantity], [Sign], " +
                 "[PriceIn], [PriceOut], [PriceOutNotEdit], [Discount], [VatIn], [VatOut], [RoundSum], [CurrencyID], [CurrencyValue], [CreatedUserID], " +
                 "[CreatedDateTime], [EditedUserID], [EditedDateTime], [EmployeeID], [DocInNote], [DocInDate], [Note], [MachineName], [Status], [Total]) " +
-                "VALUES (2, '', @DocNumber, 1, 1, 0, 1, 3, -1, 0, 10, 10, 0, 0, 0, 0, 1, 1, 1, @Date, 1, @Date, 1, '', @Date, '', '', 1, 30)", connection))
+                "VALUES (2, '', @DocNumber, 1, 1, 0, 1, 3, -1, 0, 10, 10, 0, 0, 0, 0, 1, 1, 1, @Date, 1, @Date, 1, '', @Date, @Note, '', 1, 30)", connection))
             {
-                command.Parameters.AddWithValue("@DocNumber", 7);
+                command.Parameters.AddWithValue("@DocNumber", docNumber);
+                command.Parameters.AddWithValue("@Note", note);
                 command.Parameters.AddWithValue("@Date", DateTime.Now);
                 connection.Open();
                 command.ExecuteNonQuery();
@@ -162,6 +163,32 @@ namespace LormeVan.Main.Tests
             finally
             {
                 File.Delete(empty);
+            }
+        }
+
+        /// <summary>The sales' document numbers that the report window shows after Сформировать.</summary>
+        private static int[] Apply(FReportPreview_v2 preview)
+        {
+            Invoke(preview, "btnApply_Click", null);
+            return preview.dsReport.Tables["Report"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["DocNumber"])).ToArray();
+        }
+
+        /// <summary>A text typed into the report's text filter box leaves only the sales whose note holds it.</summary>
+        [Fact]
+        public void Report_WithATextFilter_ShowsOnlyTheRowsHoldingTheTypedText()
+        {
+            WriteTemplate("SalesByNote.json", "Продажи по примечанию", "SELECT [DocNumber] FROM [Operations] WHERE [OperType] = 2 @Note ORDER BY [DocNumber]",
+                new TemplateFilters { Name = "Note", Caption = "Примечание", Type = (int)EFilterType.SimpleText, Value = "AND [Note] LIKE '%@Note%'" });
+            MainWindowTests.StartProgram(sql);
+            PostSale(7, "самовывоз");
+            PostSale(8, "доставка курьером");
+
+            using (var preview = new FReportPreview_v2("SalesByNote.json", null))
+            {
+                preview.Show();
+                preview.Controls.Find("Note", true).OfType<KryptonTextBox>().Single().Text = "доставка";
+
+                Assert.Equal(new[] { 8 }, Apply(preview));
             }
         }
 
