@@ -192,6 +192,27 @@ namespace LormeVan.Main.Tests
             }
         }
 
+        /// <summary>A period filter (year and quarter with its dates) takes the sales from its start date to its end date.</summary>
+        [Fact]
+        public void Report_WithAPeriodFilter_ShowsTheRowsOfThePeriod()
+        {
+            WriteTemplate("SalesByPeriod.json", "Продажи за период",
+                "SELECT [DocNumber] FROM [Operations] WHERE [OperType] = 2 AND [DocInDate] BETWEEN '@Period_Start' AND '@Period_End' @Period",
+                new TemplateFilters { Name = "Period", Caption = "Период", Type = (int)EFilterType.TwoDateTime, Value = "" });
+            MainWindowTests.StartProgram(sql);
+            PostSale();
+
+            using (var preview = new FReportPreview_v2("SalesByPeriod.json", null))
+            {
+                preview.Show();
+                // The quarter of today, in this year
+                preview.Controls.Find("Period", true).OfType<TableLayoutPanel>().Single().Controls.OfType<Button>()
+                    .Single(b => (int)b.Tag == (DateTime.Today.Month + 2) / 3).PerformClick();
+
+                Assert.Equal(new[] { 7 }, Apply(preview));
+            }
+        }
+
         [Fact]
         public void Report_WhoseQueryFails_IsReportedNotThrown()
         {

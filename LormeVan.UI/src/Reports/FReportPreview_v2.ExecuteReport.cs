@@ -505,7 +505,7 @@ namespace LormeVan.UI.Reports
                                     else
                                     {
                                         value = (dt.Checked) ? dt.Value.ToString("yyyy-MM-ddT23:59:59") : string.Empty;
-                                        query = MethodsReports.ReplaceWholeWord(query, $"{nameFilter}_End", strQuery);
+                                        query = MethodsReports.ReplaceWholeWord(query, $"{nameFilter}_End", value);
                                     }
                                 }
                             }
