@@ -478,14 +478,14 @@ namespace LormeVan
             BindingSource bs = new BindingSource();
             switch (filter.Type)
             {
-                case 11:
+                case (int)EFilterType.COMBOGROUP:
                     bs.DataSource = TeltaRexData.PriceGroups.Where(p => p.Status != 0).ToList();
                     break;
-                case 12:
+                case (int)EFilterType.COMBOOPERATION:
                     bs.DataSource = Operations.TypeOperation;
                     bs.Filter = "ID <> -1 AND ID <> 101 AND ID <> 4 AND ID <> 77 AND ID <> 88";
                     break;
-                case 13:
+                case (int)EFilterType.COMBOPAYMENT:
                     PaymentsTypes.GetAll(true);
                     var source = new List<PaymentsTypes>();
                     source.AddRange(PaymentsTypes.AllTypes);
@@ -646,7 +646,7 @@ namespace LormeVan
 
                 if (string.IsNullOrWhiteSpace(filter.Select))
                     CreateLabel(filter, rowCount);
-                else if (filter.Type != 10)
+                else if (filter.Type != (int)EFilterType.CHECK)
                     CreateCheckBox(filter, rowCount);
 
                 #endregion

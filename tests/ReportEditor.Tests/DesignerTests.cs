@@ -129,6 +129,26 @@ namespace ReportEditor.Tests
             }
         }
 
+        /// <summary>The report filter window on a template with a payment type list: the list holds the payment types and the one chosen filters the rows.</summary>
+        [Fact]
+        public void FilterWindowListsThePaymentTypesAndFiltersByTheOneChosen()
+        {
+            string file = Path.Combine(folder, "ByPayType.json");
+            var filter = new TemplateFilters { Name = "PayType", Caption = "Вид оплаты", Type = (int)LormeVan.BusinesLogic.EFilterType.COMBOPAYMENT, Value = "AND [Day] = @PayType" };
+            File.WriteAllText(file, JsonConvert.SerializeObject(new TemplateReport { Name = "Продажи", Template = new List<Template>
+                { new Template { QueryName = "По дням", SQL = $"SELECT [Day] FROM [{table}] WHERE 1 = 1 @PayType ORDER BY [Day]", Filters = new List<TemplateFilters> { filter } } } }));
+
+            using (var window = new FReportFilters(file))
+            {
+                window.Show();
+                var list = (ComboBox)Get<TableLayoutPanel>(window, "tlpMain").Controls["PayType"];
+                list.SelectedIndex = list.Items.Cast<PaymentsTypes>().ToList().FindIndex(p => p.Name == "По счёту");
+                Click(window, "tsbExecute_Click");
+
+                Assert.Equal(new[] { 2 }, window.dsReport.Tables["Report"].Rows.Cast<DataRow>().Select(r => (int)r["Day"]));
+            }
+        }
+
         [Fact]
         public void ReportWhoseQueryFailsShowsTheError()
         {
