@@ -108,8 +108,13 @@ namespace LormeVan.Front.Tests
             }
         }
 
-        /// <summary>"Фиктивная касса" from the device list, as the device menu adds it.</summary>
-        internal static void AddFakeRegister()
+        /// <summary>
+        /// "Фиктивная касса" from the device list, as the device menu adds it; with a goods group it prints only that group
+        /// (its "all groups" box cleared and the group ticked in its tree).
+        /// </summary>
+        internal static void AddFakeRegister() => AddFakeRegister(0);
+
+        internal static void AddFakeRegister(int printGroupID)
         {
             using (var list = new FDictionaryDevices())
             {
@@ -120,6 +125,12 @@ namespace LormeVan.Front.Tests
                     if (editor == null) return;
                     timer.Stop();
                     ((ComboBox)Field(editor, "cbTypeDevice")).SelectedValue = (int)EModelDevice.Custom;
+                    if (printGroupID != 0)
+                    {
+                        ((CheckBox)Field(editor, "chbAllPrintGroups")).Checked = false;
+                        foreach (TreeNode node in ((TreeView)Field(editor, "tvGoodsGroups")).Nodes)
+                            node.Checked = (int)node.Tag == printGroupID;
+                    }
                     Press(editor, "btnSave_Click", editor, EventArgs.Empty);
                 };
                 timer.Start();

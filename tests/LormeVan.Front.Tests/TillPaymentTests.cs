@@ -109,36 +109,6 @@ namespace LormeVan.Front.Tests
             Assert.Equal("0.00", change);
         }
 
-        /// <summary>
-        /// A fake register from the device list that prints only the given goods group (its "all groups" box cleared and
-        /// the group ticked in its tree).
-        /// </summary>
-        private static void AddRegisterForGroup(int groupID)
-        {
-            using (var list = new FDictionaryDevices())
-            {
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
-                {
-                    var editor = Open<FDevicesEdit_v3>();
-                    if (editor == null) return;
-                    timer.Stop();
-                    ((ComboBox)Field(editor, "cbTypeDevice")).SelectedValue = (int)EModelDevice.Custom;
-                    ((CheckBox)Field(editor, "chbAllPrintGroups")).Checked = false;
-                    foreach (TreeNode node in ((TreeView)Field(editor, "tvGoodsGroups")).Nodes)
-                        node.Checked = (int)node.Tag == groupID;
-                    Press(editor, "btnSave_Click", editor, EventArgs.Empty);
-                };
-                timer.Start();
-                list.Show();
-                Press(list, "bshgAdd_Click", list, EventArgs.Empty);
-                list.Close();
-                timer.Dispose();
-            }
-            Devices_v2.Load();
-            DevicesRegistry.Load();
-        }
-
         /// <summary>The register window that is open and not yet answered, answered with the code (0 success, 1 no connection).</summary>
         private static Func<FShopStatic, bool> RegisterAnswers(int code, List<FFakeCodes> answered) => till =>
         {
@@ -172,8 +142,8 @@ namespace LormeVan.Front.Tests
                 CurrentSettings_v2.SetSetting("IsPartialSaveOperation", true, false);
                 // the second group as the goods catalogue's "Создать группу" saves it
                 int drinks = DictionaryGroups.CreateGroup(ECodeDataType.Goods, "Напитки", 0);
-                AddRegisterForGroup(1);
-                AddRegisterForGroup(drinks);
+                AddFakeRegister(1);
+                AddFakeRegister(drinks);
                 AddGoodOnCard("1", "Молоко 1л", "Молоко 1л", "4600000000015", 60m, 89.90m);
                 var juice = new Good_v2 { GroupID = drinks, PriceGroupID = 2 };
                 juice.GoodProperty = new GoodProperty(juice, juice.Properties);

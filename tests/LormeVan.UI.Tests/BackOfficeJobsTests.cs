@@ -472,6 +472,20 @@ namespace LormeVan.UI.Tests
             }
         }
 
+        /// <summary>Режим обслуживания: the job's Выполнить, its question answered Да.</summary>
+        private static void RunServiceJob(string handler)
+        {
+            using (var yes = new Timer { Interval = 50 })
+            using (var godMode = new FGodMode())
+            {
+                yes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()
+                    .ForEach(box => box.GetType().GetMethod("YesClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { box, EventArgs.Empty }));
+                yes.Start();
+                godMode.Show();
+                MainMenu.Handler(godMode, handler);
+            }
+        }
+
         /// <summary>
         /// Режим обслуживания, "удаляет все документы помеченные для аннулирования", Выполнить answered Да: the cancelled sale is
         /// deleted, and the job leaves no transaction behind on the window's thread for the saves that follow.
@@ -485,15 +499,7 @@ namespace LormeVan.UI.Tests
                     "[PriceIn], [PriceOut], [PriceOutNotEdit], [Discount], [VatIn], [VatOut], [RoundSum], [CurrencyID], [CurrencyValue], [CreatedUserID], [CreatedDateTime], " +
                     "[EditedUserID], [EditedDateTime], [EmployeeID], [DocInNote], [DocInDate], [Note], [MachineName], [Status]) " +
                     "VALUES (2, '', '', 21, 1, 1, 0, 1, 1, -1, 40, 50, 50, 0, 48, 60, 0, 1, 1, 1, GETDATE(), 1, GETDATE(), 0, '', GETDATE(), '', 'POS1', 0)");
-                using (var yes = new Timer { Interval = 50 })
-                using (var godMode = new FGodMode())
-                {
-                    yes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()
-                        .ForEach(box => box.GetType().GetMethod("YesClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { box, EventArgs.Empty }));
-                    yes.Start();
-                    godMode.Show();
-                    MainMenu.Handler(godMode, "btnRemoveRevokeDocs_Click");
-                }
+                RunServiceJob("btnRemoveRevokeDocs_Click");
 
                 Assert.Equal(0, Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [Operations] WHERE [Status] = 0")));
                 Assert.True(System.Transactions.Transaction.Current == null, Failures);
@@ -517,15 +523,7 @@ namespace LormeVan.UI.Tests
                     "[EditedUserID], [EditedDateTime], [EmployeeID], [DocInNote], [DocInDate], [Note], [MachineName], [Status]) " +
                     "VALUES (2, '', '', 22, 1, @GoodID, 7, 1, 1, -1, 40, 50, 50, 0, 48, 60, 0, 1, 1, 1, @Date, 1, @Date, 0, '', @Date, '', 'POS1', 1)",
                     ("@GoodID", goodId), ("@Date", DateTime.Now.AddDays(-21)));
-                using (var yes = new Timer { Interval = 50 })
-                using (var godMode = new FGodMode())
-                {
-                    yes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()
-                        .ForEach(box => box.GetType().GetMethod("YesClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { box, EventArgs.Empty }));
-                    yes.Start();
-                    godMode.Show();
-                    MainMenu.Handler(godMode, "Button1_Click");
-                }
+                RunServiceJob("Button1_Click");
 
                 Assert.True(File.Exists($"{Paths.PathDataApp}Logs\\RemovedImages\\{goodId}_7.jpg"), Failures);
                 Assert.True(Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [GoodsImages]")) == 0, Failures);
