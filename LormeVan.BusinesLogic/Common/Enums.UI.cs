@@ -33,11 +33,11 @@ namespace LormeVan.BusinesLogic
     }
 
     /// <summary>
-    /// Режим справочника (FDictionary.TypeChange) без изменения записей
+    /// Режим справочника (FDictionary.TypeChange) без изменения записей: режим выбора (5), двойной щелчок или Enter возвращают выбранные записи
     /// </summary>
     public enum EChangeCodeType
     {
-        Disabled = 0,
+        Disabled = 5,
     }
 
     /// <summary>
