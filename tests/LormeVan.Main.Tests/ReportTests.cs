@@ -42,18 +42,19 @@ namespace LormeVan.Main.Tests
             File.WriteAllText(Path.Combine(folder, file), Newtonsoft.Json.JsonConvert.SerializeObject(template));
         }
 
-        /// <summary>A posted sale of 3 pieces at 10.00, document 7 unless another number (and note) is given.</summary>
-        private static void PostSale(int docNumber = 7, string note = "")
+        /// <summary>A posted sale of 3 pieces at 10.00, document 7 unless another number (and note, and partner) is given.</summary>
+        private static void PostSale(int docNumber = 7, string note = "", int partnerId = 1)
         {
             using (var connection = new SqlConnection(CurrentSettings_v2.ConnectionString))
             using (var command = new SqlCommand(
                 "INSERT INTO [Operations] ([OperType], [DocPrefix], [DocNumber], [PartnerID], [GoodID], [AttributeID], [ObjectID], [Quantity], [Sign], " +
                 "[PriceIn], [PriceOut], [PriceOutNotEdit], [Discount], [VatIn], [VatOut], [RoundSum], [CurrencyID], [CurrencyValue], [CreatedUserID], " +
                 "[CreatedDateTime], [EditedUserID], [EditedDateTime], [EmployeeID], [DocInNote], [DocInDate], [Note], [MachineName], [Status], [Total]) " +
-                "VALUES (2, '', @DocNumber, 1, 1, 0, 1, 3, -1, 0, 10, 10, 0, 0, 0, 0, 1, 1, 1, @Date, 1, @Date, 1, '', @Date, @Note, '', 1, 30)", connection))
+                "VALUES (2, '', @DocNumber, @PartnerID, 1, 0, 1, 3, -1, 0, 10, 10, 0, 0, 0, 0, 1, 1, 1, @Date, 1, @Date, 1, '', @Date, @Note, '', 1, 30)", connection))
             {
                 command.Parameters.AddWithValue("@DocNumber", docNumber);
                 command.Parameters.AddWithValue("@Note", note);
+                command.Parameters.AddWithValue("@PartnerID", partnerId);
                 command.Parameters.AddWithValue("@Date", DateTime.Now);
                 connection.Open();
                 command.ExecuteNonQuery();
@@ -188,6 +189,57 @@ namespace LormeVan.Main.Tests
                 preview.Show();
                 preview.Controls.Find("Note", true).OfType<KryptonTextBox>().Single().Text = "доставка";
 
+                Assert.Equal(new[] { 8 }, Apply(preview));
+            }
+        }
+
+        /// <summary>
+        /// A partner picked with the partner filter's button (double-clicked in the partners list) stays in the query after the
+        /// report type is switched to another query and back: the box shows the partner and Сформировать shows only its sales.
+        /// </summary>
+        [Fact]
+        public void Report_WithAPartnerFilter_KeepsThePickedPartnerAfterSwitchingTheReportTypeAndBack()
+        {
+            MainWindowTests.StartProgram(sql);
+            var partner = new Partner_v3 { Code = "2", DisplayName = "ООО Молокозавод", PrintName = "ООО Молокозавод" };
+            Assert.True(partner.Add());
+            PostSale(7);
+            PostSale(8, "", partner.ID);
+            var template = new TemplateReport
+            {
+                Name = "Продажи по партнёрам",
+                Group = "Продажи",
+                Template = new System.Collections.Generic.List<Template>
+                {
+                    new Template { QueryName = "По партнёру", SQL = "SELECT [DocNumber] FROM [Operations] WHERE [OperType] = 2 @Partner ORDER BY [DocNumber]",
+                        Filters = new System.Collections.Generic.List<TemplateFilters> { new TemplateFilters { Name = "Partner", Caption = "Партнёр", Type = (int)EFilterType.Partner, Value = "AND [PartnerID] IN (@Partner)" } } },
+                    new Template { QueryName = "Все продажи", SQL = "SELECT [DocNumber] FROM [Operations] WHERE [OperType] = 2", Filters = new System.Collections.Generic.List<TemplateFilters>() },
+                },
+            };
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory + "Reports", "SalesByPartner.json"), Newtonsoft.Json.JsonConvert.SerializeObject(template));
+
+            using (var preview = new FReportPreview_v2("SalesByPartner.json", null))
+            {
+                preview.Show();
+                var box = preview.Controls.Find("Partner", true).OfType<KryptonTextBox>().Single();
+                using (EdoConnectorTests.When<UI.FDictionary>(list =>
+                {
+                    var grid = (DataGridView)list.Controls.Find("dgwDictionary", true)[0];
+                    var row = grid.Rows.Cast<DataGridViewRow>().First(r => "ООО Молокозавод".Equals(r.Cells["DisplayName"].Value));
+                    grid.CurrentCell = row.Cells["DisplayName"];
+                    EdoConnectorTests.Call(list, "dgwDictionary_CellMouseDoubleClick", grid, new DataGridViewCellMouseEventArgs(0, row.Index, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
+                }))
+                    Invoke(preview, "btn_Click", box.ButtonSpecs[0]);
+                Assert.Equal("ООО Молокозавод", box.Text);
+                Assert.Equal(new[] { 8 }, Apply(preview));
+
+                // The report type button's menu: the other query, then this one again
+                var types = (ContextMenuStrip)typeof(FReportPreview_v2).GetField("cmsTypeReport", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(preview);
+                foreach (int type in new[] { 1, 0 })
+                    EdoConnectorTests.Call(preview, "tsmiTypeReport_DropDownItemClicked", types, new ToolStripItemClickedEventArgs(types.Items[type]));
+
+                box = preview.Controls.Find("Partner", true).OfType<KryptonTextBox>().Single();
+                Assert.Equal("ООО Молокозавод", box.Text);
                 Assert.Equal(new[] { 8 }, Apply(preview));
             }
         }

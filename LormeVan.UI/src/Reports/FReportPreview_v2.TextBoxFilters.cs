@@ -9,14 +9,15 @@ namespace LormeVan.UI.Reports
     {
         /// <summary>
         /// Adds a text box with a lookup button in column 1, plus a variable row for it. The button
-        /// (Tag and UniqueName = filter name) opens the filter's dictionary through OpenForm, which
+        /// (Tag = filter name, UniqueName = "kbs" + filter name, the mark of a lookup field for
+        /// SerializingFilter) opens the filter's dictionary through OpenForm, which
         /// writes the chosen IDs to the row's Value and their names to the box. With isReadOnly the
         /// box takes no typing.
         /// </summary>
         private void CreateTextBoxButton(TemplateFilters filter, int row, int Index, bool isReadOnly = false, bool isTotalExpression = false)
         {
             KryptonTextBox textBox = new KryptonTextBox { Dock = DockStyle.Fill, Name = filter.Name, ReadOnly = isReadOnly };
-            ButtonSpecAny button = new ButtonSpecAny { Tag = filter.Name, UniqueName = filter.Name };
+            ButtonSpecAny button = new ButtonSpecAny { Tag = filter.Name, UniqueName = "kbs" + filter.Name };
             button.Click += btn_Click;
             textBox.ButtonSpecs.Add(button);
             AddFilterControl(textBox, filter, row, Index);
