@@ -325,14 +325,7 @@ namespace LormeVan.UI.Tests
                 string page = null, sheet = null, read = null;
                 // The wizard's "nothing read" warning is a MessageBox of its own, not AppLogs': answered (OK) and kept for the
                 // test's message, else it would wait for a click and hang the run.
-                var boxes = new Timer { Interval = 50 };
-                boxes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(box =>
-                {
-                    DialogFaults.AppendLine(box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box) as string);
-                    box.Close();
-                });
-                boxes.Start();
-                using (boxes)
+                using (AnswerMessageBoxes())
                 using (OnDialog<LormeVan.TeltaRex.Modules.ImportExcel.FImportExcel>(import =>
                 {
                     Field<TextBox>(import, "tbSelectFile").Text = file;
@@ -352,6 +345,19 @@ namespace LormeVan.UI.Tests
                 Assert.Equal(189.9, Convert.ToDouble(MainMenu.Scalar("SELECT p.[Price] FROM [Goods] g JOIN [GoodsPrices] p ON p.[GoodID] = g.[ID] AND p.[PriceGroupID] = 2 WHERE g.[Code] = '101' AND g.[DisplayName] = N'Сыр Российский 200г' AND g.[Barcode] = '4601111111114'")), 3);
                 Assert.Equal(239.0, Convert.ToDouble(MainMenu.Scalar("SELECT p.[Price] FROM [Goods] g JOIN [GoodsPrices] p ON p.[GoodID] = g.[ID] AND p.[PriceGroupID] = 2 WHERE g.[Code] = '102' AND g.[DisplayName] = N'Масло сливочное 82%' AND g.[Barcode] = '4602222222221'")), 3);
             }
+        }
+
+        /// <summary>Answers (OK) every MessageBox of its own that opens while the timer runs, keeping its text in DialogFaults.</summary>
+        private static Timer AnswerMessageBoxes()
+        {
+            var boxes = new Timer { Interval = 50 };
+            boxes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(box =>
+            {
+                DialogFaults.AppendLine(box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box) as string);
+                box.Close();
+            });
+            boxes.Start();
+            return boxes;
         }
 
         /// <summary>A partner of the Excel file gets the price group that its "Ценовая группа" column names by ID.</summary>
@@ -380,14 +386,7 @@ namespace LormeVan.UI.Tests
 
                 string read = null;
                 // The wizard's own MessageBox ("nothing read") answered and kept for the message, as in the goods import above.
-                var boxes = new Timer { Interval = 50 };
-                boxes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(box =>
-                {
-                    DialogFaults.AppendLine(box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box) as string);
-                    box.Close();
-                });
-                boxes.Start();
-                using (boxes)
+                using (AnswerMessageBoxes())
                 using (OnDialog<LormeVan.TeltaRex.Modules.ImportExcel.FImportExcel>(import =>
                 {
                     // "Партнеры", the file, "Далее" (the settings from its "Options" sheet), "Далее" (its rows), "Далее" (the import).
