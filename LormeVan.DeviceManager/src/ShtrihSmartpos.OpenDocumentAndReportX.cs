@@ -94,12 +94,14 @@ namespace LormeVan.DeviceManager
                 }
 
                 // Keep polling until the print finishes: 0 means done, -34 and 80 end the wait so
-                // the final CheckError can report them. Any other code loops again, so a device
-                // that keeps returning some other code never leaves this loop.
+                // the final CheckError can report them. Any other code loops again unless the same
+                // code comes twice in a row, which ends the wait for CheckError to report.
+                int previousCode;
                 do
                 {
+                    previousCode = resultCode;
                     resultCode = (int) FPC.WaitForPrinting();
-                } while (resultCode != -34 && resultCode != 80 && resultCode != 0 );
+                } while (resultCode != -34 && resultCode != 80 && resultCode != 0 && resultCode != previousCode);
 
                 if (!CheckError(EventType.ReportX)) return false;
 
