@@ -116,14 +116,17 @@ namespace LormeVan.DeviceManager
         /// <returns>True - чек напечатан. False - чек не напечатан</returns>
         private bool CheckPrint()
         {
-            // Polls until the device reports no paper (-34), 0x50 or success (0); any other code
-            // repeats the wait.
+            // Polls until the device reports no paper (-34), 0x50 or success (0), or the same code
+            // twice in a row; any other new code repeats the wait.
+            int previousCode;
             do
             {
+                previousCode = resultCode;
                 resultCode = FPC.WaitForPrinting();
             } while (resultCode != -34
                     && resultCode != 0x50
-                    && resultCode != 0);
+                    && resultCode != 0
+                    && resultCode != previousCode);
 
             if (resultCode == (int)ErrorFP.NotPaper34)
             {
@@ -136,11 +139,13 @@ namespace LormeVan.DeviceManager
                        EResponseCodeDevice.eDataRequiredForDeviceOperation))
                         continue;
 
+                    previousCode = resultCode;
                     resultCode = FPC.WaitForPrinting();
 
                 } while (resultCode != -34
                         && resultCode != 0x50
-                        && resultCode != 0);
+                        && resultCode != 0
+                        && resultCode != previousCode);
             }
 
             // The outcome rests on the last resultCode, so -34 or 0x50 left by the polling is
