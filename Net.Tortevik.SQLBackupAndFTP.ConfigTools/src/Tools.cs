@@ -90,9 +90,14 @@ namespace Net.Tortevik.SQLBackupAndFTP.ConfigTools
             try {
                 RunScriptSilent($"sc.exe stop \"{serviceName}\"");
                  
-                // Waits with no timeout until the monitor reports Stopped. Callers rely on the
-                // service being fully stopped before they touch the settings files.
+                // Waits until the monitor reports Stopped. Callers rely on the service being fully
+                // stopped before they touch the settings files, so a service that does not stop
+                // within the time limit raises a timeout instead of blocking the caller.
+                var waited = Stopwatch.StartNew();
                 while (AppModel.Instance.ServiceMonitor.ServiceStatus.Value != ServiceStatus.Stopped) {
+                    if (waited.Elapsed > TimeSpan.FromMinutes(2)) {
+                        throw new TimeoutException($"Service \"{serviceName}\" did not stop in time.");
+                    }
                     Thread.Sleep(500);
                     AppModel.Instance.ServiceMonitor.RefreshStatus();
                 }
