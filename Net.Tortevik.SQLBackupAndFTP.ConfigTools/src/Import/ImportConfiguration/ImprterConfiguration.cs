@@ -57,7 +57,11 @@ namespace Net.Tortevik.SQLBackupAndFTP.ConfigTools.Import.ImportConfiguration {
                 Tools.RunScriptSilent($"sc.exe stop \"{EnvironmentInfo.NtServiceName}\" ");
 
                 Log.Debug("Import. Wait to stop service.");
+                var stopWaited = System.Diagnostics.Stopwatch.StartNew();
                 while (AppModel.Instance.ServiceMonitor.ServiceStatus.Value != ServiceStatus.Stopped) {
+                    if (stopWaited.Elapsed > TimeSpan.FromMinutes(2)) {
+                        throw new TimeoutException($"Service \"{EnvironmentInfo.NtServiceName}\" did not stop in time.");
+                    }
                     Thread.Sleep(500);
                     AppModel.Instance.ServiceMonitor.RefreshStatus();
                 }
