@@ -554,34 +554,31 @@ namespace LormeVan.DeviceManager
                 AppLogs.MessageLog(_context.Device.Name + ". Передачи данных об оплате.", ELogStatus.Success, false);
                 foreach (var cb in _context.Data.opData.Payments)
                 {
-                    // Zero-sum payments are skipped so they cannot overwrite a bucket that an
-                    // earlier payment of the same group has filled.
+                    // Zero-sum payments are skipped.
                     if (cb.PaySum == 0)
                         continue;
-                    // Each bucket is assigned, not added. Two non-zero payments that map to the
-                    // same bucket leave only the last sum. For example, ELECTRON 300 followed by
-                    // MOBILLE 200 gives ElectronicPayment = 200.
+                    // Each bucket adds up the payments that map to it. For example, ELECTRON 300
+                    // followed by MOBILLE 200 gives ElectronicPayment = 500.
                     switch ((ECodeTypePay)cb.PayType)
                     {
                         case ECodeTypePay.Cash:
-                            payments.Cash = cb.PaySum;
+                            payments.Cash += cb.PaySum;
                             break;
                         case ECodeTypePay.Electron:
                         case ECodeTypePay.MOBILLE:
-                            payments.ElectronicPayment = cb.PaySum;
+                            payments.ElectronicPayment += cb.PaySum;
                             break;
                         case ECodeTypePay.ABON:
                         case ECodeTypePay.COUPON:
                         case ECodeTypePay.VOUCHER:
-                            payments.AdvancePayment = cb.PaySum;
+                            payments.AdvancePayment += cb.PaySum;
                             break;
                         case ECodeTypePay.Credit:
-                            payments.Credit = cb.PaySum;
+                            payments.Credit += cb.PaySum;
                             break;
-                        // Any pay type not listed is sent as cash and replaces a cash sum already
-                        // set.
+                        // Any pay type not listed is sent as cash and added to the cash sum.
                         default:
-                            payments.Cash = cb.PaySum;
+                            payments.Cash += cb.PaySum;
                             break;
                     }
                 }
