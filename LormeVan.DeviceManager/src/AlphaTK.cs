@@ -509,20 +509,19 @@ namespace LormeVan.DeviceManager
                 }
 
                 BusinesLogic.AppLogs.MessageLog("Передачи данных об оплате.", BusinesLogic.ELogStatus.Information, false);
-                // Each payment type holds a single value. A later row of the same kind overwrites
-                // an earlier one instead of adding to it, and unknown IDs are booked as cash. Rows
-                // whose sum is zero are skipped.
+                // Each payment type adds up the rows of its kind, and unknown IDs are booked as
+                // cash. Rows whose sum is zero are skipped.
                 foreach (DataRow dt in data.dtPayClientSum.Rows)
                 {
                     if (dt["Sum"] == null || dt["Sum"] == DBNull.Value || Convert.ToDecimal(dt["Sum"]) == 0) continue;
                     switch (Convert.ToInt32(dt["ID"]))
                     {
-                        case 1: pay.Cash = Convert.ToDecimal(dt["Sum"]); break; //Наличные
+                        case 1: pay.Cash += Convert.ToDecimal(dt["Sum"]); break; //Наличные
 
                         case 3: //КИСКАРТА
                         case 9: //КСС топлива
-                            pay.ElectronicPayment = Convert.ToDecimal(dt["Sum"]); break;
-                        default: pay.Cash = Convert.ToDecimal(dt["Sum"]); break;
+                            pay.ElectronicPayment += Convert.ToDecimal(dt["Sum"]); break;
+                        default: pay.Cash += Convert.ToDecimal(dt["Sum"]); break;
                     }
                 }
 
@@ -673,12 +672,12 @@ namespace LormeVan.DeviceManager
                 if (dt["Sum"] == null || dt["Sum"] == DBNull.Value || Convert.ToDecimal(dt["Sum"]) == 0) continue;
                 switch (Convert.ToInt32(dt["ID"]))
                 {
-                    case 1: pay.Cash = Convert.ToDecimal(dt["Sum"]); break; //Наличные
+                    case 1: pay.Cash += Convert.ToDecimal(dt["Sum"]); break; //Наличные
 
                     case 3: //КИСКАРТА
                     case 9: //КСС топлива
-                        pay.ElectronicPayment = Convert.ToDecimal(dt["Sum"]); break;
-                    default: pay.Cash = Convert.ToDecimal(dt["Sum"]); break;
+                        pay.ElectronicPayment += Convert.ToDecimal(dt["Sum"]); break;
+                    default: pay.Cash += Convert.ToDecimal(dt["Sum"]); break;
                 }
             }
 
