@@ -271,8 +271,10 @@ namespace LormeVan.DeviceManager
                 // error message.
                 var currentPay = data.opData.Payments.FirstOrDefault(p => p.PayType == 3);
 
-                // Any operation type other than SALE is sent as a refund, including CANCEL.
-                Request.OperationCode = (data.opData.OperType == BusinesLogic.ECodeOperationType.Sale ? CodeSale : CodeRefundSale);
+                // SALE is sent as a sale, CANCEL as a cancel of the entered transaction number, and
+                // any other operation type as a refund.
+                Request.OperationCode = (data.opData.OperType == BusinesLogic.ECodeOperationType.Sale ? CodeSale : data.opData.OperType == BusinesLogic.ECodeOperationType.CANCEL ? CODE_CANCEL : CodeRefundSale);
+                Request.ReferenceNumber = (data.opData.OperType == BusinesLogic.ECodeOperationType.CANCEL ? data.opData.TransactionNumber.ToString() : String.Empty);
                 // Converts the payment sum to minor currency units as a decimal string, for
                 // example 123.45 becomes "12345". Convert.ToInt32 rounds half to even, so a sum
                 // with a third decimal such as 0.125 becomes "12". A sum above about 21 million
