@@ -128,13 +128,13 @@ namespace LormeVan.DeviceManager
 
                 // "Write"-метод динамически разрешается во время выполнения. Отключаем статическую проверку типов.
                 printer.Write(printData.ToArray());
-                // The printer is only disposed on success. On an exception the catch returns
-                // before this line.
+                // On an exception the catch disposes the printer instead.
                 printer.Dispose();
                 return true;
             }
             catch (Exception ex)
             {
+                printer?.Dispose();
                 // This message goes back to the caller through data.Response as well as into the
                 // log.
                 data.Response = "Ошибка печати на Epson ESC/POS принтер.";

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -75,6 +76,31 @@ namespace LormeVan.Devices.Tests
             using (var printer = new EpsonEscPos(device, data, new TemplateReceipt { Name = "Чек" }, 57))
                 Assert.False(printer.Print());
             Assert.Equal("Ошибка печати на Epson ESC/POS принтер.", data.Response);
+        }
+
+        [Fact]
+        public void PrinterIsClosedWhenTheReceiptFails()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+
+            var details = new DataTable("Details");
+            foreach (var column in new[] { "Code", "PrintName", "PropertyType", "CodeAP", "Quantity", "PriceOut" })
+                details.Columns.Add(column);
+            details.Rows.Add("1", "Хлеб", "", "", "1", null);
+            var dataSet = new DataSet();
+            dataSet.Tables.Add(details);
+            var data = new Scripts.DataTemplate { PrintGroups = string.Empty, dsDetails = dataSet };
+            var device = new Devices_v2 { Name = "Epson", ConnectType = 1, IPPort = "127.0.0.1:" + port };
+            using (var printer = new EpsonEscPos(device, data, new TemplateReceipt { Name = "Чек" }, 57))
+                Assert.False(printer.Print());
+            using (var client = listener.AcceptTcpClient())
+            {
+                client.ReceiveTimeout = 2000;
+                Assert.Equal(0, client.GetStream().Read(new byte[1], 0, 1));
+            }
+            listener.Stop();
         }
     }
 }
