@@ -562,11 +562,10 @@ namespace LormeVan.DeviceManager
                 AppLogs.MessageLog($"Tilda. Не найдено документов для импорта.", ELogStatus.Information);
                 return true;
             }
+            dtOperations = new DataTable();
+            methodsOperations.GetDataTableOperations(ref dtOperations);
             foreach (var doc in inf.Document)
             {
-                dtOperations = new DataTable();
-                methodsOperations.GetDataTableOperations(ref dtOperations);
-
                 var docListPreview = new PreviewImportDoc();
                 var prtID = doc.Counterparties[0].Id;
                 // Customers are matched by the site's counterparty id with a fixed prefix. This is
@@ -606,7 +605,7 @@ namespace LormeVan.DeviceManager
                 opData.Organization = TeltaRexData.Organizations.FirstOrDefault(x => x.ID == opData.Object.OrganizationID);
 
                 docListPreview.Operation = new List<Operation>();
-                // Each order is first registered into a fresh table to fill the preview list. If
+                // Each order is first registered into the one table to fill the preview list. If
                 // any order has a good unknown locally, the whole import stops before anything is
                 // saved.
                 if (!await Task.Run(() => RegisterDoc(doc, opData, dtOperations, doc.Comment, docListPreview)))
@@ -630,9 +629,7 @@ namespace LormeVan.DeviceManager
                 if (result)
                 {
                     // After preview, the table is emptied and only the ticked orders are
-                    // registered again, so unticked orders are not written. dtOperations still
-                    // holds only the rows of the last order from the first pass, which is why it
-                    // can be cleared and reused here.
+                    // registered again, so unticked orders are not written.
                     dtOperations.Clear();
                     foreach (var doc in docListForPreview)
                     {
@@ -647,8 +644,7 @@ namespace LormeVan.DeviceManager
                     }
                 }
             }
-            // Without preview, dtOperations holds only the rows from the last loop pass, because
-            // each pass creates a new table.
+            // Without preview, dtOperations holds the rows of every order from the loop.
             if (result && !await Task.Run(() => Operations.NewOperation(dtOperations)))
             {
                 return false;
