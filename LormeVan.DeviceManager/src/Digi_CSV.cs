@@ -82,13 +82,14 @@ namespace LormeVan.DeviceManager
 
                     if (int.TryParse(sPLU, out int PLU) && sBarcode.Length >= 7)
                     {
+                        // The type is read from the whole barcode, as the truncated one always ends in '.'.
+                        int TypeMeasure = (!sBarcode.Contains('.')) ? 1 : 0;
                         // Only the first seven characters are kept, plus a dot, e.g.
                         // "2312345000017" becomes "2312345.".
                         sBarcode = sBarcode.Substring(0, 7) + ".";
                         // Two decimals with a comma separator, e.g. 12.5 becomes "12,50", whatever
                         // the current culture's decimal mark.
                         string priceOut = good.PriceOut.ToString("f2").Replace(".", ",");
-                        int TypeMeasure = (!sBarcode.Contains('.')) ? 1 : 0;
                         dtExportGoods.Rows.Add("A", PLU, sBarcode, priceOut, TypeMeasure, 0, ShhelfLife, good.PrintName);
                         string info = string.Format("{0}\nПередача товара:\n{1} из {2}", device.Name, currentGood, totalGoads);
                         GlobalEvent.UpdateProgress(info);
