@@ -249,7 +249,7 @@ namespace LormeVan.DeviceManager.Exchanges.EvotorCloud
         /// <summary>
         /// Поступления
         /// </summary>
-        [JsonProperty("proceeds", NullValueHandling = NullValueHandling.Ignore)] public long? Proceeds { get; set; }
+        [JsonProperty("proceeds", NullValueHandling = NullValueHandling.Ignore)] public decimal? Proceeds { get; set; }
 
         /// <summary>
         /// Наличные
@@ -279,7 +279,7 @@ namespace LormeVan.DeviceManager.Exchanges.EvotorCloud
         /// <summary>
         /// Инкассации
         /// </summary>
-        [JsonProperty("collection", NullValueHandling = NullValueHandling.Ignore)] public long? Collection { get; set; }
+        [JsonProperty("collection", NullValueHandling = NullValueHandling.Ignore)] public decimal? Collection { get; set; }
 
         /// <summary>
         /// Выручка
