@@ -346,9 +346,10 @@ namespace LormeVan.DeviceManager
             switch(receiptType)
             {
                 case EReceiptType.ReportX:
-                    return ReportZ();
+                    // The service has no X report call, so an X report fails.
+                    return false;
                 case EReceiptType.ReportZ:
-                    return true;
+                    return ReportZ();
                 default:
                     return false;
             }
