@@ -23,7 +23,7 @@ namespace LormeVan.Devices.Tests
             Directory.CreateDirectory(Paths.PathDataApp);
             Directory.CreateDirectory(Path.GetDirectoryName(DevicesRegistry.GetDevicesJsonPath()));
             File.Delete(DevicesRegistry.GetDevicesJsonPath());
-            DevicesRegistry.AllDevices.Clear();
+            DevicesRegistry.ReplaceAll(null);
         }
 
         [Fact]
@@ -55,6 +55,18 @@ namespace LormeVan.Devices.Tests
             DevicesRegistry.Load();
 
             Assert.Empty(DevicesRegistry.AllDevices);
+        }
+
+        [Fact]
+        public void SaveAfterAFailedLoadKeepsTheDevicesFile()
+        {
+            string text = "{\"Devices\":[{\"GroupID\":999,\"GUID\":\"x\"}]}";
+            File.WriteAllText(DevicesRegistry.GetDevicesJsonPath(), text);
+            DevicesRegistry.Load();
+
+            DevicesRegistry.Save();
+
+            Assert.Equal(text, File.ReadAllText(DevicesRegistry.GetDevicesJsonPath()));
         }
     }
 }

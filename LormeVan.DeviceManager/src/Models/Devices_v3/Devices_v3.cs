@@ -966,6 +966,7 @@ namespace LormeVan.DeviceManager.Models.Devices_v3
         public static void ReplaceAll(IEnumerable<DeviceBase> devices)
         {
             AllDevices.Clear();
+            loadFailed = false;
             if (devices == null) return;
             // OrderBy is stable, so records with equal Priority keep their input order.
             AllDevices.AddRange(devices.Where(d => d != null).OrderBy(d => d.Priority));
@@ -1015,7 +1016,8 @@ namespace LormeVan.DeviceManager.Models.Devices_v3
         {
             try
             {
-                if (AllDevices is null) return;
+                // After a failed Load the registry is empty, so the file and its backup are kept.
+                if (AllDevices is null || loadFailed) return;
 
                 // Null properties are left out of the file; on reading they keep the defaults set
                 // by the device constructors and initializers.
@@ -1059,7 +1061,7 @@ namespace LormeVan.DeviceManager.Models.Devices_v3
             {
                 // The registry is cleared first, so if reading or parsing fails below, the
                 // exception is logged and the registry stays empty rather than keeping stale
-                // entries.
+                // entries; Save then leaves the file as it is.
                 AllDevices.Clear();
                 var jsonPath = GetDevicesJsonPath();
                 if (File.Exists(jsonPath))
@@ -1088,9 +1090,13 @@ namespace LormeVan.DeviceManager.Models.Devices_v3
             }
             catch (Exception exception)
             {
+                loadFailed = true;
                 AppLogs.MessageLog(exception, $"Method [{nameof(DevicesRegistry)}.{nameof(Load)}]", ELogStatus.Information);
             }
         }
+
+        /// <summary>Последняя загрузка не удалась и реестр с тех пор не заменялся: <see cref="Save"/> не перезаписывает файл пустым реестром.</summary>
+        private static bool loadFailed;
 
         /// <summary>Глобальный реестр оборудования.</summary>
         public static List<DeviceBase> AllDevices { get; set; } = new List<DeviceBase>();
