@@ -206,5 +206,22 @@ namespace LormeVan.Main.Tests
                 form.Close();
             }
         }
+
+        /// <summary>CTT.by keeps answering 401 (the token expired and the password is now refused): the load gives up after one renewal.</summary>
+        [Fact]
+        public void CttBy_DraftLoad_GivesUp_WhenTheLoginIsRefused()
+        {
+            edo.Accounts.Add(new Account { Operator = "cttby", Login = "shop", Password = "p1", Box = "BY200", OrgId = 200, Inn = "190000001", Name = "ООО Гастроном", UserName = "Анна" });
+            CurrentSettings_v2.EDOProvider = (int)EDOProvider.Contour;
+            CurrentSettings_v2.EDOLogin = "shop";
+            CurrentSettings_v2.EDOPassword = "p1";
+            var methods = new CttByMethods();
+            typeof(CttByMethods).GetField("uuid", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(methods, "expired");
+            CurrentSettings_v2.EDOPassword = "changed";
+
+            var load = new System.Threading.Thread(() => methods.GetJsonDocDraft("EWAYBILL", 1, true));
+            load.Start();
+            Assert.True(load.Join(TimeSpan.FromSeconds(20)), "the draft load still renews the token");
+        }
     }
 }

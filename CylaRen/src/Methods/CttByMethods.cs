@@ -232,7 +232,7 @@ namespace CylaRen.Methods
                 AppLogs.MessageLog(ex, "CttByMethods.GetDocuments \n " + ex.Message, LormeVan.BusinesLogic.ELogStatus.Warning, false, true);
             }
         }
-        public void GetDocumentList(string typeDoc = "")
+        public void GetDocumentList(string typeDoc = "", int count = 0)
         {
             try
             {
@@ -255,10 +255,11 @@ namespace CylaRen.Methods
                               ParameterType.RequestBody);
                 var response = t.Post(r);
                 var responseContent = response.Content;
-                if (response.StatusCode == HttpStatusCode.Unauthorized)
+                if (response.StatusCode == HttpStatusCode.Unauthorized && count == 0)
                 {
                     GetTocken();
-                    GetDocumentList(typeDoc);
+                    GetDocumentList(typeDoc, 1);
+                    return;
                 }
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
@@ -274,7 +275,7 @@ namespace CylaRen.Methods
                 AppLogs.MessageLog(ex, "CttByMethods.GetDocumentList \n " + ex.Message, LormeVan.BusinesLogic.ELogStatus.Warning, false, true);
             }
         }
-        public void GetOneDocument(string typeDoc, int idDoc)
+        public void GetOneDocument(string typeDoc, int idDoc, int count = 0)
         {
             try
             {
@@ -287,10 +288,11 @@ namespace CylaRen.Methods
                 r.AddHeader("Accept", "*/*");
                 var response = t.Get(r);
                 var responseContent = response.Content;
-                if (response.StatusCode == HttpStatusCode.Unauthorized)
+                if (response.StatusCode == HttpStatusCode.Unauthorized && count == 0)
                 {
                     GetTocken();
-                    GetOneDocument(typeDoc, idDoc);
+                    GetOneDocument(typeDoc, idDoc, 1);
+                    return;
                 }
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
@@ -306,7 +308,7 @@ namespace CylaRen.Methods
                 AppLogs.MessageLog(ex, "CttByMethods.GetOneDocument \n " + ex.Message, LormeVan.BusinesLogic.ELogStatus.Warning, false, true);
             }
         }
-        public void GetJsonDocDraft(string typeDoc, int idDoc, bool isDraft)
+        public void GetJsonDocDraft(string typeDoc, int idDoc, bool isDraft, int count = 0)
         {
             try
             {
@@ -320,10 +322,11 @@ namespace CylaRen.Methods
                 r.AddHeader("Accept", "*/*");
                 var response = t.Get(r);
                 var responseContent = response.Content;
-                if (response.StatusCode == HttpStatusCode.Unauthorized)
+                if (response.StatusCode == HttpStatusCode.Unauthorized && count == 0)
                 {
                     GetTocken();
-                    GetJsonDocDraft(typeDoc, idDoc, isDraft);
+                    GetJsonDocDraft(typeDoc, idDoc, isDraft, 1);
+                    return;
                 }
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
@@ -340,7 +343,7 @@ namespace CylaRen.Methods
                     "Не удалось загрузить черновик документа.");
             }
         }
-        public bool GetJsonDocDraftINWaybill(string typeDoc, int idDoc)
+        public bool GetJsonDocDraftINWaybill(string typeDoc, int idDoc, int count = 0)
         {
             try
             {
@@ -353,10 +356,10 @@ namespace CylaRen.Methods
                 r.AddHeader("Accept", "*/*");
                 var response = t.Get(r);
                 var responseContent = response.Content;
-                if (response.StatusCode == HttpStatusCode.Unauthorized)
+                if (response.StatusCode == HttpStatusCode.Unauthorized && count == 0)
                 {
                     GetTocken();
-                    GetJsonDocDraftINWaybill(typeDoc, idDoc);
+                    return GetJsonDocDraftINWaybill(typeDoc, idDoc, 1);
                 }
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
@@ -424,7 +427,7 @@ namespace CylaRen.Methods
             }
         }
 
-        void GetXMLByteOutDoc(string typeDoc, int idDoc)
+        void GetXMLByteOutDoc(string typeDoc, int idDoc, int count = 0)
         {
             string url = urlEdo.urlGetXMLDraft(typeDoc);
             var t = new RestClient(url);
@@ -436,10 +439,11 @@ namespace CylaRen.Methods
                                   ParameterType.RequestBody);
             var response = t.Post(r);
             var responseContent = response.Content;
-            if (response.StatusCode == HttpStatusCode.Unauthorized)
+            if (response.StatusCode == HttpStatusCode.Unauthorized && count == 0)
             {
                 GetTocken();
-                GetXMLByteOutDoc(typeDoc, idDoc);
+                GetXMLByteOutDoc(typeDoc, idDoc, 1);
+                return;
             }
             if (response.StatusCode != HttpStatusCode.OK && response.StatusCode != HttpStatusCode.Created)
             {
@@ -673,7 +677,7 @@ namespace CylaRen.Methods
             }
         }
 
-        bool TryFetchFindXml(string typeDoc, int idDoc, bool base64, out string responseContent)
+        bool TryFetchFindXml(string typeDoc, int idDoc, bool base64, out string responseContent, int count = 0)
         {
             responseContent = null;
             string url = urlEdo.urlDraftWaybillFindXML(typeDoc, idDoc, base64);
@@ -683,10 +687,10 @@ namespace CylaRen.Methods
             r.AddHeader("Authorization", uuid);
             r.AddHeader("Accept", "*/*");
             var response = t.Execute(r);
-            if (response.StatusCode == HttpStatusCode.Unauthorized)
+            if (response.StatusCode == HttpStatusCode.Unauthorized && count == 0)
             {
                 GetTocken();
-                return TryFetchFindXml(typeDoc, idDoc, base64, out responseContent);
+                return TryFetchFindXml(typeDoc, idDoc, base64, out responseContent, 1);
             }
             LogHttp(tag, null, response);
             if (response.StatusCode != HttpStatusCode.OK && response.StatusCode != HttpStatusCode.Created)
@@ -859,7 +863,7 @@ namespace CylaRen.Methods
             return true;
         }
 
-        void GetXMLByteInDoc(string typeDoc, int idDoc)
+        void GetXMLByteInDoc(string typeDoc, int idDoc, int count = 0)
         {
             GetJsonDocDraft(typeDoc, idDoc, false);
             string url = urlEdo.urlGetXMLResponse(typeDoc);
@@ -873,10 +877,11 @@ namespace CylaRen.Methods
                                   ParameterType.RequestBody);
             var response = t.Post(r);
             var responseContent = response.Content;
-            if (response.StatusCode == HttpStatusCode.Unauthorized)
+            if (response.StatusCode == HttpStatusCode.Unauthorized && count == 0)
             {
                 GetTocken();
-                GetXMLByteInDoc(typeDoc, idDoc);
+                GetXMLByteInDoc(typeDoc, idDoc, 1);
+                return;
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -1201,7 +1206,7 @@ namespace CylaRen.Methods
             return true;
         }
 
-        bool FetchDraftWaybillJson(string typeDoc, int idDoc)
+        bool FetchDraftWaybillJson(string typeDoc, int idDoc, int count = 0)
         {
             try
             {
@@ -1212,10 +1217,10 @@ namespace CylaRen.Methods
                 r.AddHeader("Authorization", uuid);
                 r.AddHeader("Accept", "*/*");
                 var response = t.Get(r);
-                if (response.StatusCode == HttpStatusCode.Unauthorized)
+                if (response.StatusCode == HttpStatusCode.Unauthorized && count == 0)
                 {
                     GetTocken();
-                    return FetchDraftWaybillJson(typeDoc, idDoc);
+                    return FetchDraftWaybillJson(typeDoc, idDoc, 1);
                 }
                 LogHttp("GET " + url, null, response);
                 if (response.StatusCode != HttpStatusCode.OK)
@@ -1403,7 +1408,7 @@ namespace CylaRen.Methods
             return true;
         }
 
-        bool SignDoc(int idDoc, string typeDocForFindXmlRefresh = null)
+        bool SignDoc(int idDoc, string typeDocForFindXmlRefresh = null, int count = 0)
         {
             string url = urlEdo.urlSignDoc;
             // The OPTIONS probe checks that the crypto proxy answers before any certificate or
@@ -1483,10 +1488,10 @@ namespace CylaRen.Methods
                 ? reqhJson
                 : reqhJson.Replace(JsonConvert.SerializeObject(password), "\"***\"");
             LogHttp("POST " + url, reqhJsonForLog, response);
-            if (response.StatusCode == HttpStatusCode.Unauthorized)
+            if (response.StatusCode == HttpStatusCode.Unauthorized && count == 0)
             {
                 GetTocken();
-                return SignDoc(idDoc, typeDocForFindXmlRefresh);
+                return SignDoc(idDoc, typeDocForFindXmlRefresh, 1);
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
