@@ -207,6 +207,25 @@ namespace LormeVan.Main.Tests
             }
         }
 
+        /// <summary>The token expired: Bidmart.by answers 401, the token is renewed and the repeated load of the response draft succeeds.</summary>
+        [Fact]
+        public void BidmartBy_ResponseDraft_IsLoaded_AfterTheTokenExpired()
+        {
+            urlEdo.BidmartByUrl = edo.Url + "bidmartby/";
+            edo.Accounts.Add(new Account { Operator = "bidmartby", Login = "shop", Password = "p1", Box = "BY200", OrgId = 200, Inn = "190000001", Name = "ООО Гастроном", UserName = "Анна" });
+            edo.Accounts.Add(new Account { Operator = "bidmartby", Login = "juice", Password = "p2", Box = "BY300", OrgId = 300, Inn = "190000002", Name = "ОАО Соки" });
+            string shop = (string)JObject.Parse(Post(edo.Url + "bidmartby/auth", null, new { username = "shop", password = "p1" }))["uuid"];
+            int draft = (int)JObject.Parse(Post(edo.Url + "bidmartby/EWAYBILL/drafts", shop, new { documentNumber = "ТН-6", receiverUnp = "190000002", msgType = "BLRWBR", shipTo = new { contact = "Анна Петрова" } }))["id"];
+            CurrentSettings_v2.EDOProvider = (int)EDOProvider.Bidmart;
+            CurrentSettings_v2.EDOLogin = "shop";
+            CurrentSettings_v2.EDOPassword = "p1";
+            var methods = new BidmartByMethods();
+            typeof(BidmartByMethods).GetField("uuid", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(methods, "expired");
+
+            Assert.True(methods.GetJsonDocDraftINWaybill("EWAYBILL", draft), sql.Messages);
+            Assert.Contains("Анна Петрова", methods.documentsJson);
+        }
+
         /// <summary>CTT.by keeps answering 401 (the token expired and the password is now refused): the load gives up after one renewal.</summary>
         [Fact]
         public void CttBy_DraftLoad_GivesUp_WhenTheLoginIsRefused()

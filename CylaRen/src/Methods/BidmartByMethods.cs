@@ -256,7 +256,7 @@ namespace CylaRen.Methods
         /// <summary>
         /// Получение списка документов
         /// </summary>
-        public void GetDocumentList(string typeDoc = "")
+        public void GetDocumentList(string typeDoc = "", int count = 0)
         {
             try
             {
@@ -276,9 +276,9 @@ namespace CylaRen.Methods
                 request.AddParameter("application/json", jsonString, ParameterType.RequestBody);
                 var response = client.Post(request);
                 var resp = response.Content;
-                if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+                if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized && count == 0)
                 {
-                    GetTocken(); GetDocumentList("");
+                    GetTocken(); GetDocumentList(typeDoc, 1); return;
                 }
                 if (response.StatusCode != System.Net.HttpStatusCode.OK)
                 {
@@ -295,7 +295,7 @@ namespace CylaRen.Methods
         #endregion
 
         #region Получение одного документа
-        public void GetOneDocument(string typeDoc, int idDoc)
+        public void GetOneDocument(string typeDoc, int idDoc, int count = 0)
         {
             try
             {
@@ -309,7 +309,7 @@ namespace CylaRen.Methods
 
                 var response = client.Get(request);
                 var resp = response.Content;
-                if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized) { GetTocken(); GetOneDocument(typeDoc, idDoc); }
+                if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized && count == 0) { GetTocken(); GetOneDocument(typeDoc, idDoc, 1); return; }
                 if (response.StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     FailApi("GetOneDocument", response);
@@ -326,7 +326,7 @@ namespace CylaRen.Methods
         #endregion
 
         #region Получение Json документа черновика
-        public void GetJsonDocDraft(string typeDoc, int idDoc, bool isDraft)
+        public void GetJsonDocDraft(string typeDoc, int idDoc, bool isDraft, int count = 0)
         {
             try
             {
@@ -343,7 +343,7 @@ namespace CylaRen.Methods
                 request.AddHeader("Accept", "*/*");
                 var response = client.Get(request);
                 var resp = response.Content;
-                if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized) { GetTocken(); GetJsonDocDraft(typeDoc, idDoc, isDraft); }
+                if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized && count == 0) { GetTocken(); GetJsonDocDraft(typeDoc, idDoc, isDraft, 1); return; }
                 if (response.StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     FailApi("GetJsonDocDraft", response, showToUser: true);
@@ -362,7 +362,7 @@ namespace CylaRen.Methods
             }
         }
 
-        public bool GetJsonDocDraftINWaybill(string typeDoc, int idDoc)
+        public bool GetJsonDocDraftINWaybill(string typeDoc, int idDoc, int count = 0)
         {
             try
             {
@@ -376,7 +376,7 @@ namespace CylaRen.Methods
                 request.AddHeader("Accept", "*/*");
                 var response = client.Get(request);
                 var resp = response.Content;
-                if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized) { GetTocken(); GetJsonDocDraftINWaybill(typeDoc, idDoc); }
+                if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized && count == 0) { GetTocken(); return GetJsonDocDraftINWaybill(typeDoc, idDoc, 1); }
                 if (response.StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     return FailApi("GetJsonDocDraftINWaybill", response, showToUser: true);
@@ -458,7 +458,7 @@ namespace CylaRen.Methods
 
 
         #region Получение XMl байт Исходя
-        private void GetXMLByteOutDoc(string typeDoc, int idDoc)
+        private void GetXMLByteOutDoc(string typeDoc, int idDoc, int count = 0)
         {
             string baseURl = urlEdo.urlGetXMLDraft(typeDoc);
             var client = new RestClient(baseURl);
@@ -472,7 +472,7 @@ namespace CylaRen.Methods
             request.AddParameter("application/json", jsonString, ParameterType.RequestBody);
             var response = client.Post(request);
             var resp = response.Content;
-            if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized) { GetTocken(); GetXMLByteOutDoc(typeDoc, idDoc); }
+            if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized && count == 0) { GetTocken(); GetXMLByteOutDoc(typeDoc, idDoc, 1); return; }
             if (response.StatusCode != System.Net.HttpStatusCode.OK
                 && response.StatusCode != System.Net.HttpStatusCode.Created)
             {
@@ -711,7 +711,7 @@ namespace CylaRen.Methods
             }
         }
 
-        private bool TryFetchFindXml(string typeDoc, int idDoc, bool base64, bool useV1, out string responseContent)
+        private bool TryFetchFindXml(string typeDoc, int idDoc, bool base64, bool useV1, out string responseContent, int count = 0)
         {
             responseContent = null;
             string baseURl = urlEdo.urlDraftWaybillFindXML(typeDoc, idDoc, base64, useV1);
@@ -723,10 +723,10 @@ namespace CylaRen.Methods
             request.AddHeader("Accept", "*/*");
             var response = client.Execute(request);
 
-            if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+            if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized && count == 0)
             {
                 GetTocken();
-                return TryFetchFindXml(typeDoc, idDoc, base64, useV1, out responseContent);
+                return TryFetchFindXml(typeDoc, idDoc, base64, useV1, out responseContent, 1);
             }
 
             LogHttp(httpLine, null, response);
@@ -941,7 +941,7 @@ namespace CylaRen.Methods
 
 
         #region Получение XMl байт входящей
-        private void GetXMLByteInDoc(string typeDoc, int idDoc)
+        private void GetXMLByteInDoc(string typeDoc, int idDoc, int count = 0)
         {
             // This loads the response JSON, which is then posted to get the XML.
             GetJsonDocDraft(typeDoc, idDoc, false);
@@ -959,7 +959,7 @@ namespace CylaRen.Methods
             request.AddParameter("application/json", jsonString, ParameterType.RequestBody);
             var response = client.Post(request);
             var resp = response.Content;
-            if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized) { GetTocken(); GetXMLByteInDoc(typeDoc, idDoc); }
+            if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized && count == 0) { GetTocken(); GetXMLByteInDoc(typeDoc, idDoc, 1); return; }
             if (response.StatusCode != System.Net.HttpStatusCode.OK)
             {
                 FailApi("GetXMLByteInDoc", response, showToUser: true);
@@ -1299,7 +1299,7 @@ namespace CylaRen.Methods
             return true;
         }
 
-        private bool FetchDraftWaybillJson(string typeDoc, int idDoc)
+        private bool FetchDraftWaybillJson(string typeDoc, int idDoc, int count = 0)
         {
             try
             {
@@ -1311,10 +1311,10 @@ namespace CylaRen.Methods
                 request.AddHeader("Accept", "*/*");
                 var response = client.Get(request);
 
-                if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+                if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized && count == 0)
                 {
                     GetTocken();
-                    return FetchDraftWaybillJson(typeDoc, idDoc);
+                    return FetchDraftWaybillJson(typeDoc, idDoc, 1);
                 }
 
                 LogHttp($"GET {baseURl}", null, response);
@@ -1505,7 +1505,7 @@ namespace CylaRen.Methods
         /// <summary>
         /// Подписание через SC CryptoProxy; при указанном типе документа findXml обновляется непосредственно перед signd.
         /// </summary>
-        private bool SignDoc(int idDoc, string typeDocForFindXmlRefresh = null)
+        private bool SignDoc(int idDoc, string typeDocForFindXmlRefresh = null, int count = 0)
         {
             string url = urlEdo.urlSignDoc;
             // This OPTIONS request checks that the proxy answers before any certificate dialog or
@@ -1581,12 +1581,12 @@ namespace CylaRen.Methods
             var resp = response.Content;
             LogHttp($"POST {url}", MaskPasswordForLog(jsonString), response);
 
-            // After a 401 the token is renewed and the whole method runs again, including the
-            // OPTIONS check and the credential lookup.
-            if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+            // After a first 401 the token is renewed and the whole method runs again once, including
+            // the OPTIONS check and the credential lookup.
+            if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized && count == 0)
             {
                 GetTocken();
-                return SignDoc(idDoc, typeDocForFindXmlRefresh);
+                return SignDoc(idDoc, typeDocForFindXmlRefresh, 1);
             }
             if (response.StatusCode != System.Net.HttpStatusCode.OK)
             {
