@@ -658,10 +658,11 @@ namespace CylaRen
         {
             id = string.Empty;
 
-            // Polls the report status every 10 seconds and exits only on COMPLETED or on a
-            // response that deserializes to null. The call blocks the calling thread, which is the
-            // UI thread here, for as long as the report is pending.
-            while (true)
+            // Polls the report status every 10 seconds, at most 30 times, and exits on COMPLETED or
+            // on a response that deserializes to null; a report not COMPLETED by the last poll
+            // leaves id empty, so false is returned. The call blocks the calling thread, which is
+            // the UI thread here, for up to five minutes.
+            for (int attempt = 0; attempt < 30; attempt++)
             {
                 var res = methods.GetStatusQueryViolation(rep.Id, violation.productGroupCode);
 
