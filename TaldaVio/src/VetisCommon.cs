@@ -443,8 +443,8 @@ namespace TaldaVio
         }
 
         /// <summary>
-        /// Polls the application result about once a second. The loop ends only when the status
-        /// becomes COMPLETED or REJECTED.
+        /// Polls the application result about once a second. The loop ends when the status
+        /// becomes COMPLETED or REJECTED, when a reply carries no application, or after 60 queries.
         /// </summary>
         private bool GetResponse(string applicationId, out string xmlResponse, out ApplicationResultWrapper resultWrapper)
         {
@@ -463,16 +463,20 @@ namespace TaldaVio
                     issuerId = device.UserUniqueCode
                 };
                 receiveApplicationResultResponse response = null;
+                int attempts = 0;
                 do
                 {
                     // The sleep comes before the first query, which gives the service time to
                     // register the application.
                     Thread.Sleep(1000);
                     response = client.receiveApplicationResult(request);
-                } while (response.application.status != ApplicationStatus.COMPLETED && response.application.status != ApplicationStatus.REJECTED);
+                } while (response?.application != null && response.application.status != ApplicationStatus.COMPLETED && response.application.status != ApplicationStatus.REJECTED && ++attempts < 60);
 
-                if (response == null || response.application == null)
+                if (response == null || response.application == null || response.application.status == ApplicationStatus.ACCEPTED)
+                {
+                    device.SetResponse(AppLogs.MessageLog($"ВЕТИС не выдал результат по транзакции {applicationId}.", ELogStatus.Error));
                     return false;
+                }
                 if (response.application.status == ApplicationStatus.REJECTED)
                 {
                     // Only the first error's text is shown in the rejection message.
