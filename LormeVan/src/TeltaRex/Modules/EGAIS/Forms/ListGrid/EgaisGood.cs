@@ -152,6 +152,10 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
         {
             get
             {
+                if (this.St1 == null && this.St == null)
+                {
+                    return string.Empty;
+                }
                 return this.GetProducer();
             }
         }
