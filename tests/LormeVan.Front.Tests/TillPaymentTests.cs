@@ -109,6 +109,46 @@ namespace LormeVan.Front.Tests
             Assert.Equal("0.00", change);
         }
 
+        [Fact]
+        public void Sale_FirstWriteFailing_RetriedByTheCashier_IsSaved()
+        {
+            StartWithRegisterAndGood();
+            // the register's window is answered by the steps below, once the sale's line is spoilt
+            registerAnswersAfter = TimeSpan.FromMinutes(5);
+            var answered = new List<FFakeCodes>();
+            System.Data.DataRow line = null;
+            object note = null;
+            var steps = new List<Func<FShopStatic, bool>>
+            {
+                ScanGood,
+                Click("btnPayCash"),
+                Pay(100),
+                // while the receipt prints, the sale's line loses its note (NOT NULL in Operations): the first write fails
+                till =>
+                {
+                    if (Open<FFakeCodes>() == null) return false;
+                    line = ((System.Data.DataTable)Field(till, "dtOperations")).Rows[0];
+                    note = line["Note"];
+                    line["Note"] = DBNull.Value;
+                    return true;
+                },
+                RegisterAnswers(0, answered),
+                // the note is back when the cashier answers "save again"
+                till =>
+                {
+                    if (Question("Попробовать сохранить") == null) return false;
+                    line["Note"] = note;
+                    return Answer("Попробовать сохранить", DialogResult.Yes)(till);
+                },
+                Saved($"SELECT COUNT(*) FROM Operations WHERE OperType = {(int)ECodeOperationType.Sale}", 100),
+            };
+            steps.AddRange(Close);
+            string thrown = RunTill(steps.ToArray());
+
+            Assert.True(thrown == "", thrown + sql.Messages);
+            Assert.Equal(-100, Scalar("SELECT Quantity FROM Store WHERE GoodID = 1"));
+        }
+
         /// <summary>The register window that is open and not yet answered, answered with the code (0 success, 1 no connection).</summary>
         private static Func<FShopStatic, bool> RegisterAnswers(int code, List<FFakeCodes> answered) => till =>
         {

@@ -325,8 +325,10 @@ namespace LormeVan.TeltaRex.FrontOffice
                         if (MessageFront.ShowBool("Возникла проблема с сохранением операции в базу данных. Попробовать сохранить ещё раз?", "Повторить попытку сохранения?", Lang.Save, "", "Отмена"))
                         {
                             // Retry recurses after asking the cashier and repeats the whole save
-                            // with the same document number; it runs inside the still-open scope,
-                            // and each further refusal adds another level.
+                            // with the same document number; the failed attempt's scope is disposed
+                            // first, so the retry commits in its own scope, and each further refusal
+                            // adds another level.
+                            scope.Dispose();
                             return SaveOperationDB(MaxDocNumber);
                         }
                         return false;
