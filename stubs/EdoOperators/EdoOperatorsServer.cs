@@ -94,6 +94,12 @@ namespace EdoOperators
             lock (sync) Accounts.AddRange(JsonConvert.DeserializeObject<List<Account>>(json));
         }
 
+        /// <summary>Every token given so far expires: the next call with one is answered 401.</summary>
+        public void ExpireSessions()
+        {
+            lock (sync) sessions.Clear();
+        }
+
         public void Dispose()
         {
             try { listener.Stop(); listener.Close(); } catch (ObjectDisposedException) { }

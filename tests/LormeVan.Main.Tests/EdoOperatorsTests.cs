@@ -220,7 +220,7 @@ namespace LormeVan.Main.Tests
             CurrentSettings_v2.EDOLogin = "shop";
             CurrentSettings_v2.EDOPassword = "p1";
             var methods = new BidmartByMethods();
-            typeof(BidmartByMethods).GetField("uuid", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(methods, "expired");
+            edo.ExpireSessions();
 
             Assert.True(methods.GetJsonDocDraftINWaybill("EWAYBILL", draft), sql.Messages);
             Assert.Contains("Анна Петрова", methods.documentsJson);
@@ -235,7 +235,7 @@ namespace LormeVan.Main.Tests
             CurrentSettings_v2.EDOLogin = "shop";
             CurrentSettings_v2.EDOPassword = "p1";
             var methods = new CttByMethods();
-            typeof(CttByMethods).GetField("uuid", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(methods, "expired");
+            edo.ExpireSessions();
             CurrentSettings_v2.EDOPassword = "changed";
 
             var load = new System.Threading.Thread(() => methods.GetJsonDocDraft("EWAYBILL", 1, true));
