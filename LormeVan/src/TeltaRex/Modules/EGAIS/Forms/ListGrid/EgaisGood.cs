@@ -152,10 +152,6 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
         {
             get
             {
-                if (this.St1 == null && this.St == null)
-                {
-                    return string.Empty;
-                }
                 return this.GetProducer();
             }
         }
@@ -183,12 +179,12 @@ namespace LormeVan.TeltaRex.Modules.EGAIS.Forms.ListGrid
         }
 
         /// <summary>
-        /// Returns an empty string for any organisation kind not listed. Producer must be non-null.
+        /// Returns an empty string for any organisation kind not listed, or when there is no producer.
         /// </summary>
         private string GetProducer()
         {
             var producerclientregId = string.Empty;
-            switch (this.Producer.Item)
+            switch (this.Producer?.Item)
             {
                 case ULType itemUL:
                     producerclientregId = itemUL.ClientRegId;
