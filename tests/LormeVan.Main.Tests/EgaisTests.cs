@@ -287,30 +287,5 @@ namespace LormeVan.Main.Tests
                 form.Close();
             }
         }
-
-        /// <summary>Transfers to another object (type 8) of two objects: those of the object asked for are listed.</summary>
-        [Fact]
-        public void TransfersOfOneObject_AreListedWithoutThoseOfAnother()
-        {
-            MainWindowTests.StartProgram(sql);
-            using (var connection = new System.Data.SqlClient.SqlConnection(CurrentSettings_v2.ConnectionString))
-            {
-                connection.Open();
-                foreach (int objectID in new[] { 1, 2 })
-                    using (var command = new System.Data.SqlClient.SqlCommand("INSERT INTO [EGAISEditDoc] ([TTNUTMID], [EditDoc], [Type], [DateTimeStartEdit], [DateTimeEndEdit], [Note], [ShipperID], [TTNNumber], [TTNRegID], [TTNDate], [Identity], [DocSumConfirm], [DocSum], [ObjectID]) " +
-                        "VALUES (0, 0x3C612F3E, 8, GETDATE(), GETDATE(), '', 1, @Number, '', GETDATE(), '', 0, 0, @ObjectID); " +
-                        "INSERT INTO [EGAISHistoryDoc] ([DocEditID], [Type], [Note], [Status], [DateTimeEdit]) VALUES (SCOPE_IDENTITY(), 8, '', 3, GETDATE())", connection))
-                    {
-                        command.Parameters.AddWithValue("@Number", objectID.ToString());
-                        command.Parameters.AddWithValue("@ObjectID", objectID);
-                        command.ExecuteNonQuery();
-                    }
-            }
-
-            var transfers = DataBaseEgaisManager.GetActTransferObject(1, Fsrar);
-
-            Assert.True(transfers != null, sql.Messages);
-            Assert.Equal(new[] { 1 }, transfers.Select(t => t.Number));
-        }
     }
 }

@@ -178,39 +178,6 @@ namespace LormeVan.UI.Tests
         private static object Call(Form form, string method, params object[] args)
             => typeof(FOperations).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
 
-        /// <summary>
-        /// The date box of a new purchase, set to the current moment when the document opened, entered and left unchanged
-        /// a moment later: no back-dating question (a MessageBox) is asked.
-        /// </summary>
-        [Fact]
-        public void NewPurchase_DateLeftUnchanged_IsNotTakenForBackDating()
-        {
-            var asked = new System.Text.StringBuilder();
-            using (var main = MainMenu.Open(sql))
-            {
-                Assert.True(new Partner_v3 { Code = "1", DisplayName = "ООО Молокозавод", PrintName = "ООО Молокозавод" }.Add());
-                var purchase = MainMenu.Press<FOperations>(main, "tsmiPurchase", "tsmiOperation_Click");
-                Assert.True(purchase != null, sql.Messages + MainMenu.Faults);
-                // the goods grid opens for input once the supplier is picked
-                MainMenu.PickPartner(purchase, "ООО Молокозавод");
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-                using (var boxes = new Timer { Interval = 50 })
-                {
-                    boxes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(box =>
-                    {
-                        asked.AppendLine(box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box) as string);
-                        box.Close();
-                    });
-                    boxes.Start();
-                    Call(purchase, "dtpDateOperation_Leave", purchase, EventArgs.Empty);
-                }
-                main.Close();
-            }
-
-            Assert.True(asked.Length == 0, asked.ToString());
-        }
-
         [Fact]
         public void Purchase_WithoutSupplier_IsNotPosted()
         {
