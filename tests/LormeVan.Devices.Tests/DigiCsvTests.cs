@@ -21,6 +21,7 @@ namespace LormeVan.Devices.Tests
             {
                 new Good_v3 { Barcode = "123", PrintName = "Короткий" },
                 new Good_v3 { Barcode = "2312345000017", PrintName = "Сыр" },
+                new Good_v3 { BarcodeWeight = "2154321ww.wwwc", PrintName = "Весовой" },
             };
 
             using (var scale = new Digi_CSV(new ScaleDevice { Name = "Digi" }))
@@ -31,30 +32,8 @@ namespace LormeVan.Devices.Tests
 
             string[] files = Directory.GetFiles(folder, "SMImport*.dat");
             Assert.Single(files);
-            Assert.Contains("A;12345;2312345.;", File.ReadAllText(files[0], System.Text.Encoding.GetEncoding(1251)));
-            Directory.Delete(folder, true);
-        }
-
-        [Fact]
-        public void APieceGoodIsWrittenAsPieceAndAWeighedGoodAsWeighed()
-        {
-            AppLogs.ShowMessage = (message, status) => { };
-            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(folder);
-            CurrentSettings_v2.PathOffline = folder;
-            var goods = new List<Good_v3>
-            {
-                new Good_v3 { Barcode = "2312345000017", PrintName = "Штучный" },
-                new Good_v3 { BarcodeWeight = "2154321ww.wwwc", PrintName = "Весовой" },
-            };
-
-            using (var scale = new Digi_CSV(new ScaleDevice { Name = "Digi" }))
-            {
-                scale.Inizialization(goods);
-                Assert.True(scale.LoadGoodsScale());
-            }
-
-            string text = File.ReadAllText(Directory.GetFiles(folder, "SMImport*.dat")[0], System.Text.Encoding.GetEncoding(1251));
+            string text = File.ReadAllText(files[0], System.Text.Encoding.GetEncoding(1251));
+            // a piece good is type 1, a weighed one type 0
             Assert.Contains("A;12345;2312345.;0,00;1;", text);
             Assert.Contains("A;54321;2154321.;0,00;0;", text);
             Directory.Delete(folder, true);
