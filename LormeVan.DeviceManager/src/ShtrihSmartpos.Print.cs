@@ -18,12 +18,12 @@ namespace LormeVan.DeviceManager
             if (ePrintTypeCode == EPrintTypeCode.Service)
                 return ServiceDoc();
 
-            // Only the ПродажаВозврат operation type goes to Sale; every other operation type
-            // falls through to RefundSale.
+            // Only the ПродажаВозврат operation type goes to RefundSale; every other operation type
+            // falls through to Sale.
             if (this._context.Data.opData.OperType == ECodeOperationType.RefundClient)
-                return Sale();
+                return RefundSale();
 
-            return RefundSale();
+            return Sale();
         }
 
         /// <summary>
