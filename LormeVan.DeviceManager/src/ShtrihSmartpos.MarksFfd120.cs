@@ -41,11 +41,11 @@ namespace LormeVan.DeviceManager
             foreach (ReceiptPrintItem RPI in MarkList)
             {
                 string BarCode = RPI.ItemMark.SafeMark;
-                // Item status: 1 or 3 for whole units, 2 or 4 for partial sale; the odd value is
-                // used for Out operations.
-                int CheckItemMode = _context.Data.opData.OperType == ECodeOperationType.Out ? 1 : 3;
+                // Item status: 1 or 3 for whole units, 2 or 4 for partial sale; 3 and 4 are
+                // used for sales returns.
+                int CheckItemMode = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 3 : 1;
                 if (RPI.UsePartMark)
-                    CheckItemMode = _context.Data.opData.OperType == ECodeOperationType.Out ? 2 : 4;
+                    CheckItemMode = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 4 : 2;
 
                 FPC.Password = DEFAULT_PASSWORD;
                 FPC.Barcode = BarCode;
