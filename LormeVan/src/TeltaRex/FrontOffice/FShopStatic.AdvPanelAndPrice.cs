@@ -259,8 +259,8 @@ namespace LormeVan.TeltaRex.FrontOffice
                     // ReceiptDataCollection takes the document number from the form's opData, not
                     // from opParam.CurrentDoc, which was set just above.
                     Devices_v2.ReceiptDataCollection(dt, dt.opData, opData.CurrentDoc, dt.opData.TotalSum);
-                    // Controls are blocked while printing. On the print-failure return they are
-                    // not re-enabled in this method.
+                    // Controls are blocked while printing and re-enabled on the print-failure
+                    // return as well as after the cash record.
                     BlockControls(false, false);
                     MessageFront.ShowInfo(Lang.ВыполняетсяПечатьЧека, dt.opData);
                     dt.Response = $"{device.Name}. Выполняется печать чека [{"расхода"}].";
@@ -268,6 +268,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                     if (!PrinterService.PrintExpense(device, dt))
                     {
                         MessageFront.CloseInfo(dt.opData);
+                        BlockControls(true, false);
                         MessageFront.Show(AppLogs.MessageLog(dt.Response, ELogStatus.Critical, false));
                         return;
                     }
