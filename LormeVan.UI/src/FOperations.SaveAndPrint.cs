@@ -696,9 +696,10 @@ namespace LormeVan.UI
 
         private async Task<bool> SaveNotApplyAsync()
         {
-            // With autosave off this returns false without saving.
+            // With autosave off this returns false without saving. SaveNotApply shows dialogs, moves the focus and
+            // reads the form's boxes, so it runs on the UI thread, not on a pool thread.
             if (!IsAutoSave) return false;
-            return await Task.Run(() => SaveNotApply());
+            return SaveNotApply();
         }
     }
 }
