@@ -472,13 +472,14 @@ public partial class FOperations : Form
     }
 
     /// <summary>
-    /// Autosave does nothing and returns false while IsAutoSave is off.
+    /// Autosave does nothing and returns false while IsAutoSave is off. SaveNotApply shows dialogs, moves the focus
+    /// and reads the form's boxes, so it runs on the UI thread, not on a pool thread.
     /// </summary>
     private async Task<bool> SaveNotApplyAsync()
     {
         var result = false;
         if (IsAutoSave)
-            result = await Task.Run(() => SaveNotApply());
+            result = SaveNotApply();
 
         return result;
     }
