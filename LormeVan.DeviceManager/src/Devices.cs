@@ -1509,9 +1509,7 @@ namespace LormeVan.DeviceManager
             foreach (DataRowView drv in bsDevices)
             {
                 Devices_v2 device = new Devices_v2(bsDevices);
-                // data is new and its DeviceGUID is never set from drv, so every iteration looks
-                // up the same device.
-                device.FindDevice(data.DeviceGUID);
+                device.FindDevice(drv["GUID"].ToString());
                 //
                 switch (device.Model)
                 {
