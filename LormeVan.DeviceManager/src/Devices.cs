@@ -1502,12 +1502,11 @@ namespace LormeVan.DeviceManager
                 AppLogs.MessageLog("Отсутствуют доступные устройства.", ELogStatus.Success, true);
                 return;
             }
-            // IsLoadGoods is not reset per device, so a later device can report success from an
-            // earlier result.
             bool IsLoadGoods = false;
             Scripts.DataTemplate data = new Scripts.DataTemplate();
             foreach (DataRowView drv in bsDevices)
             {
+                IsLoadGoods = false;
                 Devices_v2 device = new Devices_v2(bsDevices);
                 device.FindDevice(drv["GUID"].ToString());
                 //
