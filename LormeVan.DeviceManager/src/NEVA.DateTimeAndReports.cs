@@ -89,10 +89,9 @@ namespace LormeVan.DeviceManager
             switch (receiptType)
             {
                 case EReceiptType.ReportZ:
-                    return ReportX();
-                // DayReportWithoutClean maps to ReportZ with false.
-                case EReceiptType.ReportX:
                     return ReportZ(false);
+                case EReceiptType.ReportX:
+                    return ReportX();
                 case EReceiptType.ReportFront:
                     return ReportFront();
                 default:
