@@ -68,13 +68,13 @@ namespace LormeVan.DeviceManager
                    FPC.setParam(FPC.LIBFPTR_PARAM_MARKING_CODE_TYPE, FPC.LIBFPTR_MCT12_AUTO);
                    FPC.setParam(FPC.LIBFPTR_PARAM_MARKING_CODE, itemMarkText);
                    
-                   // The status is 1 for a sales return and 3 for any other operation. A
-                   // partial-quantity mark uses 2 and 4 instead.
-                   int markStatus = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 1 : 3;
+                   // The status is 3 for a sales return and 1 for any other operation. A
+                   // partial-quantity mark uses 4 and 2 instead.
+                   int markStatus = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 3 : 1;
                    
                    if (itemMark.UsePartMark)
                    {
-                       markStatus = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 2 : 4;
+                       markStatus = _context.Data.opData.OperType == ECodeOperationType.RefundClient ? 4 : 2;
                        
                        FPC.setParam(FPC.LIBFPTR_PARAM_MARKING_CODE_STATUS, markStatus);
                        // Only a partial mark sends a quantity and a measure. A whole mark is
