@@ -911,10 +911,9 @@ namespace LormeVan.DeviceManager
                     Devices_v2 device = new Devices_v2(bsDevices);
                     device.FindDevice(row["GUID"].ToString());
 
-                    // Constructed with null template and null data. Only the load, connect, read
-                    // and disconnect paths are used here, and DeviceEnabled reads data through ?.
-                    // for this case.
-                    PORT_v2 FRPORT = new PORT_v2(null, null, device);
+                    // Constructed with null template and empty data, as OpenDrawer does, so that
+                    // DeviceEnabled can write Response when the device does not connect.
+                    PORT_v2 FRPORT = new PORT_v2(null, new Scripts.DataTemplate(), device);
 
                     // A driver that fails to load aborts the whole import, including devices not
                     // yet processed.
@@ -1937,8 +1936,8 @@ namespace LormeVan.DeviceManager
         /// <param name="Enabled">false - Только проверить подключение</param>
         private int DeviceEnabled(bool Enabled = true)
         {
-            // data may be null when the instance was built for the import, so ?. keeps this line
-            // from throwing.
+            // data may be null when a caller built the instance without data, so ?. keeps this
+            // line from throwing.
             bool IsResponse = string.IsNullOrEmpty(data?.Response);
 
             // Проверка подключения
