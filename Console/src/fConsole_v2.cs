@@ -1476,10 +1476,10 @@ namespace Console
             // [dbo].[...] identifier and the N'...' literal.
             string objectName = ((KryptonTreeView)sender).SelectedNode.Text.Replace("]", "]]").Replace("'", "''");
             // syscomments can split a long definition over several rows, so all rows are appended
-            // in order.
-            foreach (System.Data.DataRow r in ((System.Data.DataSet)exq.QueryAll("select text from syscomments where id = object_id(N'[dbo].[" + objectName + "]')", out _, false).DataSource).Tables[0].Rows)
+            // in colid order, as they are, since a row may end in the middle of a word.
+            foreach (System.Data.DataRow r in ((System.Data.DataSet)exq.QueryAll("select text from syscomments where id = object_id(N'[dbo].[" + objectName + "]') order by colid", out _, false).DataSource).Tables[0].Rows)
             {
-                definitionText.AppendLine(r[0].ToString());
+                definitionText.Append(r[0].ToString());
             }
             GetFctb().Text = definitionText.ToString();
 

@@ -947,7 +947,11 @@ namespace SqlServerStandIn
             yield return "CREATE TEMP VIEW IF NOT EXISTS sys_tables AS SELECT * FROM temp.sys_objects WHERE type = 'U'";
             yield return "CREATE TEMP VIEW IF NOT EXISTS sys_views AS SELECT * FROM temp.sys_objects WHERE type = 'V'";
             yield return "CREATE TEMP VIEW IF NOT EXISTS sys_procedures AS SELECT * FROM temp.sys_objects WHERE type = 'P'";
-            yield return "CREATE TEMP VIEW IF NOT EXISTS sys_syscomments AS SELECT 1000000 + rowid AS id, definition AS text FROM main.__procedures";
+            // As on SQL Server, a definition is kept in rows of at most 4000 characters, numbered by colid.
+            yield return @"CREATE TEMP VIEW IF NOT EXISTS sys_syscomments AS
+                WITH RECURSIVE c(id, colid, text, rest) AS (SELECT 1000000 + rowid, 1, substr(definition, 1, 4000), substr(definition, 4001) FROM main.__procedures
+                    UNION ALL SELECT id, colid + 1, substr(rest, 1, 4000), substr(rest, 4001) FROM c WHERE rest <> '')
+                SELECT id, colid, text FROM c";
             yield return "CREATE TEMP VIEW IF NOT EXISTS sys_sql_modules AS SELECT 1000000 + rowid AS object_id, definition FROM main.__procedures";
             yield return "CREATE TEMP VIEW IF NOT EXISTS sys_schemas AS SELECT 1 AS schema_id, 'dbo' AS name";
             yield return "CREATE TEMP VIEW IF NOT EXISTS sys_sysobjects AS SELECT object_id AS id, name, type AS xtype, type, 1 AS uid, 0 AS parent_obj FROM temp.sys_objects";

@@ -187,5 +187,37 @@ namespace Console.Tests
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void Double_clicked_procedure_longer_than_a_syscomments_row_opens_as_written()
+        {
+            string definition = "CREATE PROCEDURE LongReport AS SELECT '" + new string('x', 3954) + "' AS Filler, 12345 AS Total";
+            string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TeltaRex", "LormeVan", "Console", "app45.json");
+            var server = new SqlConnectionStringBuilder(CreateDatabase("ConsoleLongProc", definition));
+            string text = null;
+            try
+            {
+                RunMain(new[] { "-app45" }, form =>
+                {
+                    form.Controls.Find("tbSrv", true)[0].Text = server.DataSource;
+                    form.Controls.Find("cbDatabaseName", true)[0].Text = server.InitialCatalog;
+                    form.Controls.Find("tbUsr", true)[0].Text = server.UserID;
+                    form.Controls.Find("tbPass", true)[0].Text = server.Password;
+                    ((Button)form.Controls.Find("bSave", true)[0]).PerformClick();
+
+                    var tree = (TreeView)form.Controls.Find("tvTables", true)[0];
+                    TreeNode node = tree.Nodes["Procedurs"].Nodes["LongReport"];
+                    tree.SelectedNode = node;
+                    typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0) });
+                    text = Descendants<FastColoredTextBoxNS.FastColoredTextBox>(form).Select(f => f.Text).Single(s => s.Length > 0);
+                });
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+            Assert.Equal(definition, text);
+        }
     }
 }
