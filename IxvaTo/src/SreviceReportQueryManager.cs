@@ -149,8 +149,10 @@ namespace IxvaTo
 
                     StringBuilder strQuery = new StringBuilder();
                     // Sales operations carry a sign, and multiplying by -1 turns outgoing
-                    // movements into positive sales figures.
-                    strQuery.AppendLine(@"with product_sales as (select g.code as goodCode, g.displayname as goodName , isnull(sum(quantity*sign), 0) *-1 SalesQuantity, isnull(sum(total*sign), 0)*-1 SalesPriceOut, 0 as RealQuantity from goods g left join operations o on o.goodid = g.id and opertype in (2,34) WHERE 1=1 and o.status = 1 ");
+                    // movements into positive sales figures. The operation filters (status,
+                    // period, objects) belong to the join, so a good with no sales in them keeps
+                    // its row with zero sales.
+                    strQuery.AppendLine(@"with product_sales as (select g.code as goodCode, g.displayname as goodName , isnull(sum(quantity*sign), 0) *-1 SalesQuantity, isnull(sum(total*sign), 0)*-1 SalesPriceOut, 0 as RealQuantity from goods g left join operations o on o.goodid = g.id and opertype in (2,34) and o.status = 1 ");
                     if (isDateStart)
                     {
                     strQuery.AppendLine(@"AND createddatetime>=@DateStart ");
@@ -167,7 +169,7 @@ namespace IxvaTo
                     }
                     if (!string.IsNullOrWhiteSpace(goodsGroups))
                     {
-                    strQuery.AppendLine(@"AND g.Groupid in @GoodsGroups ");
+                    strQuery.AppendLine(@"WHERE g.Groupid in @GoodsGroups ");
                     }
                     strQuery.AppendLine(@"group by g.displayname, g.code)");
                     switch (RealQuantity)

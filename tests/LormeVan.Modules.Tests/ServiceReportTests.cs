@@ -50,13 +50,14 @@ namespace LormeVan.Tests
             AddSale(cs, AddGood(cs, "001", "Хлеб"), 70, 1, day);
             AddSale(cs, AddGood(cs, "002", "Молоко"), 20, 10, day);
             AddSale(cs, AddGood(cs, "003", "Соль"), 10, 2, day);
-            // Out of the period: not counted.
+            // Out of the period: not counted, the good is listed with no sales, in class C.
             AddSale(cs, AddGood(cs, "004", "Сахар"), 500, 1, day.AddMonths(-1));
 
             var rows = SreviceReportQueryManager.GetDataABC(true, day.Date, true, day.Date.AddDays(1));
 
-            Assert.Equal(new[] { "001", "002", "003" }, rows.Select(r => r.GoodCode).ToArray());
-            Assert.Equal(new[] { "A", "B", "C" }, rows.Select(r => r.AbcQuantity).ToArray());
+            Assert.Equal(new[] { "001", "002", "003", "004" }, rows.Select(r => r.GoodCode).ToArray());
+            Assert.Equal(new[] { "A", "B", "C", "C" }, rows.Select(r => r.AbcQuantity).ToArray());
+            Assert.Equal(0m, rows[3].SalesQuantity);
             Assert.Equal(100m, rows[0].AllSalesQuantity);
             Assert.Equal(0.7m, rows[0].PercentFromSalesQuantity);
             // By sum (70, 200, 20) the order of the classes differs.
@@ -76,7 +77,9 @@ namespace LormeVan.Tests
             // fABC passes the objects picked in its dialog as their IDs joined by commas.
             var rows = SreviceReportQueryManager.GetDataABC(true, day.Date, true, day.Date.AddDays(1), "1,2");
 
-            Assert.Equal(new[] { "001", "002" }, rows.Select(r => r.GoodCode).ToArray());
+            // The good sold only on object 3 has no sales on the two objects.
+            Assert.Equal(new[] { "001", "002", "003" }, rows.Select(r => r.GoodCode).ToArray());
+            Assert.Equal(0m, rows[2].SalesQuantity);
             Assert.Equal(100m, rows[0].AllSalesQuantity);
         }
 
