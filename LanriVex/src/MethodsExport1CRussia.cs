@@ -294,10 +294,11 @@ namespace LanriVex
                 SerializeGoods(FileGoods, isXML);
 
                 foreach (var date1 in dateList)
+                foreach (var fileOrg in TeltaRexData.Organizations)
                 {
-                    // These lists are created once per day and collect rows from every store in
-                    // the loop below through ref. The file written after the loop uses the names
-                    // built for the last store that reached that point.
+                    // These lists are created once per day and organization and collect rows from
+                    // that organization's stores in the loop below through ref, so each file holds
+                    // only the stores of the organization whose INN its name carries.
                     var listPayments = new List<ExportPayments>();
                     var listOperations = new List<ExportOperations>();
 
@@ -314,7 +315,7 @@ namespace LanriVex
                             continue;
 
                         var org = TeltaRexData.Organizations.FirstOrDefault(x => x.ID == obj.OrganizationID);
-                        if (org == null)
+                        if (org == null || org.ID != fileOrg.ID)
                             continue;
 
                         //Выгрузка оплат и операций

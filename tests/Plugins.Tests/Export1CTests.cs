@@ -107,6 +107,38 @@ namespace Plugins.Tests
         }
 
         [Fact]
+        public void RussiaExportSplitByDateWritesEachOrganizationsStoresUnderItsOwnINN()
+        {
+            var date = new DateTime(2024, 3, 5, 12, 0, 0);
+            string cs = ShopWithOperation(2, 79, 1m, date);
+            AppSettings.IsConfigExists();
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
+            // A second organization with its own store and a sale there the same day; the first keeps the wizard's store 1.
+            Exec(cs, "UPDATE [Organizations] SET [IdentityNumber] = '7701000001' WHERE [ID] = 1");
+            Exec(cs, "INSERT INTO [Organizations] ([Code], [DisplayName], [PrintName], [Address], [AddressBusiness], [IdentityNumber], [TaxNumber], [RegistrationNumber], [UniqueCode], " +
+                     "[DirectorID], [AccountantID], [Phone], [Email], [BankName], [BankCode], [BankSWIFT], [BankAccount], [BankAccount2], [ClassifierCode], [PublicCode], [VatGroupID], [TaxSystemID], [Note], [GroupID], [Status]) " +
+                     "VALUES (2, 'Вторая фирма', 'Вторая фирма', '', '', '7702000002', '', '', '', 1, 1, '', '', '', '', '', '', '', '', '', 0, 0, '', 1, 1)");
+            Exec(cs, "INSERT INTO [Objects] ([Code], [DisplayName], [PrintName], [Address], [TaxNumber], [UniqueCode], [DocPrefix], [Note], [OrganizationID], [GroupID], [PriceGroupID], [Status]) " +
+                     "VALUES ('2', 'Магазин 2', 'Магазин 2', '', '', '', 'К02', '', 2, 1, 2, 1)");
+            Exec(cs, "INSERT INTO [Operations] ([OperType], [ParentDoc], [DocPrefix], [DocNumber], [PartnerID], [GoodID], [AttributeID], [ObjectID], [Quantity], [Sign], " +
+                     "[PriceIn], [PriceOut], [PriceOutNotEdit], [Discount], [VatIn], [VatOut], [RoundSum], [CurrencyID], [CurrencyValue], [CreatedUserID], [CreatedDateTime], " +
+                     "[EditedUserID], [EditedDateTime], [EmployeeID], [DocInNote], [DocInDate], [Note], [MachineName], [Status]) " +
+                     "SELECT [OperType], [ParentDoc], [DocPrefix], 80, [PartnerID], [GoodID], [AttributeID], 2, [Quantity], [Sign], [PriceIn], [PriceOut], [PriceOutNotEdit], [Discount], " +
+                     "[VatIn], [VatOut], [RoundSum], [CurrencyID], [CurrencyValue], [CreatedUserID], [CreatedDateTime], [EditedUserID], [EditedDateTime], [EmployeeID], [DocInNote], " +
+                     "[DocInDate], [Note], [MachineName], [Status] FROM [Operations] WHERE [DocNumber] = 79");
+
+            // Разбить по датам, not by store, with both stores picked.
+            string folder = NewFolder();
+            Assert.True(new LanriVex.MethodsExport1CRussia { Paths = folder.TrimEnd(Path.DirectorySeparatorChar) }.GetFile_New2(date.Date, date.Date, "1,2", 1, isFiscal: true, isSplitDate: true));
+
+            foreach (var (inn, docNumber) in new[] { ("7701000001", "79"), ("7702000002", "80") })
+            {
+                JArray operations = JArray.Parse(File.ReadAllText(Assert.Single(Written(folder, $"*ExportTeltaRexToOneS_INN{inn}_Operations_*.json"))));
+                Assert.Equal(docNumber, (string)Assert.Single(operations)["Docnumber"]);
+            }
+        }
+
+        [Fact]
         public void ExportsWriteTheirFilesWhereTheCultureWritesDatesWithSlashes()
         {
             var date = new DateTime(2024, 3, 5, 12, 0, 0);
