@@ -124,8 +124,8 @@ namespace LormeVan.BusinesLogic.LabelManager
             // [PT.x] names built above.
             strQuery.Append(string.Format(" (SELECT [GoodID], Item = 'PT.' + CAST(TypeID AS NVARCHAR), [Value] FROM [GoodsProperties]) src Pivot(MIN([Value]) for Item IN ({0})) AS pp", strFields1));
             // Without an operation type, the goods table is joined here instead of through
-            // Operations.
-            strQuery.Append(TypeOperation == 0 ? " LEFT JOIN [Goods] G" : string.Empty);
+            // Operations, keeping every good, also one with no properties.
+            strQuery.Append(TypeOperation == 0 ? " RIGHT JOIN [Goods] G" : string.Empty);
             strQuery.Append(string.Format(" ON G.[ID] = pp.[GoodID] LEFT JOIN (SELECT [GoodID], Item = 'PG.' + CAST([PriceGroupID] AS NVARCHAR), [Price] FROM [GoodsPrices]) www Pivot(MIN([Price]) for Item IN ({0})) AS pprc ON pprc.[GoodID] = G.[ID] LEFT JOIN [VatsGroups] VG ON VG.[ID] = G.[VatGroupID] LEFT JOIN [GoodsGroups] GGroup ON GGroup.[ID] = G.[GroupID]", strFields2));
             strQuery.Append(tbTPX);
             if (!string.IsNullOrWhiteSpace(Filter))
