@@ -54,7 +54,7 @@ namespace LormeVan.BusinesLogic.LabelManager
 
             // With no object the quantity is fixed at 0. Otherwise it is the stock summed per good
             // for that object.
-            string qtTXT = ObjectID == 0 ? "0 AS [Quantity], " : "ISNULL(S.Quantity, 0) AS [Quantity], ";
+            string qtTXT = ObjectID == 0 ? "0 AS [Quantity]" : "ISNULL(S.Quantity, 0) AS [Quantity]";
             string tbTPX = ObjectID == 0 ? string.Empty : $"LEFT JOIN (SELECT [GoodID], SUM([Quantity]) AS [Quantity] FROM [Store] WHERE [ObjectID] = {ObjectID} GROUP BY [GoodID]) AS S ON S.[GoodID] = G.[ID]";
 
             #region цикл по типам характеристик
@@ -64,11 +64,10 @@ namespace LormeVan.BusinesLogic.LabelManager
                 // Doubling "]" keeps a property or price group name valid inside the bracketed
                 // alias.
                 string colepp = dr["Name"].ToString().Replace("]", "]]");
-                if (!string.IsNullOrWhiteSpace(strFields.ToString()))
-                {
-                    strFields.Append(", ");
+                // Every field follows the quantity column, so each one is preceded by a comma.
+                strFields.Append(", ");
+                if (!string.IsNullOrWhiteSpace(strFields1.ToString()))
                     strFields1.Append(", ");
-                }
 
                 // Each property type becomes a pivoted column [PT.id], aliased by the type name,
                 // with '' for missing values.
@@ -81,8 +80,7 @@ namespace LormeVan.BusinesLogic.LabelManager
             {
                 int idpt = System.Convert.ToInt32(dr["ID"]);
                 string colepp = dr["Name"].ToString().Replace("]", "]]");
-                // Always preceded by a comma, because the fields before it end without one. This
-                // needs at least one property type, otherwise the list begins with a comma.
+                // Always preceded by a comma, as every field follows the quantity column.
                 strFields.Append(", ");
                 if (!string.IsNullOrWhiteSpace(strFields2.ToString()))
                     strFields2.Append(", ");
@@ -120,13 +118,17 @@ namespace LormeVan.BusinesLogic.LabelManager
                     TypeOperation, StartDocNumber, EndDocNumber);
             }
             strQuery.Append(" FROM " + mp);
-            // Pivots the good properties into one row per good. The IN list must hold exactly the
-            // [PT.x] names built above.
-            strQuery.Append(string.Format(" (SELECT [GoodID], Item = 'PT.' + CAST(TypeID AS NVARCHAR), [Value] FROM [GoodsProperties]) src Pivot(MIN([Value]) for Item IN ({0})) AS pp", strFields1));
+            // Pivots the good properties into one row per good. The IN list holds the [PT.x]
+            // names built above; with no property types it holds [PT.0], which no type fills and
+            // no field reads, as a pivot needs one column.
+            strQuery.Append(string.Format(" (SELECT [GoodID], Item = 'PT.' + CAST(TypeID AS NVARCHAR), [Value] FROM [GoodsProperties]) src Pivot(MIN([Value]) for Item IN ({0})) AS pp", strFields1.Length > 0 ? strFields1.ToString() : "[PT.0]"));
             // Without an operation type, the goods table is joined here instead of through
             // Operations, keeping every good, also one with no properties.
             strQuery.Append(TypeOperation == 0 ? " RIGHT JOIN [Goods] G" : string.Empty);
-            strQuery.Append(string.Format(" ON G.[ID] = pp.[GoodID] LEFT JOIN (SELECT [GoodID], Item = 'PG.' + CAST([PriceGroupID] AS NVARCHAR), [Price] FROM [GoodsPrices]) www Pivot(MIN([Price]) for Item IN ({0})) AS pprc ON pprc.[GoodID] = G.[ID] LEFT JOIN [VatsGroups] VG ON VG.[ID] = G.[VatGroupID] LEFT JOIN [GoodsGroups] GGroup ON GGroup.[ID] = G.[GroupID]", strFields2));
+            // With no price groups the prices' IN list holds the column the [Цена] field reads,
+            // which then stays empty, so the price is 0.
+            strQuery.Append(string.Format(" ON G.[ID] = pp.[GoodID] LEFT JOIN (SELECT [GoodID], Item = 'PG.' + CAST([PriceGroupID] AS NVARCHAR), [Price] FROM [GoodsPrices]) www Pivot(MIN([Price]) for Item IN ({0})) AS pprc ON pprc.[GoodID] = G.[ID] LEFT JOIN [VatsGroups] VG ON VG.[ID] = G.[VatGroupID] LEFT JOIN [GoodsGroups] GGroup ON GGroup.[ID] = G.[GroupID]",
+                strFields2.Length > 0 ? strFields2.ToString() : string.Format("[PG.{0}]", CurrentSettings_v2.PriceGroupID == 0 ? 2 : CurrentSettings_v2.PriceGroupID)));
             strQuery.Append(tbTPX);
             if (!string.IsNullOrWhiteSpace(Filter))
             {
