@@ -158,8 +158,7 @@ namespace LormeVan.DeviceManager
 
         /// <summary>
         /// Appends the ESC/POS commands for one template part to printData. Errors are logged and
-        /// swallowed, so a failure leaves that part cut short and Print still sends what was built
-        /// so far.
+        /// thrown on, so Print fails the receipt and sends nothing.
         /// </summary>
         private void PrintString(EPartTemplate ePart, List<byte[]> printData)
         {
@@ -268,8 +267,8 @@ namespace LormeVan.DeviceManager
                                 else
                                 {
                                     printData.Add(epson.CenterAlign());
-                                    // A read error on the image throws out of this method into its
-                                    // catch, which ends the header part at this line.
+                                    // A read error on the image throws out of this method through
+                                    // its catch, which fails the whole receipt.
                                     printData.Add(epson.PrintImage(image, true, false, -1, 1));
                                     printData.Add(epson.PrintLine());
                                     printData.Add(epson.LeftAlign());
@@ -690,9 +689,10 @@ namespace LormeVan.DeviceManager
             }
             catch (Exception ex)
             {
-                // Logging here and not rethrowing lets Print go on to the next part and still
-                // report success.
+                // Rethrown, so Print's catch disposes the printer and reports the failure instead
+                // of printing a cut-short receipt.
                 AppLogs.MessageLog(ex, "Метод [EpsonEscPos.PrintString]", ELogStatus.Error, false, true);
+                throw;
             }
         }
 

@@ -79,6 +79,29 @@ namespace LormeVan.Devices.Tests
         }
 
         [Fact]
+        public void MissingLogoImageFailsTheReceipt()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+
+            var device = new Devices_v2 { Name = "Epson", ConnectType = 1, IPPort = "127.0.0.1:" + port };
+            var template = new TemplateReceipt
+            {
+                Name = "Чек",
+                Header = new List<TemplateRow> { new TemplateRow { Line = "[Image]" + Path.Combine(Path.GetTempPath(), "нет_логотипа.bmp") } },
+                Detail = new List<TemplateRow>(),
+                Footer = new List<TemplateRow> { new TemplateRow { Line = "Спасибо" } },
+            };
+            var data = new Scripts.DataTemplate { PrintGroups = string.Empty };
+
+            using (var printer = new EpsonEscPos(device, data, template, 57))
+                Assert.False(printer.Print());
+            listener.Stop();
+            Assert.Equal("Ошибка печати на Epson ESC/POS принтер.", data.Response);
+        }
+
+        [Fact]
         public void PrinterIsClosedWhenTheReceiptFails()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
