@@ -20,7 +20,6 @@ namespace LormeVan.DeviceManager
             // completed, on a failed return or an exception, and closes the connection on every
             // path.
             bool isCheckOpened = false;
-            bool isDone = false;
             try
             {
                 CheckOpenDocument();
@@ -161,12 +160,11 @@ namespace LormeVan.DeviceManager
                 if (!CheckPrint()) { return false; }
 
                 AppLogs.Info(Resources.Lang.ЧекРаспечатанУспешноДокументЗакрыт, _context.Device.Name, _context.Data.ReceiptNumber);
-                isDone = true;
                 return true;
             }
             finally
             {
-                if (!isDone && isCheckOpened)
+                if (isCheckOpened)
                 {
                     FPC.Password = DEFAULT_PASSWORD;
                     FPC.CancelCheck();
