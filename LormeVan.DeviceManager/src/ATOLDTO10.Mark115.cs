@@ -18,7 +18,7 @@ namespace LormeVan.DeviceManager
         {
             if(ffdVersion == 120)
                 return false;
-            string TaxValue = "0";
+            string TaxValue = good["PropertyType"].ToString();
             if (string.IsNullOrWhiteSpace(good["PropertyType"].ToString()))
                 return true;
             AppLogs.MessageLog("АТОЛ. Передача значения марки по ФФД 1.05", ELogStatus.Information, false);
