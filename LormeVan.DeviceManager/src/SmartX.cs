@@ -505,8 +505,7 @@ namespace LormeVan.DeviceManager
                 }
                
                 // Only cash, POS terminal and certificate payments are mapped. Other pay types are
-                // dropped from the request. When several payments share a type, the last one wins
-                // rather than the amounts being added.
+                // dropped from the request. Several payments of one type are added together.
                 foreach (Payment_v2 payItem in _context.Data.opData.Payments)
                 {
                     if (payItem.PaySum == 0)
@@ -514,14 +513,14 @@ namespace LormeVan.DeviceManager
                     switch ((ECodeTypePay)payItem.PayType)
                     {
                         case ECodeTypePay.Cash:
-                            body.Cash = payItem.PaySum;
+                            body.Cash += payItem.PaySum;
                             break;
                         case ECodeTypePay.Card:
-                            body.Cashless = payItem.PaySum;
+                            body.Cashless += payItem.PaySum;
                             body.PaymentMethod = CashlessType.INTERNAL;
                             break;
                         case ECodeTypePay.Certificate:
-                            body.Certificate = payItem.PaySum;
+                            body.Certificate += payItem.PaySum;
                             break;
                     }
                 }
@@ -614,11 +613,11 @@ namespace LormeVan.DeviceManager
                     switch ((ECodeTypePay)payItem.PayType)
                     {
                         case ECodeTypePay.Cash:
-                            body.Cash = payItem.PaySum;
+                            body.Cash += payItem.PaySum;
                             break;
                         case ECodeTypePay.Card:
                             body.PaymentMethod = CashlessType.INTERNAL;
-                            body.Cashless = payItem.PaySum;
+                            body.Cashless += payItem.PaySum;
                             // A card refund sends the original operation's ReceiptNumberRefund as
                             // the RRN.
                             body.RRN = _context.Data.opData.ReceiptNumberRefund;

@@ -786,16 +786,16 @@ namespace LormeVan.DeviceManager
 
                     switch ((ECodeTypePay)payment.PayType)
                     {
-                        // Each payment type sets its field, it does not add to it. Two non-zero
-                        // payments of the same type leave only the last amount.
-                        case ECodeTypePay.Cash: model.Cash = payment.PaySum; break;
+                        // Each payment adds to its type's field, so two payments of one type are
+                        // summed.
+                        case ECodeTypePay.Cash: model.Cash += payment.PaySum; break;
                         case ECodeTypePay.Card:
-                            model.Cashless = payment.PaySum;
+                            model.Cashless += payment.PaySum;
                             model.PaymentMethod = CashlessType.INTERNAL;
                             break;
                         case ECodeTypePay.Certificate:
 
-                            model.Certificate = payment.PaySum;
+                            model.Certificate += payment.PaySum;
                             break;
 
                     }
@@ -909,10 +909,10 @@ namespace LormeVan.DeviceManager
                     
                     switch ((ECodeTypePay)payment.PayType)
                     {
-                        case ECodeTypePay.Cash: model.Cash = payment.PaySum; break;
+                        case ECodeTypePay.Cash: model.Cash += payment.PaySum; break;
                         case ECodeTypePay.Card:
                             model.PaymentMethod = CashlessType.INTERNAL;
-                            model.Cashless = payment.PaySum; 
+                            model.Cashless += payment.PaySum; 
                             // A card refund passes ReceiptNumberRefund as the RRN, which links it
                             // to the original card transaction.
                             model.RRN = _context.Data.opData.ReceiptNumberRefund;
