@@ -148,15 +148,21 @@ namespace LormeVan.DeviceManager
         /// </summary>
         public override void OpenDrawer()
         {
-            if (!Connection())
+            try
             {
-                return;
-            }
+                if (!Connection())
+                {
+                    return;
+                }
 
-            // Failures are only logged through CheckError. The caller gets no result, and this
-            // method does not close the connection.
-            resultCode = AzimuthLib.CashDriverOpen();
-            CheckError();
+                // Failures are only logged through CheckError. The caller gets no result.
+                resultCode = AzimuthLib.CashDriverOpen();
+                CheckError();
+            }
+            finally
+            {
+                Disconnection();
+            }
         }
 
         /// <summary>
