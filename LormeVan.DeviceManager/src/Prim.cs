@@ -96,6 +96,10 @@ namespace LormeVan.DeviceManager
                 AppLogs.MessageLog(ex, "Method [Prim.GetInfo]", ELogStatus.Error, false, true);
                 return info;
             }
+            finally
+            {
+                Disconnection();
+            }
         }
 
         /// <summary>
