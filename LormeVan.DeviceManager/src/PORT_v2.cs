@@ -1924,6 +1924,8 @@ namespace LormeVan.DeviceManager
 
                 PrintString(EPartTemplate.Footer);
                 CloseFiscalInv();  // Закрыть чек
+                if (!CheckError(IsResponse)) return false;
+                Comment = $"ПОРТ. Фискальный чек возврата №{data.ReceiptNumber} распечатан успешно. Документ закрыт.";
             }
 
             AppLogs.MessageLog(Comment, ELogStatus.Information, false);
