@@ -103,24 +103,24 @@ namespace LormeVan.DeviceManager
                     switch (pm.PayType)
                     {
                         case (int)ECodeTypePay.Cash:
-                            // Each case assigns rather than adds, so two payments of types sharing
-                            // a slot keep only the last amount.
-                            pays[0] = Convert.ToDouble(pm.PaySum);
+                            // Each case adds to its slot, so payments of types sharing a slot are
+                            // summed.
+                            pays[0] += Convert.ToDouble(pm.PaySum);
                             break;
                         case (int)ECodeTypePay.Credit:
                         // Credit and credentials share slot 1 (Summ2).
                         case (int)ECodeTypePay.Сredentials:
-                            pays[1] = Convert.ToDouble(pm.PaySum);
+                            pays[1] += Convert.ToDouble(pm.PaySum);
                             break;
                         case (int)ECodeTypePay.Certificate:
                         case (int)ECodeTypePay.СпособОплаты5:
                         case (int)ECodeTypePay.СпособОплаты6:
                             // Certificate and methods 5 and 6 share slot 13 (Summ14); method 7
                             // goes to slot 14 (Summ15).
-                            pays[13] = Convert.ToDouble(pm.PaySum);
+                            pays[13] += Convert.ToDouble(pm.PaySum);
                             break;
                         case (int)ECodeTypePay.СпособОплаты7:
-                            pays[14] = Convert.ToDouble(pm.PaySum);
+                            pays[14] += Convert.ToDouble(pm.PaySum);
                             break;
                     }
                 }
