@@ -711,8 +711,8 @@ namespace LormeVan.DeviceManager
 					VikiResponse response;
 
 					// The device can answer success before the check result is ready. The same
-					// request is resent until a result or an error comes back, for at most 11
-					// sends in total. Then the check gives up and returns false.
+					// request is resent a second apart until a result or an error comes back, for
+					// at most 11 sends in total. Then the check gives up and returns false.
 					while (true)
 					{
 						if (!SendRequest(checkMarkRequest, out string content, CHECK_CODE_MARK))
@@ -733,6 +733,7 @@ namespace LormeVan.DeviceManager
 
 						AppLogs.MessageLog($"Повторная попытка получения ответа проверки марок");
 						countAttempts++;
+						System.Threading.Thread.Sleep(1000);
 					}
 
 					if (response.Error != ERR_NUM_SUCCESS)
