@@ -1798,7 +1798,7 @@ namespace Console
             dt.Rows.Add("ЭДО провайдер", (ReadAppSettings(app, "EDOProvider") == "0") ? "Не выбран" : "Платформа ЭДО");
             dt.Rows.Add("ЭДО сертификат", ReadAppSettings(app, "EDOCertificate"));
             // The stored id goes through Convert.ToInt32, so only a number reaches the SQL text.
-            string gr = exq.QueryScalar("Select DisplayName from VatsGroups where id = " + Convert.ToInt32(ReadAppSettings(app, "EDOVatGroup")).ToString()).ToString();
+            string gr = exq.QueryScalar("Select DisplayName from VatsGroups where id = " + Convert.ToInt32(ReadAppSettings(app, "EDOVatGroup")).ToString())?.ToString();
             dt.Rows.Add("ЭДО группа НДС создаваемых товаров", gr);
 
             string tx = string.Empty;
@@ -1917,9 +1917,9 @@ namespace Console
             dt.Rows.Add("", "Настройки, заполняемые из оборудования");
             dt.Rows.Add("УТМ для продажи (значение из устройств)", ReadAppSettings(app, "UsedUTM"));
             dt.Rows.Add("", "Служебные настройки");
-            string objs = exq.QueryScalar("Select DisplayName from objects where id = " + Convert.ToInt32(ReadAppSettings(app, "ObjectFrontDefault")).ToString()).ToString();
+            string objs = exq.QueryScalar("Select DisplayName from objects where id = " + Convert.ToInt32(ReadAppSettings(app, "ObjectFrontDefault")).ToString())?.ToString();
             dt.Rows.Add("Объект по умолчанию в магазине", objs);
-            string users = exq.QueryScalar("Select DisplayName from Users where id = " + Convert.ToInt32(ReadAppSettings(app, "ActiveUserID")).ToString()).ToString();
+            string users = exq.QueryScalar("Select DisplayName from Users where id = " + Convert.ToInt32(ReadAppSettings(app, "ActiveUserID")).ToString())?.ToString();
             dt.Rows.Add("Пользователь под которым выполнен последний вход на этом ПК", users);
             return dt;
         }
