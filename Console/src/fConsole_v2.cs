@@ -1864,8 +1864,8 @@ namespace Console
             }
             dt.Rows.Add("Стартовый модуль", tx);
             // LevelLogging holds four comma-separated 0/1 flags; "1,0,1,1" turns on all but the
-            // second.
-            string[] str = ReadAppSettings(app, "LevelLogging").Split(new char[] { ',' });
+            // second. A missing one is shown all off, as the other missing flags are.
+            string[] str = (ReadAppSettings(app, "LevelLogging") ?? "0,0,0,0").Split(new char[] { ',' });
             string st = string.Empty;
             string z = string.Empty;
             z = (str[0] == "1") ? "Включено" : "Отключено";

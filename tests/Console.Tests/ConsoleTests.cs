@@ -189,6 +189,37 @@ namespace Console.Tests
         }
 
         [Fact]
+        public void Read_settings_of_a_file_with_only_the_connection_shows_the_missing_ones_empty()
+        {
+            string common = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+            string file = Path.Combine(common, "MiDays", "LormeVan", "app79.json");
+            var server = new SqlConnectionStringBuilder(CreateDatabase("ConsoleReadSettings",
+                "CREATE TABLE VatsGroups (ID int, DisplayName nvarchar(50)); CREATE TABLE Objects (ID int, DisplayName nvarchar(50)); CREATE TABLE Users (ID int, DisplayName nvarchar(50))"));
+            // The six connection keys, as the console's own connection save writes them.
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            var connection = new Dictionary<string, string> { ["ServerName"] = server.DataSource, ["DatabaseName"] = server.InitialCatalog,
+                ["DataBaseLogin"] = server.UserID, ["DataBasePassword"] = server.Password, ["UseLocalDB"] = "0", ["IsAuthWindowUser"] = "0" };
+            File.WriteAllText(file, Newtonsoft.Json.JsonConvert.SerializeObject(connection.Select(p => new Settings { Name = p.Key, Value = p.Value })));
+            DataTable shown = null;
+            try
+            {
+                RunMain(new[] { "-app79" }, form =>
+                {
+                    typeof(fConsole_v2).GetMethod("kcmiReadConfig_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+                    shown = (DataTable)((DataGridView)form.Controls.Find("dgvConfig", true)[0]).DataSource;
+                });
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+            var values = shown.Rows.Cast<DataRow>().GroupBy(r => r[0].ToString()).ToDictionary(g => g.Key, g => g.First()[1].ToString());
+            Assert.Equal(server.DataSource, values["Сервер"]);
+            Assert.Equal("", values["ЭДО группа НДС создаваемых товаров"]);
+            Assert.Equal("Special: Отключено\nInformation: Отключено\nSpecial: Отключено\nCritical: Отключено", values["Уровни логирования"]);
+        }
+
+        [Fact]
         public void Double_clicked_procedure_longer_than_a_syscomments_row_opens_as_written()
         {
             string definition = "CREATE PROCEDURE LongReport AS SELECT '" + new string('x', 3954) + "' AS Filler, 12345 AS Total";
