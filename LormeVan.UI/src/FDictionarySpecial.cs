@@ -802,8 +802,10 @@ namespace LormeVan.UI
             else
             {
                 // An empty Status, such as DBNull, would make Convert.ToBoolean throw, so it is
-                // shown as disabled instead.
-                if (String.IsNullOrWhiteSpace(((DataRowView)bsDSpecial.Current)["Status"].ToString()))
+                // shown as disabled instead. With no current row (an empty list) the item is
+                // shown disabled and cannot be clicked, as edit and remove are.
+                tsmiStatus.Enabled = bsDSpecial.Current != null;
+                if (bsDSpecial.Current == null || String.IsNullOrWhiteSpace(((DataRowView)bsDSpecial.Current)["Status"].ToString()))
                 {
                     tsmiStatus.Text = "Отключен";
                     tsmiStatus.Checked = false;

@@ -288,6 +288,24 @@ namespace LormeVan.Devices.Tests
         }
 
         [Fact]
+        public void RightClickOnTheHeaderOfAnEmptyDeviceGroupOpensTheMenuWithStatusOff()
+        {
+            using (var dictionary = new FDictionarySpecial { TypeData = ECodeDataType.Devices })
+            {
+                dictionary.Show();
+                var grid = Field<DataGridView>(dictionary, "dgvDictionarySpecial");
+                var menu = Field<ContextMenuStrip>(dictionary, "cmsDictionarySpecial");
+                // The click WinForms raises for a right-click on the column header (row -1); Mono's grid raises none there.
+                typeof(FDictionarySpecial).GetMethod("dgwDictionary_CellMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dictionary,
+                    new object[] { grid, new DataGridViewCellMouseEventArgs(grid.Columns["Name"].Index, -1, 10, 10, new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0)) });
+                Assert.True(menu.Visible);
+                Assert.False(Field<ToolStripMenuItem>(dictionary, "tsmiStatus").Enabled);
+                menu.Close();
+                dictionary.Close();
+            }
+        }
+
+        [Fact]
         public void ScannerAddedInTheDeviceDictionaryIsWrittenToTheDeviceTable()
         {
             AddInDictionary<FReaderScanerEdit>("5", editor =>
