@@ -174,8 +174,8 @@ namespace LormeVan.Front.Tests
             return goods;
         }
 
-        [Fact]
-        public void SaleOnTwoRegisters_SecondFailing_SavesWhatTheFirstPrintedAndKeepsTheRest()
+        /// <summary>Partial saving on, two fake registers (the second prints only "Напитки") and a good of each group.</summary>
+        private void StartWithTwoRegisters()
         {
             Start(sql, () =>
             {
@@ -200,6 +200,12 @@ namespace LormeVan.Front.Tests
                     ((Button)card.AcceptButton).PerformClick();
                 }
             });
+        }
+
+        [Fact]
+        public void SaleOnTwoRegisters_SecondFailing_SavesWhatTheFirstPrintedAndKeepsTheRest()
+        {
+            StartWithTwoRegisters();
             // the registers' windows are answered by the steps below, not by Till.Run
             registerAnswersAfter = TimeSpan.FromMinutes(5);
             var answered = new List<FFakeCodes>();
@@ -227,6 +233,43 @@ namespace LormeVan.Front.Tests
             Assert.Equal(new[] { 1 }, Goods($"SELECT GoodID FROM Operations WHERE OperType = {(int)ECodeOperationType.Sale}"));
             Assert.Equal(new[] { 2 }, cart);
             Assert.Equal(8990, Scalar($"SELECT SUM(PaySum) FROM Payments WHERE PayType = {(int)ECodeTypePay.Cash}"));
+        }
+
+        [Fact]
+        public void SaleOnTwoRegisters_SecondFailing_PartialSaveFailing_KeepsTheWholeReceipt()
+        {
+            StartWithTwoRegisters();
+            registerAnswersAfter = TimeSpan.FromMinutes(5);
+            var answered = new List<FFakeCodes>();
+            List<int> cart = null;
+            var steps = new List<Func<FShopStatic, bool>>
+            {
+                ScanGood,
+                till => Scan("4600000000022")(till) && ((Control)Field(till, "lblTotal")).Text == "165.40",
+                Click("btnPayCash"),
+                Pay(200),
+                RegisterAnswers(0, answered),
+                // the partial save's lines lose their waybill note (NOT NULL in Operations): its write fails, not saved again
+                till =>
+                {
+                    ((OperationData)Field(till, "opData")).DocInNote = null;
+                    return RegisterAnswers(1, answered)(till);
+                },
+                Answer("Попробовать сохранить", DialogResult.No),
+                till => Question("Попробовать сохранить") == null && Answer("с сохранением операции в базу данных", DialogResult.OK)(till),
+                till =>
+                {
+                    cart = ((BindingSource)Field(till, "bsCurrentOperation")).List.OfType<Operation>().Where(o => o.Good.ID != 0).Select(o => o.Good.ID).ToList();
+                    return Question("сохранена частично") == null;
+                },
+            };
+            steps.AddRange(Close);
+            string thrown = RunTill(steps.ToArray());
+
+            Assert.True(thrown == "" && answered.Count == 2, thrown + sql.Messages);
+            // nothing was saved: both goods stay in the receipt
+            Assert.Equal(new[] { 1, 2 }, cart);
+            Assert.Equal(0, Scalar("SELECT COUNT(*) FROM Operations"));
         }
     }
 }

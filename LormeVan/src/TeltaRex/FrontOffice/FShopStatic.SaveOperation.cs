@@ -114,7 +114,7 @@ namespace LormeVan.TeltaRex.FrontOffice
                 // save runs without clearing the form.
                 opData.IsPrintFP = false;
                 opData.Total(sum);
-                await SaveApplyOperation(false);
+                if (!await SaveApplyOperation(false)) { return false; }
 
                 // After the save the cart keeps only rows whose good did not print; the saved
                 // ones are removed from the list.
