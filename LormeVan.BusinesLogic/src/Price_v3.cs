@@ -66,7 +66,9 @@ namespace LormeVan.BusinesLogic
             decimal currStoreQuantity = store.Where(s => s.GoodID.Equals(goodId) && s.AttributeID.Equals(attributeId)).Sum(s => s.Quantity);
 
             // For example, stock 10 at 5.00 plus 30 arriving at 7.00 gives (50 + 210) / 40 = 6.50.
-            // A combined quantity of zero throws DivideByZeroException.
+            // A combined quantity of zero (e.g. 2 sold short, then 2 arriving) has nothing to average:
+            // the new price is used.
+            if (currStoreQuantity + quantity == 0) { return newPrice; }
             return Math.Round((currStoreQuantity * oldPrice + quantity * newPrice) / (currStoreQuantity + quantity), 2, MidpointRounding.AwayFromZero);
         }
 

@@ -127,6 +127,40 @@ namespace LormeVan.UI.Tests
         }
 
         /// <summary>
+        /// With the average purchase price ("Средняя приходная цена"), a purchase that brings a good sold short back to nothing
+        /// on hand (2 sold with none in stock, then 2 bought at a new price) is posted, its good's purchase price the new one.
+        /// </summary>
+        [Fact]
+        public void AveragePurchasePrice_PurchaseOfWhatWasSoldShort_IsPostedAtItsPrice()
+        {
+            int purchases;
+            using (var main = MainMenu.Open(sql))
+            {
+                CurrentSettings_v2.SetSetting("PriceInMethod", 1, false);
+                try
+                {
+                    MakeGood(main, "Хлеб Бородинский", "4607654321001", 30m, 45.50m);
+                    foreach (var (menu, price) in new[] { ("tsmiSale", 30m), ("tsmiPurchase", 34m) })
+                    {
+                        var document = MainMenu.Press<FOperations>(main, menu, "tsmiOperation_Click");
+                        Assert.True((bool)Call(document, "SearchGood_v2", "4607654321001", null, false), Failures);
+                        var line = (Operation)Field<BindingSource>(document, "bsCurrentOperation").Current;
+                        line.Quantity = 2;
+                        line.PriceIn = price;
+                        Field<Control>(document, "ktbPartner").Text = (string)MainMenu.Scalar("SELECT [DisplayName] FROM [Partners] WHERE [ID] = 1");
+                        Call(document, "tbPartner_KeyDown", document, new KeyEventArgs(Keys.Return));
+                        Post(document);
+                    }
+                }
+                finally { CurrentSettings_v2.SetSetting("PriceInMethod", 0, false); }
+                purchases = Convert.ToInt32(MainMenu.Scalar("SELECT COUNT(*) FROM [Operations] WHERE [OperType] = @Type", ("@Type", (int)ECodeOperationType.Purchase)));
+            }
+
+            Assert.True(purchases == 1, purchases + Failures);
+            Assert.Equal(34m, Convert.ToDecimal(MainMenu.Scalar("SELECT [Price] FROM [GoodsPrices] WHERE [GoodID] = 1 AND [PriceGroupID] = 1")));
+        }
+
+        /// <summary>
         /// Диспетчер печати: Операции, Приход, "По умолчанию" assigns the purchase's form from the program's Documents folder;
         /// a purchase posted then opens its print page with its rows.
         /// </summary>
