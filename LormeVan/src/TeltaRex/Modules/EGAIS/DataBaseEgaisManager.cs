@@ -2477,7 +2477,7 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                 {
                     // The FsrarID check covers rows with no FsrarID as well as rows with the
                     // requested one, so a blank FsrarID in the table matches every caller.
-                    query = "SELECT COALESCE(eud.datexml, CURRENT_TIMESTAMP) AS datexml, esu.id AS egaissendutmid, signatura, eud.otherxml AS filereg FROM egaissendutm esu LEFT JOIN egaisutmdoc eud ON esu.id = eud.docsendid WHERE esu.type = :Registr AND eud.type = :Registr AND esu.objectid = :ObjectID AND (COALESCE(fsrarid, '') = '' OR COALESCE(fsrarid, '') = :FsrarID) ORDER BY esu.id DESC LIMIT 1";
+                    query = "SELECT COALESCE(eud.datexml, CURRENT_TIMESTAMP) AS datexml, esu.id AS egaissendutmid, signatura, eud.otherxml AS filereg FROM egaissendutm esu LEFT JOIN egaisutmdoc eud ON esu.id = eud.docsendid WHERE esu.type = :Registr AND (eud.type = :Registr OR eud.type IS NULL) AND esu.objectid = :ObjectID AND (COALESCE(fsrarid, '') = '' OR COALESCE(fsrarid, '') = :FsrarID) ORDER BY esu.id DESC LIMIT 1";
                 }
                 else
                 {
