@@ -98,19 +98,28 @@ namespace LormeVan.TeltaRex.Modules.EGAIS
                             // allows a send.
                             if (ReAnswNumFirstNotProc.StatusInt == 1)
                             {
-                                XmlDocument xmlDoc = new XmlDocument();
-                                xmlDoc.LoadXml(UTM.GetRequestDoc(doctype, doctype + ".xml", ReAnswNumFirstNotProc.FileGetTTN, CurrentSettings_v2.Egais_UTM));
-
-                                XmlSerializer formatter = new XmlSerializer(typeof(A));
-                                A r1;
-                                using (XmlReader reader = XmlReader.Create(new System.IO.StringReader(xmlDoc.InnerXml)))
+                                A r1 = null;
+                                try
                                 {
-                                    r1 = (A)formatter.Deserialize(reader);
+                                    XmlDocument xmlDoc = new XmlDocument();
+                                    xmlDoc.LoadXml(UTM.GetRequestDoc(doctype, doctype + ".xml", ReAnswNumFirstNotProc.FileGetTTN, CurrentSettings_v2.Egais_UTM));
+
+                                    XmlSerializer formatter = new XmlSerializer(typeof(A));
+                                    using (XmlReader reader = XmlReader.Create(new System.IO.StringReader(xmlDoc.InnerXml)))
+                                    {
+                                        r1 = (A)formatter.Deserialize(reader);
+                                    }
+                                }
+                                catch (Exception ex)
+                                {
+                                    // A reply that does not load or deserialize (empty when the module
+                                    // does not answer) is logged and counts as one without a url.
+                                    AppLogs.MessageLog(ex, "Перезапрос ТТН № " + ReAnswNumFirstNotProc.OperNumber, ELogStatus.Warning, false, true);
                                 }
                                 // Only a non-empty url from the module's reply moves the entry to
                                 // status 2; otherwise it stays at 1 and is retried on the next
                                 // 20-second pass.
-                                if (r1 != null && r1.url != null && !String.IsNullOrEmpty(r1.url[0].Text))
+                                if (r1 != null && r1.url != null && r1.url.Count > 0 && !String.IsNullOrEmpty(r1.url[0].Text))
                                 {
                                     ReAnswNumFirstNotProc.Signatura = r1.url[0].Text;
                                     ReAnswNumFirstNotProc.DocSendID = DataBaseEgaisManager.InsertSendUTM(ReAnswNumFirstNotProc.BaseEditDoc, (int)EnumInfoTypeDocs.InfoTypeDocs.GetNotProcessed, ReAnswNumFirstNotProc.FileGetTTN, ReAnswNumFirstNotProc.Signatura, CurrentSettings_v2.Egais_ObjectID);
