@@ -51,8 +51,8 @@ namespace LormeVan.TeltaRex.Modules.LabelManager
       // designer only gets the first five goods as sample data.
       if (SelectedMethod == "tpGoodsInOperations")
       {
-        labels.StartDocNumber = Convert.ToInt32(tbRangeMin.Text);
-        labels.EndDocNumber = Convert.ToInt32(tbRangeMax.Text);
+        int.TryParse(tbRangeMin.Text, out labels.StartDocNumber);
+        int.TryParse(tbRangeMax.Text, out labels.EndDocNumber);
         labels.TypeOperation = (int)cbTypeOperation.SelectedValue;
         labels.ObjectOperation = (int)cbObjects.SelectedValue;
 
