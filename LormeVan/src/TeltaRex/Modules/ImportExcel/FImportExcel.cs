@@ -666,9 +666,10 @@ namespace LormeVan.TeltaRex.Modules.ImportExcel
                     foreach (IXLWorksheet worksheet in wb.Worksheets)
                     {
                         var sheetName = dgvGoods.Rows[0].Cells["colValue"].Value.ToString();
-                        // An empty sheet name matches every worksheet, so rows from all sheets are
-                        // appended one after another into the same table.
-                        if (string.IsNullOrWhiteSpace(sheetName) || worksheet.Name == sheetName)
+                        // An empty sheet name matches every worksheet but the template's "Options"
+                        // sheet, so rows from all data sheets are appended one after another into
+                        // the same table.
+                        if ((string.IsNullOrWhiteSpace(sheetName) && worksheet.Name != "Options") || worksheet.Name == sheetName)
                         {
                             int i = 0;
 
