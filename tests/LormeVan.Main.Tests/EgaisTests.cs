@@ -287,5 +287,41 @@ namespace LormeVan.Main.Tests
                 form.Close();
             }
         }
+
+        /// <summary>
+        /// A waybill resend query (QueryResendDoc) whose first send the UTM leaves unanswered (the connection closed, the reply
+        /// empty) is sent again on the next pass once the UTM answers, and its ticket read.
+        /// </summary>
+        [Fact]
+        public void ResendQueryUnansweredAtFirst_IsSentAgainWhenTheUtmAnswers()
+        {
+            int port = FreePort();
+            MainWindowTests.StartProgram(sql);
+            SetUtmDevice(port);
+            using (var form = new FMain_v2())
+            {
+                form.Show();
+                ClickEgaisMenu(form);
+                var silent = new TcpListener(IPAddress.Loopback, port);
+                silent.Start();
+                new LormeVan.TeltaRex.Modules.EGAIS.Forms.Actions.CreateDoc().AddRequestTTN("TTN-0000000001");
+                var query = FEgais.BsQueryOneTTN_List.Single();
+                // The pipeline's first send comes after its 40 s of waits.
+                var first = silent.AcceptTcpClientAsync();
+                Assert.True(first.Wait(90000), "not sent");
+                first.Result.Close();
+                silent.Stop();
+
+                using (var utm = new UtmServer("127.0.0.1:" + port, Fsrar))
+                {
+                    var deadline = DateTime.Now.AddSeconds(90);
+                    while (query.StatusInt != 4 && DateTime.Now < deadline)
+                        System.Threading.Thread.Sleep(500);
+                    Assert.True(query.StatusInt == 4, query.Status + "\n" + sql.Messages);
+                    Assert.Contains(utm.Documents, d => d.Direction == "in" && d.Type == "QueryResendDoc");
+                }
+                form.Close();
+            }
+        }
     }
 }
