@@ -13,8 +13,8 @@ namespace LormeVan.UI.Tests
     /// Back-office jobs on a new database through FMain_v2's own buttons: a sale priced at its goods' sale prices (and its
     /// sums in the ABC report), the organizations and currencies catalogues, production to a second object, the taps catalogue,
     /// a label template made in Печать Этикеток and printed from there and from the goods list, Печать Этикеток opened again on a
-    /// template chosen in it, its goods listed again after Создать and Печать with none ticked, a partner found in a document by the
-    /// ИНН typed on its card, the service mode's removal of cancelled documents and of
+    /// template chosen in it, its goods listed again after Создать and Печать with none ticked, the labels of a purchase's goods
+    /// printed with a range box cleared, a partner found in a document by the ИНН typed on its card, the service mode's removal of cancelled documents and of
     /// sold goods' images.
     /// </summary>
     [Collection("SqlServer")]
@@ -451,6 +451,34 @@ namespace LormeVan.UI.Tests
 
                 string shown = PrintLabels(labels);
                 Assert.True(shown != null && shown.Contains("Масло сливочное 82,5% 180 г") && !shown.Contains("Сыр"), shown + Failures);
+            }
+        }
+
+        /// <summary>
+        /// Печать Этикеток, "Товары в операциях": the goods of a posted purchase loaded, the range's upper box then cleared; Далее,
+        /// a template made with Создать and Печать show their labels.
+        /// </summary>
+        [Fact]
+        public void LabelsOfGoodsInOperations_WithARangeBoxCleared_ArePrinted()
+        {
+            using (var main = MainMenu.Open(sql))
+            {
+                MakeGood(main, "Кефир 1% 900 г", "4607001230039", 61m, 89.90m);
+                var purchase = MainMenu.Press<FOperations>(main, "tsmiPurchase", "tsmiOperation_Click");
+                Field<Control>(purchase, "ktbPartner").Text = (string)MainMenu.Scalar("SELECT [DisplayName] FROM [Partners] WHERE [ID] = 1");
+                Call(purchase, "tbPartner_KeyDown", purchase, new KeyEventArgs(Keys.Return));
+                Assert.True((bool)Call(purchase, "SearchGood_v2", "4607001230039", null, false), Failures);
+                Post(purchase);
+
+                var labels = MainMenu.Press<LormeVan.TeltaRex.Modules.LabelManager.FLabelManager>(main, "tsmiLabelManager", "tsmiLabelManager_Click");
+                Field<Button>(labels, "btnGoodsInOperations").PerformClick();
+                Field<Button>(labels, "btnLoadGoodsDocuments").PerformClick();
+                Field<TextBox>(labels, "tbRangeMax").Text = "";
+                Field<Button>(labels, "btnRightAction").PerformClick();
+                NewLabelTemplate(labels, "Ценник 60x40");
+
+                string shown = PrintLabels(labels);
+                Assert.True(shown != null && shown.Contains("Кефир 1% 900 г"), shown + Failures);
             }
         }
 
