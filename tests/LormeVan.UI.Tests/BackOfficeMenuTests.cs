@@ -347,6 +347,54 @@ namespace LormeVan.UI.Tests
             }
         }
 
+        /// <summary>
+        /// Settings saved in the import's settings mode (Настройки: the column letters offered, the start row typed) name no data
+        /// sheet; a file read with them whose "Options" sheet names none either gives the rows of its data sheet only.
+        /// </summary>
+        [Fact]
+        public void ExcelImportWithSavedSettings_ReadsNoRowsOfTheOptionsSheet()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            using (var book = new XLWorkbook())
+            {
+                var options = book.AddWorksheet("Options");
+                options.Cell("A1").Value = "Код"; options.Cell("B1").Value = "A";
+                options.Cell("A2").Value = "Имя"; options.Cell("B2").Value = "C";
+                var goods = book.AddWorksheet("Товары");
+                goods.Cell("A1").Value = "Код"; goods.Cell("C1").Value = "Имя";
+                goods.Cell("A2").Value = "201"; goods.Cell("C2").Value = "Сок яблочный 1 л";
+                goods.Cell("A3").Value = "202"; goods.Cell("C3").Value = "Сок томатный 1 л";
+                book.SaveAs(file);
+            }
+
+            try
+            {
+                using (var main = MainMenu.Open(sql))
+                {
+                    string read = null;
+                    using (AnswerMessageBoxes())
+                    using (OnDialog<LormeVan.TeltaRex.Modules.ImportExcel.FImportExcel>(import =>
+                    {
+                        // Настройки, "Далее" (code A, article B, name C...), the start row typed, "Далее" saves them; Настройки off.
+                        MainMenu.Handler(import, "btnshgSetSettings_Click");
+                        MainMenu.Handler(import, "BtnStart_Click");
+                        Field<DataGridView>(import, "dgvGoods").Rows[0].Cells["colValue"].Value = "2";
+                        MainMenu.Handler(import, "BtnStart_Click");
+                        MainMenu.Handler(import, "btnshgSetSettings_Click");
+                        // The file, "Далее": its rows, read with the saved settings.
+                        Field<TextBox>(import, "tbSelectFile").Text = file;
+                        MainMenu.Handler(import, "BtnStart_Click");
+                        read = string.Join(",", LormeVan.TeltaRex.Modules.ImportExcel.FImportExcel.DTViewData.Rows.Cast<System.Data.DataRow>().Select(r => r["Код"]));
+                    }))
+                        MainMenu.Press<Form>(main, "tsmiImportExcel", "tsmiImportExcel_Click");
+
+                    Assert.True(read == "201,202", read + DialogFaults + sql.Messages + MainMenu.Faults);
+                }
+            }
+            // The saved settings are kept in the data folder, which every test shares.
+            finally { File.Delete(Paths.GetPathSerialization + "FImportExcel.ClassSettings.json"); }
+        }
+
         /// <summary>Answers (OK) every MessageBox of its own that opens while the timer runs, keeping its text in DialogFaults.</summary>
         private static Timer AnswerMessageBoxes()
         {
