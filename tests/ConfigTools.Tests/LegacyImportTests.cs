@@ -6,6 +6,7 @@ using Net.Tortevik.SQLBackupAndFTP.ConfigTools.Import.Base.Events;
 using Net.Tortevik.SQLBackupAndFTP.Legacy.Business;
 using PRINORA.Channel.Contract.DataContract;
 using PRINORA.Channel.Contract.DataContract.Destination.Folder;
+using PRINORA.Channel.Contract.DataContract.JobInfo.BackupOption.MySql;
 using PRINORA.Channel.Contract.DataContract.JobInfo.Email;
 using PRINORA.Channel.Contract.DataContract.ScheduleInfo;
 using Tortevik.SqlServerMeta;
@@ -66,6 +67,23 @@ namespace ConfigTools.Tests
             Assert.Equal(360, job.Schedule.DiffBackup.Interval);
             Assert.True(job.Schedule.BusinessDays.Monday && job.Schedule.BusinessDays.Friday);
             Assert.False(job.Schedule.BusinessDays.Tuesday);
+        }
+
+        [Fact]
+        public void MySql_job_keeps_its_delayed_inserts_option_apart_from_drop_database()
+        {
+            var content = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Sales.jobx"))
+                .Replace("<SqlServer Server=\".\\SQLEXPRESS\" IntegratedSecurity=\"True\" />",
+                    "<MySqlServer SqlServerType=\"MySQLTcpIpServer\"><SQLExportOptions SqlDelayed=\"True\" SqlDropDatabase=\"False\" />" +
+                    "<TcpIpServerOptions Server=\"localhost\" Port=\"3306\" User=\"root\" /></MySqlServer>")
+                .Replace("SqlJobInfo", "MySqlJobInfo");
+
+            var end = Import(WriteJobFile(".mjobx", content));
+
+            Assert.True(end.IsSuccess, end.ErrorMessage);
+            var options = Assert.IsType<MySqlBackupOptionsInfo>(_service.ReadJob(end.JobId.Value).Job.BackupOptionsInfo);
+            Assert.True(options.SqlDelayed);
+            Assert.False(options.SqlDropDatabase);
         }
 
         [Fact]
