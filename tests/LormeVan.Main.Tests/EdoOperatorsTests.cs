@@ -242,5 +242,24 @@ namespace LormeVan.Main.Tests
             load.Start();
             Assert.True(load.Join(TimeSpan.FromSeconds(20)), "the draft load still renews the token");
         }
+
+        /// <summary>Signing an outgoing draft whose JSON fails to load (not found) stops there: the draft loaded before is not posted and handed out for signing in its place.</summary>
+        [Fact]
+        public void CttBy_SignOutDoc_Stops_WhenTheDraftFailsToLoad()
+        {
+            edo.Accounts.Add(new Account { Operator = "cttby", Login = "shop", Password = "p1", Box = "BY200", OrgId = 200, Inn = "190000001", Name = "ООО Гастроном", UserName = "Анна" });
+            edo.Accounts.Add(new Account { Operator = "cttby", Login = "juice", Password = "p2", Box = "BY300", OrgId = 300, Inn = "190000002", Name = "ОАО Соки" });
+            string shop = (string)JObject.Parse(Post(edo.Url + "cttby/auth", null, new { username = "shop", password = "p1" }))["uuid"];
+            int draft = (int)JObject.Parse(Post(edo.Url + "cttby/EWAYBILL/drafts", shop, new { documentNumber = "ТН-7", receiverUnp = "190000002", msgType = "BLRWBL" }))["id"];
+            CurrentSettings_v2.EDOProvider = (int)EDOProvider.Contour;
+            CurrentSettings_v2.EDOLogin = "shop";
+            CurrentSettings_v2.EDOPassword = "p1";
+            var methods = new CttByMethods();
+            methods.GetJsonDocDraft("EWAYBILL", draft, true);
+
+            using (When<FSelectUTM>(keys => keys.Close()))
+                Assert.False(methods.SignOutDoc("EWAYBILL", draft + 1));
+            Assert.Null(edo.Documents.Single(d => d.Id == draft).Signing);
+        }
     }
 }

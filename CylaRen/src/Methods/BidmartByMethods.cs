@@ -326,7 +326,7 @@ namespace CylaRen.Methods
         #endregion
 
         #region Получение Json документа черновика
-        public void GetJsonDocDraft(string typeDoc, int idDoc, bool isDraft, int count = 0)
+        public bool GetJsonDocDraft(string typeDoc, int idDoc, bool isDraft, int count = 0)
         {
             try
             {
@@ -343,22 +343,21 @@ namespace CylaRen.Methods
                 request.AddHeader("Accept", "*/*");
                 var response = client.Get(request);
                 var resp = response.Content;
-                if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized && count == 0) { GetTocken(); GetJsonDocDraft(typeDoc, idDoc, isDraft, 1); return; }
+                if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized && count == 0) { GetTocken(); return GetJsonDocDraft(typeDoc, idDoc, isDraft, 1); }
                 if (response.StatusCode != System.Net.HttpStatusCode.OK)
                 {
-                    FailApi("GetJsonDocDraft", response, showToUser: true);
-                    return;
+                    return FailApi("GetJsonDocDraft", response, showToUser: true);
                 }
                 documentsJson = resp;
 
                 if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetJsonDocDraft]\n " + resp, ELogStatus.Information);
-                return;
+                return true;
             }
             catch (Exception ex)
             {
                 LogAndShow(ex, "BidmartByMethods.GetJsonDocDraft\n" + ex.Message,
                     "Не удалось загрузить черновик документа.");
-                return;
+                return false;
             }
         }
 
@@ -944,7 +943,7 @@ namespace CylaRen.Methods
         private void GetXMLByteInDoc(string typeDoc, int idDoc, int count = 0)
         {
             // This loads the response JSON, which is then posted to get the XML.
-            GetJsonDocDraft(typeDoc, idDoc, false);
+            if (!GetJsonDocDraft(typeDoc, idDoc, false)) return;
 
             string baseURl = urlEdo.urlGetXMLResponse(typeDoc);
             var client = new RestClient(baseURl);
@@ -982,7 +981,7 @@ namespace CylaRen.Methods
                 // The order matters because each step reads the documentsJson the previous step
                 // wrote: draft JSON, then the XML built from it, then the signature, then the
                 // saved draft.
-                GetJsonDocDraft(typeDoc, idDoc, true);
+                if (!GetJsonDocDraft(typeDoc, idDoc, true)) return false;
                 AppLogs.MessageLog("Получение XML\n\n\n\n", ELogStatus.Information);
                 GetXMLByteOutDoc(typeDoc, idDoc);
 
@@ -1009,7 +1008,7 @@ namespace CylaRen.Methods
         {
             AppLogs.MessageLog("Получение XML\n\n\n\n", ELogStatus.Information);
             // This loads the response JSON, which SignDoc then parses for the bytes to sign.
-            GetJsonDocDraft(typeDoc, idDoc, false);
+            if (!GetJsonDocDraft(typeDoc, idDoc, false)) return false;
 
             AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Information);
             if (!SignDoc(idDoc)) return false;

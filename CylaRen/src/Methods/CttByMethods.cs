@@ -308,7 +308,7 @@ namespace CylaRen.Methods
                 AppLogs.MessageLog(ex, "CttByMethods.GetOneDocument \n " + ex.Message, LormeVan.BusinesLogic.ELogStatus.Warning, false, true);
             }
         }
-        public void GetJsonDocDraft(string typeDoc, int idDoc, bool isDraft, int count = 0)
+        public bool GetJsonDocDraft(string typeDoc, int idDoc, bool isDraft, int count = 0)
         {
             try
             {
@@ -325,22 +325,22 @@ namespace CylaRen.Methods
                 if (response.StatusCode == HttpStatusCode.Unauthorized && count == 0)
                 {
                     GetTocken();
-                    GetJsonDocDraft(typeDoc, idDoc, isDraft, 1);
-                    return;
+                    return GetJsonDocDraft(typeDoc, idDoc, isDraft, 1);
                 }
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    FailApi("GetJsonDocDraft", response, showToUser: true);
-                    return;
+                    return FailApi("GetJsonDocDraft", response, showToUser: true);
                 }
                 documentsJson = responseContent;
                 if (isTestLogs) AppLogs.MessageLog("Ответ:\n\n\n[GetJsonDocDraft]\n " + responseContent, ELogStatus.Success);
+                return true;
 
             }
             catch (Exception ex)
             {
                 LogAndShow(ex, "CttByMethods.GetJsonDocDraft\n" + ex.Message,
                     "Не удалось загрузить черновик документа.");
+                return false;
             }
         }
         public bool GetJsonDocDraftINWaybill(string typeDoc, int idDoc, int count = 0)
@@ -865,7 +865,7 @@ namespace CylaRen.Methods
 
         void GetXMLByteInDoc(string typeDoc, int idDoc, int count = 0)
         {
-            GetJsonDocDraft(typeDoc, idDoc, false);
+            if (!GetJsonDocDraft(typeDoc, idDoc, false)) return;
             string url = urlEdo.urlGetXMLResponse(typeDoc);
             var t = new RestClient(url);
             var r = new RestRequest();
@@ -903,7 +903,7 @@ namespace CylaRen.Methods
                 AppLogs.MessageLog("Получение JSON\n\n\n\n", ELogStatus.Success);
                 // The order matters because GetXMLByteOutDoc posts the current documentsJson,
                 // which is the draft JSON loaded here.
-                GetJsonDocDraft(typeDoc, idDoc, true);
+                if (!GetJsonDocDraft(typeDoc, idDoc, true)) return false;
 
                 AppLogs.MessageLog("Получение XML\n\n\n\n", ELogStatus.Success);
                 GetXMLByteOutDoc(typeDoc, idDoc);
@@ -930,7 +930,7 @@ namespace CylaRen.Methods
             AppLogs.MessageLog("Получение XML\n\n\n\n", ELogStatus.Success);
             // For incoming invoices the response JSON is loaded with isDraft false, and its
             // content is what SignDoc parses for signing bytes.
-            GetJsonDocDraft(typeDoc, idDoc, false);
+            if (!GetJsonDocDraft(typeDoc, idDoc, false)) return false;
 
             AppLogs.MessageLog("Попытка подписания\n\n\n\n", ELogStatus.Success);
             if (!SignDoc(idDoc)) return false;
