@@ -261,5 +261,33 @@ namespace LormeVan.Main.Tests
                 Assert.False(methods.SignOutDoc("EWAYBILL", draft + 1));
             Assert.Null(edo.Documents.Single(d => d.Id == draft).Signing);
         }
+
+        /// <summary>Two outgoing drafts signed one after the other in the same session: the second is signed over its own XML, not the first's, and is sent.</summary>
+        [Fact]
+        public void CttBy_SignOutDoc_SignsTheSecondDraftOverItsOwnXml()
+        {
+            edo.Accounts.Add(new Account { Operator = "cttby", Login = "shop", Password = "p1", Box = "BY200", OrgId = 200, Inn = "190000001", Name = "ООО Гастроном", UserName = "Анна", Key = Gastronom, KeyPassword = "k1" });
+            edo.Accounts.Add(new Account { Operator = "cttby", Login = "juice", Password = "p2", Box = "BY300", OrgId = 300, Inn = "190000002", Name = "ОАО Соки" });
+            string shop = (string)JObject.Parse(Post(edo.Url + "cttby/auth", null, new { username = "shop", password = "p1" }))["uuid"];
+            int first = (int)JObject.Parse(Post(edo.Url + "cttby/EWAYBILL/drafts", shop, new { documentNumber = "ТН-8", receiverUnp = "190000002", msgType = "BLRWBL" }))["id"];
+            int second = (int)JObject.Parse(Post(edo.Url + "cttby/EWAYBILL/drafts", shop, new { documentNumber = "ТН-9", receiverUnp = "190000002", msgType = "BLRWBL" }))["id"];
+            CurrentSettings_v2.EDOProvider = (int)EDOProvider.Contour;
+            CurrentSettings_v2.EDOLogin = "shop";
+            CurrentSettings_v2.EDOPassword = "p1";
+            var methods = new CttByMethods();
+
+            using (When<FSelectUTM>(keys =>
+            {
+                keys.Controls.OfType<TextBox>().Single().Text = "k1";
+                keys.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).First(b => b.Text == "Выбрать").PerformClick();
+            }))
+            {
+                Assert.True(methods.SignOutDoc("EWAYBILL", first), sql.Messages);
+                Assert.True(methods.SignOutDoc("EWAYBILL", second), sql.Messages);
+            }
+            var sent = edo.Documents.Single(d => d.Id == second);
+            Assert.Equal((true, false), (sent.Signed, sent.Draft));
+            Assert.Contains("ТН-9", Encoding.UTF8.GetString(sent.Signing));
+        }
     }
 }

@@ -978,6 +978,10 @@ namespace CylaRen.Methods
             try
             {
                 AppLogs.MessageLog("Получение JSON\n\n\n\n", ELogStatus.Information);
+                // The state is cleared so that this draft's XML cannot be mixed with XML from an
+                // earlier document.
+                xmlInfo = null;
+                findXmlBodyForSubmit = string.Empty;
                 // The order matters because each step reads the documentsJson the previous step
                 // wrote: draft JSON, then the XML built from it, then the signature, then the
                 // saved draft.
@@ -1007,6 +1011,10 @@ namespace CylaRen.Methods
         private bool SignInvoice(string typeDoc, int idDoc)
         {
             AppLogs.MessageLog("Получение XML\n\n\n\n", ELogStatus.Information);
+            // The state is cleared so that this invoice's XML cannot be mixed with XML from an
+            // earlier document.
+            xmlInfo = null;
+            findXmlBodyForSubmit = string.Empty;
             // This loads the response JSON, which SignDoc then parses for the bytes to sign.
             if (!GetJsonDocDraft(typeDoc, idDoc, false)) return false;
 

@@ -901,6 +901,10 @@ namespace CylaRen.Methods
 
                 //костыль. Чтобы он сначало загрузил Json документа а потом, XML. Почему, у нас как не в правах
                 AppLogs.MessageLog("Получение JSON\n\n\n\n", ELogStatus.Success);
+                // The state is cleared so that this draft's XML cannot be mixed with XML from an
+                // earlier document.
+                xmlInfo = null;
+                findXmlBodyForSubmit = string.Empty;
                 // The order matters because GetXMLByteOutDoc posts the current documentsJson,
                 // which is the draft JSON loaded here.
                 if (!GetJsonDocDraft(typeDoc, idDoc, true)) return false;
@@ -928,6 +932,10 @@ namespace CylaRen.Methods
         bool SignInvoice(string typeDoc, int idDoc)
         {
             AppLogs.MessageLog("Получение XML\n\n\n\n", ELogStatus.Success);
+            // The state is cleared so that this invoice's XML cannot be mixed with XML from an
+            // earlier document.
+            xmlInfo = null;
+            findXmlBodyForSubmit = string.Empty;
             // For incoming invoices the response JSON is loaded with isDraft false, and its
             // content is what SignDoc parses for signing bytes.
             if (!GetJsonDocDraft(typeDoc, idDoc, false)) return false;
